@@ -1,0 +1,20 @@
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Center.Classes
+{
+    public enum Produits
+    {
+        Center = 0x01,
+        AccesFlottant = 0x02,
+        AccesNomme = 0x04
+    }
+
+    public enum EtatSerialisation
+    {
+        NonDefini,
+        Active,
+        EvaluationEnCours,
+        EvaluationTermine
+    }
+}

@@ -1,0 +1,14 @@
+namespace Center.Classes
+{
+    public static class HelperCondition
+    {
+        #region TypeConversion
+        public enum TypeConversion
+        {
+            ToInvariant,
+            ToCurrentThreadCulture
+        }
+        #endregion
+
+    }
+}

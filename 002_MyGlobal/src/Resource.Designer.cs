@@ -1,0 +1,18 @@
+/// <summary>
+///   Une classe de ressource fortement typée pour des requêtes de recherche de chaînes localisées.
+/// </summary>
+// Cette classe a été générée automatiquement par la classe StronglyTypedResourceBuilder
+// à l'aide d'un outil, tel que ResGen ou Visual Studio.
+// Pour ajouter ou supprimer un membre, modifiez votre fichier .ResX, puis réexécutez ResGen
+// avec l'option /str ou régénérez votre projet VS.
+[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+internal sealed partial class Resource {
+    
+    private static global::System.Resources.ResourceManager resourceMan;
+    
+    private static global::System.Globalization.CultureInfo resourceCulture;
+    
+    internal Resource() {
+    }
+}

@@ -1,0 +1,36 @@
+namespace Devart.Dac
+{
+    using System.Runtime.InteropServices;
+    [Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.MemData")]
+    public partial class TBlob : TSharedObject
+    {
+        [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+        [System.CLSCompliantAttribute(false)]
+        public partial class BlobFactory : SharedObjectFactory
+        {
+            public BlobFactory()
+            {
+                FInstanceTypeHandle = typeof(TBlob).TypeHandle;
+                // TBlob derives from TSharedObject, so its parent reference is
+                // SharedObjectFactory.Instance.
+                FClassParent = SharedObjectFactory.Instance;
+            }
+
+            static BlobFactory()
+            {
+                Instance = new BlobFactory();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBlob).TypeHandle);
+            }
+
+            /// <summary>
+            /// The declared default for IsUnicode is false. This overrides a shared-object creator
+            /// with the same bool parameter, not the parameterless one.
+            /// </summary>
+            public override object CreateInstance([System.Runtime.InteropServices.DefaultParameterValue(false)] bool IsUnicode)
+            {
+                object result = new TBlob(IsUnicode);
+                return result;
+            }
+        }
+    }
+}

@@ -1,0 +1,1229 @@
+using System;
+using System.Text;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+using Elrevia.Delphi.Units;
+using Elrevia.Vcl;
+using Elrevia.Vcl.Units;
+using Devart.Dac;
+using Devart.Dac.Units;
+namespace Devart.Dac
+{
+	public class TDAParam : TParam
+	{
+		private const string SourceFileName = "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas";
+		
+		private const TFieldType ftFixedWideChar = (TFieldType) 52;
+		
+		private const int VarByteArray = 8209;
+		
+		protected internal TSharedObject ParamObject
+		{
+			get
+			{
+				object result = (object) this.FParamObject;
+				return (TSharedObject) result;
+			}
+			set
+			{
+				this.SetParamObject((TSharedObject) value);
+				return;
+			}
+		}
+		
+		protected internal ushort SubDataType
+		{
+			get
+			{
+				ushort result = (ushort) this.FSubDataType;
+				return (ushort) result;
+			}
+			set
+			{
+				this.FSubDataType = (ushort) value;
+				return;
+			}
+		}
+		
+		protected internal bool National
+		{
+			get
+			{
+				bool result = this.GetNational();
+				return result;
+			}
+			set
+			{
+				this.SetNational(value);
+			}
+		}
+		
+		protected internal TCRCursor AsCursor
+		{
+			get
+			{
+				TCRCursor result = this.GetAsCursor();
+				return result;
+			}
+			set
+			{
+				this.SetAsCursor(value);
+			}
+		}
+		
+		internal int FSize;
+		
+		internal ushort FSubDataType;
+		
+		protected internal TSharedObject FParamObject;
+		
+		protected internal bool FNational;
+		
+		private static void AssertionFailure(string Message, int LineNumber)
+		{
+			throw new Exception(string.Format("{0} ({1}, line {2})", Message, SourceFileName, LineNumber));
+		}
+		
+		/// <summary>
+		/// Only types up to ftFMTBcd are saved through the standard DataType property. Later types
+		/// go through ExtDataType.
+		/// </summary>
+		internal bool IsDataTypeStored()
+		{
+			bool result = this.DataType <= TFieldType.ftFMTBcd;
+			return result;
+		}
+		
+		/// <summary>
+		/// Parameters that are unbound or hold a variant array are not saved with the form.
+		/// </summary>
+		internal bool IsValueStored()
+		{
+			bool result;
+			if (!this.Bound || Variants.VarIsArray((object) this.Value))
+			{
+				result = false;
+			}
+			else
+			{
+				result = true;
+			}
+			return result;
+		}
+		
+		protected internal virtual TSharedObject GetNativeParamObject()
+		{
+			TSharedObject result = (TSharedObject) this.FParamObject;
+			return (TSharedObject) result;
+		}
+		
+		protected internal virtual void SetParamObject(TSharedObject Value)
+		{
+			// The previous object is released before the new one is taken. Passing null just
+			// detaches.
+			this.FreeObject();
+			this.FParamObject = (TSharedObject) Value;
+			if (this.FParamObject != null)
+			{
+				this.FParamObject.AddRef();
+				// Puts a non-null placeholder in the base value, because the real data lives in
+				// the object, not in the variant.
+				base.Value = (object) "Object";
+			}
+			return;
+		}
+		
+		protected internal virtual bool IsObjectDataType(TFieldType DataType)
+		{
+			bool result;
+			// Object types are ftBlob to ftMemo, the same range that CreateObject gives a TBlob.
+			if (DataType < TFieldType.ftBlob || DataType > TFieldType.ftMemo)
+			{
+				result = false;
+			}
+			else
+			{
+				result = true;
+			}
+			return result;
+		}
+		
+		protected internal bool IsObjectDataType()
+		{
+			bool result = this.IsObjectDataType(this.DataType);
+			return result;
+		}
+		
+		protected internal virtual bool IsBlobDataType(TFieldType DataType)
+		{
+			bool result;
+			if (DataType < TFieldType.ftBlob || DataType > TFieldType.ftMemo)
+			{
+				result = false;
+			}
+			else
+			{
+				result = true;
+			}
+			return result;
+		}
+		
+		protected internal virtual bool IsBlobDataType()
+		{
+			bool result = this.IsBlobDataType(this.DataType);
+			return result;
+		}
+		
+		protected internal virtual TFieldType GetDataType()
+		{
+			TFieldType result = (TFieldType) base.DataType;
+			return (TFieldType) result;
+		}
+		
+		/// <summary>
+		/// Order matters: the old object is freed while DataType still holds the old type, because
+		/// IsObjectDataType reads the current type. Setting the same type does nothing, so the
+		/// object and SubDataType survive.
+		/// </summary>
+		protected internal virtual void SetDataType(TFieldType Value)
+		{
+			if ((TFieldType) Value != (TFieldType) base.DataType)
+			{
+				if (this.IsObjectDataType())
+				{
+					this.FreeObject();
+				}
+				base.DataType = (TFieldType) Value;
+				// Any change of type resets SubDataType to 0.
+				this.SubDataType = (ushort) 0;
+				if (this.IsObjectDataType())
+				{
+					this.CreateObject();
+				}
+			}
+			return;
+		}
+		
+		protected internal virtual int GetSize()
+		{
+			int result = (int) this.FSize;
+			return (int) result;
+		}
+		
+		protected internal virtual void SetSize(int Value)
+		{
+			this.FSize = (int) Value;
+			return;
+		}
+		
+		protected internal virtual string GetAsString()
+		{
+			string result = (string) this.AsWideString;
+			return (string) result;
+		}
+		
+		protected internal virtual void SetAsString([In] string Value)
+		{
+			// With the global switch on, text goes through the system ANSI code page, and
+			// characters outside that page do not survive.
+			if (Devart.Dac.Units.DBAccess.ParamStringAsAnsiString)
+			{
+				AnsiString ValueAnsi = new AnsiString();
+				ValueAnsi.Data = System.Text.Encoding.Default.GetBytes(Value);
+				this.AsAnsiString = ValueAnsi;
+			}
+			else
+			{
+				this.AsWideString = (string) Value;
+			}
+			return;
+		}
+		
+		protected internal virtual AnsiString GetAsAnsiString()
+		{
+			AnsiString result = new AnsiString();
+			
+			// Null gives an AnsiString whose Data is null.
+			if (this.IsNull)
+			{
+				result.Data = null;
+			}
+			else if (this.IsBlobDataType())
+			{
+				if (!((object) this.FParamObject is TBlob))
+				{
+					AssertionFailure("Assertion failure", 4847);
+				}
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				result = Blob.AsAnsiString;
+			}
+			else
+			{
+				result.Data = System.Text.Encoding.Default.GetBytes(base.AsString);
+			}
+			return (AnsiString) result;
+		}
+		
+		protected internal virtual void SetAsAnsiString([In] AnsiString Value)
+		{
+			if (this.IsBlobDataType())
+			{
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				Blob.AsAnsiString = (AnsiString) Value;
+			}
+			else if (this.DataType == TFieldType.ftWideString || this.DataType == ftFixedWideChar)
+			{
+				string ValueWide = System.Text.Encoding.Default.GetString(Value.Data);
+				this.AsWideString = (string) ValueWide;
+			}
+			else
+			{
+				string ValueString = System.Text.Encoding.Default.GetString(Value.Data);
+				base.AsString = (string) ValueString;
+			}
+			return;
+		}
+		
+		protected internal virtual string GetAsWideString()
+		{
+			string result = (string) "";
+			
+			// Null reads as an empty string, so null and empty text cannot be told apart here.
+			if (this.IsNull)
+			{
+				result = (string) "";
+			}
+			else if (this.IsBlobDataType())
+			{
+				if (!((object) this.FParamObject is TBlob))
+				{
+					AssertionFailure("Assertion failure", 4876);
+				}
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				result = (string) Blob.AsWideString;
+			}
+			else
+			{
+				result = (string) Variants.VarToWideStr(base.Value);
+			}
+			return (string) result;
+		}
+		
+		protected internal virtual void SetAsWideString([In] string Value)
+		{
+			if (this.IsBlobDataType())
+			{
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				Blob.AsWideString = (string) Value;
+			}
+			else
+			{
+				base.Value = (object) Value;
+			}
+			return;
+		}
+		
+		protected internal virtual int GetAsInteger()
+		{
+			int result = (int) base.AsInteger;
+			return (int) result;
+		}
+		
+		protected internal virtual void SetAsInteger(int Value)
+		{
+			base.AsInteger = (int) Value;
+			return;
+		}
+		
+		protected internal virtual void SetAsSmallInt(int Value)
+		{
+			base.AsSmallInt = (int) Value;
+			return;
+		}
+		
+		protected internal virtual void SetAsWord(int Value)
+		{
+			base.AsWord = (int) Value;
+			return;
+		}
+		
+		protected internal virtual double GetAsFloat()
+		{
+			double result = (double) base.AsFloat;
+			return (double) result;
+		}
+		
+		protected internal virtual void SetAsFloat(double Value)
+		{
+			base.AsFloat = (double) Value;
+			return;
+		}
+		
+		protected internal virtual long GetAsLargeInt()
+		{
+			long result = (long) 0L;
+			
+			// Null reads as 0. Otherwise Convert.ToInt64 throws FormatException on non-numeric
+			// text and OverflowException outside the long range.
+			if (this.IsNull)
+			{
+				result = (long) 0L;
+			}
+			else
+			{
+				result = Convert.ToInt64(this.Value);
+			}
+			return (long) result;
+		}
+		
+		protected internal virtual void SetAsLargeInt([In] long Value)
+		{
+			// Setting the type first frees any blob object left over from a previous type.
+			this.DataType = TFieldType.ftLargeint;
+			this.Value = (object) Value;
+			return;
+		}
+		
+		protected internal virtual void SetAsBlob([In] string Value)
+		{
+			this.DataType = TFieldType.ftBlob;
+			TBlob Blob = (object) this.FParamObject as TBlob;
+			Blob.AsString = (string) Value;
+			return;
+		}
+		
+		protected internal virtual void SetAsMemo([In] string Value)
+		{
+			// The type is set first so SetDataType creates the TBlob that the next lines write
+			// into.
+			this.DataType = TFieldType.ftMemo;
+			if (this.FParamObject == null)
+			{
+				AssertionFailure("Assertion failure", 4994);
+			}
+			TBlob Blob = (object) this.FParamObject as TBlob;
+			Blob.AsString = (string) Value;
+			return;
+		}
+		
+		protected internal virtual TBlob GetAsBlobRef()
+		{
+			// An untyped parameter becomes a blob here, which creates its TBlob. Any other
+			// non-blob type returns null.
+			if (this.DataType == TFieldType.ftUnknown)
+			{
+				this.DataType = TFieldType.ftBlob;
+			}
+			TBlob result;
+			if (this.IsBlobDataType())
+			{
+				result = (TBlob) (object) this.FParamObject;
+			}
+			else
+			{
+				result = (TBlob) null;
+			}
+			return (TBlob) result;
+		}
+		
+		protected internal virtual void SetAsBlobRef([In] TBlob Value)
+		{
+			this.FreeObject();
+			// Writes base.DataType directly so SetDataType does not create a TBlob that would be
+			// freed straight away. FreeObject runs first because this path skips the cleanup in
+			// SetDataType.
+			base.DataType = TFieldType.ftBlob;
+			// The setter takes a reference on Value rather than copying it, so the caller's blob
+			// stays shared with this parameter.
+			this.ParamObject = (TSharedObject) Value;
+			return;
+		}
+		
+		protected internal virtual TBlob GetAsMemoRef()
+		{
+			if (this.DataType == TFieldType.ftUnknown)
+			{
+				this.DataType = TFieldType.ftMemo;
+			}
+			TBlob result;
+			if (this.IsBlobDataType())
+			{
+				result = (TBlob) (object) this.FParamObject;
+			}
+			else
+			{
+				result = (TBlob) null;
+			}
+			return (TBlob) result;
+		}
+		
+		protected internal virtual void SetAsMemoRef([In] TBlob Value)
+		{
+			this.FreeObject();
+			base.DataType = TFieldType.ftMemo;
+			this.ParamObject = (TSharedObject) Value;
+			return;
+		}
+		
+		[return: Variant]
+		protected internal virtual object GetAsVariant()
+		{
+			object result = null;
+			
+			if (this.IsBlobDataType())
+			{
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				result = (object) Blob.AsString;
+			}
+			else
+			{
+				result = (object) base.Value;
+			}
+			return (object) result;
+		}
+		
+		protected internal virtual void SetAsVariant([In] [Variant] object Value)
+		{
+			if (this.IsBlobDataType())
+			{
+				// A byte array is stored as raw bytes. Any other variant is turned into text
+				// first.
+				if (Variants.VarType((object) Value) == VarByteArray)
+				{
+					TBlob Blob = (object) this.FParamObject as TBlob;
+					Blob.AsBytes = (byte[]) Value;
+				}
+				else
+				{
+					TBlob Blob = (object) this.FParamObject as TBlob;
+					Blob.AsString = (string) Variants.VarToStr((object) Value);
+				}
+			}
+			else
+			{
+				base.Value = (object) Value;
+			}
+			// Assigning a value always marks the parameter as bound, even when the value is null.
+			this.Bound = (bool) true;
+			return;
+		}
+		
+		protected internal virtual TSQLTimeStamp GetAsSQLTimeStamp()
+		{
+			TSQLTimeStamp result = (TSQLTimeStamp) base.AsSQLTimeStamp;
+			return (TSQLTimeStamp) result;
+		}
+		
+		protected internal virtual void SetAsSQLTimeStamp([In] TSQLTimeStamp Value)
+		{
+			base.AsSQLTimeStamp = (TSQLTimeStamp) Value;
+			return;
+		}
+		
+		protected internal TCRCursor GetAsCursor()
+		{
+			// An untyped parameter becomes a cursor. Any other type returns null.
+			if (this.DataType == TFieldType.ftUnknown)
+			{
+				this.DataType = TFieldType.ftCursor;
+			}
+			TCRCursor result;
+			if (this.DataType == TFieldType.ftCursor)
+			{
+				result = (TCRCursor) (object) this.FParamObject;
+			}
+			else
+			{
+				result = (TCRCursor) null;
+			}
+			return (TCRCursor) result;
+		}
+		
+		protected internal void SetAsCursor(TCRCursor Value)
+		{
+			this.FreeObject();
+			base.DataType = TFieldType.ftCursor;
+			this.ParamObject = (TSharedObject) Value;
+			return;
+		}
+		
+		protected internal virtual void SetText([In] string Value)
+		{
+			if (this.IsBlobDataType())
+			{
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				Blob.AsString = (string) Value;
+			}
+			else
+			{
+				base.SetText((string) Value);
+			}
+			return;
+		}
+		
+		protected internal virtual bool GetIsNull()
+		{
+			bool result = false;
+			
+			// For blob types, nullness is the blob's size, so an empty blob reads as null even
+			// after a value was assigned.
+			if (this.IsBlobDataType())
+			{
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				result = Blob.Size == 0u;
+			}
+			else
+			{
+				result = base.IsNull;
+			}
+			return (bool) result;
+		}
+		
+		protected internal void SetIsNull(bool Value)
+		{
+			if (Value)
+			{
+				base.Value = Variants.@Null();
+			}
+			else
+			{
+				// Clearing null leaves an empty string, not an unassigned value.
+				base.Value = (object) "";
+			}
+			return;
+		}
+		
+		protected internal bool GetNational()
+		{
+			bool result = (bool) this.FNational;
+			return (bool) result;
+		}
+		
+		protected internal virtual void SetNational(bool Value)
+		{
+			this.FNational = (bool) Value;
+			return;
+		}
+		
+		protected internal override void DefineProperties(TFiler Filer)
+		{
+			base.DefineProperties((TFiler) Filer);
+			// ExtDataType is written only when the standard DataType property is not, that is, for
+			// types after ftFMTBcd, so each type is saved exactly once.
+			Filer.DefineProperty((string) "ExtDataType", new TReaderProc(this.ReadExtDataType), new TWriterProc(this.WriteExtDataType), IsExtDataTypeStored(this));
+			return;
+		}
+		
+		protected internal void ReadExtDataType(TReader Reader)
+		{
+			// Read through the DataType setter so a blob type also gets its TBlob. Only the low
+			// byte is stored, so only ordinals 0 to 255 survive a save and reload.
+			this.DataType = (TFieldType) (byte) Reader.ReadInteger();
+			return;
+		}
+		
+		protected internal void WriteExtDataType(TWriter Writer)
+		{
+			Writer.WriteInteger((int) (byte) this.DataType);
+			return;
+		}
+		
+		/// <summary>
+		/// Precondition: no object is held yet. Only types in the range ftBlob to ftMemo get a
+		/// TBlob here, and any other type keeps a null object.
+		/// </summary>
+		protected internal virtual void CreateObject()
+		{
+			if (this.FParamObject != null)
+			{
+				AssertionFailure("Assertion failure", 4691);
+			}
+			TFieldType FieldType = this.DataType;
+			if (FieldType >= TFieldType.ftBlob && FieldType <= TFieldType.ftMemo)
+			{
+				this.FParamObject = new TBlob(false);
+			}
+		}
+		
+		protected internal virtual void FreeObject()
+		{
+			// The field is set to null so that calling this again, or from Destroy, does nothing.
+			if (this.FParamObject != null)
+			{
+				this.FParamObject.Free();
+				this.FParamObject = null;
+			}
+		}
+		
+		protected internal void AssignParam(TParam Param)
+		{
+			if (Param != null)
+			{
+				// DataType is set first so a blob type already has its TBlob before the value
+				// arrives.
+				this.DataType = Param.DataType;
+				if (Param.IsNull)
+				{
+					this.Clear();
+				}
+				else if (this.IsBlobDataType() && !(Param is TDAParam))
+				{
+					this.Value = Param.Value;
+				}
+				else
+				{
+					base.Value = Param.Value;
+				}
+				this.Name = Param.Name;
+				// An already known ParamType is kept.
+				if (this.ParamType == TParamType.ptUnknown)
+				{
+					this.ParamType = Param.ParamType;
+				}
+			}
+		}
+		
+		protected internal override void AssignTo(MarshalByRefObject Dest)
+		{
+			// A field receives this.Value, which for blob types is the blob's text.
+			if ((object) Dest is TField)
+			{
+				((TField) (object) Dest).Value = this.Value;
+			}
+			else
+			{
+				base.AssignTo(Dest);
+			}
+		}
+		
+		public TDAParam(TCollection Collection) : base((TCollection) Collection)
+		{
+			// New parameters take their bound state from the global BoundParams.
+			this.Bound = (bool) Devart.Dac.Units.DBAccess.BoundParams;
+		}
+		
+		public override void Destroy()
+		{
+			// The guard makes a second Destroy call do nothing.
+			if (!this.Disposed_)
+			{
+				this.FreeObject();
+				base.Destroy();
+				this.Disposed_ = (bool) true;
+			}
+			return;
+		}
+		
+		public virtual void Clear()
+		{
+			// A blob parameter keeps its type and object and only empties the blob's content.
+			if (this.IsBlobDataType())
+			{
+				TBlob Blob = (object) this.FParamObject as TBlob;
+				Blob.Clear();
+			}
+			else
+			{
+				base.Clear();
+			}
+			return;
+		}
+		
+		public override void Assign(MarshalByRefObject Source)
+		{
+			if ((object) Source is TDAParam)
+			{
+				this.AssignParam((TParam) (object) Source);
+				base.Size = (int) ((object) Source as TParam).Size;
+				this.FSize = ((TDAParam) (object) Source).FSize;
+				// The source's object is shared rather than copied: the setter frees the TBlob
+				// that AssignParam created through SetDataType, then takes a reference on the
+				// source's object, so both parameters read and write the same data.
+				this.ParamObject = ((TDAParam) (object) Source).ParamObject;
+				this.National = ((TDAParam) (object) Source).National;
+			}
+			else if ((object) Source is TParam)
+			{
+				this.AssignParam((TParam) (object) Source);
+			}
+			else if ((object) Source is TField)
+			{
+				this.AssignField((TField) (object) Source);
+			}
+			else if ((object) Source is TStrings)
+			{
+				// A string list becomes a memo holding its Text, with its lines joined by line
+				// breaks.
+				this.AsMemo = (string) ((TStrings) (object) Source).Text;
+			}
+			else
+			{
+				// Any other source that implements IStreamPersist is loaded as blob data.
+				// Everything else goes to the base class.
+				MarshalByRefObject AInterfaced = (MarshalByRefObject) Source as MarshalByRefObject;
+				object Intf;
+				bool Supported = SysUtils.Supports((object) AInterfaced, typeof(IStreamPersist).TypeHandle, out Intf);
+				IStreamPersist StreamPersist = Intf as IStreamPersist;
+				if (Supported)
+				{
+					LoadFromStreamPersist(this, (IStreamPersist) StreamPersist);
+				}
+				else
+				{
+					base.Assign((MarshalByRefObject) Source);
+				}
+			}
+			return;
+		}
+		
+		public void AssignField(TField Field)
+		{
+			if (Field != null)
+			{
+				this.AssignFieldValue(Field, (object) Field.Value);
+				this.Name = (string) Field.FieldName;
+			}
+			return;
+		}
+		
+		public virtual void AssignFieldValue(TField Field, [In] [Variant] object Value)
+		{
+			if (Field != null)
+			{
+				// Fixed-length string fields map to the fixed parameter types. A memo field whose
+				// Size is over 255 is sent as a plain string.
+				if (Field.DataType == TFieldType.ftString && ((TStringField) Field as TStringField).FixedChar)
+				{
+					this.DataType = TFieldType.ftFixedChar;
+				}
+				else if (Field.DataType == TFieldType.ftWideString && ((TStringField) Field as TStringField).FixedChar)
+				{
+					this.DataType = ftFixedWideChar;
+				}
+				else if (Field.DataType == TFieldType.ftMemo && Field.Size > 255)
+				{
+					this.DataType = TFieldType.ftString;
+				}
+				else
+				{
+					this.DataType = (TFieldType) Field.DataType;
+				}
+				// A null variant, or a bytes field that reports null, clears the parameter instead
+				// of storing the variant.
+				if (Variants.VarIsNull((object) Value) || (object) Field is TBytesField && Field.IsNull)
+				{
+					this.Clear();
+				}
+				else
+				{
+					this.Value = (object) Value;
+				}
+			}
+			return;
+		}
+		
+		public void LoadFromFile([In] string FileName, TBlobType BlobType)
+		{
+			TStream Stream = new TFileStream((string) FileName, (ushort) 0);
+			
+			try
+			{
+				this.LoadFromStream((TStream) Stream, (TBlobType) BlobType);
+			}
+			finally
+			{
+				Stream.Free();
+			}
+			return;
+		}
+		
+		public virtual void LoadFromStream(TStream Stream, TBlobType BlobType)
+		{
+			// Accepts ftBlob to ftMemo and ftOraBlob to ftOraClob, and throws for anything else
+			// before changing the type.
+			if ((TFieldType) BlobType < TFieldType.ftBlob || (TFieldType) BlobType > TFieldType.ftMemo && ((TFieldType) BlobType < TFieldType.ftOraBlob || (TFieldType) BlobType > TFieldType.ftOraClob))
+			{
+				throw new Exception(Devart.Dac.Units.DAConsts.SDataTypeNotSupported);
+			}
+			this.DataType = (TFieldType) BlobType;
+			// The stream is rewound, so its whole content is loaded whatever its current position.
+			Stream.Position = (long) 0L;
+			// Types outside ftBlob to ftMemo have an object here only when an override of
+			// CreateObject made one.
+			if (this.FParamObject == null)
+			{
+				AssertionFailure(Devart.Dac.Units.DAConsts.SDataTypeNotSupported, 4659);
+			}
+			TBlob Blob = (object) this.FParamObject as TBlob;
+			Blob.LoadFromStream((TStream) Stream);
+			return;
+		}
+		
+		public void SetBlobData(byte[] Buffer, int Size)
+		{
+			// Only the first Size bytes are decoded with the default code page. A Size larger than
+			// the buffer makes the decoder throw.
+			this.AsBlob = (string) System.Text.Encoding.Default.GetString((byte[]) Buffer, 0, Size);
+			return;
+		}
+		
+		public void SetBlobData(IntPtr Buffer)
+		{
+			this.DataType = TFieldType.ftBlob;
+			AnsiString Result = new AnsiString();
+			// Reads a zero-terminated ANSI string, so the data stops at the first zero byte.
+			Result.Data = System.Text.Encoding.Default.GetBytes(Marshal.PtrToStringAnsi((IntPtr) Buffer));
+			this.AsAnsiString = Result;
+			return;
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public string AsString
+		{
+			get
+			{
+				string result = (string) this.GetAsString();
+				return (string) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsString((string) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public AnsiString AsAnsiString
+		{
+			get
+			{
+				AnsiString result = (AnsiString) this.GetAsAnsiString();
+				return (AnsiString) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsAnsiString((AnsiString) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public string AsWideString
+		{
+			get
+			{
+				string result = (string) this.GetAsWideString();
+				return (string) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsWideString((string) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public int AsInteger
+		{
+			get
+			{
+				int result = (int) this.GetAsInteger();
+				return (int) result;
+			}
+			set
+			{
+				this.SetAsInteger((int) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public int AsSmallInt
+		{
+			// Reads through GetAsInteger, like AsWord, so the value is not narrowed on read.
+			get
+			{
+				int result = (int) this.GetAsInteger();
+				return (int) result;
+			}
+			set
+			{
+				this.SetAsSmallInt((int) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public int AsWord
+		{
+			get
+			{
+				int result = (int) this.GetAsInteger();
+				return (int) result;
+			}
+			set
+			{
+				this.SetAsWord((int) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public double AsFloat
+		{
+			get
+			{
+				double result = (double) this.GetAsFloat();
+				return (double) result;
+			}
+			set
+			{
+				this.SetAsFloat((double) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public long AsLargeInt
+		{
+			get
+			{
+				long result = (long) this.GetAsLargeInt();
+				return (long) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsLargeInt((long) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public string AsBlob
+		{
+			get
+			{
+				// Blob, memo and Text all read through AsWideString, so null reads as an empty
+				// string.
+				string result = (string) this.GetAsString();
+				return (string) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsBlob((string) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public string AsMemo
+		{
+			get
+			{
+				string result = (string) this.GetAsString();
+				return (string) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsMemo((string) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public TBlob AsBlobRef
+		{
+			get
+			{
+				TBlob result = (TBlob) this.GetAsBlobRef();
+				return (TBlob) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsBlobRef((TBlob) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public TBlob AsMemoRef
+		{
+			get
+			{
+				TBlob result = (TBlob) this.GetAsMemoRef();
+				return (TBlob) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsMemoRef((TBlob) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public TSQLTimeStamp AsSQLTimeStamp
+		{
+			get
+			{
+				TSQLTimeStamp result = (TSQLTimeStamp) this.GetAsSQLTimeStamp();
+				return (TSQLTimeStamp) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetAsSQLTimeStamp((TSQLTimeStamp) value);
+				return;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public bool IsNull
+		{
+			get
+			{
+				bool result = (bool) this.GetIsNull();
+				return (bool) result;
+			}
+		}
+		
+		[System.ComponentModel.Browsable((bool) false)]
+		public string Text
+		{
+			get
+			{
+				string result = (string) this.GetAsString();
+				return (string) result;
+			}
+			[param: In]
+			set
+			{
+				this.SetText((string) value);
+				return;
+			}
+		}
+		
+		public new TFieldType DataType
+		{
+			get
+			{
+				TFieldType result = (TFieldType) this.GetDataType();
+				return (TFieldType) result;
+			}
+			set
+			{
+				this.SetDataType((TFieldType) value);
+				return;
+			}
+		}
+		
+		public bool stored_DataType()
+		{
+			bool result = this.IsDataTypeStored();
+			return result;
+		}
+		
+		[System.ComponentModel.DefaultValue((object) (short) 0)]
+		[System.ComponentModel.Browsable((bool) true)]
+		public TParamType ParamType
+		{
+			get
+			{
+				TParamType result = (TParamType) base.ParamType;
+				return (TParamType) result;
+			}
+			set
+			{
+				base.ParamType = (TParamType) value;
+				return;
+			}
+		}
+		
+		[System.ComponentModel.DefaultValue((object) 0)]
+		[System.ComponentModel.Browsable((bool) true)]
+		public int Size
+		{
+			get
+			{
+				// Reads FSize, not base.Size, and Assign copies both.
+				int result = (int) this.GetSize();
+				return (int) result;
+			}
+			set
+			{
+				this.SetSize((int) value);
+				return;
+			}
+		}
+		
+		public new object Value
+		{
+			[return: Variant]
+			get
+			{
+				object result = (object) this.GetAsVariant();
+				return result;
+			}
+			[param: In]
+			[param: Variant]
+			set
+			{
+				this.SetAsVariant((object) value);
+				return;
+			}
+		}
+		
+		public bool stored_Value()
+		{
+			bool result = this.IsValueStored();
+			return result;
+		}
+		
+		static TDAParam()
+		{
+			// Runs the DBAccess unit's class constructor so that the globals read here, such as
+			// BoundParams and ParamStringAsAnsiString, are set up before first use.
+			RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
+		}
+		
+		public TDAParam(TParams AParams, TParamType AParamType) : base((TParams) AParams, (TParamType) AParamType)
+		{
+		}
+		
+		private static void LoadFromStreamPersist([In] TDAParam Self, [In] IStreamPersist StreamPersist)
+		{
+			TFieldType FieldType = Self.DataType;
+			// The parameter must already have a blob type. Its own type is kept, and the object is
+			// saved to a memory stream and loaded from there.
+			if (FieldType < TFieldType.ftBlob || FieldType > TFieldType.ftMemo && (FieldType < TFieldType.ftOraBlob || FieldType > TFieldType.ftOraClob))
+			{
+				throw new Exception(Devart.Dac.Units.DAConsts.SDataTypeNotSupported);
+			}
+			TMemoryStream Stream = new TMemoryStream();
+			
+			try
+			{
+				StreamPersist.SaveToStream((TStream) Stream);
+				Self.LoadFromStream((TStream) Stream, (TBlobType) Self.DataType);
+			}
+			finally
+			{
+				Stream.Free();
+			}
+		}
+		
+		private static bool IsExtDataTypeStored([In] TDAParam Self)
+		{
+			bool result = (bool) !Self.IsDataTypeStored();
+			return result;
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using Elrevia.Delphi.System;
+namespace Devart.Dac
+{
+	using Elrevia.Delphi;
+	using Elrevia.Vcl;
+	
+	internal partial class WorkerThread : Elrevia.Vcl.TThread
+	{
+		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+		protected internal partial class WorkerThreadFactory : Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a
+		{
+			public WorkerThreadFactory() : base()
+			{
+				this.FInstanceTypeHandle = typeof(Devart.Dac.WorkerThread).TypeHandle;
+				// The parent is taken from the base class-reference type this factory derives
+				// from, keeping the chain in step with WorkerThread's base.
+				this.FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+			}
+			
+			static WorkerThreadFactory()
+			{
+				WorkerThreadFactory.Instance = new Devart.Dac.WorkerThread.WorkerThreadFactory();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.WorkerThread).TypeHandle);
+			}
+			
+			/// <summary>
+			/// Both delegates pass through unchanged, execute first and abort second.
+			/// </summary>
+			public override System.Object CreateInstance(Elrevia.Vcl.TThreadMethod ExecuteMethod, Elrevia.Vcl.TThreadMethod AbortMethod)
+			{
+				System.Object Result;
+				Result = new Devart.Dac.WorkerThread(ExecuteMethod, AbortMethod);
+				return Result;
+			}
+		}
+	}
+}

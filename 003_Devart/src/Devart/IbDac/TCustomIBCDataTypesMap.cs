@@ -1,0 +1,8 @@
+using Devart.Dac;
+namespace Devart.IbDac {
+/// <summary>
+/// Declares no members; all mapping behaviour comes from TDataTypesMap.
+/// </summary>
+public class TCustomIBCDataTypesMap: TDataTypesMap {
+}
+}

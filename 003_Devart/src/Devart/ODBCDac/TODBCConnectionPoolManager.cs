@@ -1,0 +1,27 @@
+namespace Devart.ODBCDac {
+using Elrevia.Delphi;
+using Devart.Dac;
+
+using Devart.ODBCDac.Units;
+
+[TUnitName("Devart.ODBCDac.ODBCConnectionPoolUni")]
+public class TODBCConnectionPoolManager : TCRConnectionPoolManager {
+  /// <summary>
+  /// Every pool created here is an ODBC local pool bound to this manager.
+  /// </summary>
+  protected internal override TCRConnectionPool CreateCRConnectionPool(TCRConnectionParameters ConnectionParameters)  {
+  
+    TCRConnectionPool Result;
+    Result = new TODBCLocalConnectionPool(this, ConnectionParameters);
+    return Result;
+  }
+
+  public static new void Clear()  {
+    // Does nothing when no global ODBC pool manager exists.
+    if (ODBCConnectionPoolUni.ConnectionPoolManager != null) ODBCConnectionPoolUni.ConnectionPoolManager.InternalClear();
+  }
+
+  public TODBCConnectionPoolManager() {
+  }
+}
+}

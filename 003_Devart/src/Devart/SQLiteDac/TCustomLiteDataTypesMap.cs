@@ -1,0 +1,12 @@
+namespace Devart.SQLiteDac {
+using Elrevia.Delphi;
+using Devart.Dac;
+
+using Devart.SQLiteDac.Units;
+
+[TUnitName("Devart.SQLiteDac.LiteServicesUni")]
+public class TCustomLiteDataTypesMap : TDataTypesMap {
+  public TCustomLiteDataTypesMap() {
+  }
+}
+}

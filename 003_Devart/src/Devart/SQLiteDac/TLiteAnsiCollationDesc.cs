@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+using Devart.Dac;
+
+namespace Devart.SQLiteDac
+{
+    public partial class TLiteAnsiCollationDesc : TCustomLiteCollationDesc
+    {
+        public partial class LiteAnsiCollationDescFactory : TCustomLiteCollationDesc.CustomLiteCollationDescFactory
+        {
+            /// <summary>
+            /// The parent is the abstract collation descriptor factory. Reading its Instance here
+            /// makes sure that factory's static constructor has run.
+            /// </summary>
+            public LiteAnsiCollationDescFactory()
+            {
+                FInstanceTypeHandle = typeof(TLiteAnsiCollationDesc).TypeHandle;
+                FClassParent = TCustomLiteCollationDesc.CustomLiteCollationDescFactory.Instance;
+            }
+
+            static LiteAnsiCollationDescFactory()
+            {
+                Instance = new LiteAnsiCollationDescFactory();
+                RuntimeHelpers.RunClassConstructor(typeof(TLiteAnsiCollationDesc).TypeHandle);
+            }
+
+            /// <summary>
+            /// This method is a new virtual, not an override of a base method, so it is reached
+            /// only through this factory's type. Connection, Name and TLiteAnsiCollation go to the
+            /// constructor unchanged.
+            /// </summary>
+            public virtual object CreateLiteAnsiCollationDesc(
+                                                              TCRConnection Connection, 
+                                                              String Name, 
+                                                              TLiteAnsiCollation LiteAnsiCollation
+                                                             ) 
+                                                             { 
+                                                              TLiteAnsiCollationDesc result = new TLiteAnsiCollationDesc(Connection, Name, LiteAnsiCollation); 
+                                                              return result; 
+                                                             }
+        }
+    }
+}

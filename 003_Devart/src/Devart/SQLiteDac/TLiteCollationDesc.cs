@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.CompilerServices;
+using Devart.Dac;
+
+namespace Devart.SQLiteDac
+{
+    public partial class TLiteCollationDesc : TCustomLiteCollationDesc
+    {
+        public partial class LiteCollationDescFactory : TCustomLiteCollationDesc.CustomLiteCollationDescFactory
+        {
+            /// <summary>
+            /// The parent is the abstract collation descriptor factory. Reading its Instance here
+            /// makes sure that factory is initialized first.
+            /// </summary>
+            public LiteCollationDescFactory()
+            {
+                FInstanceTypeHandle = typeof(TLiteCollationDesc).TypeHandle;
+                FClassParent = TCustomLiteCollationDesc.CustomLiteCollationDescFactory.Instance;
+            }
+
+            static LiteCollationDescFactory()
+            {
+                Instance = new LiteCollationDescFactory();
+                RuntimeHelpers.RunClassConstructor(typeof(TLiteCollationDesc).TypeHandle);
+            }
+
+            /// <summary>
+            /// This method is declared virtual under a new name instead of overriding, so callers
+            /// need this factory's type to reach it. The TLiteCollation is passed through
+            /// unchanged.
+            /// </summary>
+            public virtual object CreateLiteCollationDesc(
+                                                          TCRConnection Connection, 
+                                                          String Name, 
+                                                          TLiteCollation LiteCollation
+                                                         ) 
+                                                         { 
+                                                          TLiteCollationDesc result = new TLiteCollationDesc(Connection, Name, LiteCollation); 
+                                                          return result; 
+                                                         }
+        }
+    }
+}

@@ -1,0 +1,125 @@
+namespace Devart.UniDac.DB2.Units
+{
+    using System.Runtime.CompilerServices;
+    using Elrevia.Delphi;
+    using Elrevia.Delphi.Units;
+    using Elrevia.Vcl.Units;
+    using Elrevia.Vcl;
+    using Devart.Dac.Units;
+    using Devart.Dac;
+    using Devart.UniDac.Units;
+    using Devart.UniDac.ODBC.Units;
+    using Devart.ODBCDac.Units;
+    using Devart.DB2Dac.Units;
+
+    /// <summary>
+    /// Registers the DB2 provider with UniProviders and holds the lists used to rewrite portable
+    /// functions and macros into DB2 SQL.
+    /// </summary>
+    public sealed class DB2UniProvider
+    {
+        internal static TStringList DB2Functions;
+        internal static TStringList DB2Macros;
+
+        /// <summary>
+        /// Units are initialised in order, dependencies first. InitializeMappings runs last because
+        /// it registers through UniProviders, which must already be initialised.
+        /// </summary>
+        static DB2UniProvider()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Variants).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Db).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRAccess).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRConnectionPool).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemData).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemDS).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRTypes).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRParser).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DAScript).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DADump).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.UniProvider).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.ODBC.Units.ODBCUniProvider).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DAConsts).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.UniConsts).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.ODBCDac.Units.ODBCClassesUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.ODBCDac.Units.ODBCParserUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.ODBCDac.Units.ODBCServicesUni).TypeHandle);
+            // DB2ClassesUni is initialised here, so its option codes and the ODBC units it depends
+            // on are ready before this provider is registered.
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.DB2Dac.Units.DB2ClassesUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.DB2Dac.Units.DB2ServicesUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.DB2Dac.Units.DB2ConnectionPoolUni).TypeHandle);
+            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(Finalization);
+            InitializeMappings();
+        }
+
+        /// <summary>
+        /// Puts the provider class in the "UniDAC Providers" component category. The array holds
+        /// exactly that one class.
+        /// </summary>
+        public static void RegisterComponent()
+        {
+            string category = "UniDAC Providers";
+            ClassReference[] providerClasses = new ClassReference[1];
+            providerClasses[0] = TDB2UniProvider.DB2UniProviderClass.fiy;
+            Elrevia.Vcl.Units.Classes.RegisterComponents(category, providerClasses);
+        }
+
+        public static void Finalization()
+        {
+            // Unregisters first, so UniProviders no longer offers this provider once its function
+            // and macro lists are freed.
+            try
+            {
+                Devart.UniDac.Units.UniProvider.UniProviders.UnRegisterProvider(TDB2UniProvider.DB2UniProviderClass.fiy);
+                ((TStrings) DB2Functions).Free();
+                ((TStrings) DB2Macros).Free();
+            }
+            finally
+            {
+            }
+        }
+
+        public static void InitializeMappings()
+        {
+            Devart.UniDac.Units.UniProvider.UniProviders.RegisterProvider(TDB2UniProvider.DB2UniProviderClass.fiy);
+            // Each entry maps a portable function name to a format string whose %s slots take the
+            // call's arguments in order. A name with no %s, such as USER, takes none. %1:s and
+            // %0:s pick arguments by index, so LOCATE('a', col) becomes POSSTR(col, 'a'). Names
+            // starting with __ cover date, time and timestamp literals. The list is unsorted, so
+            // entries keep the order they were added in.
+            DB2Functions = new TStringList();
+            ((TStrings) DB2Functions).AddObject("USER", ((object) "USER"));
+            ((TStrings) DB2Functions).AddObject("CHAR_LENGTH", ((object) "LENGTH(%s)"));
+            ((TStrings) DB2Functions).AddObject("LOCATE", ((object) "POSSTR(%1:s, %0:s)"));
+            ((TStrings) DB2Functions).AddObject("SUBSTRING", ((object) "SUBSTR(%s, %s, %s)"));
+            ((TStrings) DB2Functions).AddObject("CONCAT", ((object) "%s || %s"));
+            ((TStrings) DB2Functions).AddObject("CHAR", ((object) "CHR(%s)"));
+            ((TStrings) DB2Functions).AddObject("TRIM", ((object) "TRIM(%s)"));
+            ((TStrings) DB2Functions).AddObject("TRUNCATE", ((object) "TRUNCATE(%s, %s)"));
+            ((TStrings) DB2Functions).AddObject("CEILING", ((object) "CEILING(%s)"));
+            ((TStrings) DB2Functions).AddObject("CURRENT_DATE", ((object) "CURRENT_DATE"));
+            ((TStrings) DB2Functions).AddObject("YEAR", ((object) "YEAR(%s)"));
+            ((TStrings) DB2Functions).AddObject("MONTH", ((object) "MONTH(%s)"));
+            ((TStrings) DB2Functions).AddObject("DAY", ((object) "DAY(%s)"));
+            ((TStrings) DB2Functions).AddObject("__DATE_TIME_LITERAL", ((object) "CAST(%s AS TIMESTAMP)"));
+            ((TStrings) DB2Functions).AddObject("__DATE_LITERAL", ((object) "CAST(%s AS DATE)"));
+            ((TStrings) DB2Functions).AddObject("__TIME_LITERAL", ((object) "CAST(%s AS TIME)"));
+            ((TStrings) DB2Functions).AddObject("TODATE", ((object) "CAST(%s AS TIMESTAMP)"));
+            ((TStrings) DB2Functions).AddObject("TONUMBER", ((object) "CAST(%s AS DOUBLE)"));
+            ((TStrings) DB2Functions).AddObject("TOCHAR", ((object) "CAST(%s AS VARCHAR)"));
+            // Macros map a name to its DB2 text. PROVIDER gives DB2, and DATETIME gives TIMESTAMP
+            // to match the casts above.
+            DB2Macros = new TStringList();
+            ((TStrings) DB2Macros).AddObject("PROVIDER", ((object) "DB2"));
+            ((TStrings) DB2Macros).AddObject("DB2", ((object) ""));
+            ((TStrings) DB2Macros).AddObject("DATETIME", ((object) "TIMESTAMP"));
+            ((TStrings) DB2Macros).AddObject("DOUBLE", ((object) "DOUBLE"));
+            ((TStrings) DB2Macros).AddObject("VARCHAR", ((object) "VARCHAR"));
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using Elrevia.VclRtl;
+namespace Devart.UniDac
+{
+}

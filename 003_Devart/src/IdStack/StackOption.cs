@@ -1,0 +1,13 @@
+using Elrevia.Delphi;
+using Elrevia.Vcl;
+using Elrevia.VclRtl;
+namespace IdStack
+{
+    /// <summary>
+    /// Single member, so zeroed storage of this type always reads as Default.
+    /// </summary>
+    public enum StackOption : byte
+    {
+        Default = 0x0
+    }
+}

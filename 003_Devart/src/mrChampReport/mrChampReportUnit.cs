@@ -1,0 +1,77 @@
+using Elrevia.Delphi;
+using System.Runtime.InteropServices;
+using mrChamp;
+using mrConnexion;
+using Elrevia.Vcl;
+using Elrevia.VclRtl;
+namespace mrChampReport
+{
+    /// <summary>
+    /// Eight strings in G/D pairs, one pair each for texte, bool, num and date.
+    /// </summary>
+    [StructLayout(LayoutKind.Auto)]
+    internal struct DelimiterSet
+    {
+        public string DelimTexteG;
+        public string DelimTexteD;
+        public string DelimBoolG;
+        public string DelimBoolD;
+        public string DelimNumG;
+        public string DelimNumD;
+        public string DelimDateG;
+        public string DelimDateD;
+    }
+    
+    [StructLayout(LayoutKind.Auto)]
+    internal struct ValueHolder
+    {
+        public string Value;
+    }
+    
+    [StructLayout(LayoutKind.Auto)]
+    internal struct BracketSettings
+    {
+        public bool aIsDestLibelle;
+        public string cCrochetOuvrant;
+        public string cCrochetFermant;
+    }
+    
+    /// <summary>
+    /// Repeats the cCrochetOuvrant/cCrochetFermant pair of BracketSettings. The two copies are
+    /// separate and must be filled independently.
+    /// </summary>
+    [StructLayout(LayoutKind.Auto)]
+    internal struct FormulaContext
+    {
+        public bool aIsFiltreDeleteInsertSuppression;
+        public int aFormuleRC_DecalageIndicEnAmont;
+        public TCompterCachedEntre aCompterCachedEntre;
+        public int aIndex;
+        public string cCrochetOuvrant;
+        public string cCrochetFermant;
+    }
+    
+    [StructLayout(LayoutKind.Auto)]
+    internal struct ChampListHolder
+    {
+        public TmrChampList aChampList;
+    }
+    
+    [StructLayout(LayoutKind.Auto)]
+    internal struct ZoneRename
+    {
+        public string aOldZone;
+        public string aNewZone;
+    }
+    
+    /// <summary>
+    /// Like ZoneRename, but it holds the new value and a TSyntaxeSQL alongside the old zone name.
+    /// </summary>
+    [StructLayout(LayoutKind.Auto)]
+    internal struct ValueChange
+    {
+        public string aOldZone;
+        public TSyntaxeSQL syntaxeSQL;
+        public string aNewValeur;
+    }
+}

@@ -1,0 +1,65 @@
+using System.Runtime.InteropServices;
+
+using Elrevia.Vcl;
+using Elrevia.Delphi;
+using Elrevia.Vcl.Units;
+using Elrevia.Delphi.Units;
+
+using mrClasseDeBase;
+using mrConstante;
+using mrProcedure;
+using mrModele;
+using mrComponent;
+using mrReport;
+using mrChamp;
+using mrChampBI;
+using mrTable;
+using mrChampList;
+using mrRubrique;
+using mrSQL;
+using mrG;
+using mrDonnee;
+using mrInterval;
+using mrChampReport;
+
+
+namespace mrChampReport
+{
+	namespace Units
+	{
+		public partial class mrChampReport
+		{
+		}
+	}
+}
+
+namespace mrChampReport
+{
+	/// <summary>
+	/// The static constructor runs the unit class's static initialisation before the struct is
+	/// first used.
+	/// </summary>
+	[StructLayout(LayoutKind.Auto)]
+	public struct
+		TPodium
+	{
+		
+		static TPodium() {
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrChampReport.Units.mrChampReport).TypeHandle);
+		}
+	}
+
+	/// <summary>
+	/// As with TPodium, the unit class's static initialisation runs before this struct is first
+	/// used.
+	/// </summary>
+	[StructLayout(LayoutKind.Auto)]
+	public struct
+		TOperationIndicateur
+	{
+		
+		static TOperationIndicateur() {
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrChampReport.Units.mrChampReport).TypeHandle);
+		}
+	}
+}

@@ -1,0 +1,105 @@
+using System.Runtime.CompilerServices;
+using Elrevia.Delphi;
+using Elrevia.Delphi.Classes;
+using Elrevia.Delphi.Math;
+using Elrevia.Delphi.SysUtils;
+using Elrevia.Delphi.Types;
+using Elrevia.Delphi.Windows;
+using Elrevia.Vcl.Classes;
+using Elrevia.Vcl.ComCtrls;
+using Elrevia.Vcl.ComStrs;
+using Elrevia.Vcl.Consts;
+using Elrevia.Vcl.Controls;
+using Elrevia.Vcl.DB;
+using Elrevia.Vcl.Dialogs;
+using Elrevia.Vcl.Dlgs;
+using Elrevia.Vcl.ExtCtrls;
+using Elrevia.Vcl.Forms;
+using Elrevia.Vcl.Graphics;
+using Elrevia.Vcl.Grids;
+using Elrevia.Vcl.IniFiles;
+using Elrevia.Vcl.Mask;
+using Elrevia.Vcl.Printers;
+using Elrevia.Vcl.ScktComp;
+using Elrevia.Vcl.StdCtrls;
+using Elrevia.Vcl.SysUtils;
+using Elrevia.Vcl.Variants;
+using IdTCPClient;
+using IdTCPConnection;
+using IdTCPStream;
+using mrCommun;
+using mrComposant;
+using mrComponent;
+using mrConnexion;
+using mrConstante;
+using mrDossierDW;
+using mrEditeur;
+using mrModele;
+using mrModeleConso;
+using mrModeleDW;
+using mrModeleExcel;
+using mrModeleTexte;
+using mrProjet;
+using mrProjetServer;
+using mrResourceString;
+using mrUtilisateur;
+using mrVersion;
+
+namespace mrChargerConnexionList.Units
+{
+    /// <summary>
+    /// Unit-level wrapper whose members are all static. Being sealed, no other type can extend it.
+    /// </summary>
+    public sealed class mrChargerConnexionList
+    {
+        /// <summary>
+        /// Forces the static constructors of every listed unit to run first, in this order, so
+        /// their static state is set before Initialize runs. Moving Initialize above these calls
+        /// would let it see dependencies that are not yet initialized.
+        /// </summary>
+        static mrChargerConnexionList()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrComponent.Units.mrComponent).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrConnexion.Units.mrConnexion).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrLogin.Units.mrLogin).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModele.Units.mrModele).TypeHandle);
+            // mrProjet also runs this type's static constructor. When a static constructor is
+            // already in progress on the same thread, the nested call returns at once. So
+            // whichever of the two units is entered first is still half-initialized while the
+            // other runs, and neither may read the other's static fields during startup.
+            RuntimeHelpers.RunClassConstructor(typeof(mrProjet.Units.mrProjet).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Variants).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(IdTCPClient.Units.IdTCPClient).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlDoc).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlDom).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrCommun.Units.mrCommun).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrConstante.Units.mrConstante).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrDossierDW.Units.mrDossierDW).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrEditeur.Units.mrEditeur).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModeleConso.Units.mrModeleConso).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModeleDW.Units.mrModeleDW).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModeleExcel.Units.mrModeleExcel).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModeleTexte.Units.mrModeleTexte).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrProjetServer.Units.mrProjetServer).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrResourceString.Units.mrResourceString).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrUtilisateur.Units.mrUtilisateur).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModeleAutorise.Units.mrModeleAutorise).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlIntf).TypeHandle);
+            // Runs last, after every dependency above.
+            Initialize();
+        }
+
+        public static void Initialize()
+        {
+        }
+
+        private class ChargerConnexionListHolder
+        {
+            private TmrChargerConnexionList TmrChargerConnexionList;
+        }
+    }
+}

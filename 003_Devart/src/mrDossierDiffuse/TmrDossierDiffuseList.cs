@@ -1,0 +1,116 @@
+namespace mrDossierDiffuse
+{
+  [global::Elrevia.Delphi.TUnitNameAttribute("mrDossierDiffuse")]
+  public class TmrDossierDiffuseList : mrComponent.TmrList
+  {
+    #region TmrDossierDiffuseList
+
+    protected internal TmrDossierDiffuse GetItem(int Index)
+    {
+      TmrDossierDiffuse result =  (TmrDossierDiffuse)(object) base[(int)Index];
+      return result;
+    }
+
+    public TmrDossierDiffuseList(global::mrComponent.TmrComponent aProjetOwner) : base()
+    {
+      FmrProjetOwner = aProjetOwner;
+    }
+
+    public void DeplacerModele(TmrDossierDiffuse aAncienDossier, TmrDossierDiffuse aNouveauDossier, global::mrModele.TmrModele aModeleDeplace)
+    {
+      int J;
+      int K;
+      global::mrProjet.TmrProjet vMrProjet = (global::mrProjet.TmrProjet)(object) global::Elrevia.Vcl.TComponentHelper.get_Owner(global::Elrevia.Vcl.TComponentHelper.get_Owner(aModeleDeplace));
+      aAncienDossier.mrModeleList.Remove((object)aModeleDeplace);
+      aNouveauDossier.mrModeleList.Add((object)aModeleDeplace);
+      int StopVar0;
+      StopVar0 = vMrProjet.mrUtilisateurList.Count - 1;
+      if (StopVar0 >= (int)0)
+      {
+        K = 0;
+        StopVar0++;
+        do
+        {
+          int StopVar1;
+          StopVar1 = vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList.Count - 1;
+          if (StopVar1 >= (int)0)
+          {
+            J = 0;
+            StopVar1++;
+            do
+            {
+              if (object.Equals((object)vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrDossierDiffuse, (object)aAncienDossier) && object.Equals((object)vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrModele, (object)aModeleDeplace))
+                vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrDossierDiffuse = aNouveauDossier;
+              J += 1;
+            } while (J != StopVar1);
+          }
+          K += 1;
+        } while (K != StopVar0);
+      }
+    }
+
+    public void RetirerDossier(TmrDossierDiffuse aDossier)
+    {
+      int I;
+      base.Remove((object)aDossier);
+      int StopVar0;
+      StopVar0 = aDossier.FmrModeleList.Count - 1;
+      if (StopVar0 >= (int)0)
+      {
+        I = StopVar0;
+        do
+        {
+          aDossier.RetirerModele(aDossier.FmrModeleList[(int)I]);
+          I -= 1;
+        } while (I != -1);
+      }
+    }
+
+    public TmrDossierDiffuse GetByNom(string aNom, TmrDossierDiffuse aDossierExclu)
+    {
+      TmrDossierDiffuse result = (TmrDossierDiffuse)(object) GetByNom(aNom, aDossierExclu, true);
+      return result;
+    }
+
+    public bool HasModele(global::mrModele.TmrModele aModele)
+    {
+      int I;
+      bool result =  false;
+      int StopVar0;
+      StopVar0 = Count - 1;
+      if (StopVar0 >= (int)0)
+      {
+        I = 0;
+        StopVar0++;
+        do
+        {
+          if (this[(int)I].mrModeleList.IndexOf((object)aModele) != -1)
+          {
+            result = true;
+            break;
+          }
+          I += 1;
+        } while (I != StopVar0);
+      }
+      return result;
+    }
+    #endregion
+
+    [global::System.Runtime.CompilerServices.IndexerName("Items")]
+    [global::System.ComponentModel.Browsable(false)]
+    public new TmrDossierDiffuse this[int Index]
+    {
+      get
+      {
+        TmrDossierDiffuse result = GetItem(Index);
+        return result;
+      }
+    }
+
+    static TmrDossierDiffuseList()
+    {
+      
+      System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::mrDossierDiffuse.Units.mrDossierDiffuse).TypeHandle);
+    }
+  } // class TmrDossierDiffuseList
+} // namespace mrDossierDiffuse

@@ -1,0 +1,192 @@
+using System.Runtime.CompilerServices;
+using Elrevia.Delphi;
+using Elrevia.Delphi.Classes;
+using Elrevia.Delphi.Math;
+using Elrevia.Delphi.SysUtils;
+using Elrevia.Delphi.Types;
+using Elrevia.Delphi.Windows;
+using Elrevia.Vcl.Buttons;
+using Elrevia.Vcl.CheckLst;
+using Elrevia.Vcl.CheckLstStdCtrls;
+using Elrevia.Vcl.Classes;
+using Elrevia.Vcl.ComCtrls;
+using Elrevia.Vcl.ComStrs;
+using Elrevia.Vcl.Consts;
+using Elrevia.Vcl.Controls;
+using Elrevia.Vcl.DateUtils;
+using Elrevia.Vcl.Db;
+using Elrevia.Vcl.DB;
+using Elrevia.Vcl.Dialogs;
+using Elrevia.Vcl.Forms;
+using Elrevia.Vcl.Graphics;
+using Elrevia.Vcl.Grids;
+using Elrevia.Vcl.IniFiles;
+using Elrevia.Vcl.Registry;
+using Elrevia.Vcl.StdCtrls;
+using Elrevia.Vcl.StrUtils;
+using Elrevia.Vcl.ScktComp;
+using Elrevia.Vcl.SysUtils;
+using Elrevia.Vcl.Types;
+using Elrevia.Vcl.TypInfo;
+using Elrevia.Vcl.Variants;
+using Elrevia.Vcl.Windows;
+using Elrevia.Vcl.XmlDoc;
+using Elrevia.Vcl.XMLDom;
+using Elrevia.Vcl.XmlIntf;
+using mrChargerConnexionList;
+using mrCommun;
+using mrComposant;
+using mrComponent;
+using mrConnexion;
+using mrConstante;
+using mrConsultationMail;
+using mrDossierDiffuse;
+using mrDossierDW;
+using mrEditeur;
+using mrGestionPassword;
+using mrImportParametres;
+using mrLogin;
+using mrMasque;
+using mrModele;
+using mrModeleAuthentifie;
+using mrModeleAutorise;
+using mrModeleConso;
+using mrModeleDW;
+using mrModeleExcel;
+using mrModeleHtm;
+using mrModeleOBIEE;
+using mrModeleTexte;
+using mrProjetServer;
+using mrResourceString;
+using mrSelectionMajParametresBase;
+using mrTable;
+using mrTableCorres;
+using mrUser;
+using mrUtilisateur;
+using mrVersion;
+using mrZoomReport;
+using UAccueil;
+using mrParameters;
+using mrRangeWeb;
+
+namespace mrProjet.Units
+{
+    public sealed class mrProjet
+    {
+        /// <summary>
+        /// Shared by every unit. Reads made before any assignment get pPage.
+        /// </summary>
+        public static mrConstante.TProduitType QuelProduit = mrConstante.TProduitType.pPage;
+
+        /// <summary>
+        /// Callback that releases the project list. Null means there is nothing to release.
+        /// Finalization invokes it at most once and then clears it.
+        /// </summary>
+        public static TLiberer mrProjet_LibererProjetList;
+
+        /// <summary>
+        /// Dependencies run first, in the listed order. mrChargerConnexionList, mrGestionPassword
+        /// and UAccueil each run this constructor back. While this one is in progress, their nested
+        /// calls return immediately, so they must not rely on mrProjet's statics yet.
+        /// </summary>
+        static mrProjet()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.CheckLst).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.IniFiles).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Registry).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StdCtrls).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Windows).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlDoc).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlDom).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlIntf).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.ComCtrls).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrComponent.Units.mrComponent).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrConnexion.Units.mrConnexion).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrConstante.Units.mrConstante).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrDossierDiffuse.Units.mrDossierDiffuse).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrGestionPassword.Units.mrGestionPassword).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrLogin.Units.mrLogin).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModele.Units.mrModele).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrTableCorres.Units.mrTableCorres).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrUtilisateur.Units.mrUtilisateur).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(UAccueil.Units.UAccueil).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrRangeWeb.Units.mrRangeWeb).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Controls).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.DateUtils).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.StrUtils).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.TypInfo).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Variants).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrChargerConnexionList.Units.mrChargerConnexionList).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrCommun.Units.mrCommun).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrEditeur.Units.mrEditeur).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrMasque.Units.mrMasque).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrModeleAutorise.Units.mrModeleAutorise).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrResourceString.Units.mrResourceString).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Forms).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(mrTable.Units.mrTable).TypeHandle);
+            // Finalization is handed to System as a _FinalizeHandler. That handler is the only
+            // path here that invokes the release callback.
+            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+            // Starts with no release callback, so Finalization does nothing unless some unit
+            // assigns one afterwards.
+            ClearLibererProjetList();
+        }
+
+        /// <summary>
+        /// Orders projects by Nom, and by CheminMySystem when the names match, using case-sensitive
+        /// CompareStr. For example, "Ventes" with "C:\A" sorts before "Ventes" with "C:\B", and
+        /// "ventes" never ties with "Ventes". It returns 0 only when both fields match, so such
+        /// duplicates are tied. A null item throws on field access.
+        /// </summary>
+        public static int CompareNomEtMySystem(TmrProjet Item1, TmrProjet Item2)
+        {
+            int Result;
+            Result = Elrevia.Vcl.Units.SysUtils.CompareStr(Item1.Nom, Item2.Nom);
+            if (Result == 0)
+            {
+                Result = Elrevia.Vcl.Units.SysUtils.CompareStr(Item1.CheminMySystem, Item2.CheminMySystem);
+            }
+            return Result;
+        }
+
+        public static void Finalization()
+        {
+            try
+            {
+                {
+                    // The field is cleared after the call, so a second Finalization run skips the
+                    // callback instead of releasing the list twice. If the callback throws, the
+                    // field stays set.
+                    if (mrProjet_LibererProjetList != null) {
+                        mrProjet_LibererProjetList();
+                        mrProjet_LibererProjetList = null;
+                    }
+                }
+            }
+            finally
+            {
+            }
+
+        }
+
+        private class ProjetListHolder
+        {
+            private TCharger TCharger;
+            private TLiberer TLiberer;
+            private TmrProjetList TmrProjetList;
+        }
+
+        /// <summary>
+        /// Drops the callback without invoking it. Whatever the old callback would have released is
+        /// left as it is.
+        /// </summary>
+        public static void ClearLibererProjetList()
+        {
+            mrProjet_LibererProjetList = null;
+        }
+    }
+}

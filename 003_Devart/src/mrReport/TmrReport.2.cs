@@ -1,0 +1,1083 @@
+using Elrevia.Vcl;
+using mrFormatCellule;
+using mrModele;
+using mrMasque.Units;
+using mrConstante.Units;
+using Elrevia.Delphi;
+
+namespace mrReport
+{
+	/// <summary>
+	/// Report class built on TmrOwnerFormule. InitialiserFormatBleu gives every cell disposition of
+	/// a cross-tab or listing its default blue format.
+	/// </summary>
+	[Elrevia.Delphi.TUnitNameAttribute("mrReport")]
+	public  class TmrReport : global::mrModele.TmrOwnerFormule
+	{
+		/// <summary>
+		/// Fills each format from rnpLigneValeur up to, but not including, rnpSparklineLigne with
+		/// fixed values. The array is indexed by the ordinal of TDispositionCelluleType, so it
+		/// needs an element at each of those ordinals, and each element needs a Police. A null
+		/// array throws at the Clone call. Elements at rnpSparklineLigne and beyond are not
+		/// touched. Only constants are assigned, so a second call leaves the same values, with new
+		/// mask clones.
+		/// </summary>
+		internal void InitialiserFormatBleu(global::mrFormatCellule.TmrFormatCellule[] aFormatArray)
+		{
+			// Clone gives this method a new array. Array.Clone is shallow, so each slot still
+			// holds the same element as the caller's array. Reassigning the parameter is not seen
+			// by the caller.
+			aFormatArray = aFormatArray.Clone() as mrFormatCellule.TmrFormatCellule[];
+			global::mrFormatCellule.TmrFormatCellule afc;
+			// The walk starts here. Because the loop is a do-while, this first disposition is
+			// always formatted. rnpSparklineLigne must have a higher ordinal than rnpLigneValeur,
+			// or the stop test is never met and the index runs past the array.
+			global::mrFormatCellule.TDispositionCelluleType i = (global::mrFormatCellule.TDispositionCelluleType)global::mrFormatCellule.TDispositionCelluleType.rnpLigneValeur;
+			do
+			{
+				// The byte cast turns the disposition into its ordinal, which is the array index.
+				// afc then names that slot's element for all the assignments below. The cast
+				// truncates, so an ordinal above 255 would wrap to a low index.
+				afc = aFormatArray[(byte)i];
+				// IsActif, vertical alignment, orientation, font name and border colour are set
+				// for every disposition walked, including any that none of the switches list.
+				afc.IsActif = true;
+				// Horizontal alignment by disposition. Row values, subtotals, totals and the row
+				// and column labels go left. Column subtotals and totals are centred. Every
+				// indicator cell goes right. The listing title is centred. Filter-break label and
+				// value go left.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahCentre;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahCentre;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					// All nine indicator dispositions are right-aligned. The mask switch below
+					// gives all of them the decimal numeric mask.
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahCentre;
+						break;
+					// The two listing rows and rnpCellule are the only dispositions left at
+					// ahStandard.
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahStandard;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahStandard;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahStandard;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						break;
+					// A disposition outside these cases keeps the value already in its slot. The
+					// same holds for every switch below.
+					default:
+						break;
+				}
+				// Vertical centring, horizontal orientation with DegreOrientation 0, and the font
+				// family are the same for all dispositions. Size, colour and style vary below.
+				afc.AlignementVertical = (global::mrConstante.TAlignementVertType)mrConstante.TAlignementVertType.avCentre;
+				afc.Orientation = (global::mrConstante.TOrientationType)mrConstante.TOrientationType.oHorizontale;
+				afc.DegreOrientation = 0;
+				afc.Police.Name = (string)"Arial";
+				// Font colour goes with the background set further down. Every disposition whose
+				// background is 6043158 or 4072463 gets clWhite text, and the others get clBlack.
+				// The exceptions are the two filter-break dispositions, which use those two
+				// numbers as text colour on a clWindow background. When a background changes,
+				// check the matching font colour here.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						// The crossed subtotal has a 6043158 background, hence white text, unlike
+						// the row and column indicator subtotals.
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						// The indicator row and column totals keep black text on 13995347. Only
+						// the crossed totals and total-of-subtotal indicators switch to white.
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						// Same number as the background of rnpLigneTotal, rnpColonneTotal and
+						// rnpIndicTotalCroise, used here as a text colour.
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)4072463;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						// Same number as the subtotal backgrounds and the border colour, used here
+						// as a text colour.
+						afc.Police.Color = (global::Elrevia.Vcl.TColor)6043158;
+						break;
+					default:
+						break;
+				}
+				// Size steps with the level. Values, labels, listing and filter-break cells are 8.
+				// Subtotals and the indicator row and column totals are 9. rnpLigneTotal,
+				// rnpColonneTotal and rnpIndicTotalCroise are 10.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.Police.Size = 10;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.Police.Size = 10;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.Police.Size = 9;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						// rnpIndicTotalCroise is the only indicator at size 10.
+						afc.Police.Size = 10;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.Police.Size = 8;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.Police.Size = 8;
+						break;
+					default:
+						break;
+				}
+				// Bold marks row and column subtotals and totals, the crossed and
+				// total-of-subtotal indicators, the listing title and the filter-break label.
+				// rnpIndicTotalLigne and rnpIndicTotalColonne stay regular even though they are
+				// totals. The cast of 0 gives the empty style set.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
+						break;
+					default:
+						break;
+				}
+				// Three numeric colours are shared across dispositions. 13995347 is used for row
+				// and column values, indicator row and column subtotals and totals, and
+				// rnpLigne2Listing. 6043158 is used for every subtotal, the total-of-subtotal
+				// indicators and the listing title. 4072463 is used for the three grand totals.
+				// Labels, rnpCellule and filter-break cells use clWindow, while rnpIndicValeur and
+				// rnpLigne1Listing use clWhite. A colour change has to be made at each place its
+				// number appears.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)6043158;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)4072463;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)6043158;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)4072463;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)6043158;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)6043158;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)6043158;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)4072463;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)6043158;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						break;
+					default:
+						break;
+				}
+				// The border colour is the same 6043158 as the subtotal backgrounds. It is set for
+				// every disposition, including those whose sides are all epbAucune.
+				afc.CouleurBordure = (global::Elrevia.Vcl.TColor)6043158;
+				// Each mask is looked up in mrMasqueList by its native code. The cell gets the
+				// result of Clone, not the list entry itself. Row and column values, subtotals and
+				// totals and all listing dispositions use cMasqueStandard. Row and column labels
+				// and filter-break cells use cMasqueTexte. Every indicator and rnpCellule use
+				// cMasqueNumeriqueDecimal.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						// The listing title uses cMasqueStandard, not the text mask given to the
+						// other label dispositions.
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						// rnpCellule shares the decimal mask with the indicators, but it is
+						// left-unbordered and has a clWindow background.
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.mrMasque = global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(global::mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+						break;
+					default:
+						break;
+				}
+				// Border thickness is set in six switches, one per side or inner line.
+				// BordureHaut, BordureGauche, BordureInterneVertical and BordureDroite carry the
+				// same value for every disposition. BordureInterneHorizontal and BordureBas match
+				// them too, except for rnpLigne2Listing. Edit the six together to keep that
+				// pattern.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						// Row and column labels, rnpCellule and the filter-break dispositions have
+						// no line on any side.
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						// rnpLigne2Listing has no top, side or inner vertical line. Its inner
+						// horizontal and bottom lines stay epbFine.
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					default:
+						break;
+				}
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					default:
+						break;
+				}
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					default:
+						break;
+				}
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					default:
+						break;
+				}
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					default:
+						break;
+				}
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						break;
+					default:
+						break;
+				}
+				// IsBordureActive is true exactly for the dispositions whose BordureHaut is
+				// epbFine. rnpLigne2Listing, with only bottom and inner horizontal lines, gets
+				// false.
+				switch ((int)i)
+				{
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
+						afc.IsBordureActive = (bool)false;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
+						afc.IsBordureActive = (bool)false;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
+						afc.IsBordureActive = (bool)true;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
+						afc.IsBordureActive = (bool)false;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
+						afc.IsBordureActive = (bool)false;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
+						afc.IsBordureActive = (bool)false;
+						break;
+					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
+						afc.IsBordureActive = (bool)false;
+						break;
+					default:
+						break;
+				}
+				// Moves to the next ordinal, for example from 5 to 6. The sum is computed as int
+				// and cast back to the enum. The loop ends as soon as the next value is
+				// rnpSparklineLigne, so that disposition is never formatted.
+				i = (mrFormatCellule.TDispositionCelluleType)((global::mrFormatCellule.TDispositionCelluleType)(((byte)(i))+((byte)(1))));
+			}
+			while(!(i == mrFormatCellule.TDispositionCelluleType.rnpSparklineLigne));
+		}
+	}
+}

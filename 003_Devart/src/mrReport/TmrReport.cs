@@ -1,0 +1,789 @@
+namespace mrReport
+{
+	using System;
+	using Elrevia.Delphi;
+	using Elrevia.Vcl;
+	using System.Runtime.InteropServices;
+	
+	[Elrevia.Delphi.TUnitName("mrReport")]
+	public partial class TmrReport : mrModele.TmrOwnerFormule
+	{
+		internal int GetCountTotalLigne()
+		{
+			int result = 0;
+			// Row totals are counted only when a column field is checked. The loop covers aSomme
+			// up to but not including aListe, so aListe must come after aSomme in the enumeration
+			// or the loop runs past its end.
+			if ( FmrChampColonneList.HasChecked )
+			{
+				mrConstante.TAgregationType iAgregation = mrConstante.TAgregationType.aSomme;
+				do
+					{
+						// The totals arrays have no slot for ordinal 0: the slot is the ordinal
+						// minus one, so ordinal 1 is stored at index 0.
+						if ( FTotalLigneArray[( (byte) ( iAgregation ) - 1 )] )
+						{
+							result++;
+						}
+						iAgregation = ( mrConstante.TAgregationType )( (byte) ( iAgregation ) + 1 );
+					}
+				while ( !( iAgregation == mrConstante.TAgregationType.aListe ) );
+			}
+			return result;
+		}
+		
+		internal int GetCountTotalColonne()
+		{
+			int result = 0;
+			// Column totals are counted only when a row field is checked.
+			if ( FmrChampLigneList.HasChecked )
+			{
+				mrConstante.TAgregationType iAgregation = mrConstante.TAgregationType.aSomme;
+				do
+					{
+						if ( FTotalColonneArray[( (byte) ( iAgregation ) - 1 )] )
+						{
+							result++;
+						}
+						iAgregation = ( mrConstante.TAgregationType )( (byte) ( iAgregation ) + 1 );
+					}
+				while ( !( iAgregation == mrConstante.TAgregationType.aListe ) );
+			}
+			return result;
+		}
+		
+		internal int GetCountTotalListing()
+		{
+			int result = 0;
+			mrConstante.TAgregationType iAgregation = mrConstante.TAgregationType.aSomme;
+			do
+				{
+					if ( GetIsAfficherTotalListing(iAgregation) )
+					{
+						result++;
+					}
+					iAgregation = ( mrConstante.TAgregationType )( (byte) ( iAgregation ) + 1 );
+				}
+			while ( !( iAgregation == mrConstante.TAgregationType.aListe ) );
+			return result;
+		}
+		
+		internal int GetCountChampHorsRupture()
+		{
+			int result;
+			// Break fields are never counted here. A pie chart has no column fields, and a gauge
+			// counts threshold-colour fields instead.
+			switch ( FEtatType )
+			{
+				case mrConstante.TReportType.etTableau:
+					result = FmrChampLigneList.CountChecked() + FmrChampColonneList.CountChecked() + FmrChampIndicateurList.CountChecked();
+					break;
+				case mrConstante.TReportType.etListing:
+					result = FmrChampListingList.CountChecked();
+					break;
+				case mrConstante.TReportType.etCellule:
+					result = FmrChampCelluleList.CountChecked();
+					break;
+				case mrConstante.TReportType.etZoneChamp:
+				case mrConstante.TReportType.etComboBox:
+				case mrConstante.TReportType.etListe:
+					result = FmrChampConditionList.CountChecked();
+					break;
+				case mrConstante.TReportType.etCamembert:
+					result = FmrChampLigneList.CountChecked() + FmrChampIndicateurList.CountChecked();
+					break;
+				case mrConstante.TReportType.etGraphique:
+					result = FmrChampLigneList.CountChecked() + FmrChampColonneList.CountChecked() + FmrChampIndicateurList.CountChecked();
+					break;
+				case mrConstante.TReportType.etJauge:
+					result = FmrChampSeuilCouleurList.CountChecked() + FmrChampIndicateurList.CountChecked();
+					break;
+				default :
+					result = 0;
+					break;
+			}
+			return result;
+		}
+		
+		internal bool GetIsDecalageIndicateurAmontLigne()
+		{
+			bool result;
+			// The offset applies only when indicator labels are shown, aligned on rows, and the
+			// upstream position is active.
+			result = FIsAfficheLibelleIndicateur && FAlignementIndicateurTableau == mrConstante.TAlignementIndicateurType.alLigne && GetIsPositionIndicateurAmontActif();
+			return result;
+		}
+		
+		internal bool GetIsDecalageIndicateurAmontColonne()
+		{
+			bool result;
+			result = FIsAfficheLibelleIndicateur && FAlignementIndicateurTableau == mrConstante.TAlignementIndicateurType.alColonne && GetIsPositionIndicateurAmontActif();
+			return result;
+		}
+		
+		internal bool GetIsChpRuptureFeuille()
+		{
+			bool result = false;
+			for ( int iIndex = 0; iIndex < FmrChampRuptureList.Count; iIndex++ )
+			{
+				// Unchecked break fields are ignored even when their type is sheet.
+				if ( FmrChampRuptureList[iIndex].IsChecked && FmrChampRuptureList[iIndex].TypeRupture == mrConstante.TRuptureType.rFeuille )
+				{
+					result = true;
+					break;
+				}
+			}
+			return result;
+		}
+		
+		internal mrFiltreReport.TmrFiltreReportGroupe GetmrFiltreWhere()
+		{
+			mrFiltreReport.TmrFiltreReportGroupe result;
+			result = (mrFiltreReport.TmrFiltreReportGroupe) ( FmrFiltreWhere );
+			return result;
+		}
+		
+		internal mrFiltreReport.TmrFiltreReportGroupe GetmrFiltreHaving()
+		{
+			mrFiltreReport.TmrFiltreReportGroupe result;
+			result = (mrFiltreReport.TmrFiltreReportGroupe) ( FmrFiltreHaving );
+			return result;
+		}
+		
+		internal mrComponent.TmrLangue GetmrLangue()
+		{
+			mrComponent.TmrLangue result;
+			// The final report's language comes first, then the user's default language, then this
+			// report's own language.
+			if ( FmrReportFinal != null )
+			{
+				result = FmrReportFinal.GetmrLangue();
+			}
+			else if ( FIsLangueUtilisateur )
+			{
+				// When the user language is used, the owner must be a TmrProjet or the cast
+				// throws.
+				result = ( (mrProjet.TmrProjet) ( TComponentHelper.get_Owner(this) ) ).mrUtilisateur.mrLangueParDefaut;
+			}
+			else
+			{
+				result = FmrLangue;
+			}
+			return result;
+		}
+		
+		internal mrConstante.TGraphiqueType GetTypeGraphique()
+		{
+			// The stored type is never overwritten. A type that does not fit the report type is
+			// only replaced in the returned value, so switching back to a fitting report type
+			// brings the stored choice back. Report types not listed here return it unchanged.
+			mrConstante.TGraphiqueType result = FTypeGraphique;
+			if ( FEtatType == mrConstante.TReportType.etCamembert )
+			{
+				switch ( FTypeGraphique )
+				{
+					case mrConstante.TGraphiqueType.gSecteur:
+					case mrConstante.TGraphiqueType.gAnneau:
+						break;
+					default :
+						result = mrConstante.TGraphiqueType.gSecteur;
+						break;
+				}
+			}
+			else if ( FEtatType == mrConstante.TReportType.etGraphique )
+			{
+				switch ( FTypeGraphique )
+				{
+					case mrConstante.TGraphiqueType.gCourbe:
+					case mrConstante.TGraphiqueType.gHistogramme:
+					case mrConstante.TGraphiqueType.gPyramide:
+					case mrConstante.TGraphiqueType.gMultiCamembert:
+						break;
+					default :
+						result = mrConstante.TGraphiqueType.gCourbe;
+						break;
+				}
+			}
+			else if ( FEtatType == mrConstante.TReportType.etJauge )
+			{
+				switch ( FTypeGraphique )
+				{
+					case mrConstante.TGraphiqueType.gCompteur:
+					case mrConstante.TGraphiqueType.gJauge:
+					case mrConstante.TGraphiqueType.gCadran:
+					case mrConstante.TGraphiqueType.gBarreHorizontale:
+					case mrConstante.TGraphiqueType.gBarreVerticale:
+						break;
+					default :
+						result = mrConstante.TGraphiqueType.gCompteur;
+						break;
+				}
+			}
+			return result;
+		}
+		
+		internal mrConstante.TChampType GetTypageCondition()
+		{
+			mrConstante.TChampType result;
+			// For a field-zone report with conditions, the first condition field's return type
+			// wins over the stored typing.
+			if ( FEtatType == mrConstante.TReportType.etZoneChamp && FmrChampConditionList.Count > 0 )
+			{
+				result = FmrChampConditionList[0].TypeChampRetour;
+			}
+			else
+			{
+				result = FTypageCondition;
+			}
+			return result;
+		}
+		
+		internal bool GetTotalColonne(mrConstante.TAgregationType aAgregation)
+		{
+			bool result = FTotalColonneArray[( (byte) ( aAgregation ) - 1)];
+			return result;
+		}
+		
+		internal bool GetTotalLigne(mrConstante.TAgregationType aAgregation)
+		{
+			bool result = FTotalLigneArray[( (byte) ( aAgregation ) - 1)];
+			return result;
+		}
+		
+		internal mrFormatCellule.TmrFormatCellule GetFormatReport(mrFormatCellule.TDispositionCelluleType aDispositionCellule)
+		{
+			// Unlike the totals arrays, this array is indexed by the plain ordinal, with no
+			// offset.
+			mrFormatCellule.TmrFormatCellule result = FmrFormatReportArray[(int) ( aDispositionCellule )];
+			return result;
+		}
+		
+		internal void SetEtatType([System.Runtime.InteropServices.In] mrConstante.TReportType Value)
+		{
+			if ( FEtatType != Value )
+			{
+				mrConstante.TReportType vOldReportType = FEtatType;
+				FEtatType = Value;
+				// The graph size is swapped only while it still holds the defaults of the old
+				// type, so a size the user set is kept across type changes.
+				if ( vOldReportType != mrConstante.TReportType.etJauge && FEtatType == mrConstante.TReportType.etJauge )
+				{
+					if ( FHauteurGraphe == mrConstante.Units.mrConstante.cDefautHauteurGrapheCommun && FLargeurGraphe == mrConstante.Units.mrConstante.cDefautLargeurGrapheCommun )
+					{
+						FHauteurGraphe = mrConstante.Units.mrConstante.cDefautHauteurCamembertJauge;
+						FLargeurGraphe = mrConstante.Units.mrConstante.cDefautLargeurCamembertJauge;
+					}
+				}
+				else if ( vOldReportType == mrConstante.TReportType.etJauge && FEtatType != mrConstante.TReportType.etJauge && FHauteurGraphe == mrConstante.Units.mrConstante.cDefautHauteurCamembertJauge && FLargeurGraphe == mrConstante.Units.mrConstante.cDefautLargeurCamembertJauge )
+				{
+					FHauteurGraphe = mrConstante.Units.mrConstante.cDefautHauteurGrapheCommun;
+					FLargeurGraphe = mrConstante.Units.mrConstante.cDefautLargeurGrapheCommun;
+				}
+			}
+		}
+		
+		internal void SetTotalColonne(mrConstante.TAgregationType aAgregation, [System.Runtime.InteropServices.In] bool Value)
+		{
+			FTotalColonneArray[( (byte) ( aAgregation ) - 1)] = Value;
+		}
+		
+		internal void SetTotalLigne(mrConstante.TAgregationType aAgregation, [System.Runtime.InteropServices.In] bool Value)
+		{
+			FTotalLigneArray[( (byte) ( aAgregation ) - 1)] = Value;
+		}
+		
+		internal void SetmrModele([System.Runtime.InteropServices.In] mrModele.TmrModele Value)
+		{
+			// Assigning the same model does nothing, so no reload happens. The model is checked as
+			// loaded before its BI fields are read.
+			if ( !object.Equals(FmrModele, Value) )
+			{
+				FmrModele = Value;
+				if ( FmrModele != null )
+				{
+					FmrModele.VerifierChargement();
+					ChargerChampBI();
+				}
+				else
+				{
+					FmrChampBIList.Clear();
+				}
+			}
+		}
+		
+		internal void SetmrFiltreWhere([System.Runtime.InteropServices.In] mrFiltreReport.TmrFiltreReportGroupe Value)
+		{
+			FmrFiltreWhere = Value;
+		}
+		
+		internal void SetmrFiltreHaving([System.Runtime.InteropServices.In] mrFiltreReport.TmrFiltreReportGroupe Value)
+		{
+			FmrFiltreHaving = Value;
+		}
+		
+		internal void SetIsMultiReport([System.Runtime.InteropServices.In] bool Value)
+		{
+			FIsMultiReport = Value;
+			// Turning multi-report off frees the virtual-link list and sets it to null.
+			if ( FIsMultiReport )
+			{
+				FmrLienVirtuelList = new mrJointure.TmrLienVirtuelList();
+			}
+			else if ( FmrLienVirtuelList != null )
+			{
+				FmrLienVirtuelList.Liberer();
+				FmrLienVirtuelList = null;
+			}
+		}
+		
+		internal bool HasChampCalculeAvecZone()
+		{
+			bool result;
+			switch ( FEtatType )
+			{
+				case mrConstante.TReportType.etTableau:
+				case mrConstante.TReportType.etGraphique:
+					result = FmrChampIndicateurList.HasCalculeAvecZone() || FmrChampLigneList.HasCalculeAvecZone() || FmrChampColonneList.HasCalculeAvecZone();
+					break;
+				case mrConstante.TReportType.etListing:
+					result = FmrChampListingList.HasCalculeAvecZone();
+					break;
+				case mrConstante.TReportType.etCellule:
+					result = FmrChampCelluleList.HasCalculeAvecZone();
+					break;
+				case mrConstante.TReportType.etCamembert:
+					result = FmrChampIndicateurList.HasCalculeAvecZone() || FmrChampLigneList.HasCalculeAvecZone();
+					break;
+				case mrConstante.TReportType.etJauge:
+					result = FmrChampIndicateurList.HasCalculeAvecZone() || FmrChampSeuilCouleurList.HasCalculeAvecZone();
+					break;
+				case mrConstante.TReportType.etZoneChamp:
+				case mrConstante.TReportType.etComboBox:
+				case mrConstante.TReportType.etListe:
+					result = FmrChampConditionList.HasCalculeAvecZone();
+					break;
+				default :
+					result = false;
+					break;
+			}
+			// Sub-reports are consulted only when this report's own fields give no match. They are
+			// consulted recursively through the same method.
+			if ( !result && FIsMultiReport )
+			{
+				for ( int iIndex = 0; iIndex < FmrSousReportList.Count; iIndex++ )
+				{
+					result = FmrSousReportList[iIndex].HasChampCalculeAvecZone();
+					if ( result )
+					{
+						break;
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal bool HasSymboleBuilderAvecZone()
+		{
+			bool result;
+			switch ( FEtatType )
+			{
+				case mrConstante.TReportType.etTableau:
+					result = FmrChampIndicateurList.HasSymboleBuilderAvecZone();
+					break;
+				case mrConstante.TReportType.etListing:
+					result = FmrChampListingList.HasSymboleBuilderAvecZone();
+					break;
+				case mrConstante.TReportType.etCellule:
+					result = FmrChampCelluleList.HasSymboleBuilderAvecZone();
+					break;
+				default :
+					result = false;
+					break;
+			}
+			if ( !result && FIsMultiReport )
+			{
+				for ( int iIndex = 0; iIndex < FmrSousReportList.Count; iIndex++ )
+				{
+					result = FmrSousReportList[iIndex].HasSymboleBuilderAvecZone();
+					if ( result )
+					{
+						break;
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal bool HasAlerteWebAvecZone()
+		{
+			bool result;
+			// Web alerts can only be found when the spreadsheet type is the web one. Otherwise
+			// sub-reports are not consulted either.
+			if ( mrFormatCellule.Units.mrFormatCellule.QuelTableur() != mrConstante.TTableurType.tWeb )
+			{
+				result = false;
+			}
+			else
+			{
+				switch ( FEtatType )
+				{
+					case mrConstante.TReportType.etTableau:
+						result = FmrChampIndicateurList.HasAlerteWebAvecZone();
+						break;
+					case mrConstante.TReportType.etListing:
+						result = FmrChampListingList.HasAlerteWebAvecZone();
+						break;
+					case mrConstante.TReportType.etCellule:
+						result = FmrChampCelluleList.HasAlerteWebAvecZone();
+						break;
+					default :
+						result = false;
+						break;
+				}
+				if ( !result && FIsMultiReport )
+				{
+					for ( int iIndex = 0; iIndex < FmrSousReportList.Count; iIndex++ )
+					{
+						result = FmrSousReportList[iIndex].HasAlerteWebAvecZone();
+						if ( result )
+						{
+							break;
+						}
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal bool HasChampFixerSurZone()
+		{
+			bool result = false;
+			// Only a table report checks its own fields. Sub-reports are still checked for every
+			// report type.
+			if ( FEtatType == mrConstante.TReportType.etTableau )
+			{
+				for ( int iIndex = 0; iIndex < FmrChampLigneList.Count; iIndex++ )
+				{
+					if ( FmrChampLigneList[iIndex].IsChecked )
+					{
+						switch ( FmrChampLigneList[iIndex].Tri )
+						{
+							// Only amount, number and text sorts count. A field fixed on a zone
+							// with any other sort is ignored.
+							case mrConstante.TTriType.tMontant:
+							case mrConstante.TTriType.tNombre:
+							case mrConstante.TTriType.tTexte:
+								if ( FmrChampLigneList[iIndex].IsFixerSurZone )
+								{
+									result = true;
+								}
+								break;
+						}
+						if ( result )
+						{
+							break;
+						}
+					}
+				}
+				if ( !result )
+				{
+					for ( int iIndex = 0; iIndex < FmrChampColonneList.Count; iIndex++ )
+					{
+						if ( FmrChampColonneList[iIndex].IsChecked )
+						{
+							switch ( FmrChampColonneList[iIndex].Tri )
+							{
+								case mrConstante.TTriType.tMontant:
+								case mrConstante.TTriType.tNombre:
+								case mrConstante.TTriType.tTexte:
+									if ( FmrChampColonneList[iIndex].IsFixerSurZone )
+									{
+										result = true;
+									}
+									break;
+							}
+							if ( result )
+							{
+								break;
+							}
+						}
+					}
+				}
+				if ( !result )
+				{
+					for ( int iIndex = 0; iIndex < FmrChampRuptureList.Count; iIndex++ )
+					{
+						if ( FmrChampRuptureList[iIndex].IsChecked )
+						{
+							switch ( FmrChampRuptureList[iIndex].Tri )
+							{
+								case mrConstante.TTriType.tMontant:
+								case mrConstante.TTriType.tNombre:
+								case mrConstante.TTriType.tTexte:
+									if ( FmrChampRuptureList[iIndex].IsFixerSurZone )
+									{
+										result = true;
+									}
+									break;
+							}
+							if ( result )
+							{
+								break;
+							}
+						}
+					}
+				}
+			}
+			if ( !result && FIsMultiReport )
+			{
+				for ( int iIndex = 0; iIndex < FmrSousReportList.Count; iIndex++ )
+				{
+					result = FmrSousReportList[iIndex].HasChampFixerSurZone();
+					if ( result )
+					{
+						break;
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal bool HasCumul()
+		{
+			bool result = false;
+			for ( int iIndex = 0; iIndex < FmrChampIndicateurList.Count; iIndex++ )
+			{
+				if ( FmrChampIndicateurList[iIndex].IsChecked )
+				{
+					// A non-zero mode ordinal counts as a cumul. Unchecked indicators and
+					// sub-reports are not considered.
+					if ( (byte) ( FmrChampIndicateurList[iIndex].Cumul.Mode ) != 0 )
+					{
+						result = true;
+						break;
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal bool HasDifferenceVariation()
+		{
+			bool result = false;
+			for ( int iIndex = 0; iIndex < FmrChampIndicateurList.Count; iIndex++ )
+			{
+				if ( FmrChampIndicateurList[iIndex].IsChecked )
+				{
+					// A non-zero mode ordinal counts as a variation. Unchecked indicators and
+					// sub-reports are not considered.
+					if ( (byte) ( FmrChampIndicateurList[iIndex].DifferenceVariation.Mode ) != 0 )
+					{
+						result = true;
+						break;
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal bool HasPodiumAvecZone()
+		{
+			bool result;
+			// Podiums are looked for in row and column fields whatever the report type.
+			result = FmrChampLigneList.HasPodiumAvecZone() || FmrChampColonneList.HasPodiumAvecZone();
+			if ( !result && FIsMultiReport )
+			{
+				for ( int iIndex = 0; iIndex < FmrSousReportList.Count; iIndex++ )
+				{
+					result = FmrSousReportList[iIndex].HasPodiumAvecZone();
+					if ( result )
+					{
+						break;
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal string GetErreurChargement()
+		{
+			string result = FErreurChargement;
+			if ( FIsMultiReport )
+			{
+				for ( int iIndex = 0; iIndex < FmrSousReportList.Count; iIndex++ )
+				{
+					// Sub-report errors are appended one per line. An empty message adds nothing,
+					// and no separator is written before the first message.
+					if ( !string.IsNullOrEmpty(FmrSousReportList[iIndex].ErreurChargement) )
+					{
+						if ( !string.IsNullOrEmpty(result) )
+						{
+							result += "\r\n";
+						}
+						result += FmrSousReportList[iIndex].ErreurChargement;
+					}
+				}
+			}
+			return result;
+		}
+		
+		internal void InitialiserChampDupliqued()
+		{
+			if ( FEtatType == mrConstante.TReportType.etTableau || FEtatType == mrConstante.TReportType.etCamembert || FEtatType == mrConstante.TReportType.etGraphique || FEtatType == mrConstante.TReportType.etJauge )
+			{
+				// Flags are reset on every indicator, checked or not, before duplicate lists are
+				// rebuilt. Only checked indicators in a multi-report get a list.
+				for ( int iIndex = 0; iIndex < FmrChampIndicateurList.Count; iIndex++ )
+				{
+					FmrChampIndicateurList[iIndex].HasDuplicata = false;
+				}
+				if ( FIsMultiReport )
+				{
+					for ( int iIndex = 0; iIndex < FmrChampIndicateurList.Count; iIndex++ )
+					{
+						if ( FmrChampIndicateurList[iIndex].IsChecked )
+						{
+							if ( FmrChampIndicateurList[iIndex].mrDimensionDuplicanteList == null )
+							{
+								FmrChampIndicateurList[iIndex].mrDimensionDuplicanteList = new mrChampReport.TmrChampReportList();
+							}
+							else
+							{
+								FmrChampIndicateurList[iIndex].mrDimensionDuplicanteList.Clear();
+							}
+							// An indicator without a source keeps an empty list. Only checked row
+							// and column fields that have a source are added.
+							if ( FmrChampIndicateurList[iIndex].mrChampSource != null )
+							{
+								for ( int iIndex1 = 0; iIndex1 < FmrChampLigneList.Count; iIndex1++ )
+								{
+									if ( FmrChampLigneList[iIndex1].IsChecked && FmrChampLigneList[iIndex1].mrChampSource != null )
+									{
+										AddDuplicateDimension(this, FmrChampIndicateurList[iIndex], FmrChampLigneList[iIndex1]);
+									}
+								}
+								for ( int iIndex2 = 0; iIndex2 < FmrChampColonneList.Count; iIndex2++ )
+								{
+									if ( FmrChampColonneList[iIndex2].IsChecked && FmrChampColonneList[iIndex2].mrChampSource != null )
+									{
+										AddDuplicateDimension(this, FmrChampIndicateurList[iIndex], FmrChampColonneList[iIndex2]);
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+		
+		internal int CountCelluleLibelleColonne(int aLargeurTotalIndicateur)
+		{
+			int result = 0;
+			if ( FIsAfficheLibelleColonne && FmrChampColonneList.HasCheckedVisible() )
+			{
+				if ( FIsAfficheLibelleColonne )
+				{
+					result = FmrChampColonneList.CountCheckedVisible();
+				}
+				// When labels would outnumber the indicator width, they collapse into one cell.
+				// For example, 3 visible column fields with a width of 2 give 1.
+				if ( result > aLargeurTotalIndicateur )
+				{
+					result = 1;
+				}
+			}
+			return result;
+		}
+		
+		internal bool GetIsAfficherTotalListing(mrConstante.TAgregationType aAgreg)
+		{
+			bool result = false;
+			for ( int iIndex = 0; iIndex < FmrChampListingList.Count; iIndex++ )
+			{
+				// An aggregation's total is shown as soon as any checked listing field enables it.
+				if ( FmrChampListingList[iIndex].IsChecked && FmrChampListingList[iIndex][aAgreg] )
+				{
+					result = true;
+					break;
+				}
+			}
+			return result;
+		}
+		
+		internal bool GetIsConditionZoneChampVisible()
+		{
+			bool result;
+			// Only the field-zone type uses the stored flag. Every other type is always visible.
+			if ( FEtatType != mrConstante.TReportType.etZoneChamp )
+			{
+				result = true;
+			}
+			else
+			{
+				result = FIsConditionZoneChampVisible;
+			}
+			return result;
+		}
+		
+		internal void SetProprieteReport(string aNomGraphe, string aConfigurationZoom, string aNomTCD, TStringList aNomSlicerList, object aSparklineProprieteLigne, object aSparklineProprieteColonne, TStringList aListeCombo)
+		{
+			FNomGraphe = aNomGraphe;
+			FConfigurationZoom = aConfigurationZoom;
+			FNomTCD = aNomTCD;
+			// A null slicer list keeps the previous names. Otherwise the names are copied through
+			// CommaText rather than sharing the caller's list.
+			if ( aNomSlicerList != null )
+			{
+				FNomSlicerList.CommaText = aNomSlicerList.CommaText;
+			}
+			// The previous sparklines are freed before the new ones are stored, so this report
+			// owns the objects passed in. The caller must not free them or pass the current ones
+			// back.
+			if ( FSparklineProprieteColonne != null )
+			{
+				FSparklineProprieteColonne.Liberer();
+			}
+			if ( FSparklineProprieteLigne != null )
+			{
+				FSparklineProprieteLigne.Liberer();
+			}
+			FSparklineProprieteColonne = (TmrSparkline) ( aSparklineProprieteColonne );
+			FSparklineProprieteLigne = (TmrSparkline) ( aSparklineProprieteLigne );
+			mrFiltreReport.TmrFiltreReportList vFiltreRuptureList = new mrFiltreReport.TmrFiltreReportList();
+			RemplirFiltreComboList(true, vFiltreRuptureList, true, true, false);
+			for ( int iIndex = 0; iIndex < vFiltreRuptureList.Count; iIndex++ )
+			{
+				for ( int iCombo = 0; iCombo < aListeCombo.Count; iCombo++ )
+				{
+					// aListeCombo holds name=value entries whose value is an SQL field name and
+					// whose name goes into Liste1. A matched entry is deleted so it binds to only
+					// one filter, which consumes the caller's list. aListeCombo must not be null.
+					if ( vFiltreRuptureList[iIndex].mrChamp.NomSQL.CompareTo(aListeCombo.get_ValueFromIndex(iCombo)) == 0 )
+					{
+						vFiltreRuptureList[iIndex].Liste1 = aListeCombo.get_Names(iCombo);
+						aListeCombo.Delete(iCombo);
+						break;
+					}
+				}
+				// For the equal and not-equal operators a second entry with the same SQL name is
+				// consumed as well, and its name replaces the Liste1 set just above.
+				switch ( vFiltreRuptureList[iIndex].Operateur )
+				{
+					case mrConstante.TFiltreOperateurType.oDifferent:
+					case mrConstante.TFiltreOperateurType.oEgal:
+						for ( int iCombo = 0; iCombo < aListeCombo.Count; iCombo++ )
+						{
+							if ( vFiltreRuptureList[iIndex].mrChamp.NomSQL.CompareTo(aListeCombo.get_ValueFromIndex(iCombo)) == 0 )
+							{
+								vFiltreRuptureList[iIndex].Liste1 = aListeCombo.get_Names(iCombo);
+								aListeCombo.Delete(iCombo);
+								break;
+							}
+						}
+						break;
+				}
+			}
+			vFiltreRuptureList.Free();
+		}
+	}
+}

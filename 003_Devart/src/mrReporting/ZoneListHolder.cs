@@ -1,0 +1,16 @@
+using Elrevia.Delphi.System;
+using Elrevia.Vcl;
+using mrBase;
+using mrBase.Partage;
+using mrGestionConnexion;
+
+namespace mrReporting
+{
+    /// <summary>
+    /// zoneListe is typed as the abstract TStrings base, so any TStrings descendant fits.
+    /// </summary>
+    struct ZoneListHolder
+    {
+        public TStrings zoneListe;
+    }
+}

@@ -1,0 +1,5 @@
+namespace mrTitre
+{
+    // Event: TraiterImageTitre
+    public delegate bool TTraiterImageTitre(TmrTitreList aTitreList, bool aIsCharger);
+}

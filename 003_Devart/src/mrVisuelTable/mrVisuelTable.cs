@@ -1,0 +1,16 @@
+using Elrevia.Vcl;
+using mrBase.Partage;
+using mrJointure;
+using mrTable;
+
+namespace mrVisuelTable
+{
+    // External event: ToutDeselectionner
+    public delegate void TToutDeselectionner();
+
+    // External event: DeselectionnerJointureList
+    public delegate void TDeselectionnerJointureList();
+
+    // External event: IsModified
+    public delegate void TIsModified();
+}

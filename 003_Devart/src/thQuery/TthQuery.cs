@@ -1,0 +1,67 @@
+using Elrevia.Vcl;
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+
+namespace thQuery
+{
+    [TUnitNameAttribute("thQuery")]
+    public partial class TthQuery : TThread
+    {
+        [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
+        public partial class TthQueryFactory : __n91075248e8f09c5a3bfe1d5a
+        {
+            public TthQueryFactory()
+                : base()
+            {
+                this.FInstanceTypeHandle = typeof(TthQuery).TypeHandle;
+                this.FClassParent = __n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+            }
+            
+            static TthQueryFactory()
+            {
+                TthQueryFactory.emk = new TthQuery.TthQueryFactory();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TthQuery).TypeHandle);
+            }
+            
+            public override object CreateInstance(bool Suspended, TDataSet asqlq)
+            {
+                object instance = (object)new TthQuery(Suspended, asqlq);
+                return instance;
+            }
+        }
+
+        /// <summary>
+        /// Runs on the worker thread. Any exception from Open is caught and recorded in Statut and
+        /// MessageErreur instead of ending the thread, so callers must check Statut rather than
+        /// wait for an exception.
+        /// </summary>
+        protected override void Execute()
+        {
+            try
+            {
+                this.sqlq.Open();
+                this.Statut = TmrStatutQuery.sTermine;
+            }
+            catch (Exception ex)
+            {
+                this.Statut = TmrStatutQuery.sErreur;
+                this.MessageErreur = ex.Message;
+            }
+        }
+        public TthQuery(bool Suspended, TDataSet asqlq)
+            : base(Suspended)
+        {
+            // The thread is not freed when it finishes, so Statut and MessageErreur stay readable
+            // afterwards. Whoever creates the thread must free it.
+            this.FreeOnTerminate = false;
+            this.sqlq = asqlq;
+        }
+
+        static TthQuery()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Units.thQuery).TypeHandle);
+        }
+    }
+}
