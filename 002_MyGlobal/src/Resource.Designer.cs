@@ -15,4 +15,29 @@ internal sealed partial class Resource {
     
     internal Resource() {
     }
+    
+    /// <summary>
+    ///   Retourne l'instance ResourceManager mise en cache utilisée par cette classe.
+    /// </summary>
+    internal static global::System.Resources.ResourceManager ResourceManager {
+        get {
+            if (object.ReferenceEquals(resourceMan, null)) {
+                resourceMan = new global::System.Resources.ResourceManager("MyGlobal.Resource", typeof(Resource).Assembly);
+            }
+            return resourceMan;
+        }
+    }
+    
+    /// <summary>
+    ///   Remplace la propriété CurrentUICulture du thread actuel pour toutes
+    ///   les recherches de ressources à l'aide de cette classe de ressource fortement typée.
+    /// </summary>
+    internal static global::System.Globalization.CultureInfo Culture {
+        get {
+            return resourceCulture;
+        }
+        set {
+            resourceCulture = value;
+        }
+    }
 }

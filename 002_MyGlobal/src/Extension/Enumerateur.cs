@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace MyGlobal.Extension
 {
     #region CLASS Enumerateur
-    public static class Enumerateur
+    public static partial class Enumerateur
     {
 		/// <summary>
 		/// Evaluation is deferred and starts again at zero on every enumeration; an empty source

@@ -21,18 +21,18 @@ namespace MyGlobal.Extension
             /* En fait cette méthode permet de cloner un objet ICopyabel<T>,
              * Comme ça il n'est plus besoin d'implanter cette méthode dans 
              * chaque classe ICopyable<T>, cela élimine un risque d'erreur humaine
-             * car il est facile d'oublier d'implanter la méthode CopierVers
+             * car il est facile d'oublier d'implanter la méthode Copy
              * 
              * Conditions d'utilisation :
              * - L'objet original doit implanter ICopyable
              * - L'objet cloné doit posséder un constructeur par défaut qui puisse s'exéuter sans erreur
-             * - L'objet cloné doit implanter la méthode CopierVers comme il le souhaite, s'il a du
+             * - L'objet cloné doit implanter la méthode Copy comme il le souhaite, s'il a du
              *   crasher par manque de constructeur par défaut les propriétés qui lui sont alors invisibles
              *   ne peuvent être recopiées.
              * */
             object clone = Activator.CreateInstance(original.GetType());
 
-            ((dynamic)clone).CopierVers((dynamic)original);
+            ((dynamic)clone).Copy((dynamic)original);
 
             return (T)clone;
         }
@@ -53,7 +53,7 @@ namespace MyGlobal.Extension
     }
 
     /// <summary>Méthode d'extension pour IEnumerable</summary>
-    public static class Enumerateur
+    public static partial class Enumerateur
     {
         /// <summary>Permet d'énumérer la collection en fournissant un Tuple qui comporte un index</summary>
         /// <typeparam name="T">Type de l'objet énuméré</typeparam>

@@ -35,11 +35,8 @@ namespace MyGlobal.Persistance
 
         protected override void EcrireFichier(Stream stream, List<KeyValuePair<string, string>> valeurs)
         {
-            foreach (var element in valeurs)
-            {
-                var bytes = _MyRC2Encryption.Encrypter(string.Format(_RegexFormatWriteValue, element.Key, element.Value));
-                stream.Write(bytes, 0, bytes.Length);
-            }
+            var bytes = _MyRC2Encryption.Encrypter(string.Concat(valeurs.Select(element => string.Format(_RegexFormatWriteValue, element.Key, element.Value))));
+            stream.Write(bytes, 0, bytes.Length);
         }
 
         protected override void ImplementationModifierFichier(Stream stream, string contenu)

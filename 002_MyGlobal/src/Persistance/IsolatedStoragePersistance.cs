@@ -146,7 +146,7 @@ namespace MyGlobal.Persistance
                             b_clesuppr = true;
                             recuperationtexte = Regex.Replace(recuperationtexte,
                                                                 string.Format(@"(?<=\b{0}=)(.*)", element.Key),
-                                                                @"$1" + element.Value);
+                                                                element.Value.Replace("$", "$$"));
                         }
 
                         builderTexte.AppendLine(recuperationtexte);
