@@ -84,7 +84,7 @@ namespace MyGlobal.Persistance
 
         public string LireValeur(string cle)
         {
-            Regex regex = new Regex(string.Format(@"(?<=\b{0}=)(.*)", cle), RegexOptions.Multiline);
+            Regex regex = new Regex(string.Format(@"(?<=\b{0}=)([^\r\n]*)", cle), RegexOptions.Multiline);
             Match match = regex.Match(this.LireConfig());
             if (match.Success)
             {
