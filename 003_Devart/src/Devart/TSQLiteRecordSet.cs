@@ -16,7 +16,7 @@ namespace Devart
     #region TSQLiteRecordSet
 
     [TUnitNameAttribute("Devart.SQLiteDac.LiteClassesUni")]
-    public class TSQLiteRecordSet : TCRRecordSet
+    public partial class TSQLiteRecordSet : TCRRecordSet
     {
       internal TSQLiteCommand FCommand;
       internal int FRowsFetched;

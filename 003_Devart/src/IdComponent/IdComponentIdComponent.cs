@@ -1,6 +1,5 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace IdComponent
 {
     /// <summary>

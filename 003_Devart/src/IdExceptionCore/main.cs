@@ -8,6 +8,7 @@ public partial class EIdAlreadyConnected : IdException.EIdException
     [System.CLSCompliantAttribute(false)]
     public new partial class EIdAlreadyConnectedFactory : IdException.EIdException.EIdExceptionFactory
     {
+        public static new EIdAlreadyConnectedFactory Instance;
         /// <summary>
         /// Instance is assigned before the EIdAlreadyConnected class constructor is forced to run,
         /// so static code in that class that reads this factory's Instance already finds it set.
@@ -68,6 +69,7 @@ public partial class EIdSocksServerGeneralError : EIdSocksError
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class EIdSocksServerGeneralErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerGeneralErrorFactory Instance;
         /// <summary>
         /// Same order as the other factories: Instance first, then the EIdSocksServerGeneralError
         /// class constructor, so that constructor can already see Instance.
@@ -127,6 +129,7 @@ public partial class EIdSocksServerPermissionError : EIdSocksError
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class EIdSocksServerPermissionErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerPermissionErrorFactory Instance;
         /// <summary>
         /// Instance is set before the EIdSocksServerPermissionError class constructor runs, so that
         /// constructor can already read it.
@@ -186,6 +189,7 @@ public partial class EIdSocksServerNetUnreachableError : EIdSocksError
     [System.CLSCompliantAttribute(false)]
     public new partial class EIdSocksServerNetUnreachableErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerNetUnreachableErrorFactory Instance;
         /// <summary>
         /// Instance is set before the EIdSocksServerNetUnreachableError class constructor runs, so
         /// that constructor can already read it.
@@ -245,6 +249,7 @@ public partial class EIdSocksServerHostUnreachableError : EIdSocksError
     [System.CLSCompliantAttribute(false)]
     public new partial class EIdSocksServerHostUnreachableErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerHostUnreachableErrorFactory Instance;
         /// <summary>
         /// Instance is set before the EIdSocksServerHostUnreachableError class constructor runs, so
         /// that constructor can already read it.
@@ -304,6 +309,7 @@ public partial class EIdSocksServerConnectionRefusedError : EIdSocksError
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class EIdSocksServerConnectionRefusedErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerConnectionRefusedErrorFactory Instance;
         /// <summary>
         /// Instance is set before the EIdSocksServerConnectionRefusedError class constructor runs,
         /// so that constructor can already read it.
@@ -363,6 +369,7 @@ public partial class EIdSocksServerTTLExpiredError : EIdSocksError
     [System.CLSCompliantAttribute(false)]
     public new partial class EIdSocksServerTTLExpiredErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerTTLExpiredErrorFactory Instance;
         /// <summary>
         /// Instance is set before the EIdSocksServerTTLExpiredError class constructor runs, so that
         /// constructor can already read it.
@@ -422,6 +429,7 @@ public partial class EIdSocksServerCommandError : EIdSocksError
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class EIdSocksServerCommandErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerCommandErrorFactory Instance;
         /// <summary>
         /// Instance is set before the EIdSocksServerCommandError class constructor runs, so that
         /// constructor can already read it.
@@ -481,6 +489,7 @@ public partial class EIdSocksServerAddressError : EIdSocksError
     [System.CLSCompliantAttribute(false)]
     public new partial class EIdSocksServerAddressErrorFactory : IdExceptionCore.EIdSocksError.EIdSocksErrorFactory
     {
+        public static new EIdSocksServerAddressErrorFactory Instance;
         /// <summary>
         /// Instance is set before the EIdSocksServerAddressError class constructor runs, so that
         /// constructor can already read it.

@@ -7,6 +7,7 @@ internal partial class TIdConnectThread : Elrevia.Vcl.TThread
     [System.CLSCompliantAttribute(false)]
     protected internal new partial class TIdConnectThreadFactory : Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a
     {
+        public static new TIdConnectThreadFactory Instance;
         static TIdConnectThreadFactory()
         {
             // Instance is assigned before the TIdConnectThread class constructor is forced to run,
@@ -46,6 +47,7 @@ public partial class EIdConnectException : IdException.EIdException
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class EIdConnectExceptionFactory : IdException.EIdException.EIdExceptionFactory
     {
+        public static new EIdConnectExceptionFactory Instance;
         static EIdConnectExceptionFactory()
         {
             // Instance is set before the EIdConnectException class constructor runs, so that
@@ -102,6 +104,7 @@ public partial class EIdConnectTimeout : IdException.EIdException
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class EIdConnectTimeoutFactory : IdException.EIdException.EIdExceptionFactory
     {
+        public static new EIdConnectTimeoutFactory Instance;
         static EIdConnectTimeoutFactory()
         {
             // Instance is set before the EIdConnectTimeout class constructor runs, so that
@@ -157,6 +160,7 @@ public partial class EIdClosedSocket : IdException.EIdException
     [System.CLSCompliantAttribute(false)]
     public new partial class EIdClosedSocketFactory : IdException.EIdException.EIdExceptionFactory
     {
+        public static new EIdClosedSocketFactory Instance;
         static EIdClosedSocketFactory()
         {
             // Instance is set before the EIdClosedSocket class constructor runs, so that
@@ -212,6 +216,7 @@ public partial class EIdReadTimeout : IdException.EIdException
     [System.CLSCompliantAttribute(false)]
     public new partial class EIdReadTimeoutFactory : IdException.EIdException.EIdExceptionFactory
     {
+        public static new EIdReadTimeoutFactory Instance;
         static EIdReadTimeoutFactory()
         {
             // Instance is set before the EIdReadTimeout class constructor runs, so that
@@ -267,6 +272,7 @@ public partial class TIdThreadSafeInteger : TIdThreadSafe
     [System.CLSCompliantAttribute(false)]
     public new partial class TIdThreadSafeIntegerFactory : TIdThreadSafe.TIdThreadSafeFactory
     {
+        public static new TIdThreadSafeIntegerFactory Instance;
         static TIdThreadSafeIntegerFactory()
         {
             // Instance is set before the TIdThreadSafeInteger class constructor runs, so that
@@ -301,6 +307,7 @@ public partial class TIdThreadSafe : System.IDisposable
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public partial class TIdThreadSafeFactory : Elrevia.Delphi.ClassReference
     {
+        public static TIdThreadSafeFactory Instance;
         static TIdThreadSafeFactory()
         {
             Instance = new TIdThreadSafe.TIdThreadSafeFactory();
@@ -336,6 +343,7 @@ public partial class TmrMasqueList : Elrevia.Vcl.TList
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class TmrMasqueListFactory : Elrevia.Vcl.TList.__n0e4d4525bb9617f3d90c531d
     {
+        public static new TmrMasqueListFactory Instance;
         static TmrMasqueListFactory()
         {
             Instance = new TmrMasqueList.TmrMasqueListFactory();
@@ -368,6 +376,7 @@ public partial class TmrMasque
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public partial class TmrMasqueFactory : Elrevia.Delphi.ClassReference
     {
+        public static TmrMasqueFactory Instance;
         static TmrMasqueFactory()
         {
             Instance = new TmrMasque.TmrMasqueFactory();
@@ -597,6 +606,7 @@ public partial class TmrMasqueWeb : mrMasque.TmrMasque
     [System.CLSCompliantAttribute(false)]
     public new partial class TmrMasqueWebFactory : mrMasque.TmrMasque.TmrMasqueFactory
     {
+        public static new TmrMasqueWebFactory Instance;
         static TmrMasqueWebFactory()
         {
             Instance = new TmrMasqueWeb.TmrMasqueWebFactory();

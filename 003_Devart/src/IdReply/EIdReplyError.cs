@@ -8,6 +8,7 @@ public partial class EIdReplyError : IdException.EIdException
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public new partial class EIdReplyErrorFactory : IdException.EIdException.EIdExceptionFactory
     {
+        public static new EIdReplyErrorFactory Instance;
         /// <summary>
         /// Instance is assigned before the EIdReplyError class constructor is forced to run, so
         /// static code in that class that reads this factory's Instance already finds it set.

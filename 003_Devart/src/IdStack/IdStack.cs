@@ -7,6 +7,7 @@ namespace IdStack {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdStackFactory : Elrevia.Delphi.ClassReference {
+            public static TIdStackFactory Instance;
             /// <summary>
             /// Sets no FClassParent, because TIdStack has no base type with a factory. This factory
             /// heads the chain that TIdStackDotNetFactory links to.
@@ -41,6 +42,8 @@ namespace IdException {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdExceptionFactory : EIdExceptionBase.EIdExceptionBaseFactory {
+            public static new EIdExceptionFactory Instance;
+            public static EIdExceptionFactory egq => Instance;
             /// <summary>
             /// Links to EIdExceptionBaseFactory.Instance, so that factory's static constructor must
             /// have run for the link to be non-null.
@@ -85,6 +88,7 @@ namespace IdException {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdExceptionBaseFactory : Elrevia.Delphi.ClassReference {
+            public static EIdExceptionBaseFactory Instance;
             /// <summary>
             /// Root of the exception factory chain. System.Exception has no factory here, so
             /// FClassParent is not set.
@@ -128,6 +132,7 @@ namespace IdStackDotNet {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdSocketListDotNetFactory : IdStack.TIdSocketList.TIdSocketListFactory {
+            public static new TIdSocketListDotNetFactory Instance;
             /// <summary>
             /// Links to the abstract TIdSocketList factory. The Select override below depends on
             /// all list arguments being of this concrete type.
@@ -206,6 +211,7 @@ namespace IdStack {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class TIdSocketListFactory : Elrevia.Delphi.ClassReference {
+            public static TIdSocketListFactory Instance;
             public TIdSocketListFactory() {
                 FInstanceTypeHandle = typeof(TIdSocketList).TypeHandle;
             }
@@ -243,6 +249,7 @@ namespace IdGlobal {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdCriticalSectionFactory : TCriticalSection.TCriticalSectionFactory {
+            public static new TIdCriticalSectionFactory Instance;
             /// <summary>
             /// TIdCriticalSection adds its own factory above TCriticalSectionFactory, so code
             /// holding the base class reference can still get this subclass through the override.
@@ -270,6 +277,7 @@ namespace IdGlobal {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class TCriticalSectionFactory : Elrevia.Delphi.ClassReference {
+            public static TCriticalSectionFactory Instance;
             /// <summary>
             /// Root factory for TCriticalSection, which has no base type with a factory, so
             /// FClassParent is not set.
@@ -298,6 +306,7 @@ namespace IdStack {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdSocketErrorFactory : IdException.EIdException.EIdExceptionFactory {
+            public static new EIdSocketErrorFactory Instance;
             public EIdSocketErrorFactory() {
                 FInstanceTypeHandle = typeof(EIdSocketError).TypeHandle;
                 FClassParent = IdException.EIdException.EIdExceptionFactory.Instance;
@@ -346,6 +355,7 @@ namespace IdException {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdWrapperExceptionFactory : EIdException.EIdExceptionFactory {
+            public static new EIdWrapperExceptionFactory Instance;
             /// <summary>
             /// EIdWrapperException sits directly under EIdException, so its parent link is
             /// EIdExceptionFactory.Instance.
@@ -387,6 +397,7 @@ namespace IdStackDotNet {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdStackDotNetFactory : IdStack.TIdStack.TIdStackFactory {
+            public static new TIdStackDotNetFactory Instance;
             public TIdStackDotNetFactory() {
                 FInstanceTypeHandle = typeof(TIdStackDotNet).TypeHandle;
                 FClassParent = IdStack.TIdStack.TIdStackFactory.Instance;
@@ -416,6 +427,7 @@ namespace IdBuffer {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdBufferFactory : Elrevia.Delphi.ClassReference {
+            public static TIdBufferFactory Instance;
             /// <summary>
             /// Root factory for TIdBuffer. Its base is only System.IDisposable, so FClassParent is
             /// not set.
@@ -458,6 +470,7 @@ namespace IdBuffer {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdTooMuchDataInBufferFactory : IdException.EIdException.EIdExceptionFactory {
+            public static new EIdTooMuchDataInBufferFactory Instance;
             /// <summary>
             /// EIdTooMuchDataInBuffer and EIdNotEnoughDataInBuffer both link directly to
             /// EIdExceptionFactory, not to each other.
@@ -497,6 +510,7 @@ namespace IdBuffer {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdNotEnoughDataInBufferFactory : IdException.EIdException.EIdExceptionFactory {
+            public static new EIdNotEnoughDataInBufferFactory Instance;
             public EIdNotEnoughDataInBufferFactory() {
                 FInstanceTypeHandle = typeof(EIdNotEnoughDataInBuffer).TypeHandle;
                 FClassParent = IdException.EIdException.EIdExceptionFactory.Instance;
@@ -536,6 +550,7 @@ namespace IdStreamVCL {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdStreamVCLFactory : IdStreamVCLDotNET.TIdStreamVCLDotNET.TIdStreamVCLDotNETFactory {
+            public static new TIdStreamVCLFactory Instance;
             /// <summary>
             /// The stream chain runs TIdStreamVCL, TIdStreamVCLDotNET, TIdStreamVCLBase,
             /// TIdStreamRandomAccess, TIdStream. Each factory links to the next one up, so each
@@ -572,6 +587,7 @@ namespace IdStreamVCLDotNET {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdStreamVCLDotNETFactory : IdStreamVCLBase.TIdStreamVCLBase.TIdStreamVCLBaseFactory {
+            public static new TIdStreamVCLDotNETFactory Instance;
             public TIdStreamVCLDotNETFactory() {
                 FInstanceTypeHandle = typeof(TIdStreamVCLDotNET).TypeHandle;
                 FClassParent = IdStreamVCLBase.TIdStreamVCLBase.TIdStreamVCLBaseFactory.Instance;
@@ -603,6 +619,7 @@ namespace IdStreamVCLBase {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdStreamVCLBaseFactory : IdStreamRandomAccess.TIdStreamRandomAccess.TIdStreamRandomAccessFactory {
+            public static new TIdStreamVCLBaseFactory Instance;
             public TIdStreamVCLBaseFactory() {
                 FInstanceTypeHandle = typeof(TIdStreamVCLBase).TypeHandle;
                 FClassParent = IdStreamRandomAccess.TIdStreamRandomAccess.TIdStreamRandomAccessFactory.Instance;
@@ -635,6 +652,7 @@ namespace IdStreamRandomAccess {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class TIdStreamRandomAccessFactory : IdStream.TIdStream.TIdStreamFactory {
+            public static new TIdStreamRandomAccessFactory Instance;
             public TIdStreamRandomAccessFactory() {
                 FInstanceTypeHandle = typeof(TIdStreamRandomAccess).TypeHandle;
                 FClassParent = IdStream.TIdStream.TIdStreamFactory.Instance;
@@ -662,6 +680,7 @@ namespace IdStream {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class TIdStreamFactory : Elrevia.Delphi.ClassReference {
+            public static TIdStreamFactory Instance;
             /// <summary>
             /// Top of the stream factory chain. It sets no FClassParent.
             /// </summary>
@@ -689,6 +708,7 @@ namespace IdStreamVCLBase {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdEndOfStreamFactory : IdException.EIdException.EIdExceptionFactory {
+            public static new EIdEndOfStreamFactory Instance;
             /// <summary>
             /// EIdEndOfStream is declared in the IdStreamVCLBase namespace but links directly to
             /// EIdExceptionFactory.
@@ -730,6 +750,7 @@ namespace IdIntercept {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdInterceptCircularLinkFactory : IdException.EIdException.EIdExceptionFactory {
+            public static new EIdInterceptCircularLinkFactory Instance;
             /// <summary>
             /// The circular-link error links directly to EIdExceptionFactory.
             /// </summary>
@@ -770,6 +791,7 @@ namespace IdExceptionCore {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdObjectTypeNotSupportedFactory : EIdTCPConnectionError.EIdTCPConnectionErrorFactory {
+            public static new EIdObjectTypeNotSupportedFactory Instance;
             /// <summary>
             /// The parent is EIdTCPConnectionError, not EIdException, so FClassParent is
             /// EIdTCPConnectionErrorFactory.Instance, one level below the generic exception
@@ -810,6 +832,7 @@ namespace IdExceptionCore {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdTCPConnectionErrorFactory : IdException.EIdException.EIdExceptionFactory {
+            public static new EIdTCPConnectionErrorFactory Instance;
             /// <summary>
             /// Parent of EIdObjectTypeNotSupportedFactory. Its static constructor must run first
             /// for that link to be non-null.
@@ -849,6 +872,7 @@ namespace IdExceptionCore {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class EIdMaxCaptureLineExceededFactory : IdException.EIdException.EIdExceptionFactory {
+            public static new EIdMaxCaptureLineExceededFactory Instance;
             /// <summary>
             /// EIdMaxCaptureLineExceeded links straight to EIdExceptionFactory, not to
             /// EIdTCPConnectionErrorFactory.

@@ -9,6 +9,7 @@ namespace IdTCPServer {
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliant(false)]
 		public partial class NoExecuteSpecifiedFactory : EIdTCPServerError.EIdTCPServerErrorMetaClass {
+			public static NoExecuteSpecifiedFactory classInstance;
 			public NoExecuteSpecifiedFactory() {
 				// Ties this factory to EIdNoExecuteSpecified, the only type its CreateInstance
 				// overloads build.

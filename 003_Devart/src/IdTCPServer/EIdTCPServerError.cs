@@ -19,6 +19,7 @@ namespace IdTCPServer
 		[CLSCompliant(false)]
 		public class EIdTCPServerErrorMetaClass : IdException.EIdException.EIdExceptionFactory
 		{
+			public static EIdTCPServerErrorMetaClass prototypeInstance;
 			//--------------------------------------------------------------
 			public EIdTCPServerErrorMetaClass() :base()
 			{

@@ -9,6 +9,7 @@ namespace IdTCPServer {
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		[System.CLSCompliant(false)]
 		public partial class TerminateThreadTimeoutFactory : EIdTCPServerError.EIdTCPServerErrorMetaClass {
+			public static TerminateThreadTimeoutFactory classInstance;
 			public TerminateThreadTimeoutFactory() {
 				// The handle names EIdTerminateThreadTimeout. Each CreateInstance overload returns
 				// a new instance of it, typed as object.

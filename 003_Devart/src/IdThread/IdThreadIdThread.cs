@@ -1,7 +1,6 @@
 using Elrevia.Delphi;
 using System;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace IdThread
 {
     public delegate void TIdExceptionThreadEvent(TIdThread AThread, Exception AException);

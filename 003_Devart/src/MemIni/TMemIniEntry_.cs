@@ -346,6 +346,7 @@ namespace MemIni
         [ComVisible(false)]
         public partial class MemIniEntryFactory : ClassReference
         {
+            public static MemIniEntryFactory ekj;
             public MemIniEntryFactory()
             {
                 FInstanceTypeHandle = typeof(TMemIniEntry).TypeHandle;

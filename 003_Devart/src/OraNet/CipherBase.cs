@@ -117,5 +117,19 @@ namespace OraNet {
         public void Dispatch(ref object Message) {
             TObjectHelper.Dispatch(this, ref Message);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class CipherBaseClass : Elrevia.Delphi.ClassReference
+        {
+            public static CipherBaseClass Instance;
+            public CipherBaseClass()
+            {
+                FInstanceTypeHandle = typeof(CipherBase).TypeHandle;
+            }
+            static CipherBaseClass()
+            {
+                Instance = new CipherBaseClass();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CipherBase).TypeHandle);
+            }
+        }
     }
 }

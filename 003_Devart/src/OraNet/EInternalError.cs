@@ -109,5 +109,19 @@ namespace OraNet {
         public void Dispatch(ref object Message) {
             TObjectHelper.Dispatch(this, ref Message);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class EInternalErrorFactory : Elrevia.Delphi.ClassReference
+        {
+            public static EInternalErrorFactory Instance;
+            public EInternalErrorFactory()
+            {
+                FInstanceTypeHandle = typeof(EInternalError).TypeHandle;
+            }
+            static EInternalErrorFactory()
+            {
+                Instance = new EInternalErrorFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(EInternalError).TypeHandle);
+            }
+        }
     }
 }

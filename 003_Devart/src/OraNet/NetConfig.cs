@@ -195,5 +195,19 @@ namespace OraNet {
         public void Dispatch(ref object Message) {
             TObjectHelper.Dispatch(this, ref Message);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class NetConfigFactory : Elrevia.Delphi.ClassReference
+        {
+            public static NetConfigFactory Instance;
+            public NetConfigFactory()
+            {
+                FInstanceTypeHandle = typeof(NetConfig).TypeHandle;
+            }
+            static NetConfigFactory()
+            {
+                Instance = new NetConfigFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetConfig).TypeHandle);
+            }
+        }
     }
 }

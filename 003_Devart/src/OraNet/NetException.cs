@@ -118,5 +118,19 @@ namespace OraNet {
         public void Dispatch(ref object Message) {
             TObjectHelper.Dispatch(this, ref Message);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class NetExceptionFactory : Elrevia.Delphi.ClassReference
+        {
+            public static NetExceptionFactory Instance;
+            public NetExceptionFactory()
+            {
+                FInstanceTypeHandle = typeof(NetException).TypeHandle;
+            }
+            static NetExceptionFactory()
+            {
+                Instance = new NetExceptionFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetException).TypeHandle);
+            }
+        }
     }
 }

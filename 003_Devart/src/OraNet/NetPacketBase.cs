@@ -1,7 +1,6 @@
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Delphi.Units;
-using Elrevia.Vcl.Types;
 using Devart.Dac.Units;
 using Devart.Odac.Units;
 using OraNet.Units;

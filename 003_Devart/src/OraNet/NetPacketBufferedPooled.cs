@@ -1208,5 +1208,19 @@ namespace OraNet
 			System.Array.Copy(target, index - 1 + count, remaining, index - 1, length - index + 1 - count);
 			target = remaining;
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class NetPacketBufferedPooledFactory : Elrevia.Delphi.ClassReference
+		{
+			public static NetPacketBufferedPooledFactory Instance;
+			public NetPacketBufferedPooledFactory()
+			{
+				FInstanceTypeHandle = typeof(NetPacketBufferedPooled).TypeHandle;
+			}
+			static NetPacketBufferedPooledFactory()
+			{
+				Instance = new NetPacketBufferedPooledFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetPacketBufferedPooled).TypeHandle);
+			}
+		}
 	}
 }

@@ -118,5 +118,19 @@ namespace OraNet {
         public void Dispatch(ref object Message) {
             TObjectHelper.Dispatch(this, ref Message);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class NetProtocolExceptionFactory : Elrevia.Delphi.ClassReference
+        {
+            public static NetProtocolExceptionFactory Instance;
+            public NetProtocolExceptionFactory()
+            {
+                FInstanceTypeHandle = typeof(NetProtocolException).TypeHandle;
+            }
+            static NetProtocolExceptionFactory()
+            {
+                Instance = new NetProtocolExceptionFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetProtocolException).TypeHandle);
+            }
+        }
     }
 }

@@ -133,5 +133,19 @@ namespace OraNet {
         public void Dispatch(ref object Message) {
             TObjectHelper.Dispatch(this, ref Message);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class NetReferenceFactory : Elrevia.Delphi.ClassReference
+        {
+            public static NetReferenceFactory Instance;
+            public NetReferenceFactory()
+            {
+                FInstanceTypeHandle = typeof(NetReference).TypeHandle;
+            }
+            static NetReferenceFactory()
+            {
+                Instance = new NetReferenceFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetReference).TypeHandle);
+            }
+        }
     }
 }

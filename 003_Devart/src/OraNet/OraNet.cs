@@ -76,6 +76,20 @@ namespace OraNet
 		public ByteSwappedUnicodeEncoding(bool bigEndian, bool byteOrderMark) : base(bigEndian, byteOrderMark)
 		{
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class OraUnicodeEncodingFactory : Elrevia.Delphi.ClassReference
+		{
+			public static OraUnicodeEncodingFactory Instance;
+			public OraUnicodeEncodingFactory()
+			{
+				FInstanceTypeHandle = typeof(ByteSwappedUnicodeEncoding).TypeHandle;
+			}
+			static OraUnicodeEncodingFactory()
+			{
+				Instance = new OraUnicodeEncodingFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ByteSwappedUnicodeEncoding).TypeHandle);
+			}
+		}
 	}
 
 	[TUnitName("OraNet")]
@@ -261,6 +275,20 @@ namespace OraNet
 				OraNet.Units.OraNet.N_585 = new OraEncoding();
 			OraEncoding Result = OraNet.Units.OraNet.N_585;
 			return Result;
+		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class EncodingClass : Elrevia.Delphi.ClassReference
+		{
+			public static EncodingClass Instance;
+			public EncodingClass()
+			{
+				FInstanceTypeHandle = typeof(OraEncoding).TypeHandle;
+			}
+			static EncodingClass()
+			{
+				Instance = new EncodingClass();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraEncoding).TypeHandle);
+			}
 		}
 	}
 }

@@ -1256,5 +1256,19 @@ namespace OraNetUni
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraNetUni.Units.OraNetUni).TypeHandle);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class NetConnectionHandleFactory : Elrevia.Delphi.ClassReference
+        {
+            public static NetConnectionHandleFactory Instance;
+            public NetConnectionHandleFactory()
+            {
+                FInstanceTypeHandle = typeof(NetConnectionHandle).TypeHandle;
+            }
+            static NetConnectionHandleFactory()
+            {
+                Instance = new NetConnectionHandleFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetConnectionHandle).TypeHandle);
+            }
+        }
     }
 }

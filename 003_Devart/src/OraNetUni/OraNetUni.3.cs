@@ -319,6 +319,20 @@ Transport.ReadBytes(ref ValueBytes, 0, ValueBytes != null ? ValueBytes.Length : 
 	static NetMessage() {
 		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraNetUni.Units.OraNetUni).TypeHandle);
 	}
+	[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+	public class NetPacketSenderFactory : Elrevia.Delphi.ClassReference
+	{
+		public static NetPacketSenderFactory Instance;
+		public NetPacketSenderFactory()
+		{
+			FInstanceTypeHandle = typeof(NetMessage).TypeHandle;
+		}
+		static NetPacketSenderFactory()
+		{
+			Instance = new NetPacketSenderFactory();
+			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetMessage).TypeHandle);
+		}
+	}
 }
 }
 namespace OraNetUni

@@ -83,6 +83,20 @@ namespace OraNetUni
 		: this(false, true)
 		{
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class OraUnicodeEncodingFactory : Elrevia.Delphi.ClassReference
+		{
+			public static OraUnicodeEncodingFactory BigEndian;
+			public OraUnicodeEncodingFactory()
+			{
+				FInstanceTypeHandle = typeof(OraUnicodeEncoding).TypeHandle;
+			}
+			static OraUnicodeEncodingFactory()
+			{
+				BigEndian = new OraUnicodeEncodingFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraUnicodeEncoding).TypeHandle);
+			}
+		}
 	} // OraUnicodeEncoding
 
 

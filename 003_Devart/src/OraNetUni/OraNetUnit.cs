@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace OraNetUni
 {
     /// <summary>

@@ -62,5 +62,20 @@ public partial class TfLangue : TDataModule {
     [TIdentifierAttribute("CreateNew")]
     public TfLangue(Component AOwner, [DefaultParameterValue(0)] int Dummy): base(AOwner, Dummy) {
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class LangueFactory : Elrevia.Vcl.TDataModule.TDataModuleFactory
+    {
+        public static new LangueFactory SharedPrototype;
+        public LangueFactory()
+        {
+            FInstanceTypeHandle = typeof(TfLangue).TypeHandle;
+            FClassParent = Elrevia.Vcl.TDataModule.TDataModuleFactory.Instance;
+        }
+        static LangueFactory()
+        {
+            SharedPrototype = new LangueFactory();
+            global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TfLangue).TypeHandle);
+        }
+    }
 }
 }

@@ -1,5 +1,4 @@
 using System;
-using Elrevia.VclRtl;
 using Elrevia.Vcl;
 
 namespace ULangue {

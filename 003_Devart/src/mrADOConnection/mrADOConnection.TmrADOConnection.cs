@@ -595,6 +595,7 @@ namespace mrADOConnection
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class ADOConnectionFactory : mrConnection.TmrConnection.TmrConnectionMetaclass
         {
+            public static ADOConnectionFactory eor;
 
             public ADOConnectionFactory() : base()
             {

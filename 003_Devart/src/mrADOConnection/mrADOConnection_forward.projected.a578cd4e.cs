@@ -77,6 +77,7 @@ namespace mrADOConnection {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class MrAdoQueryFactory : mrConnection.TmrQuery.QueryFactory {
+            public static MrAdoQueryFactory MrAdoQueryClass;
             
             // public
             // constructor;

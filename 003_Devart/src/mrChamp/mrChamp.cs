@@ -12,8 +12,6 @@ namespace mrChamp
 	using mrFiltre;
 	using mrTable;
 
-	public delegate void TRafraichirValeurList(TmrChamp Sender, int aPourCent);
-
 	[TUnitName("mrChamp")]
 	public partial class TmrChamp : TmrComponent
 	{
@@ -22,6 +20,7 @@ namespace mrChamp
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class QueryFieldFactory : TmrComponent.ComponentClass
 		{
+			public static QueryFieldFactory ekz;
 			public QueryFieldFactory(): base()
 			{
 				FInstanceTypeHandle = typeof(TmrChamp).TypeHandle;

@@ -1,7 +1,6 @@
 using Elrevia.Delphi;
 using System.Runtime.InteropServices;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace mrChampBI
 {
     /// <summary>

@@ -23,6 +23,7 @@ namespace mrChampConso
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TmrChampConsoFactory : ChampBIFactoryBase
         {
+            public static TmrChampConsoFactory emo;
             public TmrChampConsoFactory()
                 : base()
             {

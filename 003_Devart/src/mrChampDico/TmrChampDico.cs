@@ -143,6 +143,7 @@ namespace mrChampDico
         [CLSCompliant(false)]
         public partial class DictionaryFieldFactory : TmrChampBI.ChampBIFactoryBase
         {
+            public static DictionaryFieldFactory dictionaryFieldFactory;
             /// <summary>
             /// Records TmrChampDico as the type this factory builds, and the BI field factory as
             /// its parent.

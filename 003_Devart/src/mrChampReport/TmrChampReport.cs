@@ -15,7 +15,6 @@ using mrReport;
 using mrChampReport;
 using mrResourceString.Units;
 using mrMasque;
-using mrTraductionList;
 using mrProjet;
 using mrChampBI.Units;
 using mrFiltre;

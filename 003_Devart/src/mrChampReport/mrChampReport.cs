@@ -8,21 +8,13 @@ using Elrevia.Delphi;
 using Elrevia.Vcl.Units;
 using Elrevia.Delphi.Units;
 
-using mrClasseDeBase;
 using mrConstante;
-using mrProcedure;
 using mrModele;
 using mrComponent;
 using mrReport;
 using mrChamp;
 using mrChampBI;
 using mrTable;
-using mrChampList;
-using mrRubrique;
-using mrSQL;
-using mrG;
-using mrDonnee;
-using mrInterval;
 using mrProjet;
 
 namespace mrChampReport
@@ -303,6 +295,7 @@ namespace mrChampReport
 		public class
 			ChampReportClass : mrChampBI.TmrChampBI.ChampBIFactoryBase
 		{
+			public static ChampReportClass frj;
 			public ChampReportClass() {
 				FInstanceTypeHandle = typeof(mrChampReport.TmrChampReport).TypeHandle;
 				FClassParent = mrChampBI.TmrChampBI.ChampBIFactoryBase.elb;

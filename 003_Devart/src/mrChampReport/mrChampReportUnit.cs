@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using mrChamp;
 using mrConnexion;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace mrChampReport
 {
     /// <summary>

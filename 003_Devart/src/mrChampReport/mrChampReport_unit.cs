@@ -5,21 +5,13 @@ using Elrevia.Delphi;
 using Elrevia.Vcl.Units;
 using Elrevia.Delphi.Units;
 
-using mrClasseDeBase;
 using mrConstante;
-using mrProcedure;
 using mrModele;
 using mrComponent;
 using mrReport;
 using mrChamp;
 using mrChampBI;
 using mrTable;
-using mrChampList;
-using mrRubrique;
-using mrSQL;
-using mrG;
-using mrDonnee;
-using mrInterval;
 using mrChampReport;
 
 

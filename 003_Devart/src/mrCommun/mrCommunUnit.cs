@@ -2,7 +2,6 @@ using Elrevia.Delphi;
 using System.Runtime.InteropServices;
 using mrConstante;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace mrCommun
 {
     /// <summary>

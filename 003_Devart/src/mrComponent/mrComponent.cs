@@ -879,6 +879,7 @@ namespace mrComponent
         [System.CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class ComponentClass : ClassReference
         {
+            public static ComponentClass componentClass;
             public virtual object CreateInstance()
             {
                 object CreateResult = default(object);
@@ -1070,6 +1071,7 @@ namespace mrComponent
         [System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
         public partial class LangueClass : TmrComponent.ComponentClass
         {
+            public static LangueClass langueClass;
             public override object CreateInstance()
             {
                 object CreateResult = default(object);

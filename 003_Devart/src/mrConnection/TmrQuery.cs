@@ -490,6 +490,10 @@ namespace mrConnection {
         [ComVisible(false)]
         [CLSCompliant(false)]
         public partial class QueryFactory : ClassReference {
+            public static QueryFactory emj;
+            public static QueryFactory Instance => emj;
+            public static QueryFactory QueryClass => emj;
+            public static QueryFactory queryFactoryInstance => emj;
             
             
             #region Constructeur QueryFactory

@@ -386,6 +386,9 @@ namespace mrConnection
 
     public partial class TmrConnectionMetaclass : ClassReference
     {
+      public static TmrConnectionMetaclass connectionMetaclass;
+      public static TmrConnectionMetaclass SharedInstance => connectionMetaclass;
+      public static TmrConnectionMetaclass emb => connectionMetaclass;
       /// <summary>
       /// Class reference for TmrConnection, used where the framework works with classes rather than
       /// instances.

@@ -21,6 +21,8 @@ namespace mrConnexion
 		[ComVisible(false)]
 		public partial class ConnexionClass : ComponentClass
 		{
+			public static ConnexionClass connexionClass;
+			public static ConnexionClass sharedInstance => connexionClass;
 			public ConnexionClass()
 			: base()
 			{

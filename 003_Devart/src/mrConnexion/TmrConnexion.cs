@@ -3,34 +3,15 @@ using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
 
 using mrChampDico;
-using mrCLETypeTrt;
 using mrCommun;
 using mrComponent;
 using mrConnexion;
-using mrConnexion_mrParametresVisu;
 using mrConstante;
 using mrDossierDW;
-using mrERMCHybride;
 using mrModele;
-using mrModele_mrCLETypeTrt;
-using mrModele_mrNomTableModele;
-using mrModele_mrParametresVisu;
-using mrModele_mrStyleModele;
-using mrModele_mrTypeUserDW;
-using mrModele_mrVariableModele;
-using mrMultiBaseProgressForm;
-using mrPaletteModeles;
 using mrProjet;
 using mrProjetData;
 using mrResourceString;
-using mrStyle;
-using mrStyleModele;
-using mrTaskPrinc;
-using mrUserDW;
-using mrUserDW_mrParametresVisu;
-using mrVariableDW;
-using mrVariableModele;
-using mrVBLotInfo;
 
 namespace mrConnexion
 {

@@ -2,7 +2,6 @@ using Elrevia.Delphi;
 using System.Runtime.InteropServices;
 using mrChamp;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace mrConnexion
 {
     [StructLayout(LayoutKind.Auto)]

@@ -2,7 +2,6 @@ using Elrevia.Delphi;
 using System;
 using System.ComponentModel;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace mrConstante
 {
     /// <summary>

@@ -210,6 +210,7 @@ namespace mrDossierDW
         [CLSCompliant(false)]
         public partial class DossierFactory : TmrComponent.ComponentClass
         {
+            public static DossierFactory dossierFactory;
             public DossierFactory()
             {
                 FInstanceTypeHandle = typeof(TmrDossierDW).TypeHandle;

@@ -2686,6 +2686,8 @@ public class TmrFiltre : TmrFiltreGeneral
 	[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 	public class TmrFiltreFactory : TmrFiltreGeneral.ClassInfo2
 	{
+		public static TmrFiltreFactory eky;
+		public static TmrFiltreFactory Prototype => eky;
 		public TmrFiltreFactory()
 		{
 			FInstanceTypeHandle = typeof(TmrFiltre).TypeHandle;

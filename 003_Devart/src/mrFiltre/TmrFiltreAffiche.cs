@@ -17,6 +17,7 @@ namespace mrFiltre
 		[CLSCompliant(false)]
 		public partial class TmrFiltreAfficheFactory : TmrFiltreGeneral.ClassInfo2
 		{
+			public static TmrFiltreAfficheFactory factoryInstance;
 			public TmrFiltreAfficheFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TmrFiltreAffiche).TypeHandle;

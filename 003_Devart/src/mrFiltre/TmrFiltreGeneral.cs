@@ -404,6 +404,7 @@ namespace mrFiltre
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class ClassInfo2 : TmrComponent.ComponentClass
         {
+            public static ClassInfo2 ClassPrototype;
             static ClassInfo2()
             {
                 ClassPrototype = new ClassInfo2();

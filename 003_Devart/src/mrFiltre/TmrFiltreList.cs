@@ -153,5 +153,21 @@ public partial class TmrFiltreList : TmrList {
             return Result;
         }
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class FiltreListFactory : Elrevia.Vcl.TList.ListFactory
+    {
+        public static new FiltreListFactory Instance;
+        public static FiltreListFactory sharedInstance => Instance;
+        public FiltreListFactory()
+        {
+            FInstanceTypeHandle = typeof(TmrFiltreList).TypeHandle;
+            FClassParent = Elrevia.Vcl.TList.ListFactory.Instance;
+        }
+        static FiltreListFactory()
+        {
+            Instance = new FiltreListFactory();
+            global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrFiltreList).TypeHandle);
+        }
+    }
 }
 }

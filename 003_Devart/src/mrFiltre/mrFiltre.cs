@@ -1,9 +1,6 @@
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using mrBase;
-using mrBase.Partage;
 using mrChamp;
-using mrGestionConnexion;
 
 namespace mrFiltre
 {

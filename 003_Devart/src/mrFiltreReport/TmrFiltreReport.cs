@@ -41,6 +41,7 @@ namespace mrFiltreReport
 		[ComVisible(false)]
 		public partial class ReportFilterFactory : mrFiltre.TmrFiltre.TmrFiltreFactory
 		{
+			public static new ReportFilterFactory Prototype;
 			
 			public ReportFilterFactory() : base()
 			{

@@ -14,6 +14,7 @@ namespace mrFiltreReport
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrFiltreReportGroupeFactory : mrFiltre.TmrFiltreGroupe.GroupeClassInfo
 		{
+			public static TmrFiltreReportGroupeFactory fru;
 			
 			/// <summary>
 			/// Ties this factory to TmrFiltreReportGroupe. Each CreateInstance overload below

@@ -17,6 +17,7 @@ namespace mrFiltreUtilisateur
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrFiltreUtilisateurFactory : mrFiltre.TmrFiltre.TmrFiltreFactory
 		{
+			public static TmrFiltreUtilisateurFactory frz;
 			
 			/// <summary>
 			/// Ties this factory to TmrFiltreUtilisateur. Only the copy overload taking a

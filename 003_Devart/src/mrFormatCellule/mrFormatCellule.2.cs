@@ -700,6 +700,7 @@ namespace mrFormatCellule
     [System.Runtime.InteropServices.ComVisible(false)]
     public abstract class TmrTableurMetaclass: ClassReference
     {
+      public static TmrTableurMetaclass frm;
       public TmrTableurMetaclass()
       {
         FInstanceTypeHandle = typeof(TmrTableur).TypeHandle;
@@ -974,6 +975,7 @@ namespace mrFormatCellule
     [System.Runtime.InteropServices.ComVisible(false)]
   public partial class TmrAlerteMetaclass: mrComponent.TmrComponent.ComponentClass
     {
+      public static TmrAlerteMetaclass frn;
 
       public TmrAlerteMetaclass()
       {

@@ -1,7 +1,5 @@
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using mrBase;
-using mrBase.Partage;
 using mrChampReport;
 using mrFiltre;
 using mrFormule;

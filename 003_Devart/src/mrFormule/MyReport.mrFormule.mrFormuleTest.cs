@@ -21,6 +21,8 @@ namespace mrFormule
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public class TmrFormuleTestFactory : TmrFormule.FormuleMetaclass
 		{
+			public static TmrFormuleTestFactory ftn;
+			public static TmrFormuleTestFactory prototype => ftn;
 			public TmrFormuleTestFactory()
 			{
 				FInstanceTypeHandle = typeof(TmrFormuleTest).TypeHandle;

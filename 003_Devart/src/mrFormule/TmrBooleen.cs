@@ -17,6 +17,7 @@ namespace mrFormule
 		[CLSCompliantAttribute(false)]
 		public class BooleanFactory : TmrFormule.FormuleMetaclass
 		{
+			public static BooleanFactory prototype => instance;
 			private static BooleanFactory instance;
 			public BooleanFactory()
 			{

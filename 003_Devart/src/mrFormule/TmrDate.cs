@@ -1,19 +1,13 @@
 using System;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;
-using Elrevia.Delphi.Types;
 using mrChamp;
 using mrConstante;
 using mrFormule.Units;
-using mrBaseGdeK;
 using mrProjet;
-using mrMoteur;
-using mrErreur;
 using mrCommun.Units;
-using mrBase;
 using mrResourceString.Units;
 using System.ComponentModel;
 
@@ -136,6 +130,7 @@ namespace mrFormule
 		[System.CLSCompliant(false)]
 		public class DateFormuleFactory : TmrFormule.FormuleMetaclass
 		{
+			public static DateFormuleFactory prototype => instance;
 
 			internal static DateFormuleFactory instance;
 

@@ -17,6 +17,7 @@ namespace mrFormule
 		[CLSCompliantAttribute(false)]
 		public class DateTimeFactory : TmrFormule.FormuleMetaclass
 		{
+			public static DateTimeFactory prototype => instance;
 			private static DateTimeFactory instance;
 			public DateTimeFactory()
 			{

@@ -1871,6 +1871,7 @@ namespace mrFormule
         [ComVisible(false), CLSCompliant(false)]
         public partial class FormuleMetaclass : ClassReference
         {
+            public static FormuleMetaclass sharedInstance;
             /// <summary>
             /// Méthode spéciale.
             /// </summary>

@@ -1581,6 +1581,7 @@ namespace mrFormule
     [CLSCompliant (false)]
     public class ElementFormulaFactory : TmrFormule.FormuleMetaclass
     {
+      public static ElementFormulaFactory prototype => sharedInstance;
       /// <summary>
       /// Shared instance to pass to ClassConstruireFormule for this node type.
       /// </summary>

@@ -874,6 +874,7 @@ namespace mrFormule
         public TmrFormule2Elem() { }
         public class Formule2ElemFactory : TmrFormule.FormuleMetaclass
         {
+            public static Formule2ElemFactory prototype => sharedInstance;
             public static new Formule2ElemFactory sharedInstance;
             /// <summary>
             /// The parent metaclass link is set to the base formula factory.

@@ -797,6 +797,8 @@ namespace mrFormule
         [System.CLSCompliantAttribute(false)]
         public partial class TmrFormule3ElemFactory : global::mrFormule.TmrFormule.FormuleMetaclass
         {
+            public static new TmrFormule3ElemFactory sharedInstance;
+            public static TmrFormule3ElemFactory prototype => sharedInstance;
             /// <summary>
             /// Publishes this factory as the shared instance, then forces the formula class's own
             /// static setup.

@@ -495,6 +495,7 @@ namespace mrFormule
         [ComVisible(false)]
         public class AdditionFactory : FormuleMetaclass
         {
+            public static AdditionFactory prototype => factoryInstance;
             public AdditionFactory()
             {
                 FInstanceTypeHandle = typeof(TmrFormuleAddition).TypeHandle;

@@ -725,6 +725,7 @@ namespace mrFormule
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 		public class CaseWhenClassFactory : TmrFormule.FormuleMetaclass
 		{
+			public static CaseWhenClassFactory prototype => ClassData;
 			public CaseWhenClassFactory()
 			{
 				  this.FInstanceTypeHandle = typeof(TmrFormuleCaseWhen).TypeHandle;

@@ -56,6 +56,7 @@ namespace mrFormule
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class FormuleChampFactory: mrFormule.TmrFormule.FormuleMetaclass
 		{
+			public static FormuleChampFactory prototype;
 			public FormuleChampFactory() : base()
 			{
 				{

@@ -326,6 +326,7 @@ namespace mrFormule
         [ComVisible(false)]
         public class ConcatenateFactory : FormuleMetaclass
         {
+            public static ConcatenateFactory prototype => factoryInstance;
             public ConcatenateFactory()
             {
                 FInstanceTypeHandle = typeof(TmrFormuleConcatene).TypeHandle;

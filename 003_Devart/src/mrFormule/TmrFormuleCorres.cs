@@ -1,18 +1,14 @@
 using System;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl.Units;
-using Elrevia.Delphi.Types;
 using mrChamp;
 using mrConstante;
 using mrFormule.Units;
 using mrProjet;
 using mrCommun.Units;
-using mrBaseGdeK;
 using mrTableCorres;
-using mrBase;
 using mrResourceString.Units;
 using System.ComponentModel;
 
@@ -415,6 +411,7 @@ namespace mrFormule
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public class CorresFormuleFactory : TmrFormule.FormuleMetaclass
 		{
+			public static CorresFormuleFactory prototype => instance;
 
 			internal static CorresFormuleFactory instance;
 

@@ -17,6 +17,7 @@ namespace mrFormule
 		[CLSCompliantAttribute(false)]
 		public class IncFactory : TmrFormule.FormuleMetaclass
 		{
+			public static IncFactory prototype => instance;
 			private static IncFactory instance;
 			public IncFactory()
 			{

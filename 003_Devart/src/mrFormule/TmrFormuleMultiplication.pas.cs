@@ -98,6 +98,7 @@ namespace mrFormule
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class MultiplicationFactory: mrFormule.TmrFormule.FormuleMetaclass
 		{
+			public static MultiplicationFactory prototype;
 			public MultiplicationFactory() : base()
 			{
 				{

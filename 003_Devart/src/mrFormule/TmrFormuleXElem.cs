@@ -691,6 +691,8 @@ rs_ElementnFonctionMauvaisType;
 		[CLSCompliant(false), ComVisible(false)]
 		public class XElemFactory : TmrFormule.FormuleMetaclass
 		{
+			public static XElemFactory ftv;
+			public static XElemFactory prototype => ftv;
 			#region Constructeur de classe
 			static XElemFactory()
 			{

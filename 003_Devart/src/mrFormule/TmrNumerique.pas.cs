@@ -38,6 +38,7 @@ namespace mrFormule
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class NumeriqueFactory: mrFormule.TmrFormule.FormuleMetaclass
 		{
+			public static NumeriqueFactory prototype;
 			public NumeriqueFactory() : base()
 			{
 				{

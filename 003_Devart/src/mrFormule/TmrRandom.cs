@@ -17,6 +17,7 @@ namespace mrFormule
 		[CLSCompliantAttribute(false)]
 		public class RandomFactory : TmrFormule.FormuleMetaclass
 		{
+			public static RandomFactory prototype => instance;
 			private static RandomFactory instance;
 			public RandomFactory()
 			{

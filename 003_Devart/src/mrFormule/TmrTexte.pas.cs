@@ -38,6 +38,7 @@ namespace mrFormule
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class TexteFactory: mrFormule.TmrFormule.FormuleMetaclass
 		{
+			public static TexteFactory prototype;
 			public TexteFactory() : base()
 			{
 				{

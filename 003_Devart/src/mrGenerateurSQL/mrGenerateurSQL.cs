@@ -1131,6 +1131,8 @@ namespace mrGenerateurSQL
         [ComVisibleAttribute(false)]
         public class GeneratorMetaclass : Elrevia.Delphi.ClassReference
         {
+            public static GeneratorMetaclass emq => Instance;
+            public static GeneratorMetaclass sharedInstance => Instance;
             public static GeneratorMetaclass Instance;
 
             public GeneratorMetaclass()

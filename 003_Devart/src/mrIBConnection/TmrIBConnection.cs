@@ -507,6 +507,7 @@ namespace mrIBConnection
     [ComVisible(false)]
     public partial class ConnectionFactory : mrConnection.TmrConnection.TmrConnectionMetaclass
     {
+      public static ConnectionFactory eom;
       public ConnectionFactory()
       {
         this.FInstanceTypeHandle = typeof(mrIBConnection.TmrIBConnection).TypeHandle;

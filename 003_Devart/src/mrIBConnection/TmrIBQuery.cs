@@ -87,6 +87,7 @@ namespace mrIBConnection
     [ComVisible(false)]
     public partial class QueryFactory : mrConnection.TmrQuery.QueryFactory
     {
+      public static QueryFactory eon;
       public QueryFactory()
       {
         this.FInstanceTypeHandle = typeof(mrIBConnection.TmrIBQuery).TypeHandle;

@@ -14,6 +14,7 @@ namespace mrInstantane
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrInstantaneFactory : mrComponent.TmrComponent.ComponentClass
 		{
+			public static TmrInstantaneFactory frv;
 			
 			/// <summary>
 			/// Ties this factory to TmrInstantane. The CreateInstance overloads pass their

@@ -1,6 +1,4 @@
 using Elrevia.Vcl;
-using mrBase.Partage;
-using mrGestionConnexion;
 
 namespace mrLogin
 {

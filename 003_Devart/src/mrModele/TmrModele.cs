@@ -2385,6 +2385,9 @@ namespace mrModele {
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
         public partial class ModeleClassInfo : TmrOwnerFormule.TmrOwnerFormuleFactory {
+            public static new ModeleClassInfo sharedInstance;
+            public static ModeleClassInfo Prototype => sharedInstance;
+            public static ModeleClassInfo eld => sharedInstance;
             public ModeleClassInfo() {
                 FInstanceTypeHandle = typeof(TmrModele).TypeHandle;
                 FClassParent = TmrOwnerFormule.TmrOwnerFormuleFactory.sharedInstance;

@@ -14,6 +14,8 @@ namespace mrModele
         [ComVisible(false), CLSCompliant(false)]
         public partial class TmrOwnerFormuleFactory : OwnerFilterFactory
         {
+            public static TmrOwnerFormuleFactory ele;
+            public static TmrOwnerFormuleFactory sharedInstance => ele;
             /// <summary>
             /// Records which type this factory builds and which factory sits above it in the
             /// factory chain.

@@ -431,6 +431,8 @@ namespace mrModeleConso
         [ComVisible(false), CLSCompliant(false)]
         public partial class TmrModeleConsoFactory : TmrModeleDW.TmrModeleDWFactory
         {
+            public static TmrModeleConsoFactory elg;
+            public static new TmrModeleConsoFactory Prototype => elg;
             public TmrModeleConsoFactory()
             {
                 FInstanceTypeHandle = typeof(TmrModeleConso).TypeHandle;

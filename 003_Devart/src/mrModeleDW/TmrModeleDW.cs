@@ -334,6 +334,7 @@ namespace mrModeleDW
         [ComVisible(false), CLSCompliant(false)]
         public partial class TmrModeleDWFactory : TmrModele.ModeleClassInfo
         {
+            public static TmrModeleDWFactory elh;
             public TmrModeleDWFactory()
             {
                 FInstanceTypeHandle = typeof(TmrModeleDW).TypeHandle;

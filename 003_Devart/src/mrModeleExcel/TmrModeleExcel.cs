@@ -189,6 +189,7 @@ namespace mrModeleExcel {
 		[System.CLSCompliant(false )]
 		[ComVisible(false )]
 		public partial class ExcelModeleFactory : mrModeleFichier.TmrModeleFichier.FichierModeleFactory {
+			public static new ExcelModeleFactory Prototype;
 			public ExcelModeleFactory() : base()
 				{FInstanceTypeHandle = typeof(TmrModeleExcel).TypeHandle; FClassParent = mrModeleFichier.TmrModeleFichier.FichierModeleFactory.Prototype;}
 			static ExcelModeleFactory() {

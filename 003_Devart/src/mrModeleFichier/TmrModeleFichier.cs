@@ -285,6 +285,7 @@ namespace mrModeleFichier {
 		[System.CLSCompliant(false )]
 		[ComVisible(false )]
 		public partial class FichierModeleFactory : mrModele.TmrModele.ModeleClassInfo {
+			public static new FichierModeleFactory Prototype;
 			public FichierModeleFactory() : base()
 				{FInstanceTypeHandle = typeof(TmrModeleFichier).TypeHandle; FClassParent = mrModele.TmrModele.ModeleClassInfo.Prototype;}
 			static FichierModeleFactory() {

@@ -184,6 +184,7 @@ namespace mrModeleTexte {
 		[System.CLSCompliant(false),
 		System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public partial class TmrModeleTexteClassInfo : mrModeleFichier.TmrModeleFichier.FichierModeleFactory {
+			public static new TmrModeleTexteClassInfo Prototype;
 			public TmrModeleTexteClassInfo(  ) {
 				FInstanceTypeHandle = typeof(mrModeleTexte.TmrModeleTexte).TypeHandle;
 				FClassParent = mrModeleFichier.TmrModeleFichier.FichierModeleFactory.Prototype;

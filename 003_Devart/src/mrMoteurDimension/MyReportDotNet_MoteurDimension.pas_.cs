@@ -2669,5 +2669,20 @@ namespace mrMoteurDimension
 			
 			enregistrementCalcule.Liberer();
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class GroupeClassRef : Elrevia.Delphi.ClassReference
+		{
+			public static GroupeClassRef groupeFactory;
+			public GroupeClassRef()
+			{
+				FInstanceTypeHandle = typeof(TmrGroupe).TypeHandle;
+			}
+			static GroupeClassRef()
+			{
+				groupeFactory = new GroupeClassRef();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrGroupe).TypeHandle);
+			}
+			public virtual object CreateInstance(mrOwnerFiltre.TmrOwnerFiltre aOwner, TMoteurType aType, mrChampReport.TmrChampReportList aChpSelectList) { return global::System.Activator.CreateInstance(typeof(TmrGroupe), aOwner, aType, aChpSelectList); }
+		}
 	}
 }

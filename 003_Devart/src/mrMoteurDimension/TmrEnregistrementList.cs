@@ -958,5 +958,20 @@ namespace mrMoteurDimension {
                 throw new System.OverflowException();
             return aValeur;
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class EnregistrementListFactory : Elrevia.Vcl.TList.ListFactory
+        {
+            public static new EnregistrementListFactory Instance;
+            public EnregistrementListFactory()
+            {
+                FInstanceTypeHandle = typeof(TmrEnregistrementList).TypeHandle;
+                FClassParent = Elrevia.Vcl.TList.ListFactory.Instance;
+            }
+            static EnregistrementListFactory()
+            {
+                Instance = new EnregistrementListFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrEnregistrementList).TypeHandle);
+            }
+        }
     }
 }

@@ -741,6 +741,7 @@ namespace mrMoteurDimension
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class NodeMeta: ClassReference
         {
+            public static NodeMeta Instance2;
             public NodeMeta()
             {
                 FInstanceTypeHandle = typeof(TmrNoeudFixerV4).TypeHandle;

@@ -975,5 +975,19 @@ namespace mrMoteurDimension
         public TmrTableauSimple() : base()
         {
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class ClassSelf : Elrevia.Delphi.ClassReference
+        {
+            public static ClassSelf Instance;
+            public ClassSelf()
+            {
+                FInstanceTypeHandle = typeof(TmrTableauSimple).TypeHandle;
+            }
+            static ClassSelf()
+            {
+                Instance = new ClassSelf();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrTableauSimple).TypeHandle);
+            }
+        }
     }
 }

@@ -1,17 +1,11 @@
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Classes;
-using mrBase;
-using mrBase.Partage;
 using mrChamp;
 using mrChampBI;
 using mrChampReport;
-using mrContexte;
 using mrFiltre;
 using mrFormatCellule;
 using mrFormule;
-using mrGestionConnexion;
 using mrJointure;
 using mrReport;
 using mrTable;

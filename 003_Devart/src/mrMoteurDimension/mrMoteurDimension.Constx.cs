@@ -381,7 +381,7 @@ namespace mrMoteurDimension
       }
     }
 
-    public override void AlimenterSousTotalArray(mrChampReport.TmrChampReport aChpIndic, bool aIsForcerCalcul, TmrIndexList aIndexCacherSousTotalLigneList, TmrIndexList aIndexCacherSousTotalColonneList)
+    protected internal override void AlimenterSousTotalArray(mrChampReport.TmrChampReport aChpIndic, bool aIsForcerCalcul, TmrIndexList aIndexCacherSousTotalLigneList, TmrIndexList aIndexCacherSousTotalColonneList)
     {
       int aIndex;
       mrConstante.TAgregationType aAgreg;
@@ -1134,7 +1134,7 @@ namespace mrMoteurDimension
       }
     }
 
-    public override void AddPremierEnregistrementList(TmrIndexList aIndexList, mrChampReport.TmrChampReport aChpDimension, int aCountIndicateur, int aIndexIndic, int aDecalage)
+    protected internal override void AddPremierEnregistrementList(TmrIndexList aIndexList, mrChampReport.TmrChampReport aChpDimension, int aCountIndicateur, int aIndexIndic, int aDecalage)
     {
       int aIndex;
       // Without a dimension field, only the first group is visited.
@@ -1277,6 +1277,7 @@ namespace mrMoteurDimension
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public class MoteurDimensionFactory : TmrGroupe.GroupeClassRef
     {
+      public static new MoteurDimensionFactory Instance => moteurDimensionFactory;
       public static MoteurDimensionFactory moteurDimensionFactory;
 
       public MoteurDimensionFactory() : base()

@@ -25,6 +25,7 @@ namespace mrORAConnection
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public class ConnectionFactory : TmrConnection.TmrConnectionMetaclass 
 		{
+			public static ConnectionFactory FactoryInstance;
 			public ConnectionFactory()
 			{
 				FInstanceTypeHandle = typeof(TmrOraConnection).TypeHandle;

@@ -24,6 +24,7 @@ namespace mrORAConnection
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public class QueryFactory : TmrQuery.QueryFactory 
 		{
+			public static QueryFactory FactoryInstance;
 			public QueryFactory()
 			{
 				FInstanceTypeHandle = typeof(TmrOraQuery).TypeHandle;

@@ -184,6 +184,7 @@ namespace mrOptionRegionale
 	    [System.CLSCompliant(false)]
 	    public class OptionRegionaleMetaclass : ClassReference
 	    {
+		    public static OptionRegionaleMetaclass Prototype = new OptionRegionaleMetaclass();
 		    public OptionRegionaleMetaclass()
 		    {
 			    FInstanceTypeHandle = typeof(TmrOptionRegionale).TypeHandle;

@@ -16,6 +16,7 @@ namespace mrPreferenceBuilder
 		[ComVisible(false)]
 		public partial class PreferenceBuilderClass : ClassReference
 		{
+			public static PreferenceBuilderClass Instance;
 			/// <summary>
 			/// Class reference for TmrPreferenceBuilder; CreateInstance builds the component from
 			/// it with a given owner.

@@ -143,6 +143,7 @@ namespace mrProfil {
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
 		public partial class TmrProfilFactory : TmrComponent.ComponentClass {
+			public static TmrProfilFactory SharedInstance;
 			public TmrProfilFactory() {
 				 this.FInstanceTypeHandle = typeof(TmrProfil).TypeHandle;
 				 this.FClassParent = TmrComponent.ComponentClass.componentClass;

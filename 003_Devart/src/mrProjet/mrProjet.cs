@@ -1,8 +1,4 @@
 using Elrevia.Vcl;
-using Elrevia.Vcl.Classes;
-using mrBase.Partage;
-using mrContexte;
-using mrGestionConnexion;
 using raltaLia;
 
 namespace mrProjet

@@ -4,22 +4,17 @@ using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using mrProjet;
 using UAccueil;
-using ULogPlugIn;
 using mrPreferenceBuilder;
 using mrConstante;
 using mrReport;
 using mrCommun;
-using mrTableur;
 using System.ComponentModel;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
 using mrConnexion;
-using mrNomFonction;
 using mrLogin;
 using mrComponent;
 using mrUtilisateur;
-using mrModule;
-using mrModeleBuilder;
 using mrProjetBuilder;
 using mrFormatCellule;
 using mrRangeWeb;
@@ -178,6 +173,7 @@ namespace mrProjetBuilder
     [CLSCompliant(false), ComVisible(false)]
     public partial class ProjetBuilderFactory : mrProjet.TmrProjet.ProjetFactoryBase
     {
+      public static ProjetBuilderFactory Prototype;
       static ProjetBuilderFactory()
       {
         Prototype = new TmrProjetBuilder.ProjetBuilderFactory();

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using MotifsGlobal.Data;
 using mrConstante;
 using mrProjet;
 using mrUtilisateur;
@@ -17,32 +16,11 @@ using UAccueil;
 using mrPreferenceBuilder;
 using mrCommun;
 using mrComponent;
-using mrReferentielOperateur;
 using mrModele;
-using mrDefaultValue;
-using mrModule;
-using mrMenu;
-using mrSerLock;
-using mrAlerteUsageIS;
-using UDonneesCertification;
-using mrControleDonneesCertification;
-using mrCategorieDonneesCertification;
-using UConnexion;
-using Devart.Oci;
 using Devart.Dac;
 using Devart.Odac;
-using MemDS;
-using Devart.Common.Smart;
-using mrEmpreinte;
-using mrDonneesCertificationBuilder;
-using ULogPlugIn;
 using mrResourceString;
-using mrAlerte;
-using mrRessourcesProfessionnelles;
 using mrProfil;
-using mrLogPlugInVersionInterdite;
-using mrReportBuilderActiverSDK;
-using UInstallSDK;
 using mrProjetBuilder;
 
 namespace mrProjetWeb
@@ -510,6 +488,7 @@ namespace mrProjetWeb
     [CLSCompliant(false), ComVisible(false)]
     public partial class ProjetWebFactory : mrProjetBuilder.TmrProjetBuilder.ProjetBuilderFactory
     {
+      public static new ProjetWebFactory Prototype;
       static ProjetWebFactory()
       {
         // Prototype is set before the TmrProjetWeb class constructor is forced to run, and the

@@ -667,6 +667,8 @@ namespace mrRangeWeb {
         [ CLSCompliantAttribute(false)]
         [ System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class TableurWebFactory : mrFormatCellule.TmrTableur.TmrTableurMetaclass {
+            public static TableurWebFactory fsw;
+            public static TableurWebFactory tableurWebFactoryInstance => fsw;
             public TableurWebFactory() {
                 FInstanceTypeHandle = typeof(TmrTableurWeb).TypeHandle;
                 FClassParent = mrFormatCellule.TmrTableur.TmrTableurMetaclass.frm;

@@ -5,7 +5,6 @@ using Elrevia.Vcl.Units;
 using mrConstante.Units;
 using mrFormatCellule.Units;
 using mrMoteurDimension.Units;
-using mrMotFormule.Units;
 using mrMoteurDimension.Units;
 using mrFiltreReport.Units;
 using mrChampReport.Units;
@@ -14,7 +13,6 @@ using mrConstante;
 using mrFiltreReport;
 using mrFormatCellule;
 using mrMoteurDimension;
-using mrMotFormule;
 using System;
 
 namespace mrReport

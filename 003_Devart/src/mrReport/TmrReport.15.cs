@@ -1,12 +1,8 @@
 using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
-using mrClasseMY_RE_DIM;
-using mrClasseMY_RE_MEAS;
 using mrFormatCellule;
 using mrModele;
 using mrMoteurDimension;
-using mrMoteurMesure;
-using mrReportSQLite;
 
 namespace mrReport {
     public partial class TmrReport : TmrOwnerFormule {

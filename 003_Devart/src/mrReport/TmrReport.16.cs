@@ -3,14 +3,8 @@ using Elrevia.Vcl;
 using Elrevia.Delphi;
 using mrConstante;
 using mrProjet;
-using mrDossier;
-using mrLienReport;
-using mrFiltreWhere;
-using mrFiltreHaving;
-using mrFiltreCondition;
 using mrFormatCellule;
 using mrModele;
-using mrEtalon;
 namespace mrReport
 {
     [TUnitName("mrReport")]

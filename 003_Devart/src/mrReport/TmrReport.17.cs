@@ -9,7 +9,7 @@ using mrComponent;
 namespace mrReport
 {
 	[TUnitName("mrReport")]
-	public class TmrReport : TmrOwnerFormule
+	public partial class TmrReport : TmrOwnerFormule
 	{
 		public bool ChargerViaCommentaire(TmrTableur aTableur, string aCommentaire, bool aIsAvecAvertissement, bool aIsZapperModele, TmrReport aReportFinal, TGererErreurChargement aGererErreurChargement, TRemplacerModele aRemplacerModele)
 		{

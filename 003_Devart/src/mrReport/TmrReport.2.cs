@@ -12,7 +12,7 @@ namespace mrReport
 	/// a cross-tab or listing its default blue format.
 	/// </summary>
 	[Elrevia.Delphi.TUnitNameAttribute("mrReport")]
-	public  class TmrReport : global::mrModele.TmrOwnerFormule
+	public  partial class TmrReport : global::mrModele.TmrOwnerFormule
 	{
 		/// <summary>
 		/// Fills each format from rnpLigneValeur up to, but not including, rnpSparklineLigne with

@@ -6,7 +6,7 @@ namespace mrReport {
     [
     Elrevia.Delphi.TUnitName("mrReport")
     ]
-    public class TmrReport : mrModele.TmrOwnerFormule
+    public partial class TmrReport : mrModele.TmrOwnerFormule
     {
         /// <summary>
         /// Loads every default option from stored preferences one value at a time, with a built-in

@@ -14,7 +14,7 @@ namespace mrReport
     /// header block for spreadsheet or web output.
     /// </summary>
     [TUnitName("mrReport")]
-    public class TmrReport : TmrOwnerFormule
+    public partial class TmrReport : TmrOwnerFormule
     {
         /// <summary>
         /// Element type code handed to every VarArrayCreate call in this method.

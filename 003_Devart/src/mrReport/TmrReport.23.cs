@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using mrAgregat;
-using mrAlgorithmeTreeView;
 using mrChampBI;
 using mrChampReport;
 using mrCommun;
@@ -11,16 +9,11 @@ using mrConstante;
 using mrDossierDiffuse;
 using mrFiltreReport;
 using mrFormatCellule;
-using mrGraphe;
 using mrJointure;
 using mrModele;
 using mrMoteurDimension;
-using mrPeriode;
-using mrRegroupement;
-using mrRequeteSql;
 using mrTitre;
 using mrVisuelTable;
-using mrVue;
 
 namespace mrReport
 {

@@ -10,14 +10,9 @@ namespace mrReport
     using mrProjet;
     using mrComponent;
     using mrCommun;
-    using mrPref;
-    using mrDocExcel;
-    using mrInterfaceListe;
     using mrConnection;
     using mrFormatCellule;
     using mrChampReport;
-    using mrInterfaceChpReport;
-    using mrIndicateurPlus;
     using mrMoteurDimension;
     using SysUtils = Elrevia.Vcl.Units.SysUtils;
     

@@ -19,6 +19,7 @@ namespace mrReport
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class MessageErreurOwner : TmrOwnerFormule.TmrOwnerFormuleFactory
         {
+            public static MessageErreurOwner reportFactoryInstance;
             public MessageErreurOwner()
             {
                 FInstanceTypeHandle = typeof(TmrReport).TypeHandle;

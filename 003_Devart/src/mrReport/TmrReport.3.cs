@@ -7,7 +7,7 @@ using mrModele;
 namespace mrReport
 {
     [TUnitName("mrReport")]
-	public class TmrReport : TmrOwnerFormule
+	public partial class TmrReport : TmrOwnerFormule
 	{
 	    /// <summary>
 	    /// Applies the preset sky-blue style to one format per cell kind, from rnpLigneValeur up to

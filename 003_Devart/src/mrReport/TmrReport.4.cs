@@ -6,7 +6,7 @@ namespace mrReport {
     /// turquoise colour theme.
     /// </summary>
     [Elrevia.Delphi.TUnitName("mrReport")]
-    public class TmrReport : mrModele.TmrOwnerFormule {
+    public partial class TmrReport : mrModele.TmrOwnerFormule {
         
         /// <summary>
         /// Sets every format from rnpLigneValeur up to, but not including, rnpSparklineLigne:

@@ -8,7 +8,7 @@ namespace mrReport
 	/// the report instance itself, only the shared mask list and constants.
 	/// </summary>
 	[Elrevia.Delphi.TUnitName("mrReport")]
-	public class TmrReport : mrModele.TmrOwnerFormule
+	public partial class TmrReport : mrModele.TmrOwnerFormule
 	{
 		/// <summary>
 		/// Fills every cell role from rnpLigneValeur up to, but not including, rnpSparklineLigne

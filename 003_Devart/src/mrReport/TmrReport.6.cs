@@ -11,7 +11,7 @@ using mrModele;
 /// formats.
 /// </summary>
 [TUnitNameAttribute("mrReport")]
-public class TmrReport : TmrOwnerFormule {
+public partial class TmrReport : TmrOwnerFormule {
 	/// <summary>
 	/// Overwrites every format property of each cell kind with the brown theme. This covers
 	/// alignment, orientation, Arial font colour, size and style, background and border colours,

@@ -3,17 +3,10 @@ namespace mrReport
     using Elrevia.Delphi;
     using Elrevia.Delphi.System;
     using Elrevia.Vcl;
-    using mrCalcul;
     using mrConstante;
-    using mrEvenement;
     using mrFormatCellule;
-    using mrFormatLabel;
-    using mrFormatListing;
-    using mrGenerique;
     using mrMasque;
     using mrModele;
-    using mrReferentiel;
-    using mrSupVisuMdl;
     using UnitMasque = global::mrMasque.Units.mrMasque;
     using UnitConstante = global::mrConstante.Units.mrConstante;
 

@@ -1,5 +1,4 @@
 using mrConstante;
-using mrGlobaleExportUnite;
 using mrFiltre;
 using mrFormatCellule;
 using mrChampReport;
@@ -11,7 +10,6 @@ using mrModele;
 using mrCommun;
 using mrResourceString;
 using mrComponent;
-using mrChoixTCD_UI;
 using mrTitre;
 using System;
 using System.Runtime.InteropServices;

@@ -1,8 +1,6 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
-using mrAgregat;
-using mrAlgorithmeTreeView;
 using mrChampBI;
 using mrConstante;
 using mrDossierDiffuse;
@@ -12,16 +10,10 @@ using mrFormule;
 using mrJointure;
 using mrModele;
 using mrMoteurDimension;
-using mrPeriode;
-using mrQuery;
-using mrRegroupement;
-using mrRequeteSql;
 using mrReport;
 using mrTable;
 using mrTitre;
-using mrTRAD;
 using mrVisuelTable;
-using mrVue;
 
 namespace mrReport
 {

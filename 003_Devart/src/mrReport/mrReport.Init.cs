@@ -7,12 +7,9 @@ namespace mrReport
   using mrConstante;
   using mrConstante.Units;
   using mrFormatCellule;
-  using mrFormatValeur.Units;
   using mrMasque.Units;
   using mrModele;
   using mrModele.Units;
-  using mrUtil;
-  using mrUtil.Units;
   
   /// <summary>
   /// This part of the report class supplies the red theme's defaults for every cell kind. The three
@@ -20,7 +17,7 @@ namespace mrReport
   /// and borders.
   /// </summary>
   [TUnitName("mrReport")]
-  public class TmrReport : TmrOwnerFormule
+  public partial class TmrReport : TmrOwnerFormule
   {
     /// <summary>
     /// Light shade. It fills the row and column value cells, the one-axis indicator subtotals and

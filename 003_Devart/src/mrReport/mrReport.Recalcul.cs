@@ -14,7 +14,7 @@ namespace mrReport
 	/// style.
 	/// </summary>
 	[TUnitName("mrReport")]
-	public class TmrReport: TmrOwnerFormule
+	public partial class TmrReport: TmrOwnerFormule
 	{
         /// <summary>
         /// Fills every cell format in the array, from rnpLigneValeur up to but not including

@@ -1,15 +1,11 @@
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Classes;
-using mrBase;
-using mrBase.Partage;
 using mrChamp;
 using mrChampBI;
 using mrChampReport;
 using mrConstante;
 using mrFiltre;
 using mrFormatCellule;
-using mrGestionConnexion;
 using mrMoteurDimension;
 using mrRequete;
 using mrTable;

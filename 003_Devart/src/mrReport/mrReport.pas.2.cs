@@ -10,7 +10,7 @@ namespace mrReport
     /// Report class of the mrReport unit. The attribute records the Delphi unit name for the class.
     /// </summary>
     [Elrevia.Delphi.TUnitNameAttribute("mrReport")]
-    public class TmrReport : TmrOwnerFormule
+    public partial class TmrReport : TmrOwnerFormule
     {
         /// <summary>
         /// Writes the orange default look into every format slot from rnpLigneValeur up to

@@ -6,27 +6,16 @@ namespace mrReport
   using Elrevia.Vcl;
   using mrResourceString;
   using mrConstante;
-  using mrScript;
   using mrFiltre;
   using mrFormatCellule;
   using mrMoteurDimension;
   using mrProjetWeb;
   using mrProjet;
-  using mrModeleWeb;
   using mrModele;
   using mrConnexion;
-  using mrQueryBuilderWeb;
-  using mrQueryBuilder;
   using mrFiltreReport;
-  using mrArray2Dim;
-  using mrSyntaxe;
-  using mrLibelle;
-  using mrFolder;
   using mrCommun;
-  using mrChart;
-  using mrPopup;
   using mrReport;
-  using mrSujet;
   using mrTable;
 
   public partial class TmrReport : mrModele.TmrOwnerFormule

@@ -13,7 +13,7 @@ namespace mrReport
 	/// Composant uperformules d'un paysage.
 	/// </summary>
 	[TUnitName("mrReport")]
-	public class TmrReport : mrModele.TmrOwnerFormule
+	public partial class TmrReport : mrModele.TmrOwnerFormule
 	{
 		#region InitialiserFormatMyReport
 		/// <summary>

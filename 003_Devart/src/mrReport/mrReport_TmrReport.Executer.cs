@@ -12,13 +12,9 @@ using mrFormatCellule;
 using mrProjet;
 using mrConstante;
 using mrRangeWeb;
-using mrReferenceObjet;
 using mrResourceString;
 using mrFiltreReport;
-using mrGerant2;
-using mrGerant;
 using mrMoteurDimension;
-using mrSauvegardeReport;
 
 [Elrevia.Delphi.TUnitNameAttribute("mrReport")]
 public partial class TmrReport : mrModele.TmrOwnerFormule

@@ -16,9 +16,7 @@ using mrComponent;
 using mrPage;
 using mrProjetWeb;
 using mrModele;
-using mrConstanteMetier;
 using mrDossierDiffuse;
-using mrConnSource;
 namespace mrReporting
 {
 [Elrevia.Delphi.TUnitNameAttribute("mrReporting")]
@@ -1724,6 +1722,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class ReportingFactory : mrComponent.TmrComponent.ComponentClass 
 	{
+		public static ReportingFactory SharedInstance;
 		public ReportingFactory() : base()
 		{
 			FInstanceTypeHandle = typeof(TmrReporting).TypeHandle;

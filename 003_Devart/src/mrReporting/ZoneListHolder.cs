@@ -1,8 +1,5 @@
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using mrBase;
-using mrBase.Partage;
-using mrGestionConnexion;
 
 namespace mrReporting
 {

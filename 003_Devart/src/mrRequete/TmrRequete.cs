@@ -20,6 +20,7 @@ namespace mrRequete
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TmrRequeteFactory : ComponentClass
         {
+            public static TmrRequeteFactory emn;
             public TmrRequeteFactory()
                 : base()
             {

@@ -1,7 +1,5 @@
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using mrBase;
-using mrBase.Partage;
 using mrChamp;
 using mrChampBI;
 using mrJointure;

@@ -845,6 +845,7 @@ namespace mrSQLConnection
         [CLSCompliant(false)]
         public partial class ConnectionFactory : TmrConnection.TmrConnectionMetaclass
         {
+            public static new ConnectionFactory SharedInstance;
             public ConnectionFactory()
             {
                 // Instances created by this factory are TmrSQLConnection, registered under the

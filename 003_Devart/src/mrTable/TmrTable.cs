@@ -561,6 +561,8 @@ namespace mrTable
 		[ComVisibleAttribute(false)]
 		public partial class TmrTableFactory:TmrComponent.ComponentClass
 		{
+			public static TmrTableFactory instance;
+			public static TmrTableFactory emc => instance;
 			public TmrTableFactory()
 			{
 				FInstanceTypeHandle=typeof(TmrTable).TypeHandle;

@@ -195,6 +195,7 @@ static TmrTableCorres()
 
 public class ClassFactory : TmrComponent.ComponentClass
 {
+  public static ClassFactory ftl;
   public ClassFactory()
   {
     FInstanceTypeHandle = typeof(TmrTableCorres).TypeHandle;

@@ -16,7 +16,6 @@ namespace mrTableDW {
     using mrModeleDW;
     using mrProjet;
     using mrResourceString.Units;
-    using mrSQLEdit.Units;
     using mrTable;
     
     
@@ -245,6 +244,7 @@ namespace mrTableDW {
         [ComVisible(false)]
         [CLSCompliant(false)]
         public partial class TableFactory : mrTable.TmrTable.TmrTableFactory {
+            public static TableFactory emi;
             
             
             #region Constructeur TableFactory

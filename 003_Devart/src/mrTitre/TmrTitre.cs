@@ -15,6 +15,7 @@ namespace mrTitre
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class TitreFactory : mrComponent.TmrComponent.ComponentClass
         {
+            public static TitreFactory titreFactoryInstance;
             public TitreFactory()
             {
                 FInstanceTypeHandle = typeof(TmrTitre).TypeHandle;

@@ -515,6 +515,7 @@ namespace mrUniDACConnection
     [CLSCompliant(false)]
     public class ConnectionFactory : TmrConnection.TmrConnectionMetaclass
     {
+      public static ConnectionFactory sharedInstance;
       public ConnectionFactory()
       {
         FInstanceTypeHandle = typeof (TmrUniDACConnection).TypeHandle;

@@ -1518,6 +1518,7 @@ namespace mrUtilisateur {
         [CLSCompliantAttribute(false)]
         [ComVisibleAttribute(false)]
         public partial class TmrUtilisateurClass : mrOwnerFiltre.TmrOwnerFiltre.OwnerFilterFactory {
+            public static TmrUtilisateurClass Instance2;
             public TmrUtilisateurClass() {
                 FInstanceTypeHandle = typeof(TmrUtilisateur).TypeHandle;
                 FClassParent = mrOwnerFiltre.TmrOwnerFiltre.OwnerFilterFactory.Instance;

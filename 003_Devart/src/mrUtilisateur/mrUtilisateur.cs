@@ -1,4 +1,3 @@
-using Elrevia.Vcl.Classes;
 
 namespace mrUtilisateur
 {

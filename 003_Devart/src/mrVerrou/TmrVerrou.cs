@@ -16,6 +16,7 @@ namespace mrVerrou
 		[CLSCompliant(false)]
 		public partial class TmrVerrouMetaclass : ClassReference
 		{
+			public static TmrVerrouMetaclass classTypeInstance;
 			public TmrVerrouMetaclass()
 			{
 				this.FInstanceTypeHandle = typeof(TmrVerrou).TypeHandle;

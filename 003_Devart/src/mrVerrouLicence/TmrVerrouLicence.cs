@@ -449,6 +449,8 @@ namespace mrVerrouLicence
 
         public class TmrVerrouLicenceDescriptor : mrVerrou.TmrVerrou.TmrVerrouMetaclass
         {
+            public static TmrVerrouLicenceDescriptor fti;
+            public static TmrVerrouLicenceDescriptor SharedInstance => fti;
             public override object CreateInstance(global::System.ComponentModel.Component aOwner)
             {
                 object result = new TmrVerrouLicence(aOwner);

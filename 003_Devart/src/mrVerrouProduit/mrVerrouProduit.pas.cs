@@ -838,6 +838,7 @@ namespace mrVerrouProduit
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ClassRef : mrVerrouLicence.TmrVerrouLicence.TmrVerrouLicenceDescriptor
 		{
+			public static new ClassRef SharedInstance;
 			public ClassRef()
 			{
 				FInstanceTypeHandle = typeof(TmrVerrouProduit).TypeHandle;

@@ -307,6 +307,7 @@ namespace mrVerrouServer {
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
 		public partial class TmrVerrouServerFactory : TmrVerrouProduit.ClassRef {
+			public static new TmrVerrouServerFactory SharedInstance;
 			public TmrVerrouServerFactory() {
 				 this.FInstanceTypeHandle = typeof(TmrVerrouServer).TypeHandle;
 				 this.FClassParent = TmrVerrouProduit.ClassRef.SharedInstance;

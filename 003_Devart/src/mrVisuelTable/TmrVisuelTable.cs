@@ -17,6 +17,7 @@ namespace mrVisuelTable
         [ComVisible(false)]
         public class VisuelTableMetaclass : ClassReference
         {
+            public static VisuelTableMetaclass eme;
             static VisuelTableMetaclass()
             {
                 // This creates the shared metaclass instance, then forces the static constructor

@@ -1,5 +1,4 @@
 using Elrevia.Vcl;
-using mrBase.Partage;
 using mrJointure;
 using mrTable;
 

@@ -643,6 +643,7 @@ namespace raltaLia
         [CLSCompliant(false)]
         public partial class FileManagerClassRef : ClassReference
         {
+            public static FileManagerClassRef Instance;
             public FileManagerClassRef()
             {
                 FInstanceTypeHandle = typeof(TSIBFileManager).TypeHandle;

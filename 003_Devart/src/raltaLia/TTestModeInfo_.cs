@@ -229,6 +229,7 @@ namespace raltaLia
         [ComVisible(false)]
         public partial class TestModeInfoFactory : ClassReference
         {
+            public static TestModeInfoFactory ekd;
             public TestModeInfoFactory()
             {
                 FInstanceTypeHandle = typeof(TTestModeInfo).TypeHandle;

@@ -8,12 +8,6 @@ using System;
 [Elrevia.Delphi.TUnitNameAttribute("raltaLia")]
 public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.IComponentHost, Elrevia.Vcl.IPersistentObject
 {
-	/// <summary>
-	/// Sets bits 0 through tkDynArray, then clears tkUnknown and tkMethod. That covers every
-	/// property kind up to dynamic arrays except event handlers.
-	/// </summary>
-	private static readonly Elrevia.Vcl.TTypeKinds PropertyKinds = (Elrevia.Vcl.TTypeKinds)(((1 << ((int)Elrevia.Vcl.TTypeKind.tkDynArray + 1)) - 1) & ~(1 << (int)Elrevia.Vcl.TTypeKind.tkUnknown) & ~(1 << (int)Elrevia.Vcl.TTypeKind.tkMethod));
-
 	private System.ComponentModel.Component Owner
 	{
 		get { return Elrevia.Vcl.TComponentHelper.get_Owner(this); }

@@ -11,7 +11,6 @@ namespace raltaLia
 	public partial class TsiCustomLang : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.IComponentHost, Elrevia.Vcl.IPersistentObject
 	{
 		private const int ComponentStateDesigning = 16;
-		private const byte StringsTypeCount = 12;
 
 		/// <summary>
 		/// Works like Delphi Copy, with a one-based index. A null string gives "". An Index below 1

@@ -11,6 +11,7 @@ namespace raltaLia
     [System.CLSCompliant(false)]
     public partial class ClassFactory : Elrevia.Delphi.ClassReference
     {
+      public static ClassFactory Instance2;
       public ClassFactory()
       {
         base.FInstanceTypeHandle = typeof(raltaLia.TsiCustomLang).TypeHandle;

@@ -26,6 +26,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	[CLSCompliant(false), ComVisible(false)]
 	public partial class FormStorageClass : ClassReference {
+		public static FormStorageClass instance;
 		public FormStorageClass() {
 			FInstanceTypeHandle = typeof(TsiFormStorage).TypeHandle;
 		}

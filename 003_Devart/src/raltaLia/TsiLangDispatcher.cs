@@ -20,6 +20,7 @@ namespace raltaLia
 
 		public partial class DispatcherMetaclass : ClassReference
 		{
+			public static DispatcherMetaclass Instance;
 			public DispatcherMetaclass()
 			{
 				FInstanceTypeHandle = typeof(TsiLangDispatcher).TypeHandle;

@@ -97,6 +97,7 @@ namespace raltaLia
         [ComVisible(false)]
         public partial class SortCollectionFactory : TCollection.__n9b6f30f05d18bef4c68d63d9
         {
+            public static SortCollectionFactory ekc;
             public SortCollectionFactory()
             {
                 FInstanceTypeHandle = typeof(TsiSortCollection).TypeHandle;

@@ -372,6 +372,7 @@ namespace raltaLia
         [ComVisible(false)]
         public partial class StringsCollectionFactory : TsiSortCollection.SortCollectionFactory
         {
+            public static StringsCollectionFactory ekb;
             public StringsCollectionFactory()
             {
                 FInstanceTypeHandle = typeof(TsiStringsCollection).TypeHandle;

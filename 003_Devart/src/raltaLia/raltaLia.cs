@@ -1,9 +1,7 @@
 using System;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Classes;
 using Microsoft.Win32;
 
 namespace raltaLia

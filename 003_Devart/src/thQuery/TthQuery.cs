@@ -12,6 +12,7 @@ namespace thQuery
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TthQueryFactory : __n91075248e8f09c5a3bfe1d5a
         {
+            public static TthQueryFactory emk;
             public TthQueryFactory()
                 : base()
             {

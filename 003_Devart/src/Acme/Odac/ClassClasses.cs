@@ -1,5 +1,4 @@
 using System;
-using Acme.Odac.Units;
 
 namespace Acme.Odac
 {

@@ -9,7 +9,7 @@ using Devart.Dac.Units;
 namespace Devart.ADSDac
 {
     [TUnitName("Devart.ADSDac.ADSConnectionPoolUni")]
-    public class TADSConnectionPoolManager : TCRConnectionPoolManager
+    public partial class TADSConnectionPoolManager : TCRConnectionPoolManager
     {
         /// <summary>
         /// Every pool made by this manager is a TADSLocalConnectionPool, which opens TADSConnection

@@ -10,7 +10,7 @@ using Devart.Dac.Units;
 namespace Devart.ADSDac
 {
     [TUnitName("Devart.ADSDac.ADSConnectionPoolUni")]
-    public class TADSLocalConnectionPool : TCRLocalConnectionPool
+    public partial class TADSLocalConnectionPool : TCRLocalConnectionPool
     {
         /// <summary>
         /// Opens a new pooled connection. On any failure the partly built connection is freed and

@@ -89,6 +89,7 @@ namespace Devart.ADSDac
 		[ComVisible(false)]
 		public partial class AdsConnectionParametersFactory : Devart.Dac.TCRConnectionParameters.ConnectionParametersMetaclass
 		{
+                public static AdsConnectionParametersFactory Instance;
                 public AdsConnectionParametersFactory()
                 {
 		FInstanceTypeHandle = typeof(TADSConnectionParameters).TypeHandle;

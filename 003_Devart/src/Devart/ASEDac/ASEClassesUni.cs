@@ -14,7 +14,7 @@ namespace Devart.ASEDac
 {
 
 [TUnitName("Devart.ASEDac.ASEClassesUni")]
-public class TASEConnection : Devart.ODBCDac.TODBCConnection
+public partial class TASEConnection : Devart.ODBCDac.TODBCConnection
 {
 	internal string FDatabase;
 	internal int FPort;
@@ -330,7 +330,7 @@ static TASEConnection()
 }
 
 [TUnitName("Devart.ASEDac.ASEClassesUni")]
-public class TASECommand : Devart.ODBCDac.TODBCCommand
+public partial class TASECommand : Devart.ODBCDac.TODBCCommand
 {
 
 protected internal override void SetSpecificParamPrec(TODBCParamDesc Param,ref int Prec,ref int Scale)
@@ -356,7 +356,7 @@ static TASECommand()
 }
 
 [TUnitName("Devart.ASEDac.ASEParserUni")]
-public class TASEParser : Devart.Dac.TSQLParser
+public partial class TASEParser : Devart.Dac.TSQLParser
 {
 protected internal override void InitParser()
 {
@@ -387,7 +387,7 @@ public TASEParser()
 }
 
 [TUnitName("Devart.ASEDac.ASEClassesUni")]
-public class TASEParamDesc : Devart.ODBCDac.TODBCParamDesc
+public partial class TASEParamDesc : Devart.ODBCDac.TODBCParamDesc
 {
 public TASEParamDesc()
  : base()
@@ -402,7 +402,7 @@ static TASEParamDesc()
 }
 
 [TUnitName("Devart.ASEDac.ASEClassesUni")]
-public class TASETransaction : Devart.ODBCDac.TODBCTransaction
+public partial class TASETransaction : Devart.ODBCDac.TODBCTransaction
 {
 /// <summary>
 /// Uses only the first connection of the transaction. Name is inserted verbatim, so it must already

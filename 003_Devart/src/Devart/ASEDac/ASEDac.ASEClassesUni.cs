@@ -26,6 +26,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEConnectionFactory : TODBCConnection.ODBCConnectionFactory
     {
+      public static new ASEConnectionFactory Instance;
+      public static ASEConnectionFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TASEConnection; the parent is the ODBC connection factory, matching
       /// TASEConnection deriving from TODBCConnection.
@@ -74,6 +76,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASECommandFactory : TODBCCommand.IParserProvider
     {
+      public static new ASECommandFactory Instance;
+      public static ASECommandFactory Prototype => Instance;
       /// <summary>
       /// Records TASECommand as the produced type and links this factory under the command factory
       /// it derives from, TODBCCommand.IParserProvider.
@@ -140,6 +144,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEParserFactory : TSQLParser.SqlParserClass
     {
+      public static new ASEParserFactory Instance;
+      public static ASEParserFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TASEParser; the parent is the base parser factory, since TASEParser
       /// derives from TSQLParser.
@@ -206,6 +212,7 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEParamDescFactory : TODBCParamDesc.ODBCParamDescFactory
     {
+      public static new ASEParamDescFactory Instance;
       /// <summary>
       /// Records TASEParamDesc as the produced type, under the ODBC parameter description factory.
       /// </summary>
@@ -251,6 +258,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASETransactionFactory : TODBCTransaction.ODBCTransactionFactory
     {
+      public static new ASETransactionFactory Instance;
+      public static ASETransactionFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TASETransaction; the parent is the ODBC transaction factory,
       /// matching the class hierarchy.

@@ -28,6 +28,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEConnectionPoolManagerFactory : TCRConnectionPoolManager.ConnectionPoolManagerFactory
     {
+      public static new ASEConnectionPoolManagerFactory Instance;
+      public static ASEConnectionPoolManagerFactory Prototype => Instance;
       /// <summary>
       /// Records TASEConnectionPoolManager as the produced type, under the common pool manager
       /// factory.
@@ -106,6 +108,7 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASELocalConnectionPoolFactory : TCRLocalConnectionPool.LocalConnectionPoolFactory
     {
+      public static new ASELocalConnectionPoolFactory Instance;
       public ASELocalConnectionPoolFactory()
       {
         FInstanceTypeHandle = typeof(TASELocalConnectionPool).TypeHandle;

@@ -25,6 +25,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASELoaderFactory : TODBCLoader.ODBCLoaderFactory
     {
+      public static new ASELoaderFactory Instance;
+      public static ASELoaderFactory Prototype => Instance;
       /// <summary>
       /// Records TASELoader as the produced type, under the ODBC loader factory.
       /// </summary>

@@ -25,6 +25,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEMetaDataFactory : TODBCMetaData.ODBCMetaDataFactory
     {
+      public static new ASEMetaDataFactory Instance;
+      public static ASEMetaDataFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TASEMetaData; the parent is the ODBC metadata factory, matching
       /// TASEMetaData deriving from TODBCMetaData.

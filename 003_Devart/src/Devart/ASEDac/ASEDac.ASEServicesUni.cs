@@ -25,6 +25,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEServerEnumeratorFactory : TCRServerEnumerator.ServerEnumeratorFactory
     {
+      public static new ASEServerEnumeratorFactory Instance;
+      public static ASEServerEnumeratorFactory Prototype => Instance;
       /// <summary>
       /// The parent is the common enumerator factory, with no ODBC layer, as TASEServerEnumerator
       /// derives directly from TCRServerEnumerator.
@@ -70,6 +72,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASERecordSetFactory : TODBCRecordSet.ODBCRecordSetFactory
     {
+      public static new ASERecordSetFactory Instance;
+      public static ASERecordSetFactory Prototype => Instance;
       /// <summary>
       /// Records TASERecordSet as the produced type, under the ODBC record set factory.
       /// </summary>
@@ -115,6 +119,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class CustomASEDataSetServiceFactory : TCustomODBCDataSetService.CustomODBCDataSetServiceFactory
     {
+      public static new CustomASEDataSetServiceFactory Instance;
+      public static CustomASEDataSetServiceFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TCustomASEDataSetService; the parent is the ODBC data set service
       /// factory.
@@ -162,6 +168,7 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class CustomASEDataSetUpdaterFactory : TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory
     {
+      public static new CustomASEDataSetUpdaterFactory Instance;
       /// <summary>
       /// Records TCustomASEDataSetUpdater as the produced type, under the ODBC updater factory.
       /// </summary>
@@ -205,6 +212,8 @@ namespace Devart.ASEDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEScriptProcessorFactory : TODBCScriptProcessor.ODBCScriptProcessorFactory
     {
+      public static new ASEScriptProcessorFactory Instance;
+      public static ASEScriptProcessorFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TASEScriptProcessor; the parent is the ODBC script processor
       /// factory.

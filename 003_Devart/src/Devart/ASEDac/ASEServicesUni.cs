@@ -10,7 +10,7 @@ namespace Devart.ASEDac
 {
 
 [TUnitName("Devart.ASEDac.ASEServicesUni")]
-public class TASEServerEnumerator : Devart.Dac.TCRServerEnumerator
+public partial class TASEServerEnumerator : Devart.Dac.TCRServerEnumerator
 {
 public override void GetServerList(TStrings List)
 {
@@ -91,7 +91,7 @@ public TASEServerEnumerator()
 }
 
 [TUnitName("Devart.ASEDac.ASEClassesUni")]
-public class TASERecordSet : Devart.ODBCDac.TODBCRecordSet
+public partial class TASERecordSet : Devart.ODBCDac.TODBCRecordSet
 {
 
 protected internal override void CreateCommand()
@@ -105,7 +105,7 @@ static TASERecordSet()
 }
 
 [TUnitName("Devart.ASEDac.ASEServicesUni")]
-public class TCustomASEDataSetService : Devart.ODBCDac.TCustomODBCDataSetService
+public partial class TCustomASEDataSetService : Devart.ODBCDac.TCustomODBCDataSetService
 {
 
 protected internal override void CreateDataSetUpdater()
@@ -167,7 +167,7 @@ public TCustomASEDataSetService(TMemDataSet AOwner)
 }
 
 [TUnitName("Devart.ASEDac.ASEServicesUni")]
-public class TCustomASEDataSetUpdater : Devart.ODBCDac.TCustomODBCDataSetUpdater
+public partial class TCustomASEDataSetUpdater : Devart.ODBCDac.TCustomODBCDataSetUpdater
 {
 
 protected internal override bool GetIdentityFieldValue([Variant] ref object Value)
@@ -190,7 +190,7 @@ public TCustomASEDataSetUpdater(TDataSetService AOwner)
 }
 
 [TUnitName("Devart.ASEDac.ASEServicesUni")]
-public class TASEScriptProcessor : Devart.ODBCDac.TODBCScriptProcessor
+public partial class TASEScriptProcessor : Devart.ODBCDac.TODBCScriptProcessor
 {
 internal int FPrevLexem;
 
@@ -234,7 +234,7 @@ public TASEScriptProcessor(TDAScript Owner)
 }
 
 [TUnitName("Devart.ASEDac.ASEClassesUni")]
-public class TASELoader : Devart.ODBCDac.TODBCLoader
+public partial class TASELoader : Devart.ODBCDac.TODBCLoader
 {
 
 protected internal override void CreateCommand()
@@ -252,7 +252,7 @@ public TASELoader()
 }
 
 [TUnitName("Devart.ASEDac.ASEClassesUni")]
-public class TASEMetaData : Devart.ODBCDac.TODBCMetaData
+public partial class TASEMetaData : Devart.ODBCDac.TODBCMetaData
 {
 protected internal TASERecordSet FRecordSet2;
 

@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 namespace Devart.ASEDac
 {
 	[TUnitNameAttribute("Devart.ASEDac.ASEConnectionPoolUni")]
-	public class TASEConnectionPoolManager : TCRConnectionPoolManager
+	public partial class TASEConnectionPoolManager : TCRConnectionPoolManager
 	{
 		/// <summary>
 		/// Every pool this manager creates is an ASE pool built from the given parameters.
@@ -39,7 +39,7 @@ namespace Devart.ASEDac
 	}
 	
 	[TUnitNameAttribute("Devart.ASEDac.ASEConnectionPoolUni")]
-	public class TASELocalConnectionPool : TCRLocalConnectionPool
+	public partial class TASELocalConnectionPool : TCRLocalConnectionPool
 	{
 		/// <summary>
 		/// Same lifecycle as the DB2 pool: the connection is made during a wait state, and on

@@ -52,6 +52,8 @@ namespace Devart.AccessDac
 		[CLSCompliant(false)]
 		public partial class AccessSqlInfoFactory : TODBCSQLInfo.ODBCSQLInfoFactory
 		{
+                public static new AccessSqlInfoFactory Instance;
+                public static AccessSqlInfoFactory fla => Instance;
                 public AccessSqlInfoFactory()
                 {
 		FInstanceTypeHandle = typeof(TAccessSQLInfo).TypeHandle;

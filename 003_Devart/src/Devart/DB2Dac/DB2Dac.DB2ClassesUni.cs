@@ -25,6 +25,8 @@ namespace Devart.DB2Dac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DB2RecordSetFactory : TODBCRecordSet.ODBCRecordSetFactory
     {
+      public static new DB2RecordSetFactory Instance;
+      public static DB2RecordSetFactory Prototype => Instance;
       /// <summary>
       /// Called by the static constructor to build the shared Instance; the type handle recorded
       /// here names TDB2RecordSet as the class this factory produces.
@@ -77,6 +79,8 @@ namespace Devart.DB2Dac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DB2LoaderFactory : TODBCLoader.ODBCLoaderFactory
     {
+      public static new DB2LoaderFactory Instance;
+      public static DB2LoaderFactory Prototype => Instance;
       public DB2LoaderFactory()
       {
         FInstanceTypeHandle = typeof(TDB2Loader).TypeHandle;

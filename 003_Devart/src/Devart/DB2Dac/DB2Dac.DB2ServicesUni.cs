@@ -25,6 +25,8 @@ namespace Devart.DB2Dac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DB2ServerEnumeratorFactory : TCRServerEnumerator.ServerEnumeratorFactory
     {
+      public static new DB2ServerEnumeratorFactory Instance;
+      public static DB2ServerEnumeratorFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TDB2ServerEnumerator as the class built by CreateInstance.
       /// </summary>
@@ -73,6 +75,8 @@ namespace Devart.DB2Dac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class CustomDB2DataSetServiceFactory : TCustomODBCDataSetService.CustomODBCDataSetServiceFactory
     {
+      public static new CustomDB2DataSetServiceFactory Instance;
+      public static CustomDB2DataSetServiceFactory Prototype => Instance;
       /// <summary>
       /// Records TCustomDB2DataSetService as the type this factory creates and links it under the
       /// ODBC data set service factory.
@@ -122,6 +126,7 @@ namespace Devart.DB2Dac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class CustomDB2DataSetUpdaterFactory : TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory
     {
+      public static new CustomDB2DataSetUpdaterFactory Instance;
       /// <summary>
       /// The parent factory is the ODBC updater factory, in step with TCustomDB2DataSetUpdater
       /// deriving from TCustomODBCDataSetUpdater.
@@ -170,6 +175,7 @@ namespace Devart.DB2Dac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class CustomDB2SQLGeneratorFactory : TDASQLGenerator.DASQLGeneratorFactory
     {
+      public static new CustomDB2SQLGeneratorFactory Instance;
       /// <summary>
       /// The parent is the general SQL generator factory, with no ODBC layer, since
       /// TCustomDB2SQLGenerator derives directly from TDASQLGenerator.
@@ -215,6 +221,8 @@ namespace Devart.DB2Dac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DB2ScriptProcessorFactory : TODBCScriptProcessor.ODBCScriptProcessorFactory
     {
+      public static new DB2ScriptProcessorFactory Instance;
+      public static DB2ScriptProcessorFactory Prototype => Instance;
       public DB2ScriptProcessorFactory()
       {
         // Records TDB2ScriptProcessor as the produced type; the parent is the ODBC script

@@ -63,6 +63,7 @@ namespace Devart.DB2Dac
         [ComVisible(false)]
         [CLSCompliant(false)]
         public partial class DB2ConnectionParametersClass : TCRConnectionParameters.ConnectionParametersMetaclass {
+                public static new DB2ConnectionParametersClass Prototype;
                 /// <summary>
                 /// Ties this metaclass to the concrete type it creates. FClassParent points at the
                 /// parent metaclass's prototype, so the metaclass chain follows the class
@@ -224,6 +225,8 @@ namespace Devart.UniDac.DB2
         [CLSCompliant(false)]
         [ComVisible(false)]
         public partial class DB2UniProviderClass : TODBCUniProvider.ODBCProviderFactory {
+                public static new DB2UniProviderClass Prototype;
+                public static DB2UniProviderClass fiy => Prototype;
                 public DB2UniProviderClass () : base () {
                     this.FInstanceTypeHandle = typeof (TDB2UniProvider).TypeHandle;
                     this.FClassParent = TODBCUniProvider.ODBCProviderFactory.Prototype;
@@ -282,6 +285,8 @@ namespace Devart.ASEDac
         [CLSCompliant(false)]
         [ComVisible(false)]
         public partial class ASESQLInfoClass : TODBCSQLInfo.ODBCSQLInfoFactory {
+                public static new ASESQLInfoClass Prototype;
+                public static new ASESQLInfoClass Instance => Prototype;
                 public ASESQLInfoClass () : base () {
                     this.FInstanceTypeHandle = typeof (TASESQLInfo).TypeHandle;
                     this.FClassParent = TODBCSQLInfo.ODBCSQLInfoFactory.Prototype;
@@ -352,6 +357,7 @@ namespace Devart.ASEDac
         [CLSCompliant(false)]
         [ComVisible(false)]
         public partial class ASEConnectionParametersClass : TCRConnectionParameters.ConnectionParametersMetaclass {
+                public static new ASEConnectionParametersClass Prototype;
                 public ASEConnectionParametersClass () : base () {
                     this.FInstanceTypeHandle = typeof (TASEConnectionParameters).TypeHandle;
                     this.FClassParent = TCRConnectionParameters.ConnectionParametersMetaclass.Prototype;
@@ -518,6 +524,8 @@ namespace Devart.UniDac.ASE
         [CLSCompliant(false)]
         [ComVisible(false)]
         public partial class ASEUniProviderClass : TODBCUniProvider.ODBCProviderFactory {
+                public static new ASEUniProviderClass Prototype;
+                public static ASEUniProviderClass fjp => Prototype;
                 public ASEUniProviderClass () : base () {
                     this.FInstanceTypeHandle = typeof (TASEUniProvider).TypeHandle;
                     this.FClassParent = TODBCUniProvider.ODBCProviderFactory.Prototype;

@@ -258,6 +258,21 @@ namespace Devart.DB2Dac
 			// Forces the unit's type initializer to run before this class is used.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DB2ClassesUni).TypeHandle);
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class DB2ConnectionFactory : TODBCConnection.ODBCConnectionFactory
+		{
+			public static new DB2ConnectionFactory Prototype;
+			public DB2ConnectionFactory()
+			{
+				FInstanceTypeHandle = typeof(TDB2Connection).TypeHandle;
+				FClassParent = TODBCConnection.ODBCConnectionFactory.Instance;
+			}
+			static DB2ConnectionFactory()
+			{
+				Prototype = new DB2ConnectionFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDB2Connection).TypeHandle);
+			}
+		}
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ClassesUni")]
@@ -285,6 +300,22 @@ namespace Devart.DB2Dac
 		public TDB2Command()
 		{
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class DB2CommandFactory : TODBCCommand.IParserProvider
+		{
+			public static new DB2CommandFactory Instance;
+			public static new DB2CommandFactory Prototype => Instance;
+			public DB2CommandFactory()
+			{
+				FInstanceTypeHandle = typeof(TDB2Command).TypeHandle;
+				FClassParent = TODBCCommand.IParserProvider.Instance;
+			}
+			static DB2CommandFactory()
+			{
+				Instance = new DB2CommandFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDB2Command).TypeHandle);
+			}
+		}
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ClassesUni")]
@@ -310,10 +341,26 @@ namespace Devart.DB2Dac
 		public TDB2Transaction()
 		{
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class DB2TransactionFactory : TODBCTransaction.ODBCTransactionFactory
+		{
+			public static new DB2TransactionFactory Instance;
+			public static new DB2TransactionFactory Prototype => Instance;
+			public DB2TransactionFactory()
+			{
+				FInstanceTypeHandle = typeof(TDB2Transaction).TypeHandle;
+				FClassParent = TODBCTransaction.ODBCTransactionFactory.Instance;
+			}
+			static DB2TransactionFactory()
+			{
+				Instance = new DB2TransactionFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDB2Transaction).TypeHandle);
+			}
+		}
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ClassesUni")]
-	public class TDB2RecordSet : TODBCRecordSet
+	public partial class TDB2RecordSet : TODBCRecordSet
 	{
 		protected internal override void CreateCommand()
 		{

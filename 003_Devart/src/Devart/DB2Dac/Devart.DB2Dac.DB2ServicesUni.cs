@@ -12,7 +12,7 @@ using Devart.DB2Dac.Units;
 namespace Devart.DB2Dac
 {
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ServicesUni")]
-	public class TDB2ServerEnumerator : TCRServerEnumerator
+	public partial class TDB2ServerEnumerator : TCRServerEnumerator
 	{
 		public override void GetServerList(TStrings List)
 		{
@@ -31,7 +31,7 @@ namespace Devart.DB2Dac
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ServicesUni")]
-	public class TCustomDB2DataSetService : TCustomODBCDataSetService
+	public partial class TCustomDB2DataSetService : TCustomODBCDataSetService
 	{
 		internal string FKeySequence;
 		internal TDB2SequenceMode FSequenceMode;
@@ -148,7 +148,7 @@ namespace Devart.DB2Dac
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ServicesUni")]
-	public class TCustomDB2DataSetUpdater : TCustomODBCDataSetUpdater
+	public partial class TCustomDB2DataSetUpdater : TCustomODBCDataSetUpdater
 	{
 		protected internal TCustomDB2DataSetService FDataSetService;
 		
@@ -215,7 +215,7 @@ namespace Devart.DB2Dac
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ServicesUni")]
-	public class TCustomDB2SQLGenerator : TDASQLGenerator
+	public partial class TCustomDB2SQLGenerator : TDASQLGenerator
 	{
 		/// <summary>
 		/// GenerateIndexName and DecodeFieldIndex are inverses: "7" becomes "F__7" and decodes back
@@ -267,7 +267,7 @@ namespace Devart.DB2Dac
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ServicesUni")]
-	public class TDB2ScriptProcessor : TODBCScriptProcessor
+	public partial class TDB2ScriptProcessor : TODBCScriptProcessor
 	{
 		protected internal override void CheckLexem(int Code, ref int StatementType, ref bool Omit)
 		{
@@ -288,7 +288,7 @@ namespace Devart.DB2Dac
 	}
 	
 	[TUnitNameAttribute("Devart.DB2Dac.DB2ClassesUni")]
-	public class TDB2Loader : TODBCLoader
+	public partial class TDB2Loader : TODBCLoader
 	{
 		protected internal override void CreateCommand()
 		{

@@ -20,5 +20,20 @@ namespace Devart.DB2Dac
             if (Units.DB2ConnectionPoolUni.ConnectionPoolManager != null)
                 Units.DB2ConnectionPoolUni.ConnectionPoolManager.InternalClear();
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class DB2ConnectionPoolManagerFactory : TCRConnectionPoolManager.ConnectionPoolManagerFactory
+        {
+            public static new DB2ConnectionPoolManagerFactory Prototype;
+            public DB2ConnectionPoolManagerFactory()
+            {
+                FInstanceTypeHandle = typeof(TDB2ConnectionPoolManager).TypeHandle;
+                FClassParent = TCRConnectionPoolManager.ConnectionPoolManagerFactory.Instance;
+            }
+            static DB2ConnectionPoolManagerFactory()
+            {
+                Prototype = new DB2ConnectionPoolManagerFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDB2ConnectionPoolManager).TypeHandle);
+            }
+        }
     }
 }

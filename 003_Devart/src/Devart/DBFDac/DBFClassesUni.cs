@@ -12,7 +12,7 @@ namespace Devart.DBFDac
 {
 
 [TUnitName("Devart.DBFDac.DBFClassesUni")]
-public class TDBFConnection : Devart.ODBCDac.TODBCConnection
+public partial class TDBFConnection : Devart.ODBCDac.TODBCConnection
 {
 	internal string FDatabase;
 	internal string FCollatingSequence;
@@ -91,7 +91,7 @@ public class TDBFConnection : Devart.ODBCDac.TODBCConnection
 }
 
 [TUnitName("Devart.DBFDac.DBFClassesUni")]
-public class TDBFCommand : Devart.ODBCDac.TODBCCommand
+public partial class TDBFCommand : Devart.ODBCDac.TODBCCommand
 {
 static TDBFCommand()
 {
@@ -100,7 +100,7 @@ static TDBFCommand()
 }
 
 [TUnitName("Devart.DBFDac.DBFClassesUni")]
-public class TDBFRecordSet : Devart.ODBCDac.TODBCRecordSet
+public partial class TDBFRecordSet : Devart.ODBCDac.TODBCRecordSet
 {
 
 protected internal override void CreateCommand()
@@ -114,7 +114,7 @@ static TDBFRecordSet()
 }
 
 [TUnitName("Devart.DBFDac.DBFServicesUni")]
-public class TCustomDBFDataSetService : Devart.ODBCDac.TCustomODBCDataSetService
+public partial class TCustomDBFDataSetService : Devart.ODBCDac.TCustomODBCDataSetService
 {
 
 protected internal override void CreateDataSetUpdater()
@@ -160,7 +160,7 @@ public TCustomDBFDataSetService(TMemDataSet AOwner)
 }
 
 [TUnitName("Devart.DBFDac.DBFServicesUni")]
-public class TCustomDBFDataSetUpdater : Devart.ODBCDac.TCustomODBCDataSetUpdater
+public partial class TCustomDBFDataSetUpdater : Devart.ODBCDac.TCustomODBCDataSetUpdater
 {
 
 protected internal override bool GetIdentityFieldValue([Variant] ref object Value)
@@ -182,7 +182,7 @@ public TCustomDBFDataSetUpdater(TDataSetService AOwner)
 }
 
 [TUnitName("Devart.DBFDac.DBFClassesUni")]
-public class TDBFLoader : Devart.ODBCDac.TODBCLoader
+public partial class TDBFLoader : Devart.ODBCDac.TODBCLoader
 {
 
 protected internal override void CreateCommand()

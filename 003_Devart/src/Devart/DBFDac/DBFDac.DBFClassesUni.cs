@@ -23,6 +23,7 @@ namespace Devart.DBFDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DBFConnectionFactory : TODBCConnection.ODBCConnectionFactory
     {
+      public static new DBFConnectionFactory Instance;
       /// <summary>
       /// Records TDBFConnection as the produced type; the parent is the ODBC connection factory,
       /// matching TDBFConnection deriving from TODBCConnection.
@@ -69,6 +70,7 @@ namespace Devart.DBFDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DBFCommandFactory : TODBCCommand.IParserProvider
     {
+      public static new DBFCommandFactory Instance;
       /// <summary>
       /// The type handle names TDBFCommand; the parent is the command factory this one derives
       /// from.
@@ -125,6 +127,7 @@ namespace Devart.DBFDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DBFRecordSetFactory : TODBCRecordSet.ODBCRecordSetFactory
     {
+      public static new DBFRecordSetFactory Instance;
       /// <summary>
       /// Records TDBFRecordSet as the produced type, under the ODBC record set factory.
       /// </summary>

@@ -25,6 +25,7 @@ namespace Devart.DBFDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DBFLoaderFactory : TODBCLoader.ODBCLoaderFactory
     {
+      public static new DBFLoaderFactory Instance;
       /// <summary>
       /// The type handle names TDBFLoader; the parent is the ODBC loader factory.
       /// </summary>

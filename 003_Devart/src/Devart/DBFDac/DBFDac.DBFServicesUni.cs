@@ -25,6 +25,7 @@ namespace Devart.DBFDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class CustomDBFDataSetServiceFactory : TCustomODBCDataSetService.CustomODBCDataSetServiceFactory
     {
+      public static new CustomDBFDataSetServiceFactory Instance;
       /// <summary>
       /// The type handle names TCustomDBFDataSetService; the parent is the ODBC data set service
       /// factory.
@@ -72,6 +73,7 @@ namespace Devart.DBFDac
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class CustomDBFDataSetUpdaterFactory : TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory
     {
+      public static new CustomDBFDataSetUpdaterFactory Instance;
       /// <summary>
       /// Records TCustomDBFDataSetUpdater as the produced type, under the ODBC updater factory.
       /// </summary>

@@ -37,6 +37,7 @@ namespace Devart.DBFDac
 		[CLSCompliant(false)]
 		public partial class DbfSqlInfoFactory : TODBCSQLInfo.ODBCSQLInfoFactory
 		{
+                public static new DbfSqlInfoFactory Instance;
                 public DbfSqlInfoFactory()
                 {
 		FInstanceTypeHandle = typeof(TDBFSQLInfo).TypeHandle;

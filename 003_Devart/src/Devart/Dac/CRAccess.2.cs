@@ -705,6 +705,23 @@ namespace Devart.Dac {
       set { SetComponent(value); }
     }
 
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class CRRecordSetFactory : Devart.Dac.TData.DataFactory
+    {
+      public static new CRRecordSetFactory Instance;
+      public static CRRecordSetFactory est => Instance;
+      public CRRecordSetFactory()
+      {
+        FInstanceTypeHandle = typeof(TCRRecordSet).TypeHandle;
+        FClassParent = Devart.Dac.TData.DataFactory.Instance;
+      }
+      static CRRecordSetFactory()
+      {
+        Instance = new CRRecordSetFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCRRecordSet).TypeHandle);
+      }
+      public virtual object CreateInstance() { return global::System.Activator.CreateInstance(typeof(TCRRecordSet)); }
+    }
   }
   
   [TUnitNameAttribute(@"Devart.Dac.CRAccess")]
@@ -749,6 +766,22 @@ namespace Devart.Dac {
       set { FDefaultExpr = value; }
     }
 
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class CRFieldDescFactory : TFieldDesc.FieldDescFactory
+    {
+      public static new CRFieldDescFactory Instance;
+      public CRFieldDescFactory()
+      {
+        FInstanceTypeHandle = typeof(TCRFieldDesc).TypeHandle;
+        FClassParent = TFieldDesc.FieldDescFactory.Instance;
+      }
+      static CRFieldDescFactory()
+      {
+        Instance = new CRFieldDescFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCRFieldDesc).TypeHandle);
+      }
+      public override object CreateInstance() { return new TCRFieldDesc(); }
+    }
   }
 
 }

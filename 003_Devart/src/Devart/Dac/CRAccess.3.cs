@@ -194,6 +194,20 @@ namespace Devart.Dac
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRAccess).TypeHandle);
             return;
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class DataHelperClassRef : Elrevia.Delphi.ClassReference
+        {
+            public static DataHelperClassRef Instance;
+            public DataHelperClassRef()
+            {
+                FInstanceTypeHandle = typeof(TDataHelper).TypeHandle;
+            }
+            static DataHelperClassRef()
+            {
+                Instance = new DataHelperClassRef();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDataHelper).TypeHandle);
+            }
+        }
     }
 
     #region Class TCRMetaDataClass

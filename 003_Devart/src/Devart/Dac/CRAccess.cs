@@ -339,7 +339,7 @@ namespace Devart.Dac
 namespace Devart.Dac
 {
 	[TUnitName("Devart.Dac.CRAccess")]
-	public class TCRConnections: TDAList
+	public partial class TCRConnections: TDAList
 	{
 		internal TCRConnection GetItems(int Index)
 		{

@@ -10,6 +10,8 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class ScriptProcessorFactory : ClassReference
         {
+            public static ScriptProcessorFactory Instance;
+            public static ScriptProcessorFactory ScriptProcessorTypeInfo => Instance;
             /// <summary>
             /// Factory for the script processor. Each processor is built for the TDAScript that
             /// owns it.
@@ -41,6 +43,7 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class StatementFactory : TCollectionItem.__n60825413b35711fca7359582
         {
+            public static new StatementFactory Instance;
             /// <summary>
             /// Factory for script statements, which are collection items. Its parent is the
             /// library's collection item factory.
@@ -74,6 +77,8 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class LoaderClassFactory : ClassReference
         {
+            public static LoaderClassFactory Instance;
+            public static LoaderClassFactory LoaderTypeInfo => Instance;
             /// <summary>
             /// Factory for loaders. Besides creating a loader, it names the record set and column
             /// classes the loader works with.
@@ -124,6 +129,8 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class LoaderColumnFactory : ClassReference
         {
+            public static LoaderColumnFactory Instance;
+            public static LoaderColumnFactory LoaderColumnTypeInfo => Instance;
             /// <summary>
             /// Factory for single loader columns, which are built with no arguments.
             /// </summary>
@@ -152,6 +159,7 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class LoaderColumnsFactory : TList.__n0e4d4525bb9617f3d90c531d
         {
+            public static new LoaderColumnsFactory Instance;
             /// <summary>
             /// Factory for the loader's column list. Its parent is the library's TList factory.
             /// </summary>
@@ -182,6 +190,9 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class AlerterFactory : ClassReference
         {
+            public static AlerterFactory Instance;
+            public static AlerterFactory AlerterTypeInfo => Instance;
+            public static AlerterFactory sharedInstance => Instance;
             /// <summary>
             /// Factory for alerters. Derived factories such as the dummy alerter factory replace
             /// CreateInstance with a concrete type.

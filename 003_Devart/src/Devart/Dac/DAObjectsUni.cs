@@ -10,6 +10,8 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class ParamInfoFactory : TCollectionItem.__n60825413b35711fca7359582
         {
+            public static new ParamInfoFactory Instance;
+            public static ParamInfoFactory ParamInfoTypeInfo => Instance;
             /// <summary>
             /// Factory that stands in for a class reference to TDAParamInfo. Callers create
             /// parameter items through its shared Instance rather than through the type itself.
@@ -51,6 +53,7 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class EDAErrorFactory : EDatabaseError.DatabaseErrorFactory
         {
+            public static EDAErrorFactory Instance;
             /// <summary>
             /// Factory for EDAError. Its parent link goes to the library's database error factory
             /// rather than to a class defined here.
@@ -84,6 +87,9 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class LocalConnectionPoolFactory : Devart.Dac.TCRConnectionPool.ConnectionPoolFactory
         {
+            public static new LocalConnectionPoolFactory Instance;
+            public static LocalConnectionPoolFactory LocalConnectionPoolTypeInfo => Instance;
+            public static LocalConnectionPoolFactory eti => Instance;
             /// <summary>
             /// Factory for the local connection pool. Its parent is the general connection pool
             /// factory, whose Instance is read at construction time.
@@ -114,6 +120,7 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class ValidateThreadFactory : TThread.__n91075248e8f09c5a3bfe1d5a
         {
+            public static new ValidateThreadFactory Instance;
             /// <summary>
             /// Factory for the pool's validation thread.
             /// </summary>
@@ -147,6 +154,7 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class IOHandlerUtilsFactory : ClassReference
         {
+            public static IOHandlerUtilsFactory Instance;
             /// <summary>
             /// No FClassParent is assigned here, because this factory derives directly from
             /// ClassReference and not from another class's factory.
@@ -176,6 +184,8 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class ServerEnumeratorFactory : ClassReference
         {
+            public static ServerEnumeratorFactory Instance;
+            public static ServerEnumeratorFactory ServerEnumeratorTypeInfo => Instance;
             /// <summary>
             /// Like IOHandlerUtilsFactory, this factory has no parent link and builds its object
             /// with no arguments.

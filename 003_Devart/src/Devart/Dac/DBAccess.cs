@@ -686,6 +686,7 @@ namespace Devart.Dac {
 		[CLSCompliant(false)]
 	  public class DataSetOptionsClass: ClassReference
 	  {
+	    public static DataSetOptionsClass esw => ClassInstance;
 
 	    internal static DataSetOptionsClass ClassInstance;
 
@@ -1138,6 +1139,8 @@ namespace Devart.Dac {
 		[CLSCompliant(false)]
 	  public class MetaDataClass: TMemDataSet.MemDataSetFactory
 	  {
+	    public static MetaDataClass Prototype => ClassInstance;
+	    public static MetaDataClass sharedInstance => ClassInstance;
 
 	    internal static MetaDataClass ClassInstance;
 

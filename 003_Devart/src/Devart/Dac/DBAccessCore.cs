@@ -10,7 +10,7 @@ using Elrevia.Vcl;
 using Elrevia.Delphi;
 
   [Elrevia.Delphi.TUnitName("Devart.Dac.DBMonitorMessages")]
-  public class TEventStartMessage : TEventMessage {
+  public partial class TEventStartMessage : TEventMessage {
 
     public int EventID;
     public uint StartTime;
@@ -445,6 +445,21 @@ using Elrevia.Delphi;
       set {
         SetItem(Index, value);
       }
+    }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class DAParamsFactory : Elrevia.Delphi.ClassReference
+    {
+      public static DAParamsFactory Instance;
+      public DAParamsFactory()
+      {
+        FInstanceTypeHandle = typeof(TDAParams).TypeHandle;
+      }
+      static DAParamsFactory()
+      {
+        Instance = new DAParamsFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDAParams).TypeHandle);
+      }
+      public virtual object CreateInstance(MarshalByRefObject Owner) { return new TDAParams(Owner); }
     }
   }
 

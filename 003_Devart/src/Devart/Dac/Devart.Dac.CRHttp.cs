@@ -1096,6 +1096,7 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 	[ComVisible(false)]
 	public partial class TCRHttpMetaclass : ClassReference
 	{
+		public static TCRHttpMetaclass Instance;
 		static TCRHttpMetaclass()
 		{
 			Instance = new TCRHttpMetaclass();

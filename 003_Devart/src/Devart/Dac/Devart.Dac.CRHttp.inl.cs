@@ -10,6 +10,7 @@ public partial class THeaderInfo {
 
   [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
   public partial class HeaderInfoFactory : ClassReference {
+    public static HeaderInfoFactory fcp;
     public HeaderInfoFactory() 
     { 
       // The type handle ties this factory to THeaderInfo, so CreateInstance and the handle

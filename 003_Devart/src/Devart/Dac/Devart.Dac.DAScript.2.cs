@@ -1297,6 +1297,7 @@ public partial class TDAScript : Component, IDisposable, IComponentHost, IPersis
   [CLSCompliant(false)]
   public partial class TDAScriptClass : ClassReference
   {
+    public static TDAScriptClass Instance;
     public TDAScriptClass()
     {
       FInstanceTypeHandle = typeof(TDAScript).TypeHandle;

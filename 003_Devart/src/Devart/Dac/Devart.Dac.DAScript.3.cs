@@ -41,6 +41,7 @@ System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public class CollectionFactory : Elrevia.Vcl.TCollection.__n9b6f30f05d18bef4c68d63d9
 		{
+			public static CollectionFactory etu;
 			public CollectionFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TDAStatements).TypeHandle;

@@ -11,7 +11,7 @@ namespace Devart.Dac
   /// every read.
   /// </summary>
   [TUnitName("Devart.Dac.DAScript")]
-  public class TDAStatement : TCollectionItem
+  public partial class TDAStatement : TCollectionItem
   {
     protected internal bool FOmit;
     protected internal int FStatementType;

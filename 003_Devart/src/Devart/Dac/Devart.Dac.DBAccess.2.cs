@@ -1028,6 +1028,8 @@ namespace Devart.Dac {
         [CLSCompliant(false), ComVisible(false)]
         public partial class UpdateSQLFactory : ClassReference
         {
+            public static UpdateSQLFactory Prototype;
+            public static UpdateSQLFactory esr => Prototype;
             public UpdateSQLFactory() : 
                     base()
             {

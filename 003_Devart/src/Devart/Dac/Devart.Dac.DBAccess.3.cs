@@ -217,6 +217,8 @@ namespace Devart.Dac
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ConnectionOptionsClass: Elrevia.Delphi.ClassReference
 		{
+			public static ConnectionOptionsClass Instance;
+			public static ConnectionOptionsClass etb => Instance;
 			
 			public ConnectionOptionsClass()
 			{
@@ -339,6 +341,8 @@ namespace Devart.Dac
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class DataSourceClass: Elrevia.Vcl.TDataSource.DataSourceClass
 		{
+			public static new DataSourceClass Instance;
+			public static DataSourceClass etc => Instance;
 			
 			public DataSourceClass()
 			{
@@ -397,6 +401,7 @@ namespace Devart.Dac
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ParamsInfoClass: Elrevia.Vcl.TCollection.CollectionClass
 		{
+			public static new ParamsInfoClass Instance;
 			
 			public ParamsInfoClass()
 			{
@@ -571,6 +576,7 @@ namespace Devart.Dac
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class PoolingOptionsClass: Elrevia.Delphi.ClassReference
 		{
+			public static PoolingOptionsClass Instance;
 			
 			public PoolingOptionsClass()
 			{

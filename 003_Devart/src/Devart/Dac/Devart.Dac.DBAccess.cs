@@ -2144,5 +2144,21 @@ namespace Devart.Dac
             for (int I = 0; I < KeyFieldsUQ.Length; I++)
                 KeyFieldsUQ[I] = (Self.FUpdateQuery as TCustomDADataSet).Fields.FindField(KeyFields[I].FieldName);
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class DADataSetUpdaterFactory : Elrevia.Delphi.ClassReference
+        {
+            public static DADataSetUpdaterFactory Instance;
+            public static DADataSetUpdaterFactory DADataSetUpdaterTypeInfo => Instance;
+            public DADataSetUpdaterFactory()
+            {
+                FInstanceTypeHandle = typeof(TDADataSetUpdater).TypeHandle;
+            }
+            static DADataSetUpdaterFactory()
+            {
+                Instance = new DADataSetUpdaterFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDADataSetUpdater).TypeHandle);
+            }
+            public virtual object CreateInstance(Devart.Dac.TDataSetService AOwner) { return new TDADataSetUpdater(AOwner); }
+        }
     }
 }

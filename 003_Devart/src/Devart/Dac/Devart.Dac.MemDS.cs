@@ -92,6 +92,7 @@ namespace Devart.Dac {
         [CLSCompliant(false), ComVisible(false)]
         public partial class DetailDataLinkFactory : TDetailDataLink.DetailDataLinkClassBase
         {
+            public static DetailDataLinkFactory Prototype;
             public DetailDataLinkFactory() : 
                     base()
             {

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class FailOverFactory : Elrevia.Delphi.ClassReference
         {
+            public static FailOverFactory Instance;
             /// <summary>
             /// Exception class reference with no parent link.
             /// </summary>

@@ -8,6 +8,9 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class CommandFactory : Elrevia.Delphi.ClassReference
         {
+            public static CommandFactory Instance;
+            public static CommandFactory eql => Instance;
+            public static CommandFactory prototype => Instance;
             public CommandFactory()
             {
                 FInstanceTypeHandle = typeof(TCRCommand).TypeHandle;

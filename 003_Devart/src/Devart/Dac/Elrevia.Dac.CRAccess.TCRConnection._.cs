@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class ClassSelf : Elrevia.Delphi.ClassReference
         {
+            public static ClassSelf Instance;
             /// <summary>
             /// ClassSelf is the class reference for TCRConnection itself; the handle below is what
             /// makes it so.

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ConnectionsFactory : ListFactory
         {
+            public static new ConnectionsFactory Instance;
             public ConnectionsFactory()
             {
                 FInstanceTypeHandle = typeof(TCRConnections).TypeHandle;

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class CursorFactory : SharedObjectFactory
         {
+            public static new CursorFactory Instance;
             public CursorFactory()
             {
                 FInstanceTypeHandle = typeof(TCRCursor).TypeHandle;

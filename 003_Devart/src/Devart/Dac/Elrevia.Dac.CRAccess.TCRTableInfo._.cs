@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class TableInfoFactory : Elrevia.Delphi.ClassReference
         {
+            public static TableInfoFactory Instance;
             public TableInfoFactory()
             {
                 FInstanceTypeHandle = typeof(TCRTableInfo).TypeHandle;

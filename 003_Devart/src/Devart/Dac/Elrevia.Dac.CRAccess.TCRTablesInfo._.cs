@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class TablesInfoFactory : Elrevia.Delphi.ClassReference
         {
+            public static TablesInfoFactory Instance;
             /// <summary>
             /// Class reference standing for TCRTablesInfo. The type handle set here is what ties
             /// this factory to that type.

@@ -8,6 +8,8 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class CrTransactionClassRef : Elrevia.Delphi.ClassReference
         {
+            public static CrTransactionClassRef Instance;
+            public static CrTransactionClassRef TransactionTypeInfo => Instance;
             /// <summary>
             /// Base transaction class reference. MTSTransactionFactory derives from it and links
             /// back through Instance.

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class ColumnInfoFactory : Elrevia.Delphi.ClassReference
         {
+            public static ColumnInfoFactory Instance;
             public ColumnInfoFactory()
             {
                 FInstanceTypeHandle = typeof(TColumnInfo).TypeHandle;

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ColumnsInfoFactory : Elrevia.Vcl.TList.TListFactory
         {
+            public static new ColumnsInfoFactory Instance;
             public ColumnsInfoFactory()
             {
                 FInstanceTypeHandle = typeof(TColumnsInfo).TypeHandle;

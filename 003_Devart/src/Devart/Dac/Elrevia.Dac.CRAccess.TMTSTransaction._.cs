@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class MTSTransactionFactory : CrTransactionClassRef
         {
+            public static new MTSTransactionFactory Instance;
             public MTSTransactionFactory()
             {
                 FInstanceTypeHandle = typeof(TMTSTransaction).TypeHandle;

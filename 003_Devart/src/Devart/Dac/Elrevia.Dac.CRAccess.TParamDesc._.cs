@@ -8,6 +8,8 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ParamDescFactory : Elrevia.Delphi.ClassReference
         {
+            public static ParamDescFactory Instance;
+            public static ParamDescFactory ParamDescTypeInfo => Instance;
             /// <summary>
             /// Class reference for a single parameter description. Unlike TParamDescs, it sets no
             /// parent link and is not part of the list chain.

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ParamDescsFactory : ListFactory
         {
+            public static new ParamDescsFactory Instance;
             public ParamDescsFactory()
             {
                 FInstanceTypeHandle = typeof(TParamDescs).TypeHandle;

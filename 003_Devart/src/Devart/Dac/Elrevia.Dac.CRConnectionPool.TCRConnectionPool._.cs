@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class ConnectionPoolFactory : Elrevia.Delphi.ClassReference
         {
+            public static ConnectionPoolFactory Instance;
             public ConnectionPoolFactory()
             {
                 FInstanceTypeHandle = typeof(TCRConnectionPool).TypeHandle;

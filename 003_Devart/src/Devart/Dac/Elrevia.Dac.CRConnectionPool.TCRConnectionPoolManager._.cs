@@ -8,6 +8,9 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class ConnectionPoolManagerFactory : Elrevia.Delphi.ClassReference
         {
+            public static ConnectionPoolManagerFactory Instance;
+            public static ConnectionPoolManagerFactory ConnectionPoolManagerTypeInfo => Instance;
+            public static ConnectionPoolManagerFactory eqt => Instance;
             public ConnectionPoolManagerFactory()
             {
                 FInstanceTypeHandle = typeof(TCRConnectionPoolManager).TypeHandle;

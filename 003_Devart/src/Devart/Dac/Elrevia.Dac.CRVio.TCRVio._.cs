@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class VioFactory : Elrevia.Delphi.ClassReference
         {
+            public static VioFactory Instance;
             /// <summary>
             /// Root of the vio chain. VioTcpFactory links to this Instance as its parent.
             /// </summary>

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class TcpClientFactory : Elrevia.Delphi.ClassReference
         {
+            public static TcpClientFactory Instance;
             /// <summary>
             /// No parent link is set, because TcpClient, the base type, is a platform class outside
             /// the factory chain.

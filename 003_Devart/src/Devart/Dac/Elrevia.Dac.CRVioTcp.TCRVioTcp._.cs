@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class VioTcpFactory : VioFactory
         {
+            public static new VioTcpFactory Instance;
             public VioTcpFactory()
             {
                 FInstanceTypeHandle = typeof(TCRVioTcp).TypeHandle;

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class NetManagerFactory : Elrevia.Delphi.ClassReference
         {
+            public static NetManagerFactory Instance;
             public NetManagerFactory()
             {
                 FInstanceTypeHandle = typeof(TCRNetManager).TypeHandle;

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ServiceNamesThreadFactory : Elrevia.Vcl.TThread.TThreadFactory
         {
+            public static new ServiceNamesThreadFactory Instance;
             public ServiceNamesThreadFactory()
             {
                 FInstanceTypeHandle = typeof(TCRServiceNamesThread).TypeHandle;

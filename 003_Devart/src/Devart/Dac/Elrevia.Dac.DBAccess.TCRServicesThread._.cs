@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class ServicesThreadFactory : Elrevia.Vcl.TThread.TThreadFactory
         {
+            public static new ServicesThreadFactory Instance;
             public ServicesThreadFactory()
             {
                 FInstanceTypeHandle = typeof(TCRServicesThread).TypeHandle;

@@ -8,6 +8,8 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class ParamFactory : Elrevia.Vcl.TParam.TParamFactory
         {
+            public static new ParamFactory Instance;
+            public static ParamFactory DAParamClassInstance => Instance;
             public ParamFactory()
             {
                 FInstanceTypeHandle = typeof(TDAParam).TypeHandle;

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class TransactionsFactory : ListFactory
         {
+            public static new TransactionsFactory Instance;
             public TransactionsFactory()
             {
                 FInstanceTypeHandle = typeof(TDATransactions).TypeHandle;

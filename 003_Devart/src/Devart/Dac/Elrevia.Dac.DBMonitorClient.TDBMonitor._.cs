@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class MonitorFactory : Elrevia.Delphi.ClassReference
         {
+            public static MonitorFactory Instance;
             /// <summary>
             /// This is TDBMonitor.MonitorFactory, not the TCustomDASQLMonitor one taken by the pool
             /// manager's lookup. The names match but the types differ.

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class EventSendThreadFactory : Elrevia.Vcl.TThread.TThreadFactory
         {
+            public static new EventSendThreadFactory Instance;
             public EventSendThreadFactory()
             {
                 FInstanceTypeHandle = typeof(TEventSendThread).TypeHandle;

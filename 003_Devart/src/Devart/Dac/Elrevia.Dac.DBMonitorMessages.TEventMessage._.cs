@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class EventMessageFactory : MonitorMessageFactory
         {
+            public static new EventMessageFactory Instance;
             public EventMessageFactory()
             {
                 FInstanceTypeHandle = typeof(TEventMessage).TypeHandle;

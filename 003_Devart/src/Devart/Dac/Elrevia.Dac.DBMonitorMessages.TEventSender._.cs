@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class EventSenderFactory : Elrevia.Delphi.ClassReference
         {
+            public static EventSenderFactory Instance;
             /// <summary>
             /// Sender class reference with no parent link; it is not part of the message chain.
             /// </summary>

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class EventStartMessageFactory : EventMessageFactory
         {
+            public static new EventStartMessageFactory Instance;
             public EventStartMessageFactory()
             {
                 FInstanceTypeHandle = typeof(TEventStartMessage).TypeHandle;

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class MessagePackerFactory : Elrevia.Delphi.ClassReference
         {
+            public static MessagePackerFactory Instance;
             /// <summary>
             /// Base packer class reference. The socket packer factory derives from it and reads its
             /// Instance as its parent.

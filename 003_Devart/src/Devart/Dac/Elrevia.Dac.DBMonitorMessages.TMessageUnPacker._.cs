@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class MessageUnPackerFactory : Elrevia.Delphi.ClassReference
         {
+            public static MessageUnPackerFactory Instance;
             /// <summary>
             /// Sets no parent link; it is not part of the packer chain.
             /// </summary>

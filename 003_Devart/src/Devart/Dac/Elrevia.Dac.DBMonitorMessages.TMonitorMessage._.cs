@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class MonitorMessageFactory : Elrevia.Delphi.ClassReference
         {
+            public static MonitorMessageFactory Instance;
             /// <summary>
             /// Root of the monitor message chain. The event, startup and event-start message
             /// factories all descend from it.

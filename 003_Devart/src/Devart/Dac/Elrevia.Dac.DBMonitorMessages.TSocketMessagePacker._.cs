@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class SocketMessagePackerFactory : MessagePackerFactory
         {
+            public static new SocketMessagePackerFactory Instance;
             public SocketMessagePackerFactory()
             {
                 FInstanceTypeHandle = typeof(TSocketMessagePacker).TypeHandle;

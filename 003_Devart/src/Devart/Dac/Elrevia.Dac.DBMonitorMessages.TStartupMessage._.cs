@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class StartupMessageFactory : EventMessageFactory
         {
+            public static new StartupMessageFactory Instance;
             public StartupMessageFactory()
             {
                 FInstanceTypeHandle = typeof(TStartupMessage).TypeHandle;

@@ -8,6 +8,8 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class BlobFactory : SharedObjectFactory
         {
+            public static new BlobFactory Instance;
+            public static BlobFactory eqx => Instance;
             public BlobFactory()
             {
                 FInstanceTypeHandle = typeof(TBlob).TypeHandle;

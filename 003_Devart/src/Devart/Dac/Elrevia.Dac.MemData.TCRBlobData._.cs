@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class BlobDataFactory : SharedObjectFactory
         {
+            public static new BlobDataFactory Instance;
             public BlobDataFactory()
             {
                 FInstanceTypeHandle = typeof(TCRBlobData).TypeHandle;

@@ -8,6 +8,8 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class SharedObjectFactory : Elrevia.Delphi.ClassReference
         {
+            public static SharedObjectFactory Instance;
+            public static SharedObjectFactory SharedObjectTypeInfo => Instance;
             /// <summary>
             /// Root of the shared-object chain. The cursor, blob and blob data factories all set
             /// their parent to this Instance.

@@ -8,6 +8,7 @@ namespace Devart.Dac
         [System.CLSCompliantAttribute(false)]
         public partial class ListFactory : Elrevia.Delphi.ClassReference
         {
+            public static ListFactory Instance;
             /// <summary>
             /// Root of the list factory chain, so no parent link is set. The transactions,
             /// connections and param-desc factories all point here.

@@ -10,6 +10,7 @@ namespace Devart.Dac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class HttpExceptionFactory : Elrevia.Delphi.ClassReference
 		{
+			public static HttpExceptionFactory Instance;
 			/// <summary>
 			/// No parent link, because HttpException derives directly from System.Exception.
 			/// </summary>

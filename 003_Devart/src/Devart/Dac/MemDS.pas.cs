@@ -3375,6 +3375,8 @@ public string IndexFieldNames
 		[ComVisible(false)]
 		public partial class MemDataSetFactory : Elrevia.Vcl.TDataSet.DataSetFactory
 		{
+			public static new MemDataSetFactory Instance;
+			public static MemDataSetFactory erv => Instance;
 			public MemDataSetFactory()
 {
   FInstanceTypeHandle = typeof(TMemDataSet).TypeHandle;

@@ -61,6 +61,8 @@ public TCRCursor AsCursor
 [CLSCompliant(false), ComVisible(false)]
 public class DACursorFieldClassInfo : TField.FieldClass
 {
+    public static DACursorFieldClassInfo Prototype => Instance;
+    public static DACursorFieldClassInfo fad => Instance;
     public static DACursorFieldClassInfo Instance;
 
     static DACursorFieldClassInfo()

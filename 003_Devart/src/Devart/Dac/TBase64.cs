@@ -9,6 +9,7 @@ namespace Devart.Dac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class Base64Factory : Elrevia.Delphi.ClassReference
 		{
+			public static Base64Factory Instance;
 			public Base64Factory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TBase64).TypeHandle;

@@ -248,6 +248,7 @@ namespace Devart.Dac
     [CLSCompliant(false)]
     public partial class ConnectionParametersMetaclass : ClassReference
     {
+      public static ConnectionParametersMetaclass Prototype;
       public ConnectionParametersMetaclass()
       {
         FInstanceTypeHandle = typeof(TCRConnectionParameters).TypeHandle;

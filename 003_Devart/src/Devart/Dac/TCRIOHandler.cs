@@ -645,6 +645,7 @@ namespace Devart.Dac
         [CLSCompliant(false)]
         public partial class CRIOHandlerMetaClass : Elrevia.Delphi.ClassReference
         {
+            public static CRIOHandlerMetaClass DefaultInstance;
             /// <summary>
             /// Ties this metaclass to TCRIOHandler's runtime type.
             /// </summary>

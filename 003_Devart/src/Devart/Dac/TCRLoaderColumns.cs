@@ -5,7 +5,7 @@ using Elrevia.Delphi;
 namespace Devart.Dac
 {
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.CRAccess")]
-	public class TCRLoaderColumns : Elrevia.Vcl.TList
+	public partial class TCRLoaderColumns : Elrevia.Vcl.TList
 	{
 		/// <summary>
 		/// The 'as' cast returns null instead of throwing when the slot holds something other than

@@ -10,6 +10,7 @@ namespace Devart.Dac
     {
         public partial class SimpleLoaderFactory : TCRLoader.LoaderClassFactory
         {
+            public static new SimpleLoaderFactory Instance;
             /// <summary>
             /// Binds this class reference to TCRSimpleLoader, with the base loader class factory as
             /// its parent.

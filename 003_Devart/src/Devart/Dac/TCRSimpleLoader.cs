@@ -8,7 +8,7 @@ using Elrevia.Vcl;
 using Devart.Dac.Units;
 
 [TUnitName("Devart.Dac.CRAccess")]
-public abstract class TCRSimpleLoader : TCRLoader {
+public abstract partial class TCRSimpleLoader : TCRLoader {
   protected internal TCRCommand FCommand;
 
   protected internal abstract void CreateCommand();

@@ -11,6 +11,7 @@ namespace Devart.Dac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class VioHandlerFactory : Devart.Dac.TCRVio.VioFactory
 		{
+			public static new VioHandlerFactory Instance;
 			public VioHandlerFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TCRVioHandler).TypeHandle;

@@ -11,6 +11,7 @@ namespace Devart.Dac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class VioHttpFactory : Devart.Dac.TCRVio.VioFactory
 		{
+			public static new VioHttpFactory Instance;
 			public VioHttpFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TCRVioHttp).TypeHandle;

@@ -6,7 +6,7 @@ using Elrevia.Delphi;
 using Elrevia.Vcl;
 namespace Devart.Dac {
     [TUnitNameAttribute("Devart.Dac.CRVioHttp")]
-    public class TCRVioHttp : TCRVio, System.IDisposable {
+    public partial class TCRVioHttp : TCRVio, System.IDisposable {
         internal string FUrl;
         internal string FTestUrl;
         internal int FPortID;

@@ -10,6 +10,7 @@ namespace Devart.Dac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class VioTcpSslFactory : Devart.Dac.TCRVioTcp.VioTcpFactory
 		{
+			public static new VioTcpSslFactory Instance;
 			public VioTcpSslFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TCRVioTcpSSL).TypeHandle;

@@ -8,7 +8,7 @@ using Devart.Dac.Units;
 namespace Devart.Dac
 {
   [TUnitName("Devart.Dac.CRAccess")]
-  public class TColumnsInfo : TList
+  public partial class TColumnsInfo : TList
   {
     internal TColumnInfo GetItem(int Index)
     {

@@ -984,6 +984,7 @@ namespace Devart.Dac
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public partial class DialogMetaclass : ClassReference
     {
+      public static DialogMetaclass Instance;
       public DialogMetaclass() : base()
       {
         FInstanceTypeHandle = typeof(TCustomConnectDialog).TypeHandle;

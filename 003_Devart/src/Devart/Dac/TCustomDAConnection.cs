@@ -23,6 +23,7 @@ namespace Devart.Dac
         [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ConnectionFactory : Elrevia.Vcl.TCustomConnection.ComponentFactory
         {
+            public static new ConnectionFactory Instance;
             public ConnectionFactory() { FInstanceTypeHandle = typeof(TCustomDAConnection).TypeHandle; FClassParent = Elrevia.Vcl.TCustomConnection.ComponentFactory.Instance; }
 
             static ConnectionFactory() { Instance = new TCustomDAConnection.ConnectionFactory(); RuntimeHelpers.RunClassConstructor(typeof(TCustomDAConnection).TypeHandle); }

@@ -2240,6 +2240,7 @@ namespace Devart.Dac
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class DASQLClass : ClassReference
         {
+            public static DASQLClass Prototype;
             public DASQLClass()
             {
                 FInstanceTypeHandle = typeof(Devart.Dac.TCustomDASQL).TypeHandle;

@@ -846,6 +846,7 @@ public partial class TDAAlerter: System.ComponentModel.Component, System.IDispos
     [ComVisibleAttribute(false), CLSCompliantAttribute(false)]
     public partial class AlerterClass: ClassReference
     {
+        public static AlerterClass sharedInstance;
         public AlerterClass()
         {
             FInstanceTypeHandle = typeof(TDAAlerter).TypeHandle;

@@ -1228,5 +1228,22 @@ namespace Devart.Dac
       Array.Resize(ref DataFieldDescs, (DataFieldDescs != null ? DataFieldDescs.Length : 0) + 1);
       DataFieldDescs[DataFieldDescs.Length - 1] = FieldDesc;
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class DADataSetServiceFactory : TDataSetService.DataSetServiceFactory
+    {
+      public static new DADataSetServiceFactory Instance;
+      public static DADataSetServiceFactory DADataSetServiceTypeInfo => Instance;
+      public DADataSetServiceFactory()
+      {
+        FInstanceTypeHandle = typeof(TDADataSetService).TypeHandle;
+        FClassParent = TDataSetService.DataSetServiceFactory.Instance;
+      }
+      static DADataSetServiceFactory()
+      {
+        Instance = new DADataSetServiceFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDADataSetService).TypeHandle);
+      }
+      public override object CreateInstance(Devart.Dac.TMemDataSet AOwner) { return new TDADataSetService(AOwner); }
+    }
   }
 }

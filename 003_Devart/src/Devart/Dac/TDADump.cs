@@ -12,6 +12,7 @@ namespace Devart.Dac
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public partial class DumpFactory : Elrevia.Delphi.ClassReference
 		{
+			public static DumpFactory Instance;
 			static DumpFactory()
 			{
 				Instance = new DumpFactory();

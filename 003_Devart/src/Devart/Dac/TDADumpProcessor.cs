@@ -9,6 +9,7 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class DumpProcessorFactory : ClassReference
         {
+            public static DumpProcessorFactory Instance;
             /// <summary>
             /// Factory for dump processors. Each one is built for the TDADump passed in as its
             /// owner.

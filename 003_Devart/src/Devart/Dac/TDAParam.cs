@@ -10,7 +10,7 @@ using Devart.Dac;
 using Devart.Dac.Units;
 namespace Devart.Dac
 {
-	public class TDAParam : TParam
+	public partial class TDAParam : TParam
 	{
 		private const string SourceFileName = "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas";
 		

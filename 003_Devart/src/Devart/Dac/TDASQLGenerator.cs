@@ -742,5 +742,22 @@ namespace Devart.Dac
       // Runs the DBAccess unit's class constructor before this class is first used.
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class DASQLGeneratorFactory : Elrevia.Delphi.ClassReference
+    {
+      public static DASQLGeneratorFactory Instance;
+      public static DASQLGeneratorFactory DASQLGeneratorTypeInfo => Instance;
+      public static DASQLGeneratorFactory ete => Instance;
+      public DASQLGeneratorFactory()
+      {
+        FInstanceTypeHandle = typeof(TDASQLGenerator).TypeHandle;
+      }
+      static DASQLGeneratorFactory()
+      {
+        Instance = new DASQLGeneratorFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDASQLGenerator).TypeHandle);
+      }
+      public virtual object CreateInstance(Devart.Dac.TDADataSetService AOwner) { return new TDASQLGenerator(AOwner); }
+    }
   }
 }

@@ -10,6 +10,8 @@ namespace Devart.Dac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class ScriptUtilsFactory : ClassReference
         {
+            public static ScriptUtilsFactory Instance;
+            public static ScriptUtilsFactory eue => Instance;
             /// <summary>
             /// Factory for script utilities. It has no parent link and builds its object with no
             /// arguments.

@@ -1730,6 +1730,7 @@ namespace Devart.Dac
 		[CLSCompliant(false)]
 		public partial class TransactionMetaclass : ClassReference
 		{
+			public static TransactionMetaclass Instance2;
 			public TransactionMetaclass()
 			{
 				FInstanceTypeHandle = typeof(TDATransaction).TypeHandle;

@@ -8,7 +8,7 @@ using Elrevia.Vcl.Units;
 namespace Devart.Dac
 {
 	[TUnitName("Devart.Dac.DBAccess")]
-	public class TDATransactions: TDAList
+	public partial class TDATransactions: TDAList
 	{
 		/// <summary>
 		/// Returns null rather than throwing when the stored item is not a TDATransaction; the base

@@ -8,7 +8,6 @@ namespace Devart.Dac
     using Elrevia.Delphi.Units;
     using Devart.Dac.Units;
     using Elrevia.Vcl;
-    using Elrevia.Vcl.Design;
     using System.Runtime.InteropServices;
 
     [TUnitName("Devart.Dac.DBAccess")]
@@ -1264,6 +1263,24 @@ namespace Devart.Dac
         public void Dispatch(ref object Message)
         {
             TObjectHelper.Dispatch(this, ref Message);
+        }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class DBAccessUtilsFactory : Elrevia.Delphi.ClassReference
+        {
+            public static DBAccessUtilsFactory Instance;
+            public static DBAccessUtilsFactory DefaultInstance => Instance;
+            public static DBAccessUtilsFactory Prototype => Instance;
+            public static DBAccessUtilsFactory esx => Instance;
+            public static DBAccessUtilsFactory sharedInstance => Instance;
+            public DBAccessUtilsFactory()
+            {
+                FInstanceTypeHandle = typeof(TDBAccessUtils).TypeHandle;
+            }
+            static DBAccessUtilsFactory()
+            {
+                Instance = new DBAccessUtilsFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDBAccessUtils).TypeHandle);
+            }
         }
     } // TDBAccessUtils
 

@@ -17,6 +17,7 @@ namespace Devart.Dac
 		[ComVisible(false)]
 		public class MetaTDBMonitorOptions : TClass
 		{
+			public static MetaTDBMonitorOptions metaClass;
 			public MetaTDBMonitorOptions() { FInstanceTypeHandle = typeof(TDBMonitorOptions).TypeHandle; }
 
 			/// <summary>

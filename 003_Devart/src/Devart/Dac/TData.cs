@@ -3997,5 +3997,19 @@ namespace Devart.Dac
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemData).TypeHandle);
         }
 
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class DataFactory : Elrevia.Delphi.ClassReference
+        {
+            public static DataFactory Instance;
+            public DataFactory()
+            {
+                FInstanceTypeHandle = typeof(TData).TypeHandle;
+            }
+            static DataFactory()
+            {
+                Instance = new DataFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TData).TypeHandle);
+            }
+        }
     }
 }

@@ -10,6 +10,7 @@ namespace Devart.Dac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class DataBufferFactory : Elrevia.Delphi.ClassReference
 		{
+			public static DataBufferFactory Instance;
 			public DataBufferFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TDataBuffer).TypeHandle;

@@ -532,6 +532,21 @@ public partial class TDataSetService : System.IDisposable
   /// Forces the MemDS class constructor to run before this class is used.
   /// </summary>
   static TDataSetService() { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemDS).TypeHandle); }
+  [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+  public class DataSetServiceFactory : Elrevia.Delphi.ClassReference
+  {
+    public static DataSetServiceFactory Instance;
+    public DataSetServiceFactory()
+    {
+      FInstanceTypeHandle = typeof(TDataSetService).TypeHandle;
+    }
+    static DataSetServiceFactory()
+    {
+      Instance = new DataSetServiceFactory();
+      global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDataSetService).TypeHandle);
+    }
+    public virtual object CreateInstance(Devart.Dac.TMemDataSet AOwner) { return new TDataSetService(AOwner); }
+  }
 }
 
 

@@ -271,6 +271,7 @@ namespace Devart.Dac
         [CLSCompliant(false)]
         public partial class HttpOptionsMetaClass : Elrevia.Delphi.ClassReference
         {
+            public static HttpOptionsMetaClass DefaultInstance;
             public HttpOptionsMetaClass()
                 : base()
             {

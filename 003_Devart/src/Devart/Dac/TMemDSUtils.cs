@@ -10,6 +10,7 @@ public partial class TMemDSUtils {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class MemDsUtilsFactory : Elrevia.Delphi.ClassReference {
+		public static MemDsUtilsFactory Instance;
 		/// <summary>
 		/// Derives directly from ClassReference and sets no class parent, so this chain ends here.
 		/// </summary>

@@ -8,7 +8,7 @@ namespace Devart.Dac
   using Devart.Dac.Units;
 
   [TUnitName("Devart.Dac.CRAccess")]
-  public class TParamDescs : TDAList
+  public partial class TParamDescs : TDAList
   {
     public override void Dispose()
     {

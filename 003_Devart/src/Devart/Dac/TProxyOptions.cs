@@ -216,6 +216,7 @@ namespace Devart.Dac
     [ComVisible(false)]
     public partial class ProxyOptionsMetaclass : ClassReference
     {
+      public static ProxyOptionsMetaclass Prototype;
       public ProxyOptionsMetaclass()
       {
         FInstanceTypeHandle = typeof(TProxyOptions).TypeHandle;

@@ -915,5 +915,23 @@ namespace Devart.Dac
       }
       while (CodeLexem != 0);
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class SqlInfoClass : Elrevia.Delphi.ClassReference
+    {
+      public static SqlInfoClass Instance;
+      public static SqlInfoClass DefaultClassParent => Instance;
+      public static SqlInfoClass Prototype => Instance;
+      public static SqlInfoClass epq => Instance;
+      public SqlInfoClass()
+      {
+        FInstanceTypeHandle = typeof(TSQLInfo).TypeHandle;
+      }
+      static SqlInfoClass()
+      {
+        Instance = new SqlInfoClass();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSQLInfo).TypeHandle);
+      }
+      public virtual object CreateInstance(Devart.Dac.TSQLParser.SqlParserClass ParserClass) { return new TSQLInfo(ParserClass); }
+    }
   }
 }

@@ -179,5 +179,24 @@ namespace Devart.Dac
     public TSQLParser()
     {
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class SqlParserClass : Elrevia.Delphi.ClassReference
+    {
+      public static SqlParserClass Instance;
+      public static SqlParserClass SqlParserClassInstance => Instance;
+      public static SqlParserClass epr => Instance;
+      public SqlParserClass()
+      {
+        FInstanceTypeHandle = typeof(TSQLParser).TypeHandle;
+      }
+      static SqlParserClass()
+      {
+        Instance = new SqlParserClass();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSQLParser).TypeHandle);
+      }
+      public virtual object CreateInstance() { return new TSQLParser(); }
+      public virtual object CreateInstance(string Text) { return new TSQLParser(Text); }
+      public virtual object CreateInstance(Elrevia.Vcl.TStream Stream, global::System.Text.Encoding AEncoding) { return new TSQLParser(Stream, AEncoding); }
+    }
   }
 }

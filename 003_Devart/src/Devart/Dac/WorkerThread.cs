@@ -9,6 +9,7 @@ namespace Devart.Dac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		protected internal partial class WorkerThreadFactory : Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a
 		{
+			public static new WorkerThreadFactory Instance;
 			public WorkerThreadFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(Devart.Dac.WorkerThread).TypeHandle;

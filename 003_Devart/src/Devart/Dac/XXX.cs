@@ -660,6 +660,7 @@ namespace Devart.Odac{
             [ComVisible(false)]
             public class OCISQLInfoFactory : Devart.Dac.TSQLInfo.SqlInfoClass
             {
+                public static new OCISQLInfoFactory Instance = new OCISQLInfoFactory();
             
                 public OCISQLInfoFactory()
                 {			
@@ -793,6 +794,7 @@ namespace Devart.Odac{
             [ComVisible(false)]
             public class OraConnectionParametersFactory : Devart.Dac.TCRConnectionParameters.ConnectionParametersMetaclass
             {
+                public static OraConnectionParametersFactory Instance = new OraConnectionParametersFactory();
             
                 public OraConnectionParametersFactory()
                 {			

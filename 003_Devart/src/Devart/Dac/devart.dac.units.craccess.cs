@@ -772,5 +772,21 @@ namespace Devart.Dac {
         }
 
         #endregion
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class CRMetaDataFactory : Elrevia.Delphi.ClassReference
+        {
+            public static CRMetaDataFactory Instance;
+            public static CRMetaDataFactory CRMetaDataTypeInfo => Instance;
+            public CRMetaDataFactory()
+            {
+                FInstanceTypeHandle = typeof(TCRMetaData).TypeHandle;
+            }
+            static CRMetaDataFactory()
+            {
+                Instance = new CRMetaDataFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCRMetaData).TypeHandle);
+            }
+            public virtual object CreateInstance() { return global::System.Activator.CreateInstance(typeof(TCRMetaData)); }
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace Devart.IbDac
 /// length and SQL subtype.
 /// </summary>
 [Elrevia.Delphi.TUnitName("Devart.IbDac.IBCClassesUni")]
-public class TIBCFieldDesc : Devart.Dac.TCRFieldDesc
+public partial class TIBCFieldDesc : Devart.Dac.TCRFieldDesc
 {
 protected internal int FCharsetID; // Integer;
 protected internal int FCharLength; // Integer;

@@ -9,7 +9,7 @@ namespace Devart.IbDac {
     using Devart.Dac;
 
     [Elrevia.Delphi.TUnitNameAttribute("Devart.IbDac.IBCClassesUni")]
-    public class TGDSConnection
+    public partial class TGDSConnection
         : TCRConnection {
         internal IntPtr FDatabaseHandle;
         internal Byte[] FDPB;

@@ -13,7 +13,7 @@ namespace Devart.IbDac
     /// A thread-shared list of TGDS entries. Every access goes through LockList/UnlockList.
     /// </summary>
     [TUnitName("Devart.IbDac.IBCCallUni")]
-    public class TGDSList : TThreadList, IDisposable
+    public partial class TGDSList : TThreadList, IDisposable
     {
         protected internal bool Disposed_;
         static TGDSList()

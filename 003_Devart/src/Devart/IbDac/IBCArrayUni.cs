@@ -510,7 +510,7 @@ namespace Devart.IbDac
 	/// descriptor allocated in Init and released in Dispose.
 	/// </summary>
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.IbDac.IBCArrayUni")]
-	public class TIBCArrayType : Devart.Dac.TObjectType
+	public partial class TIBCArrayType : Devart.Dac.TObjectType
 	{
 		internal nint FDbHandle;
 		internal nint FTrHandle;

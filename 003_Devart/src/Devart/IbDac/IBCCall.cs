@@ -14,6 +14,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class GDSListFactory : TThreadList.ThreadListFactory
 		{
+			public static new GDSListFactory Instance;
 			public GDSListFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSList).TypeHandle;
@@ -39,6 +40,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class GDSFactory : ClassReference
 		{
+			public static GDSFactory Instance;
 			/// <summary>
 			/// This factory derives straight from ClassReference and sets no FClassParent, so TGDS
 			/// is the root of its own chain. The same holds for the SQLDA, database info, SQLVAR
@@ -74,6 +76,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class GDSAlerterFactory : TCRAlerter.AlerterFactory
 		{
+			public static new GDSAlerterFactory Instance;
 			public GDSAlerterFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSAlerter).TypeHandle;
@@ -102,6 +105,8 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class GDSCommandFactory : TCRCommand.CommandFactory
 		{
+			public static new GDSCommandFactory Instance;
+			public static GDSCommandFactory eyg => Instance;
 			public GDSCommandFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSCommand).TypeHandle;
@@ -153,6 +158,8 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCParserFactory : TSQLParser.SqlParserClass
 		{
+			public static new IBCParserFactory Instance;
+			public static IBCParserFactory eyi => Instance;
 			public IBCParserFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCParser).TypeHandle;
@@ -197,6 +204,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class SQLDAFactory : ClassReference
 		{
+			public static SQLDAFactory Instance;
 			public SQLDAFactory()
 			{
 				FInstanceTypeHandle = typeof(TSQLDA).TypeHandle;
@@ -221,6 +229,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class GDSConnectionFactory : TCRConnection.ClassSelf
 		{
+			public static new GDSConnectionFactory Instance;
 			public GDSConnectionFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSConnection).TypeHandle;
@@ -246,6 +255,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class ClassHandle : ClassReference
 		{
+			public static ClassHandle Instance;
 			public ClassHandle()
 			{
 				FInstanceTypeHandle = typeof(TGDSDatabaseInfo).TypeHandle;
@@ -273,6 +283,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class FieldTypeChecker : TCRRecordSet.CRRecordSetFactory
 		{
+			public static new FieldTypeChecker Instance;
 			/// <summary>
 			/// This is the factory for TGDSRecordSet.
 			/// </summary>
@@ -315,6 +326,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCFieldDescFactory : TCRFieldDesc.CRFieldDescFactory
 		{
+			public static new IBCFieldDescFactory Instance;
 			public IBCFieldDescFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCFieldDesc).TypeHandle;
@@ -343,6 +355,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class SQLVARAccessorFactory : ClassReference
 		{
+			public static SQLVARAccessorFactory Instance;
 			public SQLVARAccessorFactory()
 			{
 				FInstanceTypeHandle = typeof(TSQLVARAccessor).TypeHandle;
@@ -367,6 +380,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCBlobFactory : TCompressedBlob.CompressedBlobFactory
 		{
+			public static new IBCBlobFactory Instance;
 			public IBCBlobFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCBlob).TypeHandle;
@@ -410,6 +424,8 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class GDSTransactionFactory : TCRTransaction.CrTransactionClassRef
 		{
+			public static new GDSTransactionFactory Instance;
+			public static GDSTransactionFactory eyq => Instance;
 			public GDSTransactionFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSTransaction).TypeHandle;
@@ -438,6 +454,8 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCErrorFactory : EDAError.EDAErrorFactory
 		{
+			public static new IBCErrorFactory Instance;
+			public static IBCErrorFactory eyr => Instance;
 			public IBCErrorFactory()
 			{
 				FInstanceTypeHandle = typeof(EIBCError).TypeHandle;
@@ -469,6 +487,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class CustomIBCArrayFactory : TDBObject.DBObjectFactory
 		{
+			public static new CustomIBCArrayFactory Instance;
 			public CustomIBCArrayFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomIBCArray).TypeHandle;
@@ -513,6 +532,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class DescAccessorFactory : ClassReference
 		{
+			public static DescAccessorFactory Instance;
 			public DescAccessorFactory()
 			{
 				FInstanceTypeHandle = typeof(TDescAccessor).TypeHandle;
@@ -537,6 +557,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCArrayTypeFactory : TObjectType.ObjectTypeFactory
 		{
+			public static new IBCArrayTypeFactory Instance;
 			public IBCArrayTypeFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCArrayType).TypeHandle;
@@ -579,6 +600,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCParamDescFactory : TParamDesc.ParamDescFactory
 		{
+			public static new IBCParamDescFactory Instance;
 			public IBCParamDescFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCParamDesc).TypeHandle;
@@ -607,6 +629,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCArrayUtilsFactory : ClassReference
 		{
+			public static IBCArrayUtilsFactory Instance;
 			public IBCArrayUtilsFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCArrayUtils).TypeHandle;
@@ -634,6 +657,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class GDSAlerterThreadFactory : TThread.ThreadFactory
 		{
+			public static new GDSAlerterThreadFactory Instance;
 			public GDSAlerterThreadFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSAlerterThread).TypeHandle;
@@ -664,6 +688,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		protected internal partial class InternalHelperFactory : ClassReference
 		{
+			public static InternalHelperFactory Instance;
 			public InternalHelperFactory()
 			{
 				FInstanceTypeHandle = typeof(InternalHelper).TypeHandle;
@@ -691,6 +716,7 @@ namespace Devart.IbDac
 		[ComVisible(false)]
 		public partial class IBCConnectionPoolManagerFactory : TCRConnectionPoolManager.ConnectionPoolManagerFactory
 		{
+			public static new IBCConnectionPoolManagerFactory Instance;
 			public IBCConnectionPoolManagerFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCConnectionPoolManager).TypeHandle;

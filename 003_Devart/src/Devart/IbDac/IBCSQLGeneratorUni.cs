@@ -7,7 +7,7 @@ namespace Devart.IbDac
 	using System.ComponentModel;
 
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.IbDac.IBCServicesUni")]
-	public class TCustomIBCSQLGenerator : Devart.Dac.TDASQLGenerator
+	public partial class TCustomIBCSQLGenerator : Devart.Dac.TDASQLGenerator
 	{
 		protected internal TCustomIBCDataSetService FDataSetService;
 		protected internal override void GenerateLockSQL(Devart.Dac.TKeyAndDataFields KeyAndDataFields, int Index /* = -1 */)

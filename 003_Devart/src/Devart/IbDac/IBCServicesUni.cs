@@ -32,7 +32,7 @@ namespace Devart.IbDac
 		}
 	}
 
-	public class TCustomIBCDataSetService : TDADataSetService
+	public partial class TCustomIBCDataSetService : TDADataSetService
 	{
 		protected internal TCustomIBCDataSetUpdater FUpdater;
 
@@ -559,7 +559,7 @@ namespace Devart.IbDac
 		
 	}
 
-	public class TCustomIBCDataSetUpdater : TDADataSetUpdater
+	public partial class TCustomIBCDataSetUpdater : TDADataSetUpdater
 	{
 		
 		protected internal TCustomIBCDataSetService FDataSetService;

@@ -90,24 +90,6 @@ namespace Devart.IbDac
     }
 
     [StructLayout(LayoutKind.Auto)]
-    internal struct KeyFieldsState
-    {
-        public Devart.Dac.TKeyAndDataFields KeyAndDataFields;
-    }
-
-    [StructLayout(LayoutKind.Auto)]
-    internal struct ParamReturnState
-    {
-        public StringBuilder ReturnSB;
-
-        public string FieldName;
-
-        public Devart.Dac.TDAParam Param;
-
-        public Devart.Dac.TDAParamInfo ParamInfo;
-    }
-
-    [StructLayout(LayoutKind.Auto)]
     internal struct SqlParseState
     {
         public int Code;

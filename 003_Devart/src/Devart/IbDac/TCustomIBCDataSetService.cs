@@ -12,6 +12,7 @@ public partial class TCustomIBCDataSetService : TDADataSetService
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public new partial class DataSetServiceFactory : TDADataSetService.DADataSetServiceFactory{
+		public static new DataSetServiceFactory Instance;
 		/// <summary>
 		/// Declared with new, so this hides the inherited DataSetServiceFactory name.
 		/// </summary>

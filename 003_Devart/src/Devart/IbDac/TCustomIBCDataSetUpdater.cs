@@ -12,6 +12,7 @@ public partial class TCustomIBCDataSetUpdater : TDADataSetUpdater
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public new partial class DataSetUpdaterFactory : TDADataSetUpdater.DADataSetUpdaterFactory{
+		public static new DataSetUpdaterFactory Instance;
 		/// <summary>
 		/// Declared with new, so this hides the inherited DataSetUpdaterFactory name.
 		/// </summary>

@@ -13,6 +13,7 @@ public partial class TCustomIBCDataTypesMap : TDataTypesMap
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public new partial class DataTypesMapFactory : TDataTypesMap.DataTypesMapFactory{
+		public static new DataTypesMapFactory Instance;
 		/// <summary>
 		/// GetFieldType and GetDataType must agree on this value to keep the round trip 103 to
 		/// ArrayFieldType to 103.

@@ -3,6 +3,6 @@ namespace Devart.IbDac {
 /// <summary>
 /// Declares no members; all mapping behaviour comes from TDataTypesMap.
 /// </summary>
-public class TCustomIBCDataTypesMap: TDataTypesMap {
+public partial class TCustomIBCDataTypesMap: TDataTypesMap {
 }
 }

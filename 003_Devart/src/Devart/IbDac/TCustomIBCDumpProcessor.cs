@@ -12,6 +12,7 @@ public partial class TCustomIBCDumpProcessor : TDADumpProcessor
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class CustomDumpProcessorFactory : TDADumpProcessor.DumpProcessorFactory{
+		public static new CustomDumpProcessorFactory Instance;
 		/// <summary>
 		/// Class reference for TCustomIBCDumpProcessor, parented to the generic dump processor
 		/// factory.

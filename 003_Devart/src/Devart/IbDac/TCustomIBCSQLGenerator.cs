@@ -12,6 +12,7 @@ public partial class TCustomIBCSQLGenerator : TDASQLGenerator
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class SqlGeneratorFactory : TDASQLGenerator.DASQLGeneratorFactory{
+		public static new SqlGeneratorFactory Instance;
 		/// <summary>
 		/// Class reference for TCustomIBCSQLGenerator, parented to the generic SQL generator
 		/// factory.

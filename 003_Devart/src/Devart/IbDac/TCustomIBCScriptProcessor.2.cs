@@ -12,6 +12,7 @@ public partial class TCustomIBCScriptProcessor : TDAScriptProcessor
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public new partial class ScriptProcessorFactory : TDAScriptProcessor.ScriptProcessorFactory{
+		public static new ScriptProcessorFactory Instance;
 		/// <summary>
 		/// Declared with new, so this hides the inherited ScriptProcessorFactory name.
 		/// </summary>

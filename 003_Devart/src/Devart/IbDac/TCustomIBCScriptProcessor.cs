@@ -9,7 +9,7 @@ namespace Devart.IbDac
 	/// connection, database and batch commands itself, marking them omitted.
 	/// </summary>
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.IbDac.IBCScriptProcessorUni")]
-	public abstract class TCustomIBCScriptProcessor : global::Devart.Dac.TDAScriptProcessor
+	public abstract partial class TCustomIBCScriptProcessor : global::Devart.Dac.TDAScriptProcessor
 	{
 		protected internal bool FAutoDDL;
 		protected internal int[] FCodes;

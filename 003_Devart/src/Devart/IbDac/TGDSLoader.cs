@@ -12,6 +12,7 @@ public partial class TGDSLoader : TCRLoader
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class GdsLoaderFactory : TCRLoader.LoaderClassFactory{
+		public static new GdsLoaderFactory Instance;
 		public GdsLoaderFactory()
 		{
 			FInstanceTypeHandle = typeof(TGDSLoader).TypeHandle;

@@ -12,6 +12,7 @@ public partial class TGDSLoaderColumn : TCRLoaderColumn
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class GdsLoaderColumnFactory : TCRLoaderColumn.LoaderColumnFactory{
+		public static new GdsLoaderColumnFactory Instance;
 		/// <summary>
 		/// Class reference for TGDSLoaderColumn, parented to the generic loader column factory.
 		/// </summary>

@@ -12,6 +12,7 @@ public partial class TGDSMetaData : TCRMetaData
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class GdsMetaDataFactory : TCRMetaData.CRMetaDataFactory{
+		public static new GdsMetaDataFactory Instance;
 		/// <summary>
 		/// Class reference for TGDSMetaData, parented to the generic metadata factory.
 		/// </summary>

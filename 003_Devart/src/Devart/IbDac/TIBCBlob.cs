@@ -15,7 +15,7 @@ namespace Devart.IbDac
 /// The TIBCBlob class help to r/w BLOB fields.
 /// </summary>
 [Elrevia.Delphi.TUnitNameAttribute("Devart.IbDac.IBCClassesUni")]
-public class TIBCBlob : TCompressedBlob 
+public partial class TIBCBlob : TCompressedBlob 
 {
 
   internal nint FID;                                            // pointer to the BLOB ID

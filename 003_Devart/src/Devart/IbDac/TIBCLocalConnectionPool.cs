@@ -12,6 +12,7 @@ public partial class TIBCLocalConnectionPool : TCRLocalConnectionPool
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class IBCLocalConnectionPoolFactory : TCRLocalConnectionPool.LocalConnectionPoolFactory{
+		public static new IBCLocalConnectionPoolFactory Instance;
 		/// <summary>
 		/// Class reference for TIBCLocalConnectionPool, parented to the generic local pool factory.
 		/// </summary>

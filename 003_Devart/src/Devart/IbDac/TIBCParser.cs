@@ -14,7 +14,7 @@ namespace Devart.IbDac
 {
 
 [TUnitName("Devart.IbDac.IBCParserUni")]
-public class TIBCParser : TSQLParser
+public partial class TIBCParser : TSQLParser
 {
   
   /// <summary>

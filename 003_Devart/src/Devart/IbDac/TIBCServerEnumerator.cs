@@ -12,6 +12,7 @@ public partial class TIBCServerEnumerator : TCRServerEnumerator
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public new partial class ServerEnumeratorFactory : TCRServerEnumerator.ServerEnumeratorFactory{
+		public static new ServerEnumeratorFactory Instance;
 		/// <summary>
 		/// Declared with new, so TIBCServerEnumerator.ServerEnumeratorFactory names this class
 		/// rather than the inherited one.

@@ -136,6 +136,8 @@ public partial class TMySQLInfo : TSQLInfo
   [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
   public partial class MySQLInfoFactory : TSQLInfo.SqlInfoClass
   {
+    public static MySQLInfoFactory fcx;
+    public static new MySQLInfoFactory Instance => fcx;
     public MySQLInfoFactory() 
     { 
       FInstanceTypeHandle = typeof(TMySQLInfo).TypeHandle;

@@ -192,6 +192,8 @@ public partial class TMyConnectionParameters : TCRConnectionParameters
   [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
   public partial class ConnectionParametersFactory : TCRConnectionParameters.ConnectionParametersMetaclass
   {
+    public static ConnectionParametersFactory fdi;
+    public static ConnectionParametersFactory Instance => fdi;
     public ConnectionParametersFactory() 
     { 
       FInstanceTypeHandle = typeof(TMyConnectionParameters).TypeHandle;

@@ -4,7 +4,7 @@ using Elrevia.Delphi;
 namespace Devart.MyDac {
 
 	[TUnitNameAttribute("Devart.MyDac.MyServicesUni")]
-	public class TCustomMyDataTypesMap : Devart.Dac.TDataTypesMap {
+	public partial class TCustomMyDataTypesMap : Devart.Dac.TDataTypesMap {
 
 		#region class TDataTypesMap
 		/// <summary>

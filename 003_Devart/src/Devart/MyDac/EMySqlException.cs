@@ -10,6 +10,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ExceptionFactory : Elrevia.Delphi.ClassReference
 		{
+			public static ExceptionFactory Instance;
 			/// <summary>
 			/// Has no FClassParent link, because EMySqlException derives straight from
 			/// System.Exception.

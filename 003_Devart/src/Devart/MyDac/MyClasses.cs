@@ -11,7 +11,7 @@ namespace Devart.MyDac
 	using Devart.MyDac.Units;
 	
 	[TUnitNameAttribute("Devart.MyDac.MyClassesUni")]
-	public class TMyTableInfo : TCRTableInfo
+	public partial class TMyTableInfo : TCRTableInfo
 	{
 		protected internal TDateTime FMaxTimestamp;
 		protected internal string FTableNameFull;
@@ -64,7 +64,7 @@ namespace Devart.MyDac
 	}
 	
 	[TUnitNameAttribute("Devart.MyDac.MyClassesUni")]
-	public class TMySQLFieldDesc : TCRFieldDesc
+	public partial class TMySQLFieldDesc : TCRFieldDesc
 	{
 		internal TMySqlFieldType FMySQLType;
 		internal bool FIsUnsigned;
@@ -133,7 +133,7 @@ namespace Devart.MyDac
 	}
 	
 	[TUnitNameAttribute("Devart.MyDac.MyParserUni")]
-	public class TMyParser : TSQLParser
+	public partial class TMyParser : TSQLParser
 	{
 		static TMyParser()
 		{
@@ -308,7 +308,7 @@ namespace Devart.MyDac
 	}
 	
 	[TUnitNameAttribute("Devart.MyDac.MyClassesUni")]
-	public class EMyError : EDAError
+	public partial class EMyError : EDAError
 	{
 		protected internal int FLineNumber;
 		

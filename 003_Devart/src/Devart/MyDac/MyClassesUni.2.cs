@@ -14,6 +14,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ConnectionFactory : Devart.Dac.TCRConnection.ClassSelf
 		{
+			public static new ConnectionFactory Instance;
 			public ConnectionFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySQLConnection).TypeHandle;
@@ -45,6 +46,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public new partial class CommandFactory : Devart.Dac.TCRCommand.CommandFactory
 		{
+			public static new CommandFactory Instance;
 			/// <summary>
 			/// The class is declared with new because the base type has a nested class of the same
 			/// name. TMySQLCommand.CommandFactory names this one.
@@ -103,6 +105,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public new partial class TableInfoFactory : Devart.Dac.TCRTableInfo.TableInfoFactory
 		{
+			public static new TableInfoFactory Instance;
 			public TableInfoFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMyTableInfo).TypeHandle;
@@ -135,6 +138,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class FieldDescFactory : Devart.Dac.TCRFieldDesc.CRFieldDescFactory
 		{
+			public static new FieldDescFactory Instance;
 			public FieldDescFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySQLFieldDesc).TypeHandle;
@@ -165,6 +169,9 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass
 		{
+			public static new ParserFactory Instance;
+			public static ParserFactory Prototype => Instance;
+			public static ParserFactory fde => Instance;
 			public ParserFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMyParser).TypeHandle;
@@ -212,6 +219,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ErrorFactory : Devart.Dac.EDAError.EDAErrorFactory
 		{
+			public static new ErrorFactory Instance;
 			public ErrorFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(EMyError).TypeHandle;
@@ -244,6 +252,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class RecordsetFactory : Devart.Dac.TCRRecordSet.CRRecordSetFactory
 		{
+			public static new RecordsetFactory Instance;
 			public RecordsetFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySQLRecordset).TypeHandle;
@@ -273,6 +282,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class TransactionFactory : Devart.Dac.TCRTransaction.CrTransactionClassRef
 		{
+			public static new TransactionFactory Instance;
 			public TransactionFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySQLTransaction).TypeHandle;

@@ -18,7 +18,7 @@ namespace Devart.MyDac
   }
 
   [TUnitName("Devart.MyDac.MyClassesUni")]
-  public class TMySQLTransaction : TCRTransaction
+  public partial class TMySQLTransaction : TCRTransaction
   {
     public TMySQLTransaction()
     {

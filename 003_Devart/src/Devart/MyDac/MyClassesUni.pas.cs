@@ -11,7 +11,7 @@ using DelphiSystem = Elrevia.Delphi.Units.System;
 namespace Devart.MyDac
 {
 	[TUnitNameAttribute("Devart.MyDac.MyClassesUni")]
-	public class TMySQLConnection : TCRConnection
+	public partial class TMySQLConnection : TCRConnection
 	{
 		protected internal TMySQLAPI FMySQLAPI;
 		protected internal object FMySQL;

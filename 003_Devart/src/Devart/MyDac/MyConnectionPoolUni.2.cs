@@ -11,6 +11,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public new partial class ConnectionPoolManagerFactory : Devart.Dac.TCRConnectionPoolManager.ConnectionPoolManagerFactory
 		{
+			public static new ConnectionPoolManagerFactory Instance;
 			public ConnectionPoolManagerFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMyConnectionPoolManager).TypeHandle;
@@ -66,6 +67,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public new partial class LocalConnectionPoolFactory : Devart.Dac.TCRLocalConnectionPool.LocalConnectionPoolFactory
 		{
+			public static new LocalConnectionPoolFactory Instance;
 			public LocalConnectionPoolFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMyLocalConnectionPool).TypeHandle;

@@ -8,7 +8,7 @@ using Devart.MyDac.Units;
 namespace Devart.MyDac
 {
 	[TUnitName("Devart.MyDac.MyConnectionPoolUni")]
-	public class TMyConnectionPoolManager : TCRConnectionPoolManager
+	public partial class TMyConnectionPoolManager : TCRConnectionPoolManager
 	{
 		/// <summary>
 		/// Every parameter set gets its own pool of MySQL connections.
@@ -37,7 +37,7 @@ namespace Devart.MyDac
 	}
 	
 	[TUnitName("Devart.MyDac.MyConnectionPoolUni")]
-	public class TMyLocalConnectionPool : TCRLocalConnectionPool
+	public partial class TMyLocalConnectionPool : TCRLocalConnectionPool
 	{
 		private const int prDatabase = 38;
 		private const int prPort = 39;

@@ -9,6 +9,8 @@ internal partial class MyParamInfo : Devart.Dac.TDAParamInfo {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	protected internal new partial class ParamInfoFactory : Devart.Dac.TDAParamInfo.ParamInfoFactory {
+		public static new ParamInfoFactory Instance;
+		public static ParamInfoFactory Prototype => Instance;
 		public ParamInfoFactory() {
 			FInstanceTypeHandle = typeof(MyParamInfo).TypeHandle;
 			// The full name is needed. Inside MyParamInfo, ParamInfoFactory names this nested

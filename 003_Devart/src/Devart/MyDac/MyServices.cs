@@ -11,7 +11,7 @@ using Devart.MyDac.Units;
 namespace Devart.MyDac
 {
   [TUnitName("Devart.MyDac.MyServicesUni")]
-  public class TCustomMyDataSetUpdater : TDADataSetUpdater
+  public partial class TCustomMyDataSetUpdater : TDADataSetUpdater
   {
 		protected internal TCustomMyDataSetService FDataSetService;
     
@@ -212,7 +212,7 @@ namespace Devart.MyDac
   }
   
   [TUnitName("Devart.MyDac.MyServicesUni")]
-  public class TCustomMySQLGenerator : TDASQLGenerator
+  public partial class TCustomMySQLGenerator : TDASQLGenerator
   {
 		protected internal TCustomMyDataSetService FDataSetService;
     protected internal int FLimit;
@@ -511,7 +511,7 @@ namespace Devart.MyDac
   /// Records the builder holding a parameter and its position in that builder, so GetParamOffset
   /// can compute its absolute offset.
   /// </summary>
-  internal class MyParamInfo : TDAParamInfo
+  internal partial class MyParamInfo : TDAParamInfo
   {
     public System.Text.StringBuilder SB;
     public int Offset;

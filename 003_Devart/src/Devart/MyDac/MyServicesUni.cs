@@ -12,6 +12,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public new partial class ServerEnumeratorFactory : Devart.Dac.TCRServerEnumerator.ServerEnumeratorFactory
 		{
+			public static new ServerEnumeratorFactory Instance;
 			/// <summary>
 			/// Declared with new to hide the base type's nested factory of the same name.
 			/// TMyServerEnumerator.ServerEnumeratorFactory resolves to this one.
@@ -44,6 +45,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class DataSetServiceFactory : Devart.Dac.TDADataSetService.DADataSetServiceFactory
 		{
+			public static new DataSetServiceFactory Instance;
 			public DataSetServiceFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TCustomMyDataSetService).TypeHandle;

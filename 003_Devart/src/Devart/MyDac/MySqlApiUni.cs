@@ -3,10 +3,8 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Devart;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.SysInit;
 using Devart.MyDac;
 namespace Devart.MyDac
 {
@@ -52,7 +50,7 @@ namespace Devart.MyDac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.MyDac.MySqlApiUni")]
-	public class TMySQLAPI
+	public partial class TMySQLAPI
 	{
 		[ComVisible(false)]
 		[CLSCompliantAttribute(false)]

@@ -12,7 +12,7 @@ using DelphiSystem = Elrevia.Delphi.Units.System;
 namespace Devart.MyDac
 {
   [TUnitNameAttribute("Devart.MyDac.MyServicesUni")]
-  public class TCustomMyDataSetService : TDADataSetService
+  public partial class TCustomMyDataSetService : TDADataSetService
   {
     /// <summary>
     /// Token codes compared with TMyParser output in GetRecCount.

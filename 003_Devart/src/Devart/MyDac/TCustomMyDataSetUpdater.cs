@@ -10,6 +10,7 @@ public partial class TCustomMyDataSetUpdater : Devart.Dac.TDADataSetUpdater {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class DataSetUpdaterFactory : Devart.Dac.TDADataSetUpdater.DADataSetUpdaterFactory {
+		public static new DataSetUpdaterFactory Instance;
 		public DataSetUpdaterFactory() {
 			// Points this factory at TCustomMyDataSetUpdater. The parent link to the generic
 			// updater factory lets lookups walk up the class chain.

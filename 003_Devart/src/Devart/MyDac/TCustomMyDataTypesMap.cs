@@ -10,6 +10,7 @@ public partial class TCustomMyDataTypesMap : Devart.Dac.TDataTypesMap {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class DataTypesMapFactory : Devart.Dac.TDataTypesMap.DataTypesMapFactory {
+		public static new DataTypesMapFactory Instance;
 		public DataTypesMapFactory() {
 			FInstanceTypeHandle = typeof(TCustomMyDataTypesMap).TypeHandle;
 			// The full name is needed. DataTypesMapFactory here names this nested class, not the

@@ -10,6 +10,7 @@ public partial class TCustomMyDumpProcessor : Devart.Dac.TDADumpProcessor {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class DumpProcessorFactory : Devart.Dac.TDADumpProcessor.DumpProcessorFactory {
+		public static new DumpProcessorFactory Instance;
 		public DumpProcessorFactory() {
 			FInstanceTypeHandle = typeof(TCustomMyDumpProcessor).TypeHandle;
 			// The full name is needed. DumpProcessorFactory in this class names this nested class,

@@ -16,7 +16,7 @@ using Microsoft.VisualBasic.CompilerServices;
 namespace Devart.MyDac
 {
 	[TUnitNameAttribute("Devart.MyDac.MyServicesUni")]
-	public class TCustomMyDumpProcessor : TDADumpProcessor
+	public partial class TCustomMyDumpProcessor : TDADumpProcessor
 	{
 		
 		protected internal bool FBackupTables;

@@ -10,6 +10,7 @@ public partial class TCustomMySQLGenerator : Devart.Dac.TDASQLGenerator {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class SqlGeneratorFactory : Devart.Dac.TDASQLGenerator.DASQLGeneratorFactory {
+		public static new SqlGeneratorFactory Instance;
 		public SqlGeneratorFactory() {
 			FInstanceTypeHandle = typeof(TCustomMySQLGenerator).TypeHandle;
 			// The parent is the generic SQL generator factory, reached through its full name.

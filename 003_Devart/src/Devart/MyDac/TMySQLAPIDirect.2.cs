@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class DirectFactory : Devart.MyDac.TMySQLAPI.MySQLAPIFactory
 		{
+			public static new DirectFactory Instance;
 			public DirectFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySQLAPIDirect).TypeHandle;

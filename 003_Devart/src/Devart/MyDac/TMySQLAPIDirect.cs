@@ -15,7 +15,7 @@ namespace Devart.MyDac
 	/// return the code instead of throwing.
 	/// </summary>
 	[TUnitNameAttribute("Devart.MyDac.MySqlApiDirectUni")]
-	public class TMySQLAPIDirect : TMySQLAPI, System.IDisposable
+	public partial class TMySQLAPIDirect : TMySQLAPI, System.IDisposable
 	{
 		private const int CR_COMMANDS_OUT_OF_SYNC = 2014;
 

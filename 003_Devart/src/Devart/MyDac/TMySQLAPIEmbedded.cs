@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class EmbeddedFactory : Devart.MyDac.TMySQLAPIClient.LibraryNameProvider
 		{
+			public static new EmbeddedFactory Instance;
 			/// <summary>
 			/// Has no counterpart in the base types' factories; the parent link below ties it into
 			/// the library-name provider chain.

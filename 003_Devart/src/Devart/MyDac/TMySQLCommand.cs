@@ -16,7 +16,7 @@ using Devart.Dac.Units;
 namespace Devart.MyDac
 {
     [Elrevia.Delphi.TUnitName("Devart.MyDac.MyClassesUni")]
-	public class TMySQLCommand : Devart.Dac.TCRCommand
+	public partial class TMySQLCommand : Devart.Dac.TCRCommand
 	{
 		protected internal TMySQLConnection FConnection;
 		protected internal int FCommandTimeout;

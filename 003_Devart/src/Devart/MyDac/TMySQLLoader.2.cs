@@ -10,6 +10,7 @@ public partial class TMySQLLoader : Devart.Dac.TCRLoader {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class LoaderFactory : Devart.Dac.TCRLoader.LoaderClassFactory {
+		public static new LoaderFactory Instance;
 		public LoaderFactory() {
 			FInstanceTypeHandle = typeof(TMySQLLoader).TypeHandle;
 			FClassParent = Devart.Dac.TCRLoader.LoaderClassFactory.Instance;

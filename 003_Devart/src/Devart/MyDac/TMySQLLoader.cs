@@ -7,7 +7,7 @@ namespace Devart.MyDac
 	using Devart.Dac;
 
 	[Elrevia.Delphi.TUnitName("Devart.MyDac.MyClassesUni")]
-	public class TMySQLLoader  : Devart.Dac.TCRLoader
+	public partial class TMySQLLoader  : Devart.Dac.TCRLoader
 	{
 
 		protected internal TMySQLConnection FConnection;

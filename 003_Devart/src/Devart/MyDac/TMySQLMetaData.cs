@@ -10,6 +10,7 @@ public partial class TMySQLMetaData : Devart.Dac.TCRMetaData {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class MetaDataFactory : Devart.Dac.TCRMetaData.CRMetaDataFactory {
+		public static new MetaDataFactory Instance;
 		public MetaDataFactory() {
 			FInstanceTypeHandle = typeof(TMySQLMetaData).TypeHandle;
 			// The parent is the generic metadata factory, so lookups can walk from MySQL metadata

@@ -4,7 +4,7 @@ using Devart.Dac;
 namespace Devart.MyDac {
 
   [Elrevia.Delphi.TUnitNameAttribute("Devart.MyDac.MyClassesUni")]
-  public class TMySQLRecordset : TCRRecordSet {
+  public partial class TMySQLRecordset : TCRRecordSet {
 
     internal bool FIsClient41;
     internal bool GetIsClient41() {

@@ -10,6 +10,7 @@ public partial class TMyScriptProcessor : Devart.Dac.TDAScriptProcessor {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class ScriptProcessorFactory : Devart.Dac.TDAScriptProcessor.ScriptProcessorFactory {
+		public static new ScriptProcessorFactory Instance;
 		public ScriptProcessorFactory() {
 			FInstanceTypeHandle = typeof(TMyScriptProcessor).TypeHandle;
 			// The full name is needed, since ScriptProcessorFactory inside this class names this

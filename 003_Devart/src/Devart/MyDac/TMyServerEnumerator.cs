@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Devart.MyDac
 {
   [TUnitName("Devart.MyDac.MyServicesUni")]
-  public class TMyServerEnumerator : TCRServerEnumerator
+  public partial class TMyServerEnumerator : TCRServerEnumerator
   {
     public TMyServerEnumerator()
     {

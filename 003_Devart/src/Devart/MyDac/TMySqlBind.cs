@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class BindFactory : Elrevia.Delphi.ClassReference
 		{
+			public static BindFactory Instance;
 			public BindFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySqlBind).TypeHandle;

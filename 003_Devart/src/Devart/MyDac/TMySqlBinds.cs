@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class BindsFactory : Elrevia.Delphi.ClassReference
 		{
+			public static BindsFactory Instance;
 			public BindsFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySqlBinds).TypeHandle;

@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class MySqlNetClassRef : Elrevia.Delphi.ClassReference
 		{
+			public static MySqlNetClassRef Instance;
 			public MySqlNetClassRef() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySqlNet).TypeHandle;

@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ObjectHandle : Elrevia.Delphi.ClassReference
 		{
+			public static ObjectHandle Instance;
 			public ObjectHandle() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySqlResultSet).TypeHandle;

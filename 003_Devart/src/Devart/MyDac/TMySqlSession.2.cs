@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class SessionFactory : Elrevia.Delphi.ClassReference
 		{
+			public static SessionFactory Instance;
 			public SessionFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySqlSession).TypeHandle;

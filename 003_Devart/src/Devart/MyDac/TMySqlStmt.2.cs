@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class StmtClassRef : Elrevia.Delphi.ClassReference
 		{
+			public static StmtClassRef Instance;
 			public StmtClassRef() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySqlStmt).TypeHandle;

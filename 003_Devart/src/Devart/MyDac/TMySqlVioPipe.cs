@@ -12,6 +12,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class VioPipeFactory : Devart.Dac.TCRVio.VioFactory
 		{
+			public static new VioPipeFactory Instance;
 			public VioPipeFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMySqlVioPipe).TypeHandle;

@@ -13,6 +13,7 @@ namespace Devart.MyDac
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class UniParserFactory : Devart.MyDac.TMyParser.ParserFactory
 		{
+			public static new UniParserFactory Instance;
 			public UniParserFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMyUniParser).TypeHandle;

@@ -7,7 +7,7 @@ using Devart.Dac.Units;
 namespace Devart.MyDac
 {
   [TUnitName("Devart.MyDac.MyParserUni")]
-  public class TMyUniParser : TMyParser
+  public partial class TMyUniParser : TMyParser
   {
     public TMyUniParser()
     {

@@ -9,6 +9,7 @@ namespace Devart.MyDac
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class SHA1Factory : Elrevia.Delphi.ClassReference
 		{
+			public static SHA1Factory Instance;
 			public SHA1Factory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TSHA1Managed).TypeHandle;

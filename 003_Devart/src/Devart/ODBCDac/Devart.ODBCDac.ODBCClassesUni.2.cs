@@ -1,13 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Devart.Dac;
-using TIDExpression = Devart.Dac.TSQLParser.TIDExpression;
-using TColumnItem = Devart.Dac.TSQLParser.TColumnItem;
-using TAlterOp = Devart.Dac.TSQLParser.TAlterOp;
 using TRecSize = Elrevia.Delphi.Integer;
 
 namespace Devart.ODBCDac
@@ -23,6 +19,7 @@ namespace Devart.ODBCDac
     [System.CLSCompliantAttribute(false)]
     public class ODBCSQLInfoFactory : TSQLInfo.SqlInfoClass
     {
+      public static ODBCSQLInfoFactory Prototype => Instance;
       public ODBCSQLInfoFactory()
         : base()
       {

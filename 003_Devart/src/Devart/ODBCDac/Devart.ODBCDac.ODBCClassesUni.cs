@@ -1163,5 +1163,22 @@ using System.Runtime.InteropServices;
 			}
 			
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class IParserProvider : TCRCommand.CommandFactory
+		{
+			public static new IParserProvider Instance;
+			public static IParserProvider fhv => Instance;
+			public IParserProvider()
+			{
+				FInstanceTypeHandle = typeof(TODBCCommand).TypeHandle;
+				FClassParent = TCRCommand.CommandFactory.Instance;
+			}
+			static IParserProvider()
+			{
+				Instance = new IParserProvider();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCCommand).TypeHandle);
+			}
+			public override object CreateInstance() { return new TODBCCommand(); }
+		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;

@@ -91,6 +91,20 @@ namespace Devart.ODBCDac
     {
       TObjectHelper.Dispatch(this, ref Message);
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class MetaDataArgsClass : Elrevia.Delphi.ClassReference
+    {
+      public static MetaDataArgsClass Instance;
+      public MetaDataArgsClass()
+      {
+        FInstanceTypeHandle = typeof(TMetaDataArgs).TypeHandle;
+      }
+      static MetaDataArgsClass()
+      {
+        Instance = new MetaDataArgsClass();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMetaDataArgs).TypeHandle);
+      }
+    }
   }
 
   [TUnitName("Devart.ODBCDac.ODBCClassesUni")]
@@ -191,6 +205,22 @@ namespace Devart.ODBCDac
       CheckActive();
       TODBCConnection tODBCConnection = FConnections[0] as TODBCConnection;
       tODBCConnection.ExecSQL("ROLLBACK TO SAVEPOINT " + Name);
+    }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class ODBCTransactionFactory : TCRTransaction.CrTransactionClassRef
+    {
+      public static new ODBCTransactionFactory Instance;
+      public ODBCTransactionFactory()
+      {
+        FInstanceTypeHandle = typeof(TODBCTransaction).TypeHandle;
+        FClassParent = TCRTransaction.CrTransactionClassRef.Instance;
+      }
+      static ODBCTransactionFactory()
+      {
+        Instance = new ODBCTransactionFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCTransaction).TypeHandle);
+      }
+      public override object CreateInstance() { return new TODBCTransaction(); }
     }
   }
 }

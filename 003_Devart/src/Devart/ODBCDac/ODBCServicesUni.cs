@@ -7,7 +7,6 @@ using Elrevia.Delphi;
 using Elrevia.Delphi.Units;
 using Elrevia.Vcl;
 
-using Devart.Data;
 using Devart.Dac;
 using Devart.ODBCDac.Units;
 using Devart.ODBCDac;
@@ -54,6 +53,21 @@ namespace Devart.ODBCDac
       finally
       {
         Marshal.FreeHGlobal(szDSN);
+      }
+    }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class ODBCServerEnumeratorFactory : TCRServerEnumerator.ServerEnumeratorFactory
+    {
+      public static new ODBCServerEnumeratorFactory Instance;
+      public ODBCServerEnumeratorFactory()
+      {
+        FInstanceTypeHandle = typeof(TODBCServerEnumerator).TypeHandle;
+        FClassParent = TCRServerEnumerator.ServerEnumeratorFactory.Instance;
+      }
+      static ODBCServerEnumeratorFactory()
+      {
+        Instance = new ODBCServerEnumeratorFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCServerEnumerator).TypeHandle);
       }
     }
   }
@@ -248,6 +262,23 @@ namespace Devart.ODBCDac
         Devart.Dac.TCustomDASQLMonitor.SQLExecute(monitorClass, FDataSet, FinalSQL, tODBCCommand.Params, "Get RecordCount", ref TraceFlag, false);
       return result;
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class CustomODBCDataSetServiceFactory : TDADataSetService.DADataSetServiceFactory
+    {
+      public static new CustomODBCDataSetServiceFactory Instance;
+      public static CustomODBCDataSetServiceFactory fig => Instance;
+      public CustomODBCDataSetServiceFactory()
+      {
+        FInstanceTypeHandle = typeof(TCustomODBCDataSetService).TypeHandle;
+        FClassParent = TDADataSetService.DADataSetServiceFactory.Instance;
+      }
+      static CustomODBCDataSetServiceFactory()
+      {
+        Instance = new CustomODBCDataSetServiceFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomODBCDataSetService).TypeHandle);
+      }
+      public override object CreateInstance(Devart.Dac.TMemDataSet AOwner) { return new TCustomODBCDataSetService(AOwner); }
+    }
   }
 
   [TUnitName("Devart.ODBCDac.ODBCServicesUni")]
@@ -301,6 +332,23 @@ namespace Devart.ODBCDac
     {
       bool result = false;
       return result;
+    }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class CustomODBCDataSetUpdaterFactory : TDADataSetUpdater.DADataSetUpdaterFactory
+    {
+      public static new CustomODBCDataSetUpdaterFactory Instance;
+      public static CustomODBCDataSetUpdaterFactory fih => Instance;
+      public CustomODBCDataSetUpdaterFactory()
+      {
+        FInstanceTypeHandle = typeof(TCustomODBCDataSetUpdater).TypeHandle;
+        FClassParent = TDADataSetUpdater.DADataSetUpdaterFactory.Instance;
+      }
+      static CustomODBCDataSetUpdaterFactory()
+      {
+        Instance = new CustomODBCDataSetUpdaterFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomODBCDataSetUpdater).TypeHandle);
+      }
+      public override object CreateInstance(Devart.Dac.TDataSetService AOwner) { return new TCustomODBCDataSetUpdater(AOwner); }
     }
   }
 
@@ -393,6 +441,23 @@ namespace Devart.ODBCDac
       TSQLParser.SqlParserClass result = TODBCParser.ODBCParserFactory.Instance;
       return result;
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class ODBCScriptProcessorFactory : TDAScriptProcessor.ScriptProcessorFactory
+    {
+      public static new ODBCScriptProcessorFactory Instance;
+      public static ODBCScriptProcessorFactory fij => Instance;
+      public ODBCScriptProcessorFactory()
+      {
+        FInstanceTypeHandle = typeof(TODBCScriptProcessor).TypeHandle;
+        FClassParent = TDAScriptProcessor.ScriptProcessorFactory.Instance;
+      }
+      static ODBCScriptProcessorFactory()
+      {
+        Instance = new ODBCScriptProcessorFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCScriptProcessor).TypeHandle);
+      }
+      public override object CreateInstance(Devart.Dac.TDAScript Owner) { return new TODBCScriptProcessor(Owner); }
+    }
   }
 
   [TUnitName("Devart.ODBCDac.ODBCClassesUni")]
@@ -428,6 +493,23 @@ namespace Devart.ODBCDac
     {
       FCommand = new TODBCCommand();
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class ODBCLoaderFactory : TCRSimpleLoader.SimpleLoaderFactory
+    {
+      public static new ODBCLoaderFactory Instance;
+      public static ODBCLoaderFactory fik => Instance;
+      public ODBCLoaderFactory()
+      {
+        FInstanceTypeHandle = typeof(TODBCLoader).TypeHandle;
+        FClassParent = TCRSimpleLoader.SimpleLoaderFactory.Instance;
+      }
+      static ODBCLoaderFactory()
+      {
+        Instance = new ODBCLoaderFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCLoader).TypeHandle);
+      }
+      public override object CreateInstance() { return new TODBCLoader(); }
+    }
   }
 
   [TUnitName("Devart.ODBCDac.ODBCServicesUni")]
@@ -448,6 +530,21 @@ namespace Devart.ODBCDac
       TCRRecordSet tCRRecordSet = TDBAccessUtils.GetIRecordSet(TDBAccessUtils.DBAccessUtilsFactory.Instance, tCustomDataSet);
       tCRRecordSet.SetProp(51, false);
       return tCustomDataSet;
+    }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class CustomODBCDumpProcessorFactory : TDADumpProcessor.DumpProcessorFactory
+    {
+      public static new CustomODBCDumpProcessorFactory Instance;
+      public CustomODBCDumpProcessorFactory()
+      {
+        FInstanceTypeHandle = typeof(TCustomODBCDumpProcessor).TypeHandle;
+        FClassParent = TDADumpProcessor.DumpProcessorFactory.Instance;
+      }
+      static CustomODBCDumpProcessorFactory()
+      {
+        Instance = new CustomODBCDumpProcessorFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomODBCDumpProcessor).TypeHandle);
+      }
     }
   }
 }

@@ -652,5 +652,22 @@ namespace Devart.ODBCDac
 			}
 			
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class ODBCConnectionFactory : Devart.Dac.TCRConnection.ClassSelf
+		{
+			public static new ODBCConnectionFactory Instance;
+			public static ODBCConnectionFactory fht => Instance;
+			public ODBCConnectionFactory()
+			{
+				FInstanceTypeHandle = typeof(TODBCConnection).TypeHandle;
+				FClassParent = Devart.Dac.TCRConnection.ClassSelf.Instance;
+			}
+			static ODBCConnectionFactory()
+			{
+				Instance = new ODBCConnectionFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCConnection).TypeHandle);
+			}
+			public override object CreateInstance() { return new TODBCConnection(); }
+		}
 	}
 }

@@ -23,5 +23,20 @@ public class TODBCConnectionPoolManager : TCRConnectionPoolManager {
 
   public TODBCConnectionPoolManager() {
   }
+  [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+  public class ODBCConnectionPoolManagerFactory : TCRConnectionPoolManager.ConnectionPoolManagerFactory
+  {
+    public static new ODBCConnectionPoolManagerFactory Instance;
+    public ODBCConnectionPoolManagerFactory()
+    {
+      FInstanceTypeHandle = typeof(TODBCConnectionPoolManager).TypeHandle;
+      FClassParent = TCRConnectionPoolManager.ConnectionPoolManagerFactory.Instance;
+    }
+    static ODBCConnectionPoolManagerFactory()
+    {
+      Instance = new ODBCConnectionPoolManagerFactory();
+      global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCConnectionPoolManager).TypeHandle);
+    }
+  }
 }
 }

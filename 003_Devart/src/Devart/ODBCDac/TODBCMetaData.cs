@@ -538,5 +538,21 @@ namespace Devart.ODBCDac
                 FMemDataHelper.AppendRecord();
             }
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class ODBCMetaDataFactory : TCRMetaData.CRMetaDataFactory
+        {
+            public static new ODBCMetaDataFactory Instance;
+            public ODBCMetaDataFactory()
+            {
+                FInstanceTypeHandle = typeof(TODBCMetaData).TypeHandle;
+                FClassParent = TCRMetaData.CRMetaDataFactory.Instance;
+            }
+            static ODBCMetaDataFactory()
+            {
+                Instance = new ODBCMetaDataFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCMetaData).TypeHandle);
+            }
+            public override object CreateInstance() { return new TODBCMetaData(); }
+        }
     }
 }

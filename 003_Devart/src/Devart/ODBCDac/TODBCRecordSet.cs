@@ -892,5 +892,22 @@ namespace Devart.ODBCDac {
                 }
             }
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class ODBCRecordSetFactory : TCRRecordSet.CRRecordSetFactory
+        {
+            public static new ODBCRecordSetFactory Instance;
+            public static ODBCRecordSetFactory fhu => Instance;
+            public ODBCRecordSetFactory()
+            {
+                FInstanceTypeHandle = typeof(TODBCRecordSet).TypeHandle;
+                FClassParent = TCRRecordSet.CRRecordSetFactory.Instance;
+            }
+            static ODBCRecordSetFactory()
+            {
+                Instance = new ODBCRecordSetFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCRecordSet).TypeHandle);
+            }
+            public override object CreateInstance() { return new TODBCRecordSet(); }
+        }
     }
 }

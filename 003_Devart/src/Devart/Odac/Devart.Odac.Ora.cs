@@ -19,6 +19,7 @@ public partial class TOraSession : TCustomDAConnection
   [CLSCompliantAttribute(false)]
   public partial class SessionFactory : TCustomDAConnection.ConnectionFactory
   {
+    public static new SessionFactory Instance;
     public SessionFactory()
     {
       // The factory creates TOraSession instances and chains to the base connection factory.

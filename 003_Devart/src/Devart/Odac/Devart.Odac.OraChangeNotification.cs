@@ -1,6 +1,5 @@
 namespace Devart.Odac {
     using Elrevia.Delphi;
-    using Elrevia.Delphi.Units;
     using Elrevia.Vcl;
     using Elrevia.Vcl.Units;
     using Devart.Dac;
@@ -350,6 +349,7 @@ namespace Devart.Odac {
         [System.CLSCompliant(false)]
         [ComVisible(false)]
         public partial class ChangeNotificationFactory : ClassReference {
+            public static ChangeNotificationFactory DefaultInstance;
             
             /// <summary>
             /// Creates the shared factory and forces the component's static constructor to run.

@@ -9,7 +9,7 @@ using System;
 	
 namespace Devart.Odac 
 {
-	internal class MethodInvokerThread : TThread { 
+	internal partial class MethodInvokerThread : TThread { 
 		protected internal AsyncMethodDescriptor FMethodDesc;
 		protected internal Exception FException;
 		protected internal IntPtr FGCHandle;

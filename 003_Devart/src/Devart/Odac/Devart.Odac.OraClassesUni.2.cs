@@ -639,5 +639,20 @@ namespace Devart.Odac {
 
 	#endregion
 
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class LobOwner : Devart.Dac.TCompressedBlob.CompressedBlobFactory
+		{
+			public static new LobOwner Instance;
+			public LobOwner()
+			{
+				FInstanceTypeHandle = typeof(TOraLob).TypeHandle;
+				FClassParent = Devart.Dac.TCompressedBlob.CompressedBlobFactory.Instance;
+			}
+			static LobOwner()
+			{
+				Instance = new LobOwner();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraLob).TypeHandle);
+			}
+		}
 	}
 }

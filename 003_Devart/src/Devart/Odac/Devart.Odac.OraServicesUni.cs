@@ -816,6 +816,21 @@ using Devart.Odac.Units;
             Result = true;
             return Result;
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class DataSetServiceFactory : TDADataSetService.DADataSetServiceFactory
+        {
+            public static new DataSetServiceFactory Instance;
+            public DataSetServiceFactory()
+            {
+                FInstanceTypeHandle = typeof(TCustomOraDataSetService).TypeHandle;
+                FClassParent = TDADataSetService.DADataSetServiceFactory.Instance;
+            }
+            static DataSetServiceFactory()
+            {
+                Instance = new DataSetServiceFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomOraDataSetService).TypeHandle);
+            }
+        }
     }
     
     #pragma warning restore 1591

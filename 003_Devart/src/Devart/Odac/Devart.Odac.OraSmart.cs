@@ -1659,6 +1659,7 @@ namespace Devart.Odac
         [CLSCompliant(false), ComVisible(false)]
         public partial class SmartQueryFactory : TCustomSmartQuery.QueryFactory
         {
+            public static new SmartQueryFactory DefaultFactory;
             /// <summary>
             /// This runs once per application domain, before the first use of SmartQueryFactory.
             /// </summary>

@@ -6,7 +6,7 @@ namespace Devart.Odac
     using Elrevia.Delphi;
 
     [TUnitName("Devart.Odac.OraServicesUni")]
-    public class TCustomOraDataTypesMap : TDataTypesMap
+    public partial class TCustomOraDataTypesMap : TDataTypesMap
     {
         static TCustomOraDataTypesMap()
         {

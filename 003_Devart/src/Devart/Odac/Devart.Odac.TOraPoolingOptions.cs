@@ -17,6 +17,7 @@ namespace Devart.Odac
 		[System.CLSCompliant(false)]
 		public partial class PoolingOptionsFactory : TPoolingOptions.PoolingOptionsClass
 		{
+			public static new PoolingOptionsFactory Instance;
 			/// <summary>
 			/// Registers TOraPoolingOptions as the type this factory creates, with the generic
 			/// pooling-options factory as its parent.

@@ -17,6 +17,7 @@ namespace Devart.Odac
 		[ComVisible(false)]
 		public partial class SessionOptionsFactory : TDAConnectionOptions.ConnectionOptionsClass
 		{
+			public static new SessionOptionsFactory Instance;
 			/// <summary>
 			/// Registers TOraSessionOptions as the type this factory creates, with the generic
 			/// connection-options factory as its parent.

@@ -1482,6 +1482,7 @@ namespace Devart.Odac
 		[CLSCompliant(false)][ComVisible(false)]
 		public partial class StoredProcClassFactory : TCustomOraQuery.QueryMetaclass
 		{
+			public static new StoredProcClassFactory Prototype;
 			/// <summary>
 			/// Prototype is set before TOraStoredProc's class constructor is run. That constructor
 			/// in turn runs the Ora unit's constructor.

@@ -10,7 +10,7 @@ namespace Devart.Odac
     /// Runs one method on a worker thread and posts WM_EXECUTE_ASYNC to the descriptor's window
     /// when it ends.
     /// </summary>
-    class MethodThread : TThread
+    partial class MethodThread : TThread
     {
         private const uint WM_EXECUTE_ASYNC = 1024;
         

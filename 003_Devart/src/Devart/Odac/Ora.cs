@@ -10,6 +10,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         protected internal partial class MethodThreadFactory : TThread.__n91075248e8f09c5a3bfe1d5a
         {
+            public static new MethodThreadFactory Instance;
             /// <summary>
             /// Factory for MethodThread. Its parent is the library's thread factory.
             /// </summary>
@@ -44,6 +45,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class MethodDescFactory : ClassReference
         {
+            public static MethodDescFactory Instance;
             /// <summary>
             /// Factory for method descriptors, built with no arguments.
             /// </summary>
@@ -72,6 +74,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class FieldTypeChecker : Devart.Dac.TCRRecordSet.CRRecordSetFactory
         {
+            public static new FieldTypeChecker Instance;
             /// <summary>
             /// Besides creating TOCIRecordSet, this factory answers which Oracle field type codes
             /// count as blob or complex.
@@ -162,6 +165,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class OraCursorFactory : Devart.Dac.TCRCursor.CursorFactory
         {
+            public static new OraCursorFactory Instance;
             /// <summary>
             /// Factory for Oracle cursors. Its parent is the general cursor factory.
             /// </summary>
@@ -191,6 +195,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class OraErrorFactory : Devart.Dac.EDAError.EDAErrorFactory
         {
+            public static new OraErrorFactory Instance;
             /// <summary>
             /// Factory for Oracle errors, chained under the general EDAError factory.
             /// </summary>
@@ -224,6 +229,8 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class OraParserFactory : Devart.Dac.TSQLParser.SqlParserClass
         {
+            public static new OraParserFactory Instance;
+            public static OraParserFactory euo => Instance;
             /// <summary>
             /// Factory for the Oracle SQL parser. Its overrides extend the base parser's word lists
             /// and do not replace them.
@@ -339,6 +346,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class OCIChangeNotificationRef : ClassReference
         {
+            public static OCIChangeNotificationRef Instance;
             /// <summary>
             /// Factory for change notification objects, built with no arguments.
             /// </summary>
@@ -367,6 +375,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class NotifyTableChangesFactory : TCustomNotifyChanges.CustomNotifyChangesFactory
         {
+            public static new NotifyTableChangesFactory Instance;
             /// <summary>
             /// Factory for table change lists. Its parent is the custom notify changes factory,
             /// matching the class hierarchy.
@@ -401,6 +410,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class CustomNotifyChangesFactory : ClassReference
         {
+            public static CustomNotifyChangesFactory Instance;
             /// <summary>
             /// Base factory for change lists. Derived factories override CreateInstance to build a
             /// concrete type.
@@ -430,6 +440,7 @@ namespace Devart.Odac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class NotifyTableChangeFactory : ClassReference
         {
+            public static NotifyTableChangeFactory Instance;
             /// <summary>
             /// Factory for a single table change, built from a change descriptor handle.
             /// </summary>

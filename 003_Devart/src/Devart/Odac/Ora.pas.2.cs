@@ -323,6 +323,7 @@ namespace Devart.Odac
 		[global::System.Runtime.InteropServices.ComVisible(false)]
 		public partial class MetaDataFactory : global::Devart.Dac.TDAMetaData.MetaDataClass
 		{
+			public static new MetaDataFactory sharedInstance;
 			/// <summary>
 			/// Records the type this factory builds and links to the base factory's shared instance
 			/// as its parent.

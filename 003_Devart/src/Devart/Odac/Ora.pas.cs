@@ -128,6 +128,21 @@ namespace Devart.Odac
             { return OraSqlInfo.GetFinalSPName(OraSqlInfo.OraSqlInfoFactory.Instance, Name, Overload); }
 
         #endregion
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class OraUtilsFactory : Elrevia.Delphi.ClassReference
+        {
+            public static OraUtilsFactory Factory;
+            public static OraUtilsFactory Prototype => Factory;
+            public OraUtilsFactory()
+            {
+                FInstanceTypeHandle = typeof(TOraUtils).TypeHandle;
+            }
+            static OraUtilsFactory()
+            {
+                Factory = new OraUtilsFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraUtils).TypeHandle);
+            }
+        }
     }
 
     [TUnitName("Devart.Odac.Ora")]

@@ -386,6 +386,8 @@ namespace Devart.Odac
 		[global::System.Runtime.InteropServices.ComVisible(false)]
 		public partial class AlerterFactory : global::Devart.Dac.TDAAlerter.AlerterClass
 		{
+			public static new AlerterFactory sharedInstance;
+			public static AlerterFactory Prototype => sharedInstance;
 			public AlerterFactory()
 			{
 				this.FInstanceTypeHandle = typeof(global::Devart.Odac.TOraAlerter).TypeHandle;

@@ -20,5 +20,19 @@ namespace Devart.Odac
             { Obj.InternalUnPrepare(); }
         
         #endregion
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class ClassUtilsSelf : Elrevia.Delphi.ClassReference
+        {
+            public static ClassUtilsSelf Instance;
+            public ClassUtilsSelf()
+            {
+                FInstanceTypeHandle = typeof(TOraClassesUtils).TypeHandle;
+            }
+            static ClassUtilsSelf()
+            {
+                Instance = new ClassUtilsSelf();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraClassesUtils).TypeHandle);
+            }
+        }
     }
 }

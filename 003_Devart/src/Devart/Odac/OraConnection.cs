@@ -1842,5 +1842,20 @@ namespace Devart.Odac {
                 Self.GetSessionParameters();
             Value = Self.FNlsParams[(( int) ParamType)].Value;
         }
+        [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+        public class OraConnectionFactory : Devart.Dac.TCRConnection.ClassSelf
+        {
+            public static new OraConnectionFactory Instance;
+            public OraConnectionFactory()
+            {
+                FInstanceTypeHandle = typeof(OraConnection).TypeHandle;
+                FClassParent = Devart.Dac.TCRConnection.ClassSelf.Instance;
+            }
+            static OraConnectionFactory()
+            {
+                Instance = new OraConnectionFactory();
+                global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraConnection).TypeHandle);
+            }
+        }
     }
 }

@@ -145,6 +145,7 @@ namespace Devart.Odac
 		[System.CLSCompliant(false)]
 		public partial class OraConnectionParametersFactory : Devart.Dac.TCRConnectionParameters.ConnectionParametersMetaclass
 		{
+			public static new OraConnectionParametersFactory Prototype;
 			public OraConnectionParametersFactory()
 			{
 				FInstanceTypeHandle = typeof(OraConnectionParameters).TypeHandle;

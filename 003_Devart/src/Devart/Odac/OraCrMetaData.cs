@@ -324,5 +324,20 @@ namespace Devart.Odac
       // Forces the unit type's static initializer to run before this class is first used.
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Odac.Units.OraClasses).TypeHandle);
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class OraCrMetaDataFactory : Devart.Dac.TCRMetaData.CRMetaDataFactory
+    {
+      public static new OraCrMetaDataFactory Instance;
+      public OraCrMetaDataFactory()
+      {
+        FInstanceTypeHandle = typeof(OraCrMetaData).TypeHandle;
+        FClassParent = Devart.Dac.TCRMetaData.CRMetaDataFactory.Instance;
+      }
+      static OraCrMetaDataFactory()
+      {
+        Instance = new OraCrMetaDataFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraCrMetaData).TypeHandle);
+      }
+    }
   }
 }

@@ -5,7 +5,7 @@ using System.Xml;
 
 using Elrevia.Vcl;
 using Devart.Dac;
-using Devart.Odac.Units.OraClasses;
+using static Devart.Odac.Units.OraClasses;
 
 namespace Devart.Odac
 {

@@ -287,6 +287,7 @@ public class TOraNumberField : TNumericField
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class NumberFieldFactory: TNumericField.agh
 	{
+		public static NumberFieldFactory fpy;
 		public NumberFieldFactory() { FInstanceTypeHandle = (typeof(TOraNumberField)).TypeHandle; FClassParent = TNumericField.agh.eda; }
 		/// <summary>
 		/// Creates the single factory instance and makes sure the field class is initialised first.
@@ -463,6 +464,7 @@ public class TOraXMLField : TField
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class XmlFieldFactory: TField.FieldClass
 	{
+		public static XmlFieldFactory fpz;
 		public XmlFieldFactory() { FInstanceTypeHandle = (typeof(TOraXMLField)).TypeHandle; FClassParent = TField.FieldClass.ebr; }
 		static XmlFieldFactory() { fpz = new XmlFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraXMLField)).TypeHandle); }
 		public override object __n44d8890f883820620ec58307(System.ComponentModel.Component Owner) { return new TOraXMLField(Owner) as object; }
@@ -514,6 +516,7 @@ public class TOraUpdateSQL : TCustomDAUpdateSQL
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class UpdateSqlFactory : Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory
 	{
+		public static UpdateSqlFactory fqa;
 		public UpdateSqlFactory() { FInstanceTypeHandle = (typeof(TOraUpdateSQL)).TypeHandle; FClassParent = Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory.esr; }
 		static UpdateSqlFactory() { fqa = new UpdateSqlFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraUpdateSQL)).TypeHandle); }
 		public override object CreateInstance(System.ComponentModel.Component Owner) { return new TOraUpdateSQL(Owner) as object; }

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 namespace Devart.Odac
 {
-  public class OraParser3 : Devart.Dac.TSQLParser
+  public partial class OraParser3 : Devart.Dac.TSQLParser
   {
     internal bool FInWrapped;
     protected internal override void InitParser()
@@ -421,7 +421,7 @@ namespace Devart.Odac
   /// <summary>
   /// Exposes each element of the OCI collection as an OraChangeDescriptor.
   /// </summary>
-  public class OraCollection : OciCollection
+  public partial class OraCollection : OciCollection
   {
     internal OraChangeDescriptor GetChanges( int Index)
     {

@@ -314,6 +314,21 @@ namespace Devart.Odac
 		public TOraDataSetService(TMemDataSet AOwner) : base(AOwner)
 		{
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class OraDataSetServiceFactory : Devart.Dac.TDADataSetService.DADataSetServiceFactory
+		{
+			public static new OraDataSetServiceFactory Factory;
+			public OraDataSetServiceFactory()
+			{
+				FInstanceTypeHandle = typeof(TOraDataSetService).TypeHandle;
+				FClassParent = Devart.Dac.TDADataSetService.DADataSetServiceFactory.Instance;
+			}
+			static OraDataSetServiceFactory()
+			{
+				Factory = new OraDataSetServiceFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraDataSetService).TypeHandle);
+			}
+		}
 	}
 	[global::Elrevia.Delphi.TUnitName("Devart.Odac.Ora")]
 	public class TOraSQLGenerator : BaseSqlGenerator
@@ -923,6 +938,21 @@ namespace Devart.Odac
 		static TTableData()
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(Units.OraObjects).TypeHandle);
+		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class IBlobFieldTypes : Devart.Dac.TData.DataFactory
+		{
+			public static new IBlobFieldTypes Instance;
+			public IBlobFieldTypes()
+			{
+				FInstanceTypeHandle = typeof(TTableData).TypeHandle;
+				FClassParent = Devart.Dac.TData.DataFactory.Instance;
+			}
+			static IBlobFieldTypes()
+			{
+				Instance = new IBlobFieldTypes();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TTableData).TypeHandle);
+			}
 		}
 	}
 }

@@ -985,6 +985,9 @@ private static void RestoreFieldsReadOnly([In] ref ReadOnlyFlags Flags, [In] TCu
 	[CLSCompliant(false), ComVisible(false)]
 	public partial class QueryFactory : TCustomOraQuery.QueryMetaclass
 	{
+		public static new QueryFactory Prototype;
+		public static QueryFactory DefaultFactory => Prototype;
+		public static QueryFactory QueryInstance => Prototype;
 		public QueryFactory()
 		{
 			FInstanceTypeHandle = typeof(TCustomSmartQuery).TypeHandle;
@@ -1034,6 +1037,7 @@ internal partial class SmartAlerter : TOraAlerter
 	[CLSCompliant(false), ComVisible(false)]
 	protected internal partial class AlerterFactory : TOraAlerter.AlerterFactory
 	{
+		public static new AlerterFactory Prototype;
 		public AlerterFactory()
 		{
 			FInstanceTypeHandle = typeof(SmartAlerter).TypeHandle;

@@ -331,6 +331,21 @@ namespace Devart.Odac
         TObjectHelper.Free(sb);
       }
     }
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public class SmartDataSetServiceFactory : TOraDataSetService.OraDataSetServiceFactory
+    {
+      public static new SmartDataSetServiceFactory Prototype;
+      public SmartDataSetServiceFactory()
+      {
+        FInstanceTypeHandle = typeof(TSmartDataSetService).TypeHandle;
+        FClassParent = TOraDataSetService.OraDataSetServiceFactory.Factory;
+      }
+      static SmartDataSetServiceFactory()
+      {
+        Prototype = new SmartDataSetServiceFactory();
+        global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSmartDataSetService).TypeHandle);
+      }
+    }
   }
 
   /// <summary>

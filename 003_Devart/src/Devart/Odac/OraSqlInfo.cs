@@ -369,6 +369,9 @@ namespace Devart.Odac
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class OraSqlInfoFactory : Devart.Dac.TSQLInfo.SqlInfoClass
 		{
+			public static OraSqlInfoFactory Prototype;
+			public static new OraSqlInfoFactory Instance => Prototype;
+			public static OraSqlInfoFactory flr => Prototype;
 			public OraSqlInfoFactory()
 			{
 				FInstanceTypeHandle = typeof(OraSqlInfo).TypeHandle;

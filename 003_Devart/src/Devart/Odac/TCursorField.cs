@@ -39,6 +39,8 @@ namespace Devart.Odac
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class CursorFieldFactory : Devart.Dac.TDACursorField.DACursorFieldClassInfo
 		{
+			public static new CursorFieldFactory Prototype;
+			public static CursorFieldFactory flm => Prototype;
 			public CursorFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TCursorField).TypeHandle;

@@ -23,6 +23,7 @@ namespace Devart.Odac
     [CLSCompliant(false)]
     public partial class QueryMetaclass : TOraDataSet.TOraDataSetFactory
     {
+      public static QueryMetaclass Prototype;
       public QueryMetaclass()
       {
         FInstanceTypeHandle = typeof(TCustomOraQuery).TypeHandle;

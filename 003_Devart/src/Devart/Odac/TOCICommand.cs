@@ -12,6 +12,7 @@ namespace Devart.Odac
     [ComVisibleAttribute(false)]
     public partial class OciCommandClass : Devart.Dac.TCRCommand.CommandFactory
     {
+      public static new OciCommandClass Instance;
       public OciCommandClass()
       {
         FInstanceTypeHandle = typeof(TOCICommand).TypeHandle;

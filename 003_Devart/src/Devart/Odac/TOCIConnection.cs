@@ -2737,5 +2737,20 @@ namespace Devart.Odac
 			}
 			Value = Self.FNlsParams[(int)ParamType].Value;
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class TOCIConnectionFactory : Devart.Dac.TCRConnection.ClassSelf
+		{
+			public static new TOCIConnectionFactory Instance;
+			public TOCIConnectionFactory()
+			{
+				FInstanceTypeHandle = typeof(TOCIConnection).TypeHandle;
+				FClassParent = Devart.Dac.TCRConnection.ClassSelf.Instance;
+			}
+			static TOCIConnectionFactory()
+			{
+				Instance = new TOCIConnectionFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOCIConnection).TypeHandle);
+			}
+		}
 	}
 }

@@ -930,5 +930,20 @@ namespace Devart.Odac
 			// Used for any value whose variant type the target column format cannot take.
 			throw new EConvertError("Cannot convert data for " + Column.Name + " column");
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class LoaderFactory : TCRLoader.LoaderClassFactory
+		{
+			public static new LoaderFactory Instance;
+			public LoaderFactory()
+			{
+				FInstanceTypeHandle = typeof(TOCILoader).TypeHandle;
+				FClassParent = TCRLoader.LoaderClassFactory.Instance;
+			}
+			static LoaderFactory()
+			{
+				Instance = new LoaderFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOCILoader).TypeHandle);
+			}
+		}
 	}
 }

@@ -627,5 +627,20 @@ namespace Devart.Odac
 			this.FRecordSet.Open();
 			return this.FRecordSet;
 		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class MetaDataFactory : TCRMetaData.CRMetaDataFactory
+		{
+			public static new MetaDataFactory Instance;
+			public MetaDataFactory()
+			{
+				FInstanceTypeHandle = typeof(TOCIMetaData).TypeHandle;
+				FClassParent = TCRMetaData.CRMetaDataFactory.Instance;
+			}
+			static MetaDataFactory()
+			{
+				Instance = new MetaDataFactory();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOCIMetaData).TypeHandle);
+			}
+		}
 	}
 }

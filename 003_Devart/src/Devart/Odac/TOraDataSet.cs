@@ -278,6 +278,7 @@ namespace Devart.Odac
 		[CLSCompliant(false)]
 		public partial class TOraDataSetFactory : Devart.Dac.TCustomDADataSet.CustomDataSetFactory
 		{
+			public static TOraDataSetFactory Factory;
 			public override object CreateInstance(Component Owner)
 			{
 				object o;

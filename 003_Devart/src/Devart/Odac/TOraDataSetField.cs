@@ -53,6 +53,8 @@ namespace Devart.Odac
 		[System.CLSCompliant(false)]
 		public partial class OraDataSetFieldFactory : Elrevia.Vcl.TDataSetField.DataSetFieldClass
 		{
+			public static OraDataSetFieldFactory Prototype;
+			public static OraDataSetFieldFactory foo => Prototype;
 			public OraDataSetFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TOraDataSetField).TypeHandle;

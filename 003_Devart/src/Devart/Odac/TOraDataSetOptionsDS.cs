@@ -556,6 +556,7 @@ namespace Devart.Odac
     [CLSCompliant(false), ComVisible(false)]
     public class OraDataSetOptionsFactory : TDADataSetOptions.DataSetOptionsClass
     {
+      public static OraDataSetOptionsFactory fpm;
       public OraDataSetOptionsFactory()
       {
         FInstanceTypeHandle = typeof(TOraDataSetOptionsDS).TypeHandle;

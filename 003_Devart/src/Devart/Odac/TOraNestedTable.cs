@@ -20,6 +20,8 @@ public partial class TOraNestedTable : TMemDataSet
   [ComVisible(false), CLSCompliant(false)]
   public partial class NestedTableClassInfo : TMemDataSet.MemDataSetFactory
   {
+    public static new NestedTableClassInfo Instance;
+    public static NestedTableClassInfo Factory => Instance;
     /// <summary>
     /// Factory that creates TOraNestedTable instances. Its parent factory is the TMemDataSet
     /// factory.

@@ -1620,5 +1620,20 @@ namespace Devart.Odac
       
 	      return Result;
 	    }
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class MetaTOraParam : TDAParam.ParamFactory
+		{
+			public static new MetaTOraParam Instance;
+			public MetaTOraParam()
+			{
+				FInstanceTypeHandle = typeof(TOraParam).TypeHandle;
+				FClassParent = TDAParam.ParamFactory.Instance;
+			}
+			static MetaTOraParam()
+			{
+				Instance = new MetaTOraParam();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraParam).TypeHandle);
+			}
+		}
     }
 }

@@ -1865,6 +1865,7 @@ public class TOraQuery : TCustomOraQuery
 	[ CLSCompliant(false), ComVisible(false)]
 	public class OraQueryFactory : TCustomOraQuery.QueryMetaclass
 	{
+		public static OraQueryFactory fpg;
 		public OraQueryFactory()
 		{
 			// Ties this factory to the TOraQuery type, so instances it reports or creates are of

@@ -83,6 +83,8 @@ namespace Devart.Odac
 		[System.CLSCompliant(false)]
 		public partial class OraReferenceFieldFactory : Elrevia.Vcl.TReferenceField.ReferenceFieldClass
 		{
+			public static OraReferenceFieldFactory Prototype;
+			public static OraReferenceFieldFactory fon => Prototype;
 			public OraReferenceFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TOraReferenceField).TypeHandle;

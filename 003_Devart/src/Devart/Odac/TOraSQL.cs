@@ -22,6 +22,7 @@ namespace Devart.Odac
         [CLSCompliant(false), ComVisible(false)]
         public class OraSqlFactory : DASQLClass
         {
+            public static OraSqlFactory fpb;
             public OraSqlFactory()
             {
                 FInstanceTypeHandle = typeof(TOraSQL).TypeHandle;

@@ -30,6 +30,7 @@ namespace Devart.Odac
 	  [ComVisibleAttribute(false)]
 	  public partial class TableFactory : TCustomSmartQuery.QueryFactory
 	  {
+	    public static TableFactory TableInstance;
 	    /// <summary>
 	    /// Registers TOraTable as the instance type, with the query factory as its parent, so the
 	    /// factory chain can create this class.

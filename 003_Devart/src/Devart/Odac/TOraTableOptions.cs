@@ -4,13 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
-using Devart.Oci;
 using Devart.Dac;
-using MemDS;
-using Devart.Common;
-using Devart.Oci.Subscribe;
-using Devart.Common.Smart;
-using Devart.Dac.Smart;
 
 namespace Devart.Odac
 {
@@ -66,6 +60,7 @@ namespace Devart.Odac
     [CLSCompliant(false), ComVisible(false)]
     public partial class OraTableOptionsFactory : TSmartQueryOptions.SmartQueryOptionsClass
     {
+      public static OraTableOptionsFactory Prototype;
       /// <summary>
       /// Sets the shared Prototype first, then forces the TOraTableOptions class constructor to
       /// run.

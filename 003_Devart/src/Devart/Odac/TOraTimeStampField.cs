@@ -238,6 +238,8 @@ namespace Devart.Odac
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class OraTimeStampFieldFactory : Elrevia.Vcl.TField.FieldClass
 		{
+			public static OraTimeStampFieldFactory Prototype;
+			public static OraTimeStampFieldFactory fop => Prototype;
 			public OraTimeStampFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TOraTimeStampField).TypeHandle;

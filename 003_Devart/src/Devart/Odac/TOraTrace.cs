@@ -1080,6 +1080,7 @@ namespace Devart.Odac
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class TraceClass : ClassReference
 		{
+			public static TraceClass impl;
 			public TraceClass()
 			{
 				FInstanceTypeHandle = typeof(TOraTrace).TypeHandle;

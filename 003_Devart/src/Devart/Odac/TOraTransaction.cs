@@ -606,6 +606,7 @@ namespace Devart.Odac
     [CLSCompliant(false), ComVisible(false)]
     public class OraTransactionFactory : TDATransaction.TransactionMetaclass
     {
+      public static OraTransactionFactory fpr;
       public OraTransactionFactory()
       {
         FInstanceTypeHandle = typeof(TOraTransaction).TypeHandle;

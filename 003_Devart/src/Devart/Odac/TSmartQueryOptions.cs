@@ -6,13 +6,6 @@ using System.Runtime.InteropServices;
 using Elrevia.Vcl;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
-using Elrevia.Vcl.Types;
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.SysUtils;
-using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.Forms;
-using Elrevia.Vcl.Design.DesignIntF;
-using Elrevia.Vcl.Design.DesignEditors;
 namespace Devart.Odac
 {
 	[Elrevia.Delphi.TUnitName("Devart.Odac.OraSmart")]
@@ -61,6 +54,7 @@ namespace Devart.Odac
 		[ComVisible(false)]
 		public partial class SmartQueryOptionsClass : TOraDataSetOptions.DataSetOptionsClassRef
 		{
+			public static SmartQueryOptionsClass SharedPrototype;
 			public SmartQueryOptionsClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TSmartQueryOptions).TypeHandle;

@@ -14,6 +14,28 @@ namespace Devart.Odac
 			// Runs the Ora unit's static initialization before this map is first used.
 			RuntimeHelpers.RunClassConstructor(typeof(Units.Ora).TypeHandle);
 		}
+		public class bsl : OraDataTypesMapClassInfo
+		{
+			public static OraDataTypesMapClassInfo fpe => Instance;
+		}
+		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+		public class OraDataTypesMapClassInfo : TDataTypesMap.DataTypesMapFactory
+		{
+			public static new OraDataTypesMapClassInfo Instance;
+			public OraDataTypesMapClassInfo()
+			{
+				FInstanceTypeHandle = typeof(TOraDataTypesMap).TypeHandle;
+				FClassParent = TDataTypesMap.DataTypesMapFactory.Instance;
+			}
+			static OraDataTypesMapClassInfo()
+			{
+				Instance = new OraDataTypesMapClassInfo();
+				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraDataTypesMap).TypeHandle);
+			}
+		}
+		public class MetaTOraDataTypesMap : OraDataTypesMapClassInfo
+		{
+		}
 	}
 
 	[TUnitName("Devart.Odac.OraServices")]

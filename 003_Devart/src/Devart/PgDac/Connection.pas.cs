@@ -9,7 +9,7 @@ namespace Devart.PgDac {
 	using Devart.Dac.Units;
 
 	[TUnitNameAttribute("Devart.PgDac.PgClassesUni")]
-	public class TPgSQLConnection : TCRConnection
+	public partial class TPgSQLConnection : TCRConnection
 	{
 		#region Properties
 

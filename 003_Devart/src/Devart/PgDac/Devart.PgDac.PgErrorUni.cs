@@ -11,7 +11,7 @@ namespace Devart.PgDac
 	/// elsewhere or added to two lists.
 	/// </summary>
 	[TUnitName("Devart.PgDac.PgErrorUni")]
-	public class TPgErrors : TList, IDisposable
+	public partial class TPgErrors : TList, IDisposable
 	{
 
 		protected internal bool Disposed_;
@@ -48,7 +48,7 @@ namespace Devart.PgDac
 		}
 
 	[TUnitName("Devart.PgDac.PgErrorUni")]
-	public class EPgError : Devart.Dac.EDAError
+	public partial class EPgError : Devart.Dac.EDAError
 	{
 		internal TPgSeverity FSeverity;
 		internal string FErrorCode;

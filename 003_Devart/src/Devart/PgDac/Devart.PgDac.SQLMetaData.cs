@@ -16,7 +16,7 @@ namespace Devart.PgDac
     /// caller received.
     /// </summary>
     [TUnitNameAttribute("Devart.PgDac.PgClassesUni")]
-    public class TPgSQLMetaData : TCRMetaData
+    public partial class TPgSQLMetaData : TCRMetaData
     {
 
         /// <summary>

@@ -10,6 +10,7 @@ public partial class EPgError : Devart.Dac.EDAError {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class PgErrorFactory : Devart.Dac.EDAError.EDAErrorFactory {
+		public static new PgErrorFactory Instance;
 		public PgErrorFactory() {
 			FInstanceTypeHandle = typeof(EPgError).TypeHandle;
 			FClassParent = Devart.Dac.EDAError.EDAErrorFactory.Instance;

@@ -14,7 +14,7 @@ namespace Devart.PgDac
     /// refreshed values and a sequence-generated key come back from the same statement.
     /// </summary>
     [TUnitName("Devart.PgDac.PgServicesUni")]
-    public class TCustomPgSQLGenerator : TDASQLGenerator
+    public partial class TCustomPgSQLGenerator : TDASQLGenerator
     {
         protected internal TCustomPgDataSetService FDataSetService;
         /// <summary>
@@ -322,7 +322,7 @@ namespace Devart.PgDac
     using Devart.Dac;
 
     [TUnitName("Devart.PgDac.PgScriptProcessorUni")]
-    public class TPgScriptProcessor : TDAScriptProcessor
+    public partial class TPgScriptProcessor : TDAScriptProcessor
     {
         #region Class Methods
 
@@ -355,7 +355,7 @@ namespace Devart.PgDac
     /// Bulk-loads rows through COPY FROM STDIN, in either text or binary form.
     /// </summary>
     [TUnitName("Devart.PgDac.PgClassesUni")]
-    public class TPgSQLLoader : TCRLoader
+    public partial class TPgSQLLoader : TCRLoader
     {
         internal TPgSQLConnection FConnection;
         internal TPgSQLCommand FCommand;
@@ -614,7 +614,7 @@ namespace Devart.PgDac
     using Devart.Dac;
 
     [TUnitName("Devart.PgDac.PgClassesUni")]
-    public class TPgSQLLoaderColumn : TCRLoaderColumn
+    public partial class TPgSQLLoaderColumn : TCRLoaderColumn
     {
         internal int FSubDataType;
         internal TObjectType FRowType;
@@ -654,7 +654,7 @@ namespace Devart.PgDac
     using Devart.Dac;
 
     [TUnitName("Devart.PgDac.PgClassesUni")]
-    public class TPgSQLAlerter : TCRAlerter
+    public partial class TPgSQLAlerter : TCRAlerter
     {
         internal TPgSQLNotificationEvent FOnEvent;
         #region Class Methods
@@ -780,7 +780,7 @@ namespace Devart.PgDac
     using Devart.Dac;
 
     [TUnitName("Devart.PgDac.PgServicesUni")]
-    public class TCustomPgDumpProcessor : TDADumpProcessor
+    public partial class TCustomPgDumpProcessor : TDADumpProcessor
     {
         protected internal string FCurSchema;
         #region Class Methods

@@ -14,6 +14,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLMetaDataFactory : TCRMetaData.CRMetaDataFactory
 		{
+			public static PgSQLMetaDataFactory PgSQLMetaDataTypeInfo;
+			public static PgSQLMetaDataFactory ffh => PgSQLMetaDataTypeInfo;
 			public PgSQLMetaDataFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLMetaData).TypeHandle;
@@ -40,6 +42,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class ConverterContext : TPgBufferConverter.BufferConverterFactory
 		{
+			public static ConverterContext BinaryConverterTypeInfo;
+			public static new ConverterContext Instance => BinaryConverterTypeInfo;
 			/// <summary>
 			/// ConverterContext is the class reference for TPgBinaryConverter. Its parent is the
 			/// buffer-converter reference, matching TPgBinaryConverter : TPgBufferConverter.
@@ -70,6 +74,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLParamDescFactory : TParamDesc.ParamDescFactory
 		{
+			public static PgSQLParamDescFactory PgSQLParamDescTypeInfo;
+			public static new PgSQLParamDescFactory Instance => PgSQLParamDescTypeInfo;
 			public PgSQLParamDescFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLParamDesc).TypeHandle;
@@ -96,6 +102,9 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLTransactionFactory : TCRTransaction.CrTransactionClassRef
 		{
+			public static PgSQLTransactionFactory PgSQLTransactionTypeInfo;
+			public static new PgSQLTransactionFactory Instance => PgSQLTransactionTypeInfo;
+			public static PgSQLTransactionFactory ffo => PgSQLTransactionTypeInfo;
 			public PgSQLTransactionFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLTransaction).TypeHandle;
@@ -122,6 +131,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class NotificationClass : ClassReference
 		{
+			public static NotificationClass NotificationTypeInfo;
 			/// <summary>
 			/// Like ObjectHandle, this is a bare ClassReference with no parent link, so
 			/// CreateInstance is virtual rather than an override.
@@ -151,6 +161,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLNotificationsThreadFactory : TThread.ThreadFactory
 		{
+			public static PgSQLNotificationsThreadFactory NotificationsThreadTypeInfo;
 			public PgSQLNotificationsThreadFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLNotificationsThread).TypeHandle;
@@ -181,6 +192,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgConnectionPoolManagerFactory : TCRConnectionPoolManager.ConnectionPoolManagerFactory
 		{
+			public static PgConnectionPoolManagerFactory PgConnectionPoolManagerTypeInfo;
+			public static PgConnectionPoolManagerFactory ffu => PgConnectionPoolManagerTypeInfo;
 			public PgConnectionPoolManagerFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgConnectionPoolManager).TypeHandle;
@@ -244,6 +257,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgLocalConnectionPoolFactory : TCRLocalConnectionPool.LocalConnectionPoolFactory
 		{
+			public static PgLocalConnectionPoolFactory PgLocalConnectionPoolTypeInfo;
 			public PgLocalConnectionPoolFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgLocalConnectionPool).TypeHandle;
@@ -274,6 +288,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgServerEnumeratorFactory : TCRServerEnumerator.ServerEnumeratorFactory
 		{
+			public static PgServerEnumeratorFactory PgServerEnumeratorTypeInfo;
+			public static PgServerEnumeratorFactory ffy => PgServerEnumeratorTypeInfo;
 			public PgServerEnumeratorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgServerEnumerator).TypeHandle;
@@ -300,6 +316,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class CustomPgDataSetServiceFactory : TDADataSetService.DADataSetServiceFactory
 		{
+			public static CustomPgDataSetServiceFactory CustomPgDataSetServiceTypeInfo;
+			public static CustomPgDataSetServiceFactory ffz => CustomPgDataSetServiceTypeInfo;
 			public CustomPgDataSetServiceFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomPgDataSetService).TypeHandle;
@@ -330,6 +348,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class CustomPgDataSetUpdaterFactory : TDADataSetUpdater.DADataSetUpdaterFactory
 		{
+			public static CustomPgDataSetUpdaterFactory CustomPgDataSetUpdaterTypeInfo;
 			public CustomPgDataSetUpdaterFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomPgDataSetUpdater).TypeHandle;
@@ -356,6 +375,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgParamInfoFactory : TDAParamInfo.ParamInfoFactory
 		{
+			public static PgParamInfoFactory PgParamInfoTypeInfo;
+			public static new PgParamInfoFactory Instance => PgParamInfoTypeInfo;
 			public PgParamInfoFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgParamInfo).TypeHandle;
@@ -382,6 +403,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class CustomPgSQLGeneratorFactory : TDASQLGenerator.DASQLGeneratorFactory
 		{
+			public static CustomPgSQLGeneratorFactory CustomPgSQLGeneratorTypeInfo;
 			public CustomPgSQLGeneratorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomPgSQLGenerator).TypeHandle;
@@ -408,6 +430,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgScriptProcessorFactory : TDAScriptProcessor.ScriptProcessorFactory
 		{
+			public static PgScriptProcessorFactory PgScriptProcessorTypeInfo;
+			public static PgScriptProcessorFactory fgd => PgScriptProcessorTypeInfo;
 			public PgScriptProcessorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgScriptProcessor).TypeHandle;
@@ -434,6 +458,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLLoaderFactory : TCRLoader.LoaderClassFactory
 		{
+			public static PgSQLLoaderFactory PgSQLLoaderTypeInfo;
+			public static PgSQLLoaderFactory fge => PgSQLLoaderTypeInfo;
 			public PgSQLLoaderFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLLoader).TypeHandle;
@@ -480,6 +506,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLLoaderColumnFactory : TCRLoaderColumn.LoaderColumnFactory
 		{
+			public static PgSQLLoaderColumnFactory PgSQLLoaderColumnTypeInfo;
 			public PgSQLLoaderColumnFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLLoaderColumn).TypeHandle;
@@ -506,6 +533,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLAlerterFactory : TCRAlerter.AlerterFactory
 		{
+			public static PgSQLAlerterFactory PgSQLAlerterTypeInfo;
+			public static PgSQLAlerterFactory fgg => PgSQLAlerterTypeInfo;
 			public PgSQLAlerterFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLAlerter).TypeHandle;

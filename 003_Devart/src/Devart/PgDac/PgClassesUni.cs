@@ -7,7 +7,7 @@ namespace Devart.PgDac
     using Elrevia.Delphi;
 
     [TUnitName("Devart.PgDac.PgClassesUni")]
-    public class TPgCursor : TCRCursor
+    public partial class TPgCursor : TCRCursor
     {
         internal TPgSQLStatement FStmtHandle;
 
@@ -77,7 +77,7 @@ namespace Devart.PgDac
         #endregion
     }
     [TUnitName("Devart.PgDac.PgClassesUni")]
-    public class TPgSQLFieldDesc : TCRFieldDesc
+    public partial class TPgSQLFieldDesc : TCRFieldDesc
     {
         internal bool FIsTextMode;
 

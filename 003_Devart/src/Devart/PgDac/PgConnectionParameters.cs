@@ -19,6 +19,7 @@ namespace Devart.PgDac
 	{
 public partial class ConnectionParametersDescriptor : TCRConnectionParameters.ConnectionParametersMetaclass
 	{
+		public static ConnectionParametersDescriptor Instance2;
 		/// <summary>
 		/// Descriptor for TPgConnectionParameters. Its parent is the base parameters descriptor,
 		/// and CreateInstance returns a new, empty parameters object each time.

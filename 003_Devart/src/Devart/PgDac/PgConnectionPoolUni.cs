@@ -6,7 +6,7 @@ using Devart.PgDac.Units;
 namespace Devart.PgDac
 {
     [TUnitName("Devart.PgDac.PgConnectionPoolUni")]
-    public class TPgConnectionPoolManager : TCRConnectionPoolManager
+    public partial class TPgConnectionPoolManager : TCRConnectionPoolManager
     {
         public TPgConnectionPoolManager()
         {
@@ -27,7 +27,7 @@ namespace Devart.PgDac
     }
 
     [TUnitName("Devart.PgDac.PgConnectionPoolUni")]
-    public class TPgLocalConnectionPool : TCRLocalConnectionPool
+    public partial class TPgLocalConnectionPool : TCRLocalConnectionPool
     {
         public TPgLocalConnectionPool(TCRConnectionPoolManager Manager, TCRConnectionParameters ConnectionParameters)
             : base(Manager, ConnectionParameters)

@@ -14,6 +14,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgGeometricFactory : TSharedObject.SharedObjectFactory
 		{
+			public static PgGeometricFactory GeometricTypeInfo;
 			/// <summary>
 			/// Class reference for TPgGeometric. It stands for the type and builds instances of it,
 			/// and one shared instance is kept in GeometricTypeInfo. Every other factory in these
@@ -58,6 +59,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgPointFactory : TPgGeometric.PgGeometricFactory
 		{
+			public static PgPointFactory PointTypeInfo;
 			public PgPointFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgPoint).TypeHandle;
@@ -85,6 +87,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgLSegFactory : TPgPointsArray.PgPointsArrayFactory
 		{
+			public static PgLSegFactory LSegTypeInfo;
 			/// <summary>
 			/// This is declared ahead of PgPointsArrayFactory. File order has no effect, because
 			/// each static constructor runs on first use of its class.
@@ -117,6 +120,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgPointsArrayFactory : TPgGeometric.PgGeometricFactory
 		{
+			public static PgPointsArrayFactory PointsArrayTypeInfo;
 			public PgPointsArrayFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgPointsArray).TypeHandle;
@@ -143,6 +147,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgBoxFactory : TPgPointsArray.PgPointsArrayFactory
 		{
+			public static PgBoxFactory BoxTypeInfo;
 			public PgBoxFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgBox).TypeHandle;
@@ -170,6 +175,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgPathFactory : TPgPointsArray.PgPointsArrayFactory
 		{
+			public static PgPathFactory PathTypeInfo;
 			public PgPathFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgPath).TypeHandle;
@@ -196,6 +202,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgPolygonFactory : TPgPointsArray.PgPointsArrayFactory
 		{
+			public static PgPolygonFactory PolygonTypeInfo;
 			public PgPolygonFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgPolygon).TypeHandle;
@@ -222,6 +229,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgCircleFactory : TPgGeometric.PgGeometricFactory
 		{
+			public static PgCircleFactory CircleTypeInfo;
 			public PgCircleFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgCircle).TypeHandle;
@@ -250,6 +258,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgRowFactory : TDBObject.DBObjectFactory
 		{
+			public static PgRowFactory RowTypeInfo;
 			public PgRowFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgRow).TypeHandle;
@@ -280,6 +289,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgRowTypeFactory : TObjectType.ObjectTypeFactory
 		{
+			public static PgRowTypeFactory RowTypeTypeInfo;
 			public PgRowTypeFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgRowType).TypeHandle;
@@ -306,6 +316,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgAttributeFactory : TAttribute.AttributeFactory
 		{
+			public static PgAttributeFactory PgAttributeTypeInfo;
 			public PgAttributeFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgAttribute).TypeHandle;
@@ -332,6 +343,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgRefCursorFactory : TPgCursor.CursorFactory
 		{
+			public static PgRefCursorFactory RefCursorTypeInfo;
 			public PgRefCursorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgRefCursor).TypeHandle;
@@ -358,6 +370,9 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class ObjectHandle : Elrevia.Delphi.ClassReference
 		{
+			public static ObjectHandle ObjectsUtilsTypeInfo;
+			public static ObjectHandle Instance => ObjectsUtilsTypeInfo;
+			public static ObjectHandle ffl => ObjectsUtilsTypeInfo;
 			/// <summary>
 			/// Derives from ClassReference directly, so no FClassParent is set. For the same reason
 			/// CreateInstance below is virtual rather than an override.
@@ -387,6 +402,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLProtocol20Factory : TPgSQLProtocol.ProtocolClassRef
 		{
+			public static PgSQLProtocol20Factory Protocol20TypeInfo;
+			public static new PgSQLProtocol20Factory Instance => Protocol20TypeInfo;
 			public PgSQLProtocol20Factory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLProtocol20).TypeHandle;

@@ -939,7 +939,7 @@ namespace Devart.PgDac
         }
     }
 
-    public abstract class TPgGeometric : Devart.Dac.TSharedObject
+    public abstract partial class TPgGeometric : Devart.Dac.TSharedObject
     {
         [BrowsableAttribute(false)]
         public string AsString
@@ -973,7 +973,7 @@ namespace Devart.PgDac
         }
     }
 
-    public class TPgPoint : TPgGeometric
+    public partial class TPgPoint : TPgGeometric
     {
         internal double FX;
 
@@ -1085,7 +1085,7 @@ namespace Devart.PgDac
     /// <summary>
     /// A line segment is a points array with two points: index 0 is the start and index 1 the end.
     /// </summary>
-    public class TPgLSeg : TPgPointsArray
+    public partial class TPgLSeg : TPgPointsArray
     {
         [BrowsableAttribute(false)]
         public TPgPoint StartPoint

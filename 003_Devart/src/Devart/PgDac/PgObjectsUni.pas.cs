@@ -7,7 +7,7 @@ using Elrevia.Vcl.Units;
 
 namespace Devart.PgDac {
   [TUnitName("Devart.PgDac.PgObjectsUni")]
-  public class TPgPointsArray : TPgGeometric {
+  public partial class TPgPointsArray : TPgGeometric {
     protected internal TPgPoint[] FPoints;
 
     protected internal TPgPoint GetPoint(int Index) {
@@ -172,7 +172,7 @@ namespace Devart.PgDac {
   }
 
   [TUnitName("Devart.PgDac.PgObjectsUni")]
-  public class TPgBox : TPgPointsArray {
+  public partial class TPgBox : TPgPointsArray {
     /// <summary>
     /// A box always has exactly two points: index 0 is LowerLeft and index 1 is UpperRight.
     /// </summary>
@@ -188,7 +188,7 @@ namespace Devart.PgDac {
   }
 
   [TUnitName("Devart.PgDac.PgObjectsUni")]
-  public class TPgPath : TPgPointsArray {
+  public partial class TPgPath : TPgPointsArray {
     internal bool FIsClosed;
 
     protected internal override bool GetIsClosed() {
@@ -213,7 +213,7 @@ namespace Devart.PgDac {
   }
 
   [TUnitName("Devart.PgDac.PgObjectsUni")]
-  public class TPgPolygon : TPgPointsArray {
+  public partial class TPgPolygon : TPgPointsArray {
     [IndexerName("Points")]
     [Browsable(false)]
     public new TPgPoint this[int Index] { get { return base[Index]; } }
@@ -223,7 +223,7 @@ namespace Devart.PgDac {
   }
 
   [TUnitName("Devart.PgDac.PgObjectsUni")]
-  public class TPgCircle : TPgGeometric {
+  public partial class TPgCircle : TPgGeometric {
     internal TPgPoint FCenter;
     internal double FRadius;
 

@@ -11,7 +11,7 @@ using Devart.PgDac.Units;
 namespace Devart.PgDac
 {
     [TUnitName("Devart.PgDac.PgServicesUni")]
-    public class TPgServerEnumerator : TCRServerEnumerator
+    public partial class TPgServerEnumerator : TCRServerEnumerator
     {
         public TPgServerEnumerator()
         {
@@ -35,7 +35,7 @@ namespace Devart.PgDac
     }
 
     [TUnitName("Devart.PgDac.PgServicesUni")]
-    public class TCustomPgDataSetService : TDADataSetService
+    public partial class TCustomPgDataSetService : TDADataSetService
     {
         internal bool FAutoDeleteBlob;
         internal string FKeySequence;
@@ -289,7 +289,7 @@ namespace Devart.PgDac
     }
 
     [TUnitName("Devart.PgDac.PgServicesUni")]
-    public class TCustomPgDataSetUpdater : TDADataSetUpdater
+    public partial class TCustomPgDataSetUpdater : TDADataSetUpdater
     {
         protected internal TCustomPgDataSetService FDataSetService;
 
@@ -444,7 +444,7 @@ namespace Devart.PgDac
     }
 
     [TUnitName("Devart.PgDac.PgServicesUni")]
-    public class TPgParamInfo : TDAParamInfo
+    public partial class TPgParamInfo : TDAParamInfo
     {
         public StringBuilder SB;
         public int Position;

@@ -10,6 +10,7 @@ public abstract partial class TCustomPgTimeStamp : Devart.Dac.TSharedObject {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class TimeStampContext : Devart.Dac.TSharedObject.SharedObjectFactory {
+		public static TimeStampContext CustomTimeStampTypeInfo;
 		public TimeStampContext() {
 			// This is the root of the date, time and timestamp factories, which read
 			// CustomTimeStampTypeInfo as their parent.

@@ -10,6 +10,7 @@ public partial class TMD5 {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class Md5Factory : Elrevia.Delphi.ClassReference {
+		public static Md5Factory Instance;
 		public Md5Factory() {
 			// This is a root reference with no class parent.
 			FInstanceTypeHandle = typeof(TMD5).TypeHandle;

@@ -12,7 +12,7 @@ namespace Devart.PgDac
 	////////////////////////////////////////////////////////////////////////////////
 	// TPgAttribute
 	[TUnitName("Devart.PgDac.PgObjectsUni")]
-	public class TPgAttribute : TAttribute 
+	public partial class TPgAttribute : TAttribute 
 	{
 		internal int                       FTypeOID;
 		[Browsable(false)]
@@ -28,7 +28,7 @@ namespace Devart.PgDac
 	////////////////////////////////////////////////////////////////////////////////
 	// TPgRefCursor
 	[TUnitName("Devart.PgDac.PgObjectsUni")]
-	public class TPgRefCursor : TPgCursor 
+	public partial class TPgRefCursor : TPgCursor 
 	{
 		internal TPgSQLConnection       FConnection;
 		internal string                 FCursorName;

@@ -10,6 +10,8 @@ public partial class TPgBufferConverter {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class BufferConverterFactory : Elrevia.Delphi.ClassReference {
+		public static BufferConverterFactory Instance;
+		public static BufferConverterFactory BufferConverterTypeInfo => Instance;
 		public BufferConverterFactory() {
 			// This root reference has no class parent, and the text converter factory chains to
 			// it.

@@ -10,6 +10,8 @@ public partial class TPgCursor : Devart.Dac.TCRCursor {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class CursorFactory : Devart.Dac.TCRCursor.CursorFactory {
+		public static new CursorFactory Instance;
+		public static CursorFactory CursorTypeInfo => Instance;
 		public CursorFactory() {
 			FInstanceTypeHandle = typeof(TPgCursor).TypeHandle;
 			// The full name is needed. CursorFactory here names this nested class, which hides the

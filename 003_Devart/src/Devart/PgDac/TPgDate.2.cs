@@ -10,6 +10,7 @@ public partial class TPgDate : TCustomPgTimeStamp {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class DateFactory : TCustomPgTimeStamp.TimeStampContext {
+		public static DateFactory DateTypeInfo;
 		public DateFactory() {
 			FInstanceTypeHandle = typeof(TPgDate).TypeHandle;
 			// The parent comes from CustomTimeStampTypeInfo, the field the base timestamp factory

@@ -10,6 +10,7 @@ public partial class TPgErrors : Elrevia.Vcl.TList, IDisposable {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class ErrorsFactory : Elrevia.Vcl.TList.ListFactory {
+		public static new ErrorsFactory Instance;
 		public ErrorsFactory() {
 			FInstanceTypeHandle = typeof(TPgErrors).TypeHandle;
 			// The parent is the VCL list factory, matching TPgErrors deriving from TList.

@@ -10,6 +10,7 @@ public partial class TPgInterval : Devart.Dac.TSharedObject {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class IntervalFactory : Devart.Dac.TSharedObject.SharedObjectFactory {
+		public static IntervalFactory IntervalTypeInfo;
 		public IntervalFactory() {
 			FInstanceTypeHandle = typeof(TPgInterval).TypeHandle;
 			// An interval is not a timestamp here, so its parent is the shared object factory and

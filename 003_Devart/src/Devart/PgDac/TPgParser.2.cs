@@ -10,6 +10,9 @@ public partial class TPgParser : Devart.Dac.TSQLParser {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass {
+		public static new ParserFactory Instance;
+		public static ParserFactory Prototype => Instance;
+		public static ParserFactory fel => Instance;
 		public ParserFactory() {
 			FInstanceTypeHandle = typeof(TPgParser).TypeHandle;
 			FClassParent = Devart.Dac.TSQLParser.SqlParserClass.Instance;

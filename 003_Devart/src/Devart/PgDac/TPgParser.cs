@@ -11,7 +11,7 @@ using Devart.PgDac.Units;
 namespace Devart.PgDac
 {
     [TUnitName("Devart.PgDac.PgParserUni")]
-    public class TPgParser : Devart.Dac.TSQLParser
+    public partial class TPgParser : Devart.Dac.TSQLParser
     {
         protected internal override void InitParser()
         {

@@ -14,7 +14,7 @@ namespace Devart.PgDac
     using System.Text;
 
     [TUnitName("Devart.PgDac.PgObjectsUni")]
-    public class TPgRow : TDBObject
+    public partial class TPgRow : TDBObject
     {
         internal IntPtr FBuffer;
 

@@ -12,7 +12,7 @@ using Devart.PgDac.Units;
 namespace Devart.PgDac {
 
 [TUnitNameAttribute("Devart.PgDac.PgObjectsUni")]
-public class TPgRowType : TObjectType {
+public partial class TPgRowType : TObjectType {
 	
 	internal int FTypeOID;
 	internal int FTableOID;

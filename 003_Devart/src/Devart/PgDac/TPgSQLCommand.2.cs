@@ -10,6 +10,8 @@ public partial class TPgSQLCommand : Devart.Dac.TCRCommand {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class CommandFactory : Devart.Dac.TCRCommand.CommandFactory {
+		public static new CommandFactory Instance;
+		public static CommandFactory fej => Instance;
 		public CommandFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLCommand).TypeHandle;
 			// The full name is needed. CommandFactory here names this nested class, which hides

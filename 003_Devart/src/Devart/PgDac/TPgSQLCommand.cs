@@ -11,7 +11,7 @@ using SysUtils = Elrevia.Vcl.Units.SysUtils;
 namespace Devart.PgDac {
 
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.PgDac.PgClassesUni")]
-	public class TPgSQLCommand : TCRCommand {
+	public partial class TPgSQLCommand : TCRCommand {
 
 		internal TPgSQLConnection FConnection;
 		

@@ -10,6 +10,8 @@ public partial class TPgSQLConnection : Devart.Dac.TCRConnection {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class ConnectionFactory : Devart.Dac.TCRConnection.ClassSelf {
+		public static new ConnectionFactory Instance;
+		public static ConnectionFactory fea => Instance;
 		public ConnectionFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLConnection).TypeHandle;
 			// Chains to the generic connection class reference, so the PostgreSQL connection is

@@ -10,6 +10,7 @@ public partial class TPgSQLFieldDesc : Devart.Dac.TCRFieldDesc {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class FieldDescFactory : Devart.Dac.TCRFieldDesc.CRFieldDescFactory {
+		public static new FieldDescFactory Instance;
 		public FieldDescFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLFieldDesc).TypeHandle;
 			// The parent is the generic field descriptor factory, so lookups walk up from the

@@ -90,6 +90,7 @@ namespace Devart.PgDac
 		[CLSCompliant(false)]
 		public partial class PgSQLInfoFactory : Dac.TSQLInfo.SqlInfoClass
 		{
+			public static new PgSQLInfoFactory Instance;
 			public PgSQLInfoFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLInfo).TypeHandle;

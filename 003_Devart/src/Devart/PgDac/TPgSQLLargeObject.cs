@@ -10,6 +10,7 @@ public partial class TPgSQLLargeObject : Devart.Dac.TCompressedBlob {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class LargeObjectFactory : Devart.Dac.TCompressedBlob.CompressedBlobFactory {
+		public static LargeObjectFactory LargeObjectTypeInfo;
 		public LargeObjectFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLLargeObject).TypeHandle;
 			// The parent is the compressed blob factory, matching TPgSQLLargeObject deriving from

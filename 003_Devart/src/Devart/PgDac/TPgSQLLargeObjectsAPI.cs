@@ -10,6 +10,7 @@ public partial class TPgSQLLargeObjectsAPI {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class ClassSelf : Elrevia.Delphi.ClassReference {
+		public static ClassSelf Instance;
 		public ClassSelf() {
 			// This is a root reference, and no class parent is set.
 			FInstanceTypeHandle = typeof(TPgSQLLargeObjectsAPI).TypeHandle;

@@ -10,6 +10,7 @@ public partial class TPgSQLNet : IDisposable {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class NetFactory : Elrevia.Delphi.ClassReference {
+		public static NetFactory Instance;
 		public NetFactory() {
 			// This is a root reference, and no class parent is set.
 			FInstanceTypeHandle = typeof(TPgSQLNet).TypeHandle;

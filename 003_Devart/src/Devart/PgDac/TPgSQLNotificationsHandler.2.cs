@@ -10,6 +10,7 @@ public partial class TPgSQLNotificationsHandler : IDisposable {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class InstanceHandle : Elrevia.Delphi.ClassReference {
+		public static InstanceHandle Instance;
 		/// <summary>
 		/// This is a root factory. It derives from ClassReference and sets no class parent.
 		/// </summary>

@@ -6,7 +6,7 @@ using Devart.PgDac.Units;
 
 namespace Devart.PgDac
 {
-	public class TPgSQLNotificationsHandler : IDisposable
+	public partial class TPgSQLNotificationsHandler : IDisposable
 	{
 		internal TPgSQLConnection FBaseConnection;
 		internal TPgSQLConnection FConnection;

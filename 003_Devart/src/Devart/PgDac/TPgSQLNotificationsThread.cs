@@ -8,7 +8,7 @@ namespace Devart.PgDac
     using DelphiSystem = Elrevia.Delphi.Units.System;
 
     [TUnitName("Devart.PgDac.PgClassesUni")]
-    public class TPgSQLNotificationsThread : TThread
+    public partial class TPgSQLNotificationsThread : TThread
     {
         internal TPgSQLNotificationsHandler FHandler;
 

@@ -10,6 +10,8 @@ public abstract partial class TPgSQLProtocol : IDisposable {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class ProtocolClassRef : Elrevia.Delphi.ClassReference {
+		public static ProtocolClassRef Instance;
+		public static ProtocolClassRef ProtocolTypeInfo => Instance;
 		public ProtocolClassRef() {
 			// This root reference has no class parent, and the type it describes is abstract.
 			FInstanceTypeHandle = typeof(TPgSQLProtocol).TypeHandle;

@@ -13,6 +13,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class PgSQLProtocol30Factory : TPgSQLProtocol.ProtocolClassRef
 		{
+			public static PgSQLProtocol30Factory Protocol30TypeInfo;
+			public static new PgSQLProtocol30Factory Instance => Protocol30TypeInfo;
 			public PgSQLProtocol30Factory() : base()
 			{
 				// Same parent as the TPgSQLProtocol20 reference. The two are siblings and differ

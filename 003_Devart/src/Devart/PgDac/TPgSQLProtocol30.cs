@@ -11,7 +11,7 @@ namespace Devart.PgDac
     using DelphiSystem = Elrevia.Delphi.Units.System;
 
     [TUnitName("Devart.PgDac.PgSQLProtocolUni")]
-    public class TPgSQLProtocol30 : TPgSQLProtocol
+    public partial class TPgSQLProtocol30 : TPgSQLProtocol
     {
         internal AnsiChar FtxnStatus;
 

@@ -10,6 +10,9 @@ public partial class TPgSQLRecordSet : Devart.Dac.TCRRecordSet {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class RecordSetFactory : Devart.Dac.TCRRecordSet.CRRecordSetFactory {
+		public static new RecordSetFactory Instance;
+		public static RecordSetFactory RecordSetTypeInfo => Instance;
+		public static RecordSetFactory fem => Instance;
 		public RecordSetFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLRecordSet).TypeHandle;
 			FClassParent = Devart.Dac.TCRRecordSet.CRRecordSetFactory.Instance;

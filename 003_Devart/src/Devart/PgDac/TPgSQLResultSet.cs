@@ -10,6 +10,7 @@ public partial class TPgSQLResultSet : IDisposable {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class ClassSelf : Elrevia.Delphi.ClassReference {
+		public static ClassSelf Instance;
 		public ClassSelf() {
 			// This root reference has no class parent.
 			FInstanceTypeHandle = typeof(TPgSQLResultSet).TypeHandle;

@@ -10,6 +10,7 @@ public partial class TPgSQLStatement : IDisposable {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public partial class PgSQLStatementClassRef : Elrevia.Delphi.ClassReference {
+		public static PgSQLStatementClassRef Instance;
 		public PgSQLStatementClassRef() {
 			// This root reference has no class parent.
 			FInstanceTypeHandle = typeof(TPgSQLStatement).TypeHandle;

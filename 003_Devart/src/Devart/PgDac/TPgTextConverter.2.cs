@@ -10,6 +10,7 @@ public partial class TPgTextConverter : TPgBufferConverter {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class ConverterKind : TPgBufferConverter.BufferConverterFactory {
+		public static new ConverterKind Instance;
 		public ConverterKind() {
 			FInstanceTypeHandle = typeof(TPgTextConverter).TypeHandle;
 			// The parent is the buffer converter factory, which matches the class hierarchy.

@@ -10,6 +10,7 @@ public partial class TPgTime : TCustomPgTimeStamp {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class TimeFactory : TCustomPgTimeStamp.TimeStampContext {
+		public static TimeFactory TimeTypeInfo;
 		public TimeFactory() {
 			FInstanceTypeHandle = typeof(TPgTime).TypeHandle;
 			// The parent is the base timestamp factory held in CustomTimeStampTypeInfo.

@@ -10,6 +10,7 @@ public partial class TPgTimeStamp : TCustomPgTimeStamp {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class PgTimeStampFactory : TCustomPgTimeStamp.TimeStampContext {
+		public static PgTimeStampFactory TimeStampTypeInfo;
 		public PgTimeStampFactory() {
 			FInstanceTypeHandle = typeof(TPgTimeStamp).TypeHandle;
 			// The parent is the base timestamp factory from CustomTimeStampTypeInfo.

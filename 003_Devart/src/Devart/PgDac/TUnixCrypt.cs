@@ -13,6 +13,8 @@ namespace Devart.PgDac
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class UnixCryptFactory : ClassReference
 		{
+			public static UnixCryptFactory UnixCryptTypeInfo;
+			public static UnixCryptFactory Instance => UnixCryptTypeInfo;
 			/// <summary>
 			/// A bare class reference with no parent link, so CreateInstance is declared virtual
 			/// here instead of overriding a base one.

@@ -11,7 +11,7 @@ using Devart.Dac.Units;
 
 #endregion
 
-public class TSQLiteMetaData : Devart.Dac.TCRMetaData
+public partial class TSQLiteMetaData : Devart.Dac.TCRMetaData
 {
   private const int LexemEnd = 0;
   private const int LexemSymbol = -102;

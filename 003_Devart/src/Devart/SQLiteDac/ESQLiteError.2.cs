@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteErrorFactory : EDAError.EDAErrorFactory
         {
+            public static new SQLiteErrorFactory Instance;
             /// <summary>
             /// Binds this class reference to ESQLiteError, with the general error factory as its
             /// parent.

@@ -11,7 +11,7 @@ namespace Devart.SQLiteDac
 	/// and errors that occur inside the provider.
 	/// </summary>
 	[TUnitName("Devart.SQLiteDac.LiteErrorUni")]
-	public class ESQLiteError : Devart.Dac.EDAError, IDisposable
+	public partial class ESQLiteError : Devart.Dac.EDAError, IDisposable
 	{ 
 		protected internal bool Disposed_;
 		/// <summary>

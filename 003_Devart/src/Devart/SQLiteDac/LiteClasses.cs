@@ -18,7 +18,7 @@ namespace Devart.SQLiteDac {
 	/// Prepares, binds and runs one SQLite statement, keeping the prepared handle in FStmt between
 	/// runs.
 	/// </summary>
-	public class TSQLiteCommand : TCRCommand {
+	public partial class TSQLiteCommand : TCRCommand {
 		internal TSQLiteConnection FConnection;
 		internal IntPtr FStmt;
 		internal TCursorState FCursorState;
@@ -512,7 +512,7 @@ namespace Devart.SQLiteDac {
 		}
 	}
 
-	public class TSQLiteTableInfo : TCRTableInfo {
+	public partial class TSQLiteTableInfo : TCRTableInfo {
 		protected internal string FTableNameFull;
 		
 		protected internal override string GetTableNameFull() {

@@ -47,7 +47,7 @@ namespace Devart.SQLiteDac
 	/// }
 	///</example>
 	[TUnitName("Devart.SQLiteDac.LiteCollationUni")]
-	public class TLiteWideCollationDesc : TCustomLiteCollationDesc
+	public partial class TLiteWideCollationDesc : TCustomLiteCollationDesc
 	{
 		// Collation function
 		internal Devart.SQLiteDac.TLiteWideCollation FLiteWideCollation;
@@ -171,7 +171,7 @@ namespace Devart.SQLiteDac
 	///
 	/// </example>
 	[TUnitName("Devart.SQLiteDac.LiteFunctionUni")]
-	public class TSQLiteFunctionManager : IDisposable
+	public partial class TSQLiteFunctionManager : IDisposable
 	{ 
 		/// <summary>
 		/// Contains the instance of the TLiteConnection component.
@@ -402,7 +402,7 @@ namespace Devart.SQLiteDac
 	/// The class that holds detailed information about a SQLite function.
 	/// </summary>
 	[TUnitName("Devart.SQLiteDac.LiteFunctionUni")]
-	public class TLiteFunctionDesc : TCustomLiteFunctionDesc
+	public partial class TLiteFunctionDesc : TCustomLiteFunctionDesc
 	{
 		// Function that implements a new SQLite function.
 		internal Devart.SQLiteDac.TLiteFunction FLiteFunction;

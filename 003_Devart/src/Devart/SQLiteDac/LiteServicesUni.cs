@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using Elrevia.Delphi.System;
-using Elrevia.Delphi.Classes;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
 using Devart.Dac.Units;
-using Devart.Common;
 using Devart.Dac;
 using Devart.SQLiteDac;
 using Devart.SQLiteDac.Units;
@@ -14,7 +12,7 @@ using Devart.SQLiteDac.Units;
 namespace Devart.SQLiteDac
 {
 	[global::Elrevia.Delphi.TUnitNameAttribute("Devart.SQLiteDac.LiteServicesUni")]
-	public class TCustomLiteDataSetService : TDADataSetService
+	public partial class TCustomLiteDataSetService : TDADataSetService
 	{
 		private const int prAutoIncrement = 51;
 
@@ -224,7 +222,7 @@ namespace Devart.SQLiteDac
 	}
 
 	[global::Elrevia.Delphi.TUnitNameAttribute("Devart.SQLiteDac.LiteServicesUni")]
-	public class TCustomLiteDataSetUpdater : TDADataSetUpdater
+	public partial class TCustomLiteDataSetUpdater : TDADataSetUpdater
 	{
 		private const int prAutoIncrement = 51;
 
@@ -275,7 +273,7 @@ namespace Devart.SQLiteDac
 	}
 
 	[global::Elrevia.Delphi.TUnitNameAttribute("Devart.SQLiteDac.LiteServicesUni")]
-	public class TCustomLiteSQLGenerator : TDASQLGenerator
+	public partial class TCustomLiteSQLGenerator : TDASQLGenerator
 	{
 		protected internal override void GenerateInsertSQL(TKeyAndDataFields KeyAndDataFields, bool ModifiedFieldsOnly, int Index)
 		{

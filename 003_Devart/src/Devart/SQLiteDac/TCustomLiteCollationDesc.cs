@@ -8,6 +8,7 @@ namespace Devart.SQLiteDac
     {
         public partial class CustomLiteCollationDescFactory : Elrevia.Delphi.ClassReference
         {
+            public static CustomLiteCollationDescFactory Instance;
             /// <summary>
             /// This is the root of the collation descriptor factories. It sets no FClassParent, and
             /// the three concrete collation factories name this Instance as their parent.

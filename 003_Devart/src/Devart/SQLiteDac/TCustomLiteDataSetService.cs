@@ -10,6 +10,7 @@ namespace Devart.SQLiteDac
     {
         public partial class CustomLiteDataSetServiceFactory : TDADataSetService.DADataSetServiceFactory
         {
+            public static new CustomLiteDataSetServiceFactory Instance;
             /// <summary>
             /// Binds this class reference to TCustomLiteDataSetService, with the general data set
             /// service factory as its parent.

@@ -10,6 +10,7 @@ namespace Devart.SQLiteDac
     {
         public partial class CustomLiteDataSetUpdaterFactory : TDADataSetUpdater.DADataSetUpdaterFactory
         {
+            public static new CustomLiteDataSetUpdaterFactory Instance;
             /// <summary>
             /// Binds this class reference to TCustomLiteDataSetUpdater, with the general data set
             /// updater factory as its parent.

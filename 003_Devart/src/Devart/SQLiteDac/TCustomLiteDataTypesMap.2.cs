@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class CustomLiteDataTypesMapFactory : TDataTypesMap.DataTypesMapFactory
         {
+            public static new CustomLiteDataTypesMapFactory Instance;
             /// <summary>
             /// Binds this class reference to TCustomLiteDataTypesMap, with the base data types map
             /// factory as its parent.

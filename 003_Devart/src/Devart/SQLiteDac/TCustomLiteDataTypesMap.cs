@@ -5,7 +5,7 @@ using Devart.Dac;
 using Devart.SQLiteDac.Units;
 
 [TUnitName("Devart.SQLiteDac.LiteServicesUni")]
-public class TCustomLiteDataTypesMap : TDataTypesMap {
+public partial class TCustomLiteDataTypesMap : TDataTypesMap {
   public TCustomLiteDataTypesMap() {
   }
 }

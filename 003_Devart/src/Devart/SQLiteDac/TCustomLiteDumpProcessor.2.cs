@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class CustomLiteDumpProcessorFactory : TDADumpProcessor.DumpProcessorFactory
         {
+            public static new CustomLiteDumpProcessorFactory Instance;
             /// <summary>
             /// Binds this class reference to TCustomLiteDumpProcessor and records the base dump
             /// processor factory as its parent.

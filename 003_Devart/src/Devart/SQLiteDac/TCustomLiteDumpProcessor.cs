@@ -6,7 +6,7 @@ using Devart.Dac;
 using Devart.SQLiteDac.Units;
 
 [TUnitName("Devart.SQLiteDac.LiteServicesUni")]
-public class TCustomLiteDumpProcessor : TDADumpProcessor {
+public partial class TCustomLiteDumpProcessor : TDADumpProcessor {
   /// <summary>
   /// Dump queries only read forward, so the dataset is read-only and unidirectional.
   /// </summary>

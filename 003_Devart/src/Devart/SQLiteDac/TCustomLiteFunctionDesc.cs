@@ -8,6 +8,7 @@ namespace Devart.SQLiteDac
     {
         public partial class CustomLiteFunctionDescFactory : Elrevia.Delphi.ClassReference
         {
+            public static CustomLiteFunctionDescFactory Instance;
             /// <summary>
             /// This factory derives straight from ClassReference and sets no FClassParent. The
             /// concrete function descriptor factory names this Instance as its parent.

@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class CustomLiteSqlGeneratorFactory : TDASQLGenerator.DASQLGeneratorFactory
         {
+            public static new CustomLiteSqlGeneratorFactory Instance;
             /// <summary>
             /// Binds this class reference to TCustomLiteSQLGenerator, with the general SQL
             /// generator factory as its parent.

@@ -8,6 +8,7 @@ namespace Devart.SQLiteDac
     {
         public partial class LiteCollationDescFactory : TCustomLiteCollationDesc.CustomLiteCollationDescFactory
         {
+            public static new LiteCollationDescFactory Instance;
             /// <summary>
             /// The parent is the abstract collation descriptor factory. Reading its Instance here
             /// makes sure that factory is initialized first.

@@ -8,6 +8,7 @@ namespace Devart.SQLiteDac
     {
         public partial class LiteFunctionDescFactory : TCustomLiteFunctionDesc.CustomLiteFunctionDescFactory
         {
+            public static new LiteFunctionDescFactory Instance;
             /// <summary>
             /// The parent is the function descriptor base factory. Reading its Instance here makes
             /// sure that factory is initialized before this one.

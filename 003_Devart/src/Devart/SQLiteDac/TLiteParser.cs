@@ -11,7 +11,7 @@ namespace Devart.SQLiteDac {
 	/// <summary>
 	/// SQL tokenizer for SQLite text, used to find parameter names.
 	/// </summary>
-	public class TLiteParser : TSQLParser {
+	public partial class TLiteParser : TSQLParser {
 		protected internal override bool IsIdentQuote(char Ch) {
 			bool result = default(bool);
 			unchecked {

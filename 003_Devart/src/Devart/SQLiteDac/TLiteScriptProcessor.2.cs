@@ -8,6 +8,7 @@ namespace Devart.SQLiteDac
     {
         public partial class LiteScriptProcessorFactory : TDAScriptProcessor.ScriptProcessorFactory
         {
+            public static new LiteScriptProcessorFactory Instance;
             /// <summary>
             /// Binds this class reference to TLiteScriptProcessor, with the general script
             /// processor factory as its parent.

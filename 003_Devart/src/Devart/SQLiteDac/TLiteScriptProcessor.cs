@@ -5,7 +5,7 @@ using Devart.Dac;
 using Devart.SQLiteDac.Units;
 
 [TUnitName("Devart.SQLiteDac.LiteServicesUni")]
-public class TLiteScriptProcessor : TDAScriptProcessor {
+public partial class TLiteScriptProcessor : TDAScriptProcessor {
   /// <summary>
   /// Scripts are parsed with the SQLite parser, taken from a shared factory instance.
   /// </summary>

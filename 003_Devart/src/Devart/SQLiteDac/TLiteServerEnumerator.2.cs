@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class LiteServerEnumeratorFactory : TCRServerEnumerator.ServerEnumeratorFactory
         {
+            public static new LiteServerEnumeratorFactory Instance;
             /// <summary>
             /// Binds this class reference to TLiteServerEnumerator, with the base server enumerator
             /// factory as its parent.

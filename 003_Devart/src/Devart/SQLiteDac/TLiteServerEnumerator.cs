@@ -8,7 +8,7 @@ namespace Devart.SQLiteDac
 	/// This class allows you to get information about available SQLite databases and manage these databases.
 	/// </summary>
 	[TUnitName("Devart.SQLiteDac.LiteServicesUni")]
-	public class TLiteServerEnumerator : Devart.Dac.TCRServerEnumerator
+	public partial class TLiteServerEnumerator : Devart.Dac.TCRServerEnumerator
 	{ 
 		/// <summary>
 		/// Adds nothing to TCRServerEnumerator; this only makes sure the unit's class constructor

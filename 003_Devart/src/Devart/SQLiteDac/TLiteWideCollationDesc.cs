@@ -8,6 +8,7 @@ namespace Devart.SQLiteDac
     {
         public partial class LiteWideCollationDescFactory : TCustomLiteCollationDesc.CustomLiteCollationDescFactory
         {
+            public static new LiteWideCollationDescFactory Instance;
             /// <summary>
             /// The parent is the abstract collation descriptor factory. Reading its Instance here
             /// makes sure that factory's static constructor has run.

@@ -8,6 +8,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteCollationManagerFactory : Elrevia.Delphi.ClassReference
         {
+            public static SQLiteCollationManagerFactory Instance;
             /// <summary>
             /// This factory stands alone on ClassReference, with no FClassParent set.
             /// </summary>

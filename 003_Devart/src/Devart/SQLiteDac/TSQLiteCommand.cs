@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteCommandFactory : TCRCommand.CommandFactory
         {
+            public static new SQLiteCommandFactory Instance;
             public SQLiteCommandFactory()
             {
                 FInstanceTypeHandle = typeof(TSQLiteCommand).TypeHandle;

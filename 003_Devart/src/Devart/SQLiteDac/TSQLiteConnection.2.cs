@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteConnectionFactory : TCRConnection.ClassSelf
         {
+            public static new SQLiteConnectionFactory Instance;
             /// <summary>
             /// Binds this class reference to TSQLiteConnection, with the general connection class
             /// reference as its parent.

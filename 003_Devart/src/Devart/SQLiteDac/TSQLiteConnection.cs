@@ -13,7 +13,7 @@ using Devart.SQLiteDac.Units;
 namespace Devart.SQLiteDac
 {
 	[TUnitName("Devart.SQLiteDac.LiteClassesUni")]
-	public class TSQLiteConnection : TCRConnection
+	public partial class TSQLiteConnection : TCRConnection
 	{
 		internal IntPtr FSQLite;
 		internal TSQLiteCommand FCommand;

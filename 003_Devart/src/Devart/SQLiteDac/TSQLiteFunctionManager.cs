@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class FunctionManagerClass : Elrevia.Delphi.ClassReference
         {
+            public static FunctionManagerClass Instance;
             /// <summary>
             /// This factory derives straight from ClassReference and sets no FClassParent, so it
             /// has no parent factory.

@@ -10,6 +10,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteLoaderFactory : TCRSimpleLoader.SimpleLoaderFactory
         {
+            public static new SQLiteLoaderFactory Instance;
             /// <summary>
             /// Binds this class reference to TSQLiteLoader, with the simple loader factory as its
             /// parent.

@@ -5,7 +5,7 @@ using Devart.Dac;
 using Devart.SQLiteDac.Units;
 
 [TUnitName("Devart.SQLiteDac.LiteClassesUni")]
-public class TSQLiteLoader : TCRSimpleLoader {
+public partial class TSQLiteLoader : TCRSimpleLoader {
   /// <summary>
   /// Rows go through a SQLite command. The base constructor calls this, so FCommand exists before
   /// anything else runs.

@@ -9,6 +9,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteMetaDataFactory : TCRMetaData.CRMetaDataFactory
         {
+            public static new SQLiteMetaDataFactory Instance;
             /// <summary>
             /// Binds this class reference to TSQLiteMetaData, with the base metadata factory as its
             /// parent.

@@ -10,6 +10,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteRecordSetFactory : TCRRecordSet.CRRecordSetFactory
         {
+            public static new SQLiteRecordSetFactory Instance;
             /// <summary>
             /// Binds this class reference to TSQLiteRecordSet, with the base record set factory as
             /// its parent.

@@ -7,6 +7,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteTableInfoFactory : TCRTableInfo.TableInfoFactory
         {
+            public static new SQLiteTableInfoFactory Instance;
             /// <summary>
             /// Binds this class reference to TSQLiteTableInfo, with the base table info factory as
             /// its parent.

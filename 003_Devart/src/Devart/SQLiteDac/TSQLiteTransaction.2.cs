@@ -7,6 +7,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteTransactionFactory : TCRTransaction.CrTransactionClassRef
         {
+            public static new SQLiteTransactionFactory Instance;
             /// <summary>
             /// Binds this class reference to TSQLiteTransaction, with the base transaction class
             /// reference as its parent.

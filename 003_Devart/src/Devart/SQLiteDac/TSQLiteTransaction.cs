@@ -9,7 +9,7 @@ namespace Devart.SQLiteDac
 	/// Allows you to control transactions for the SQLite protocol
 	/// </summary>
 	[TUnitName("Devart.SQLiteDac.LiteClassesUni")]
-	public class TSQLiteTransaction : Devart.Dac.TCRTransaction
+	public partial class TSQLiteTransaction : Devart.Dac.TCRTransaction
 	{ 
 		public TSQLiteTransaction()
 		{

@@ -10,6 +10,7 @@ namespace Devart.SQLiteDac
     {
         public partial class SQLiteTypesFactory : Elrevia.Delphi.ClassReference
         {
+            public static SQLiteTypesFactory Instance;
             /// <summary>
             /// This factory derives straight from ClassReference and sets no FClassParent, so it
             /// heads its own chain.

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Devart.Sdac;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 namespace Devart.Sdac
 {
     /// <summary>

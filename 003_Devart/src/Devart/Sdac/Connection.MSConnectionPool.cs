@@ -6,7 +6,7 @@ namespace Devart.Sdac {
 [Elrevia.Delphi.TSetElementType(typeof(byte))]
 public class ByteSetElementType: Elrevia.Delphi.TUniqueTypeModifier {
 }
-public class TMSConnectionPoolManager: TCRConnectionPoolManager {
+public partial class TMSConnectionPoolManager: TCRConnectionPoolManager {
 /// <summary>
 /// Every pool this manager creates is a TMSLocalConnectionPool bound to it.
 /// </summary>

@@ -13,7 +13,7 @@ namespace Devart.Sdac
     ///  A base class for the dataset updaters.
     /// </summary>
     [TUnitName("Devart.Sdac.MSServicesUni")]
-    public class TCustomMSDataSetUpdater : TDADataSetUpdater
+    public partial class TCustomMSDataSetUpdater : TDADataSetUpdater
     {
         protected internal TCustomMSDataSetService FDataSetService;
         protected internal bool FUseParamType;

@@ -14,7 +14,7 @@ namespace Devart.Sdac
     ///  A base class for the SQL generators.
     /// </summary>
     [TUnitName("Devart.Sdac.MSServicesUni")]
-    public class TCustomMSSQLGenerator : TDASQLGenerator
+    public partial class TCustomMSSQLGenerator : TDASQLGenerator
     {
         internal TCustomMSDataSetUpdater FDataSetUpdater;
         internal TCustomMSDataSetService FDataSetService;

@@ -10,6 +10,8 @@ namespace Devart.Sdac {
     [CLSCompliant(false)]
     public partial class OLEDBCommandClassInfo : Devart.Dac.TCRCommand.CommandFactory 
     {
+      public static new OLEDBCommandClassInfo prototype;
+      public static OLEDBCommandClassInfo fas => prototype;
       public OLEDBCommandClassInfo() 
       {
         FInstanceTypeHandle = typeof(Devart.Sdac.TOLEDBCommand).TypeHandle;

@@ -14,7 +14,7 @@ using Devart.Dac;
 
 namespace Devart.Sdac {
   [TUnitName("Devart.Sdac.OLEDBAccessUni")]
-  public class TOLEDBTableInfo : TCRTableInfo {
+  public partial class TOLEDBTableInfo : TCRTableInfo {
     protected internal long FMaxTimestamp;
     [BrowsableAttribute(false)]
     public long MaxTimestamp {
@@ -36,7 +36,7 @@ namespace Devart.Sdac {
   }
 
   [TUnitName("Devart.Sdac.MSParserUni")]
-  public class TMSParser : TSQLParser {
+  public partial class TMSParser : TSQLParser {
     protected internal override bool IsIdentQuote(System.Char Ch) {
       // Double quotes and both square brackets count as identifier quotes.
       bool result = Ch == 34 || Ch == 91 || Ch == 93;
@@ -310,7 +310,7 @@ namespace Devart.Sdac {
   }
 
   [TUnitName("Devart.Sdac.OLEDBAccessUni")]
-  public class TOLEDBThreadWrapper : TCRThreadWrapper {
+  public partial class TOLEDBThreadWrapper : TCRThreadWrapper {
     protected internal override void DoException(System.Exception E) {
       if ((E is EOLEDBError)) {
         if (FException != null)

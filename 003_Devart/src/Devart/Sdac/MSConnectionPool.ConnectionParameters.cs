@@ -19,6 +19,7 @@ namespace Devart.Sdac
 	[ComVisible(false)]
 	public partial class MSConnectionParametersFactory : TCRConnectionParameters.ConnectionParametersMetaclass 
 	{ 
+		public static MSConnectionParametersFactory prototype;
 		public override Object CreateInstance()
 	{
 			Object __result;

@@ -2,12 +2,9 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Devart;
-using Devart.Common;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.SysInit;
 using Devart.Dac;
 using Devart.Sdac;
 namespace Devart.Sdac
@@ -23,6 +20,7 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class ServerEnumeratorFactory : Devart.Dac.TCRServerEnumerator.ServerEnumeratorFactory
 		{
+			public static ServerEnumeratorFactory fbp => Instance;
 			public static new ServerEnumeratorFactory Instance;
 			
 			public ServerEnumeratorFactory() : base()
@@ -53,6 +51,7 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class DataSetServiceFactory : Devart.Dac.TDADataSetService.DADataSetServiceFactory
 		{
+			public static DataSetServiceFactory fbq => Instance;
 			public static new DataSetServiceFactory Instance;
 			
 			public DataSetServiceFactory() : base()
@@ -154,6 +153,7 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class ScriptProcessorFactory : Devart.Dac.TDAScriptProcessor.ScriptProcessorFactory
 		{
+			public static ScriptProcessorFactory fbt => Instance;
 			public static new ScriptProcessorFactory Instance;
 			
 			public ScriptProcessorFactory() : base()
@@ -180,7 +180,7 @@ namespace Devart.Sdac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
-	public class TOLEDBLoader : Devart.Dac.TCRLoader
+	public partial class TOLEDBLoader : Devart.Dac.TCRLoader
 	{
 		/// <summary>
 		/// Besides building TOLEDBLoader, this reference supplies the matching OLE DB record-set
@@ -190,6 +190,7 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class LoaderFactory : Devart.Dac.TCRLoader.LoaderClassFactory
 		{
+			public static LoaderFactory fbu => Instance;
 			public static new LoaderFactory Instance;
 			
 			public LoaderFactory() : base()
@@ -234,7 +235,7 @@ namespace Devart.Sdac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
-	public class TOLEDBLoaderColumn : Devart.Dac.TCRLoaderColumn
+	public partial class TOLEDBLoaderColumn : Devart.Dac.TCRLoaderColumn
 	{
 		
 		/// <summary>
@@ -279,6 +280,7 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class DumpProcessorFactory : Devart.Dac.TDADumpProcessor.DumpProcessorFactory
 		{
+			public static DumpProcessorFactory fbw => Instance;
 			public static new DumpProcessorFactory Instance;
 			
 			public DumpProcessorFactory() : base()
@@ -302,13 +304,14 @@ namespace Devart.Sdac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
-	public class TOLEDBMetaData : Devart.Dac.TCRMetaData
+	public partial class TOLEDBMetaData : Devart.Dac.TCRMetaData
 	{
 		
 		[ComVisible(false)]
 		[CLSCompliantAttribute(false)]
 		public class MetaDataFactory : Devart.Dac.TCRMetaData.CRMetaDataFactory
 		{
+			public static MetaDataFactory fbx => Instance;
 			public static new MetaDataFactory Instance;
 			
 			public MetaDataFactory() : base()
@@ -332,7 +335,7 @@ namespace Devart.Sdac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.MSServicesUni")]
-	public class TCustomMSDataTypesMap : Devart.Dac.TDataTypesMap
+	public partial class TCustomMSDataTypesMap : Devart.Dac.TDataTypesMap
 	{
 		
 		/// <summary>
@@ -343,6 +346,7 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class DataTypesMapFactory : Devart.Dac.TDataTypesMap.DataTypesMapFactory
 		{
+			public static DataTypesMapFactory fbz => Instance;
 			public static new DataTypesMapFactory Instance;
 			
 			public DataTypesMapFactory() : base()

@@ -14,7 +14,7 @@ namespace Devart.Sdac
   /// Wraps a 524-byte unmanaged block: 130 little-endian 32-bit words at offsets 0..519, then the
   /// count of used words at offset 520. The top bit of word 129 is the two's-complement sign.
   /// </summary>
-  internal class NativeBigInteger : IDisposable
+  internal partial class NativeBigInteger : IDisposable
   {
     /// <summary> Dispose method. </summary>
     public virtual void Dispose()

@@ -21,6 +21,7 @@ namespace Devart.Sdac
 		[CLSCompliant(false)]
 		public partial class OLEDBSQLInfoFactory : TSQLInfo.SqlInfoClass
 		{
+			public static OLEDBSQLInfoFactory prototype;
 			public override Object CreateInstance
 				(TSQLParser.SqlParserClass ParserClass)
 		{

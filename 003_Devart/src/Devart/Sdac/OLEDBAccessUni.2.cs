@@ -2,12 +2,9 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Devart;
-using Devart.Common;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.SysInit;
 using Devart.Dac;
 using Devart.Sdac;
 namespace Devart.Sdac
@@ -510,7 +507,7 @@ namespace Devart.Sdac
 		}
 	}
 	
-	internal class BigIntegerOperations
+	internal partial class BigIntegerOperations
 	{
 		/// <summary>
 		/// Builds BigIntegerOperations only through its parameterless constructor; like the handle
@@ -612,6 +609,7 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class TransactionFactory : TCRTransaction.CrTransactionClassRef
 		{
+			public static TransactionFactory fbm => Instance;
 			public static new TransactionFactory Instance;
 			
 			public TransactionFactory() : base()

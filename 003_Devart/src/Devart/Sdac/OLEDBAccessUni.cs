@@ -8,7 +8,7 @@ using Devart.Dac;
 
 namespace Devart.Sdac
 {
-public class TOLEDBLoader : Devart.Dac.TCRLoader {
+public partial class TOLEDBLoader : Devart.Dac.TCRLoader {
   internal TOLEDBConnection FConnection;
   internal IOpenRowset FIOpenRowset;
   internal IRowsetFastLoad FIRowsetFastLoad;
@@ -281,7 +281,7 @@ public class TOLEDBLoader : Devart.Dac.TCRLoader {
 
 namespace Devart.Sdac
 {
-public class TOLEDBLoaderColumn : Devart.Dac.TCRLoaderColumn {
+public partial class TOLEDBLoaderColumn : Devart.Dac.TCRLoaderColumn {
   internal bool FIsWide;
   [System.ComponentModel.Browsable(false)]
   public bool IsWide {

@@ -1,7 +1,6 @@
 using Elrevia.Delphi;
 using System;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 using Devart.Sdac;
 namespace Devart.Sdac
 {

@@ -5,7 +5,7 @@ using System;
 namespace Devart.Sdac
 {
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.MSServicesUni")]
-	public class TCustomMSDataSetService : Devart.Dac.TDADataSetService
+	public partial class TCustomMSDataSetService : Devart.Dac.TDADataSetService
 	{
 	protected internal TCustomMSDataSetUpdater FUpdater;
 	protected internal bool FQueryIdentity;

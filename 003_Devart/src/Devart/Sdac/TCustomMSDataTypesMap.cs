@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 using Devart.Dac;
 using Devart.Sdac;
 [Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.MSServicesUni")]
-public class TCustomMSDataTypesMap : TDataTypesMap
+public partial class TCustomMSDataTypesMap : TDataTypesMap
 {
     /// <summary>
     /// Runs the MSServicesUni unit's class constructor before this map is first used.

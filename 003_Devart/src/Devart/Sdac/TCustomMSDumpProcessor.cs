@@ -11,7 +11,7 @@ using System.Text;
 namespace Devart.Sdac
 {
 	[TUnitName("Devart.Sdac.MSServicesUni")]
-	public class TCustomMSDumpProcessor : TDADumpProcessor
+	public partial class TCustomMSDumpProcessor : TDADumpProcessor
 	{
 		protected internal bool FIdentityInsert;
 		protected internal bool FDisableConstraints;

@@ -12,6 +12,7 @@ public partial class TMSLocalConnectionPool : TCRLocalConnectionPool
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class MsLocalConnectionPoolFactory : TCRLocalConnectionPool.LocalConnectionPoolFactory{
+		public static new MsLocalConnectionPoolFactory Instance;
 		/// <summary>
 		/// Class reference for TMSLocalConnectionPool, parented to the generic local pool factory.
 		/// </summary>

@@ -4,7 +4,7 @@ using Devart.Sdac.Units;
 using Devart.Dac.Units;
 namespace Devart.Sdac {
     [TUnitName( "Devart.Sdac.MSConnectionPoolUni" )]
-    public class TMSLocalConnectionPool : TCRLocalConnectionPool {
+    public partial class TMSLocalConnectionPool : TCRLocalConnectionPool {
         /// <summary>
         /// Builds and opens a new OLE DB connection from the pool's saved parameters. The casts
         /// assume those parameters are TMSConnectionParameters and throw if they are not.

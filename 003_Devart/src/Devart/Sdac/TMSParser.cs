@@ -2,12 +2,9 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Devart;
-using Devart.Common;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.SysInit;
 using Devart.Dac;
 using Devart.Sdac;
 namespace Devart.Sdac
@@ -19,6 +16,8 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass
 		{
+			public static ParserFactory fau => Instance;
+			public static ParserFactory prototype => Instance;
 			public static new ParserFactory Instance;
 			
 			public ParserFactory() : base()

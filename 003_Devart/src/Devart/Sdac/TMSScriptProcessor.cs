@@ -4,7 +4,7 @@ namespace Devart.Sdac
 /// Keeps the last three lexem codes in FCodes, oldest at 0 and newest at 2, so that statements
 /// needing to run on their own can be spotted.
 /// </summary>
-public class TMSScriptProcessor : Devart.Dac.TDAScriptProcessor {
+public partial class TMSScriptProcessor : Devart.Dac.TDAScriptProcessor {
   internal int[] FCodes;
   protected internal override bool ExecuteNext() {
     // The window is cleared before each statement so that codes left over from the previous one

@@ -12,6 +12,8 @@ public partial class TOLEDBConnection : TCRConnection
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class ConnectionSelfType : TCRConnection.ClassSelf{
+		public static new ConnectionSelfType Instance;
+		public static ConnectionSelfType faq => Instance;
 		public ConnectionSelfType()
 		{
 			FInstanceTypeHandle = typeof(TOLEDBConnection).TypeHandle;

@@ -10,7 +10,7 @@ namespace Devart.Sdac {
     ///   Used for retrieving information about the structure of a database.
     /// </summary>
     [Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
-    public class TOLEDBMetaData : Devart.Dac.TCRMetaData {
+    public partial class TOLEDBMetaData : Devart.Dac.TCRMetaData {
         /// <summary>
         /// Typed handle to the record set made by CreateRecordSet. Every Get method reaches the
         /// connection through FRecordSet.FCommand.FConnection and reopens this one record set, so

@@ -12,6 +12,8 @@ public partial class TOLEDBRecordSet : TCRRecordSet
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class OleDbRecordSetFactory : TCRRecordSet.CRRecordSetFactory{
+		public static new OleDbRecordSetFactory Instance;
+		public static OleDbRecordSetFactory far => Instance;
 		public OleDbRecordSetFactory()
 		{
 			FInstanceTypeHandle = typeof(TOLEDBRecordSet).TypeHandle;

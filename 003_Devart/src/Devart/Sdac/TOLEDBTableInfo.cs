@@ -12,6 +12,8 @@ public partial class TOLEDBTableInfo : TCRTableInfo
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class OleDbTableInfoFactory : TCRTableInfo.TableInfoFactory{
+		public static new OleDbTableInfoFactory Instance;
+		public static OleDbTableInfoFactory prototype => Instance;
 		/// <summary>
 		/// Parented to the generic table info factory.
 		/// </summary>

@@ -10,7 +10,7 @@ namespace Devart.UniDac
     using Elrevia.Delphi;
 
     [TUnitName("Devart.UniDac.UniProvider")]
-    public class TBooleanOption : TOption
+    public partial class TBooleanOption : TOption
     {
         static TBooleanOption()
         {

@@ -11,7 +11,7 @@ namespace Devart.UniDac
     using Elrevia.Delphi;
 
     [TUnitName("Devart.UniDac.UniProvider")]
-    public class TEnumeratorOption : TOption
+    public partial class TEnumeratorOption : TOption
     {
         internal Type FTypeInfo;
         internal int FMinValue;

@@ -9,7 +9,7 @@ namespace Devart.UniDac
     using Elrevia.Delphi;
 
     [TUnitName("Devart.UniDac.UniProvider")]
-    public class TIntegerOption : TOption
+    public partial class TIntegerOption : TOption
     {
         static TIntegerOption()
         {

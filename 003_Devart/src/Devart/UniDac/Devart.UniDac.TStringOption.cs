@@ -11,7 +11,7 @@ namespace Devart.UniDac
     /// Text options add no conversion or checks of their own. All of that comes from TOption.
     /// </summary>
     [TUnitName("Devart.UniDac.UniProvider")]
-    public class TStringOption : TOption
+    public partial class TStringOption : TOption
     {
         static TStringOption()
         {

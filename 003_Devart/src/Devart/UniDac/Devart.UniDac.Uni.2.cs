@@ -669,6 +669,7 @@ namespace Devart.UniDac
         [CLSCompliant(false)]
         public partial class UniDataSetFactory : TCustomDADataSet.CustomDataSetFactory
         {
+            public static UniDataSetFactory ClassParent2;
             static UniDataSetFactory()
             {
                 // The factory instance is registered before the dataset's static constructor runs.
@@ -842,6 +843,7 @@ namespace Devart.UniDac
         [CLSCompliant(false)]
         public partial class UniDataSetOptionsFactory : TDADataSetOptions.DataSetOptionsClass
         {
+            public static UniDataSetOptionsFactory ezw;
             static UniDataSetOptionsFactory()
             {
                 // The options factory registers itself before forcing the options type's static

@@ -603,6 +603,7 @@ public partial class TUniConnection : Devart.Dac.TCustomDAConnection {
   [CLSCompliant(false)]
   [ComVisible(false)]
   public partial class ConnectionFactory : Devart.Dac.TCustomDAConnection.ConnectionFactory {
+    public static new ConnectionFactory Instance;
 
     public ConnectionFactory() {
       FInstanceTypeHandle = typeof(TUniConnection).TypeHandle;

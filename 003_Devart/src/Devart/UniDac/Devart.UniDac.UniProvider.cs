@@ -255,7 +255,7 @@ namespace Devart.UniDac
     }
 
     [TUnitName("Devart.UniDac.UniProvider")]
-    public class TOptionsList : Elrevia.Vcl.TStringList, IDisposable
+    public partial class TOptionsList : Elrevia.Vcl.TStringList, IDisposable
     {
         #region Private fields
 

@@ -12,6 +12,7 @@ public partial class EUniError : EDAError, IDisposable
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class UniErrorFactory : EDAError.EDAErrorFactory{
+		public static new UniErrorFactory Instance;
 		/// <summary>
 		/// Class reference for EUniError, parented to the EDAError factory.
 		/// </summary>

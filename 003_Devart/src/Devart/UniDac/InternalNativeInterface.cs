@@ -3,7 +3,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Text;
 using Elrevia.Vcl;
-using Elrevia.VclRtl;
 using Devart.Dac;
 namespace Devart.UniDac
 {

@@ -9,7 +9,7 @@ namespace Devart.UniDac
 	/// no-op. Connection, transaction, event names and property handling are inherited unchanged.
 	/// </summary>
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.UniDac.UniProvider")]
-	public class TCRDummyAlerter : Devart.Dac.TCRAlerter
+	public partial class TCRDummyAlerter : Devart.Dac.TCRAlerter
 	{
 		public override void SendEvent([System.Runtime.InteropServices.InAttribute()] string EventName, [System.Runtime.InteropServices.InAttribute()] string Message)
 		{

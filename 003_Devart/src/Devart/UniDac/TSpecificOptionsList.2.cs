@@ -12,6 +12,7 @@ public partial class TSpecificOptionsList : TStringList
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class SpecificOptionsListFactory : TStringList.StringListClass{
+		public static new SpecificOptionsListFactory Instance;
 		/// <summary>
 		/// Parented to the string list class reference, because the options list is a TStringList.
 		/// </summary>

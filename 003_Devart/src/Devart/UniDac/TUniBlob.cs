@@ -12,6 +12,7 @@ public partial class TUniBlob : TCompressedBlob
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class UniBlobFactory : TCompressedBlob.CompressedBlobFactory{
+		public static new UniBlobFactory Instance;
 		/// <summary>
 		/// Class reference for TUniBlob, parented to the compressed blob factory.
 		/// </summary>

@@ -112,6 +112,7 @@ public partial class TUniConnectionOptions : Devart.Dac.TDAConnectionOptions {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class ConnectionOptionsFactory : Devart.Dac.TDAConnectionOptions.ConnectionOptionsClass {
+      public static ConnectionOptionsFactory ezs;
       public ConnectionOptionsFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniConnectionOptions).TypeHandle;
         FClassParent = Devart.Dac.TDAConnectionOptions.ConnectionOptionsClass.etb;

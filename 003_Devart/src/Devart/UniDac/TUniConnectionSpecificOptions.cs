@@ -30,6 +30,7 @@ public partial class TUniConnectionSpecificOptions : Devart.UniDac.TSpecificOpti
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class SpecificOptionsFactory : Devart.UniDac.TSpecificOptionsHolder.OptionsHolderRef {
+      public static SpecificOptionsFactory ezl;
       public SpecificOptionsFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniConnectionSpecificOptions).TypeHandle;
         FClassParent = Devart.UniDac.TSpecificOptionsHolder.OptionsHolderRef.ezm;

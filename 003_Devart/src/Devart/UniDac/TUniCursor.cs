@@ -12,6 +12,7 @@ public partial class TUniCursor : TCRCursor
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class UniCursorFactory : TCRCursor.CursorFactory{
+		public static new UniCursorFactory Instance;
 		/// <summary>
 		/// Class reference for TUniCursor, parented to the generic cursor factory.
 		/// </summary>

@@ -11,6 +11,7 @@ public partial class TUniDataSetSpecificOptions : TSpecificOptionsHolder
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class DataSetSpecificOptionsFactory : TSpecificOptionsHolder.OptionsHolderRef{
+		public static new DataSetSpecificOptionsFactory Instance;
 		/// <summary>
 		/// Parented to the options holder reference, because these options are a
 		/// TSpecificOptionsHolder.

@@ -12,6 +12,8 @@ public partial class TUniMacro : TCollectionItem
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class UniMacroFactory : TCollectionItem.CollectionItemClass{
+		public static new UniMacroFactory Instance;
+		public static UniMacroFactory ezp => Instance;
 		/// <summary>
 		/// Class reference for TUniMacro, parented to the collection item factory.
 		/// </summary>

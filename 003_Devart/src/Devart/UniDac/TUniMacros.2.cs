@@ -12,6 +12,7 @@ public partial class TUniMacros : TOwnedCollection
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class UniMacrosFactory : TOwnedCollection.OwnedCollectionClass{
+		public static new UniMacrosFactory Instance;
 		/// <summary>
 		/// Class reference for TUniMacros, parented to the owned collection factory.
 		/// </summary>

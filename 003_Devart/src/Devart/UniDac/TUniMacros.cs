@@ -2,7 +2,7 @@ using Elrevia.Delphi;
 namespace Devart.UniDac
 {
 	[global::Elrevia.Delphi.TUnitNameAttribute("Devart.UniDac.Uni")]
-	public class TUniMacros : global::Elrevia.Vcl.TOwnedCollection
+	public partial class TUniMacros : global::Elrevia.Vcl.TOwnedCollection
 	{
 		internal TUniMacro GetItem(int Index)
 		{

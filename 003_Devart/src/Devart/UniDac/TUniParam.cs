@@ -13,6 +13,7 @@ public partial class TUniParam : TDAParam
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class UniParamFactory : TDAParam.ParamFactory{
+		public static new UniParamFactory Instance;
 		/// <summary>
 		/// Class reference for TUniParam, parented to the TDAParam factory.
 		/// </summary>

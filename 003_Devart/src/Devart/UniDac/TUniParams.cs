@@ -12,6 +12,7 @@ public partial class TUniParams : TDAParams
 	[ComVisible(false)]
 	[CLSCompliant(false)]
 	public partial class UniParamsFactory : TDAParams.DAParamsFactory{
+		public static new UniParamsFactory Instance;
 		/// <summary>
 		/// Class reference for TUniParams, parented to the TDAParams factory.
 		/// </summary>

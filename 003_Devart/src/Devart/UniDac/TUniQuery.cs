@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using Devart.UniDac;
 using Devart.Dac;
 using Microsoft.Win32;
-using Devart.UniDac.Uni;
 
 namespace Devart.UniDac 
 {
@@ -1480,6 +1479,7 @@ namespace Devart.UniDac
     [CLSCompliantAttribute(false)]
     public class QueryFactory : TCustomUniDataSet.UniDataSetFactory
     {
+      public static QueryFactory Instance2;
       /// <summary>
       /// The order matters. Instance2 is assigned before TUniQuery's static constructor, and
       /// through it the Uni unit's initializer, is forced to run. Anything those initializers read

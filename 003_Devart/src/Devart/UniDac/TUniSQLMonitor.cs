@@ -105,6 +105,8 @@ public partial class TUniSQLMonitor : Devart.Dac.TCustomDASQLMonitor {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class SQLMonitorFactory : Devart.Dac.TCustomDASQLMonitor.MonitorFactory {
+      public static SQLMonitorFactory ezr;
+      public static new SQLMonitorFactory Instance => ezr;
       public SQLMonitorFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniSQLMonitor).TypeHandle;
         FClassParent = Devart.Dac.TCustomDASQLMonitor.MonitorFactory.eqv;

@@ -188,6 +188,7 @@ namespace Devart.UniDac
     [ComVisible(false), CLSCompliant(false)]
     public partial class ScriptFactory : Devart.Dac.TDAScript.TDAScriptClass
     {
+      public static ScriptFactory Instance2;
       public ScriptFactory()
       {
         FInstanceTypeHandle = typeof(TUniScript).TypeHandle;

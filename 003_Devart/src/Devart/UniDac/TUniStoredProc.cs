@@ -24,6 +24,7 @@ namespace Devart.UniDac
     [ComVisibleAttribute(false)]
     public class StoredProcFactory : TCustomUniDataSet.UniDataSetFactory
     {
+      public static new StoredProcFactory Instance;
 
       public StoredProcFactory() : base()
       {

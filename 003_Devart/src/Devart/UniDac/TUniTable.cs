@@ -1335,6 +1335,7 @@ namespace Devart.UniDac
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class UniTableFactory : TCustomUniDataSet.UniDataSetFactory
         {
+            public static UniTableFactory fll;
             public UniTableFactory()
             {
                 // Binds the factory to TUniTable. CreateInstance below must return this same type.

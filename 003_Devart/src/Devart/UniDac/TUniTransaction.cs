@@ -293,6 +293,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class TransactionFactory : Devart.Dac.TDATransaction.TransactionMetaclass {
+      public static TransactionFactory ezq;
       public TransactionFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniTransaction).TypeHandle;
         FClassParent = Devart.Dac.TDATransaction.TransactionMetaclass.Instance2;

@@ -11,6 +11,7 @@ public partial class TUniUtils
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class UniUtilsFactory : ClassReference{
+		public static UniUtilsFactory Instance;
 		/// <summary>
 		/// This is a root class reference; no class parent is set.
 		/// </summary>

@@ -36,6 +36,7 @@ namespace Devart.UniDac
 		[ComVisible(false)]
 		public partial class UniMetaDataFactory : TDAMetaData.MetaDataClass
 		{
+			public static UniMetaDataFactory prototype;
 			/// <summary>
 			/// Used by the metaclass machinery to create a TUniMetaData for the given owner.
 			/// </summary>

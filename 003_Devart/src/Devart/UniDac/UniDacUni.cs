@@ -10,6 +10,7 @@ namespace Devart.UniDac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class UniProvidersFactory : TThreadList.ThreadListFactory
         {
+            public static new UniProvidersFactory Instance;
             /// <summary>
             /// Factory for TUniProviders, a TThreadList-based list. The parent link goes to the
             /// library's thread list factory.
@@ -42,6 +43,7 @@ namespace Devart.UniDac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class ProviderDescClass : ClassReference
         {
+            public static ProviderDescClass Instance;
             /// <summary>
             /// No parent link is assigned, because this factory derives straight from
             /// ClassReference.
@@ -71,6 +73,7 @@ namespace Devart.UniDac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class OptionsListFactory : TStringList.__nc06299aa81f37dc9f40982cd
         {
+            public static new OptionsListFactory Instance;
             /// <summary>
             /// Factory for TOptionsList. Its parent is the library's string list factory.
             /// </summary>
@@ -104,6 +107,7 @@ namespace Devart.UniDac {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class OptionClass : ClassReference
         {
+            public static OptionClass Instance;
             /// <summary>
             /// Factory for TOption with two creation paths: one fully specified and one
             /// parameterless.

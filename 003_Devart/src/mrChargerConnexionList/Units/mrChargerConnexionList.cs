@@ -1,34 +1,8 @@
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
-using Elrevia.Delphi.Math;
-using Elrevia.Delphi.SysUtils;
-using Elrevia.Delphi.Types;
-using Elrevia.Delphi.Windows;
-using Elrevia.Vcl.Classes;
-using Elrevia.Vcl.ComCtrls;
-using Elrevia.Vcl.ComStrs;
-using Elrevia.Vcl.Consts;
-using Elrevia.Vcl.Controls;
-using Elrevia.Vcl.DB;
-using Elrevia.Vcl.Dialogs;
-using Elrevia.Vcl.Dlgs;
-using Elrevia.Vcl.ExtCtrls;
-using Elrevia.Vcl.Forms;
-using Elrevia.Vcl.Graphics;
-using Elrevia.Vcl.Grids;
-using Elrevia.Vcl.IniFiles;
-using Elrevia.Vcl.Mask;
-using Elrevia.Vcl.Printers;
-using Elrevia.Vcl.ScktComp;
-using Elrevia.Vcl.StdCtrls;
-using Elrevia.Vcl.SysUtils;
-using Elrevia.Vcl.Variants;
 using IdTCPClient;
 using IdTCPConnection;
-using IdTCPStream;
 using mrCommun;
-using mrComposant;
 using mrComponent;
 using mrConnexion;
 using mrConstante;
@@ -43,7 +17,6 @@ using mrProjet;
 using mrProjetServer;
 using mrResourceString;
 using mrUtilisateur;
-using mrVersion;
 
 namespace mrChargerConnexionList.Units
 {

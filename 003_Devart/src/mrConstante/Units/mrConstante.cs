@@ -1,6 +1,5 @@
 using System;
 using Elrevia.Delphi.Units;
-using Elrevia.VclRtl.Units;
 using Elrevia.Vcl.Units;
 using Elrevia.Vcl;
 

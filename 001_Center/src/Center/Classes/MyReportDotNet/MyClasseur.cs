@@ -1,6 +1,4 @@
 using Elrevia.Vcl;
-using mrConnection_Constants;
-using mrRenderConstant.typerenderconstant;
 using MyGlobal;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,8 @@
 using Elrevia.Vcl;
 using mrConstante;
-using mrMotcle.Units;
 using mrPage;
 using mrReport;
 using mrReporting;
-using mrSession;
 using MyGlobal;
 using System;
 using System.Collections.Generic;

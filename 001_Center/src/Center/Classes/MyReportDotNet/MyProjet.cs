@@ -1,13 +1,8 @@
 using Elrevia.Vcl;
 using mrConstante;
-using mrGestionProjet;
-using mrInternal.Translation;
-using mrLanguage;
 using mrProjet;
 using mrProjetWeb;
 using mrReporting;
-using mrRestRender;
-using mrServeurAnnexe;
 using mrUtilisateur;
 using MyGlobal;
 using System;

@@ -5,7 +5,6 @@ using System.Web.UI;
 
 using mrReport;
 
-using mrTypeDivers;
 using mrFormatCellule;
 using mrConstante;
 using mrMoteurDimension;

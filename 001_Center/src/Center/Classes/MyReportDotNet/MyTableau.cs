@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Center.Classes.MyReportDotNet.Wallet;
-using Center.Classes.MyReportDotNet.Exceptions;
 
 
 namespace Center.Classes.MyReportDotNet

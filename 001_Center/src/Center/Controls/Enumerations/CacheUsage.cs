@@ -1,12 +1,6 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Center.Controls.BaseTemplate;
-using Center.Controls.BaseTemplate.AppPart;
-using Center.Controls.BaseTemplate.Parts;
-using Center.Controls.BaseTemplate.SmartParts;
-using CmsTools;
-using Portal.Classes;
-using Center.Classes.Stylesheet;
 
 namespace Center.Controls.Enumerations
 {

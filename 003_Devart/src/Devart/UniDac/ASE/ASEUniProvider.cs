@@ -7,7 +7,7 @@ namespace Devart.UniDac.ASE
 {
 
 [TUnitName("Devart.UniDac.ASE.ASEUniProvider")]
-public class TASEConnectDialogService : Devart.UniDac.TConnectDialogService
+public partial class TASEConnectDialogService : Devart.UniDac.TConnectDialogService
 {
 static TASEConnectDialogService()
 {
@@ -16,7 +16,7 @@ static TASEConnectDialogService()
 }
 
 [TUnitName("Devart.UniDac.ASE.ASEUniProvider")]
-public class TASEFormatter : Devart.UniDac.TUniSqlFormatter
+public partial class TASEFormatter : Devart.UniDac.TUniSqlFormatter
 {
 
 

@@ -26,6 +26,8 @@ namespace Devart.UniDac.ASE
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
     {
+      public static new ASEConnectDialogServiceFactory Instance;
+      public static ASEConnectDialogServiceFactory Prototype => Instance;
       /// <summary>
       /// Records TASEConnectDialogService as the produced type, under the common connect dialog
       /// service factory.
@@ -73,6 +75,8 @@ namespace Devart.UniDac.ASE
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class ASEFormatterFactory : TUniSqlFormatter.FormatterClassType
     {
+      public static new ASEFormatterFactory Instance;
+      public static ASEFormatterFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TASEFormatter; the parent is the base formatter factory, as with the
       /// DB2 formatter.

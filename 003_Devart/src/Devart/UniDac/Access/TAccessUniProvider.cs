@@ -184,6 +184,7 @@ namespace Devart.UniDac.Access
 		[CLSCompliant(false)]
 		public partial class AccessUniProviderFactory : TODBCUniProvider.ODBCProviderFactory
 		{
+                public static new AccessUniProviderFactory Instance;
                 public AccessUniProviderFactory()
                 {
 		FInstanceTypeHandle = typeof(TAccessUniProvider).TypeHandle;

@@ -197,6 +197,7 @@ namespace Devart.UniDac.Advantage
 		[ComVisible(false)]
 		public partial class AdvantageUniProviderFactory : TODBCUniProvider.ODBCProviderFactory
 		{
+                public static new AdvantageUniProviderFactory Instance;
                 public AdvantageUniProviderFactory()
                 {
 		FInstanceTypeHandle = typeof(TAdvantageUniProvider).TypeHandle;

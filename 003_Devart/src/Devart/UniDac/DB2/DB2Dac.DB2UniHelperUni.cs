@@ -24,6 +24,8 @@ namespace Devart.UniDac.DB2
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DB2FormatterFactory : TUniSqlFormatter.FormatterClassType
     {
+      public static new DB2FormatterFactory Instance;
+      public static DB2FormatterFactory Prototype => Instance;
       /// <summary>
       /// The type handle names TDB2Formatter; the parent is the base formatter factory, as
       /// TDB2Formatter derives from TUniSqlFormatter.

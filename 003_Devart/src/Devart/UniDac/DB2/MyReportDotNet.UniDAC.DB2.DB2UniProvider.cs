@@ -5,7 +5,7 @@ using Devart.UniDac.DB2.Units;
 namespace Devart.UniDac.DB2
 {
 	[TUnitNameAttribute("Devart.UniDac.DB2.DB2UniProvider")]
-	public class TDB2Formatter : Devart.UniDac.TUniSqlFormatter
+	public partial class TDB2Formatter : Devart.UniDac.TUniSqlFormatter
 	{
 		/// <summary>
 		/// Supplies the DB2 function and predefined macro tables to the shared formatter.

@@ -13,6 +13,7 @@ namespace Devart.UniDac.DBF
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class DbfFormatterFactory : Devart.UniDac.TUniSqlFormatter.FormatterClassType //Class
 		{
+			public static new DbfFormatterFactory Instance;
 			
 			public DbfFormatterFactory()
 			{
@@ -57,6 +58,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class ConnectionPoolManagerFactory : Devart.Dac.TCRConnectionPoolManager.ConnectionPoolManagerFactory //Class
 		{
+			public static new ConnectionPoolManagerFactory Instance;
 			
 			public ConnectionPoolManagerFactory()
 			{
@@ -126,6 +128,7 @@ namespace Devart.ADSDac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class LocalConnectionPoolFactory : Devart.Dac.TCRLocalConnectionPool.LocalConnectionPoolFactory //Class
 		{
+			public static new LocalConnectionPoolFactory Instance;
 			
 			public LocalConnectionPoolFactory()
 			{
@@ -162,6 +165,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class ConnectionFactory : Devart.ODBCDac.TODBCConnection.ODBCConnectionFactory //Class
 		{
+			public static new ConnectionFactory Instance;
 			
 			public ConnectionFactory()
 			{
@@ -191,6 +195,7 @@ namespace Devart.ADSDac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class CommandFactory : Devart.ODBCDac.TODBCCommand.IParserProvider //Class
 		{
+			public static new CommandFactory Instance;
 			
 			/// <summary>
 			/// This command factory does not override GetSQLInfoClass or GetParserClass, so ADS
@@ -225,6 +230,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class RecordSetFactory : Devart.ODBCDac.TODBCRecordSet.ODBCRecordSetFactory //Class
 		{
+			public static new RecordSetFactory Instance;
 			
 			public RecordSetFactory()
 			{
@@ -257,6 +263,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class DataSetServiceFactory : Devart.ODBCDac.TCustomODBCDataSetService.CustomODBCDataSetServiceFactory //Class
 		{
+			public static new DataSetServiceFactory Instance;
 			
 			public DataSetServiceFactory()
 			{
@@ -290,6 +297,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class DataSetUpdaterFactory : Devart.ODBCDac.TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory //Class
 		{
+			public static new DataSetUpdaterFactory Instance;
 			
 			public DataSetUpdaterFactory()
 			{
@@ -323,6 +331,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class SQLGeneratorFactory : Devart.Dac.TDASQLGenerator.DASQLGeneratorFactory //Class
 		{
+			public static new SQLGeneratorFactory Instance;
 			
 			public SQLGeneratorFactory()
 			{
@@ -356,6 +365,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class ScriptProcessorFactory : Devart.ODBCDac.TODBCScriptProcessor.ODBCScriptProcessorFactory //Class
 		{
+			public static new ScriptProcessorFactory Instance;
 			
 			public ScriptProcessorFactory()
 			{
@@ -392,6 +402,7 @@ namespace Devart.ADSDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class LoaderFactory : Devart.ODBCDac.TODBCLoader.ODBCLoaderFactory //Class
 		{
+			public static new LoaderFactory Instance;
 			
 			public LoaderFactory()
 			{
@@ -435,6 +446,7 @@ namespace Devart.UniDac.Advantage
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class ConnectDialogServiceFactory : Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory //Class
 		{
+			public static new ConnectDialogServiceFactory Instance;
 			
 			public ConnectDialogServiceFactory()
 			{
@@ -466,6 +478,7 @@ namespace Devart.UniDac.Advantage
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class FormatterFactory : Devart.UniDac.TUniSqlFormatter.FormatterClassType //Class
 		{
+			public static new FormatterFactory Instance;
 			
 			public FormatterFactory()
 			{
@@ -500,6 +513,7 @@ namespace Devart.AccessDac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class ConnectionFactory : Devart.ODBCDac.TODBCConnection.ODBCConnectionFactory //Class
 		{
+			public static new ConnectionFactory Instance;
 			
 			public ConnectionFactory()
 			{
@@ -529,6 +543,7 @@ namespace Devart.AccessDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class CommandFactory : Devart.ODBCDac.TODBCCommand.IParserProvider //Class
 		{
+			public static new CommandFactory Instance;
 			
 			public CommandFactory()
 			{
@@ -581,6 +596,7 @@ namespace Devart.AccessDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass //Class
 		{
+			public static new ParserFactory Instance;
 			
 			public ParserFactory()
 			{
@@ -634,6 +650,7 @@ namespace Devart.AccessDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class RecordSetFactory : Devart.ODBCDac.TODBCRecordSet.ODBCRecordSetFactory //Class
 		{
+			public static new RecordSetFactory Instance;
 			
 			public RecordSetFactory()
 			{
@@ -663,6 +680,7 @@ namespace Devart.AccessDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class DataSetServiceFactory : Devart.ODBCDac.TCustomODBCDataSetService.CustomODBCDataSetServiceFactory //Class
 		{
+			public static new DataSetServiceFactory Instance;
 			
 			public DataSetServiceFactory()
 			{
@@ -692,6 +710,7 @@ namespace Devart.AccessDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class DataSetUpdaterFactory : Devart.ODBCDac.TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory //Class
 		{
+			public static new DataSetUpdaterFactory Instance;
 			
 			public DataSetUpdaterFactory()
 			{
@@ -723,6 +742,7 @@ namespace Devart.AccessDac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class LoaderFactory : Devart.ODBCDac.TODBCLoader.ODBCLoaderFactory //Class
 		{
+			public static new LoaderFactory Instance;
 			
 			public LoaderFactory()
 			{
@@ -766,6 +786,7 @@ namespace Devart.UniDac.Access
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class ConnectDialogServiceFactory : Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory //Class
 		{
+			public static new ConnectDialogServiceFactory Instance;
 			
 			public ConnectDialogServiceFactory()
 			{
@@ -795,6 +816,7 @@ namespace Devart.UniDac.Access
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class FormatterFactory : Devart.UniDac.TUniSqlFormatter.FormatterClassType //Class
 		{
+			public static new FormatterFactory Instance;
 			
 			public FormatterFactory()
 			{
@@ -829,6 +851,7 @@ namespace Devart.Odac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new protected internal partial class OraMethodThreadFactory : Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a //Class
 		{
+			public static new OraMethodThreadFactory Instance;
 			
 			public OraMethodThreadFactory()
 			{
@@ -864,6 +887,7 @@ namespace Devart.Odac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class OraObjectFactory : Elrevia.Delphi.ClassReference //Class
 		{
+			public static OraObjectFactory Instance;
 			
 			public OraObjectFactory()
 			{
@@ -902,6 +926,7 @@ namespace Devart.Odac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class FieldTypeClassifier : Devart.Dac.TCRRecordSet.CRRecordSetFactory //Class
 		{
+			public static new FieldTypeClassifier Instance;
 			
 			/// <summary>
 			/// This record-set factory also classifies Oracle data type codes as blob or complex
@@ -998,6 +1023,7 @@ namespace Devart.Odac
 		[global::System.Runtime.InteropServices.ComVisibleAttribute(false)][global::System.CLSCompliantAttribute(false)]
 		new public partial class CommandFactory : Devart.Dac.TCRCommand.CommandFactory //Class
 		{
+			public static new CommandFactory Instance;
 			
 			public CommandFactory()
 			{
@@ -1050,6 +1076,8 @@ namespace Devart.Odac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass //Class
 		{
+			public static new ParserFactory Instance;
+			public static ParserFactory fls => Instance;
 			
 			public ParserFactory()
 			{
@@ -1136,6 +1164,7 @@ namespace Devart.Odac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class ChangeSubscriptionClassRef : Elrevia.Delphi.ClassReference //Class
 		{
+			public static ChangeSubscriptionClassRef Instance;
 			
 			public ChangeSubscriptionClassRef()
 			{
@@ -1173,6 +1202,7 @@ namespace Devart.Odac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class OraCollectionFactory : Devart.Odac.OciCollection.OciCollectionClassRef //Class
 		{
+			public static new OraCollectionFactory Instance;
 			
 			public OraCollectionFactory()
 			{
@@ -1213,6 +1243,7 @@ namespace Devart.Odac
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		new public partial class OciCollectionClassRef : Elrevia.Delphi.ClassReference //Class
 		{
+			public static OciCollectionClassRef Instance;
 			
 			public OciCollectionClassRef()
 			{

@@ -12,7 +12,7 @@ namespace Devart.UniDac.DBF
     /// Connect dialog options for DBF: database history is kept and the server field is disabled.
     /// </summary>
     [TUnitName("Devart.UniDac.DBF.DBFUniProvider")]
-    public class TDBFConnectDialogService : TConnectDialogService
+    public partial class TDBFConnectDialogService : TConnectDialogService
     {
         public override bool UseDatabaseHistory()
         {

@@ -13,7 +13,7 @@ namespace Devart.UniDac.DBF
     /// SQL formatter whose function and macro tables come from the DBFUniProvider unit.
     /// </summary>
     [TUnitName("Devart.UniDac.DBF.DBFUniProvider")]
-    public class TDBFFormatter : TUniSqlFormatter
+    public partial class TDBFFormatter : TUniSqlFormatter
     {
         public TDBFFormatter()
             : base()

@@ -192,6 +192,8 @@ namespace Devart.UniDac.DBF
 		[CLSCompliant(false)]
 		public partial class DbfUniProviderFactory : TODBCUniProvider.ODBCProviderFactory
 		{
+                public static new DbfUniProviderFactory Instance;
+                public static DbfUniProviderFactory fjz => Instance;
                 public DbfUniProviderFactory()
                 {
 		FInstanceTypeHandle = typeof(TDBFUniProvider).TypeHandle;

@@ -26,6 +26,7 @@ namespace Devart.UniDac.DBF
     [System.Runtime.InteropServices.ComVisible(false)]
     public new partial class DBFConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
     {
+      public static new DBFConnectDialogServiceFactory Instance;
       /// <summary>
       /// Records TDBFConnectDialogService as the produced type, under the common connect dialog
       /// service factory.

@@ -11,6 +11,7 @@ public partial class TIBCConnectDialogService : TConnectDialogService
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public new partial class ConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory{
+		public static new ConnectDialogServiceFactory Instance;
 		/// <summary>
 		/// Declared with new, so TIBCConnectDialogService.ConnectDialogServiceFactory names this
 		/// class, not the inherited one.

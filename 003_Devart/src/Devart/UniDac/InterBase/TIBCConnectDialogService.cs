@@ -3,7 +3,7 @@ using Elrevia.Vcl;
 using Devart.Dac;
 using Devart.UniDac;
 namespace Devart.UniDac.InterBase {
-public class TIBCConnectDialogService: TConnectDialogService {
+public partial class TIBCConnectDialogService: TConnectDialogService {
 /// <summary>
 /// Always true, so the InterBase connect dialog keeps a database history.
 /// </summary>

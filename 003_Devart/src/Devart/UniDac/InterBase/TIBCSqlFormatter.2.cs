@@ -11,6 +11,7 @@ public partial class TIBCSqlFormatter : TUniSqlFormatter
 	[CLSCompliant(false)]
 	[ComVisible(false)]
 	public partial class SqlFormatterFactory : TUniSqlFormatter.FormatterClassType{
+		public static new SqlFormatterFactory Instance;
 		/// <summary>
 		/// Class reference for TIBCSqlFormatter, parented to the generic formatter class reference.
 		/// </summary>

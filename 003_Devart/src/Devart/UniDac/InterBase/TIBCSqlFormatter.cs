@@ -4,7 +4,7 @@ using Devart.Dac;
 using Devart.UniDac;
 using Devart.UniDac.InterBase.Units;
 namespace Devart.UniDac.InterBase {
-public class TIBCSqlFormatter: TUniSqlFormatter {
+public partial class TIBCSqlFormatter: TUniSqlFormatter {
 /// <summary>
 /// Uses the InterBase provider's function and macro tables for SQL formatting.
 /// </summary>

@@ -6,7 +6,7 @@ using Elrevia.Vcl;
 namespace Devart.UniDac.MySQL {
 
 	[TUnitNameAttribute("Devart.UniDac.MySQL.MySQLUniProvider")]
-	public class TMyConnectDialogService : TConnectDialogService {
+	public partial class TMyConnectDialogService : TConnectDialogService {
 
 		internal bool FEmbedded;
 

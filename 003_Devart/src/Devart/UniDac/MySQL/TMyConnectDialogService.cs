@@ -11,6 +11,7 @@ public partial class TMyConnectDialogService : Devart.UniDac.TConnectDialogServi
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class ConnectDialogServiceFactory : Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory {
+		public static new ConnectDialogServiceFactory Instance;
 		public ConnectDialogServiceFactory() {
 			FInstanceTypeHandle = typeof(TMyConnectDialogService).TypeHandle;
 			// The full name is needed, since ConnectDialogServiceFactory inside this class names

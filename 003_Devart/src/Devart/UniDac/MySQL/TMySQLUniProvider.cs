@@ -339,6 +339,7 @@ namespace Devart.UniDac.MySQL
 		[CLSCompliant(false)]
 		public partial class MySQLUniProviderFactory : TUniProvider.UniProviderClass
 		{
+			public static MySQLUniProviderFactory Instance;
 			public MySQLUniProviderFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TMySQLUniProvider).TypeHandle;

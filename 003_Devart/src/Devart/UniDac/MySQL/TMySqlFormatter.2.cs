@@ -11,6 +11,7 @@ public partial class TMySqlFormatter : Devart.UniDac.TUniSqlFormatter {
 	[ComVisible(false)]
 	[CLSCompliantAttribute(false)]
 	public new partial class SqlFormatterFactory : Devart.UniDac.TUniSqlFormatter.FormatterClassType {
+		public static new SqlFormatterFactory Instance;
 		public SqlFormatterFactory() {
 			FInstanceTypeHandle = typeof(TMySqlFormatter).TypeHandle;
 			// The parent is the UniDAC formatter class reference, so the MySQL formatter sits

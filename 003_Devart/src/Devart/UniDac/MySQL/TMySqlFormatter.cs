@@ -4,7 +4,7 @@ using Devart.Dac.Units;
 
 namespace Devart.UniDac.MySQL
 {
-	public class TMySqlFormatter : TUniSqlFormatter
+	public partial class TMySqlFormatter : TUniSqlFormatter
 	{
 		/// <summary>
 		/// MySQL quotes identifiers with backticks, and the same character opens and closes them.

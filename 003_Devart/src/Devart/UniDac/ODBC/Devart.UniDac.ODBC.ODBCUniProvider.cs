@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Data.Common;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
@@ -26,6 +25,7 @@ namespace Devart.UniDac.ODBC
     [System.CLSCompliantAttribute(false)]
     public class ODBCProviderFactory : TUniProvider.UniProviderClass
     {
+      public static ODBCProviderFactory Prototype => Instance;
       public ODBCProviderFactory()
         : base()
       {

@@ -9,7 +9,7 @@ namespace Devart.UniDac.Oracle
     using Elrevia.Delphi;
 
     [TUnitName("Devart.UniDac.Oracle.OracleUniProvider")]
-    public class TOraSqlFormatter : TUniSqlFormatter
+    public partial class TOraSqlFormatter : TUniSqlFormatter
     {
         public TOraSqlFormatter()
         {

@@ -13,6 +13,7 @@ namespace Devart.UniDac.Oracle
 		[ComVisible(false)]
 		public partial class OraConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
 		{
+			public static new OraConnectDialogServiceFactory Instance;
 			/// <summary>
 			/// Class reference for TOraConnectDialogService. It stands for the class and creates
 			/// its instances, so code holding the base dialog service factory gets the Oracle
@@ -52,6 +53,7 @@ namespace Devart.Odac
 		[ComVisible(false)]
 		public partial class CustomOraDataTypesMapFactory : TDataTypesMap.DataTypesMapFactory
 		{
+			public static new CustomOraDataTypesMapFactory Instance;
 			/// <summary>
 			/// The cursor type is mapped here and not through the shared table. GetDataType turns
 			/// it into 117 and GetFieldType turns 117 back into it, so change both methods
@@ -141,6 +143,7 @@ namespace Devart.UniDac.Oracle
 		[ComVisible(false)]
 		public partial class OraSqlFormatterFactory : TUniSqlFormatter.FormatterClassType
 		{
+			public static new OraSqlFormatterFactory Instance;
 			public OraSqlFormatterFactory()
 			{
 				FInstanceTypeHandle = typeof(TOraSqlFormatter).TypeHandle;
@@ -169,6 +172,7 @@ namespace Devart.UniDac
 		[ComVisible(false)]
 		public partial class IntegerOptionFactory : TOption.OptionClass
 		{
+			public static new IntegerOptionFactory Instance;
 			public IntegerOptionFactory()
 			{
 				FInstanceTypeHandle = typeof(TIntegerOption).TypeHandle;
@@ -202,6 +206,7 @@ namespace Devart.UniDac
 		[ComVisible(false)]
 		public partial class StringOptionFactory : TOption.OptionClass
 		{
+			public static new StringOptionFactory Instance;
 			public StringOptionFactory()
 			{
 				FInstanceTypeHandle = typeof(TStringOption).TypeHandle;
@@ -235,6 +240,7 @@ namespace Devart.UniDac
 		[ComVisible(false)]
 		public partial class BooleanOptionFactory : TOption.OptionClass
 		{
+			public static new BooleanOptionFactory Instance;
 			public BooleanOptionFactory()
 			{
 				FInstanceTypeHandle = typeof(TBooleanOption).TypeHandle;
@@ -268,6 +274,7 @@ namespace Devart.UniDac
 		[ComVisible(false)]
 		public partial class EnumeratorOptionFactory : TOption.OptionClass
 		{
+			public static new EnumeratorOptionFactory Instance;
 			public EnumeratorOptionFactory()
 			{
 				FInstanceTypeHandle = typeof(TEnumeratorOption).TypeHandle;

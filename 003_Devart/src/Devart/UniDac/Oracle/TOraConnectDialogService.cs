@@ -12,7 +12,7 @@ namespace Devart.UniDac.Oracle
     /// property 1043.
     /// </summary>
     [TUnitName("Devart.UniDac.Oracle.OracleUniProvider")]
-    public class TOraConnectDialogService : TConnectDialogService
+    public partial class TOraConnectDialogService : TConnectDialogService
     {
         internal bool FDirect;
         static TOraConnectDialogService()

@@ -27,6 +27,7 @@ namespace Devart.UniDac.Oracle
 		[ComVisible(false), CLSCompliant(false)]
 		public class OracleProviderDescriptor : TUniProvider.UniProviderClass
 		{
+			public static OracleProviderDescriptor exl => Instance;
 			public static OracleProviderDescriptor Instance;
 
 			/// <summary>

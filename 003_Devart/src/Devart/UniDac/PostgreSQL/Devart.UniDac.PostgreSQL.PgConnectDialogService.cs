@@ -6,7 +6,7 @@ namespace Devart.UniDac.PostgreSQL
 {
 	/* PostgreSQLUniProvider.pas' */
 	[Elrevia.Delphi.TUnitName("Devart.UniDac.PostgreSQL.PostgreSQLUniProvider")]
-	public  class TPgConnectDialogService : TConnectDialogService
+	public  partial class TPgConnectDialogService : TConnectDialogService
 	{
 		/// <summary>
 		/// Suggests template1, which a standard PostgreSQL cluster creates, so the dialog offers a

@@ -4,7 +4,7 @@ namespace Devart.UniDac.PostgreSQL
 {
 	/* PostgreSQLUniProvider.pas' */
 	[Elrevia.Delphi.TUnitName("Devart.UniDac.PostgreSQL.PostgreSQLUniProvider")]
-	public  class TPgSqlFormatter : TUniSqlFormatter
+	public  partial class TPgSqlFormatter : TUniSqlFormatter
 	{
 		public TPgSqlFormatter()
 		{

@@ -18,6 +18,7 @@ namespace Devart.UniDac.PostgreSQL
 	{
 public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClass
 	{
+		public static PostgreSQLProviderDescriptor Instance2;
 		/// <summary>
 		/// This name labels every option list built below.
 		/// </summary>

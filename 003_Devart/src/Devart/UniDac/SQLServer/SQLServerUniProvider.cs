@@ -2,18 +2,15 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Devart;
-using Devart.Common;
 using Elrevia.Delphi;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.SysInit;
 using Devart.UniDac;
 using Devart.UniDac.SQLServer;
 namespace Devart.UniDac.SQLServer
 {
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.UniDac.SQLServer.SQLServerUniProvider")]
-	public class TMSConnectDialogService : TConnectDialogService
+	public partial class TMSConnectDialogService : TConnectDialogService
 	{
 		/// <summary>
 		/// Connect-dialog class reference for the SQL Server provider. It builds the service only
@@ -23,6 +20,7 @@ namespace Devart.UniDac.SQLServer
 		[CLSCompliantAttribute(false)]
 		public class ConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
 		{
+			public static ConnectDialogServiceFactory fby => Instance;
 			public static new ConnectDialogServiceFactory Instance;
 			
 			public ConnectDialogServiceFactory() : base()
@@ -48,12 +46,13 @@ namespace Devart.UniDac.SQLServer
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.UniDac.SQLServer.SQLServerUniProvider")]
-	public class TMSSqlFormatter : TUniSqlFormatter
+	public partial class TMSSqlFormatter : TUniSqlFormatter
 	{
 		[ComVisible(false)]
 		[CLSCompliantAttribute(false)]
 		public class SqlFormatterFactory : TUniSqlFormatter.FormatterClassType
 		{
+			public static SqlFormatterFactory fca => Instance;
 			/// <summary>
 			/// new hides FormatterClassType.Instance. Reading it through the base name still yields
 			/// the generic formatter reference.

@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 using Devart.UniDac;
 using Devart.UniDac.SQLServer;
 [Elrevia.Delphi.TUnitNameAttribute("Devart.UniDac.SQLServer.SQLServerUniProvider")]
-public class TMSConnectDialogService : TConnectDialogService
+public partial class TMSConnectDialogService : TConnectDialogService
 {
     /// <summary>
     /// Id 1002 stores the authentication mode and 1028 the OLE DB provider; any other id goes to

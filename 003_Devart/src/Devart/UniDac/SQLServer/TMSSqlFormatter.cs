@@ -7,7 +7,7 @@ using Elrevia.Vcl;
 using Devart.UniDac;
 using Devart.UniDac.SQLServer;
 [Elrevia.Delphi.TUnitNameAttribute("Devart.UniDac.SQLServer.SQLServerUniProvider")]
-public class TMSSqlFormatter : TUniSqlFormatter
+public partial class TMSSqlFormatter : TUniSqlFormatter
 {
     /// <summary>
     /// Identifiers are quoted with brackets, so name becomes [name].

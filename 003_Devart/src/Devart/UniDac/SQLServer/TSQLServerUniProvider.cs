@@ -313,6 +313,7 @@ namespace Devart.UniDac.SQLServer
         [CLSCompliant(false)]
         public partial class SQLServerProviderClass : TUniProvider.UniProviderClass
         {
+            public static SQLServerProviderClass DefaultInstance;
             public SQLServerProviderClass()
             {
                 // The instance type handle ties this class reference to TSQLServerUniProvider,

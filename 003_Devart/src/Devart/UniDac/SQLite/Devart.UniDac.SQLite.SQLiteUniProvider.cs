@@ -2,16 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Data.Common;
-using Elrevia.Delphi.Classes;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Devart.Dac;
 using Devart.SQLiteDac;
-using TPoolInfo = Devart.Dac.TCRConnectionPoolManager.TPoolInfo;
 using TConnection = Devart.Dac.TCRConnection;
 using TCommand = Devart.Dac.TCRCommand;
-using TKeepConnectionThread = Devart.Dac.TCRConnectionPoolManager.TKeepConnectionThread;
 using TUniScriptProcessor = Devart.Dac.TDAScriptProcessor;
 
 namespace Devart.UniDac.SQLite
@@ -27,6 +24,7 @@ namespace Devart.UniDac.SQLite
     [System.CLSCompliantAttribute(false)]
     public class SQLiteProviderFactory : TUniProvider.UniProviderClass
     {
+      public static SQLiteProviderFactory fhb => Instance;
       public SQLiteProviderFactory()
         : base()
       {

@@ -8,6 +8,7 @@ namespace Devart.UniDac.SQLite
     {
         public partial class LiteConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
         {
+            public static new LiteConnectDialogServiceFactory Instance;
             /// <summary>
             /// Binds this class reference to TLiteConnectDialogService, with the general connect
             /// dialog factory as its parent.

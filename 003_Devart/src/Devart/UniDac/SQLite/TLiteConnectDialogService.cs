@@ -4,7 +4,7 @@ using Elrevia.Delphi;
 using Devart.UniDac.SQLite.Units;
 
 [TUnitName("Devart.UniDac.SQLite.SQLiteUniProvider")]
-public class TLiteConnectDialogService : TConnectDialogService {
+public partial class TLiteConnectDialogService : TConnectDialogService {
   public override bool UseDatabaseHistory()  {
   
     bool Result;

@@ -13,5 +13,20 @@ public class TLiteFormatter : TUniSqlFormatter {
     FPredefinedMacros = SQLiteUniProvider.LiteMacros;
   }
 
+  [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+  public class LiteFormatterFactory : TUniSqlFormatter.FormatterClassType
+  {
+    public static new LiteFormatterFactory Instance;
+    public LiteFormatterFactory()
+    {
+      FInstanceTypeHandle = typeof(TLiteFormatter).TypeHandle;
+      FClassParent = TUniSqlFormatter.FormatterClassType.Instance;
+    }
+    static LiteFormatterFactory()
+    {
+      Instance = new LiteFormatterFactory();
+      global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TLiteFormatter).TypeHandle);
+    }
+  }
 }
 }

@@ -1,6 +1,5 @@
 namespace Devart.UniDac.ODBC.Units
 {
-	using TranslatorSupport;
 	using Devart.UniDac.Units;
 
 	public sealed partial class ODBCUniProvider
@@ -74,7 +73,7 @@ namespace Devart.UniDac.ODBC.Units
 		{
 		}
 
-		private sealed partial class TODBCFormatter : Uni.TUniFormatter
+		private sealed partial class TODBCFormatter : Devart.UniDac.TUniSqlFormatter
 		{
 		}
 	}
