@@ -9,7 +9,7 @@ using Elrevia.Vcl.Units;
 namespace Elrevia.Vcl
 {
     [TUnitName("Elrevia.Vcl.ActnMan")]
-    public class TActionClientItem : TActionClient
+    public partial class TActionClientItem : TActionClient
     {
         /// <summary>
         /// Owned by the item and freed with it.
@@ -599,7 +599,7 @@ namespace Elrevia.Vcl
                     }
                     else
                     {
-                        Item.FMergeIndex = ((TMergeRange)(((int)Value) + Math.Abs(((int)FMergeIndex) - ((int)Item.FMergeIndex))));
+                        Item.FMergeIndex = ((TMergeRange)(((int)Value) + global::System.Math.Abs(((int)FMergeIndex) - ((int)Item.FMergeIndex))));
                     }
                 }
 
@@ -1044,7 +1044,7 @@ namespace Elrevia.Vcl
     }
 
     [TUnitName("Elrevia.Vcl.ActnMan")]
-    public class TActionClientLink : TActionLink
+    public partial class TActionClientLink : TActionLink
     {
         protected internal TActionClientItem FClient;
 
@@ -1231,7 +1231,7 @@ namespace Elrevia.Vcl
     }
 
     [TUnitName("Elrevia.Vcl.ActnMan")]
-    public class TXToolDockForm : TToolDockForm
+    public partial class TXToolDockForm : TToolDockForm
     {
         [MessageMethod(45062)]
         public virtual void CMDialogChar(ref TWMKey Message)

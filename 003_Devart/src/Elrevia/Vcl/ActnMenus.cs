@@ -7,6 +7,7 @@ namespace Elrevia.Vcl {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         public partial class CustomizeActionClientItemFactory : TActionClientItem.TActionClientItemFactory {
+            public static new CustomizeActionClientItemFactory Instance;
             /// <summary>
             /// FInstanceTypeHandle names the class this factory builds, and FClassParent links it
             /// to the factory of the base type. That parent factory's Instance must already be
@@ -43,6 +44,7 @@ namespace Elrevia.Vcl {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class CustomizeActionLinkFactory : TActionClientLink.ActionLinkKind {
+            public static new CustomizeActionLinkFactory Instance;
             /// <summary>
             /// The parent here is TActionClientLink.ActionLinkKind.Instance, the factory of the
             /// link base type.
@@ -72,6 +74,7 @@ namespace Elrevia.Vcl {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class CustomizeActionToolBarFactory : TCustomActionPopupMenu.TCustomActionPopupMenuFactory {
+            public static new CustomizeActionToolBarFactory Instance;
             /// <summary>
             /// The parent is the popup-menu factory because TCustomizeActionToolBar derives from
             /// TCustomActionPopupMenu.
@@ -97,6 +100,7 @@ namespace Elrevia.Vcl {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         protected internal partial class InternalStackFactory : TStack.TStackFactory {
+            public static new InternalStackFactory Instance;
             /// <summary>
             /// InternalStack is internal, so this factory is usable only inside this assembly.
             /// </summary>
@@ -125,6 +129,7 @@ namespace Elrevia.Vcl {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class MDIMenuButtonFactory : TSpeedButton.TSpeedButtonFactory {
+            public static new MDIMenuButtonFactory Instance;
             public MDIMenuButtonFactory() {
                 FInstanceTypeHandle = typeof(TCustomMDIMenuButton).TypeHandle;
                 FClassParent = TSpeedButton.TSpeedButtonFactory.Instance;
@@ -146,6 +151,7 @@ namespace Elrevia.Vcl {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         protected internal partial class InternalWindowActionFactory : TWindowAction.TWindowActionFactory {
+            public static new InternalWindowActionFactory Instance;
             public InternalWindowActionFactory() {
                 FInstanceTypeHandle = typeof(InternalWindowAction).TypeHandle;
                 FClassParent = TWindowAction.TWindowActionFactory.Instance;
@@ -167,6 +173,7 @@ namespace Elrevia.Vcl {
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         [System.CLSCompliantAttribute(false)]
         protected internal partial class ClassReference : Elrevia.Delphi.ClassReference {
+            public static ClassReference Instance;
             /// <summary>
             /// No FClassParent is set. InternalDisposable derives only from System.IDisposable, so
             /// there is no parent factory to link to.

@@ -17,6 +17,7 @@ namespace Elrevia.Vcl
 		public class DatabaseErrorFactory : ClassReference
 		{
 			public static DatabaseErrorFactory sharedInstance;
+			public static DatabaseErrorFactory Instance { get { return sharedInstance; } }
 			public DatabaseErrorFactory()                                                                         { FInstanceTypeHandle = typeof(EDatabaseError).TypeHandle; }
             static DatabaseErrorFactory() {
 				// sharedInstance is set before the built type's class constructor runs, so code
@@ -84,7 +85,7 @@ namespace Elrevia.Vcl
 		/// </summary>
 		[System.CLSCompliantAttribute(false)] 
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class NamedItemFactory : TCollectionItem.CollectionItemClass
+		public partial class NamedItemFactory : TCollectionItem.CollectionItemClass
 		{
 			public static NamedItemFactory sharedInstance;
 			public NamedItemFactory()                                                                             { FInstanceTypeHandle = typeof(TNamedItem).TypeHandle; FClassParent = TCollectionItem.CollectionItemClass.__nb235c1e93c71e7796b98d39c; }

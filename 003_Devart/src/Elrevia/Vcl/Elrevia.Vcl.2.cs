@@ -379,7 +379,7 @@ namespace Elrevia.Vcl
 
     // GUID: {7EDFC120-4C43-11D4-83DA-00C04F60B2DD}
     [System.Runtime.InteropServices.GuidAttribute("7EDFC120-4C43-11D4-83DA-00C04F60B2DD")]
-    public interface IXMLAnnotatedItem : IXMLSchemaNode, IXMLNode
+    public partial interface IXMLAnnotatedItem : IXMLSchemaNode, IXMLNode
 	{
 	   /// <summary>
 	   /// BrowsableAttribute(false) only hides the property from a designer property grid. It does
@@ -401,7 +401,7 @@ namespace Elrevia.Vcl
 
     // GUID: {F3A9316D-4AF3-4CD7-8C5B-DBFEF236A8DA}
     [System.Runtime.InteropServices.GuidAttribute("F3A9316D-4AF3-4CD7-8C5B-DBFEF236A8DA")]
-    public interface IXMLAnnotation : IXMLSchemaNode, IXMLNode
+    public partial interface IXMLAnnotation : IXMLSchemaNode, IXMLNode
 	{
 	   [System.ComponentModel.BrowsableAttribute(false)]
 	   Elrevia.Vcl.IXMLAppInfoCollection AppInfo 
@@ -428,7 +428,7 @@ namespace Elrevia.Vcl
 
     // GUID: {FE7435C8-806F-441F-9195-A23F777D1954}
     [System.Runtime.InteropServices.GuidAttribute("FE7435C8-806F-441F-9195-A23F777D1954")]
-    public interface IXMLAppInfo : IXMLSchemaNode, IXMLNode
+    public partial interface IXMLAppInfo : IXMLSchemaNode, IXMLNode
 	{
 	   [System.ComponentModel.BrowsableAttribute(false)]
 	   object Source 
@@ -443,7 +443,7 @@ namespace Elrevia.Vcl
 
     // GUID: {6C5C9808-FE59-4A7E-A38A-A17F710C0BE7}
     [System.Runtime.InteropServices.GuidAttribute("6C5C9808-FE59-4A7E-A38A-A17F710C0BE7")]
-    public interface IXMLAppInfoCollection : IXMLNodeCollection, IXMLNode
+    public partial interface IXMLAppInfoCollection : IXMLNodeCollection, IXMLNode
 	{
 	   Elrevia.Vcl.IXMLAppInfo Add();
 	   Elrevia.Vcl.IXMLAppInfo Insert(int Index);

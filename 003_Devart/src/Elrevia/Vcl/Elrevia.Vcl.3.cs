@@ -47,7 +47,7 @@ namespace Elrevia.Vcl {
         /// Each flag is 1 &lt;&lt; the matching TChangesAllowed value. All three privileges
         /// together are 7, and none is 0.
         /// </summary>
-        caModify = 1, caMove = 2, caDelete = 4
+        caNone = 0, caModify = 1, caMove = 2, caDelete = 4
     }
 
     /// <remarks>

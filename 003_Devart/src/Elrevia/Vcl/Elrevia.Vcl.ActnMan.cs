@@ -384,6 +384,7 @@ public partial class TActionClients : TActionClientsCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class ClientsFactory : TActionClientsCollection.CollectionFactory
 	{
+		public static ClientsFactory efb;
 		public ClientsFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionClients).TypeHandle;
@@ -757,6 +758,7 @@ public partial class TActionClientsCollection : TOwnedCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class CollectionFactory : TOwnedCollection.OwnedCollectionBase
 	{
+		public static CollectionFactory efc;
 		public CollectionFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionClientsCollection).TypeHandle;
@@ -1002,6 +1004,7 @@ public partial class TActionBars : TActionClientsCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class ActionBarsFactory : TActionClientsCollection.CollectionFactory
 	{
+		public static ActionBarsFactory efe;
 		public ActionBarsFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionBars).TypeHandle;
@@ -1089,6 +1092,7 @@ public partial class TActionListCollection : TOwnedCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class ListCollectionFactory : TOwnedCollection.OwnedCollectionBase
 	{
+		public static ListCollectionFactory efh;
 		public ListCollectionFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionListCollection).TypeHandle;

@@ -222,7 +222,7 @@ namespace Elrevia.Vcl
             {
                 // Outside the loop the message is reposted and the loop is started. The loop's own
                 // handler then takes it as one of its first messages, with the handle still valid.
-                Windows.PostMessage(Handle, Message.Msg, Message.OriginalMessage.WParam, Message.OriginalMessage.LParam);
+                Windows.PostMessage(Handle, (uint)Message.Msg, Message.OriginalMessage.WParam, Message.OriginalMessage.LParam);
                 TrackMenu();
             }
         }
@@ -277,7 +277,7 @@ namespace Elrevia.Vcl
             }
             else
             {
-                Windows.PostMessage(Handle, Message.Msg, Message.OriginalMessage.WParam, Message.OriginalMessage.LParam);
+                Windows.PostMessage(Handle, (uint)Message.Msg, Message.OriginalMessage.WParam, Message.OriginalMessage.LParam);
                 TrackMenu();
             }
         }
@@ -1062,7 +1062,7 @@ namespace Elrevia.Vcl
                                             {
                                                 break;
                                             }
-                                            int HelpContext = FPopupStack.Peek().Selected.HelpContext;
+                                            int HelpContext = (int)FPopupStack.Peek().Selected.HelpContext;
                                             if ( HelpContext == 0 )
                                             {
                                                 HelpContext = Forms.Screen.ActiveForm.HelpContext;

@@ -231,6 +231,7 @@ namespace Elrevia.Vcl
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class MasterDataLinkFactory : TDetailDataLink.DetailDataLinkClassBase
         {
+            public static MasterDataLinkFactory eoq;
 
             public MasterDataLinkFactory() : base()
             {

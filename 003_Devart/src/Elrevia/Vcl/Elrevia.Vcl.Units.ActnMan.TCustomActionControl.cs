@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
     using System.Runtime.InteropServices;
 
     [TUnitName("Elrevia.Vcl.ActnMan")]
-    public class TCustomActionControl : TGraphicControl
+    public partial class TCustomActionControl : TGraphicControl
     {
         internal TCustomActionBar FActionBar;
         internal TActionClientItem FActionClient;
@@ -1223,7 +1223,7 @@ namespace Elrevia.Vcl
                         // Example with 4-pixel margins, a 16x16 image, spacing 4 and a caption
                         // 40x13: width 4+16+4+40+4 = 68, height 4+max(16,13)+4 = 24.
                         width = (((this.Margins.Left + imageSize.X) + this.ActualSpacing(imageSize)) + this.CaptionLength()) + this.Margins.Right;
-                        height = (this.Margins.Top + Math.Max(imageSize.Y, this.CaptionHeight())) + this.Margins.Bottom;
+                        height = (this.Margins.Top + global::System.Math.Max(imageSize.Y, this.CaptionHeight())) + this.Margins.Bottom;
                         break;
 
                     case TButtonLayout.blGlyphTop:

@@ -853,6 +853,8 @@ namespace Elrevia.Vcl
             // reachable only through this class's type.
             this.TransformNode(stylesheet, output);
         }
+        // // Interface properties over the accessor methods above.
+        object IXMLBaseTypeIndicator.Mixed { get => GetMixed(); set => SetMixed(value); }
     }
 
     /// <summary>
@@ -1739,5 +1741,7 @@ namespace Elrevia.Vcl
         {
             this.TransformNode(stylesheet, output);
         }
+        // // Interface properties over the accessor methods above.
+        IXMLEnumeration IXMLEnumerationCollection.this[int Index] => GetItem(Index);
     }
 }

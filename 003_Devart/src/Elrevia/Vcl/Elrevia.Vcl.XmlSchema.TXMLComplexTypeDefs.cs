@@ -9,7 +9,6 @@ namespace Elrevia.Vcl
 	using System.Runtime.InteropServices;
 	using Elrevia.Delphi.Units;
 	using Elrevia.Vcl.Units;
-	using String = Elrevia.Delphi.String;
 
 
 	/// <summary>
@@ -225,7 +224,7 @@ namespace Elrevia.Vcl
 		static TXMLComplexTypeDefs()
 		{
 			// fake reference to working with unit
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
+			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 				typeof(Elrevia.Vcl.Units.XmlSchema).TypeHandle);
 		}
 		#endregion initialization/finalization
@@ -1348,5 +1347,7 @@ namespace Elrevia.Vcl
 			return _result;
 		}
 		#endregion Methods
+		// // Interface properties over the accessor methods above.
+		IXMLComplexTypeDef IXMLComplexTypeDefs.this[int Index] => GetItem(Index);
 	}
 }

@@ -9,7 +9,6 @@ namespace Elrevia.Vcl
 	using System.Runtime.InteropServices;
 	using Elrevia.Delphi.Units;
 	using Elrevia.Vcl.Units;
-	using String = Elrevia.Delphi.String;
 
 
 	/// <summary>
@@ -183,7 +182,7 @@ namespace Elrevia.Vcl
 		static TXMLNotationDef()
 		{
 			// fake reference to working with unit
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
+			global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
 				typeof(Elrevia.Vcl.Units.XmlSchema).TypeHandle);
 		}
 		#endregion initialization/finalization
@@ -1301,5 +1300,8 @@ namespace Elrevia.Vcl
 				OnlyIfEmpty);
 		}
 		#endregion Methods
+		// // Interface properties over the accessor methods above.
+		object IXMLNotation.PublicID { get => GetPublicID(); set => SetPublicID(value); }
+		object IXMLNotation.SystemID { get => GetSystemID(); set => SetSystemID(value); }
 	}
 }

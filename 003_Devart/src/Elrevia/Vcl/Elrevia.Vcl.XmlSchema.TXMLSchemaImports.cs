@@ -561,5 +561,7 @@ namespace Elrevia.Vcl
 		{
 			return this.Remove( AItem);
 		}
+		// // Interface properties over the accessor methods above.
+		IXMLSchemaImport IXMLSchemaImports.this[int Index] => GetItem(Index);
 	}
 }

@@ -998,6 +998,18 @@ namespace Elrevia.Vcl
 				object Result = new TXMLSimpleTypeDef(HostNode, Marker);
 				return Result;
 			}
+			// The singleton of this metaclass, set by the static constructor above.
+			public static bzg fvy;
+		}
+		// // Interface properties over the accessor methods above.
+		IXMLSimpleContent IXMLSimpleTypeDef.ContentNode => GetContentNode();
+		TSimpleDerivationMethod IXMLSimpleTypeDef.DerivationMethod => GetDerivationMethod();
+		string IXMLSimpleTypeDef.Final { get => GetFinal(); set => SetFinal(value); }
+		IXMLSimpleTypeRestriction IXMLSimpleTypeDef.RestrictionNode => GetRestrictionNode();
+		// Another name that callers use for the metaclass singleton bzg.fvy.
+		public static class NodeKinds
+		{
+		    public static bzg SimpleTypeKind => bzg.fvy;
 		}
 	}
 }

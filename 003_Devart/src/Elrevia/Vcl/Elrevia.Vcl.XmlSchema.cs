@@ -839,6 +839,30 @@ public class TXMLElementDef : Elrevia.Vcl.TXMLTypedSchemaItem, Elrevia.Vcl.IXMLE
 		}
 		return RESULT;
 	}
+    // // Interface properties over the accessor methods above.
+    Elrevia.Vcl.IXMLAttributeDefList Elrevia.Vcl.IXMLElementDef.AttributeDefs => GetAttributeDefList();
+    Elrevia.Vcl.IXMLElementDefList Elrevia.Vcl.IXMLElementDef.ChildElements => GetChildElementList();
+    object Elrevia.Vcl.IXMLElementDef.MaxOccurs { get => GetMaxOccurs(); set => SetMaxOccurs(value); }
+    object Elrevia.Vcl.IXMLElementDef.MinOccurs { get => GetMinOccurs(); set => SetMinOccurs(value); }
+    Elrevia.Vcl.IXMLElementDef Elrevia.Vcl.IXMLElementDef.Ref { get => GetRef(); set => SetRef(value); }
+    // // Metaclass of this class under the name its callers use.
+    [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class ElementDefFactory : TXMLNode.XmlNodeFactory
+    {
+        public static new ElementDefFactory Instance;
+
+        static ElementDefFactory()
+        {
+            Instance = new ElementDefFactory();
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLElementDef).TypeHandle);
+        }
+
+        public ElementDefFactory()
+        {
+            FInstanceTypeHandle = typeof(TXMLElementDef).TypeHandle;
+            FClassParent = TXMLNode.XmlNodeFactory.Instance;
+        }
+    }
 }
  // TXMLElementDef
 }

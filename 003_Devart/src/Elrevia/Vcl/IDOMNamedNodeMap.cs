@@ -23,5 +23,8 @@ namespace Elrevia.Vcl
         IDOMNode getNamedItemNS([In] string namespaceURI, [In] string localName);
         IDOMNode setNamedItemNS([In] IDOMNode arg);
         IDOMNode removeNamedItemNS([In] string namespaceURI, [In] string localName);
+        [System.Runtime.CompilerServices.IndexerName("item")]
+        IDOMNode this[int index] { get; }
+        int length { get; }
     }
 }

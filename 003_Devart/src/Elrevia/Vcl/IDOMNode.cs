@@ -24,5 +24,8 @@ namespace Elrevia.Vcl
         IDOMNode cloneNode(WordBool deep);
         void normalize();
         WordBool supports([In] string feature, [In] string version);
+        ushort nodeType { get; }
+        string namespaceURI { get; }
+        IDOMNamedNodeMap attributes { get; }
     }
 }

@@ -503,6 +503,9 @@ namespace Elrevia.Vcl
             return this.GetSchemaDef();
         }
 
+        // // Interface properties over the accessor methods above.
+        string IXMLSchemaDocRef.SchemaLocation { get => GetSchemaLocation(); set => SetSchemaLocation(value); }
+        IXMLSchemaDef IXMLSchemaDocRef.SchemaRef => GetSchemaRef();
     }
     
     /// <summary>

@@ -22,6 +22,8 @@ namespace Elrevia.Vcl
         IXMLSchemaInclude Add([In] string SchemaLocation);
 
         IXMLSchemaInclude Insert(int Index);
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSchemaInclude GetItem(int Index);
     }
 
     [Guid("7EDFC120-4C43-11D4-83DA-00C04F60B2DD")]
@@ -33,6 +35,9 @@ namespace Elrevia.Vcl
         bool IsGlobal();
 
         string ItemLocalName();
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        string GetName();
+        void SetName(string Value);
     }
 
     [Guid("7EDFC126-4C43-11D4-83DA-00C04F60B2DD")]
@@ -45,6 +50,8 @@ namespace Elrevia.Vcl
         IXMLSchemaItem FindItem([In] string Name);
 
         int IndexOfItem([In] string Name);
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSchemaItem GetSchemaItem(int Index);
     }
 
     [Guid("2DF0AEF7-6A69-45DB-8F4D-C00D6BE3F0AA")]
@@ -52,6 +59,8 @@ namespace Elrevia.Vcl
     {
         [System.ComponentModel.Browsable(false)]
         IXMLSchemaDef SchemaDef { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSchemaDef GetSchemaDef();
     }
 
     [Guid("41465201-D39A-4C39-ACBE-C3AF64F0720D")]
@@ -61,6 +70,9 @@ namespace Elrevia.Vcl
         string RefName { get; [param: In] set; }
 
         IXMLSchemaItems GlobalCollection();
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        string GetRefName();
+        void SetRefName(string Value);
     }
 
     [Guid("9C4DB79C-1D60-4BF2-95EE-63FDF98237D0")]
@@ -99,6 +111,12 @@ namespace Elrevia.Vcl
         IXMLSimpleTypeRestriction RestrictionNode { get; }
 
         bool IsBuiltInType();
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSimpleContent GetContentNode();
+        TSimpleDerivationMethod GetDerivationMethod();
+        string GetFinal();
+        void SetFinal(string Value);
+        IXMLSimpleTypeRestriction GetRestrictionNode();
     }
 
     [Guid("7EDFC127-4C43-11D4-83DA-00C04F60B2DD")]
@@ -117,6 +135,8 @@ namespace Elrevia.Vcl
         IXMLSimpleTypeDef Find([In] string Name);
 
         IXMLSimpleTypeDef Insert(int Index);
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSimpleTypeDef GetItem(int Index);
     }
 
     [Guid("0E61C20B-9773-4716-AF81-1833000F15BC")]
@@ -127,6 +147,10 @@ namespace Elrevia.Vcl
 
         [System.ComponentModel.Browsable(false)]
         IXMLSimpleTypeDef SimpleTypeNode { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        string GetItemType();
+        void SetItemType(string Value);
+        IXMLSimpleTypeDef GetSimpleTypeNode();
     }
 
     [Guid("7BE665E6-9D59-4E27-AF37-587A8CCA6306")]
@@ -134,6 +158,9 @@ namespace Elrevia.Vcl
     {
         [System.ComponentModel.Browsable(false)]
         string BaseName { get; [param: In] set; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        string GetBaseName();
+        void SetBaseName(string Value);
     }
 
     [Guid("EA433957-14EE-4ACA-8B95-65060923EB56")]
@@ -144,6 +171,10 @@ namespace Elrevia.Vcl
 
         [System.ComponentModel.Browsable(false)]
         IXMLSimpleTypeDefs SimpleTypes { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        string GetMemberTypes();
+        void SetMemberTypes(string Value);
+        IXMLSimpleTypeDefs GetSimpleTypes();
     }
 
     [Guid("7EDFC121-4C43-11D4-83DA-00C04F60B2DD")]
@@ -204,6 +235,44 @@ namespace Elrevia.Vcl
         bool IsAnonymous();
 
         bool IsComplex();
+
+        [System.ComponentModel.Browsable(false)]
+        string BaseTypeName { get; [param: In] set; }
+
+        IXMLNode GetFacetParentNode(bool Required);
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        string GetBaseTypeName();
+        IXMLEnumerationCollection GetEnumerations();
+        object GetBounded();
+        void SetBounded(object Value);
+        object GetCardinality();
+        void SetCardinality(object Value);
+        object GetFractionalDigits();
+        void SetFractionalDigits(object Value);
+        object GetLength();
+        void SetLength(object Value);
+        object GetMaxExclusive();
+        void SetMaxExclusive(object Value);
+        object GetMaxInclusive();
+        void SetMaxInclusive(object Value);
+        object GetMaxLength();
+        void SetMaxLength(object Value);
+        object GetMinExclusive();
+        void SetMinExclusive(object Value);
+        object GetMinInclusive();
+        void SetMinInclusive(object Value);
+        object GetMinLength();
+        void SetMinLength(object Value);
+        object GetNumeric();
+        void SetNumeric(object Value);
+        object GetOrdered();
+        void SetOrdered(object Value);
+        object GetPattern();
+        void SetPattern(object Value);
+        object GetTotalDigits();
+        void SetTotalDigits(object Value);
+        object GetWhitespace();
+        void SetWhitespace(object Value);
     }
 
     [Guid("75D91C7E-6DFF-44CA-91E0-34E4314AE9D4")]
@@ -214,6 +283,11 @@ namespace Elrevia.Vcl
 
         [System.ComponentModel.Browsable(false)]
         string DataTypeName { get; [param: In] set; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLTypeDef GetDataType();
+        void SetDataType(IXMLTypeDef Value);
+        string GetDataTypeName();
+        void SetDataTypeName(string Value);
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
 	using Elrevia.Vcl.Units;
 	
 	[TUnitNameAttribute("Elrevia.Vcl.Db")]
-	public class TParam: TCollectionItem {
+	public partial class TParam: TCollectionItem {
 		internal TParam FParamRef;
 		internal string FNativeStr;
 		internal object FData;
@@ -117,7 +117,7 @@ namespace Elrevia.Vcl
 				Result.Normalize();
 			}
 			else {
-				Result = FData;
+				Result = TBcd.op_Implicit(FData);
 				Result.Normalize();
 			}
 			return Result;
@@ -162,7 +162,7 @@ namespace Elrevia.Vcl
 				Result = TSQLTimeStamp.Empty();
 			}
 			else {
-				Result = FData;
+				Result = TSQLTimeStamp.op_Implicit(FData);
 			}
 			return Result;
 		}

@@ -10,7 +10,7 @@ namespace Elrevia.Vcl
     /// layout, and pushes colour, visibility and layout changes to the bar it is attached to.
     /// </summary>
     [Elrevia.Delphi.TUnitNameAttribute("Elrevia.Vcl.ActnMan")]
-    public class TActionBarItem : Elrevia.Vcl.TActionClient
+    public partial class TActionBarItem : Elrevia.Vcl.TActionClient
     {
         internal bool FAutoSize;
         internal TButtonLayout FGlyphLayout;

@@ -10,7 +10,7 @@ namespace Elrevia.Vcl
     /// Entry in a TActionListCollection that links one action list under a caption.
     /// </summary>
     [Elrevia.Delphi.TUnitNameAttribute("Elrevia.Vcl.ActnMan")]
-    public class TActionListItem : Elrevia.Vcl.TCollectionItem
+    public partial class TActionListItem : Elrevia.Vcl.TCollectionItem
     {
         internal Elrevia.Vcl.TCustomActionList FActionList;
         internal string FCaption;

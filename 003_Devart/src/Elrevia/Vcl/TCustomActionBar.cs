@@ -8,14 +8,13 @@ using System.Xml.Serialization;
 using Elrevia.Delphi;
 using Elrevia.Delphi.System;
 using Elrevia.Vcl;
-using Elrevia.Vcl.Design.DesignIntf;
 using Elrevia.Vcl.Units;
-using Elrevia.Vcl.Units.Actions;
-using Elrevia.Vcl.Units.Forms;
-using Elrevia.Vcl.Units.Graphics;
-using Elrevia.Vcl.Units.Menus;
-using Elrevia.Vcl.Units.StdCtrls;
-using Elrevia.Vcl.Units.SysUtils;
+using static Elrevia.Vcl.Units.Actions;
+using static Elrevia.Vcl.Units.Forms;
+using static Elrevia.Vcl.Units.Graphics;
+using static Elrevia.Vcl.Units.Menus;
+using static Elrevia.Vcl.Units.StdCtrls;
+using static Elrevia.Vcl.Units.SysUtils;
 
 namespace Elrevia.Vcl
 {
@@ -1600,7 +1599,7 @@ namespace Elrevia.Vcl
 			Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref OldColorMap);
 			FDefaultColorMap = OldColorMap as TCustomActionBarColorMap;
 			FDefaultColorMap = GetDefaultColorMapClass().CreateComponent(this) as TCustomActionBarColorMap;
-			FDefaultColorMap.Name = "DefaultColorMap";
+			FDefaultColorMap.set_Name("DefaultColorMap");
 			FDefaultColorMap.SetSubComponent(true);
 			FDefaultColorMap.Add(this);
 			Result = FDefaultColorMap;

@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
 	using Elrevia.Vcl;
 	
 	[Elrevia.Delphi.TUnitName("Elrevia.Vcl.ActnMenus")]
-	public class TCustomActionPopupMenu : Elrevia.Vcl.TCustomActionMenuBar
+	public partial class TCustomActionPopupMenu : Elrevia.Vcl.TCustomActionMenuBar
 	{
 		internal TShadowWindow FBShadow;
 		internal TCustomMenuExpandBtn FExpandBtn;
@@ -368,7 +368,7 @@ namespace Elrevia.Vcl
 				Button.ArrowType = Elrevia.Vcl.TArrowType.atArrows;
 				Button.Direction = Elrevia.Vcl.TScrollDirection.sdDown;
 				Button.Transparent = ActionClient.HasBackground() && !(ActionClient.BackgroundLayout == Elrevia.Vcl.TBackgroundLayout.blLeftBanner || ActionClient.BackgroundLayout == Elrevia.Vcl.TBackgroundLayout.blRightBanner);
-				Button.OnClick = ExpandClick;
+				Button.OnClick += ExpandClick;
 			}
 		}
 		

@@ -10,7 +10,7 @@ namespace Elrevia.Vcl
 	/// turns a dropped category into a new submenu item.
 	/// </summary>
 	[Elrevia.Delphi.TUnitNameAttribute("Elrevia.Vcl.ActnMenus")]
-	public class TCustomMenuItem : TCustomActionControl
+	public partial class TCustomMenuItem : TCustomActionControl
 	{
 		#region Fields
 		internal TMenuEdges FEdges;
@@ -273,7 +273,7 @@ namespace Elrevia.Vcl
 					// The pointer to the handle travels as the message parameter. Posting means
 					// the parent handles it after this handler returns.
 					IntPtr p = (IntPtr)GCHandle.Alloc(this);
-					Elrevia.Vcl.Units.Windows.PostMessage((IntPtr)Parent.Handle, 46083, 1, (int)p);
+					Elrevia.Vcl.Units.Windows.PostMessage(Parent.Handle, 46083, 1, (int)p);
 				}
 			}
 		}

@@ -334,18 +334,18 @@ namespace Elrevia.Vcl
 	        return result;
         }
 
-        protected override void PSExecute()
+        protected internal override void PSExecute()
         {
 	        ExecSQL();
         }
 
-        protected override TParams PSGetParams()
+        protected internal override TParams PSGetParams()
         {
 	        TParams result = Params;
 	        return result;
         }
 
-        protected override String PSGetTableName()
+        protected internal override String PSGetTableName()
         {
 	        String result = base.PSGetTableName();
 	        return result;
@@ -354,7 +354,7 @@ namespace Elrevia.Vcl
         /// <summary>
         /// Null or empty command text leaves SQL unchanged.
         /// </summary>
-        protected override void PSSetCommandText(/*[In]*/ String CommandText)
+        protected internal override void PSSetCommandText(/*[In]*/ String CommandText)
         {
 	        if (!String.IsNullOrEmpty(CommandText)) {
 		        SQL.Text = CommandText;
@@ -365,7 +365,7 @@ namespace Elrevia.Vcl
         /// An empty list keeps the current parameters. The dataset is always closed, so the next
         /// open uses the new values.
         /// </summary>
-        protected override void PSSetParams(TParams AParams)
+        protected internal override void PSSetParams(TParams AParams)
         {
 	        if (AParams.Count != 0)
 	        {
@@ -374,7 +374,7 @@ namespace Elrevia.Vcl
 	        Close();
         }
 
-        protected override void DefineProperties(TFiler Filer)
+        protected internal override void DefineProperties(TFiler Filer)
         {
 	        FilerWrapper R;
 	        R.Filer = Filer;
@@ -393,7 +393,7 @@ namespace Elrevia.Vcl
         /// Order matters: the connection and transaction come first, then prepare. Master values
         /// are pulled before SetParams, so those are the values that get written.
         /// </summary>
-        protected override void InternalOpen()
+        protected internal override void InternalOpen()
         {
             ActivateConnection();
             ActivateTransaction();
@@ -432,7 +432,7 @@ namespace Elrevia.Vcl
         /// <summary>
         /// Changing Filtered on an open dataset reopens it so the new setting applies.
         /// </summary>
-        protected override void SetFiltered(bool Value)
+        protected internal override void SetFiltered(bool Value)
         {
 	        if (Filtered != Value) {
 		        base.SetFiltered(Value);
@@ -1030,6 +1030,7 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public class QueryFactory : TIBCustomDataSet.ComponentFactory
 		{
+			public static QueryFactory eoo;
 			public QueryFactory() : 
 					base()
 			{

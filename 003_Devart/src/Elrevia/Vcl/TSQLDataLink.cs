@@ -7,6 +7,7 @@ namespace Elrevia.Vcl
 	[Elrevia.Delphi.TUnitName("Elrevia.Vcl.SqlExpr")]
 	public class TSQLDataLink : TDetailDataLink
 	{
+internal TCustomSQLDataSet FSQLDataSet;
 /// <summary>
 /// Parameters are refreshed only while the detail dataset is open; a closed one is left untouched.
 /// </summary>
@@ -70,10 +71,10 @@ static TSQLDataLink()
 			 /// <summary>
 			 /// Each link is bound to the dataset passed in and keeps it for its lifetime.
 			 /// </summary>
-			 public override object CreateInstance(TCustomSQLDataSet ADataSet) 
+			 public override object CreateInstance(TDataSet ADataSet) 
 			 {
 				object temp__result;
-				temp__result=new TSQLDataLink(ADataSet);
+				temp__result=new TSQLDataLink((TCustomSQLDataSet)ADataSet);
 				return temp__result;
 			 }
 		 }

@@ -13,6 +13,13 @@ namespace Elrevia.Vcl
 	[Elrevia.Delphi.TUnitName("Elrevia.Vcl.SqlExpr")]
 	public class TSQLTable : TCustomSQLDataSet
 	{
+internal string FTableName="";
+internal TMasterDataLink FMasterLink;
+internal TList FIndexFields;
+internal int FIndexFieldCount=-1;
+internal string FIndexFieldNames="";
+internal string FIndexName="";
+internal bool FIsDetail;
 /// <summary>
 /// Appends one condition per parameter, but only while NativeCommand has no '?' yet (Pos returns
 /// 0), so a second call adds nothing. Example: a null A and a set B give " where (A is NULL) and (B

@@ -188,7 +188,7 @@ namespace Elrevia.Vcl
 			return this.GetSchemaDef();
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
+		[return: global::Elrevia.Delphi.OleVariant]
 		protected internal object GetAttribute([global::System.Runtime.InteropServices.In] string AttrName)
 		{
 			object result = base.GetAttribute(AttrName);
@@ -222,8 +222,8 @@ namespace Elrevia.Vcl
 			return this.GetChildNodes();
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
-		protected internal object GetChildValue([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object IndexOrName)
+		[return: global::Elrevia.Delphi.OleVariant]
+		protected internal object GetChildValue([global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object IndexOrName)
 		{
 			object result = base.GetChildValue(IndexOrName);
 			return result;
@@ -322,7 +322,7 @@ namespace Elrevia.Vcl
 			return this.GetNodeType();
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
+		[return: global::Elrevia.Delphi.OleVariant]
 		protected internal object GetNodeValue()
 		{
 			object result = base.GetNodeValue();
@@ -400,7 +400,7 @@ namespace Elrevia.Vcl
 			return this.GetXML();
 		}
 		
-		protected internal void SetAttribute([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetAttribute([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetAttribute(AttrName, Value);
 		}
@@ -410,7 +410,7 @@ namespace Elrevia.Vcl
 			this.SetAttribute(AttrName, Value);
 		}
 		
-		protected internal void SetChildValue([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object IndexOrName, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetChildValue([global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object IndexOrName, [global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetChildValue(IndexOrName, Value);
 		}
@@ -420,7 +420,7 @@ namespace Elrevia.Vcl
 			this.SetChildValue(IndexOrName, Value);
 		}
 		
-		protected internal void SetNodeValue([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetNodeValue([global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetNodeValue(Value);
 		}
@@ -515,7 +515,7 @@ namespace Elrevia.Vcl
 			return this.FindNamespaceDecl(NamespaceURI);
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
+		[return: global::Elrevia.Delphi.OleVariant]
 		protected internal object GetAttributeNS([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In] string NamespaceURI)
 		{
 			object result = base.GetAttributeNS(AttrName, NamespaceURI);
@@ -591,7 +591,7 @@ namespace Elrevia.Vcl
 			this.Resync();
 		}
 		
-		protected internal void SetAttributeNS([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In] string NamespaceURI, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetAttributeNS([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In] string NamespaceURI, [global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetAttributeNS(AttrName, NamespaceURI, Value);
 		}
@@ -618,6 +618,27 @@ namespace Elrevia.Vcl
 		void global::Elrevia.Vcl.IXMLNode.TransformNode(global::Elrevia.Vcl.IXMLNode stylesheet, global::Elrevia.Vcl.IXMLDocument output)
 		{
 			this.TransformNode(stylesheet, output);
+		}
+		// // Interface properties over the accessor methods above.
+		global::Elrevia.Vcl.IXMLAppInfoCollection global::Elrevia.Vcl.IXMLAnnotation.AppInfo => this.GetAppInfoCollection();
+		global::Elrevia.Vcl.IXMLDocumentationCollection global::Elrevia.Vcl.IXMLAnnotation.Documentation => this.GetDocumentationCollection();
+		// // Metaclass of this class under the name its callers use.
+		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+		public class AnnotationFactory : TXMLNode.XmlNodeFactory
+		{
+		    public static new AnnotationFactory Instance;
+
+		    static AnnotationFactory()
+		    {
+		        Instance = new AnnotationFactory();
+		        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLAnnotation).TypeHandle);
+		    }
+
+		    public AnnotationFactory()
+		    {
+		        FInstanceTypeHandle = typeof(TXMLAnnotation).TypeHandle;
+		        FClassParent = TXMLNode.XmlNodeFactory.Instance;
+		    }
 		}
 	}
 }

@@ -187,7 +187,7 @@ namespace Elrevia.Vcl
 			return this.Remove(AItem);
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
+		[return: global::Elrevia.Delphi.OleVariant]
 		protected internal object GetAttribute([global::System.Runtime.InteropServices.In] string AttrName)
 		{
 			object result = base.GetAttribute(AttrName);
@@ -221,8 +221,8 @@ namespace Elrevia.Vcl
 			return this.GetChildNodes();
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
-		protected internal object GetChildValue([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object IndexOrName)
+		[return: global::Elrevia.Delphi.OleVariant]
+		protected internal object GetChildValue([global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object IndexOrName)
 		{
 			object result = base.GetChildValue(IndexOrName);
 			return result;
@@ -321,7 +321,7 @@ namespace Elrevia.Vcl
 			return this.GetNodeType();
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
+		[return: global::Elrevia.Delphi.OleVariant]
 		protected internal object GetNodeValue()
 		{
 			object result = base.GetNodeValue();
@@ -399,7 +399,7 @@ namespace Elrevia.Vcl
 			return this.GetXML();
 		}
 		
-		protected internal void SetAttribute([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetAttribute([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetAttribute(AttrName, Value);
 		}
@@ -409,7 +409,7 @@ namespace Elrevia.Vcl
 			this.SetAttribute(AttrName, Value);
 		}
 		
-		protected internal void SetChildValue([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object IndexOrName, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetChildValue([global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object IndexOrName, [global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetChildValue(IndexOrName, Value);
 		}
@@ -419,7 +419,7 @@ namespace Elrevia.Vcl
 			this.SetChildValue(IndexOrName, Value);
 		}
 		
-		protected internal void SetNodeValue([global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetNodeValue([global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetNodeValue(Value);
 		}
@@ -514,7 +514,7 @@ namespace Elrevia.Vcl
 			return this.FindNamespaceDecl(NamespaceURI);
 		}
 		
-		[return: global::System.Runtime.InteropServices.OleVariant]
+		[return: global::Elrevia.Delphi.OleVariant]
 		protected internal object GetAttributeNS([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In] string NamespaceURI)
 		{
 			object result = base.GetAttributeNS(AttrName, NamespaceURI);
@@ -590,7 +590,7 @@ namespace Elrevia.Vcl
 			this.Resync();
 		}
 		
-		protected internal void SetAttributeNS([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In] string NamespaceURI, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.OleVariant] object Value)
+		protected internal void SetAttributeNS([global::System.Runtime.InteropServices.In] string AttrName, [global::System.Runtime.InteropServices.In] string NamespaceURI, [global::System.Runtime.InteropServices.In, global::Elrevia.Delphi.OleVariant] object Value)
 		{
 			base.SetAttributeNS(AttrName, NamespaceURI, Value);
 		}
@@ -617,6 +617,26 @@ namespace Elrevia.Vcl
 		void global::Elrevia.Vcl.IXMLNode.TransformNode(global::Elrevia.Vcl.IXMLNode stylesheet, global::Elrevia.Vcl.IXMLDocument output)
 		{
 			this.TransformNode(stylesheet, output);
+		}
+		// // Interface properties over the accessor methods above.
+		global::Elrevia.Vcl.IXMLAppInfo global::Elrevia.Vcl.IXMLAppInfoCollection.this[int Index] => this.GetItem(Index);
+		// // Metaclass of this class under the name its callers use.
+		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+		public class AppInfoCollectionFactory : TXMLNodeCollection.XmlNodeCollectionFactory
+		{
+		    public static new AppInfoCollectionFactory Instance;
+
+		    static AppInfoCollectionFactory()
+		    {
+		        Instance = new AppInfoCollectionFactory();
+		        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLAppInfoCollection).TypeHandle);
+		    }
+
+		    public AppInfoCollectionFactory()
+		    {
+		        FInstanceTypeHandle = typeof(TXMLAppInfoCollection).TypeHandle;
+		        FClassParent = TXMLNodeCollection.XmlNodeCollectionFactory.Instance;
+		    }
 		}
 	}
 }

@@ -548,5 +548,42 @@ namespace Elrevia.Vcl
         {
             this.TransformNode(stylesheet, output);
         }
+        // // Interface properties over the accessor methods above.
+        object IXMLEnumeration.Value { get => GetValue(); set => SetValue(value); }
+        // // Metaclass of this class under the name its callers use.
+        [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+        public class EnumerationFactory : TXMLNode.XmlNodeFactory
+        {
+            public static new EnumerationFactory Instance;
+
+            static EnumerationFactory()
+            {
+                Instance = new EnumerationFactory();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLEnumeration).TypeHandle);
+            }
+
+            public EnumerationFactory()
+            {
+                FInstanceTypeHandle = typeof(TXMLEnumeration).TypeHandle;
+                FClassParent = TXMLNode.XmlNodeFactory.Instance;
+            }
+        }
+        [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+        public class cae : EnumerationFactory
+        {
+            public static new cae fww;
+
+            static cae()
+            {
+                fww = new cae();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLEnumeration).TypeHandle);
+            }
+
+            public cae()
+            {
+                FInstanceTypeHandle = typeof(TXMLEnumeration).TypeHandle;
+                FClassParent = EnumerationFactory.Instance;
+            }
+        }
     }
 }

@@ -482,6 +482,8 @@ namespace Elrevia.Vcl
         {
             TransformNode(stylesheet, output);
         }
+        // // Interface properties over the accessor methods above.
+        IXMLSchemaDocRef IXMLSchemaDocRefs.this[int Index] => GetSchemaDocRef(Index);
     }
 
 }

@@ -520,6 +520,8 @@ namespace Elrevia.Vcl
         {
             return Remove(AItem);
         }
+        // // Interface properties over the accessor methods above.
+        IXMLSchemaInclude IXMLSchemaIncludes.this[int Index] => GetItem(Index);
     }
 
 }

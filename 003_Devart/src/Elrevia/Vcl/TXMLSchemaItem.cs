@@ -840,5 +840,10 @@ namespace Elrevia.Vcl
 		{
 			TransformNode(stylesheet, output);
 		}
+		// // Interface properties over the accessor methods above.
+		IXMLAppInfoCollection IXMLAnnotatedItem.AppInfo => GetAppInfoCollection();
+		IXMLDocumentationCollection IXMLAnnotatedItem.Documentation => GetDocumentationCollection();
+		string IXMLSchemaItem.Name { get => GetName(); set => SetName(value); }
+		string IXMLSchemaRefItem.RefName { get => GetRefName(); set => SetRefName(value); }
 	}
 }

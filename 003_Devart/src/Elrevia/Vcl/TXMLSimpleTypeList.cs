@@ -574,5 +574,26 @@ namespace Elrevia.Vcl
         {
             return this.GetSchemaDef();
         }
+        // // Interface properties over the accessor methods above.
+        string IXMLSimpleTypeList.ItemType { get => GetItemType(); set => SetItemType(value); }
+        IXMLSimpleTypeDef IXMLSimpleTypeList.SimpleTypeNode => GetSimpleTypeNode();
+        // // Metaclass of this class under the name its callers use.
+        [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+        public class caf : TXMLNode.XmlNodeFactory
+        {
+            public static new caf fwx;
+
+            static caf()
+            {
+                fwx = new caf();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeList).TypeHandle);
+            }
+
+            public caf()
+            {
+                FInstanceTypeHandle = typeof(TXMLSimpleTypeList).TypeHandle;
+                FClassParent = TXMLNode.XmlNodeFactory.Instance;
+            }
+        }
     }
 }

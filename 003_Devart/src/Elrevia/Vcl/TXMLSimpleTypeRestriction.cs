@@ -575,6 +575,26 @@ namespace Elrevia.Vcl
         {
             return this.GetSchemaDef();
         }
+        // // Interface properties over the accessor methods above.
+        string global::Elrevia.Vcl.IXMLSimpleTypeRestriction.BaseName { get => GetBaseName(); set => SetBaseName(value); }
+        // // Metaclass of this class under the name its callers use.
+        [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+        public class cac : TXMLNode.XmlNodeFactory
+        {
+            public static new cac fwu;
+
+            static cac()
+            {
+                fwu = new cac();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeRestriction).TypeHandle);
+            }
+
+            public cac()
+            {
+                FInstanceTypeHandle = typeof(TXMLSimpleTypeRestriction).TypeHandle;
+                FClassParent = TXMLNode.XmlNodeFactory.Instance;
+            }
+        }
     }
 }
 #pragma warning restore 1573

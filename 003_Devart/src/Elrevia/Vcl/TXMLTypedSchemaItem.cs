@@ -717,5 +717,8 @@ namespace Elrevia.Vcl
       {
         return this.ItemLocalName();
       }
+        // // Interface properties over the accessor methods above.
+        string IXMLTypedSchemaItem.DataTypeName { get => GetDataTypeName(); set => SetDataTypeName(value); }
+        IXMLTypeDef IXMLTypedSchemaItem.DataType { get => GetDataType(); set => SetDataType(value); }
     }
 }

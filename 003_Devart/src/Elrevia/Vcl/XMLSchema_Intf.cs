@@ -35,6 +35,9 @@ namespace Elrevia.Vcl
         /// </summary>
         [Browsable(false)]
         object Mixed { [return: Variant] get; [param: In, Variant] set; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        object GetMixed();
+        void SetMixed(object Value);
     }
 
     [Guid("33A54303-05F7-4BF3-B2BB-61F9CD3C1CBB")]
@@ -102,6 +105,8 @@ namespace Elrevia.Vcl
         /// </summary>
         [Browsable(false), IndexerName("Items")]
         IXMLComplexTypeDef this[int Index] { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLComplexTypeDef GetItem(int Index);
     }
 
     [Guid("395950C3-7E5D-11D4-83DA-00C04F60B2DD")]
@@ -175,6 +180,32 @@ namespace Elrevia.Vcl
         string SchemaRef { get; }
         [Browsable(false)]
         string Version { get; [param: In] set; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        int GetAsyncLoadState();
+        IXMLNodeList GetChildNodes();
+        IDOMDocument GetDOMDocument();
+        void SetDOMDocument([In] IDOMDocument Value);
+        IXMLNode GetDocumentElement();
+        void SetDocumentElement([In] IXMLNode Value);
+        IXMLNode GetDocumentNode();
+        string GetEncoding();
+        void SetEncoding([In] string Value);
+        string GetFileName();
+        void SetFileName([In] string Value);
+        bool GetModified();
+        string GetNodeIndentStr();
+        void SetNodeIndentStr([In] string Value);
+        TXMLDocOptions GetOptions();
+        void SetOptions([In] TXMLDocOptions Value);
+        TParseOptions GetParseOptions();
+        void SetParseOptions([In] TParseOptions Value);
+        string GetSchemaRef();
+        string GetStandAlone();
+        void SetStandAlone([In] string Value);
+        string GetVersion();
+        void SetVersion([In] string Value);
+        TStrings GetXML();
+        void SetXML([In] TStrings Value);
     }
 
     [Guid("933FDA52-B0D0-440C-B3E9-C37FFB4B906B")]
@@ -189,6 +220,9 @@ namespace Elrevia.Vcl
     {
         [Browsable(false)]
         object Source { [return: Variant] get; [param: In, Variant] set; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        object GetSource();
+        void SetSource(object Value);
     }
 
     [Guid("F7820DA4-7C00-40D0-9F2C-AF726D8D4353")]
@@ -201,6 +235,8 @@ namespace Elrevia.Vcl
         /// </summary>
         [Browsable(false), IndexerName("Items")]
         IXMLDocumentation this[int Index] { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLDocumentation GetItem(int Index);
     }
 
     [Guid("0B007C80-648B-11D4-83DA-00C04F60B2DD")]
@@ -222,6 +258,15 @@ namespace Elrevia.Vcl
         IXMLElementDefs ElementDefs { get; }
         [Browsable(false)]
         IXMLElementGroups ElementGroups { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        TCompositorType GetCompositorType();
+        IXMLElementCompositors GetCompositors();
+        IXMLElementDefs GetElementDefs();
+        IXMLElementGroups GetElementGroups();
+        object GetMaxOccurs();
+        void SetMaxOccurs(object Value);
+        object GetMinOccurs();
+        void SetMinOccurs(object Value);
     }
 
     [Guid("0B007C81-648B-11D4-83DA-00C04F60B2DD")]
@@ -258,6 +303,15 @@ namespace Elrevia.Vcl
         IXMLAttributeDefList AttributeDefs { get; }
         [Browsable(false)]
         IXMLElementDefList ChildElements { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLAttributeDefList GetAttributeDefList();
+        IXMLElementDefList GetChildElementList();
+        object GetMaxOccurs();
+        void SetMaxOccurs(object Value);
+        object GetMinOccurs();
+        void SetMinOccurs(object Value);
+        IXMLElementDef GetRef();
+        void SetRef(IXMLElementDef Value);
     }
 
     [Guid("BA009DE0-8372-11D4-8E37-00C0F056BC66")]
@@ -319,6 +373,9 @@ namespace Elrevia.Vcl
     {
         [Browsable(false)]
         object Value { [return: Variant] get; [param: In, Variant] set; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        object GetValue();
+        void SetValue(object Value);
     }
 
     [Guid("3EB8EB97-1343-40E1-9E85-5E29C4EDD8C4")]
@@ -331,6 +388,8 @@ namespace Elrevia.Vcl
         /// </summary>
         [Browsable(false), IndexerName("Items")]
         IXMLEnumeration this[int Index] { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLEnumeration GetItem(int Index);
     }
 
     [Guid("395950C0-7E5D-11D4-83DA-00C04F60B2DD")]
@@ -403,6 +462,31 @@ namespace Elrevia.Vcl
         string Text { get; [param: In] set; }
         [Browsable(false)]
         string XML { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        [return: OleVariant]
+        object GetAttribute([In] string AttrName);
+        void SetAttribute([In] string AttrName, [In, OleVariant] object Value);
+        IXMLNodeList GetAttributeNodes();
+        IXMLNodeList GetChildNodes();
+        IXMLNodeCollection GetCollection();
+        IDOMNode GetDOMNode();
+        bool GetHasChildNodes();
+        bool GetIsTextElement();
+        string GetLocalName();
+        string GetNamespaceURI();
+        string GetNodeName();
+        TNodeType GetNodeType();
+        [return: OleVariant]
+        object GetNodeValue();
+        void SetNodeValue([In, OleVariant] object Value);
+        IXMLDocument GetOwnerDocument();
+        IXMLNode GetParentNode();
+        string GetPrefix();
+        bool GetReadOnly();
+        void SetReadOnly([In] bool Value);
+        string GetText();
+        void SetText([In] string Value);
+        string GetXML();
     }
 
     [Guid("6C819037-AB66-4AA8-B2A5-958EDA8627B7")]
@@ -438,6 +522,9 @@ namespace Elrevia.Vcl
         IXMLNode this[int Index] { get; }
         [Browsable(false)]
         int Count { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        int GetCount();
+        IXMLNode GetNode(int Index);
     }
 
     [Guid("395950C1-7E5D-11D4-83DA-00C04F60B2DD")]
@@ -478,6 +565,11 @@ namespace Elrevia.Vcl
         object PublicID { [return: Variant] get; [param: In, Variant] set; }
         [Browsable(false)]
         object SystemID { [return: Variant] get; [param: In, Variant] set; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        object GetPublicID();
+        void SetPublicID(object Value);
+        object GetSystemID();
+        void SetSystemID(object Value);
     }
 
     [Guid("6388BD4A-9E83-4249-A7F0-C8438F47D0AD")]
@@ -553,6 +645,9 @@ namespace Elrevia.Vcl
         IXMLSchemaDef SchemaDef { get; }
         [Browsable(false)]
         bool WasImported { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSchemaDef GetSchemaDef();
+        bool GetWasImported();
     }
 
     [Guid("501411A9-74B8-46AF-A145-12E3A46A7DA4")]
@@ -562,6 +657,10 @@ namespace Elrevia.Vcl
         string SchemaLocation { get; [param: In] set; }
         [Browsable(false)]
         IXMLSchemaDef SchemaRef { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        string GetSchemaLocation();
+        void SetSchemaLocation(string Value);
+        IXMLSchemaDef GetSchemaRef();
     }
 
     [Guid("3C32E7BD-5CEE-4757-9C1D-266BB11983FE")]
@@ -573,6 +672,8 @@ namespace Elrevia.Vcl
         /// </summary>
         [Browsable(false), IndexerName("SchemaDocRef")]
         IXMLSchemaDocRef this[int Index] { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSchemaDocRef GetSchemaDocRef(int Index);
     }
 
     [Guid("7EDFC126-4C43-11D4-83DA-00C04F60B2DD")]
@@ -586,5 +687,7 @@ namespace Elrevia.Vcl
         /// </summary>
         [Browsable(false), IndexerName("Items")]
         IXMLSchemaImport this[int Index] { get; }
+        // Accessor methods behind the properties above; the implementing classes write them explicitly.
+        IXMLSchemaImport GetItem(int Index);
     }
 }

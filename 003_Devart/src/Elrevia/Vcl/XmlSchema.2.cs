@@ -646,6 +646,26 @@ namespace Elrevia.Vcl
     {
       TransformNode(stylesheet, output);
     }
+      // // Interface properties over the accessor methods above.
+      Elrevia.Vcl.IXMLDocumentation Elrevia.Vcl.IXMLDocumentationCollection.this[int Index] => GetItem(Index);
+      // // Metaclass of this class under the name its callers use.
+      [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+      public class DocumentationCollectionFactory : TXMLNodeCollection.XmlNodeCollectionFactory
+      {
+          public static new DocumentationCollectionFactory Instance;
+
+          static DocumentationCollectionFactory()
+          {
+              Instance = new DocumentationCollectionFactory();
+              System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLDocumentationCollection).TypeHandle);
+          }
+
+          public DocumentationCollectionFactory()
+          {
+              FInstanceTypeHandle = typeof(TXMLDocumentationCollection).TypeHandle;
+              FClassParent = TXMLNodeCollection.XmlNodeCollectionFactory.Instance;
+          }
+      }
   }
   
   /// <summary>
@@ -688,7 +708,7 @@ namespace Elrevia.Vcl
     /// </summary>
     protected internal virtual void SetSource([System.Runtime.InteropServices.InAttribute()] [Variant()] object Value)
     {
-      base.SetAttribute("source", OleVariantHelper.op_Implicit(Value));
+      base.SetAttribute("source", (object)OleVariantHelper.op_Implicit(Value));
     }
     
     void Elrevia.Vcl.IXMLDocumentation.SetSource(object Value)
@@ -1240,5 +1260,26 @@ namespace Elrevia.Vcl
     {
       TransformNode(stylesheet, output);
     }
+      // // Interface properties over the accessor methods above.
+      object Elrevia.Vcl.IXMLAppInfo.Source { get => GetSource(); set => SetSource(value); }
+      object Elrevia.Vcl.IXMLDocumentation.Source { get => GetSource(); set => SetSource(value); }
+      // // Metaclass of this class under the name its callers use.
+      [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+      public class AnnotationItemFactory : TXMLNode.XmlNodeFactory
+      {
+          public static new AnnotationItemFactory Instance;
+
+          static AnnotationItemFactory()
+          {
+              Instance = new AnnotationItemFactory();
+              System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLAnnotationItem).TypeHandle);
+          }
+
+          public AnnotationItemFactory()
+          {
+              FInstanceTypeHandle = typeof(TXMLAnnotationItem).TypeHandle;
+              FClassParent = TXMLNode.XmlNodeFactory.Instance;
+          }
+      }
   }
 }

@@ -240,6 +240,8 @@ namespace Elrevia.Vcl
         {
             base.Unlock();
         }
+        // // Interface properties over the accessor methods above.
+        IXMLAttributeDef IXMLAttributeDefList.this[int Index] => GetAttributeDef(Index);
     }
 
     /// <summary>
@@ -403,6 +405,8 @@ namespace Elrevia.Vcl
         {
             base.Unlock();
         }
+        // // Interface properties over the accessor methods above.
+        IXMLElementDef IXMLElementDefList.this[int Index] => GetElementDef(Index);
     }
 
     /// <summary>
@@ -962,6 +966,23 @@ namespace Elrevia.Vcl
         void IXMLNode.TransformNode(IXMLNode stylesheet, IXMLDocument output)
         {
             this.TransformNode(stylesheet, output);
+        }
+        // // Interface properties over the accessor methods above.
+        IXMLSchemaDef IXMLSchemaNode.SchemaDef => GetSchemaDef();
+        // Members the subclasses call that this class lacked.
+        /// <summary>The hosted constructor under the marker the schema classes pass.</summary>
+        [TIdentifier("CreateHosted")]
+        public TXMLSchemaNode(TXMLNode HostNode, [DefaultParameterValue(default(SearchKind))] [In] SearchKind Kind)
+            : base(HostNode, Kind)
+        {
+        }
+
+        /// <summary>True when maxOccurs lets the item occur at most once (unset, or a number up to 1).</summary>
+        protected internal static bool IsNillableMaxOccurs([In] object MaxOccurs)
+        {
+            string text = Elrevia.Vcl.Units.Variants.VarIsNull(MaxOccurs) ? "" : Elrevia.Vcl.Units.Variants.VarToWideStr(MaxOccurs);
+            int count;
+            return text.Length == 0 || (int.TryParse(text, out count) && count <= 1);
         }
     }
 }

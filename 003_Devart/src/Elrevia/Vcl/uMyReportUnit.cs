@@ -10,7 +10,7 @@ using static Elrevia.Vcl.Units.ActnMenus;
 namespace Elrevia.Vcl
 {
     [TUnitName("Elrevia.Vcl.ActnMenus")]
-    public class TCustomMDIMenuButton : TSpeedButton
+    public partial class TCustomMDIMenuButton : TSpeedButton
     {
         internal TMDIButtonStyle FButtonStyle;
 
@@ -44,7 +44,7 @@ namespace Elrevia.Vcl
         }
     }
 
-    internal class InternalWindowAction : TWindowAction
+    internal partial class InternalWindowAction : TWindowAction
     {
         internal TActionClientItem FClientItem;
         internal TCustomActionMainMenuBar FMenu;

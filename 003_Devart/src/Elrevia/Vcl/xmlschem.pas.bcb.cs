@@ -578,5 +578,26 @@ public class TXMLSimpleTypeUnion : TXMLSimpleTypeContent, IXMLSimpleTypeUnion, I
   {
     return this.GetSchemaDef();
   }
+    // // Interface properties over the accessor methods above.
+    string IXMLSimpleTypeUnion.MemberTypes { get => GetMemberTypes(); set => SetMemberTypes(value); }
+    IXMLSimpleTypeDefs IXMLSimpleTypeUnion.SimpleTypes => GetSimpleTypes();
+    // // Metaclass of this class under the name its callers use.
+    [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+    public class cag : TXMLNode.XmlNodeFactory
+    {
+        public static new cag fwy;
+
+        static cag()
+        {
+            fwy = new cag();
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeUnion).TypeHandle);
+        }
+
+        public cag()
+        {
+            FInstanceTypeHandle = typeof(TXMLSimpleTypeUnion).TypeHandle;
+            FClassParent = TXMLNode.XmlNodeFactory.Instance;
+        }
+    }
 }
 }

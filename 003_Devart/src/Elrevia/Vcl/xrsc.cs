@@ -109,7 +109,7 @@ namespace Elrevia.Vcl
         /// its upward search from the host node.
         /// </summary>
         [TIdentifier("CreateHosted")]
-        public TXMLSimpleTypeDefs(TXMLNode HostNode, [In, DefaultParameterValue(SearchKind.xpHosted)] SearchKind Kind):base(HostNode, Kind)
+        public TXMLSimpleTypeDefs(TXMLNode HostNode, [In, DefaultParameterValue(SearchKind.Default)] SearchKind Kind):base(HostNode, Kind)
         {
         }
 
@@ -630,6 +630,26 @@ namespace Elrevia.Vcl
         {
             return Remove((IXMLNode)AItem);
         }
+        // // Interface properties over the accessor methods above.
+        IXMLSimpleTypeDef IXMLSimpleTypeDefs.this[int Index] => GetItem(Index);
+        // // Metaclass of this class under the name its callers use.
+        [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+        public class SimpleTypeDefsFactory : TXMLNodeCollection.XmlNodeCollectionFactory
+        {
+            public static new SimpleTypeDefsFactory Instance;
+
+            static SimpleTypeDefsFactory()
+            {
+                Instance = new SimpleTypeDefsFactory();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeDefs).TypeHandle);
+            }
+
+            public SimpleTypeDefsFactory()
+            {
+                FInstanceTypeHandle = typeof(TXMLSimpleTypeDefs).TypeHandle;
+                FClassParent = TXMLNodeCollection.XmlNodeCollectionFactory.Instance;
+            }
+        }
     }
 
     /// <summary>
@@ -859,7 +879,7 @@ namespace Elrevia.Vcl
         /// its upward search from the host node.
         /// </summary>
         [TIdentifier("CreateHosted")]
-        public TXMLSchemaItems(TXMLNode HostNode, [In, DefaultParameterValue(SearchKind.xpHosted)] SearchKind Kind):base(HostNode, Kind)
+        public TXMLSchemaItems(TXMLNode HostNode, [In, DefaultParameterValue(SearchKind.Default)] SearchKind Kind):base(HostNode, Kind)
         {
         }
 
@@ -1347,5 +1367,7 @@ namespace Elrevia.Vcl
         {
             TransformNode((IXMLNode)stylesheet, (IXMLDocument)output);
         }
+        // // Interface properties over the accessor methods above.
+        IXMLSchemaItem IXMLSchemaItems.this[int Index] => GetSchemaItem(Index);
     }
 }

@@ -7,7 +7,7 @@ namespace Elrevia.Vcl.Units {
     using System.Runtime.InteropServices;
     
     
-    public sealed class Provider {
+    public sealed partial class Provider {
         
         public static bool InformixLob;
         
@@ -216,7 +216,7 @@ namespace Elrevia.Vcl.Units {
             
             private Elrevia.Vcl.TResolverResponse TResolverResponse;
             
-            private Elrevia.Vcl.TSQLInfo TSQLInfo;
+            private Elrevia.Vcl.Units.Provider.TSQLInfo TSQLInfo;
             
             private Elrevia.Vcl.TUpdateTree TUpdateTree;
             

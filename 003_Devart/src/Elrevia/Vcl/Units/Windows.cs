@@ -7,7 +7,7 @@ namespace Elrevia.Vcl.Units
 	/// SuppressUnmanagedCodeSecurity, which skips the runtime's unmanaged-code permission check on
 	/// every call.
 	/// </summary>
-	internal sealed class Windows
+	internal sealed partial class Windows
 	{
 		/// <summary>
 		/// Each field's name is a type alias and its type the type that alias stands for, so

@@ -1,0 +1,19 @@
+// Stand-in for the runtime library's Actions unit, which can't be had; written from its callers.
+using System.Runtime.CompilerServices;
+
+namespace Elrevia.Vcl.Units
+{
+    /// <summary>Only started by the units that use it (typeof in their static constructors).</summary>
+    public sealed class Actions /* UNIT */
+    {
+        static Actions()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Delphi.Units.System).TypeHandle);
+            Initialize();
+        }
+
+        public static void Initialize()
+        {
+        }
+    }
+}
