@@ -8,7 +8,6 @@ using static Elrevia.Delphi.Units.System;
 using static Elrevia.Vcl.Units.SysUtils;
 using static Elrevia.Vcl.Units.StrUtils;
 using Exception = System.Exception;
-using TComponent = Elrevia.Vcl.TComponent;
 using TList = Elrevia.Vcl.TList;
 
 namespace mrChampReport
@@ -605,7 +604,7 @@ namespace mrChampReport
 			switch (vAgregationTypeAffiche)
 			{
 				case mrConstante.TAgregationType.aSomme:
-				case mrConstante.TAgregationType.aNbre:
+				case mrConstante.TAgregationType.aNombreDe:
 					result = true;
 					break;
 				default:

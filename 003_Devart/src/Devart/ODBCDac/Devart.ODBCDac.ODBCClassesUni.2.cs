@@ -4,7 +4,6 @@ using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Devart.Dac;
-using TRecSize = Elrevia.Delphi.Integer;
 
 namespace Devart.ODBCDac
 {
