@@ -617,6 +617,8 @@ namespace Elrevia.Delphi
 
         public static bool operator ==(WordBool A, WordBool B) { return (A.FValue != 0) == (B.FValue != 0); }
         public static bool operator !=(WordBool A, WordBool B) { return (A.FValue != 0) != (B.FValue != 0); }
+        public static bool operator ==(WordBool A, int B) { return (A.FValue != 0) == (B != 0); }
+        public static bool operator !=(WordBool A, int B) { return (A.FValue != 0) != (B != 0); }
 
         public override bool Equals(object obj)
         {

@@ -58,6 +58,7 @@ namespace Elrevia.Vcl
 		internal bool FIsUniDirectional;
 		internal TDataSetField FDataSetField;
 		internal TList FNestedDataSets;
+		internal afa FNestedDataSetClass;
 		internal TCheckConstraints FConstraints;
 		internal readonly Stack<TDataSetState> FTempStates = new Stack<TDataSetState>();
 
@@ -381,6 +382,20 @@ namespace Elrevia.Vcl
 		}
 
 		public TList NestedDataSets { get { return FNestedDataSets; } }
+
+		/// <summary>
+		/// Class of the datasets that show this dataset's nested dataset fields.
+		/// </summary>
+		public afa NestedDataSetClass { get { return FNestedDataSetClass; } set { FNestedDataSetClass = value; } }
+
+		/// <summary>
+		/// Opens the dataset whose nested field this one shows, unless its cursor is already open.
+		/// </summary>
+		protected internal void OpenParentDataSet(TDataSet ParentDataSet)
+		{
+			if (!ParentDataSet.IsCursorOpen())
+				ParentDataSet.Open();
+		}
 
 		public TDataSource DataSource { get { return GetDataSource(); } }
 

@@ -709,6 +709,11 @@ namespace Elrevia.Vcl
 			return GetDataSet(Index);
 		}
 
+		/// <summary>
+		/// DataSets as the class's default indexer.
+		/// </summary>
+		public TDataSet this[int Index] { get { return GetDataSet(Index); } }
+
 		protected internal virtual TDataSet GetDataSet(int Index)
 		{
 			return FDataSets[Index];

@@ -967,12 +967,14 @@ using System.Runtime.InteropServices.ComTypes;
     [StructLayout(LayoutKind.Auto)] internal struct NativeBuffer
     {
         public IntPtr Buffer;
+        public TField Field;
         public Boolean NativeFormat;
     }
 
     [StructLayout(LayoutKind.Auto)] internal struct LDataBuffer
     {
         public TOleVarData LData;
+        public TField Field;
         public IntPtr Buffer;
         public Boolean NativeFormat;
         public IntPtr DataPtr;

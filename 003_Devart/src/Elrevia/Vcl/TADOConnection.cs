@@ -470,6 +470,8 @@ namespace Elrevia.Vcl
     [CLSCompliantAttribute(false)]
     public class ADOConnectionFactory : TCustomConnection.ComponentFactory
     {
+      public static ADOConnectionFactory eos;
+
       public override object CreateComponent(Component AOwner)
       {
         object Result = new TADOConnection(AOwner);

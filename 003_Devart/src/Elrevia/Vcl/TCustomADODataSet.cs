@@ -1368,10 +1368,10 @@ namespace Elrevia.Vcl
                 {
                     case TDataSetState.dsOldValue:
                         // FieldNo is one-based and ADO columns are zero-based.
-                        result = OleVarDataToObject(Recordset.Fields[(object)(Field.FieldNo - 1)].OriginalValue);
+                        result = Recordset.Fields[(object)(Field.FieldNo - 1)].OriginalValue;
                         break;
                     case TDataSetState.dsCurValue:
-                        result = OleVarDataToObject(Recordset.Fields[(object)(Field.FieldNo - 1)].UnderlyingValue);
+                        result = Recordset.Fields[(object)(Field.FieldNo - 1)].UnderlyingValue;
                         break;
                     default:
                         result = base.GetStateFieldValue(State, Field);
@@ -1836,7 +1836,7 @@ namespace Elrevia.Vcl
             IntPtr buffer = TempBuffer();
             // Bit value 2 of Options requests a partial match.
             bool partialKey = ((byte)Options & 2) != 0;
-            TObjectList keyFieldList = new TObjectList();
+            TObjectList keyFieldList = new TObjectList(false);
             DoBeforeScroll();
             string sortText = "";
             string filterText = null;
@@ -2909,7 +2909,7 @@ namespace Elrevia.Vcl
             FCommand.ComponentRef = this;
             FIndexDefs = new TIndexDefs(this);
             FModifiedFields = new TList();
-            FIndexFields = new TObjectList();
+            FIndexFields = new TObjectList(false);
             FCursorType = TCursorType.ctKeyset;
             FLockType = TADOLockType.ltOptimistic;
             FCursorLocation = TCursorLocation.clUseClient;

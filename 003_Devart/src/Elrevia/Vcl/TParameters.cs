@@ -583,6 +583,7 @@ namespace Elrevia.Vcl
 		[System.CLSCompliant(false)]
 		public class ParametersFactory : TOwnedCollection.OwnedCollectionBase
 		{
+			public static ParametersFactory eou;
 			static ParametersFactory()
 			{
 				eou = new TParameters.ParametersFactory();
