@@ -90,16 +90,14 @@ namespace Elrevia.Vcl.Units
 		/// terminating null. The result is 1, 2 or 3 for less, equal or greater, and 0 on failure,
 		/// so subtracting 2 gives the usual sign.
 		/// </summary>
-		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Unicode, EntryPoint="CompareStringW", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern int CompareStringW(uint Locale, uint dwCmpFlags, string lpString1, int cchCount1, string lpString2, int cchCount2);
+		internal static int CompareStringW(uint Locale, uint dwCmpFlags, string lpString1, int cchCount1, string lpString2, int cchCount2) { int r = System.Globalization.CultureInfo.GetCultureInfo((int)Locale).CompareInfo.Compare(cchCount1 < 0 ? lpString1 : lpString1.Substring(0, cchCount1), cchCount2 < 0 ? lpString2 : lpString2.Substring(0, cchCount2), (dwCmpFlags & 1) != 0 ? System.Globalization.CompareOptions.IgnoreCase : System.Globalization.CompareOptions.None); return r < 0 ? 1 : r == 0 ? 2 : 3; }
 		/// <summary>
 		/// When bFailIfExists is true, an existing target makes the call fail rather than be
 		/// overwritten.
 		/// </summary>
-		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="CopyFile", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern Elrevia.Delphi.LongBool CopyFile(string lpExistingFileName, string lpNewFileName, Elrevia.Delphi.LongBool bFailIfExists);
+		internal static Elrevia.Delphi.LongBool CopyFile(string lpExistingFileName, string lpNewFileName, Elrevia.Delphi.LongBool bFailIfExists) { try { System.IO.File.Copy(lpExistingFileName, lpNewFileName, !bFailIfExists); return true; } catch (System.IO.IOException) { return false; } }
 		/// <summary>
 		/// The result is 0 on failure. If a named event already exists, its handle is returned
 		/// instead of a new event.
@@ -156,9 +154,8 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetCurrentThreadId", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern uint GetCurrentThreadId();
-		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetFileAttributes", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern uint GetFileAttributes(string lpFileName);
+		internal static uint GetFileAttributes(string lpFileName) { return System.IO.File.Exists(lpFileName) || System.IO.Directory.Exists(lpFileName) ? (uint)System.IO.File.GetAttributes(lpFileName) : 0xFFFFFFFF; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetLocaleInfo", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern int GetLocaleInfo(uint Locale, uint LCType, System.Text.StringBuilder lpLCData, int cchData);
@@ -183,16 +180,14 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetSystemDefaultLCID", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern uint GetSystemDefaultLCID();
-		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetThreadLocale", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern uint GetThreadLocale();
+		internal static uint GetThreadLocale() { return (uint)System.Globalization.CultureInfo.CurrentCulture.LCID; }
 		/// <summary>
 		/// This counts milliseconds since system start in a uint that wraps to 0 after about 49.7
 		/// days. Take elapsed time as an unsigned difference, so 5 - 4294967291 wraps to 10.
 		/// </summary>
-		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetTickCount", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern uint GetTickCount();
+		internal static uint GetTickCount() { return (uint)System.Environment.TickCount; }
 		/// <summary>
 		/// The result is 0, 1 or 2 for unknown, standard or daylight time, and 0xFFFFFFFF on
 		/// failure.
@@ -273,9 +268,8 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="SetNamedPipeHandleState", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern Elrevia.Delphi.LongBool SetNamedPipeHandleState(int hNamedPipe, [System.Runtime.InteropServices.In] ref uint lpMode, System.IntPtr lpMaxCollectionCount, System.IntPtr lpCollectDataTimeout);
-		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="Sleep", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern void Sleep(uint dwMilliseconds);
+		internal static void Sleep(uint dwMilliseconds) { System.Threading.Thread.Sleep((int)dwMilliseconds); }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="UnmapViewOfFile", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern Elrevia.Delphi.LongBool UnmapViewOfFile(System.IntPtr lpBaseAddress);
