@@ -139,7 +139,7 @@ namespace Devart.Dac {
             /// The thread is tied to the pool manager passed in. This factory adds nothing to that
             /// link.
             /// </summary>
-            public override object CreateInstance(TCRConnectionPoolManager Manager)
+            public virtual object CreateInstance(TCRConnectionPoolManager Manager)
             {
                 object Result = new TValidateThread(Manager);
                 return Result;

@@ -14,6 +14,31 @@ namespace Devart.Dac {
 
 	public partial class TDADataSetOptions: MarshalByRefObject, IPersistentObject 
 	{
+	  protected internal TCustomDADataSet FOwner;
+	  protected internal bool FAutoPrepare;
+	  protected internal bool FDefaultValues;
+	  protected internal bool FEnableBCD;
+	  protected internal bool FEnableFMTBCD;
+	  protected internal bool FExtendedFieldsInfo;
+	  protected internal bool FFieldsOrigin;
+	  protected internal bool FFlatBuffers;
+	  protected internal bool FFullRefresh;
+	  protected internal bool FLocalMasterDetail;
+	  protected internal bool FLongStrings;
+	  protected internal bool FNumberRange;
+	  protected internal bool FPrepareUpdateSQL;
+	  protected internal bool FQueryRecCount;
+	  protected internal bool FQuoteNames;
+	  protected internal bool FRemoveOnRefresh;
+	  protected internal bool FRequiredFields;
+	  protected internal bool FReturnParams;
+	  protected internal bool FSetEmptyStrToNull;
+	  protected internal bool FSetFieldsReadOnly;
+	  protected internal bool FStrictUpdate;
+	  protected internal bool FTrimFixedChar;
+	  protected internal bool FTrimVarChar;
+	  protected internal bool FUpdateAllFields;
+	  protected internal int FUpdateBatchSize;
 
 	  /// <summary>
 	  /// Required-field constraints follow this flag. Field defs are marked stale, and when the
@@ -719,6 +744,12 @@ namespace Devart.Dac {
 
 	public partial class TDAMetaData: TMemDataSet 
 	{
+	  protected internal TCustomDAConnection FConnection;
+	  protected internal bool FDesignCreate;
+	  protected internal TCRMetaData FIMetaData;
+	  protected internal string FMetaDataKind = "";
+	  protected internal TStrings FRestrictions;
+	  protected internal TDATransaction FTransaction;
 
 	  private const int ComponentStateReading = 2;
 	  private const int ComponentStateDesigning = 16;

@@ -465,6 +465,7 @@ using Elrevia.Delphi;
 
   [Elrevia.Delphi.TUnitName("Devart.Dac.DBAccess")]
   public partial class TMacros : TCollection {
+    protected internal TSQLParser.SqlParserClass FParserClass;
 
     internal MarshalByRefObject FOwner;
 

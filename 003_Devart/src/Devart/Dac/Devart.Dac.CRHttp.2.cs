@@ -6,6 +6,14 @@ using Elrevia.Delphi;
 
 namespace Devart.Dac {
 public partial class THeaderInfo {
+  protected internal string FCookie = "";
+  protected internal string FLocalAddress = "";
+  protected internal string FLocalProgram = "";
+  protected internal string FPassword = "";
+  protected internal string FProxyPassword = "";
+  protected internal string FProxyUserId = "";
+  protected internal string FReferer = "";
+  protected internal string FUserId = "";
 
   /// <summary>
   /// Hidden from the designer property grid. These header properties store the value as given, with

@@ -20,6 +20,39 @@ namespace Devart.Dac
 	[TUnitName("Devart.Dac.CRHttp")]
 public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObject
 {
+	protected internal bool Disposed_;
+	protected internal byte[] FBuffer;
+	protected internal int FBytesTotal;
+	protected internal string FCookieIn = "";
+	protected internal string FFragment = "";
+	protected internal string FHeader = "";
+	protected internal THeaderInfo FHeaderInfo;
+	protected internal bool FKeepAlive;
+	protected internal string FLocation = "";
+	protected internal TCriticalSection FLock;
+	protected internal string FNetworkLocation = "";
+	protected internal TNotifyEvent FOnAuthenticationNeeded;
+	protected internal string FParameters = "";
+	protected internal string FPassword = "";
+	protected internal string FPath = "";
+	protected internal string FPort = "";
+	protected internal int FPortNo;
+	protected internal string FProxy = "";
+	protected internal int FProxyPort;
+	protected internal string FQuery = "";
+	protected internal TDataBuffer FReadDataBuffer;
+	protected internal string FReplyMessage = "";
+	protected internal short FReplyNumber;
+	protected internal HttpMethod FRequestMethod;
+	protected internal string FResource = "";
+	protected internal string FScheme = "";
+	protected internal Elrevia.Delphi.AnsiString FSendData;
+	protected internal TStringList FSendHeader;
+	protected internal int FTimeout;
+	protected internal string FURL = "";
+	protected internal string FUser = "";
+	protected internal TCRVioTcp FVioTcp;
+	protected internal TDataBuffer FWriteDataBuffer;
 	/// <summary>
 	/// Cuts ParseString at the first FindChar and returns that character plus the rest. If FindChar
 	/// is absent, the result is empty and ParseString is unchanged. With KeepFirst false the

@@ -12,6 +12,8 @@ namespace Devart.Dac
     [Elrevia.Delphi.TUnitName("Devart.Dac.DADump")]
     public partial class TDADumpProcessor : IDisposable
     {
+        protected internal TDADump FOwner;
+        protected internal TCustomDADataSet FQuery;
         protected internal bool Disposed_;
 
         /// <summary>

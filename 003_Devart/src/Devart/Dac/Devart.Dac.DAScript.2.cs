@@ -22,6 +22,35 @@ namespace Devart.Dac
 [TUnitName("Devart.Dac.DAScript")]
 public partial class TDAScript : Component, IDisposable, IComponentHost, IPersistentObject
 {
+  protected internal bool Disposed_;
+  protected internal TAfterStatementExecuteEvent FAfterExecute;
+  protected internal bool FAllowOptimization;
+  protected internal bool FAutoCommit;
+  protected internal TBeforeStatementExecuteEvent FBeforeExecute;
+  protected internal bool FBreakExecution;
+  protected internal System.Text.StringBuilder FBuffer;
+  protected internal TCustomDASQL FCommand;
+  protected internal TCriticalSection FcsBreakMultiThread;
+  protected internal TDataSource FDataSource;
+  protected internal string FDelimiter = "";
+  protected internal bool FDesignCreate;
+  protected internal long FStartPos;
+  protected internal long FEndPos;
+  protected internal long FStartLine;
+  protected internal long FEndLine;
+  protected internal long FStartOffset;
+  protected internal long FEndOffset;
+  protected internal long FErrorOffset;
+  protected internal long FStmtOffset;
+  protected internal TMacros FMacros;
+  protected internal bool FNoPreconnect;
+  protected internal TOnErrorEvent FOnError;
+  protected internal TDAScriptProcessor FProcessor;
+  protected internal TStrings FSQL;
+  protected internal bool FSQLActual;
+  protected internal TDAStatements FStatements;
+  protected internal TStream FStream;
+  protected internal bool FUseOptimization;
   protected internal TCustomDAConnection GetConnection()
   {
     return FCommand.Connection;

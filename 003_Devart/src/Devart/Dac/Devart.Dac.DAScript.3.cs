@@ -6,6 +6,7 @@ namespace Devart.Dac
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.DAScript")]
 	public partial class TDAStatements : Elrevia.Vcl.TCollection
 	{
+		protected internal TDAScript FScript;
 		protected internal TDAStatement GetItem(int Index)
 		{
 			// Gives null rather than throwing when the stored item is not a TDAStatement. An
@@ -55,7 +56,7 @@ etu = new TDAStatements.CollectionFactory();
 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDAStatements).TypeHandle);
 }
 
-			public override object CreateInstance([Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582))] Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582 ItemClass, TDAScript Script)
+			public virtual object CreateInstance([Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582))] Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582 ItemClass, TDAScript Script)
 			{
 				object result = new TDAStatements(ItemClass, Script);
 				return result;

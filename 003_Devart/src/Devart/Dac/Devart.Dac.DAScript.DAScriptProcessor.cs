@@ -14,6 +14,7 @@ namespace Devart.Dac
   [TUnitName("Devart.Dac.DAScript")]
   public partial class TDAScriptProcessor : IDisposable
   {
+    protected internal TDAScript FOwner;
     /// <summary>
     /// Kept between ExecuteNext calls so each call resumes where the previous statement ended. It
     /// is freed when the text runs out or BreakExec is called, and the next call then starts the

@@ -82,14 +82,14 @@ namespace Devart.Dac
         [TMethod(0x4)]
         public static TDATransaction GetTransaction(ScriptUtilsFactory Self, TDAScript Obj)
         {
-            TDATransaction Result = Obj.Transaction;
+            TDATransaction Result = Obj.get_Transaction();
             return Result;
         }
 
         [TMethod(0x4)]
         public static void SetTransaction(ScriptUtilsFactory Self, TDAScript Obj, TDATransaction Value)
         {
-            Obj.Transaction = Value;
+            Obj.set_Transaction(Value);
         }
 
         /// <summary>

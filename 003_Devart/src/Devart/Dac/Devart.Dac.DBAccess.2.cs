@@ -11,6 +11,11 @@ namespace Devart.Dac {
     [TUnitNameAttribute("Devart.Dac.DBAccess")]
     public partial class TCustomDAUpdateSQL : System.ComponentModel.Component, IDisposable, IComponentHost, IPersistentObject
     {
+        protected internal bool Disposed_;
+        protected internal TCustomDADataSet FDataSet;
+        protected internal bool FDesignCreate;
+        protected internal TStrings[] FSQLText;
+        protected internal System.ComponentModel.Component[] FUpdateObject;
 
         /// <summary>
         /// Get SQLIndex
@@ -362,8 +367,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public TStrings ModifySQL
         {
-            get { return GetSQLIndex((int)(byte)(TStatementType.stModify)); }
-            set { SetSQLIndex((int)(byte)(TStatementType.stModify), (TStrings)(object)(value)); }
+            get { return GetSQLIndex((int)(byte)(TStatementType.stUpdate)); }
+            set { SetSQLIndex((int)(byte)(TStatementType.stUpdate), (TStrings)(object)(value)); }
         }
 
         /// <summary>
@@ -419,8 +424,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public System.ComponentModel.Component ModifyObject
         {
-            get { return GetObjectIndex((int)(byte)(TStatementType.stModify)); }
-            set { SetObjectIndex((int)(byte)(TStatementType.stModify), (System.ComponentModel.Component)(object)(value)); }
+            get { return GetObjectIndex((int)(byte)(TStatementType.stUpdate)); }
+            set { SetObjectIndex((int)(byte)(TStatementType.stUpdate), (System.ComponentModel.Component)(object)(value)); }
         }
 
         /// <summary>

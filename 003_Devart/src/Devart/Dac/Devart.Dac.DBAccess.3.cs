@@ -8,6 +8,13 @@ namespace Devart.Dac
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.DBAccess")]
 	public partial class TDAConnectionOptions: System.MarshalByRefObject, Elrevia.Vcl.IPersistentObject
 	{
+		protected internal TCustomDAConnection FOwner;
+		protected internal TSortType FDefaultSortType;
+		protected internal bool FDisconnectedMode;
+		protected internal bool FEnableBCD;
+		protected internal bool FEnableFMTBCD;
+		protected internal bool FKeepDesignConnected;
+		protected internal bool FLocalFailover;
 		internal void  SetDisconnectedMode(bool  Value)
 		{
 			// A change of mode first disconnects the owning connection, so it never stays open
@@ -306,6 +313,7 @@ namespace Devart.Dac
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.DBAccess")]
 	public partial class TCRDataSource: Elrevia.Vcl.TDataSource
 	{
+		protected internal bool FDesignCreate;
 		
 		protected internal override void  Loaded()
 		{
@@ -334,7 +342,7 @@ namespace Devart.Dac
 			base(Owner)
 		{
 			// True only when the component is built while its owner is in the designer.
-			FDesignCreate = (TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.ComponentState.csDesigning) != 0;
+			FDesignCreate = (TComponentHelper.get_ComponentState(this) & Elrevia.Vcl.TComponentState.csDesigning) != 0;
 		}
 		
 		[CLSCompliant(false)]
@@ -437,6 +445,11 @@ namespace Devart.Dac
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.DBAccess")]
 	public partial class TPoolingOptions: System.MarshalByRefObject, Elrevia.Vcl.IPersistentObject
 	{
+		protected internal TCustomDAConnection FOwner;
+		protected internal int FConnectionLifetime;
+		protected internal int FMaxPoolSize;
+		protected internal int FMinPoolSize;
+		protected internal bool FValidate;
 		protected internal virtual void  AssignTo(System.MarshalByRefObject  Dest)
 		{
 			// Fields are written directly, so the copy matches the source exactly and no setter

@@ -15,6 +15,8 @@ namespace Devart.Dac
     [Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.DBAccess")]
     public class TDADataSetUpdater : Devart.Dac.TDataSetUpdater, IDisposable
     {
+        protected internal new TCustomDADataSet FDataSet;
+        protected internal TDATransaction FFixedTransaction;
         protected internal TDADataSetService FDataSetService;
         protected internal TLockTrStarted FLockTrStarted;
         protected internal Component[] FUpdateComponents;
@@ -1351,7 +1353,9 @@ namespace Devart.Dac
             FDataSetService = AOwner as TDADataSetService;
             if (FDataSetService == null)
                 Elrevia.Delphi.Units.System._Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 9275);
-            FDataSet = FDataSetService.FDataSet;
+            // The service's own FDataSet is set only after its base constructor builds this
+            // updater, so the dataset is taken from the base service field.
+            FDataSet = AOwner.FDataset as TCustomDADataSet;
             FBatchSQLs = new StringBuilder(100);
             FCheckOnLock = true;
         }

@@ -9,11 +9,14 @@ namespace Devart.Dac {
     [StructLayout(LayoutKind.Auto, CharSet=CharSet.Ansi)]
     public struct TCalcFieldDescMapping
     {
+        public TField Field;
+        public TFieldDesc FieldDesc;
     }
 
     [TUnitNameAttribute("Devart.Dac.MemDS")]
     public partial class TDADetailDataLink : TDetailDataLink
     {
+        protected internal TMemDataSet FDataSet;
         protected internal override void ActiveChanged()
         {
             // A dataset in csDestroying is never asked to reload its master record.
@@ -109,7 +112,7 @@ namespace Devart.Dac {
                 Prototype = (new TDADetailDataLink.DetailDataLinkFactory());
             }
 
-            public override System.Object CreateInstance(TMemDataSet DataSet)
+            public virtual System.Object CreateInstance(TMemDataSet DataSet)
             {
                 return new TDADetailDataLink(DataSet);
             }

@@ -24,7 +24,7 @@ namespace Devart.Dac
 
             public virtual object CreateInstance()
             {
-                object result = new TCRCommand();
+                object result = System.Activator.CreateInstance(typeof(TCRCommand));
                 return result;
             }
             

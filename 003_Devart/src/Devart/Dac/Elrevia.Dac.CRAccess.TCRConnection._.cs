@@ -30,7 +30,7 @@ namespace Devart.Dac
             /// </summary>
             public virtual object CreateInstance()
             {
-                object result = new TCRConnection();
+                object result = System.Activator.CreateInstance(typeof(TCRConnection));
                 return result;
             }
         }

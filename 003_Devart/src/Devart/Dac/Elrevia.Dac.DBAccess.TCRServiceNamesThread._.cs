@@ -27,7 +27,7 @@ namespace Devart.Dac
             /// Services is a TCRServicesThread instance, not a factory. Server and keywords are
             /// passed through untouched.
             /// </summary>
-            public override object CreateInstance([System.Runtime.InteropServices.In()] string Server, TCRServicesThread Services, [System.Runtime.InteropServices.In()] string Keywords)
+            public virtual object CreateInstance([System.Runtime.InteropServices.In()] string Server, TCRServicesThread Services, [System.Runtime.InteropServices.In()] string Keywords)
             {
                 object result = new TCRServiceNamesThread(Server, Services, Keywords);
                 return result;

@@ -27,7 +27,7 @@ namespace Devart.Dac
             /// Overrides the thread factory's two-argument form. The list and keywords go straight
             /// to the constructor, so any checks on them happen there.
             /// </summary>
-            public override object CreateInstance(Elrevia.Vcl.TStrings List, [System.Runtime.InteropServices.In()] string Keywords)
+            public virtual object CreateInstance(Elrevia.Vcl.TStrings List, [System.Runtime.InteropServices.In()] string Keywords)
             {
                 object result = new TCRServicesThread(List, Keywords);
                 return result;

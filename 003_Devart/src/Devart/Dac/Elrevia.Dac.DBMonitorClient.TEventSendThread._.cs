@@ -27,7 +27,7 @@ namespace Devart.Dac
             /// Overrides the one-argument thread creator. The monitor is passed through unchecked,
             /// so a null one reaches the constructor.
             /// </summary>
-            public override object CreateInstance(TDBMonitor DBMonitor)
+            public virtual object CreateInstance(TDBMonitor DBMonitor)
             {
                 object result = new TEventSendThread(DBMonitor);
                 return result;

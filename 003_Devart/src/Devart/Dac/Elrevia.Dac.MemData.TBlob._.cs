@@ -25,10 +25,10 @@ namespace Devart.Dac
             }
 
             /// <summary>
-            /// The declared default for IsUnicode is false. This overrides a shared-object creator
-            /// with the same bool parameter, not the parameterless one.
+            /// The declared default for IsUnicode is false. The blob creator takes the bool
+            /// parameter; the shared-object creator has none, so this one starts a new slot.
             /// </summary>
-            public override object CreateInstance([System.Runtime.InteropServices.DefaultParameterValue(false)] bool IsUnicode)
+            public virtual object CreateInstance([System.Runtime.InteropServices.DefaultParameterValue(false)] bool IsUnicode)
             {
                 object result = new TBlob(IsUnicode);
                 return result;

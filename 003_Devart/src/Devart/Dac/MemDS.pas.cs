@@ -9,6 +9,41 @@ namespace Devart.Dac
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.MemDS")]
 	public partial class TMemDataSet : TDataSet
 	{
+		public TData Data;
+		protected internal TDataSetService FDataSetService;
+		protected internal TDADetailDataLink FDataLink;
+		protected internal Elrevia.Vcl.TTimer FDetailRefreshTimer;
+		protected internal int FDetailDelay;
+		protected internal string FMasterFields = "";
+		protected internal string FDetailFields = "";
+		protected internal bool FCachedUpdates;
+		protected internal bool FLocalUpdate;
+		protected internal TUpdateRecordTypes FUpdateRecordTypes;
+		protected internal string FIndexFieldNames = "";
+		protected internal bool FLocalConstraints;
+		protected internal bool FNumberRange;
+		protected internal bool FCreateCalcFieldDescs;
+		protected internal bool FCacheCalcFields;
+		protected internal TCalcFieldDescMapping[] FCalcFieldsMapping;
+		protected internal int FRecInfoOfs;
+		protected internal int FBookmarkOfs;
+		protected internal int FRecBufSize;
+		protected internal IntPtr FOldRecBuf;
+		protected internal IntPtr FFilterBuffer;
+		protected internal IntPtr OldDeferredPostBuf;
+		protected internal IntPtr NewCacheRecBuf;
+		protected internal IntPtr OldCacheRecBuf;
+		protected internal bool FInCacheProcessing;
+		protected internal bool FInDeferredPost;
+		protected internal bool FInEditing;
+		protected internal bool FInInserting;
+		protected internal bool FInSettingDefaultExpressionValues;
+		protected internal bool FNeedAddRef;
+		protected internal TLocalMDLink[] FLocalMDLinks;
+		protected internal TMemDataSet FParentDataSet;
+		protected internal int FLastParentPos;
+		protected internal TUpdateErrorEvent FOnUpdateError;
+		protected internal TUpdateRecordEvent FOnUpdateRecord;
 		/// <summary>
 		/// The timer is created lazily and disabled. It fires RefreshDetail only after
 		/// MasterRecordChanged enables it.
@@ -262,7 +297,7 @@ namespace Devart.Dac
 
 		protected internal void FreeIRecordSet()
 {
-  Data.Free();
+  Data?.Free();
 }
 
 		/// <summary>
@@ -308,7 +343,7 @@ namespace Devart.Dac
 
 		protected internal void FreeDataSetService()
 {
-  FDataSetService.Free();
+  FDataSetService?.Free();
   FDataSetService = null;
 }
 
@@ -581,7 +616,7 @@ namespace Devart.Dac
         FieldDesc = Data.Fields[i];
         // Only stored, visible, top-level descriptors (or children of hidden objects) become field
         // defs. FieldNo i + 1 keeps the FieldNo - 1 lookup in GetFieldDesc valid.
-        if (!FieldDesc.HiddenObject && (FieldDesc.FieldDescKind == TFieldDescKind.fdkStored))
+        if (!FieldDesc.HiddenObject && (FieldDesc.FieldDescKind == TFieldDescKind.fdkData))
           if (!FieldDesc.HasParent() || FieldDesc.ParentField.HiddenObject) {
             FieldType = GetFieldType(Data.Fields[i]);
             FieldSize = (ushort)GetFielDefSize(FieldType, Data.Fields[i]);
@@ -642,7 +677,7 @@ namespace Devart.Dac
   int i = 0;
   if (FCreateCalcFieldDescs)
     for (i = 0; i <= Data.Fields.Count - 1; i++) {
-      if (Data.Fields[i].FieldDescKind != TFieldDescKind.fdkStored)
+      if (Data.Fields[i].FieldDescKind != TFieldDescKind.fdkData)
         Data.SetNull((ushort)(i + 1), Buffer, true);
     }
   else
@@ -2346,9 +2381,9 @@ namespace Devart.Dac
 		protected internal override void InternalHandleException()
 {
   if (Elrevia.Vcl.Units.Classes.ApplicationHandleException != null)
-    Elrevia.Vcl.Units.Classes.ApplicationHandleException.Invoke((object)Elrevia.Delphi.Units.System.ExceptObject());
+    Elrevia.Vcl.Units.Classes.ApplicationHandleException.Invoke((object)Elrevia.Delphi.Units.System.ExceptObject);
   else
-    Elrevia.Vcl.Units.SysUtils.ShowException((object)Elrevia.Delphi.Units.System.ExceptObject(), IntPtr.Zero);
+    Elrevia.Vcl.Units.SysUtils.ShowException((object)Elrevia.Delphi.Units.System.ExceptObject, IntPtr.Zero);
 }
 
 		protected internal override void AssignTo(MarshalByRefObject Dest)
@@ -2396,6 +2431,7 @@ namespace Devart.Dac
   FLocalConstraints = true;
   FCreateCalcFieldDescs = true;
   FDataLink = new TDADetailDataLink(this);
+  CreateIRecordSet();
 }
 
 		/// <summary>
@@ -2404,8 +2440,8 @@ namespace Devart.Dac
 		public override void Dispose()
 {
   if (!Disposed_) {
-    FDetailRefreshTimer.Free();
-    FDataLink.Free();
+    FDetailRefreshTimer?.Free();
+    FDataLink?.Free();
     base.Dispose();
     UnPrepare();
     FreeIRecordSet();
@@ -2507,7 +2543,7 @@ namespace Devart.Dac
       FieldDesc = Data.Fields[i];
       FieldDescFound = Devart.Dac.Units.CRFunctions._SameText(Field.FieldName, FieldDesc.Name);
       if (Field.FieldKind != Elrevia.Vcl.TFieldKind.fkData)
-        if (FieldDesc.FieldDescKind == TFieldDescKind.fdkStored)
+        if (FieldDesc.FieldDescKind == TFieldDescKind.fdkData)
           FieldDescFound = false;
         else if (!FieldDescFound)
           FieldDescFound = Devart.Dac.Units.CRFunctions._SameText(Field.FieldName, FieldDesc.ActualName);

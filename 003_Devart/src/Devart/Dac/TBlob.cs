@@ -43,7 +43,7 @@ namespace Devart.Dac
                 {
                     Devart.Dac.Units.MemUtils.FreeGCHandle(Handle0);
                 }
-                Result.Data = Elrevia.Delphi.Units.System.BytesToAnsiString(Bytes);
+                Result.Data = Bytes;
             }
             return Result;
         }

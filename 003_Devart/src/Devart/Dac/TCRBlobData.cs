@@ -182,6 +182,18 @@ namespace Devart.Dac
 			return dataSize;
 		}
 		/// <summary>
+		/// A Unicode blob holds UTF-16 text; its ANSI view has one byte per character, so an ANSI
+		/// offset is half the UTF-16 byte offset.
+		/// </summary>
+		public uint TranslatePosition(uint Position)
+		{
+			return Position << 1;
+		}
+		public virtual uint GetSizeAnsi()
+		{
+			return GetSize() >> 1;
+		}
+		/// <summary>
 		/// Growing appends one zero-filled piece of exactly the missing length. Shrinking goes
 		/// through Truncate.
 		/// </summary>

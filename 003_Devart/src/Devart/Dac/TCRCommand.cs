@@ -106,6 +106,10 @@ namespace Devart.Dac
       }
     }
 
+    public TBoolProc get_AfterExecute() { return FAfterExecute; }
+
+    public void set_AfterExecute(TBoolProc Value) { FAfterExecute = Value; }
+
     protected internal bool FExecuting = false;
 
     protected internal bool Executing
@@ -174,6 +178,10 @@ namespace Devart.Dac
           FReadParams = null;
       }
     }
+
+    public TReadParamsProc get_ReadParams() { return FReadParams; }
+
+    public void set_ReadParams(TReadParamsProc Value) { FReadParams = Value; }
 
     public TCRCommand() : base()
     {

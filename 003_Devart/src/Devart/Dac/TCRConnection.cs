@@ -11,6 +11,8 @@ namespace Devart.Dac
 	[TUnitName("Devart.Dac.CRAccess")]
 	public abstract partial class TCRConnection : IDisposable
 	{
+		protected internal THttpOptions FHttpOptions;
+		protected internal TCRIOHandler FIOHandler;
 		internal TErrorProc FOnError;
 		
 		internal TReconnectProc FOnReconnectError;
@@ -70,6 +72,10 @@ namespace Devart.Dac
 		public abstract string GetServerVersionFull();
 
 		public abstract string GetClientVersion();
+
+		public abstract TCRCommand.CommandFactory GetCommandClass();
+
+		public abstract TCRTransaction.CrTransactionClassRef GetTransactionClass();
 
 		/// <summary>
 		/// Created lazily on first use, so FSQLinfo may still be null when Dispose frees it.

@@ -14,6 +14,17 @@ namespace Devart.Dac
   [TUnitName("Devart.Dac.CRConnectionPool")]
   public partial class TCRConnectionParameters : System.MarshalByRefObject, IDisposable, IPersistentObject
   {
+    protected internal bool Disposed_;
+    protected internal THttpOptions FHttpOptions;
+    public int MinPoolSize;
+    public int MaxPoolSize;
+    public int ConnectionLifeTime;
+    public bool Validate;
+    public string Username = "";
+    public string Password = "";
+    public string Server = "";
+    public TCRIOHandler IOHandler;
+    public TErrorProc OnError;
     /// <summary>
     /// The plain settings are set one by one on the target. HttpOptions is filled through Assign
     /// into the target's own instance instead of replacing it, because the property is read-only

@@ -51,6 +51,16 @@ namespace Devart.Dac
         }
 
         /// <summary>
+        /// Opens a connection to Server:Port and returns its handle. Like the members below, it
+        /// must be overridden.
+        /// </summary>
+        public virtual object Connect([System.Runtime.InteropServices.In] string Server, int Port, [System.Runtime.InteropServices.In] string SSL_key, [System.Runtime.InteropServices.In] string SSL_cert, [System.Runtime.InteropServices.In] string SSL_ca)
+        {
+            Elrevia.Delphi.Units.System.@Abstract("Not overriden in an inherited class", @"D:\Projects\Delphi\Dac\Common\Source\CRVio.pas", 362);
+            return null;
+        }
+
+        /// <summary>
         /// Every method from here to SetTimeout first calls the RTL abstract-error routine. A
         /// subclass that skips the override therefore fails when the method is called instead of
         /// quietly doing nothing. The default results after that call are reached only if the

@@ -11,6 +11,7 @@ namespace Devart.Dac
   [TUnitName("Devart.Dac.CRAccess")]
   public partial class TCRTablesInfo : System.IDisposable
   {
+    protected internal TCRTableInfo.TableInfoFactory FTableInfoClass;
     /// <summary>
     /// Governs only the linear search used during updates; the two lookup lists keep their own
     /// CaseSensitive flag, kept in step by SetCaseSensitive.

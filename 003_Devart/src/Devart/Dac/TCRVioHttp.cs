@@ -7,6 +7,9 @@ using Elrevia.Vcl;
 namespace Devart.Dac {
     [TUnitNameAttribute("Devart.Dac.CRVioHttp")]
     public partial class TCRVioHttp : TCRVio, System.IDisposable {
+        protected internal TCRHttp FConnectRequest;
+        protected internal THttpOptions FHttpOptions;
+        protected internal TCRHttp FLastReadRequest;
         internal string FUrl;
         internal string FTestUrl;
         internal int FPortID;
@@ -355,7 +358,7 @@ namespace Devart.Dac {
                     DataReceived = false;
                     Finished = false;
                     this.FConnectEvent.ResetEvent();
-                    Worker = new WorkerThread(new TThreadMethod(this.StartHttpServerScript), new TThreadMethod(this.AbortConnectionScript));
+                    Worker = new WorkerThread(new Elrevia.Vcl.TThreadMethod(this.StartHttpServerScript), new Elrevia.Vcl.TThreadMethod(this.AbortConnectionScript));
                     try {
                         // Each pass waits twice as long as the last (200, 400, 800 ... 12800 ms
                         // when FTimeout is 15) and then probes the test URL whether or not the

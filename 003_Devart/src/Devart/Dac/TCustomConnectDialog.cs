@@ -11,6 +11,22 @@ namespace Devart.Dac
   [TUnitNameAttribute("Devart.Dac.DBAccess")]
   public partial class TCustomConnectDialog : global::System.ComponentModel.Component, global::System.IDisposable, global::Elrevia.Vcl.IComponentHost, global::Elrevia.Vcl.IPersistentObject
   {
+    protected internal bool Disposed_;
+    protected internal string FCancelButton = "";
+    protected internal string FCaption = "";
+    protected internal string FConnectButton = "";
+    protected internal TCustomDAConnection FConnection;
+    protected internal string FDialogClass = "";
+    protected internal TLabelSet FLabelSet;
+    protected internal bool FNeedConnect;
+    protected internal string FPasswordLabel = "";
+    protected internal ushort FRetries;
+    protected internal bool FSavePassword;
+    protected internal TCRServerEnumerator FServerEnumerator;
+    protected internal string FServerLabel = "";
+    protected internal bool FStoreLogInfo;
+    protected internal bool FUseServerHistory;
+    protected internal string FUsernameLabel = "";
     public virtual void Dispose()
     {
       // Disposed_ makes repeated calls do nothing, so the enumerator is never freed twice. The

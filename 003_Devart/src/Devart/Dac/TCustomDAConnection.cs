@@ -12,6 +12,32 @@ namespace Devart.Dac
     [Elrevia.Delphi.TUnitNameAttribute("Devart.Dac.DBAccess")]
     public partial class TCustomDAConnection : Elrevia.Vcl.TCustomConnection
     {
+        protected internal bool FAutoCommit;
+        protected internal TCustomDASQL FCommand;
+        protected internal int FConnectCount;
+        protected internal TCustomConnectDialog FConnectDialog;
+        protected internal bool FConvertEOL;
+        protected internal bool FDebug;
+        protected internal TDATransaction FDefaultTransaction;
+        protected internal TCRConnection FIConnection;
+        protected internal TCRIOHandler FIOHandler;
+        protected internal bool FInProcessError;
+        protected internal TDATransaction FInternalDefTransaction;
+        protected internal bool FLockLoginPrompt;
+        protected internal TConnectionLostEvent FOnConnectionLost;
+        protected internal TDAConnectionErrorEvent FOnError;
+        protected internal TFailOverOperation[] FOperationsStack;
+        protected internal int FOperationsStackLen;
+        protected internal TDAConnectionOptions FOptions;
+        protected internal string FPassword = "";
+        protected internal bool FPooling;
+        protected internal TPoolingOptions FPoolingOptions;
+        protected internal TDAList FSQLs;
+        protected internal string FServer = "";
+        protected internal bool FShouldShowPrompt;
+        protected internal TDATransactions FTransactions;
+        protected internal string FUsername = "";
+        protected internal TCriticalSection hRegisterClient;
         #region TCustomDAConnection class
 
         static TCustomDAConnection()
@@ -1164,14 +1190,12 @@ namespace Devart.Dac
             }
         }
 
-        [System.Runtime.CompilerServices.IndexerName("Transactions")]
-        protected internal TDATransaction this[int Index]
+        // Transactions as a method: an indexer here would hide the DataSets indexer that this
+        // class's this[i] means.
+        protected internal TDATransaction get_Transactions(int Index)
         {
-            get
-            {
                 TDATransaction Result = GetTransaction(Index);
                 return Result;
-            }
         }
 
         protected internal bool AutoCommit
@@ -1229,7 +1253,7 @@ namespace Devart.Dac
             InsertComponent(FInternalDefTransaction);
             FInternalDefTransaction.SetSubComponent(true);
             if (!string.IsNullOrEmpty(Name))
-                FInternalDefTransaction.Name = "tr" + Name;
+                FInternalDefTransaction.set_Name("tr" + Name);
             FInternalDefTransaction.DefaultConnection = this;
             FInternalDefTransaction.FShareTransaction = true;
             FTransactions.Add(FInternalDefTransaction);

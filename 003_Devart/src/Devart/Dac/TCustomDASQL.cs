@@ -11,6 +11,29 @@ namespace Devart.Dac
     [Elrevia.Delphi.TUnitName("Devart.Dac.DBAccess")]
     public partial class TCustomDASQL : System.ComponentModel.Component, IDisposable, Elrevia.Vcl.IComponentHost, Elrevia.Vcl.IPersistentObject
     {
+        protected internal bool Disposed_;
+        protected internal TAfterExecuteEvent FAfterExecute;
+        protected internal bool FAutoCommit;
+        protected internal TBeforeExecuteEvent FBeforeExecute;
+        protected internal bool FChangeCursor;
+        protected internal TCustomDAConnection FConnection;
+        protected internal TCustomDADataSet FDataSet;
+        protected internal bool FDebug;
+        protected internal bool FDesignCreate;
+        protected internal TCRCommand FICommand;
+        protected internal long FLastInsertId;
+        protected internal bool FLockAssembleSQL;
+        protected internal bool FLockDebug;
+        protected internal bool FLockMacros;
+        protected internal bool FLockScanParams;
+        protected internal TMacros FMacros;
+        protected internal bool FNonBlocking;
+        protected internal bool FParamCheck;
+        protected internal TDAParams FParams;
+        protected internal TStrings FSQL;
+        protected internal bool FStoredProcIsQuery;
+        protected internal string FStoredProcName = "";
+        protected internal TDATransaction FTransaction;
         /// <summary>
         /// Free notification is moved from the old transaction to the new one, so freeing the
         /// assigned transaction clears FTransaction through Notification.

@@ -10,6 +10,14 @@ namespace Devart.Dac
   [TUnitNameAttribute("Devart.Dac.DASQLMonitor")]
   public partial class TCustomDASQLMonitor : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.IComponentHost, Elrevia.Vcl.IPersistentObject
   {
+    protected internal bool Disposed_;
+    protected internal bool FActive;
+    protected internal TDBMonitor FDBMonitor;
+    protected internal TDBMonitorOptions FDBMonitorOptions;
+    protected internal TOnSQLEvent FOnSQLEvent;
+    protected internal TMonitorOptions FOptions;
+    protected internal bool FStreamedActive;
+    protected internal TDATraceFlags FTraceFlags;
     /// <summary>
     /// The reading bit of ComponentState. While it is set, SetActive only records the value and
     /// Loaded applies it.
@@ -105,6 +113,11 @@ namespace Devart.Dac
       // Every Internal* entry point calls this before testing Active. Because SetActive also
       // writes FStreamedActive, this changes nothing outside streaming.
       Active = FStreamedActive;
+    }
+
+    /// <summary>Makes this monitor the one its class reports to; each family keeps its own.</summary>
+    protected internal virtual void SetMonitor()
+    {
     }
 
     protected internal virtual void RegisterClient()

@@ -12,6 +12,18 @@ using Elrevia.Vcl.Units;
 [TUnitName("Devart.Dac.DAAlerter")]
 public partial class TDAAlerter: System.ComponentModel.Component, System.IDisposable, IComponentHost, IPersistentObject
 {
+    protected internal bool Disposed_;
+    protected internal bool FActive;
+    protected internal bool FAutoCommit;
+    protected internal bool FAutoRegister;
+    protected internal TCustomDAConnection FConnection;
+    protected internal bool FDesignCreate;
+    protected internal TStrings FEvents;
+    protected internal TCRAlerter FIAlerter;
+    protected internal TAlerterErrorEvent FOnError;
+    protected internal TAlerterEventEvent FOnEvent;
+    protected internal bool FStreamedActive;
+    protected internal TDATransaction FTransaction;
     private const int csLoading = 1;
     private const int csReading = 2;
     private const int csDesigning = 16;

@@ -7,6 +7,8 @@ namespace Devart.Dac
 {
   public class TDADataSetService: TDataSetService
   {
+    protected internal new TCustomDADataSet FDataSet;
+    protected internal Elrevia.Vcl.TField FKeyGeneratorField;
     protected internal TDADataSetUpdater FUpdater;
 
     protected internal TDASQLGenerator FSQLGenerator;

@@ -8,6 +8,18 @@ namespace Devart.Dac
 	[Elrevia.Delphi.TUnitNameAttribute(@"Devart.Dac.DADump")]
 	public partial class TDADump : System.ComponentModel.Component, System.IDisposable, Elrevia.Vcl.IComponentHost, Elrevia.Vcl.IPersistentObject
 	{
+		protected internal bool Disposed_;
+		protected internal TCustomDAConnection FConnection;
+		protected internal bool FDebug;
+		protected internal bool FDesignCreate;
+		protected internal TDABackupProgressEvent FOnBackupProgress;
+		protected internal TOnErrorEvent FOnError;
+		protected internal TDARestoreProgressEvent FOnRestoreProgress;
+		protected internal TDADumpOptions FOptions;
+		protected internal TDADumpProcessor FProcessor;
+		protected internal TStrings FSQL;
+		protected internal TStream FStream;
+		protected internal TStringList FTables;
 		[System.CLSCompliantAttribute(false)]
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public partial class DumpFactory : Elrevia.Delphi.ClassReference

@@ -14,6 +14,8 @@ namespace Devart.Dac
 {
   public partial class TDASQLGenerator : IDisposable
   {
+    protected internal TCustomDADataSet FDataSet;
+    protected internal TDAParamsInfo FParamsInfo;
     private const string SourceFileName = "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas";
     private const int ComponentStateDesigning = 16;
 

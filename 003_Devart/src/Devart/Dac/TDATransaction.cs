@@ -20,6 +20,27 @@ namespace Devart.Dac
 	[TUnitName("Devart.Dac.DBAccess")]
 	public partial class TDATransaction : TComponent, IDisposable, IComponentHost, IPersistentObject
 	{
+		protected internal bool Disposed_;
+		protected internal TDAConnections FConnections;
+		protected internal TCRTransactionAction FDefaultCloseAction;
+		protected internal TCustomDAConnection FDefaultConnection;
+		protected internal bool FDesignCreate;
+		protected internal bool FDisconnectedMode;
+		protected internal bool FExplicitlyStarted;
+		protected internal int FFailOverSatus;
+		protected internal TCRTransaction FITransaction;
+		protected internal bool FInProcessError;
+		protected internal TCRIsolationLevel FIsolationLevel;
+		protected internal TNotifyEvent FOnCommit;
+		protected internal TDATransactionErrorEvent FOnError;
+		protected internal TNotifyEvent FOnRollback;
+		protected internal TNotifyEvent FOnStart;
+		protected internal bool FPrepared;
+		protected internal bool FReadOnly;
+		protected internal bool FShareTransaction;
+		protected internal int FTrStartCount;
+		protected internal TTransactionType FTransactionType;
+		protected internal int FUnCommitedStatementCount;
 		internal void SetDefaultConnection(TCustomDAConnection Value)
 		{
 			// The old connection is unhooked and removed before the new one is added.

@@ -13,6 +13,10 @@ namespace Devart.Dac
 	[TUnitName("Devart.Dac.DASQLMonitor")]
 	public partial class TDBMonitorOptions : MarshalByRefObject, IPersistent
 	{
+		protected internal string FHost = "";
+		protected internal int FPort;
+		protected internal int FReconnectTimeout;
+		protected internal int FSendTimeout;
 		[CLSCompliant(false)]
 		[ComVisible(false)]
 		public class MetaTDBMonitorOptions : TClass

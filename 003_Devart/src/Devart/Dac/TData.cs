@@ -2290,7 +2290,7 @@ namespace Devart.Dac
                                 Elrevia.Delphi.Units.System.Assert("Invalid VType", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\MemData.pas", 3429);
                             // The byte array is sized from the high bound alone, which assumes a
                             // lower bound of zero. A high bound of 3 gives four bytes.
-                            B = new byte[Math.Max(Variants.VarArrayHighBound(Value, 1) + 1, 0)];
+                            B = new byte[global::System.Math.Max(Variants.VarArrayHighBound(Value, 1) + 1, 0)];
                             int __to1 = ((int)(((B?.Length ?? 0) - 1)));
                             for (I = 0; I <= __to1; I++)
                             {
@@ -2306,7 +2306,7 @@ namespace Devart.Dac
                             I = Variants.VarType(Value);
                             if (I != 8209)
                                 Elrevia.Delphi.Units.System.Assert("Invalid VType", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\MemData.pas", 3441);
-                            B = new byte[Math.Max(Variants.VarArrayHighBound(Value, 1) + 1, 0)];
+                            B = new byte[global::System.Math.Max(Variants.VarArrayHighBound(Value, 1) + 1, 0)];
                             int __to2 = ((int)(((B?.Length ?? 0) - 1)));
                             for (I = 0; I <= __to2; I++)
                             {
@@ -2410,7 +2410,7 @@ namespace Devart.Dac
                             // The value is scaled by 10000 and rounded. The checked cast throws
                             // OverflowException when the result does not fit in a long. Example:
                             // 1.23456 becomes 12345.6, stored as 12346.
-                            Marshal.WriteInt64(P, checked((Int64)Math.Round(x)));
+                            Marshal.WriteInt64(P, checked((Int64)global::System.Math.Round(x)));
                             break;
                         }
 
@@ -4009,6 +4009,19 @@ namespace Devart.Dac
             {
                 Instance = new DataFactory();
                 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TData).TypeHandle);
+            }
+
+            /// <summary>Blob and memo types, whose values are TBlob objects.</summary>
+            public virtual bool IsBlobFieldType(ushort DataType)
+            {
+                return (DataType == MemData.dtBlob) || (DataType == MemData.dtMemo) || (DataType == MemData.dtWideMemo);
+            }
+
+            /// <summary>Types whose record slot holds a handle or heap pointer instead of the value.</summary>
+            public virtual bool IsComplexFieldType(ushort DataType)
+            {
+                return IsBlobFieldType(DataType) || (DataType == MemData.dtVariant) || (DataType == MemData.dtExtString)
+                    || (DataType == MemData.dtExtVarBytes) || (DataType == MemData.dtExtWideString);
             }
         }
     }

@@ -10,6 +10,7 @@ namespace Devart.Dac
 {
 public partial class TDataSetService : System.IDisposable 
 {
+  protected internal TMemDataSet FDataset;
   protected internal TDataSetUpdater FUpdater;
   protected internal bool Disposed_ = false;
 
@@ -362,7 +363,7 @@ public partial class TDataSetService : System.IDisposable
 			else
       	B = IntPtr.Zero;
       FA.FieldAliases = new TStringList();
-      TmpStream = new StreamWriter(Destination, System.Text.Encoding.UTF8);
+      TmpStream = new StreamWriter(new TStreamWriteAdapter(Destination), System.Text.Encoding.UTF8);
       XMLWriter = new XmlTextWriter(TmpStream);
       // Attribute values are quoted with single quotes.
       XMLWriter.QuoteChar = '\'';

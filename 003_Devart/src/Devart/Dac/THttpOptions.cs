@@ -7,6 +7,11 @@ namespace Devart.Dac
     [Elrevia.Delphi.TUnitName("Devart.Dac.CRVio")]
     public partial class THttpOptions : System.MarshalByRefObject, System.IDisposable, Elrevia.Vcl.IPersistentObject
     {
+        protected internal bool Disposed_;
+        protected internal string FPassword = "";
+        protected internal TProxyOptions FProxyOptions;
+        protected internal string FUrl = "";
+        protected internal string FUsername = "";
         /// <summary>
         /// Copies Value's settings into the proxy object this instance already owns instead of
         /// keeping Value itself. The caller keeps its own object, and Dispose frees only the

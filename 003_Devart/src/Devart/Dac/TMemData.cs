@@ -2672,7 +2672,7 @@ namespace Devart.Dac
                     FieldValue.Data = StringToAnsi(Marshal.PtrToStringAnsi(FieldBuf));
                     return Self.CompareStrValues(Value, FieldValue, Args.Options | TCompareOptions.coCaseInsensitive);
                 default:
-                    if( IsBlobFieldType(Args.FieldDesc.DataType) )
+                    if( Self.IsBlobFieldType(Args.FieldDesc.DataType) )
                     {
                         BlobSize = (int)Self.GetBlobSize(Args.FieldDesc.FieldNo, Args.RecBuf, false, false);
                         // One extra byte holds a terminating zero after the blob data.
@@ -2793,7 +2793,7 @@ namespace Devart.Dac
                     FieldValue = SysUtils.CurrToStr(CurrencyValue);
                     return Self.CompareWideStrValues(Marshal.PtrToStringUni(Args.ValuePtr), FieldValue, Args.Options | TCompareOptions.coCaseInsensitive);
                 default:
-                    if( IsBlobFieldType(Args.FieldDesc.DataType) )
+                    if( Self.IsBlobFieldType(Args.FieldDesc.DataType) )
                     {
                         BlobSize = (int)Self.GetBlobSize(Args.FieldDesc.FieldNo, Args.RecBuf, false, false);
                         // Two extra bytes hold a 2-byte terminator after the blob data.
@@ -2832,7 +2832,7 @@ namespace Devart.Dac
 
             for(i = 0, j = Self.FieldCount - 1; i <= j; i++)
             {
-                if( IsComplexFieldType(Self.Fields[i].DataType) )
+                if( Self.IsComplexFieldType(Self.Fields[i].DataType) )
                 {
                     DataType = Self.Fields[i].DataType;
                     if( DataType == dtExtString || DataType == dtExtVarBytes || DataType == dtExtWideString )

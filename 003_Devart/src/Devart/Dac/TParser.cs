@@ -213,6 +213,12 @@ namespace Devart.Dac
             FBlockSize = TextLength;
             InitParser();
         }
+        public TParser() : this("")
+        {
+        }
+
+        public void Free() { Elrevia.Delphi.TObjectHelper.Free(this); }
+
         public TParser(TStream Stream, System.Text.Encoding AEncoding = null) : base()
         {
             FStoredBlocks = new TStringList();

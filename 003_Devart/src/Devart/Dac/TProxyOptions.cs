@@ -14,6 +14,10 @@ namespace Devart.Dac
   [TUnitName("Devart.Dac.CRVio")]
   public partial class TProxyOptions : System.MarshalByRefObject, IPersistentObject
   {
+    protected internal string FHostname = "";
+    protected internal string FPassword = "";
+    protected internal int FPort;
+    protected internal string FUsername = "";
     /// <summary>
     /// A TProxyOptions target, including a subclass, gets the four proxy fields written straight
     /// into its fields, so its property setters are bypassed. Any other target type is handed to

@@ -10,6 +10,7 @@ namespace Devart.Dac
   [TUnitName("Devart.Dac.CRAccess")]
   public partial class TSQLInfo
   {
+    protected internal TSQLParser.SqlParserClass FParserClass;
     /// <summary>
     /// Hook for extra syntax after a dotted column name; the base class does nothing. On entry
     /// CodeLexem and StLex hold the current token. On return they must hold the next unread one,

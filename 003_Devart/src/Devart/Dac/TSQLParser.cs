@@ -197,6 +197,19 @@ namespace Devart.Dac
       public virtual object CreateInstance() { return new TSQLParser(); }
       public virtual object CreateInstance(string Text) { return new TSQLParser(Text); }
       public virtual object CreateInstance(Elrevia.Vcl.TStream Stream, global::System.Text.Encoding AEncoding) { return new TSQLParser(Stream, AEncoding); }
+      // Creates a parser of this class over the SQL text.
+      public virtual object __n44d8890f883820620ec58307(string SQL) { return CreateInstance(SQL); }
+      // Numbers after the macro character are macro names only where a subclass allows them.
+      public virtual bool IsNumericMacroNameAllowed() { return false; }
+      // ALL and DISTINCT may stand between SELECT and the first column.
+      public virtual bool IsSelectModifier(int Code) { return Code == Units.CRParser.lxALL || Code == Units.CRParser.lxDISTINCT; }
+      // A lone word of the select list that is a constant of SQL itself, not a column.
+      public virtual bool IsFunctionOrConst(string UpperedName)
+      {
+        return UpperedName == "NULL" || UpperedName == "CURRENT_DATE" || UpperedName == "CURRENT_TIME" || UpperedName == "CURRENT_TIMESTAMP";
+      }
+      // Columns every row has without the table declaring them; subclasses name theirs.
+      public virtual bool IsQuasiColumn(string UpperedName) { return false; }
     }
   }
 }

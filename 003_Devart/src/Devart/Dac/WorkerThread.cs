@@ -27,7 +27,7 @@ namespace Devart.Dac
 			/// <summary>
 			/// Both delegates pass through unchanged, execute first and abort second.
 			/// </summary>
-			public override System.Object CreateInstance(Elrevia.Vcl.TThreadMethod ExecuteMethod, Elrevia.Vcl.TThreadMethod AbortMethod)
+			public virtual System.Object CreateInstance(Elrevia.Vcl.TThreadMethod ExecuteMethod, Elrevia.Vcl.TThreadMethod AbortMethod)
 			{
 				System.Object Result;
 				Result = new Devart.Dac.WorkerThread(ExecuteMethod, AbortMethod);

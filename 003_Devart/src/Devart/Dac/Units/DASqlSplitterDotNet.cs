@@ -287,6 +287,15 @@ namespace Devart.Dac.Units
     public const string SMDIsNotMemDataSet = "Devart.Dac.DAConsts:SMDIsNotMemDataSet";
     #endregion
 
+    /// <summary>The message of the unit's constant of that name.</summary>
+    public static string GetConst(string Name) {
+      return Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:" + Name);
+    }
+
+    public static string _SCannotConvertType {
+      get { return GetConst("SCannotConvertType"); }
+    }
+
     public static void Initialize() {
     }
   } // class DAConsts
@@ -422,6 +431,14 @@ namespace Devart.Dac.Units
       // sign bit. Applying the swap twice returns the original value.
       _result = ((Value & 0x000000FF) << 24 | (Value & 0x0000FF00) << 8 | (Value & 0x00FF0000) >> 8 | (Value & 0xFF000000) >> 24);
       return _result;
+    }
+
+    // A floating-point fault (overflow, invalid operation) raises here, as the processor's
+    // exception check would; a finite value passes unchanged.
+    public static double MathCheckDouble(double Value) {
+      if (double.IsNaN(Value) || double.IsInfinity(Value))
+        throw new System.OverflowException();
+      return Value;
     }
 
     public static void Initialize() {

@@ -107,7 +107,7 @@ namespace Devart.Dac.Units
         {
             try
             {
-                DBMonitor.Free();
+                DBMonitor?.Free();
             }
             finally
             {

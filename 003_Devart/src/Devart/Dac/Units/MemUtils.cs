@@ -11,18 +11,41 @@ namespace Devart.Dac.Units // file MemUtils.pas
 {
     public sealed class MemUtils {
         public static bool IsWin9x;
-        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
-        internal static extern void CopyMemory(IntPtr Dest, IntPtr Source, uint Count);
-        [DllImport("kernel32.dll", EntryPoint = "lstrcpy")]
-        internal static extern IntPtr lstrcpy(IntPtr lpString1, IntPtr lpString2);
-        [DllImport("kernel32.dll", EntryPoint = "lstrcpyn")]
-        internal static extern IntPtr lstrcpyn(IntPtr lpString1, IntPtr lpString2, int iMaxLength);
-        [DllImport("kernel32.dll", EntryPoint = "lstrcmp")]
-        internal static extern int lstrcmp(IntPtr lpString1, IntPtr lpString2);
-        [DllImport("kernel32.dll", EntryPoint = "lstrlen")]
-        internal static extern int lstrlen(IntPtr lpString);
-        [DllImport("kernel32.dll", EntryPoint = "RtlFillMemory")]
-        internal static extern void FillMemory(IntPtr Destination, uint Length, byte Fill);
+        /// <summary>
+        /// Moves Count bytes; the two ranges may overlap (managed, so it runs off Windows too).
+        /// </summary>
+        internal static unsafe void CopyMemory(IntPtr Dest, IntPtr Source, uint Count) {
+            byte* D = (byte*)Dest; byte* S = (byte*)Source;
+            if (D == S || Count == 0) return;
+            if (D + Count <= S || S + Count <= D) global::System.Buffer.MemoryCopy(S, D, Count, Count);
+            else if (D < S) for (uint I = 0; I < Count; I++) D[I] = S[I];
+            else for (uint I = Count; I > 0; I--) D[I - 1] = S[I - 1];
+        }
+        internal static unsafe IntPtr lstrcpy(IntPtr lpString1, IntPtr lpString2) {
+            byte* D = (byte*)lpString1; byte* S = (byte*)lpString2;
+            do { *D++ = *S; } while (*S++ != 0);
+            return lpString1;
+        }
+        internal static unsafe IntPtr lstrcpyn(IntPtr lpString1, IntPtr lpString2, int iMaxLength) {
+            byte* D = (byte*)lpString1; byte* S = (byte*)lpString2;
+            if (iMaxLength <= 0) return lpString1;
+            for (int I = 0; I < iMaxLength - 1 && *S != 0; I++) *D++ = *S++;
+            *D = 0;
+            return lpString1;
+        }
+        internal static int lstrcmp(IntPtr lpString1, IntPtr lpString2) {
+            return global::System.Math.Sign(string.Compare(Marshal.PtrToStringAnsi(lpString1), Marshal.PtrToStringAnsi(lpString2), StringComparison.CurrentCulture));
+        }
+        internal static unsafe int lstrlen(IntPtr lpString) {
+            if (lpString == IntPtr.Zero) return 0;
+            byte* S = (byte*)lpString; int N = 0;
+            while (S[N] != 0) N++;
+            return N;
+        }
+        internal static unsafe void FillMemory(IntPtr Destination, uint Length, byte Fill) {
+            byte* D = (byte*)Destination;
+            for (uint I = 0; I < Length; I++) D[I] = Fill;
+        }
         /// <summary>
         /// Runs the class constructors of the units this file uses first, so their setup is done
         /// before InitOsVersionInfo runs and before any helper here calls into them.
@@ -43,6 +66,39 @@ namespace Devart.Dac.Units // file MemUtils.pas
         /// Compares byte by byte and stops at the first difference. A Length of zero or less
         /// returns true without reading either pointer.
         /// </summary>
+        /// <summary>
+        /// Variant equality: Unassigned and Null equal only themselves; arrays equal item by item;
+        /// numbers of different types compare by value, anything else by its text.
+        /// </summary>
+        public static bool VarEqual(object Value1, object Value2) {
+            bool Empty1 = Value1 == null, Empty2 = Value2 == null;
+            bool Null1 = Value1 is DBNull, Null2 = Value2 is DBNull;
+            if (Empty1 || Empty2 || Null1 || Null2)
+                return Empty1 == Empty2 && Null1 == Null2;
+            Array A1 = Value1 as Array, A2 = Value2 as Array;
+            if (A1 != null || A2 != null) {
+                if (A1 == null || A2 == null || A1.Length != A2.Length)
+                    return false;
+                int i = 0;
+                foreach (object Item in A2) {
+                    if (!VarEqual(A1.GetValue(A1.GetLowerBound(0) + i), Item))
+                        return false;
+                    i++;
+                }
+                return true;
+            }
+            if (Value1.Equals(Value2))
+                return true;
+            if (Value1 is IConvertible && Value2 is IConvertible && !(Value1 is string) && !(Value2 is string)) {
+                try {
+                    return Convert.ToDecimal(Value1) == Convert.ToDecimal(Value2);
+                }
+                catch (Exception) {
+                }
+            }
+            return string.Equals(Convert.ToString(Value1, System.Globalization.CultureInfo.InvariantCulture), Convert.ToString(Value2, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
         public static bool CompareMem(IntPtr P1, IntPtr P2, int Length) {
             int I;
             bool _Result = true;

@@ -127,10 +127,12 @@ namespace Elrevia.Vcl.Units
 		internal static extern int _CreateMutex(System.IntPtr lpMutexAttributes, int bInitialOwner, string lpName);
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="DeleteCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern void DeleteCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		private static extern void DeleteCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		internal static void DeleteCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) DeleteCriticalSectionW32(ref lpCriticalSection); }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="EnterCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern void EnterCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		private static extern void EnterCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		internal static void EnterCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) EnterCriticalSectionW32(ref lpCriticalSection); }
 		/// <summary>
 		/// The callback is called only during this call, so the delegate needs to live just that
 		/// long.
@@ -140,7 +142,8 @@ namespace Elrevia.Vcl.Units
 		internal static extern Elrevia.Delphi.LongBool EnumSystemLocales(Elrevia.Vcl.TFNLocaleEnumProc lpLocaleEnumProc, uint dwFlags);
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="FreeLibrary", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern Elrevia.Delphi.LongBool FreeLibrary([Elrevia.Vcl.HMODULE] int hLibModule);
+		private static extern Elrevia.Delphi.LongBool FreeLibraryW32([Elrevia.Vcl.HMODULE] int hLibModule);
+		internal static Elrevia.Delphi.LongBool FreeLibrary([Elrevia.Vcl.HMODULE] int hLibModule) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return FreeLibraryW32(hLibModule); return default; }
 		/// <summary>
 		/// Unlike GetUserName, the length returned in nSize on success leaves out the terminating
 		/// null.
@@ -165,7 +168,8 @@ namespace Elrevia.Vcl.Units
 		/// </summary>
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetModuleFileName", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern uint GetModuleFileName([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize);
+		private static extern uint GetModuleFileNameW32([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize);
+		internal static uint GetModuleFileName([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return GetModuleFileNameW32(hModule, lpFilename, nSize); return default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetModuleHandle", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
@@ -176,7 +180,8 @@ namespace Elrevia.Vcl.Units
 		/// </summary>
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetProcAddress", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern System.IntPtr GetProcAddress([Elrevia.Vcl.HMODULE] int hModule, string lpProcName);
+		private static extern System.IntPtr GetProcAddressW32([Elrevia.Vcl.HMODULE] int hModule, string lpProcName);
+		internal static System.IntPtr GetProcAddress([Elrevia.Vcl.HMODULE] int hModule, string lpProcName) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return GetProcAddressW32(hModule, lpProcName); return default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetSystemDefaultLCID", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern uint GetSystemDefaultLCID();
@@ -211,18 +216,22 @@ namespace Elrevia.Vcl.Units
 		/// </summary>
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="InitializeCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern void InitializeCriticalSection(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		private static extern void InitializeCriticalSectionW32(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		internal static void InitializeCriticalSection(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) InitializeCriticalSectionW32(out lpCriticalSection); else lpCriticalSection = default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="LeaveCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern void LeaveCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		private static extern void LeaveCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
+		internal static void LeaveCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) LeaveCriticalSectionW32(ref lpCriticalSection); }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="LoadLibrary", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
-		internal static extern int LoadLibrary(string lpLibFileName);
+		private static extern int LoadLibraryW32(string lpLibFileName);
+		internal static int LoadLibrary(string lpLibFileName) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return LoadLibraryW32(lpLibFileName); return default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="LoadLibraryEx", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
-		internal static extern int LoadLibraryEx(string lpLibFileName, int hFile, uint dwFlags);
+		private static extern int LoadLibraryExW32(string lpLibFileName, int hFile, uint dwFlags);
+		internal static int LoadLibraryEx(string lpLibFileName, int hFile, uint dwFlags) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return LoadLibraryExW32(lpLibFileName, hFile, dwFlags); return default; }
 		/// <summary>
 		/// The offset uses the same high/low split, and a byte count of 0 maps to the end of the
 		/// mapping. Each view returned here must be released with UnmapViewOfFile.
@@ -488,7 +497,8 @@ namespace Elrevia.Vcl.Units
 		/// </summary>
 		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="PeekMessage", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern Elrevia.Delphi.LongBool PeekMessage(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg);
+		private static extern Elrevia.Delphi.LongBool PeekMessageW32(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg);
+		internal static Elrevia.Delphi.LongBool PeekMessage(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return PeekMessageW32(out lpMsg, hWnd, wMsgFilterMin, wMsgFilterMax, wRemoveMsg); lpMsg = default; return default; }
 		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="PostMessage", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern Elrevia.Delphi.LongBool PostMessage([Elrevia.Vcl.HWND] uint hWnd, uint Msg, int wParam, int lParam);
