@@ -80,7 +80,7 @@ namespace Center
                 //initialiser les globals du global access
                 new mrLogin.TmrLogin();
                 mrEditeur.Units.mrEditeur.InitialiserQuelEditeur(MyGlobal.Annexe.Editeur.Nom);
-                mrProjet.Units.mrProjet.QuelProduit = mrConstante.TProduitType.CENTER;
+                mrProjet.Units.mrProjet.QuelProduit = mrConstante.TProduitType.pPage;
                 mrCommun.Units.mrCommun.mrCommun_CheminJournal = HttpContext.Current.Server.MapPath(Resource.RepertoireGestion) + Center.Logs.EvenementTypes.JOURNAL_FILE;
 
                 //connexion du nommé

@@ -24,7 +24,7 @@ namespace Center
             // Format des champs
             switch (report.Type)
             {
-                case mrConstante.TReportType.Classique:
+                case mrConstante.TReportType.etListing:
                     // En-têtes
                     foreach (ReportField champ in report.GetHeaders().Where(e => e.IsChecked()))
                     {
@@ -56,7 +56,7 @@ namespace Center
                     }
                     break;
 
-                case mrConstante.TReportType.Croisé:
+                case mrConstante.TReportType.etTableau:
                     // Tris
                     foreach (ReportField champ in report.GetSorts().Where(e => e.IsChecked()))
                     {
@@ -106,7 +106,7 @@ namespace Center
             style = style + "white-space: pre;" + Environment.NewLine;
             if (!isAlerte)
             {
-                if (format.Orientation == mrConstante.TOrientationType.Horizontal && format.Degrees != 0)
+                if (format.Orientation == mrConstante.TOrientationType.oHorizontale && format.Degrees != 0)
                 {
                     style = style + "filter: progid:DXImageTransform.Microsoft.BasicImage(rotation=4);" + Environment.NewLine;
                     style = style + "-webkit-transform: rotate(-90deg);" + Environment.NewLine;
@@ -118,25 +118,25 @@ namespace Center
                 }
                 switch (format.AlignementHorizontal)
                 {
-                    case mrConstante.TAlignementHorzType.Droite:
+                    case mrConstante.TAlignementHorzType.ahDroite:
                         style = style + "text-align:right;" + Environment.NewLine;
                         break;
-                    case mrConstante.TAlignementHorzType.Gauche:
+                    case mrConstante.TAlignementHorzType.ahGauche:
                         style = style + "text-align:left;" + Environment.NewLine;
                         break;
-                    case mrConstante.TAlignementHorzType.Centre:
+                    case mrConstante.TAlignementHorzType.ahCentre:
                         style = style + "text-align:center;" + Environment.NewLine;
                         break;
                 }
                 switch (format.AlignementVertical)
                 {
-                    case mrConstante.TAlignementVertType.Bas:
+                    case mrConstante.TAlignementVertType.avBas:
                         style = style + "vertical-align:bottom;" + Environment.NewLine;
                         break;
-                    case mrConstante.TAlignementVertType.Centre:
+                    case mrConstante.TAlignementVertType.avCentre:
                         style = style + "vertical-align:middle;" + Environment.NewLine;
                         break;
-                    case mrConstante.TAlignementVertType.Haut:
+                    case mrConstante.TAlignementVertType.avHaut:
                         style = style + "vertical-align:top;" + Environment.NewLine;
                         break;
                 }
@@ -195,13 +195,13 @@ namespace Center
         {
             switch (epaisseur)
             {
-                case mrConstante.TEpaisseurBordureType.Aucune:
+                case mrConstante.TEpaisseurBordureType.epbAucune:
                     return "0px none;";
-                case mrConstante.TEpaisseurBordureType.Fine:
+                case mrConstante.TEpaisseurBordureType.epbFine:
                     return "1px solid " + couleur + ";";
-                case mrConstante.TEpaisseurBordureType.Epaisse:
+                case mrConstante.TEpaisseurBordureType.epbEpaisse:
                     return "3px solid " + couleur + ";";
-                case mrConstante.TEpaisseurBordureType.Medium:
+                case mrConstante.TEpaisseurBordureType.epbMoyenne:
                     return "2px solid " + couleur + ";";
             }
             return "0px none;";

@@ -202,7 +202,7 @@ namespace mrChampConso
             // For text fields the width is the largest of the field's own width and every source
             // width. For example, an own width of 10 with sources of 8 and 25 gives 25. Other
             // types keep the inherited width.
-            if (this.FTypeChamp == TChampType.tctChaine)
+            if (this.FTypeChamp == TChampType.ftmrTexte)
             {
                 int num1 = 0;
                 int num2 = this.FmrChampSourceList.Count - 1;
@@ -381,7 +381,7 @@ namespace mrChampConso
                 // Types ordered before tctBooleen get a sorted list that drops repeated values, so
                 // a value shared by several sources appears once. Other types keep every value in
                 // source order.
-                if (this.FTypeChamp < TChampType.tctBooleen)
+                if (this.FTypeChamp < TChampType.ftmrBooleen)
                 {
                     this.FValeurList.Sorted = true;
                     this.FValeurList.Duplicates = TDuplicates.dupIgnore;

@@ -1196,7 +1196,7 @@ namespace mrChampReport
 					case TReportType.etTableau:
 						if (((TmrReport)TComponentHelper.get_Owner(Self)).AlignementIndicateurTableau == TAlignementIndicateurType.alLigne)
 						{
-							if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+							if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 							{
 								RESULT = "R" + BracketConstants2.cCrochetOuvrant + Elrevia.Vcl.Units.SysUtils.IntToStr(lPos) + BracketConstants2.cCrochetFermant + "C";
 							}
@@ -1208,7 +1208,7 @@ namespace mrChampReport
 								RESULT = "OFFSET(INDIRECT(ADDRESS(ROW();COLUMN();4));" + Elrevia.Vcl.Units.SysUtils.IntToStr(lPos) + ";0)";
 							}
 						}
-						else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+						else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 						{
 							RESULT = "RC" + BracketConstants2.cCrochetOuvrant + Elrevia.Vcl.Units.SysUtils.IntToStr(lPos) + BracketConstants2.cCrochetFermant;
 						}
@@ -1218,7 +1218,7 @@ namespace mrChampReport
 						}
 						break;
 					case TReportType.etListing:
-						if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+						if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 						{
 							RESULT = "RC" + BracketConstants2.cCrochetOuvrant + Elrevia.Vcl.Units.SysUtils.IntToStr(lPos) + BracketConstants2.cCrochetFermant;
 						}
@@ -1230,7 +1230,7 @@ namespace mrChampReport
 					case TReportType.etCellule:
 						if (((TmrReport)TComponentHelper.get_Owner(Self)).AlignementIndicateurCellule == TAlignementIndicateurType.alLigne)
 						{
-							if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+							if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 							{
 								RESULT = "R" + BracketConstants2.cCrochetOuvrant + Elrevia.Vcl.Units.SysUtils.IntToStr(lPos) + BracketConstants2.cCrochetFermant + "C";
 							}
@@ -1239,7 +1239,7 @@ namespace mrChampReport
 								RESULT = "OFFSET(INDIRECT(ADDRESS(ROW();COLUMN();4));" + Elrevia.Vcl.Units.SysUtils.IntToStr(lPos) + ";0)";
 							}
 						}
-						else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+						else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 						{
 							RESULT = "RC" + BracketConstants2.cCrochetOuvrant + Elrevia.Vcl.Units.SysUtils.IntToStr(lPos) + BracketConstants2.cCrochetFermant;
 						}
@@ -1291,7 +1291,7 @@ namespace mrChampReport
 			{
 				RESULT = " THEN ";
 			}
-			else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+			else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 			{
 				RESULT = ",";
 			}
@@ -1313,7 +1313,7 @@ namespace mrChampReport
 			{
 				RESULT = " WHEN ";
 			}
-			else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+			else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 			{
 				RESULT = ",If(";
 			}
@@ -1331,7 +1331,7 @@ namespace mrChampReport
 			{
 				RESULT = " ELSE ";
 			}
-			else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrFormatCellule.TTableurType.tbtExcel)
+			else if (global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == global::mrConstante.TTableurType.tExcel)
 			{
 				RESULT = ",";
 			}

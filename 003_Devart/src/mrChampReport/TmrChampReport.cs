@@ -117,7 +117,7 @@ namespace mrChampReport {
     }
 
     /// <summary>
-    /// Counts the slots from aSomme up to the value before aCumul; aCumul itself is never counted.
+    /// Counts the slots from aSomme up to the value before aFin, the end marker after aDefaut.
     /// </summary>
     internal int GetCountSousTotal() {
       int result = default;
@@ -131,7 +131,7 @@ namespace mrChampReport {
         }
 
         i = (TAgregationType) ((int) i + 1);
-      } while (i != TAgregationType.aCumul);
+      } while (i != TAgregationType.aFin);
 
       return result;
     }
@@ -350,7 +350,7 @@ namespace mrChampReport {
       do {
         FSousTotalArray[ (int) i - 1] = false;
         i = (TAgregationType) ((int) i + 1);
-      } while (i != TAgregationType.aCumul);
+      } while (i != TAgregationType.aFin);
 
       FIsChecked = true;
       FIsSymbole = false;
@@ -454,10 +454,10 @@ namespace mrChampReport {
       i = TAgregationType.aSomme;
 
       do {
-        // Uses the same aSomme-up-to-aCumul range, so the aCumul slot is not copied.
+        // Uses the same aSomme-up-to-aFin range.
         vNouveauChamp[i] = FSousTotalArray[ (int) i - 1];
         i = (TAgregationType) ((int) i + 1);
-      } while (i != TAgregationType.aCumul);
+      } while (i != TAgregationType.aFin);
 
       vNouveauChamp.IndicateurTri = FIndicateurTri;
       vNouveauChamp.IsPodium = FIsPodium;

@@ -741,7 +741,7 @@ namespace mrChampReport {
                         // Only checked and visible fields are examined. Their return type must be
                         // date, time or date-time.
                         mrConstante.TChampType typeChamp = this[i_init].TypeChampRetour;
-                        if (typeChamp == mrConstante.TChampType.tDate || typeChamp == mrConstante.TChampType.tHeure || typeChamp == mrConstante.TChampType.tDatetimeMS)
+                        if (typeChamp == mrConstante.TChampType.ftmrDate || typeChamp == mrConstante.TChampType.ftmrTime || typeChamp == mrConstante.TChampType.ftmrDateTime)
                         {
                             res = true;
                             break;

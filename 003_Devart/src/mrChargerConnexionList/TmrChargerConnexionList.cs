@@ -245,8 +245,8 @@ namespace mrChargerConnexionList
                 // decides whether the model loads fully, with false as the fallback. All other
                 // products always load fully. The value is inverted again when it reaches the
                 // model constructor.
-                if (Produit >= mrConstante.TProduitType.pExcel
-                    && (Produit <= mrConstante.TProduitType.pStat || Produit == mrConstante.TProduitType.pPage))
+                if (Produit >= mrConstante.TProduitType.pBuilder
+                    && (Produit <= mrConstante.TProduitType.pViewer || Produit == mrConstante.TProduitType.pPage))
                     IsFonctionne = !SysUtils.StrToBool(XMLFichier.DocumentElement.ChildNodes[mrConstante.Units.mrConstante.cCleIsChargement].Text, false);
                 else
                     IsFonctionne = true;
@@ -358,7 +358,7 @@ namespace mrChargerConnexionList
                         mrConstante.TProduitType Produit = mrProjet.Units.mrProjet.QuelProduit;
                         // The data products are the range from pData up to, but not including,
                         // pExcel.
-                        bool IsProduitData = Produit >= mrConstante.TProduitType.pData && Produit < mrConstante.TProduitType.pExcel;
+                        bool IsProduitData = Produit >= mrConstante.TProduitType.pData && Produit < mrConstante.TProduitType.pBuilder;
                         // A source connection is any connection that is neither the warehouse nor
                         // a file connection. Only these are subject to the partner and limit rules
                         // below.
@@ -383,7 +383,7 @@ namespace mrChargerConnexionList
                                 IsInterdite = IsConnexionSource && !TmpConn.IsBrideZa();
                             else if (Editeur == mrConstante.TEditeurType.eTalsatro1)
                                 IsInterdite = IsConnexionSource && !TmpConn.IsTalsatro1();
-                            else if (Editeur == mrConstante.TEditeurType.eFennorio)
+                            else if (Editeur == mrConstante.TEditeurType.eSynaps)
                                 IsInterdite = IsConnexionSource && !TmpConn.IsFennorio();
                             else if (Editeur == mrConstante.TEditeurType.eFenvelia)
                                 IsInterdite = IsConnexionSource && !TmpConn.IsFenvelia();

@@ -14,6 +14,11 @@ namespace mrComponent
     [Elrevia.Delphi.TUnitName("mrComponent")]
     public partial class TmrComponent : Component, IComponentHost, IPersistentObject
     {
+        protected internal string FNom;
+        protected internal TmrList FList;
+        protected internal TStringList FmrTraductionList;
+        protected internal int FmrTag;
+
         /// <summary>
         /// Renvoie le nom du composant
         /// </summary>
@@ -948,6 +953,8 @@ namespace mrComponent
     [Elrevia.Delphi.TUnitName("mrComponent")]
     public partial class TmrLangue : TmrComponent
     {
+        protected internal string FId;
+
         /// <summary>
         /// The display text is the id, a spaced dash, then the name. For example, id fr and name
         /// Français give "fr - Français".

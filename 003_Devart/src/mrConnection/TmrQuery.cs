@@ -48,7 +48,7 @@ namespace mrConnection {
                     // Elapsed time is sampled at the start of each pass, before ProcessMessages.
                     // TDateTime differences are in days, so aTimeOut is a fraction of a day: 30
                     // seconds is 30 / 86400 ≈ 0.000347.
-                    while (((TmrStatutQuery.sAttente == v_Thread.Statut) 
+                    while (((TmrStatutQuery.sEnCours == v_Thread.Statut) 
                                 && ((!(aIsGererTimeOut)) 
                                 || (((TDateTime)((v_Tempo2 - v_Tempo1))) <= aTimeOut))));
                     v_Resultat = true;

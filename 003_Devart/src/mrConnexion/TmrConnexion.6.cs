@@ -55,7 +55,7 @@ namespace mrConnexion
                     }
 				}
 			}
-            if (aTypeChamp == mrConstante.TChampType.ftmrNumerique || (aAgregation >= mrConstante.TAgregationType.atSomme && aAgregation < mrConstante.TAgregationType.atMinimum))
+            if (aTypeChamp == mrConstante.TChampType.ftmrNumerique || (aAgregation >= mrConstante.TAgregationType.aSomme && aAgregation < mrConstante.TAgregationType.aMinimum))
 			{
 				lDate = SysUtils.StringReplace(this.FSyntaxeSQL.DelimNumG + aValeur + this.FSyntaxeSQL.DelimNumD, Elrevia.Vcl.Units.SysUtils.DecimalSeparator, ".", cRemplacerTout);
                 if ((Elrevia.Delphi.Units.System.Pos("%", lDate) != 0 || Elrevia.Delphi.Units.System.Pos("_", lDate) != 0) && (string.IsNullOrEmpty(this.FSyntaxeSQL.DelimNumG) && string.IsNullOrEmpty(this.FSyntaxeSQL.DelimNumD)))

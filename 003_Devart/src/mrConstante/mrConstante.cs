@@ -30,7 +30,8 @@ namespace mrConstante
     public enum TProduitType : byte
     {
         /// <summary>
-        /// Values run 0 to 13 without gaps, and pAucun is the default-initialized value.
+        /// Values run 0 to 20 without gaps, and pAucun is the default-initialized value. Center runs
+        /// as pPage (the web page product).
         /// </summary>
         pAucun = 0,                  // None
         pData = 1,                   // Data
@@ -45,7 +46,18 @@ namespace mrConstante
         pConsole = 10,               // Console
         pPage = 11,                  // Page
         mPassword = 12,              // Password
-        pSDK = 13                    // SDK
+        pSDK = 13,                   // SDK
+        /// <summary>
+        /// Products that callers test for and that none of the values above stands for; no
+        /// product of this build sets them.
+        /// </summary>
+        pWeb = 14,                   // Web
+        pWebServer = 15,             // Web server
+        pDisque = 16,                // Disk
+        pR = 17,                     // R
+        pEdit = 18,                  // Edit
+        tpPowerPoint = 19,           // PowerPoint
+        tpWord = 20                  // Word
     }
 
     // Qualification types

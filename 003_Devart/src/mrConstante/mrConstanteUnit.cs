@@ -73,7 +73,12 @@ namespace mrConstante
         aNombreDeSansDoublon = 0x4,
         aMaximum = 0x5,
         aMinimum = 0x6,
-        aDefaut = 0x7
+        aDefaut = 0x7,
+        /// <summary>
+        /// End marker of the loops over the aggregations (aSomme to aDefaut); not an aggregation,
+        /// and outside SetOfAgregationType.
+        /// </summary>
+        aFin = 0x8
     }
     
     /// <summary>

@@ -5,6 +5,8 @@ namespace mrDossierDiffuse
   {
     #region TmrDossierDiffuseList
 
+    internal global::mrComponent.TmrComponent FmrProjetOwner;
+
     protected internal TmrDossierDiffuse GetItem(int Index)
     {
       TmrDossierDiffuse result =  (TmrDossierDiffuse)(object) base[(int)Index];

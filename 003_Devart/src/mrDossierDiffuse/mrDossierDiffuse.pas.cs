@@ -7,6 +7,7 @@ namespace mrDossierDiffuse
 {
 public class TmrDossierDiffuse : mrComponent.TmrComponent
 {
+  internal mrModele.TmrModeleList FmrModeleList;
   internal int GetImageIndex()
   {
     int result;

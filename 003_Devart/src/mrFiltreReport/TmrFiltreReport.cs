@@ -295,7 +295,7 @@ namespace mrFiltreReport
 						// In a table report, a filter with no aggregation searches the row fields
 						// and then the column fields. An aggregated filter searches only the
 						// indicator fields.
-						if ( FAgregation == TAgregationType.agNone )
+						if ( FAgregation == TAgregationType.aAucune )
 						{
 							FmrChamp = ((mrReport.TmrReport)TComponentHelper.get_Owner(this)).mrChampLigneList.GetByNomSQL(aStringList.get_Values(mrConstante.Units.mrConstante.cCleChamp), false, false);
 							if ( FmrChamp == null )

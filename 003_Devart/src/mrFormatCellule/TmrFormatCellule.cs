@@ -554,17 +554,17 @@ namespace mrFormatCellule {
         /// </summary>
         public bool IsAucuneBordureAucune() {
             bool result;
-            if (BordureHaut == mrConstante.TEpaisseurBordureType.ebAucune) {
+            if (BordureHaut == mrConstante.TEpaisseurBordureType.epbAucune) {
                 result = false;
-            } else if (BordureBas == mrConstante.TEpaisseurBordureType.ebAucune) {
+            } else if (BordureBas == mrConstante.TEpaisseurBordureType.epbAucune) {
                 result = false;
-            } else if (BordureGauche == mrConstante.TEpaisseurBordureType.ebAucune) {
+            } else if (BordureGauche == mrConstante.TEpaisseurBordureType.epbAucune) {
                 result = false;
-            } else if (BordureDroite == mrConstante.TEpaisseurBordureType.ebAucune) {
+            } else if (BordureDroite == mrConstante.TEpaisseurBordureType.epbAucune) {
                 result = false;
-            } else if (BordureInterneVertical == mrConstante.TEpaisseurBordureType.ebAucune) {
+            } else if (BordureInterneVertical == mrConstante.TEpaisseurBordureType.epbAucune) {
                 result = false;
-            } else if (BordureInterneHorizontal == mrConstante.TEpaisseurBordureType.ebAucune) {
+            } else if (BordureInterneHorizontal == mrConstante.TEpaisseurBordureType.epbAucune) {
                 result = false;
             } else {
                 result = true;

@@ -128,7 +128,7 @@ namespace mrFormule
                     // aDate) returns Date. Any other then-branch type throws.
                     var _temp1 = Element2.TypeRetour;
                     if ((_temp1 == global::mrConstante.TChampType.ftmrTexte) || (_temp1 == global::mrConstante.TChampType.ftmrNumerique) || (_temp1 == global::mrConstante.TChampType.ftmrBooleen)
-                            || (_temp1 == global::mrConstante.TChampType.ftmrDate) || (_temp1 == global::mrConstante.TChampType.ftmrHeure))
+                            || (_temp1 == global::mrConstante.TChampType.ftmrDate) || (_temp1 == global::mrConstante.TChampType.ftmrTime))
                         Result = Element2.TypeRetour;
                     else
                         if (_temp1 == global::mrConstante.TChampType.ftmrDateTime)
@@ -610,7 +610,7 @@ namespace mrFormule
                 case global::mrConstante.TChampType.ftmrDateTime: Result = FElement1.TypeRetour == Element1Type;
                     break;
                 case global::mrConstante.TChampType.ftmrDate:
-                case global::mrConstante.TChampType.ftmrHeure: Result = (FElement1.TypeRetour == Element1Type) || (FElement1.TypeRetour == global::mrConstante.TChampType.ftmrDateTime);
+                case global::mrConstante.TChampType.ftmrTime: Result = (FElement1.TypeRetour == Element1Type) || (FElement1.TypeRetour == global::mrConstante.TChampType.ftmrDateTime);
                     break;
                 default: Result = false;
                     break;
@@ -629,7 +629,7 @@ namespace mrFormule
                 case global::mrConstante.TChampType.ftmrDateTime: Result = FElement2.TypeRetour == Element2Type;
                     break;
                 case global::mrConstante.TChampType.ftmrDate:
-                case global::mrConstante.TChampType.ftmrHeure: Result = (FElement2.TypeRetour == Element2Type) || (FElement2.TypeRetour == global::mrConstante.TChampType.ftmrDateTime);
+                case global::mrConstante.TChampType.ftmrTime: Result = (FElement2.TypeRetour == Element2Type) || (FElement2.TypeRetour == global::mrConstante.TChampType.ftmrDateTime);
                     break;
                 default: Result = false;
                     break;
@@ -648,7 +648,7 @@ namespace mrFormule
                 case global::mrConstante.TChampType.ftmrDateTime: Result = FElement3.TypeRetour == Element3Type;
                     break;
                 case global::mrConstante.TChampType.ftmrDate:
-                case global::mrConstante.TChampType.ftmrHeure: Result = (FElement3.TypeRetour == Element3Type) || (FElement3.TypeRetour == global::mrConstante.TChampType.ftmrDateTime);
+                case global::mrConstante.TChampType.ftmrTime: Result = (FElement3.TypeRetour == Element3Type) || (FElement3.TypeRetour == global::mrConstante.TChampType.ftmrDateTime);
                     break;
                 default: Result = false;
                     break;
@@ -673,11 +673,11 @@ namespace mrFormule
                 case global::mrConstante.TChampType.ftmrDateTime:
                 {
                     var _temp1 = Element3Type;
-                    Result = ((_temp1 == global::mrConstante.TChampType.ftmrDateTime) || (_temp1 == global::mrConstante.TChampType.ftmrDate) || (_temp1 == global::mrConstante.TChampType.ftmrHeure)) != false;
+                    Result = ((_temp1 == global::mrConstante.TChampType.ftmrDateTime) || (_temp1 == global::mrConstante.TChampType.ftmrDate) || (_temp1 == global::mrConstante.TChampType.ftmrTime)) != false;
                 }
                     break;
                 case global::mrConstante.TChampType.ftmrDate:
-                case global::mrConstante.TChampType.ftmrHeure: Result = (Element2Type == Element3Type) || (Element3Type == global::mrConstante.TChampType.ftmrDateTime);
+                case global::mrConstante.TChampType.ftmrTime: Result = (Element2Type == Element3Type) || (Element3Type == global::mrConstante.TChampType.ftmrDateTime);
                     break;
                 default: Result = false;
                     break;

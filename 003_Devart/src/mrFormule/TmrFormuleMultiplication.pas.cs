@@ -406,8 +406,6 @@ namespace mrFormule
 			{
 				case mrConstante.TChampType.ftmrNumerique: 
 				case mrConstante.TChampType.ftmrDateTime: 
-				case mrConstante.TChampType.ftmrNumeriqueOuNull: 
-				case mrConstante.TChampType.ftmrDateTimeOuNull: 
 					Result = true;
 					break;
 				default:

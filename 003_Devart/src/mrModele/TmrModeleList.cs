@@ -254,7 +254,7 @@ namespace mrModele
                 result = true;
                 for (i = this.Count - 1; i >= 0; i += -1)
                 {
-                    if (this[i].DestinationType != TModeleDestinationType.idestDW)
+                    if (this[i].DestinationType != TModeleDestinationType.iDW)
                     {
                         result = false;
                         break;

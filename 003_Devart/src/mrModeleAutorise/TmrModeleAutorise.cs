@@ -11,6 +11,13 @@ namespace mrModeleAutorise
 [Elrevia.Delphi.TUnitNameAttribute("mrModeleAutorise")]
 public partial class TmrModeleAutorise : System.ComponentModel.Component, System.IDisposable, IComponentHost, IPersistentObject
 {
+  internal TmrDossierDiffuse FmrDossierDiffuse;
+  internal TmrModele FmrModele;
+  internal string FNomDossierDiffuse;
+  internal string FNomArbreModele;
+  internal TmrChampBIList FmrChampInterditList;
+  protected internal bool Disposed_;
+
   /// <summary>
   /// The component names a user's access to one report model in a shared folder, plus the model
   /// fields hidden from that user. From here on, members that only forward to TComponentHelper,
@@ -193,6 +200,24 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
     }
   }
   
+  /// <summary>
+  /// Writes the link as one child of aXMLNode, in the form Charger reads: the folder and model
+  /// names as attributes, and the hidden fields by SQL name in a first child that is always
+  /// written, even empty, since Charger looks at the first child. A linked folder or model gives
+  /// its current name; an unresolved one keeps the name read from the file.
+  /// </summary>
+  public void Sauver(Elrevia.Vcl.IXMLNode aXMLNode)
+  {
+    Elrevia.Vcl.IXMLNode lNoeud = aXMLNode.AddChild(TmrModeleAutorise.ClassName(Elrevia.Delphi.Units.System.ClassTypeOf(this) as MetaClass), -1);
+    lNoeud[mrConstante.Units.mrConstante.cCleDossier] = (this.FmrDossierDiffuse != null) ? this.FmrDossierDiffuse.Nom : this.FNomDossierDiffuse;
+    lNoeud[mrConstante.Units.mrConstante.cCleModele] = (this.FmrModele != null) ? this.FmrModele.NomArbre("") : this.FNomArbreModele;
+    Elrevia.Vcl.IXMLNode lNoeudChamp = lNoeud.AddChild(mrConstante.Units.mrConstante.cCleChampInterditList, -1);
+    for (int I = 0; I < this.FmrChampInterditList.Count; I++)
+    {
+      lNoeudChamp.AddChild(mrConstante.Units.mrConstante.cCleNom, -1)[mrConstante.Units.mrConstante.cCleNom] = this.FmrChampInterditList[I].NomSQL;
+    }
+  }
+
   /// <summary>
   /// Setting this changes only the link. NomDossierDiffuse keeps the name captured earlier.
   /// </summary>

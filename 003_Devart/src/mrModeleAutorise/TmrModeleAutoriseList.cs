@@ -192,5 +192,28 @@ namespace mrModeleAutorise
       
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(global::mrModeleAutorise.Units.mrModeleAutorise).TypeHandle);
     }
+
+    [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+    public partial class ModeleAutoriseListFactory : global::Elrevia.Vcl.TList.ListFactory
+    {
+      public static new ModeleAutoriseListFactory Instance;
+
+      public ModeleAutoriseListFactory()
+      {
+        this.FInstanceTypeHandle = typeof(TmrModeleAutoriseList).TypeHandle;
+        this.FClassParent = global::Elrevia.Vcl.TList.ListFactory.Instance;
+      }
+
+      static ModeleAutoriseListFactory()
+      {
+        Instance = new ModeleAutoriseListFactory();
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrModeleAutoriseList).TypeHandle);
+      }
+
+      public override object CreateInstance()
+      {
+        return new TmrModeleAutoriseList();
+      }
+    }
   } // class TmrModeleAutoriseList
 } // namespace mrModeleAutorise

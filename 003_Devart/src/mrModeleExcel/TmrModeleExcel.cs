@@ -157,7 +157,7 @@ namespace mrModeleExcel {
 			int _stop = slNomChamp.Count - 1;
 			for( i = 0 ; i <= _stop ; i ++ ) {
 				// Every column becomes a string field of size 50, whatever the file holds.
-				aChampList.Add( new mrChamp.TmrChamp( aOwner , aChampList , slNomChamp[i] , mrConstante.TChampType.ctChaine , 50 ));
+				aChampList.Add( new mrChamp.TmrChamp( aOwner , aChampList , slNomChamp[i] , mrConstante.TChampType.ftmrTexte , 50 ));
 			}
 			slNomChamp.Free() ;
 		}

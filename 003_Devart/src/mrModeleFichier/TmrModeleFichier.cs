@@ -164,7 +164,7 @@ namespace mrModeleFichier {
 			result = new mrChamp.TmrChampList() ;
 			_stop = slNomChamp.Count - 1;
 			for( i = 0 ; i <= _stop ; i ++ ) {
-				result.Add( new mrChamp.TmrChamp( aTable , aTable.mrChampList , slNomChamp[i] , mrConstante.TChampType.ctChaine , 50 ));
+				result.Add( new mrChamp.TmrChamp( aTable , aTable.mrChampList , slNomChamp[i] , mrConstante.TChampType.ftmrTexte , 50 ));
 			}
 			slNomChamp.Free() ;
 			return result;

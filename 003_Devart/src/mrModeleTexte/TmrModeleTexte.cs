@@ -113,7 +113,7 @@ namespace mrModeleTexte {
 			}
 			for (I = 0; I <= ((Elrevia.Vcl.TStrings)LDonnees).Count - 1; I++) {
 				// Every field is created as alphanumeric with size 50, whatever the file holds.
-				aChampList.Add(new mrChamp.TmrChamp(aOwner, aChampList, ((Elrevia.Vcl.TStrings)LDonnees).get_Strings(I), mrConstante.TChampType.ctAlphanumerique, 50));
+				aChampList.Add(new mrChamp.TmrChamp(aOwner, aChampList, ((Elrevia.Vcl.TStrings)LDonnees).get_Strings(I), mrConstante.TChampType.ftmrTexte, 50));
 			}
 			((Elrevia.Vcl.TStrings)LOrigine).Free();
 			((Elrevia.Vcl.TStrings)LDonnees).Free();

@@ -907,9 +907,7 @@ namespace mrMoteurDimension {
                 case mrConstante.TChampType.ftmrTime:
                     result = (double)(SysUtils.StrToTime(aString));
                     break;
-                case mrConstante.TChampType.ftmrFloat:
-                case mrConstante.TChampType.ftmrInt:
-                case mrConstante.TChampType.ftmrCurrency:
+                case mrConstante.TChampType.ftmrNumerique:
                     result = SysUtils.StrToFloat(aString);
                     break;
                 default :
@@ -931,9 +929,7 @@ namespace mrMoteurDimension {
                 case mrConstante.TChampType.ftmrTime:
                     result = SysUtils.TimeToStr((Elrevia.Delphi.TDateTime)aFloat);
                     break;
-                case mrConstante.TChampType.ftmrFloat:
-                case mrConstante.TChampType.ftmrInt:
-                case mrConstante.TChampType.ftmrCurrency:
+                case mrConstante.TChampType.ftmrNumerique:
                     result = SysUtils.FloatToStr(aFloat);
                     break;
                 // Field types not listed give null, which ComparerChaines treats as empty.

@@ -372,6 +372,43 @@ namespace mrProjet
       return ProjetParametre;
     }
 
+    /// <summary>
+    /// Writes the list back to the registry in the form Charger reads: the projects as
+    /// Name=Path comma text, and the paths of the ETL projects.
+    /// </summary>
+    public void Enregistrer()
+    {
+      int I;
+      TStringList SL;
+      TStringList SLETL;
+      TRegistry FRegistry = TmrProjet.ClassOuvrirRegistreConnexion(TmrProjet.ProjetFactoryBase.SharedPrototype, true, 0U);
+      if (FRegistry != null)
+      {
+        SL = new TStringList();
+        SLETL = new TStringList();
+        try
+        {
+          for (I = 0; I < Count; I++)
+          {
+            SL.Add(this[I].Nom + "=" + this[I].CheminMySystem);
+            if (this[I].IsETL)
+            {
+              SLETL.Add(this[I].CheminMySystem);
+            }
+          }
+          FRegistry.WriteString(mrEditeur.Units.mrEditeur.GetCleCheminMySystemList(), SL.CommaText);
+          FRegistry.WriteString(mrEditeur.Units.mrEditeur.GetCleIsETLList(), SLETL.CommaText);
+        }
+        finally
+        {
+          SL.Free();
+          SLETL.Free();
+          FRegistry.CloseKey();
+          FRegistry.Free();
+        }
+      }
+    }
+
     public void RetrouverNomList()
     {
       int Stop = this.Count - 1;

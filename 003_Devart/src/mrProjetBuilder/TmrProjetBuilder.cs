@@ -24,6 +24,10 @@ namespace mrProjetBuilder
   [TUnitNameAttribute("mrProjetBuilder")]
   public partial class TmrProjetBuilder : TmrProjet
   {
+    protected internal TmrPreferenceBuilder FmrPreferenceBuilder;
+    protected internal bool FIsAvertissementVersionReportDejaFait;
+    protected internal TmrReport FmrReportSDK;
+
     public TmrProjetBuilder(Component aOwner, TmrLogin aLogin, TmrProjetList aProjetList, string aNom)
       : base(aOwner, aLogin, aProjetList, aNom)
     {

@@ -28,6 +28,13 @@ namespace mrProjetWeb
 	[TUnitNameAttribute("mrProjetWeb")]
   public partial class TmrProjetWeb : TmrProjetBuilder, IDisposable
   {
+    protected internal TFormatSettings FFormatSettings;
+    protected internal TmrReportingList FmrReportingList;
+    protected internal string FAdresseCenter;
+    protected internal string FCheminCenter;
+    protected internal bool FIsAvertissementVersionReportingDejaFait;
+    protected internal bool Disposed_;
+
     /// <summary>
     /// Only cReseau and cReseauTCPIP logins get a file path. Any other login type gets a
     /// TChargementInfo with no file set.
@@ -115,7 +122,7 @@ namespace mrProjetWeb
       this.ChargerUtilisateurList(false);
       this.FmrUtilisateurList.NettoyerModeleAutoriseList();
 
-      object arg = null;
+      TmrUtilisateur arg = null;
       this.FmrUtilisateur = this.FmrUtilisateurList.GetByNom(lNom, arg);
       
       // The walk runs from the last user to the first. It does nothing when the list is empty.
@@ -277,7 +284,7 @@ namespace mrProjetWeb
 
         if (!(mrCommun.Units.mrCommun.mrDirectoryExists(lCheminFichier)))
         {
-          SysUtils.ForceDirectories(TmrProjet.ClassCheminReporting(Self, lCheminFichier));
+          SysUtils.ForceDirectories(lCheminFichier);
         }
 
         try

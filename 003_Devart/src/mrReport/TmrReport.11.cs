@@ -224,7 +224,7 @@ namespace mrReport {
                         // example, if sums and averages are both shown and this field only has
                         // averages, its average cell is the second total row: aLigneHaut + height
                         // + 1 - 2.
-                        for (vAgregationType = mrConstante.TAgregationType.aSomme; (vAgregationType <= mrConstante.TAgregationType.aMultiplication); vAgregationType++) {
+                        for (vAgregationType = mrConstante.TAgregationType.aSomme; (vAgregationType <= mrConstante.TAgregationType.aDefaut); vAgregationType++) {
                             if (((TmrChampReport)(vChampReportList[vLoop]))[vAgregationType]) {
                                 ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, ((aLigneHaut + aTableau.GetHauteur(false)) 
                                                 + (vNbreTotal - GetCountTotalListing())), (aColonneGauche + vLoop), 1, 1, false);

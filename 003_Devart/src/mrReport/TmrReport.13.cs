@@ -458,7 +458,7 @@ namespace mrReport {
             // Creation et remplissage du tableau
             Result = new mrMoteurDimension.TmrTableauSimple(this, _ListingState.aEnregistrementList.Count + lIsAfficheLibelleListing //Nb lignes
                 , _ListingState.ChpCheckedList.Count  //Nb colonnes
-                , FmrChampRuptureTrieeList.Count, mrConstante.TPositionTotalType.ptNone, mrConstante.TPositionTotalType.ptNone, 0, 0);
+                , FmrChampRuptureTrieeList.Count, mrConstante.TPositionTotalType.ptAucune, mrConstante.TPositionTotalType.ptAucune, 0, 0);
             if (FIsAfficheLibelleListing) {
                 for (ichpList = 0; ichpList <= _ListingState.ChpCheckedList.Count - 1; ichpList++) {
                     Result.Alimenter(0, ichpList, _ListingState.ChpCheckedList[ichpList].Libelle, mrFormatCellule.TDispositionCelluleType.rnpLibelleListing
@@ -550,7 +550,7 @@ namespace mrReport {
             //3 D
             Result = new mrMoteurDimension.TmrTableauSimple(this, CountCol //Nb lignes
                 , CountLigne //Nb colonnes
-                , FmrChampRuptureTrieeList.Count, mrConstante.TPositionTotalType.ptNone, mrConstante.TPositionTotalType.ptNone, 0, 0);
+                , FmrChampRuptureTrieeList.Count, mrConstante.TPositionTotalType.ptAucune, mrConstante.TPositionTotalType.ptAucune, 0, 0);
             // Creation et remplissage du tableau
             for (j = 0; j <= CountCol - 1; j++) {
                 for (jj = 0; jj <= CountLigne - 1; jj++) {

@@ -841,18 +841,18 @@ namespace mrReport
                         );
 
                             // Totals are written as a comma list of the selected aggregation
-                            // names, for example "aSomme,aDifference". With no total selected the
+                            // names, for example "aSomme,aDefaut". With no total selected the
                             // key is not written at all.
                             if (GetCountTotalLigne() > 0)
                             {
                                 lCombo = new TStringList();
 
                                 // Choix parmis l'ensemble TAgregationType qui sont sélectionnés
-                                for (agregationType = TAgregationType.aSomme; agregationType <= TAgregationType.aDifference; agregationType++)
+                                for (agregationType = TAgregationType.aSomme; agregationType <= TAgregationType.aDefaut; agregationType++)
                                 {
                                     // The slot read is the aggregation's ordinal minus one, so an
                                     // aggregation with ordinal 3 reads slot 2. The loop covers
-                                    // aSomme through aDifference in enum order, so the names come
+                                    // aSomme through aDefaut in enum order, so the names come
                                     // out in that order.
                                     if (FTotalLigneArray[(int)agregationType - 1])
                                     {
@@ -882,7 +882,7 @@ namespace mrReport
                             {
                                 lCombo = new TStringList();
 
-                                for (agregationType = TAgregationType.aSomme; agregationType <= TAgregationType.aDifference; agregationType++)
+                                for (agregationType = TAgregationType.aSomme; agregationType <= TAgregationType.aDefaut; agregationType++)
                                 {
                                     if (FTotalColonneArray[(int)agregationType - 1])
                                     {
@@ -909,7 +909,7 @@ namespace mrReport
                         );
 
                             // Version 6.53
-                            if (mrChampColonneList.CountChecked() > 0 && SparklinePositionLigne != TPositionTotalType.ptAucun)
+                            if (mrChampColonneList.CountChecked() > 0 && SparklinePositionLigne != TPositionTotalType.ptAucune)
                             {
                                 l.set_Values(
                                                mrConstante.Units.mrConstante.cCleSparklinePositionLigne,
@@ -917,7 +917,7 @@ namespace mrReport
                             );
                             }
 
-                            if (mrChampLigneList.CountChecked() > 0 && SparklinePositionColonne != TPositionTotalType.ptAucun)
+                            if (mrChampLigneList.CountChecked() > 0 && SparklinePositionColonne != TPositionTotalType.ptAucune)
                             {
                                 l.set_Values(
                                                mrConstante.Units.mrConstante.cCleSparklinePositionColonne,

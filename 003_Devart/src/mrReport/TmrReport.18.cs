@@ -509,10 +509,10 @@ namespace mrReport
                             vslTotalLigne = new TStringList();
                             vslTotalLigne.CommaText = aslCommentaire.get_Values(mrConstante.Units.mrConstante.cCleTotalLigne);
                             mrConstante.TAgregationType vAgregation;
-                            // Every slot from aSomme up to the one before aSommeIgnorerNulls is
+                            // Every slot from aSomme up to the one before aFin is
                             // cleared before the stored names are set. A slot's index is the
                             // member's ordinal minus one, so a member with ordinal 1 uses slot 0.
-                            for (vAgregation = mrConstante.TAgregationType.aSomme; vAgregation != mrConstante.TAgregationType.aSommeIgnorerNulls; vAgregation++)
+                            for (vAgregation = mrConstante.TAgregationType.aSomme; vAgregation != mrConstante.TAgregationType.aFin; vAgregation++)
                             {
                                 FTotalLigneArray[((int)vAgregation) - 1] = false;
                             };
@@ -528,7 +528,7 @@ namespace mrReport
                             vslTotalLigne.Clear();
                             // The same string list is reused for the column totals.
                             vslTotalLigne.CommaText = aslCommentaire.get_Values(mrConstante.Units.mrConstante.cCleTotalColonne);
-                            for (vAgregation = mrConstante.TAgregationType.aSomme; vAgregation != mrConstante.TAgregationType.aSommeIgnorerNulls; vAgregation++)
+                            for (vAgregation = mrConstante.TAgregationType.aSomme; vAgregation != mrConstante.TAgregationType.aFin; vAgregation++)
                             {
                                 FTotalColonneArray[((int)vAgregation) - 1] = false;
                             };

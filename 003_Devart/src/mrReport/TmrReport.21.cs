@@ -204,7 +204,7 @@ namespace mrReport
                                     // layout passes the label/value index first and LCompteur
                                     // second. The other two layouts pass n and 2 and reverse the
                                     // call order.
-                                    aTabCellule = new TmrTableauSimple(this, 2, CountAfficherFiltreRuptureAlerte(true), FmrChampRuptureTrieeList.Count, TPositionTotalType.NoSpecifie, TPositionTotalType.NoSpecifie, 0, 0);
+                                    aTabCellule = new TmrTableauSimple(this, 2, CountAfficherFiltreRuptureAlerte(true), FmrChampRuptureTrieeList.Count, TPositionTotalType.ptAucune, TPositionTotalType.ptAucune, 0, 0);
                                     break;
                             }
 
@@ -286,8 +286,8 @@ namespace mrReport
                                     // and its value is the second bound, mrChampDest2 or Valeur2,
                                     // with the same precedence as the first row. Every other
                                     // operator advances LCompteur only once.
-                                    case TFiltreOperateurType.Ot_Entre:
-                                    case TFiltreOperateurType.Ot_HorsDe:
+                                    case TFiltreOperateurType.opComprisEntre:
+                                    case TFiltreOperateurType.opNonComprisEntre:
                                         switch (mrFormatCellule.Units.mrFormatCellule.QuelTableur())
                                         {
                                             case mrConstante.TTableurType.tExcel:
@@ -484,7 +484,7 @@ namespace mrReport
                                 case mrConstante.TTableurType.tWeb:
                                     // Size arguments are n and 2 here, so every Alimenter call in
                                     // this layout passes LCompteur first and the column second.
-                                    aTabCellule = new TmrTableauSimple(this, CountAfficherFiltreRuptureAlerte(true), 2, FmrChampRuptureTrieeList.Count, TPositionTotalType.NoSpecifie, TPositionTotalType.NoSpecifie, 0, 0);
+                                    aTabCellule = new TmrTableauSimple(this, CountAfficherFiltreRuptureAlerte(true), 2, FmrChampRuptureTrieeList.Count, TPositionTotalType.ptAucune, TPositionTotalType.ptAucune, 0, 0);
                                     break;
                             }
 
@@ -546,8 +546,8 @@ namespace mrReport
                                 LCompteur = LCompteur + 1;
                                 switch (LmrFiltreList[i].Operateur)
                                 {
-                                    case TFiltreOperateurType.Ot_Entre:
-                                    case TFiltreOperateurType.Ot_HorsDe:
+                                    case TFiltreOperateurType.opComprisEntre:
+                                    case TFiltreOperateurType.opNonComprisEntre:
                                         switch (mrFormatCellule.Units.mrFormatCellule.QuelTableur())
                                         {
                                             case mrConstante.TTableurType.tExcel:
@@ -718,7 +718,7 @@ namespace mrReport
                                 case mrConstante.TTableurType.tWeb:
                                     // The web table is still sized n by 2, but this layout only
                                     // ever writes column 0.
-                                    aTabCellule = new TmrTableauSimple(this, CountAfficherFiltreRuptureAlerte(true), 2, FmrChampRuptureTrieeList.Count, TPositionTotalType.NoSpecifie, TPositionTotalType.NoSpecifie, 0, 0);
+                                    aTabCellule = new TmrTableauSimple(this, CountAfficherFiltreRuptureAlerte(true), 2, FmrChampRuptureTrieeList.Count, TPositionTotalType.ptAucune, TPositionTotalType.ptAucune, 0, 0);
                                     break;
                             }
 
@@ -785,8 +785,8 @@ namespace mrReport
                                 LCompteur = LCompteur + 1;
                                 switch (LmrFiltreList[i].Operateur)
                                 {
-                                    case TFiltreOperateurType.Ot_Entre:
-                                    case TFiltreOperateurType.Ot_HorsDe:
+                                    case TFiltreOperateurType.opComprisEntre:
+                                    case TFiltreOperateurType.opNonComprisEntre:
                                         switch (mrFormatCellule.Units.mrFormatCellule.QuelTableur())
                                         {
                                             case mrConstante.TTableurType.tExcel:

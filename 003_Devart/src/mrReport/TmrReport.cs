@@ -12,8 +12,7 @@ namespace mrReport
 		{
 			int result = 0;
 			// Row totals are counted only when a column field is checked. The loop covers aSomme
-			// up to but not including aListe, so aListe must come after aSomme in the enumeration
-			// or the loop runs past its end.
+			// up to but not including aFin, the end marker after aDefaut.
 			if ( FmrChampColonneList.HasChecked )
 			{
 				mrConstante.TAgregationType iAgregation = mrConstante.TAgregationType.aSomme;
@@ -27,7 +26,7 @@ namespace mrReport
 						}
 						iAgregation = ( mrConstante.TAgregationType )( (byte) ( iAgregation ) + 1 );
 					}
-				while ( !( iAgregation == mrConstante.TAgregationType.aListe ) );
+				while ( !( iAgregation == mrConstante.TAgregationType.aFin ) );
 			}
 			return result;
 		}
@@ -47,7 +46,7 @@ namespace mrReport
 						}
 						iAgregation = ( mrConstante.TAgregationType )( (byte) ( iAgregation ) + 1 );
 					}
-				while ( !( iAgregation == mrConstante.TAgregationType.aListe ) );
+				while ( !( iAgregation == mrConstante.TAgregationType.aFin ) );
 			}
 			return result;
 		}
@@ -64,7 +63,7 @@ namespace mrReport
 					}
 					iAgregation = ( mrConstante.TAgregationType )( (byte) ( iAgregation ) + 1 );
 				}
-			while ( !( iAgregation == mrConstante.TAgregationType.aListe ) );
+			while ( !( iAgregation == mrConstante.TAgregationType.aFin ) );
 			return result;
 		}
 		
@@ -769,8 +768,8 @@ namespace mrReport
 				// consumed as well, and its name replaces the Liste1 set just above.
 				switch ( vFiltreRuptureList[iIndex].Operateur )
 				{
-					case mrConstante.TFiltreOperateurType.oDifferent:
-					case mrConstante.TFiltreOperateurType.oEgal:
+					case mrConstante.TFiltreOperateurType.opDifferentDe:
+					case mrConstante.TFiltreOperateurType.opEgal:
 						for ( int iCombo = 0; iCombo < aListeCombo.Count; iCombo++ )
 						{
 							if ( vFiltreRuptureList[iIndex].mrChamp.NomSQL.CompareTo(aListeCombo.get_ValueFromIndex(iCombo)) == 0 )

@@ -375,7 +375,7 @@ namespace mrReport
           break;
         case mrConstante.TReportType.etListing:
           for (vI = 0; vI <= aReportMaitre.mrChampListingList.Count - 1; vI++)
-            if (aReportMaitre.mrChampListingList[vI].IsChecked && aReportMaitre.mrChampListingList[vI].Agregation == mrConstante.TAgregationType.aNil)
+            if (aReportMaitre.mrChampListingList[vI].IsChecked && aReportMaitre.mrChampListingList[vI].Agregation == mrConstante.TAgregationType.aAucune)
               switch (aReportMaitre.mrChampListingList[vI].CalculType)
               {
                 case mrConstante.TCalculType.cAucun:

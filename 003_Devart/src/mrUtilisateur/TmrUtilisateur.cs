@@ -12,6 +12,32 @@ using Elrevia.Vcl.Units;
 namespace mrUtilisateur {
     [TUnitNameAttribute("mrUtilisateur")]
     public partial class TmrUtilisateur : mrOwnerFiltre.TmrOwnerFiltre {
+        internal string FMotDePasseCrypte;
+        internal string FDateGenerationMotDePasseCrypte;
+        internal string FIsDataCrypte;
+        internal string FIsBuilderCrypte;
+        internal string FIsViewerCrypte;
+        internal string FIsMessengerCrypte;
+        internal string FIsPageCrypte;
+        internal string FIsCenterCrypte;
+        internal string FIsGestionModeleCrypte;
+        internal string FIsGestionUtilisateurCrypte;
+        internal string FIsGestionPasswordCrypte;
+        internal string FCountTentativeCrypte;
+        internal string FIsBloqueCrypte;
+        internal string FDateBlocageFiniCrypte;
+        internal string FNomUtilisateurParent;
+        internal string FEmail;
+        internal bool FIsGroupe;
+        internal bool FIsFromActiveDirectory;
+        internal bool FIsTraited;
+        internal TStringList FmrMotDePasseHistoriqueClair;
+        internal TStringList FmrMotDePasseHistoriqueCrypte;
+        internal mrModeleAutorise.TmrModeleAutoriseList FmrModeleAutoriseList;
+        internal mrComponent.TmrLangue FmrLangueParDefaut;
+        internal mrModele.TmrModele FmrModeleEC;
+        internal TmrUtilisateur FmrUtilisateurParent;
+
         private static int ComparerChaine(string aChaine1, string aChaine2) {
             return string.CompareOrdinal(aChaine1 ?? "", aChaine2 ?? "");
         }

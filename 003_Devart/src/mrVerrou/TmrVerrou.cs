@@ -12,6 +12,10 @@ namespace mrVerrou
 	[TUnitName("mrVerrou")]
 	public partial class TmrVerrou : Component, IComponentHost, IPersistentObject
 	{
+		protected internal string FNoSerie;
+		protected internal string FCodeTemporaire;
+		protected internal bool FIsExpired;
+
 		[ComVisible(false)]
 		[CLSCompliant(false)]
 		public partial class TmrVerrouMetaclass : ClassReference

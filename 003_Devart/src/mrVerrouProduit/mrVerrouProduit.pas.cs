@@ -770,7 +770,7 @@ namespace mrVerrouProduit
 			{
 				case TGamme.gLight:  {
 					TEditeurType editeurCourant = mrEditeur.Units.mrEditeur.QuelEditeur();
-					if (TEditeurType.pRallania <= editeurCourant && editeurCourant < TEditeurType.pRentaRel)
+					if (TEditeurType.eRallaNiaStd <= editeurCourant && editeurCourant < TEditeurType.eBrideZa)
 					{
 						result = mrConstante.Units.mrConstante.cRallaniaLight;
 					}
@@ -784,7 +784,7 @@ namespace mrVerrouProduit
 				
 				case TGamme.gStandard:  {
 					TEditeurType editeurCourant2 = mrEditeur.Units.mrEditeur.QuelEditeur();
-					if (TEditeurType.pRallania <= editeurCourant2 && editeurCourant2 < TEditeurType.pRentaRel)
+					if (TEditeurType.eRallaNiaStd <= editeurCourant2 && editeurCourant2 < TEditeurType.eBrideZa)
 					{
 						result = mrConstante.Units.mrConstante.cRallaniaStandard;
 					}
@@ -798,7 +798,7 @@ namespace mrVerrouProduit
 				
 				case TGamme.gAdvanced:  {
 					TEditeurType editeurCourant3 = mrEditeur.Units.mrEditeur.QuelEditeur();
-					if (TEditeurType.pRallania <= editeurCourant3 && editeurCourant3 < TEditeurType.pRentaRel)
+					if (TEditeurType.eRallaNiaStd <= editeurCourant3 && editeurCourant3 < TEditeurType.eBrideZa)
 					{
 						result = mrConstante.Units.mrConstante.cRallaniaAdvanced;
 					}

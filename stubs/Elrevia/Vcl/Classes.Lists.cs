@@ -24,6 +24,11 @@ namespace Elrevia.Vcl
             Clear();
         }
 
+        public global::System.Collections.IEnumerator GetEnumerator()
+        {
+            for (int i = 0; i < FCount; i++) yield return FList[i];
+        }
+
         public void Free()
         {
             TObjectHelper.Free(this);

@@ -591,7 +591,7 @@ namespace Elrevia.Vcl
 
         public bool MouseCapture { get; set; }
 
-        public int HelpContext { get; set; }
+        public THelpContext HelpContext { get; set; }
 
         public virtual void Invalidate()
         {

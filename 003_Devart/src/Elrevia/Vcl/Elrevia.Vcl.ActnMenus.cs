@@ -1065,7 +1065,7 @@ namespace Elrevia.Vcl
                                             int HelpContext = (int)FPopupStack.Peek().Selected.HelpContext;
                                             if ( HelpContext == 0 )
                                             {
-                                                HelpContext = Forms.Screen.ActiveForm.HelpContext;
+                                                HelpContext = (int)Forms.Screen.ActiveForm.HelpContext;
                                             }
                                             if ( ( Forms.Screen.ActiveForm.BorderIcons & TBorderIcons.biHelp ) != 0 )
                                             {

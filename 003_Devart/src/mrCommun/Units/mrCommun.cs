@@ -2928,6 +2928,14 @@ public sealed partial class mrCommun
 		return ConvertirDateJulianToString;
 	}
 
+	/// <summary>
+	/// Called once when the unit starts. Nothing in this code tells what it checked, and no other
+	/// member depends on it.
+	/// </summary>
+	private static void VerifierHookSchemaEtenduPE()
+	{
+	}
+
 	public static TEXEVersionData GetEXEVersionData(string aFileName)
 	{
 		TEXEVersionData GetEXEVersionData = default(TEXEVersionData);

@@ -153,7 +153,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "C:\\Program files\\VPME\\Vision Reporting\\";
                     break;
@@ -165,7 +165,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "C:\\Program files\\DalvaTor\\IBIS\\";
                     break;
@@ -388,7 +388,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     if(mrProjet.Units.mrProjet.QuelProduit == TProduitType.pViewer)
                     {
@@ -414,7 +414,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     if(mrProjet.Units.mrProjet.QuelProduit == TProduitType.pViewer)
                     {
@@ -949,7 +949,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "sy";
                     break;
@@ -961,7 +961,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "if";
                     break;
@@ -1093,7 +1093,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "Copyright " + mrConstante.Units.mrConstante.cAnneeEnCours + " powered by MyReport";
                     break;
@@ -1105,7 +1105,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "Copyright " + mrConstante.Units.mrConstante.cAnneeEnCours + " VELVOTIA";
                     break;
@@ -1237,7 +1237,7 @@ namespace mrEditeur.Units
                     case TEditeurType.eMyReport:
                     case TEditeurType.eDalnorel:
                     case TEditeurType.eComet:
-                    case TEditeurType.eFennorio:
+                    case TEditeurType.eSynaps:
                     case TEditeurType.eFenvelia:
                     case TEditeurType.eSyrazoPlus:
                     case TEditeurType.eEvrenix:
@@ -1399,7 +1399,7 @@ namespace mrEditeur.Units
                         break;
 
                     }
-                    case TEditeurType.eDORLARIO:
+                    case TEditeurType.eIFR:
                     {
                         // Same table as eTalsatro1; keep the two in step if either changes.
                         switch(aProduit)
@@ -1553,7 +1553,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = false;
                     break;
@@ -1711,7 +1711,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = true;
                     break;
@@ -1845,7 +1845,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = true;
                     break;
@@ -1857,7 +1857,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = true;
                     break;
@@ -1916,13 +1916,13 @@ namespace mrEditeur.Units
                 case TEditeurType.eMyReport:
                 case TEditeurType.ePeldaDex:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eBrideZa:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
@@ -1970,13 +1970,13 @@ namespace mrEditeur.Units
                 }
                 case TEditeurType.eEnseignement:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eDalnorel:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
@@ -1988,23 +1988,23 @@ namespace mrEditeur.Units
                 }
                 case TEditeurType.eComet:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eFenvelia:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = true;
                     break;
@@ -2012,31 +2012,31 @@ namespace mrEditeur.Units
                 }
                 case TEditeurType.eSyrazoPlus:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eEvrenix:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eLanlerex:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eIxmemex:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eTellaLix:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
@@ -2139,7 +2139,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = true;
                     break;
@@ -2151,7 +2151,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = true;
                     break;
@@ -2268,7 +2268,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = false;
                     break;
@@ -2307,7 +2307,7 @@ namespace mrEditeur.Units
                 default:
                 {
                     // Any level other than gAdvanced counts as restricted.
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme != TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme != TGamme.gAdvanced;
                     break;
 
                 }
@@ -2335,7 +2335,7 @@ namespace mrEditeur.Units
                     case TEditeurType.eMyReport:
                     case TEditeurType.ePeldaDex:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2365,7 +2365,7 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eBrideZa:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2389,13 +2389,13 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eEnseignement:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eDalnorel:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2407,23 +2407,23 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eComet:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
-                    case TEditeurType.eFennorio:
+                    case TEditeurType.eSynaps:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eFenvelia:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
-                    case TEditeurType.eDORLARIO:
+                    case TEditeurType.eIFR:
                     {
                         result = true;
                         break;
@@ -2431,31 +2431,31 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eSyrazoPlus:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eEvrenix:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eLanlerex:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eIxmemex:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eTellaLix:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2488,7 +2488,7 @@ namespace mrEditeur.Units
                     case TEditeurType.eMyReport:
                     case TEditeurType.ePeldaDex:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2518,7 +2518,7 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eBrideZa:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2542,13 +2542,13 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eEnseignement:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eDalnorel:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2560,23 +2560,23 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eComet:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
-                    case TEditeurType.eFennorio:
+                    case TEditeurType.eSynaps:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eFenvelia:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
-                    case TEditeurType.eDORLARIO:
+                    case TEditeurType.eIFR:
                     {
                         result = true;
                         break;
@@ -2584,31 +2584,31 @@ namespace mrEditeur.Units
                     }
                     case TEditeurType.eSyrazoPlus:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eEvrenix:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eLanlerex:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eIxmemex:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
                     case TEditeurType.eTellaLix:
                     {
-                        result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                        result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                         break;
 
                     }
@@ -2630,7 +2630,7 @@ namespace mrEditeur.Units
         public static bool GetIsPossedePage()
         {
             TEditeurType editeur = QuelEditeur();
-            bool result = editeur == TEditeurType.eMyReport || editeur == TEditeurType.eTotem3 || editeur == TEditeurType.eDORLARIO;
+            bool result = editeur == TEditeurType.eMyReport || editeur == TEditeurType.eTotem3 || editeur == TEditeurType.eIFR;
             return result;
         }
 
@@ -2647,7 +2647,7 @@ namespace mrEditeur.Units
                 case TEditeurType.eMyReport:
                 case TEditeurType.ePeldaDex:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
@@ -2677,7 +2677,7 @@ namespace mrEditeur.Units
                 }
                 case TEditeurType.eBrideZa:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
@@ -2701,13 +2701,13 @@ namespace mrEditeur.Units
                 }
                 case TEditeurType.eEnseignement:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eDalnorel:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
@@ -2719,23 +2719,23 @@ namespace mrEditeur.Units
                 }
                 case TEditeurType.eComet:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eFenvelia:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = true;
                     break;
@@ -2743,31 +2743,31 @@ namespace mrEditeur.Units
                 }
                 case TEditeurType.eSyrazoPlus:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eEvrenix:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eLanlerex:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eIxmemex:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
                 case TEditeurType.eTellaLix:
                 {
-                    result = mrVerrouProduit.Units.mrVerrouProduit.VerrouEC.Gamme == TGamme.gAdvanced;
+                    result = mrVerrou.Units.mrVerrou.VerrouEC.Gamme == TGamme.gAdvanced;
                     break;
 
                 }
@@ -2864,7 +2864,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "Software\\Fennorio\\VPME\\VisionReporting";
                     break;
@@ -2876,7 +2876,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "Software\\DalvaTor\\IBIS";
                     break;
@@ -3035,7 +3035,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "SY";
                     break;
@@ -3047,7 +3047,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IF";
                     break;
@@ -3174,7 +3174,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "Vision Builder";
                     break;
@@ -3186,7 +3186,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS Builder";
                     break;
@@ -3315,7 +3315,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "mrCheminExe";
                     break;
@@ -3327,7 +3327,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "mrCheminExe";
                     break;
@@ -3552,7 +3552,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionReporting";
                     break;
@@ -3564,7 +3564,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS";
                     break;
@@ -3766,7 +3766,7 @@ namespace mrEditeur.Units
                         break;
 
                     }
-                    case TEditeurType.eFennorio:
+                    case TEditeurType.eSynaps:
                     {
                         result = "VisionReporting Builder";
                         break;
@@ -3778,7 +3778,7 @@ namespace mrEditeur.Units
                         break;
 
                     }
-                    case TEditeurType.eDORLARIO:
+                    case TEditeurType.eIFR:
                     {
                         result = "IBIS Builder";
                         break;
@@ -3958,7 +3958,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionBuilder5";
                     break;
@@ -3970,7 +3970,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_Builder";
                     break;
@@ -4023,7 +4023,7 @@ namespace mrEditeur.Units
             {
                 result = "Totem Report Center";
             }
-            else if(editeur == TEditeurType.eDORLARIO)
+            else if(editeur == TEditeurType.eIFR)
             {
                 result = "IBIS Center";
             }
@@ -4131,7 +4131,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionReporting Data";
                     break;
@@ -4143,7 +4143,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS Data";
                     break;
@@ -4271,7 +4271,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionData5";
                     break;
@@ -4283,7 +4283,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_Data";
                     break;
@@ -4410,7 +4410,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionReporting Datarun";
                     break;
@@ -4422,7 +4422,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS Datarun";
                     break;
@@ -4549,7 +4549,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionDatarun5";
                     break;
@@ -4561,7 +4561,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_Datarun";
                     break;
@@ -4688,7 +4688,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionReporting DatarunWin";
                     break;
@@ -4700,7 +4700,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS Datarunwin";
                     break;
@@ -4827,7 +4827,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionDatarunWin5";
                     break;
@@ -4839,7 +4839,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_Datarunwin";
                     break;
@@ -5092,7 +5092,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     if(aQuelProduit == TProduitType.pViewer)
                     {
@@ -5118,7 +5118,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     if(aQuelProduit == TProduitType.pViewer)
                     {
@@ -5434,7 +5434,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     if(mrProjet.Units.mrProjet.QuelProduit == TProduitType.pViewer)
                     {
@@ -5460,7 +5460,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     if(mrProjet.Units.mrProjet.QuelProduit == TProduitType.pViewer)
                     {
@@ -5693,7 +5693,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     if(aTableur == TTableurType.tOpenOffice)
                     {
@@ -5712,7 +5712,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS Messenger";
                     break;
@@ -5902,7 +5902,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     if(aTableur == TTableurType.tOpenOffice)
                     {
@@ -5921,7 +5921,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS MessengerRun";
                     break;
@@ -6111,7 +6111,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     if(aTableur == TTableurType.tOpenOffice)
                     {
@@ -6130,7 +6130,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS MessengerRunWin";
                     break;
@@ -6181,7 +6181,7 @@ namespace mrEditeur.Units
             {
                 result = "Totem Report Page";
             }
-            else if(editeur == TEditeurType.eDORLARIO)
+            else if(editeur == TEditeurType.eIFR)
             {
                 result = "IBIS Page";
             }
@@ -6360,7 +6360,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "Fennorio";
                     break;
@@ -6372,7 +6372,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "VELVOTIA";
                     break;
@@ -6500,7 +6500,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionReporting Server";
                     break;
@@ -6512,7 +6512,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS Server";
                     break;
@@ -6633,7 +6633,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionServer5";
                     break;
@@ -6645,7 +6645,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_Server";
                     break;
@@ -6756,7 +6756,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "FennorioService";
                     break;
@@ -6768,7 +6768,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_Service";
                     break;
@@ -6917,7 +6917,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionReporting Viewer";
                     break;
@@ -6929,7 +6929,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS Viewer";
                     break;
@@ -7078,7 +7078,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "VisionViewer5";
                     break;
@@ -7090,7 +7090,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_Viewer";
                     break;
@@ -7206,7 +7206,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "Sy";
                     break;
@@ -7218,7 +7218,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IBIS_";
                     break;
@@ -7338,7 +7338,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "Sy";
                     break;
@@ -7350,7 +7350,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "IB";
                     break;
@@ -7515,7 +7515,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     result = "http://www.partner-f.example";
                     break;
@@ -7527,7 +7527,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     result = "http://www.partner-h.example";
                     break;
@@ -7655,7 +7655,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionReporting Data";
                     break;
@@ -7667,7 +7667,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "IBIS Data";
                     break;
@@ -7793,7 +7793,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionReporting Datarun";
                     break;
@@ -7805,7 +7805,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "IBIS Datarun";
                     break;
@@ -7930,7 +7930,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionReporting Datarunwin";
                     break;
@@ -7942,7 +7942,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "IBIS Datarunwin";
                     break;
@@ -8113,7 +8113,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionsReporting Builder";
                     break;
@@ -8125,7 +8125,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "IBIS Builder";
                     break;
@@ -8292,7 +8292,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionReporting Viewer";
                     break;
@@ -8304,7 +8304,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "IBIS Viewer";
                     break;
@@ -8459,7 +8459,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionReporting Messenger";
                     break;
@@ -8471,7 +8471,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "IBIS Messenger";
                     break;
@@ -8597,7 +8597,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionReporting Server Console";
                     break;
@@ -8609,7 +8609,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = " IBIS Server Console";
                     break;
@@ -8735,7 +8735,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eFennorio:
+                case TEditeurType.eSynaps:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "VisionReporting Server";
                     break;
@@ -8747,7 +8747,7 @@ namespace mrEditeur.Units
                     break;
 
                 }
-                case TEditeurType.eDORLARIO:
+                case TEditeurType.eIFR:
                 {
                     Elrevia.Vcl.Units.Forms.Application.Title = "IBIS Server";
                     break;
@@ -8852,7 +8852,7 @@ namespace mrEditeur.Units
             }
             else if(Elrevia.Vcl.Units.SysUtils.SameText(nomRef,"Fennorio"))
             {
-                mrEditeur_QuelEditeur = mrConstante.TEditeurType.eFennorio;
+                mrEditeur_QuelEditeur = mrConstante.TEditeurType.eSynaps;
             }
             else if(Elrevia.Vcl.Units.SysUtils.SameText(nomRef,"Fenvelia"))
             {
@@ -8860,7 +8860,7 @@ namespace mrEditeur.Units
             }
             else if(Elrevia.Vcl.Units.SysUtils.SameText(nomRef,"DORLARIO"))
             {
-                mrEditeur_QuelEditeur = mrConstante.TEditeurType.eDORLARIO;
+                mrEditeur_QuelEditeur = mrConstante.TEditeurType.eIFR;
             }
             else if(Elrevia.Vcl.Units.SysUtils.SameText(nomRef,"SyrazoPlus"))
             {

@@ -669,7 +669,7 @@ namespace mrMoteurDimension.Units
 			TmrGroupe Groupe_2 = (TmrGroupe) Item2;
 			mrChampReport.TPodium podiumTri = ((mrReport.TmrReport) Groupe_1.FmrReport).PodiumTri;
 			dblResultat = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, Groupe_1.FmrSousTotalArray[6][podiumTri.Indicateur.PlaceDansRequete], Groupe_2.FmrSousTotalArray[6][podiumTri.Indicateur.PlaceDansRequete], podiumTri.Indicateur.TypeChampRetour);
-			if (podiumTri.Sens == mrChampReport.TSensType.sDescendant) {
+			if (podiumTri.Sens == mrConstante.TSensType.sBas) {
 				dblResultat = -dblResultat;
 			}
 			return dblResultat;

@@ -17,7 +17,6 @@ using mrModeleConso;
 using mrModeleDW;
 using mrModeleExcel;
 using mrModeleTexte;
-using mrProjetServer;
 using mrResourceString;
 using mrTable;
 using mrTableCorres;
@@ -33,6 +32,25 @@ namespace mrProjet.Units
         /// Shared by every unit. Reads made before any assignment get pPage.
         /// </summary>
         public static mrConstante.TProduitType QuelProduit = mrConstante.TProduitType.pPage;
+
+        /// <summary>
+        /// The project class the product works with (TmrProjetList.Charger creates its projects
+        /// through it). Null until the product sets it.
+        /// </summary>
+        public static TmrProjet.ProjetFactoryBase mrProjetClass;
+
+        /// <summary>
+        /// Product bounds TmrProjetList.Charger compares QuelProduit with. Both ranges it tests
+        /// stand for the data products (pData to pDataRunWin), the ones that run ETL projects and
+        /// keep their project list in the registry.
+        /// </summary>
+        public static class TypeProduit
+        {
+            public const mrConstante.TProduitType PgjPag = mrConstante.TProduitType.pData;
+            public const mrConstante.TProduitType PgjEti = mrConstante.TProduitType.pBuilder;
+            public const mrConstante.TProduitType PgjPagEti = mrConstante.TProduitType.pData;
+            public const mrConstante.TProduitType PgjPagRap = mrConstante.TProduitType.pBuilder;
+        }
 
         /// <summary>
         /// Callback that releases the project list. Null means there is nothing to release.
