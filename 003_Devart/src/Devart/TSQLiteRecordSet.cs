@@ -1014,14 +1014,14 @@ namespace Devart
         catch (Exception)
         {
           FCommand.FLockAfterExecute = false;
-          if (FCommand.AfterExecute != null)
-            FCommand.AfterExecute(false);
+          if (FCommand.FAfterExecute != null)
+            FCommand.FAfterExecute(false);
           throw;
         }
 
         FCommand.FLockAfterExecute = false;
-        if (FCommand.AfterExecute != null)
-          FCommand.AfterExecute(true);
+        if (FCommand.FAfterExecute != null)
+          FCommand.FAfterExecute(true);
       }
 
       public override bool IsFullReopen()

@@ -1,4 +1,6 @@
 using System;
+using Devart.Odac;
+using OraCall = Devart.Odac.Units.OraCall;
 
 namespace Acme.Odac
 {

@@ -28,7 +28,7 @@ namespace Devart.ADSDac
                     Result.SetProp(38, (object)Convert.ToString((ConnectionParameters as TADSConnectionParameters).Database));
                     Result.SetProp(1002, (object)Convert.ToInt32((ConnectionParameters as TADSConnectionParameters).ConnectionTimeout));
                     Result.SetProp(2001, (object)((ConnectionParameters as TADSConnectionParameters).ServerTypes));
-                    Result.OnError = ConnectionParameters.OnError;
+                    Result.set_OnError(ConnectionParameters.OnError);
                     Result.SetUsername(ConnectionParameters.Username);
                     Result.SetPassword(ConnectionParameters.Password);
                     Result.Connect("");

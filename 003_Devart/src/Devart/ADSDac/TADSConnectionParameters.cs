@@ -9,6 +9,10 @@ namespace Devart.ADSDac
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.ADSDac.ADSConnectionPoolUni")]
 	public partial class TADSConnectionParameters : TCRConnectionParameters
 	{
+		public string Database = "";
+		public int ConnectionTimeout;
+		public string ServerTypes = "";
+
 		/// <summary>
 		/// Base fields are copied first. The ADS fields are copied only when Dest is also a
 		/// TADSConnectionParameters; a base-typed Dest receives the base fields alone.

@@ -13,6 +13,10 @@ namespace Devart.DB2Dac
 {
     [TUnitNameAttribute("Devart.DB2Dac.DB2ConnectionPoolUni")]
     public partial class TDB2ConnectionParameters : TCRConnectionParameters {
+        public string Schema = "";
+        public string FunctionPath = "";
+        public int ConnectionTimeout;
+
         protected internal override void AssignTo (MarshalByRefObject Dest) {
             base.AssignTo (Dest);
             // The DB2 fields are copied only when Dest is a TDB2ConnectionParameters. Any other
@@ -308,6 +312,10 @@ namespace Devart.ASEDac
 {
     [TUnitNameAttribute("Devart.ASEDac.ASEConnectionPoolUni")]
     public partial class TASEConnectionParameters : TCRConnectionParameters {
+        public string Database = "";
+        public int Port;
+        public int ConnectionTimeout;
+
         protected internal override void AssignTo (MarshalByRefObject Dest) {
             base.AssignTo (Dest);
             if ((Dest as TASEConnectionParameters) != null) {

@@ -357,8 +357,8 @@ namespace Devart.Dac
                 this.CheckValid();
                 // After this, every later Read, Write, AddCR or RemoveCR fails in CheckValid.
                 this.Test = 0;
-                this.FData.Free();
-                this.FRollback.Free();
+                this.FData?.Free();
+                this.FRollback?.Free();
                 base.Dispose();
                 this.Disposed_ = true;
             }

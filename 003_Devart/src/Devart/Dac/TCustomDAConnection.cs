@@ -1286,7 +1286,7 @@ namespace Devart.Dac
                         TCRIOHandlerUtils.UnRegisterClient(TCRIOHandlerUtils.IOHandlerUtilsFactory.Instance, FIOHandler, this);
 
                     ClearRefs();
-                    FCommand.Free();
+                    FCommand?.Free();
                     FTransactions.Remove(FInternalDefTransaction);
                     FInternalDefTransaction.Free();
                     FInternalDefTransaction = null;

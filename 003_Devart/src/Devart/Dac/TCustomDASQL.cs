@@ -184,7 +184,7 @@ namespace Devart.Dac
 
         protected internal void FreeICommand()
         {
-            FICommand.Free();
+            FICommand?.Free();
             SetICommand(null);
         }
 

@@ -61,7 +61,7 @@ namespace Devart.Dac
 
     protected internal void FreeSQLGenerator()
     {
-      FSQLGenerator.Free();
+      FSQLGenerator?.Free();
       FSQLGenerator = null;
     }
 

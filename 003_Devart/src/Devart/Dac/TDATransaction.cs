@@ -217,7 +217,7 @@ namespace Devart.Dac
 			// A shared internal transaction belongs to the connection, so it is only dropped here,
 			// never freed.
 			if(!FShareTransaction)
-				FITransaction.Free();
+				FITransaction?.Free();
 			FITransaction = null;
 		}
 

@@ -2798,7 +2798,7 @@ namespace Devart.Dac
                                 // The slot is cleared only when this was the last reference.
                                 // Otherwise another holder still uses the handle.
                                 C = (Obj == null ? false : Obj.RefCount == 1);
-                                Obj.Free();
+                                Obj?.Free();
                                 if (C)
                                     Marshal.WriteIntPtr(RecBuf, Field.Offset, IntPtr.Zero);
                             }

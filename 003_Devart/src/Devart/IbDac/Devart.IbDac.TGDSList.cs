@@ -70,6 +70,7 @@ namespace Devart.IbDac
                 for (I = 0; I <= (List.Count - 1); I++)
                 {
                     result = List[I] as TGDS;
+                    if (Elrevia.Vcl.Units.SysUtils.AnsiCompareText(result.GDSName, TestLibFile) == 0)
                     return result;
                 }
             }

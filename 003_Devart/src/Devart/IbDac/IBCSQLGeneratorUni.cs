@@ -59,7 +59,7 @@ namespace Devart.IbDac
 			{
 				// This is set to psInsert first and changed to psInsertReturning only if a
 				// RETURNING clause is actually added.
-				FDataSetService.FUpdater.SetUpdateParsedSQLType(Devart.Dac.TParsedSQLType.psInsert);
+				FDataSetService.FUpdater.SetUpdateParsedSQLType((int)Devart.Dac.TParsedSQLType.psInsert);
 				Devart.Dac.TCustomDAConnection LUsedConnection = FDataSetService.UsedConnection();
 				TGDSConnection LConnection = 
 					LUsedConnection != null ? Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, LUsedConnection) as TGDSConnection : null;
@@ -114,7 +114,7 @@ namespace Devart.IbDac
 							{
 								FFooterSB.Append("\r\nRETURNING \r\n  ");
 								FFooterSB.Append(returnState.ReturnSB);
-								FDataSetService.FUpdater.SetUpdateParsedSQLType(Devart.Dac.TParsedSQLType.psInsertReturning);
+								FDataSetService.FUpdater.SetUpdateParsedSQLType((int)Devart.Dac.TParsedSQLType.psInsertReturning);
 							}
 						}
 						finally

@@ -64,6 +64,16 @@ namespace Devart.IbDac
 			
 			return Result;
 		}
+
+		/// <summary>
+		/// A generator or table name as it goes into generated SQL, quoted when the dataset quotes
+		/// names or the name needs it.
+		/// </summary>
+		protected internal string NormalizeStrValue([In] string Value)
+		{
+			string Result = this.FDataSet.SQLInfo.NormalizeName(Value, this.FDataSet.Options.QuoteNames, false);
+			return Result;
+		}
 		
 		public override bool SetProp([In] int Prop, [Variant] [In] object Value)
 		{

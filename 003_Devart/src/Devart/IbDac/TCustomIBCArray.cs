@@ -8,6 +8,8 @@ using Elrevia.Vcl.Units;
 using Devart.Dac;
 using Devart.Dac.Units;
 using Devart.IbDac.Units;
+using Math = System.Math;
+using VariantType = Elrevia.Vcl.Units.Variants;
 
 namespace Devart.IbDac
 {
@@ -288,6 +290,98 @@ namespace Devart.IbDac
                     }
             }
 
+        }
+
+        /// <summary>
+        /// Reads one item at a byte offset, the reverse of VariantToBufItem: numbers as their own
+        /// type, dates and times as TDateTime, text as a string ending at the first zero byte.
+        /// </summary>
+        [return: Variant]
+        internal object BufItemToVariant(int Offset)
+        {
+            object Result = null;
+            IntPtr p = MemUtils.PtrOffset(FArrayBuffer, Offset);
+            IntPtr DateBuf;
+
+            switch ((TGDSDataTypes)FDescAccessor.DataType)
+            {
+                case TGDSDataTypes.blr_short:
+                    Result = Marshal.ReadInt16(p);
+                    break;
+                case TGDSDataTypes.blr_long:
+                    Result = Marshal.ReadInt32(p);
+                    break;
+                case TGDSDataTypes.blr_float:
+                    Result = BitConverter.ToSingle(BitConverter.GetBytes(Marshal.ReadInt32(p)), 0);
+                    break;
+                case TGDSDataTypes.blr_int64:
+                case TGDSDataTypes.blr_double:
+                    Result = BitConverter.Int64BitsToDouble(Marshal.ReadInt64(p));
+                    break;
+                case TGDSDataTypes.blr_boolean:
+                    Result = Marshal.ReadInt16(p) != 0;
+                    break;
+                case TGDSDataTypes.blr_sql_date:
+                case TGDSDataTypes.blr_sql_time:
+                case TGDSDataTypes.blr_timestamp:
+                    DateBuf = Marshal.AllocHGlobal(8);
+                    try
+                    {
+                        if ((TGDSDataTypes)FDescAccessor.DataType == TGDSDataTypes.blr_sql_date)
+                            IBCClassesUni.SQLDateToDateTime(p, DateBuf);
+                        else if ((TGDSDataTypes)FDescAccessor.DataType == TGDSDataTypes.blr_sql_time)
+                            IBCClassesUni.SQLTimeToDateTime(p, DateBuf);
+                        else
+                            IBCClassesUni.SQLTimeStampToDateTime(p, DateBuf);
+                        Result = new TDateTime(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(DateBuf)));
+                    }
+                    finally
+                    {
+                        Marshal.FreeHGlobal(DateBuf);
+                    }
+                    break;
+                case TGDSDataTypes.blr_text:
+                case TGDSDataTypes.blr_text2:
+                case TGDSDataTypes.blr_cstring:
+                case TGDSDataTypes.blr_cstring2:
+                case TGDSDataTypes.blr_varying:
+                case TGDSDataTypes.blr_varying2:
+                    int Len = 0;
+                    while (Len < FDescAccessor.Length && Marshal.ReadByte(p, Len) != 0)
+                        Len++;
+                    Result = Marshal.PtrToStringAnsi(p, Len);
+                    break;
+                default:
+                    throw new Exception(IBCClassesUni.GetString(DAConsts.SDataTypeNotSupported));
+            }
+            return Result;
+        }
+
+        /// <summary>
+        /// The items as a literal, e.g. "((1; 2), (3; 4))" for a 2 x 2 array; "" for an array
+        /// without items.
+        /// </summary>
+        internal string GetAsString()
+        {
+            ValueResultState State = new ValueResultState();
+            State.Values = GetItems();
+            int Dims = Variants.VarArrayDimCount(State.Values);
+            State.Indices = new int[Dims];
+            State.ItemCount = Dims > 0 ? 1 : 0;
+            for (int I = 0; I < Dims; I++)
+            {
+                State.Indices[I] = Variants.VarArrayLowBound(State.Values, I + 1);
+                State.ItemCount *= Variants.VarArrayHighBound(State.Values, I + 1) - State.Indices[I] + 1;
+            }
+            if (State.ItemCount <= 0)
+                return "";
+            State.Result = new string('(', Dims);
+            for (int I = 0; I < State.ItemCount; I++)
+            {
+                State.Result = State.Result + Variants.VarToStr(Variants.VarArrayGet(State.Values, State.Indices));
+                AppendArrayLiteralSeparators(ref State, I);
+            }
+            return State.Result;
         }
 
         /// <summary>

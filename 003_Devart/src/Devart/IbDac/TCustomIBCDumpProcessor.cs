@@ -37,3 +37,15 @@ public partial class TCustomIBCDumpProcessor : TDADumpProcessor
 	}
 }
 }
+namespace Devart.IbDac
+{
+    using Devart.Dac;
+
+public partial class TCustomIBCDumpProcessor
+{
+	public TCustomIBCDumpProcessor(TDADump Owner)
+		: base(Owner)
+	{
+	}
+}
+}

@@ -31,7 +31,7 @@ public partial class TCustomIBCScriptProcessor : TDAScriptProcessor
 		/// Each processor is created for the TDAScript that owns it.
 		/// </summary>
 		public override object CreateInstance(TDAScript Owner){
-			return new TCustomIBCScriptProcessor(Owner);
+			return System.Activator.CreateInstance(typeof(TCustomIBCScriptProcessor), Owner);
 		}
 	}
 }

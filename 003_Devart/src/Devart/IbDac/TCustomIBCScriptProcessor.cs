@@ -18,7 +18,16 @@ namespace Devart.IbDac
 		protected internal string[] FBatchStatements;
 		protected internal int FBeginCount;
 		protected internal bool FInBody;
+		protected internal TDATransaction FDDLTransaction;
+		protected internal TCustomDADataSet FStoredDataSet;
+		protected internal TDATransaction FStoredTransaction;
 		protected internal abstract void SetAutoDDL(bool Value);
+		protected internal abstract void SetDatabase(TCustomDAConnection Connection, [System.Runtime.InteropServices.In] string Value);
+		protected internal abstract void SetRole(TCustomDAConnection Connection, [System.Runtime.InteropServices.In] string Value);
+		protected internal abstract void SetCharset(TCustomDAConnection Connection, [System.Runtime.InteropServices.In] string Value);
+		protected internal abstract void SetSQLDialect(TCustomDAConnection Connection, int Value);
+		protected internal abstract void CreateDatabase(TCustomDAConnection Connection, [System.Runtime.InteropServices.In] string Params);
+		protected internal abstract void DropDatabase(TCustomDAConnection Connection);
 		protected internal override TSQLParser.SqlParserClass GetParserClass()
 		{
 			global::Devart.Dac.TSQLParser.SqlParserClass @__result = TIBCParser.IBCParserFactory.eyi;

@@ -420,6 +420,110 @@ protected internal TData GetGenerators(TStrings Restrictions) {
   return Result;
 }
 
+/// <summary>
+/// A relation with RDB$SYSTEM_FLAG set is a SYSTEM TABLE, one with view BLR a VIEW, any other a
+/// TABLE.
+/// </summary>
+protected internal virtual void CopyTablesData(TStrings Restrictions) {
+  object Value;
+  CreateTablesFields();
+  FMemData.Open();
+  FMemDataHelper.AllocBuffer();
+  FRecordSetHelper.AllocBuffer();
+  while (FRecordSetHelper.NextRecord()) {
+    FMemDataHelper.InitRecord();
+    int[] tempSource = new int[]{1, 4};
+    int[] tempDestination = new int[]{3, 5};
+    CopyRecord(tempSource, tempDestination);
+    Value = FRecordSetHelper[3];
+    if (!Elrevia.Vcl.Units.Variants.VarIsNull(Value) && Convert.ToInt32(Value) != 0)
+      FMemDataHelper[4] = "SYSTEM TABLE";
+    else if (!Elrevia.Vcl.Units.Variants.VarIsNull(FRecordSetHelper[2]))
+      FMemDataHelper[4] = "VIEW";
+    else
+      FMemDataHelper[4] = "TABLE";
+    FMemDataHelper.AppendRecord();
+  }
+  FMemData.SetToBegin();
+}
+
+/// <summary>
+/// RDB$PARAMETER_TYPE 0 is an input parameter, 1 an output one.
+/// </summary>
+protected internal virtual void CopyProcedureParametersData(TStrings Restrictions) {
+  object Value;
+  CreateProcedureParametersFields();
+  FMemData.Open();
+  FMemDataHelper.AllocBuffer();
+  FRecordSetHelper.AllocBuffer();
+  while (FRecordSetHelper.NextRecord()) {
+    FMemDataHelper.InitRecord();
+    int[] tempSource = new int[]{1, 2, 3, 5, 6, 7, 8, 9};
+    int[] tempDestination = new int[]{3, 4, 5, 7, 8, 9, 10, 11};
+    CopyRecord(tempSource, tempDestination);
+    Value = FRecordSetHelper[4];
+    if (!Elrevia.Vcl.Units.Variants.VarIsNull(Value) && Convert.ToInt32(Value) == 0)
+      FMemDataHelper[6] = "IN";
+    else
+      FMemDataHelper[6] = "OUT";
+    FMemDataHelper.AppendRecord();
+  }
+  FMemData.SetToBegin();
+}
+
+/// <summary>
+/// A null RDB$UNIQUE_FLAG counts as 0; RDB$INDEX_TYPE 1 is a descending index.
+/// </summary>
+protected internal virtual void CopyIndexesData(TStrings Restrictions) {
+  object Value;
+  CreateIndexesFields();
+  FMemData.Open();
+  FMemDataHelper.AllocBuffer();
+  FRecordSetHelper.AllocBuffer();
+  while (FRecordSetHelper.NextRecord()) {
+    FMemDataHelper.InitRecord();
+    int[] tempSource = new int[]{1, 2};
+    int[] tempDestination = new int[]{3, 6};
+    CopyRecord(tempSource, tempDestination);
+    Value = FRecordSetHelper[3];
+    if (Elrevia.Vcl.Units.Variants.VarIsNull(Value)) Value = 0;
+    FMemDataHelper[7] = Value;
+    FMemDataHelper[8] = SortOrder(FRecordSetHelper[4]);
+    FMemDataHelper.AppendRecord();
+  }
+  FMemData.SetToBegin();
+}
+
+/// <summary>
+/// RDB$FIELD_POSITION counts from 0; COLUMN_POSITION counts from 1.
+/// </summary>
+protected internal virtual void CopyIndexColumnsData(TStrings Restrictions) {
+  object Value;
+  CreateIndexColumnsFields();
+  FMemData.Open();
+  FMemDataHelper.AllocBuffer();
+  FRecordSetHelper.AllocBuffer();
+  while (FRecordSetHelper.NextRecord()) {
+    FMemDataHelper.InitRecord();
+    int[] tempSource = new int[]{1, 2, 3};
+    int[] tempDestination = new int[]{3, 6, 7};
+    CopyRecord(tempSource, tempDestination);
+    Value = FRecordSetHelper[4];
+    if (!Elrevia.Vcl.Units.Variants.VarIsNull(Value))
+      FMemDataHelper[8] = Convert.ToInt32(Value) + 1;
+    FMemDataHelper[9] = SortOrder(FRecordSetHelper[5]);
+    FMemDataHelper.AppendRecord();
+  }
+  FMemData.SetToBegin();
+}
+
+internal static string SortOrder(object IndexType) {
+  if (!Elrevia.Vcl.Units.Variants.VarIsNull(IndexType) && Convert.ToInt32(IndexType) == 1)
+    return "DESC";
+  else
+    return "ASC";
+}
+
 protected internal override void CreateTablesFields() {
   FMemData.Fields.Clear();
   // Field order fixes the 1-based destination indexes used by the copy routines.

@@ -890,7 +890,7 @@ namespace Devart.IbDac
                   if (len > 0) {
                     TBlob.AllocPiece
                     (
-                      (MemUtils.GetGCHandleTarget(comfld) as TBlob),
+                      (TBlob.BlobFactory)Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(comfld)),
                       ref Piece,
                       len
                     );
@@ -924,7 +924,7 @@ namespace Devart.IbDac
                     // 20 bytes.
                     TBlob.AllocPiece
                     (
-                      (MemUtils.GetGCHandleTarget(comfld) as TBlob),
+                      (TBlob.BlobFactory)Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(comfld)),
                       ref Piece,
                       (fdesc.Length << 1)
                     );

@@ -14,6 +14,7 @@ using Devart.Dac.Units;
 
 using Devart.IbDac;
 using Devart.IbDac.Units;
+using TCommandType = Devart.Dac.TCommandType;
 
 namespace Devart.IbDac
 {
@@ -681,9 +682,9 @@ namespace Devart.IbDac
 
     public override void FetchAll()
     {
-      if (FCommand.GetCursorState() < TCursorState.csFetchedAll
+      if (FCommand.GetCursorState() < TCursorState.csFetchingAll
         && FCommand.GetActive()) {
-        FCommand.SetCursorState(TCursorState.csFetchedAll);
+        FCommand.SetCursorState(TCursorState.csFetchingAll);
         try {
           do { }
           while (Fetch(false));

@@ -480,6 +480,60 @@ public partial class TIBCBlob : TCompressedBlob
     }
   }
 
+  /// <summary>
+  /// Loads the whole blob from the server into the cache, segment by segment, replacing what the
+  /// cache held. A Unicode blob arrives as UTF-8 and is kept as UTF-16.
+  /// </summary>
+  public unsafe void ReadBlob() {
+    FNeedReadBlob = false;
+    base.Clear();
+    if (!this.IsInit())
+      return;
+    System.IO.MemoryStream Data = new System.IO.MemoryStream();
+    AllocBlob(true);
+    try {
+      nint Segment = Marshal.AllocHGlobal(this.PieceSize);
+      nint SegmentLength = Marshal.AllocHGlobal(2);
+      try {
+        GDS.Busy();
+        try {
+          while (true) {
+            int LibResult = GDS.isc_get_segment(FStatusVector, FHandle, SegmentLength, (ushort)this.PieceSize, Segment);
+            int Len = (ushort)Marshal.ReadInt16(SegmentLength);
+            // 335544367 (isc_segstr_eof) ends the blob; 335544366 (isc_segment) is a segment
+            // only partly returned, the rest follows.
+            if (LibResult != 0 && Marshal.ReadInt32(FStatusVector, 4) == 335544367)
+              break;
+            if (LibResult != 0 && Marshal.ReadInt32(FStatusVector, 4) != 335544366)
+              Check(LibResult);
+            byte[] Bytes = new byte[Len];
+            Marshal.Copy(Segment, Bytes, 0, Len);
+            Data.Write(Bytes, 0, Len);
+          }
+        } finally {
+          GDS.Release();
+        }
+      } finally {
+        Marshal.FreeHGlobal(Segment);
+        Marshal.FreeHGlobal(SegmentLength);
+      }
+    } finally {
+      CloseBlob();
+    }
+    byte[] Content = Data.ToArray();
+    if (this.FIsUnicode)
+      Content = System.Text.Encoding.Unicode.GetBytes(System.Text.Encoding.UTF8.GetString(Content));
+    if (Content.Length > 0) {
+      nint Buf = Marshal.AllocHGlobal(Content.Length);
+      try {
+        Marshal.Copy(Content, 0, Buf, Content.Length);
+        base.Write(0, (uint)Content.Length, Buf);
+      } finally {
+        Marshal.FreeHGlobal(Buf);
+      }
+    }
+  }
+
   public override void FreeBlob() {
     CloseBlob();
     Marshal.WriteInt64(FID, 0);
@@ -577,7 +631,7 @@ public partial class TIBCBlob : TCompressedBlob
     }
   }
 
-  unsafe public override uint Read(uint Position, uint Count, nint Dest) {
+  unsafe public override uint Read(uint Position, uint Count, System.IntPtr Dest) {
     uint Result;
     int LibResult;
     uint BytesRead = 0;
@@ -642,7 +696,7 @@ public partial class TIBCBlob : TCompressedBlob
     return Result;
   }
   
-  public override void Write(uint Position, uint Count, nint Source) {
+  public override void Write(uint Position, uint Count, System.IntPtr Source) {
     // Writes always go through the cache, so the existing contents are loaded before they are
     // changed.
     Cached = true;

@@ -12,6 +12,14 @@ namespace Devart.IbDac
     [TUnitNameAttribute("Devart.IbDac.IBCConnectionPoolUni")]
     public class TIBCConnectionParameters : TCRConnectionParameters
     {
+        public string Database = "";
+        public _TIBCProtocol Protocol;
+        public TStringList DBParams;
+        public string Charset = "";
+        public int SQLDialect;
+        public bool UseUnicode;
+        public string Role = "";
+
         protected internal override void AssignTo(MarshalByRefObject Dest)
         {
             // The own fields are copied only into another TIBCConnectionParameters. The base

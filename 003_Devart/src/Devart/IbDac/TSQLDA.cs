@@ -130,7 +130,7 @@ public partial class TSQLDA : System.IDisposable
         FXSQLDA = Marshal.AllocHGlobal(IBCClassesUni.XSQLDA_LENGTH(n, FXSQLVARType));
         // Zero-filled so every header field and variable slot starts cleared before it is set.
         MemUtils.FillChar(FXSQLDA, IBCClassesUni.XSQLDA_LENGTH(n, FXSQLVARType), (byte)0);
-        if (FXSQLVARType == TXSQLVARType.xvTyped)
+        if (FXSQLVARType == TXSQLVARType.vtGDS)
           Version = 1;
         else
           Version = 2;
@@ -140,7 +140,7 @@ public partial class TSQLDA : System.IDisposable
           FXSQLVARs[i] = new TSQLVARAccessor(this);
           // Variables follow the header back to back: typed ones take 152 bytes each, others 300.
           // Example: typed variable 2 starts at header length + 304.
-          if (FXSQLVARType == TXSQLVARType.xvTyped)
+          if (FXSQLVARType == TXSQLVARType.vtGDS)
             FXSQLVARs[i].SetXSQLVAR(MemUtils.PtrOffset(FXSQLDA, IBCClassesUni.XSQLDA_LENGTH(0, FXSQLVARType) + (i * 152)), FXSQLVARType);
           else
             FXSQLVARs[i].SetXSQLVAR(MemUtils.PtrOffset(FXSQLDA, IBCClassesUni.XSQLDA_LENGTH(0, FXSQLVARType) + (i * 300)), FXSQLVARType);

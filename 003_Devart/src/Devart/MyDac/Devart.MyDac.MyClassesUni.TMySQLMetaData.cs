@@ -433,6 +433,38 @@ namespace Devart.MyDac {
 			}
 		}
 
+		/// <summary>
+		/// One record per index: SHOW INDEX gives a row per index column, and the row of the
+		/// first column (Seq_in_index 1) stands for the index. Columns 1 and 3 go to fields 3 and
+		/// 6, the schema fills fields 2 and 5, and Non_unique 0 makes UNIQUE 1.
+		/// </summary>
+		protected internal virtual void CopyIndexesData(TStrings Restrictions) {
+			string Catalog = default;
+			Catalog = SysUtils.Trim(Restrictions.get_Values("TABLE_SCHEMA"));
+			if (!string.IsNullOrEmpty(Catalog)) {
+				Catalog = FRecordSet.FCommand.SQLInfo.NormalizeName(Catalog, false, true);
+			} else {
+				Catalog = FRecordSet.FCommand.FConnection.FDatabase;
+			}
+			FMemDataHelper.AllocBuffer();
+			FRecordSetHelper.AllocBuffer();
+			while (FRecordSetHelper.NextRecord()) {
+				if (Variants.VarToStr(FRecordSetHelper[4]) != "1") {
+					continue;
+				}
+				FMemDataHelper.InitRecord();
+				CopyRecord(new int[] {
+					1, 3
+				}, new int[] {
+					3, 6
+				});
+				FMemDataHelper[2] = Catalog;
+				FMemDataHelper[5] = Catalog;
+				FMemDataHelper[7] = Variants.VarToStr(FRecordSetHelper[2]) == "0" ? 1 : 0;
+				FMemDataHelper.AppendRecord();
+			}
+		}
+
 		protected internal override Devart.Dac.TData GetConstraints(TStrings Restrictions) {
 			Devart.Dac.TData GetConstraintsRet = default;
 			string Schema = default, sqlTmp = default;

@@ -13,6 +13,20 @@ namespace Devart.MyDac
 {
 public partial class TMyConnectionParameters : TCRConnectionParameters
 {
+  public string Database;
+  public int Port;
+  public int ConnectionTimeout;
+  public bool Compress;
+  public bool UseUnicode;
+  public string Charset;
+  public TMyProtocol Protocol;
+  public bool Embedded;
+  public bool Direct;
+  public string SSL_Cipher;
+  public string SSL_CA;
+  public string SSL_Key;
+  public string SSL_Cert;
+  protected internal TStrings FEmbParams;
 
   protected internal void SetEmbParams(TStrings Value)
   {

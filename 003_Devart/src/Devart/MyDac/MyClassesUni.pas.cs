@@ -603,6 +603,78 @@ namespace Devart.MyDac
 			FConnected = false;
 		}
 
+		/// <summary>
+		/// Settings take effect at the next connect, except the database, which an open
+		/// connection switches to at once. Embedded and Direct choose the API.
+		/// </summary>
+		public override Boolean SetProp(Int32 Prop, [Variant] object Value)
+		{
+			Boolean Result = true;
+			switch (Prop)
+			{
+				case 38:
+					SetDatabase(Convert.ToString(Value));
+					break;
+				case 1001:
+					FConnectionTimeout = Convert.ToInt32(Value);
+					break;
+				case 39:
+					FPort = Convert.ToInt32(Value);
+					break;
+				case 1007:
+					FCompress = Convert.ToBoolean(Value);
+					break;
+				case 1009:
+					FCharset = Convert.ToString(Value);
+					break;
+				case 1011:
+					FProtocol = (TMyProtocol)Convert.ToInt32(Value);
+					break;
+				case 1018:
+					FUseUnicode = Convert.ToBoolean(Value);
+					break;
+				case 1019:
+					SetEmbParamsStr(Convert.ToString(Value));
+					break;
+				case 1020:
+					FSSL_Cipher = Convert.ToString(Value);
+					break;
+				case 1021:
+					FSSL_CA = Convert.ToString(Value);
+					break;
+				case 1022:
+					FSSL_Key = Convert.ToString(Value);
+					break;
+				case 1023:
+					FSSL_Cert = Convert.ToString(Value);
+					break;
+				case 1030:
+					FEmbedded = Convert.ToBoolean(Value);
+					SetMySQLAPI();
+					break;
+				case 1031:
+					FDirect = Convert.ToBoolean(Value);
+					SetMySQLAPI();
+					break;
+				case 1032:
+					FCheckPrecision = Convert.ToBoolean(Value);
+					break;
+				case 1033:
+					FOptimizedBigInt = Convert.ToBoolean(Value);
+					break;
+				case 1035:
+					FCheckBackslashes = Convert.ToBoolean(Value);
+					break;
+				case 1041:
+					FNullForZeroDelphiDate = Convert.ToBoolean(Value);
+					break;
+				default:
+					Result = base.SetProp(Prop, Value);
+					break;
+			}
+			return Result;
+		}
+
 		public override Boolean GetProp(Int32 Prop, [Variant] ref object Value)
 		{
 			Boolean Result = true;

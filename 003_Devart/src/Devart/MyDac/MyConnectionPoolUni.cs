@@ -78,7 +78,7 @@ namespace Devart.MyDac
 				Result.SetProp(prSSL_Key, (object)((TMyConnectionParameters)this.ConnectionParameters).SSL_Key);
 				Result.SetProp(prSSL_Cert, (object)((TMyConnectionParameters)this.ConnectionParameters).SSL_Cert);
 				Result.SetProp(prEmbParams, (object)((TMyConnectionParameters)this.ConnectionParameters).EmbParams.Text);
-				Result.OnError = ConnectionParameters.OnError;
+				Result.set_OnError(ConnectionParameters.OnError);
 				// StopWait sits in finally so it is paired with StartWait even when the login or
 				// connect fails.
 				MemData.StartWait();

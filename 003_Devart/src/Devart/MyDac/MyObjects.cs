@@ -248,6 +248,34 @@ namespace Devart.MyDac
     }
 
     [StructLayout(LayoutKind.Auto)]
+    internal struct QueryViewHolder
+    {
+        public Devart.Dac.TCustomDADataSet MyQueryView;
+    }
+
+    /// <summary>
+    /// Property numbers of the connection settings that TMyConnectionParameters.SetProp takes
+    /// (the same numbers as TMySQLConnection's).
+    /// </summary>
+    public enum MyPropIndex
+    {
+        Database = 38,
+        Port = 39,
+        ConnectionTimeout = 1001,
+        Compress = 1007,
+        Charset = 1009,
+        Protocol = 1011,
+        UseUnicode = 1018,
+        EmbParams = 1019,
+        SSL_Cipher = 1020,
+        SSL_CA = 1021,
+        SSL_Key = 1022,
+        SSL_Cert = 1023,
+        Embedded = 1030,
+        Direct = 1031
+    }
+
+    [StructLayout(LayoutKind.Auto)]
     internal struct CurrentRowBuffer
     {
         public StringBuilder CurrentRowSB;

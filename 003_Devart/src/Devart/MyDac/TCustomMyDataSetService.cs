@@ -132,7 +132,7 @@ namespace Devart.MyDac
           do 
           {
             var FieldDesc = RS.Fields[i] as TMySQLFieldDesc;
-            if (FieldDesc.FieldDescKind == TFieldDescKind.fkData && FieldDesc.IsAutoIncrement)
+            if (FieldDesc.FieldDescKind == TFieldDescKind.fdkData && FieldDesc.IsAutoIncrement)
             {
               // The updating-table index must lie in -1..Count-1. -1 means no updating table, and
               // then no identity field is returned.

@@ -409,7 +409,7 @@ namespace Devart.MyDac
 					Iter.MyQueryView.SQL.Text = s;
 					Iter.MyQueryView.Open();
 				}
-				if (Iter.MyQueryView.LocateEx("Name", VariantHelper.op_Implicit(TableName1), TLocateExOptions.loPartialKey))
+				if (Iter.MyQueryView.LocateEx("Name", VariantHelper.op_Implicit(TableName1), TLocateExOptions.lxPartialKey))
 					Result = Operators.CompareString(Iter.MyQueryView.FieldByName("Engine").AsString, "", 
 						false) == 0;
 			}

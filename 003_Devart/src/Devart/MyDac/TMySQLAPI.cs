@@ -427,7 +427,7 @@ namespace Devart.MyDac
 	    /// </summary>
 	    public virtual void CheckMySQLLib()
 	    {
-		    FClientVer = (mysql_get_client_info()).Data;
+		    FClientVer = (mysql_get_client_info());
 		    int Ver;
 		    int Sub;
 		    int rel;
@@ -487,9 +487,9 @@ namespace Devart.MyDac
 		    {
 			    case TClientStructVer.cv3:
 				    TMYSQL_FIELD3 v3 = (TMYSQL_FIELD3)(System.Runtime.InteropServices.Marshal.PtrToStructure(pnt, typeof(TMYSQL_FIELD3)));
-				    result.Name.Data = (v3.name);
-				    result.OrgName.Data = (v3.name);
-				    result.Table.Data = (v3.table);
+				    result.Name = (v3.name);
+				    result.OrgName = (v3.name);
+				    result.Table = (v3.table);
 				    result.OrgTable.Data = (null);
 				    result.Flags = v3.flags;
 				    result._type = v3._type;
@@ -499,12 +499,12 @@ namespace Devart.MyDac
 				    break;
 			    case TClientStructVer.cv4:
 				    TMYSQL_FIELD4 v4 = (TMYSQL_FIELD4)(System.Runtime.InteropServices.Marshal.PtrToStructure(pnt, typeof(TMYSQL_FIELD4)));
-				    result.Name.Data = (v4.name);
-				    result.OrgName.Data = (v4.name);
-				    result.Table.Data = (v4.table);
+				    result.Name = (v4.name);
+				    result.OrgName = (v4.name);
+				    result.Table = (v4.table);
 				    // In this layout org_table is a raw pointer and must be converted to a string
 				    // here. The cv410 layout already holds it as a string.
-				    result.OrgTable.Data = ((System.Runtime.InteropServices.Marshal.PtrToStringAnsi(v4.org_table)));
+				    result.OrgTable = ((System.Runtime.InteropServices.Marshal.PtrToStringAnsi(v4.org_table)));
 				    result.Flags = v4.flags;
 				    result._type = v4._type;
 				    result.LengthInBytes = CorrectFieldLen(v4.length);
@@ -513,10 +513,10 @@ namespace Devart.MyDac
 				    break;
 			    case TClientStructVer.cv410:
 				    TMYSQL_FIELD410 v410 = (TMYSQL_FIELD410)(System.Runtime.InteropServices.Marshal.PtrToStructure(pnt, typeof(TMYSQL_FIELD410)));
-				    result.Name.Data = (v410.name);
-				    result.OrgName.Data = (v410.org_name);
-				    result.Table.Data = (v410.table);
-				    result.OrgTable.Data = (v410.org_table);
+				    result.Name = (v410.name);
+				    result.OrgName = (v410.org_name);
+				    result.Table = (v410.table);
+				    result.OrgTable = (v410.org_table);
 				    result.Flags = v410.flags;
 				    result._type = v410._type;
 				    result.LengthInBytes = CorrectFieldLen(v410.length);
@@ -525,10 +525,10 @@ namespace Devart.MyDac
 				    break;
 			    case TClientStructVer.cv411:
 				    TMYSQL_FIELD411 v411 = (TMYSQL_FIELD411)(System.Runtime.InteropServices.Marshal.PtrToStructure(pnt, typeof(TMYSQL_FIELD411)));
-				    result.Name.Data = (v411.name);
-				    result.OrgName.Data = (v411.org_name);
-				    result.Table.Data = (v411.table);
-				    result.OrgTable.Data = ((System.Runtime.InteropServices.Marshal.PtrToStringAnsi(v411.org_table)));
+				    result.Name = (v411.name);
+				    result.OrgName = (v411.org_name);
+				    result.Table = (v411.table);
+				    result.OrgTable = ((System.Runtime.InteropServices.Marshal.PtrToStringAnsi(v411.org_table)));
 				    result.Flags = v411.flags;
 				    result._type = v411._type;
 				    result.LengthInBytes = CorrectFieldLen(v411.length);
@@ -641,7 +641,7 @@ namespace Devart.MyDac
 		    System.IntPtr PAnsiStr = System.Runtime.InteropServices.Marshal.ReadIntPtr(MySqlApiUni.ObjToIntPtr(row), IntPtr.Size * ((int)(fieldnr)));
 		    // Stops at the first zero byte, so a value containing zero bytes is cut short. A null
 		    // pointer gives a null string.
-		    result.Data = (System.Runtime.InteropServices.Marshal.PtrToStringAnsi(PAnsiStr));
+		    result = (System.Runtime.InteropServices.Marshal.PtrToStringAnsi(PAnsiStr));
 		    return result;
 	    }
 
@@ -726,8 +726,8 @@ namespace Devart.MyDac
 				    // 31,536,000.
 				    if (Timeout == 0)
 					    Timeout = 60 * 60 * 24 * 365;
-				    mysql_options(pmysql, TMySqlOption.moptOPT_READ_TIMEOUT, ref Timeout);
-				    mysql_options(pmysql, TMySqlOption.moptOPT_WRITE_TIMEOUT, ref Timeout);
+				    mysql_options(pmysql, TMySqlOption.MYSQL_OPT_READ_TIMEOUT, ref Timeout);
+				    mysql_options(pmysql, TMySqlOption.MYSQL_OPT_WRITE_TIMEOUT, ref Timeout);
 				    break;
 		    }
 	    }

@@ -763,7 +763,7 @@ namespace Devart.MyDac
 			// Loads on demand; the error carries FLastError as its code.
 			LoadMySQLLib();
 			if (!LoadedMySQLLib())
-				throw new EOSError("MySQL client library couldn't be loaded. Please place " + ((TMySQLAPIClient.LibraryNameProvider)Elrevia.Delphi.Units.System.GetClassReference(this)).GetLibraryName() + " file to system folder (included to PATH) or to the folder with executable unit of main program.") { ErrorCode = FLastError };
+				throw new EOSError("MySQL client library couldn't be loaded. Please place " + ((TMySQLAPIClient.LibraryNameProvider)Elrevia.Delphi.Units.System.GetClassReference(this)).GetLibraryName() + " file to system folder (included to PATH) or to the folder with executable unit of main program.") { ErrorCode = (int)FLastError };
 			base.CheckMySQLLib();
 		}
 

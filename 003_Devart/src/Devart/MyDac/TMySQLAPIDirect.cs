@@ -155,11 +155,11 @@ namespace Devart.MyDac
 			// Any call switches the protocol to SSL. Encoding.GetBytes throws on a null string, so
 			// all five arguments must be non-null. The result is always 0.
 			session.protocolType = MYSQL_PROTOCOL_TYPE.MYSQL_PROTOCOL_SSL;
-			session.SSL_key = System.Text.Encoding.Default.GetBytes(key);
-			session.SSL_cert = System.Text.Encoding.Default.GetBytes(cert);
-			session.SSL_ca = System.Text.Encoding.Default.GetBytes(ca);
-			session.SSL_capath = System.Text.Encoding.Default.GetBytes(capath);
-			session.SSL_cipher = System.Text.Encoding.Default.GetBytes(cipher);
+			session.SSL_key = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(key) };
+			session.SSL_cert = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(cert) };
+			session.SSL_ca = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(ca) };
+			session.SSL_capath = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(capath) };
+			session.SSL_cipher = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(cipher) };
 			return Result;
 		}
 
@@ -178,7 +178,7 @@ namespace Devart.MyDac
 			session.error = null;
 			try
 			{
-				session.Connect(System.Text.Encoding.Default.GetBytes(host), System.Text.Encoding.Default.GetBytes(user), System.Text.Encoding.Default.GetBytes(passwd), System.Text.Encoding.Default.GetBytes(db), port, unix_socket, clientflag);
+				session.Connect(new AnsiString { Data = System.Text.Encoding.Default.GetBytes(host) }, new AnsiString { Data = System.Text.Encoding.Default.GetBytes(user) }, new AnsiString { Data = System.Text.Encoding.Default.GetBytes(passwd) }, new AnsiString { Data = System.Text.Encoding.Default.GetBytes(db) }, port, unix_socket, clientflag);
 			}
 			catch (EMySqlException ex)
 			{
@@ -187,7 +187,7 @@ namespace Devart.MyDac
 				// mysql_errno, mysql_error and mysql_close.
 				Result = null;
 				(pmysql as TMySqlSession).errno = (uint)e.ErrorCode;
-				(pmysql as TMySqlSession).error = System.Text.Encoding.Default.GetBytes(e.Message);
+				(pmysql as TMySqlSession).error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -236,7 +236,7 @@ namespace Devart.MyDac
 			session.error = null;
 			try
 			{
-				session.SelectDb(System.Text.Encoding.Default.GetBytes(db));
+				session.SelectDb(new AnsiString { Data = System.Text.Encoding.Default.GetBytes(db) });
 				Result = 0;
 			}
 			catch (EMySqlException ex)
@@ -244,7 +244,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -283,9 +283,9 @@ namespace Devart.MyDac
 						}
 						FQueryBuffer = FNewBuffer;
 					}
-					// The same _length is used as the count to encode and as the count to send, so
-					// only that prefix of the text reaches the server.
-					System.Text.Encoding.Default.GetBytes(System.Text.Encoding.Default.GetString(q.Data), 0, (int)_length, FQueryBuffer, 0);
+					// The same _length is used as the count to copy and as the count to send, so
+					// only that prefix of the bytes reaches the server.
+					System.Array.Copy(q.Data, 0, FQueryBuffer, 0, (int)_length);
 					session.SimpleCommand(TServerCommand.scQuery, FQueryBuffer, (int)_length, true);
 				}
 				finally
@@ -303,7 +303,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -334,7 +334,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -360,7 +360,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -385,7 +385,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = null;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -394,7 +394,7 @@ namespace Devart.MyDac
 		public override AnsiString mysql_get_client_info()
 		{
 			AnsiString Result;
-			Result = new byte[] { (byte)'7', (byte)'.', (byte)'0', (byte)'.', (byte)'0', (byte)' ', (byte)'D', (byte)'i', (byte)'r', (byte)'e', (byte)'c', (byte)'t' };
+			Result = new AnsiString { Data = new byte[] { (byte)'7', (byte)'.', (byte)'0', (byte)'.', (byte)'0', (byte)' ', (byte)'D', (byte)'i', (byte)'r', (byte)'e', (byte)'c', (byte)'t' } };
 			return Result;
 		}
 
@@ -418,7 +418,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = null;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -459,7 +459,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = null;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -503,7 +503,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -523,7 +523,7 @@ namespace Devart.MyDac
 			{
 				// Only the charset name is stored; other string options succeed without effect.
 				if (option == TMySqlOption.MYSQL_SET_CHARSET_NAME)
-					session.charset = System.Text.Encoding.Default.GetBytes(arg);
+					session.charset = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(arg) };
 				Result = 0;
 			}
 			catch (EMySqlException ex)
@@ -531,7 +531,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -589,7 +589,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = null;
 				resultSet.Session.errno = (uint)e.ErrorCode;
-				resultSet.Session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				resultSet.Session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 				// при отлове ошибки так делаем
 				if ((resultSet.Session.serverStatus & (int)TMySqlStatusFlag.SERVER_MORE_RESULTS_EXISTS) == 0)
 					resultSet.Session.status = TMySqlStatus.msReady;
@@ -657,7 +657,7 @@ namespace Devart.MyDac
 						}
 						FQueryBuffer = FNewBuffer;
 					}
-					System.Text.Encoding.Default.GetBytes(q, 0, (int)_length, FQueryBuffer, 0);
+					System.Array.Copy(Elrevia.Delphi.Units.System.StringToAnsi(q), 0, FQueryBuffer, 0, (int)_length);
 					statement.Prepare(FQueryBuffer, (int)_length);
 				}
 				finally
@@ -671,7 +671,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				statement.errno = (uint)e.ErrorCode;
-				statement.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				statement.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -834,7 +834,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				session.errno = (uint)e.ErrorCode;
-				session.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				session.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -854,7 +854,7 @@ namespace Devart.MyDac
 			{
 				int[] newLens = new int[resultSet.FieldCount < 0 ? 0 : resultSet.FieldCount];
 				if (Lens != null)
-					System.Array.Copy(Lens, newLens, Math.Min(Lens.Length, newLens.Length));
+					System.Array.Copy(Lens, newLens, System.Math.Min(Lens.Length, newLens.Length));
 				Lens = newLens;
 			}
 			for (res = 0; res <= resultSet.FieldCount - 1; res++)
@@ -1005,7 +1005,7 @@ namespace Devart.MyDac
 			int Len = bind.Length;
 			// The field bytes are decoded and re-encoded with the default code page, giving a
 			// separate array from the row buffer.
-			Result = System.Text.Encoding.Default.GetBytes(System.Text.Encoding.Default.GetString(resultBind.Buffer, Off, Len));
+			Result = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(System.Text.Encoding.Default.GetString(resultBind.Buffer, Off, Len)) };
 			return Result;
 		}
 
@@ -1028,7 +1028,7 @@ namespace Devart.MyDac
 			frec = resultSet.Fields[(int)fieldnr];
 			Result.Name = frec.Name;
 			// An empty original name falls back to the column name, so OrgName always has a value.
-			if (System.Text.Encoding.Default.GetString(frec.OrgName.Data).CompareTo("") != 0)
+			if (Elrevia.Delphi.Units.System.AnsiToString(frec.OrgName.Data).CompareTo("") != 0)
 				Result.OrgName = frec.OrgName;
 			else
 				Result.OrgName = frec.Name;
@@ -1041,7 +1041,7 @@ namespace Devart.MyDac
 			Result.LengthInBytes = CorrectFieldLen((uint)frec.Length);
 			// For string-like columns of a named table on a pre-4.1 protocol with Unicode
 			// requested, the byte length is tripled. For example, 20 becomes 60.
-			if (Unicode && (System.Text.Encoding.Default.GetString(Result.Table.Data).CompareTo("") != 0) && !resultSet.Session.protocol41)
+			if (Unicode && (Elrevia.Delphi.Units.System.AnsiToString(Result.Table.Data).CompareTo("") != 0) && !resultSet.Session.protocol41)
 				if ((frec._Type == TMySqlFieldType.MYSQL_TYPE_VAR_STRING) || (frec._Type == TMySqlFieldType.MYSQL_TYPE_STRING) || (frec._Type == TMySqlFieldType.MYSQL_TYPE_VARCHAR) || (frec._Type == TMySqlFieldType.MYSQL_TYPE_ENUM) || (frec._Type == TMySqlFieldType.MYSQL_TYPE_SET))
 				{
 					extraSpace = 3;
@@ -1071,7 +1071,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				statement.errno = (uint)e.ErrorCode;
-				statement.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				statement.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -1100,7 +1100,7 @@ namespace Devart.MyDac
 				e = ex;
 				Result = e.ErrorCode;
 				statement.errno = (uint)e.ErrorCode;
-				statement.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				statement.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 				// при отлове ошибки так делаем
 				if ((statement.Session.serverStatus & (int)TMySqlStatusFlag.SERVER_MORE_RESULTS_EXISTS) == 0)
 					statement.Session.status = TMySqlStatus.msReady;
@@ -1144,7 +1144,7 @@ namespace Devart.MyDac
 				// full code stays in statement.errno.
 				Result = (byte)e.ErrorCode;
 				statement.errno = (uint)e.ErrorCode;
-				statement.error = System.Text.Encoding.Default.GetBytes(e.Message);
+				statement.error = new AnsiString { Data = System.Text.Encoding.Default.GetBytes(e.Message) };
 			}
 			return Result;
 		}
@@ -1162,7 +1162,7 @@ namespace Devart.MyDac
 			{
 				int[] newLens = new int[cnt];
 				if (Lens != null)
-					System.Array.Copy(Lens, newLens, Math.Min(Lens.Length, cnt));
+					System.Array.Copy(Lens, newLens, System.Math.Min(Lens.Length, cnt));
 				Lens = newLens;
 			}
 			for (I = 0; I <= cnt - 1; I++)

@@ -564,7 +564,7 @@ namespace Devart.MyDac
 				Check(Fstmt);
 				try
 				{
-					if ((FConnection.FMySQLAPI.ClientStructVer == TMySQLAPIVer.APIVer40) || (FConnection.IsClient41))
+					if ((FConnection.FMySQLAPI.ClientStructVer == TClientStructVer.cv4) || (FConnection.IsClient41))
 					{
 						Check(FConnection.FMySQLAPI.mysql_options(FConnection.FMySQL, TMySqlOption.MYSQL_OPT_READ_TIMEOUT, ref FCommandTimeout));
 						Check(FConnection.FMySQLAPI.mysql_options(FConnection.FMySQL, TMySqlOption.MYSQL_OPT_WRITE_TIMEOUT, ref FCommandTimeout));
@@ -1450,7 +1450,7 @@ namespace Devart.MyDac
 						}
 						AnsiString QueryBytes;
 						QueryBytes.Data = Elrevia.Delphi.Units.System.AnsiString(ql.SQL.ToString());
-						Self.Check(Self.FConnection.FMySQLAPI.mysql_real_query(Self.FConnection.FMySQL, QueryBytes, (uint)ql.SQL.Length));
+						Self.Check(Self.FConnection.FMySQLAPI.mysql_real_query(Self.FConnection.FMySQL, QueryBytes, ((QueryBytes.Data != null ? (uint)QueryBytes.Data.Length : 0U))));
 					}
 					finally
 					{

@@ -662,14 +662,14 @@ namespace Devart.MyDac {
       base.Disconnect();
     }
 
-    public override bool GetNull(ushort FieldNo, nint RecBuf) {
+    public override bool GetNull(ushort FieldNo, System.IntPtr RecBuf) {
       bool Result = System.Runtime.InteropServices.Marshal.ReadByte(RecBuf, this.DataSize + (FieldNo - 1)) != 0;
       if (Result)
         Result = this.GetNullByBlob(FieldNo, RecBuf);
       return Result;
     }
 
-    public override void SetNull(ushort FieldNo, nint RecBuf, bool Value) {
+    public override void SetNull(ushort FieldNo, System.IntPtr RecBuf, bool Value) {
       System.Runtime.InteropServices.Marshal.WriteByte(RecBuf, this.DataSize + (FieldNo - 1), (byte)(Value ? 1 : 0));
     }
 
@@ -1405,10 +1405,10 @@ namespace Devart.MyDac {
       }
       if (AddNull) {
         if (Result < MaxDestBytes)
-          System.Runtime.InteropServices.Marshal.WriteInt16((object)Dest, ((int)(DestIdx + Result)), ((short)(0)));
+          System.BitConverter.GetBytes(((short)(0))).CopyTo(Dest, ((int)(DestIdx + Result)));
         else {
           Result = ((uint)(MaxDestBytes - 2));
-          System.Runtime.InteropServices.Marshal.WriteInt16((object)Dest, ((int)(DestIdx + Result)), ((short)(0)));
+          System.BitConverter.GetBytes(((short)(0))).CopyTo(Dest, ((int)(DestIdx + Result)));
         }
         Result += 2;
       }
@@ -1626,11 +1626,9 @@ namespace Devart.MyDac {
     }
 
     private static void WriteIntPtr(ref FieldValueState FieldState, nint @Value) {
-      int Raw = (int)(System.IntPtr)@Value;
-      FieldState.ValueBuff[FieldState.Field.Offset] = (byte)Raw;
-      FieldState.ValueBuff[FieldState.Field.Offset + 1] = (byte)(Raw >> 8);
-      FieldState.ValueBuff[FieldState.Field.Offset + 2] = (byte)(Raw >> 16);
-      FieldState.ValueBuff[FieldState.Field.Offset + 3] = (byte)(Raw >> 24);
+      // A pointer takes IntPtr.Size bytes of the record (the field's Size).
+      byte[] Raw = System.IntPtr.Size == 8 ? System.BitConverter.GetBytes((long)@Value) : System.BitConverter.GetBytes((int)@Value);
+      System.Buffer.BlockCopy(Raw, 0, FieldState.ValueBuff, FieldState.Field.Offset, Raw.Length);
     }
 
     private static void WriteInt64(ref FieldValueState FieldState, long @Value) {
@@ -1756,13 +1754,13 @@ namespace Devart.MyDac {
           } else {
             if ((Len != 12) && (Len != 8))
               Elrevia.Delphi.Units.System.Assert(false, "Error DateTimeFromStrPrep function Len = " + Elrevia.Vcl.Units.SysUtils.IntToStr(Len), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5772);
-            ushort Days = (ushort)System.Runtime.InteropServices.Marshal.ReadInt32((object)ValueArr, ValueArrOff + 1);
-            ushort Hour = System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 5);
-            ushort Minute = System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 6);
-            ushort Second = System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 7);
+            ushort Days = (ushort)System.BitConverter.ToInt32(ValueArr, ValueArrOff + 1);
+            ushort Hour = ValueArr[ValueArrOff + 5];
+            ushort Minute = ValueArr[ValueArrOff + 6];
+            ushort Second = ValueArr[ValueArrOff + 7];
             ushort MSec;
             if (Len == 12)
-              MSec = (ushort)(System.Runtime.InteropServices.Marshal.ReadInt32((object)ValueArr, ValueArrOff + 8) / 1000);
+              MSec = (ushort)(System.BitConverter.ToInt32(ValueArr, ValueArrOff + 8) / 1000);
             else
               MSec = 0;
             Result = Elrevia.Vcl.Units.SysUtils.TryEncodeTime(Hour, Minute, Second, MSec, out @Res);
@@ -1775,13 +1773,13 @@ namespace Devart.MyDac {
         case TMySqlFieldType.mtDateTime:
           switch (Len) {
             case 4:
-              Result = Elrevia.Vcl.Units.SysUtils.TryEncodeDate((ushort)System.Runtime.InteropServices.Marshal.ReadInt16((object)ValueArr, ValueArrOff), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 2), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 3), out @Res);
+              Result = Elrevia.Vcl.Units.SysUtils.TryEncodeDate((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], out @Res);
               break;
             case 7:
-              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.Runtime.InteropServices.Marshal.ReadInt16((object)ValueArr, ValueArrOff), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 2), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 3), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 4), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 5), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 6), (ushort)0, out @Res);
+              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], (ushort)ValueArr[ValueArrOff + 4], (ushort)ValueArr[ValueArrOff + 5], (ushort)ValueArr[ValueArrOff + 6], (ushort)0, out @Res);
               break;
             case 11:
-              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.Runtime.InteropServices.Marshal.ReadInt16((object)ValueArr, ValueArrOff), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 2), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 3), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 4), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 5), (ushort)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + 6), (ushort)(System.Runtime.InteropServices.Marshal.ReadInt32((object)ValueArr, ValueArrOff + 7) / 1000), out @Res);
+              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], (ushort)ValueArr[ValueArrOff + 4], (ushort)ValueArr[ValueArrOff + 5], (ushort)ValueArr[ValueArrOff + 6], (ushort)(System.BitConverter.ToInt32(ValueArr, ValueArrOff + 7) / 1000), out @Res);
               break;
             case 0:
               Result = false;
@@ -1801,12 +1799,12 @@ namespace Devart.MyDac {
       int ValueArrOff;
       byte[] ValueArr = RowState.API._mysql_fetch_value_arr(FieldState.row, ((uint)(FieldState.FieldIdx)), out ValueArrOff, Len);
       if (FieldState.Field.DataType == 10) {
-        bool IsTrue = System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + Len - 1) != 0;
+        bool IsTrue = ValueArr[ValueArrOff + Len - 1] != 0;
         WriteInt16(ref FieldState, (short)(IsTrue ? -1 : 0));
       } else {
         long Value = 0;
         for (int i = 0; i < Len; i++)
-          Value = (Value << 8) + (long)System.Runtime.InteropServices.Marshal.ReadByte((object)ValueArr, ValueArrOff + i);
+          Value = (Value << 8) + (long)ValueArr[ValueArrOff + i];
         WriteInt64(ref FieldState, Value);
       }
     }
@@ -1870,16 +1868,16 @@ namespace Devart.MyDac {
       if (Self.Prepared || (FieldState.FieldMySQLType == TMySqlFieldType.mtBit)) {
         switch (Segment.Len) {
           case 1:
-            Result = System.Runtime.InteropServices.Marshal.ReadByte((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = Segment.ValueArr[Segment.ValueArrOff];
             break;
           case 2:
-            Result = System.Runtime.InteropServices.Marshal.ReadInt16((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = System.BitConverter.ToInt16(Segment.ValueArr, Segment.ValueArrOff);
             break;
           case 4:
-            Result = System.Runtime.InteropServices.Marshal.ReadInt32((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = System.BitConverter.ToInt32(Segment.ValueArr, Segment.ValueArrOff);
             break;
           case 8:
-            Result = (int)System.Runtime.InteropServices.Marshal.ReadInt64((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = (int)System.BitConverter.ToInt64(Segment.ValueArr, Segment.ValueArrOff);
             break;
           default:
             Elrevia.Delphi.Units.System.Assert(false, "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5869);
@@ -1905,16 +1903,16 @@ namespace Devart.MyDac {
       if (Self.Prepared) {
         switch (Segment.Len) {
           case 1:
-            Result = (long)System.Runtime.InteropServices.Marshal.ReadByte((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = (long)Segment.ValueArr[Segment.ValueArrOff];
             break;
           case 2:
-            Result = System.Runtime.InteropServices.Marshal.ReadInt16((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = System.BitConverter.ToInt16(Segment.ValueArr, Segment.ValueArrOff);
             break;
           case 4:
-            Result = System.Runtime.InteropServices.Marshal.ReadInt32((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = System.BitConverter.ToInt32(Segment.ValueArr, Segment.ValueArrOff);
             break;
           case 8:
-            Result = System.Runtime.InteropServices.Marshal.ReadInt64((object)Segment.ValueArr, Segment.ValueArrOff);
+            Result = System.BitConverter.ToInt64(Segment.ValueArr, Segment.ValueArrOff);
             break;
           default:
             Elrevia.Delphi.Units.System.Assert(false, "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5913);
@@ -1988,16 +1986,16 @@ namespace Devart.MyDac {
       long Result = 0L;
       switch (Slice.Len) {
         case 1:
-          Result = (sbyte)System.Runtime.InteropServices.Marshal.ReadByte((object)Slice.ValueArr, Slice.ValueArrOff);
+          Result = (sbyte)Slice.ValueArr[Slice.ValueArrOff];
           break;
         case 2:
-          Result = System.Runtime.InteropServices.Marshal.ReadInt16((object)Slice.ValueArr, Slice.ValueArrOff);
+          Result = System.BitConverter.ToInt16(Slice.ValueArr, Slice.ValueArrOff);
           break;
         case 4:
-          Result = System.Runtime.InteropServices.Marshal.ReadInt32((object)Slice.ValueArr, Slice.ValueArrOff);
+          Result = System.BitConverter.ToInt32(Slice.ValueArr, Slice.ValueArrOff);
           break;
         case 8:
-          Result = System.Runtime.InteropServices.Marshal.ReadInt64((object)Slice.ValueArr, Slice.ValueArrOff);
+          Result = System.BitConverter.ToInt64(Slice.ValueArr, Slice.ValueArrOff);
           break;
         default:
           Elrevia.Delphi.Units.System.Assert(false, "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 6023);
@@ -2010,13 +2008,13 @@ namespace Devart.MyDac {
       uint Result = 0u;
       switch (Slice.Len) {
         case 1:
-          Result = System.Runtime.InteropServices.Marshal.ReadByte((object)Slice.ValueArr, Slice.ValueArrOff);
+          Result = Slice.ValueArr[Slice.ValueArrOff];
           break;
         case 2:
-          Result = (ushort)System.Runtime.InteropServices.Marshal.ReadInt16((object)Slice.ValueArr, Slice.ValueArrOff);
+          Result = (ushort)System.BitConverter.ToInt16(Slice.ValueArr, Slice.ValueArrOff);
           break;
         case 4:
-          Result = (uint)System.Runtime.InteropServices.Marshal.ReadInt32((object)Slice.ValueArr, Slice.ValueArrOff);
+          Result = (uint)System.BitConverter.ToInt32(Slice.ValueArr, Slice.ValueArrOff);
           break;
         default:
           Elrevia.Delphi.Units.System.Assert(false, "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 6035);
@@ -2037,7 +2035,7 @@ namespace Devart.MyDac {
             WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
             break;
           case 8:
-            WriteInt64(ref FieldState, System.Runtime.InteropServices.Marshal.ReadInt64((object)ValueArr, ValueArrOff));
+            WriteInt64(ref FieldState, System.BitConverter.ToInt64(ValueArr, ValueArrOff));
             break;
           default:
             Elrevia.Delphi.Units.System.Assert(false, ("Float Len = "
@@ -2171,7 +2169,7 @@ namespace Devart.MyDac {
           WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
           break;
         case 8:
-          WriteInt64(ref FieldState, System.Runtime.InteropServices.Marshal.ReadInt64((object)ValueArr, ValueArrOff));
+          WriteInt64(ref FieldState, System.BitConverter.ToInt64(ValueArr, ValueArrOff));
           break;
         default:
           Elrevia.Delphi.Units.System.Assert(false, ("Float Len = "
@@ -2700,8 +2698,8 @@ namespace Devart.MyDac {
       }
       Self.FCommand.FCanReadParams = true;
       Self.FCommand.FIsSelectParams = true;
-      if (Self.FCommand.ReadParams != null)
-        Self.FCommand.ReadParams.Invoke();
+      if (Self.FCommand.FReadParams != null)
+        Self.FCommand.FReadParams.Invoke();
     }
   }
 }

@@ -6,6 +6,14 @@ namespace Devart.MyDac
 	[Elrevia.Delphi.TUnitName("Devart.MyDac.MySqlBindUni")]
 	public partial class TMySqlBind
 	{
+		/// <summary>Type of the value (binary rows only).</summary>
+		public TMySqlFieldType _Type;
+		public bool IsNull;
+		/// <summary>Length in bytes of the value in the row buffer.</summary>
+		public int Length;
+		/// <summary>Start of the value in the row buffer; 0 for a value without data.</summary>
+		public int Offset;
+
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public partial class BindFactory : Elrevia.Delphi.ClassReference
 		{

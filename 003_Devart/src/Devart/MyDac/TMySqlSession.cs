@@ -128,6 +128,8 @@ namespace Devart.MyDac
     public AnsiString SSL_capath;
     public AnsiString SSL_cipher;
     public bool FSkipPacket;
+    protected internal TCRIOHandler FIOHandler;
+    protected internal THttpOptions FHttpOptions;
     [System.ComponentModel.BrowsableAttribute(false)]
     public bool SkipPacket
       { get { return FSkipPacket; } set { FSkipPacket = value; } }

@@ -6,6 +6,23 @@ namespace Devart.MyDac
 	[Elrevia.Delphi.TUnitName("Devart.MyDac.MySqlSessionUni")]
 	public partial class TSHA1Managed
 	{
+		protected internal System.Security.Cryptography.SHA1 FHash;
+
+		public TSHA1Managed()
+		{
+			FHash = new System.Security.Cryptography.SHA1Managed();
+		}
+
+		public byte[] ComputeHash(byte[] buffer)
+		{
+			return FHash.ComputeHash(buffer);
+		}
+
+		public void Free()
+		{
+			FHash.Clear();
+		}
+
 		[System.Runtime.InteropServices.ComVisible(false), System.CLSCompliant(false)]
 		public partial class SHA1Factory : Elrevia.Delphi.ClassReference
 		{

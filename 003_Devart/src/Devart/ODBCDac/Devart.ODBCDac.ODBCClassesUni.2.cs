@@ -14,6 +14,8 @@ namespace Devart.ODBCDac
   [Elrevia.Delphi.TUnitName("Devart.ODBCDac.ODBCClassesUni")]
   public class TODBCSQLInfo : TSQLInfo
   {
+    internal TODBCConnection FConnection;
+
     [ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public class ODBCSQLInfoFactory : TSQLInfo.SqlInfoClass

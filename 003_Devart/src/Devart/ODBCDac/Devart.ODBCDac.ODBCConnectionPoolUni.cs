@@ -13,6 +13,9 @@ namespace Devart.ODBCDac
   [Elrevia.Delphi.TUnitName("Devart.ODBCDac.ODBCConnectionPoolUni")]
   public class TODBCConnectionParameters : TCRConnectionParameters
   {
+    public TDSNType DSNType;
+    public int ConnectionTimeout;
+
     [ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public class ODBCConnectionParametersFactory : TCRConnectionParameters.ConnectionParametersMetaclass

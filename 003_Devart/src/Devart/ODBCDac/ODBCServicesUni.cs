@@ -242,7 +242,7 @@ namespace Devart.ODBCDac
       // For example, "SELECT a FROM t ORDER BY a" becomes "SELECT count(*) FROM (\r\nSELECT a FROM
       // t\r\n) t".
       FinalSQL = "SELECT count(*) FROM (\r\n" + FinalSQL + "\r\n" + ") t";
-      (FUpdater as TCustomODBCDataSetUpdater).CheckUpdateQuery(Devart.Dac.TStatementType.stCount);
+      (FUpdater as TCustomODBCDataSetUpdater).CheckUpdateQuery(Devart.Dac.TStatementType.stCustom);
       tODBCCommand = FUpdater.UpdateQuery as Devart.Dac.TCustomDADataSet;
       tODBCCommand.SQL.Text = FinalSQL;
       // The dataset's parameters are copied so that placeholders in the original query still

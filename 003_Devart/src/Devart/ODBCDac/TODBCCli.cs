@@ -11,6 +11,7 @@ using Devart.Dac;
 
 
 using Devart.ODBCDac.Units;
+using ODBCConsts = Devart.ODBCDac.Units.ODBCCallUni;
 
 [TUnitName("Devart.ODBCDac.ODBCCallUni")]
 public partial class TODBCCli : IDisposable {
@@ -361,6 +362,20 @@ public partial class TODBCCli : IDisposable {
   /// </summary>
   private static void ThrowEnvironmentError(short Res)  {
     throw new Exception(string.Format("Can't initialize SQL environment. Error {0}", Res));
+  }
+  [global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
+  public class ODBCCliFactory : Elrevia.Delphi.ClassReference
+  {
+    public static ODBCCliFactory Instance;
+    public ODBCCliFactory()
+    {
+      FInstanceTypeHandle = typeof(TODBCCli).TypeHandle;
+    }
+    static ODBCCliFactory()
+    {
+      Instance = new ODBCCliFactory();
+      global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TODBCCli).TypeHandle);
+    }
   }
 }
 }

@@ -117,9 +117,9 @@ namespace Devart.ODBCDac
 		{
 			TDSNType ServerType;
 			ServerType = FDSNType;
-			// With ntDefault the kind is guessed from FServer. "=" is tested first, so a full
+			// With ntAuto the kind is guessed from FServer. "=" is tested first, so a full
 			// connection string that mentions a .dsn file stays a connection string.
-			if (ServerType == TDSNType.ntDefault)
+			if (ServerType == TDSNType.ntAuto)
 			{
 				if (Elrevia.Delphi.Units.System.Pos("=", FServer) > 0)
 					ServerType = TDSNType.ntConnectionString;

@@ -383,7 +383,7 @@ namespace Devart.ODBCDac
 
             // Only UNIQUE=1 sets Param1 to 0; any other value, including none, sets it to 1.
             string unique = SysUtils.Trim(Restrictions.get_Values("UNIQUE"));
-            args.Param1 = unique == "1" ? 0 : 1;
+            args.Param1 = (short)(unique == "1" ? 0 : 1);
             args.Param2 = 0;
 
             try
@@ -403,6 +403,35 @@ namespace Devart.ODBCDac
             FRecordSet.Close();
             FMemData.SetToBegin();
             return FMemData;
+        }
+
+        /// <summary>
+        /// The driver lists one row per index column: each index is kept once, from its first row.
+        /// UNIQUE is 1 when the driver's NON_UNIQUE (column 4) is 0.
+        /// </summary>
+        protected internal virtual void CopyIndexesData(TStrings Restrictions)
+        {
+            string lastIndex = null;
+            FMemDataHelper.AllocBuffer();
+            FRecordSetHelper.AllocBuffer();
+            while (FRecordSetHelper.NextRecord())
+            {
+                int statisticsType = System.Convert.ToInt32(FRecordSetHelper[7]);
+                // table statistics rows describe no index
+                if (statisticsType == 0)
+                    continue;
+                string index = Elrevia.Vcl.Units.Variants.VarToStr(FRecordSetHelper[1]) + "\u0001" + Elrevia.Vcl.Units.Variants.VarToStr(FRecordSetHelper[2]) + "\u0001" +
+                    Elrevia.Vcl.Units.Variants.VarToStr(FRecordSetHelper[3]) + "\u0001" + Elrevia.Vcl.Units.Variants.VarToStr(FRecordSetHelper[6]);
+                if (index == lastIndex)
+                    continue;
+                lastIndex = index;
+
+                FMemDataHelper.InitRecord();
+                CopyRecord(new int[] { 1, 2, 3, 1, 2, 6 }, new int[] { 1, 2, 3, 4, 5, 6 });
+                object nonUnique = FRecordSetHelper[4];
+                FMemDataHelper[7] = (!Elrevia.Vcl.Units.Variants.VarIsNull(nonUnique) && System.Convert.ToInt32(nonUnique) == 0) ? 1 : 0;
+                FMemDataHelper.AppendRecord();
+            }
         }
 
         protected internal virtual void CopyIndexColumnsData(TStrings Restrictions)
@@ -457,7 +486,7 @@ namespace Devart.ODBCDac
 
             // COLUMN_TYPE=ROWVER gives 2; any other value, including none, gives 1.
             string columnType = MemUtils.AnsiUpperCase(SysUtils.Trim(Restrictions.get_Values("COLUMN_TYPE")));
-            args.Param1 = columnType == "ROWVER" ? 2 : 1;
+            args.Param1 = (short)(columnType == "ROWVER" ? 2 : 1);
 
             // SESSION gives 2 and TRANSACTION 1; anything else gives 0.
             string scope = MemUtils.AnsiUpperCase(SysUtils.Trim(Restrictions.get_Values("SCOPE")));
@@ -470,7 +499,7 @@ namespace Devart.ODBCDac
 
             // Only NULLABLE=0 gives 0; an empty or other value gives 1.
             string nullable = SysUtils.Trim(Restrictions.get_Values("NULLABLE"));
-            args.Param3 = nullable == "0" ? 0 : 1;
+            args.Param3 = (short)(nullable == "0" ? 0 : 1);
 
             try
             {

@@ -7,6 +7,7 @@ namespace Devart.ODBCDac {
     using Devart.Dac;
     using Devart.Dac.Units;
     using Devart.ODBCDac.Units;
+    using TCommandType = Devart.Dac.TCommandType;
     
     
     [TUnitName("Devart.ODBCDac.ODBCClassesUni")]
@@ -313,7 +314,7 @@ namespace Devart.ODBCDac {
             i = 0;
             while ((i < Fields.Count)) {
                 Field = Fields[i];
-                if ((Field.FieldDescKind == TFieldDescKind.mkData)) {
+                if ((Field.FieldDescKind == TFieldDescKind.fdkData)) {
                     DataLength = Marshal.ReadInt32(RecBuf, (DataSize + (i * sizeof(IntPtr))));
                     if ((DataLength != -1)) {
                         IntPtr pFetchBlock = MemUtils.PtrOffset(FFetchBlock, BufOffset);
@@ -348,7 +349,7 @@ namespace Devart.ODBCDac {
             i = 0;
             while ((i < Fields.Count)) {
                 Field = Fields[i];
-                if ((Field.FieldDescKind == TFieldDescKind.mkData)) {
+                if ((Field.FieldDescKind == TFieldDescKind.fdkData)) {
                     BindSize = GetFieldBindSize(Field);
                     IntPtr pIndicator = MemUtils.PtrOffset(RecBuf, (DataSize + (i * sizeof(IntPtr))));
                     if ((BindSize == -1)) {
@@ -840,14 +841,14 @@ namespace Devart.ODBCDac {
             }
             catch {
                 FCommand.FRecordSetExec = false;
-                if (FCommand.AfterExecute != null) {
-                    FCommand.AfterExecute(false);
+                if (FCommand.FAfterExecute != null) {
+                    FCommand.FAfterExecute(false);
                 }
                 throw;
             }
             FCommand.FRecordSetExec = false;
-            if (FCommand.AfterExecute != null) {
-                FCommand.AfterExecute(true);
+            if (FCommand.FAfterExecute != null) {
+                FCommand.FAfterExecute(true);
             }
         }
         

@@ -613,10 +613,6 @@ namespace Devart.Odac {
             this.SetName(NewName);
         }
         
-        void Elrevia.Vcl.IComponentHost.DefineProperties(Elrevia.Vcl.TFiler Filer) {
-            this.DefineProperties(Filer);
-        }
-        
         void Elrevia.Vcl.IComponentHost.GetChildren(Elrevia.Vcl.TGetChildProc Proc, System.ComponentModel.Component Root) {
             this.GetChildren(Proc, Root);
         }

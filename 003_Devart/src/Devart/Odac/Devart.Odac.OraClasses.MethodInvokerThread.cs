@@ -39,7 +39,7 @@ namespace Devart.Odac
 			}
 		}
 		
-		public override void Execute() 
+		protected internal override void Execute() 
 			{
 			// The handle is posted as the message parameter so the window can find this thread.
 			// Destroy frees it.

@@ -47,7 +47,7 @@ namespace Devart.Odac
             
         }
         
-        public override void Execute()
+        protected internal override void Execute()
         {
             // The GC handle travels as the message's wParam so the window can find this thread. It
             // is freed in Destroy.

@@ -1,4 +1,5 @@
 using System;
+using Acme.Odac;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;

@@ -30,7 +30,7 @@ namespace Devart.Odac {
             /// start running once construction ends, so MethodDesc must be fully set up before this
             /// call.
             /// </summary>
-            public override object CreateInstance(Devart.Odac.TMethodDesc MethodDesc, bool CreateSuspended)
+            public virtual object CreateInstance(Devart.Odac.TMethodDesc MethodDesc, bool CreateSuspended)
             {
                 object Result = new MethodThread(MethodDesc, CreateSuspended);
                 return Result;
@@ -214,7 +214,7 @@ namespace Devart.Odac {
             /// Component may be left out and defaults to null. The error is then built without a
             /// component.
             /// </summary>
-            public override object CreateInstance(int ErrorCode, String Msg, [DefaultParameterValue(null)] object Component)
+            public virtual object CreateInstance(int ErrorCode, String Msg, [DefaultParameterValue(null)] object Component)
             {
                 object Result = new EOraError(ErrorCode, Msg, Component);
                 return Result;

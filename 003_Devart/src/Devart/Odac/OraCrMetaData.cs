@@ -14,7 +14,7 @@ namespace Devart.Odac
   /// </summary>
 
   [TUnitName("Devart.Odac.OraClasses")]
-  public class OraCrMetaData : Devart.Dac.TCRMetaData
+  public partial class OraCrMetaData : Devart.Dac.TCRMetaData
   {
     /// <summary>
     /// Turns the object types selected in ObjectTypes into a comma separated list

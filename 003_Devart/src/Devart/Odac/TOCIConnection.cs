@@ -10,7 +10,7 @@ using Elrevia.Vcl;
 namespace Devart.Odac
 {
 	[TUnitNameAttribute("Devart.Odac.OraClassesUni")]
-	public class TOCIConnection : Devart.Dac.TCRConnection
+	public partial class TOCIConnection : Devart.Dac.TCRConnection
 	{
 		internal bool FThreadSafety;
 		internal ushort FMaxStringSize;

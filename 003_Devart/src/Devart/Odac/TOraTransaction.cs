@@ -427,7 +427,7 @@ namespace Devart.Odac
       }
     }
     
-    [Browsable(true), DefaultValue(TGlobalCoordinator.gtNone)]
+    [Browsable(true), DefaultValue(TGlobalCoordinator.gcInternal)]
     public TGlobalCoordinator GlobalCoordinator
     {
       get

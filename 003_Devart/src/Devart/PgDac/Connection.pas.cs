@@ -117,11 +117,11 @@ namespace Devart.PgDac {
 				// objects are freed.
 				Disconnect();
 
-				FCommand.Free();
+				FCommand?.Free();
 				FTypes.Free();
-				FFetchConnection.Free();
-				FAuxConnection.Free();
-				FNotificationsHandler.Free();
+				FFetchConnection?.Free();
+				FAuxConnection?.Free();
+				FNotificationsHandler?.Free();
 
 				base.Dispose();
 
@@ -657,7 +657,7 @@ namespace Devart.PgDac {
 
 			finally
 			{
-				DecodedError.Free();
+				DecodedError?.Free();
 			}
 
 			if (Fail)

@@ -25,7 +25,7 @@ public partial class EPgError : Devart.Dac.EDAError {
 		/// The three overloads mirror the EPgError constructors. Each forwards its arguments
 		/// unchanged and returns the error as an object.
 		/// </summary>
-		public override System.Object CreateInstance(TPgSeverity Severity, string Msg)
+		public virtual System.Object CreateInstance(TPgSeverity Severity, string Msg)
 		{
 			System.Object ret = new EPgError(Severity, Msg);
 			return ret;}
@@ -34,7 +34,7 @@ public partial class EPgError : Devart.Dac.EDAError {
 		/// This is the full server report form, with code, message, detail, hint, call stack,
 		/// source file, procedure, position and line number.
 		/// </summary>
-		public override System.Object CreateInstance(TPgSeverity Severity, string ErrorCode, string Msg, 
+		public virtual System.Object CreateInstance(TPgSeverity Severity, string ErrorCode, string Msg, 
   string DetailMsg, string Hint, string CallStack, string FileName, string ProcedureName, 
   int Position, int LineNumber)
 		{

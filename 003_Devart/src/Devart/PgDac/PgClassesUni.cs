@@ -31,7 +31,7 @@ namespace Devart.PgDac
         {
             if (!Disposed_)
             {
-                FStmtHandle.Free();
+                if (FStmtHandle != null) FStmtHandle.Free();
                 base.Dispose();
                 // Set last, so a repeated Dispose call does nothing.
                 Disposed_ = true;

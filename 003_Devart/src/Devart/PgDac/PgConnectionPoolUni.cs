@@ -56,7 +56,7 @@ namespace Devart.PgDac
                     result.SetProp(1021, ((TPgConnectionParameters)(ConnectionParameters)).SSL_Key);
                     result.SetProp(1022, ((TPgConnectionParameters)(ConnectionParameters)).SSL_CipherList);
                     result.IOHandler = ConnectionParameters.IOHandler;
-                    result.OnError = ConnectionParameters.OnError;
+                    result.set_OnError(ConnectionParameters.OnError);
                     result.SetUsername(ConnectionParameters.Username);
                     result.SetPassword(ConnectionParameters.Password);
                     result.SetServer(ConnectionParameters.Server);

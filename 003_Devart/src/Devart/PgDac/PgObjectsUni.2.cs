@@ -47,7 +47,7 @@ namespace Devart.PgDac
 			/// </summary>
 			public override object CreateInstance()
 			{
-				object result = new TPgGeometric();
+				object result = System.Activator.CreateInstance(typeof(TPgGeometric), true);
 				return result;
 			}
 		}
@@ -275,7 +275,7 @@ namespace Devart.PgDac
 			/// RowType defaults to null and reaches the TPgRow constructor unchanged. This factory
 			/// does no check of its own.
 			/// </summary>
-			public override object CreateInstance([DefaultParameterValue(null)] TPgRowType RowType)
+			public virtual object CreateInstance([DefaultParameterValue(null)] TPgRowType RowType)
 			{
 				object result = new TPgRow(RowType);
 				return result;

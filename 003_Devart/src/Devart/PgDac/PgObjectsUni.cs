@@ -640,7 +640,7 @@ namespace Devart.PgDac
                 {
                     // Seeking to the end returns the size but also moves the tracked position to
                     // the end. Later reads and writes seek back as needed.
-                    result = (uint)Seek(0, TSeekOrigin.soFromEnd);
+                    result = (uint)Seek(0, TSeekOrigin.soEnd);
                 }
             }
             else
@@ -759,7 +759,7 @@ namespace Devart.PgDac
             try
             {
                 FData.Clear();
-                Seek(0, TSeekOrigin.soFromBeginning);
+                Seek(0, TSeekOrigin.soBeginning);
                 if ((IntPtr)SharedPiece == IntPtr.Zero)
                 {
                     TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TPgSQLLargeObject.LargeObjectFactory, ref NewPiece, PieceSize);
@@ -840,7 +840,7 @@ namespace Devart.PgDac
             CheckOpened();
             try
             {
-                Seek(0, TSeekOrigin.soFromBeginning);
+                Seek(0, TSeekOrigin.soBeginning);
                 Piece = FirstPiece();
                 while ((IntPtr)Piece != IntPtr.Zero)
                 {
@@ -885,7 +885,7 @@ namespace Devart.PgDac
                 // server call on sequential access.
                 if (Position != FPosition)
                 {
-                    Seek((int)Position, TSeekOrigin.soFromBeginning);
+                    Seek((int)Position, TSeekOrigin.soBeginning);
                 }
                 FPosition = FPosition + (uint)GetProtocol().lo_write(FObjHandle, Source, (int)Count);
             }
@@ -905,7 +905,7 @@ namespace Devart.PgDac
                 CheckOpened();
                 if (Position != FPosition)
                 {
-                    Seek((int)Position, TSeekOrigin.soFromBeginning);
+                    Seek((int)Position, TSeekOrigin.soBeginning);
                 }
                 result = (uint)GetProtocol().lo_read(FObjHandle, Dest, (int)Count);
                 FPosition = FPosition + result;

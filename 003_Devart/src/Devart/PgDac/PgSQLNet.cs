@@ -110,7 +110,7 @@ namespace Devart.PgDac {
 			// error.
 			int Result = FVio.ReadNoWait(ref Buffer, Offset, Count);
 			if (Result == 0)
-				throw new EPgError(TPgSeverity.psERROR, FVio.LastError);
+				throw new EPgError(TPgSeverity.sError, FVio.LastError);
 			return Result;
 		}
 
@@ -118,7 +118,7 @@ namespace Devart.PgDac {
 			int AWritten = FVio.Write(Buffer, Offset, Count);
 			// A write shorter than Count is raised as an error rather than retried.
 			if (AWritten != Count)
-				throw new EPgError(TPgSeverity.psERROR, FVio.LastError);
+				throw new EPgError(TPgSeverity.sError, FVio.LastError);
 		}
 
 		public virtual void Dispose() {

@@ -117,7 +117,7 @@ namespace Devart.PgDac {
 		internal bool UseSimpleProtocol() {
 			// The simple protocol is used when it is forced, on protocol v2, or when a WITH HOLD
 			// cursor is fetched incrementally.
-			bool result = Convert.ToBoolean(FForceSimpleProtocol || ((FUsedConnection != null) && (FUsedConnection.FProtocolVersion == TPgProtocolVersion.pv2)) || ((FRecordSet != null) && FRecordSet.FCursorWithHold && !FRecordSet.IsFetchAll) ? 1 : 0);
+			bool result = Convert.ToBoolean(FForceSimpleProtocol || ((FUsedConnection != null) && (FUsedConnection.FProtocolVersion == TProtocolVersion.pv20)) || ((FRecordSet != null) && FRecordSet.FCursorWithHold && !FRecordSet.IsFetchAll) ? 1 : 0);
 			return result;
 		}
 
@@ -1036,7 +1036,7 @@ namespace Devart.PgDac {
 					if (GetPrepared()) {
 						PerformClosePortal();
 						// Protocol v2 has no server-side prepared statements to release.
-						if (FUsedConnection.FProtocolVersion != TPgProtocolVersion.pv2)
+						if (FUsedConnection.FProtocolVersion != TProtocolVersion.pv20)
 							PerformUnprepare();
 						FCursorRef.FreeStatement();
 						if (Object.Equals(FUsedConnection, FConnection.FFetchConnection)) {

@@ -27,7 +27,7 @@ public partial class TPgSQLLargeObject : Devart.Dac.TCompressedBlob {
 		/// <summary>
 		/// Each large object is given the connection it is created with.
 		/// </summary>
-		public override System.Object CreateInstance(TPgSQLConnection Connection)
+		public virtual System.Object CreateInstance(TPgSQLConnection Connection)
 		{
 			System.Object ret = new TPgSQLLargeObject(Connection);
 			return ret;}

@@ -6,6 +6,7 @@ using Devart.PgDac.Units;
 
 namespace Devart.PgDac
 {
+	using Math = System.Math;
 	public partial class TPgSQLNotificationsHandler : IDisposable
 	{
 		internal TPgSQLConnection FBaseConnection;
@@ -79,7 +80,7 @@ namespace Devart.PgDac
 				FConnectionIsLocked = false;
 			}
 			FThread.WaitFor();
-			FThread.Free();
+			FThread?.Free();
 			FThread = null;
 		}
 
@@ -176,7 +177,7 @@ namespace Devart.PgDac
 		{
 			FBaseConnection = BaseConnection;
 			FConnection = new TPgSQLConnection();
-			FConnection.OnNotification = new TPgSQLNotificationEvent(this.ProcessNotification);
+			FConnection.set_OnNotification(new TPgSQLNotificationEvent(this.ProcessNotification));
 			FLockConnection = new TCriticalSection();
 			FAllowLockEvent = new TEvent(System.IntPtr.Zero, true, true, "", false);
 		}

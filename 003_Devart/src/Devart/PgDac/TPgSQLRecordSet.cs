@@ -12,6 +12,7 @@ using Devart.PgDac.Units;
 
 namespace Devart.PgDac
 {
+  using TCommandType = Devart.Dac.TCommandType;
 	[TUnitNameAttribute("Devart.PgDac.PgClassesUni")]
 
   /// <summary>
@@ -640,12 +641,12 @@ namespace Devart.PgDac
       {
         // AfterExecute receives false on failure and true on success. It is never raised for a
         // describe-only execution.
-        if (!FDescribeExecute && FCommand.AfterExecute != null)
-          FCommand.AfterExecute(false);
+        if (!FDescribeExecute && FCommand.FAfterExecute != null)
+          FCommand.FAfterExecute(false);
         throw;
       }
-      if (!FDescribeExecute && FCommand.AfterExecute != null)
-        FCommand.AfterExecute(true);
+      if (!FDescribeExecute && FCommand.FAfterExecute != null)
+        FCommand.FAfterExecute(true);
     }
 
     public override bool IsFullReopen()
@@ -827,7 +828,7 @@ namespace Devart.PgDac
           Field.DataType == DtCircle))
         {
           TSharedObject Obj = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(RecBuf, Field.Offset)) as TSharedObject;
-          Obj.Free();
+          Obj?.Free();
         }
       }
       base.FreeComplexFields(RecBuf, WithBlob);
@@ -936,7 +937,7 @@ namespace Devart.PgDac
                   DateTime = (TCustomPgTimeStamp)MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(ValuePtr));
                   break;
                 default:
-                  Assert.Check(false);
+                  Elrevia.Delphi.Units.System.Assert(false);
                   break;
               }
               if (DateTime == null)
@@ -979,7 +980,7 @@ namespace Devart.PgDac
                 Interval = (TPgInterval)(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(ValuePtr)));
                 break;
               default:
-                Assert.Check(false);
+                Elrevia.Delphi.Units.System.Assert(false);
                 break;
             }
             if (Interval == null)
@@ -1012,7 +1013,7 @@ namespace Devart.PgDac
                   if (ValueType >= DtPoint && ValueType <= DtCircle)
                     Geometric = (TPgGeometric)(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(ValuePtr)));
                   else
-                    Assert.Check(false);
+                    Elrevia.Delphi.Units.System.Assert(false);
                   break;
               }
               if (Geometric == null)
@@ -1080,7 +1081,7 @@ namespace Devart.PgDac
           break;
         case PropCommandTimeout:
           // A missing command fails the assertion before its timeout is read.
-          if (FCommand == null) Assert.Check(false);
+          if (FCommand == null) Elrevia.Delphi.Units.System.Assert(false);
           Value = FCommand.FCommandTimeout;
           break;
         case PropUnknownAsString:

@@ -66,7 +66,7 @@ public partial class TSQLiteMetaData : Devart.Dac.TCRMetaData
   #endregion TSQLiteMetaData.CreateRecordSet
 
   #region TSQLiteMetaData.ParseTableSQL
-  protected internal void ParseTableSQL(string SQL, ref Devart.Dac.TTableMembers Members)
+  protected internal void ParseTableSQL(string SQL, ref TTableMembers Members)
   {
   #region VPR TSQLiteMetaData.ParseTableSQL#Method#begin
     int BlockCount;
@@ -281,7 +281,7 @@ public partial class TSQLiteMetaData : Devart.Dac.TCRMetaData
   #endregion TSQLiteMetaData.ParseTableSQL
 
   #region TSQLiteMetaData.ParseIndexSQL
-  protected internal void ParseIndexSQL(string SQL, ref Devart.Dac.TTableMembers Members)
+  protected internal void ParseIndexSQL(string SQL, ref TTableMembers Members)
   {
   #region VPR TSQLiteMetaData.ParseIndexSQL#Method#begin
     int Len;
@@ -387,7 +387,7 @@ public partial class TSQLiteMetaData : Devart.Dac.TCRMetaData
   #region VPR TSQLiteMetaData.GetColumns#Method#begin
     int I;
     TData GetColumns;
-    Devart.Dac.TTableMembers Members = default(Devart.Dac.TTableMembers);
+    TTableMembers Members = default(TTableMembers);
     string sql;
     string Column;
     string Table;
@@ -475,7 +475,7 @@ public partial class TSQLiteMetaData : Devart.Dac.TCRMetaData
   #region VPR TSQLiteMetaData.GetIndexes#Method#begin
     int I, S;
     TData GetIndexes;
-    Devart.Dac.TTableMembers Members = default(Devart.Dac.TTableMembers);
+    TTableMembers Members = default(TTableMembers);
     string sql;
     string iname;
     string Table;
@@ -547,7 +547,7 @@ public partial class TSQLiteMetaData : Devart.Dac.TCRMetaData
   #region VPR TSQLiteMetaData.GetIndexColumns#Method#begin
     int I, S, N;
     TData GetIndexColumns;
-    Devart.Dac.TTableMembers Members = default(Devart.Dac.TTableMembers);
+    TTableMembers Members = default(TTableMembers);
     string sql;
     string iname;
     string Table;

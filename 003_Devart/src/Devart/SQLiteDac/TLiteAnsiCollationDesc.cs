@@ -6,6 +6,22 @@ namespace Devart.SQLiteDac
 {
     public partial class TLiteAnsiCollationDesc : TCustomLiteCollationDesc
     {
+        internal TLiteAnsiCollation FLiteAnsiCollation;
+
+        public TLiteAnsiCollationDesc(TCRConnection Connection, string Name, TLiteAnsiCollation LiteAnsiCollation) : base(Connection, Name)
+        {
+            FLiteAnsiCollation = LiteAnsiCollation;
+        }
+
+        /// <summary>The callback receives the operands as byte strings, whatever the database encoding.</summary>
+        protected internal override int DoCollate(int StrSize1, [System.Runtime.InteropServices.In] IntPtr pStr1, int StrSize2, [System.Runtime.InteropServices.In] IntPtr pStr2)
+        {
+            if ((FConnection as TSQLiteConnection).IsUnicodeDataBase())
+                return FLiteAnsiCollation(new Elrevia.Delphi.AnsiString(GetWideStr(StrSize1, pStr1)), new Elrevia.Delphi.AnsiString(GetWideStr(StrSize2, pStr2)));
+            else
+                return FLiteAnsiCollation(GetAnsiStr(StrSize1, pStr1), GetAnsiStr(StrSize2, pStr2));
+        }
+
         public partial class LiteAnsiCollationDescFactory : TCustomLiteCollationDesc.CustomLiteCollationDescFactory
         {
             public static new LiteAnsiCollationDescFactory Instance;

@@ -6,6 +6,22 @@ namespace Devart.SQLiteDac
 {
     public partial class TLiteCollationDesc : TCustomLiteCollationDesc
     {
+        internal TLiteCollation FLiteCollation;
+
+        public TLiteCollationDesc(TCRConnection Connection, string Name, TLiteCollation LiteCollation) : base(Connection, Name)
+        {
+            FLiteCollation = LiteCollation;
+        }
+
+        /// <summary>The callback receives the operands as strings, whatever the database encoding.</summary>
+        protected internal override int DoCollate(int StrSize1, [System.Runtime.InteropServices.In] IntPtr pStr1, int StrSize2, [System.Runtime.InteropServices.In] IntPtr pStr2)
+        {
+            if ((FConnection as TSQLiteConnection).IsUnicodeDataBase())
+                return FLiteCollation(GetWideStr(StrSize1, pStr1), GetWideStr(StrSize2, pStr2));
+            else
+                return FLiteCollation(Elrevia.Delphi.Units.System.AnsiToString(GetAnsiStr(StrSize1, pStr1).Data), Elrevia.Delphi.Units.System.AnsiToString(GetAnsiStr(StrSize2, pStr2).Data));
+        }
+
         public partial class LiteCollationDescFactory : TCustomLiteCollationDesc.CustomLiteCollationDescFactory
         {
             public static new LiteCollationDescFactory Instance;

@@ -31,13 +31,13 @@ namespace Devart.SQLiteDac
             /// Three creation overloads mirror the parser constructors: from text, from a stream
             /// with an encoding, or empty.
             /// </summary>
-            public override object CreateLiteParser([In] String Text) { TLiteParser result = new TLiteParser(Text); return result; }
+            public override object CreateInstance([In] String Text) { TLiteParser result = new TLiteParser(Text); return result; }
             /// <summary>
             /// AEncoding is passed on unchanged, null included. Null is also its declared default
             /// value.
             /// </summary>
-            public override object CreateLiteParser([In] TStream Stream, [DefaultParameterValue(null)] Encoding AEncoding) { TLiteParser result = new TLiteParser(Stream, AEncoding); return result; }
-            public override object CreateLiteParser() { TLiteParser result = new TLiteParser(); return result; }
+            public override object CreateInstance([In] TStream Stream, [DefaultParameterValue(null)] Encoding AEncoding) { TLiteParser result = new TLiteParser(Stream, AEncoding); return result; }
+            public override object CreateInstance() { TLiteParser result = new TLiteParser(); return result; }
         }
     }
 }

@@ -179,7 +179,7 @@ int Index)
                                     FFooterSB.Append(", ");
                                 EmptyInsertSQL = false;
                                 FDataSetUpdater.FUseParamType = true;
-                                AddParam(FFooterSB, FieldDesc, TStatementType.stModify,
+                                AddParam(FFooterSB, FieldDesc, TStatementType.stUpdate,
 Elrevia.Vcl.TParamType.ptInputOutput, -1, false);
                                 FFooterSB.Append(" = " + FieldDesc.ActualNameQuoted(SQLInfo(),
 FDataSet.Options.QuoteNames));
@@ -198,7 +198,7 @@ FDataSet.Options.QuoteNames, false) + "\r\n" +
                         try {
                             FCondSB = new StringBuilder();
                             try {
-                                GenerateConditions(FCondSB, TStatementType.stModify,
+                                GenerateConditions(FCondSB, TStatementType.stUpdate,
 ModifiedFieldsOnly, KeyAndDataFields, -1);
                                 FFooterSB.Append(FCondSB.ToString());
                             }
@@ -414,9 +414,9 @@ false));
 FDataSet.Options.QuoteNames, false));
                 FMiddleSB.Append('\n');
                 FMiddleSB.Append("WHERE ");
-                GenerateConditions(FCondSB, TStatementType.stSelect, false, KeyAndDataFields,
+                GenerateConditions(FCondSB, TStatementType.stQuery, false, KeyAndDataFields,
 -1);
-                return AssembleSB(TStatementType.stSelect);
+                return AssembleSB(TStatementType.stQuery);
             }
             finally {
                 if (FParams != null) {

@@ -10,7 +10,7 @@ using Devart.Sdac;
 namespace Devart.Sdac
 {
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.MSServicesUni")]
-	public class TMSServerEnumerator : Devart.Dac.TCRServerEnumerator
+	public partial class TMSServerEnumerator : Devart.Dac.TCRServerEnumerator
 	{
 		/// <summary>
 		/// Shares its name with the Devart.Dac base, so both the base and the parent link are

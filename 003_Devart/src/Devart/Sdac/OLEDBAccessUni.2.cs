@@ -159,7 +159,7 @@ namespace Devart.Sdac
 			/// Overridden in ExecuteThreadFactory, so a call through a ThreadFactory-typed
 			/// reference builds whichever thread type that instance stands for.
 			/// </summary>
-			public override /* virtual method */ System.Object CreateInstance(TCRThreadWrapper Owner)
+			public virtual /* virtual method */ System.Object CreateInstance(TCRThreadWrapper Owner)
 			{
 				object Result = new /* constructor */ TCRThread(Owner);
 				return Result;
@@ -377,7 +377,7 @@ namespace Devart.Sdac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
-	public class TOLEDBFieldDesc : Devart.Dac.TCRFieldDesc
+	public partial class TOLEDBFieldDesc : Devart.Dac.TCRFieldDesc
 	{
 		
 		/// <summary>
@@ -443,7 +443,7 @@ namespace Devart.Sdac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
-	public class TOLEDBParamDesc : Devart.Dac.TParamDesc
+	public partial class TOLEDBParamDesc : Devart.Dac.TParamDesc
 	{
 		
 		/// <summary>
@@ -602,7 +602,7 @@ namespace Devart.Sdac
 	}
 	
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
-	public class TOLEDBTransaction : TCRTransaction
+	public partial class TOLEDBTransaction : TCRTransaction
 	{
 		
 		[ComVisible(false)]

@@ -316,7 +316,7 @@ namespace Devart.Sdac
 		/// </summary>
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
-		int OpenRowset([In(), MarshalAs(UnmanagedType.IUnknown)] object punkOuter, IntPtr pTableID, IntPtr pIndexID, [In(), MarshalAs(UnmanagedType.LPStruct)] Guid riid, [In()] uint cPropertySets, IntPtr rgPropertySets, [Out(), MarshalAs(UnmanagedType.IUnknown)] out object ppRowset);
+		int OpenRowset([In(), MarshalAs(UnmanagedType.IUnknown)] object punkOuter, IntPtr pTableID, IntPtr pIndexID, [In(), MarshalAs(UnmanagedType.LPStruct)] Guid riid, [In()] uint cPropertySets, IntPtr rgPropertySets, [In(), Out(), MarshalAs(UnmanagedType.IUnknown)] ref object ppRowset);
 		#endregion
 	}
 

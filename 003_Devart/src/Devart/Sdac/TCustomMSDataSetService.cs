@@ -118,7 +118,7 @@ namespace Devart.Sdac
 		for (int i = RecordSet.FieldCount - 1; i >= 0; --i)
 		{
 			FieldDesc = RecordSet.Fields[i] as TOLEDBFieldDesc;
-			if ((FieldDesc.FieldDescKind == Devart.Dac.TFieldDescKind.fdkColumn) && !FieldDesc.Hidden) {
+			if ((FieldDesc.FieldDescKind == Devart.Dac.TFieldDescKind.fdkData) && !FieldDesc.Hidden) {
 				if (FieldDesc.IsAutoIncrement) {
 					// Every auto-increment column is made read-only when SetFieldsReadOnly is set,
 					// not only the one in the updating table.

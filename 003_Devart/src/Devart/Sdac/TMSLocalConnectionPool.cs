@@ -2,6 +2,7 @@ using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Devart.Sdac.Units;
 using Devart.Dac.Units;
+using Devart.Dac;
 namespace Devart.Sdac {
     [TUnitName( "Devart.Sdac.MSConnectionPoolUni" )]
     public partial class TMSLocalConnectionPool : TCRLocalConnectionPool {
@@ -26,7 +27,7 @@ namespace Devart.Sdac {
             result.SetProp( 1024, ( (TMSConnectionParameters) ConnectionParameters ).WorkstationID );
             result.SetProp( 1020, ( (TMSConnectionParameters) ConnectionParameters ).PacketSize );
             result.SetProp( 1043, ( (TMSConnectionParameters) ConnectionParameters ).TrustServerCertificate );
-            result.OnError = ConnectionParameters.OnError;
+            result.set_OnError( ConnectionParameters.OnError );
             result.GetInternalTransaction().SetProp( 35, ( (TMSConnectionParameters) ConnectionParameters ).IsolationLevel );
             // The wait indicator covers only the login and connect steps.
             Devart.Dac.Units.MemData.StartWait();

@@ -12,6 +12,8 @@ using Devart.Dac.Units;
 using Devart.Sdac.Units;
 
 namespace Devart.Sdac {
+    using TCommandType = Devart.Dac.TCommandType;
+    using Math = System.Math;
 
     [Elrevia.Delphi.TUnitNameAttribute("Devart.Sdac.OLEDBAccessUni")]
     public partial class TOLEDBRecordSet : TCRRecordSet {
@@ -162,12 +164,12 @@ namespace Devart.Sdac {
         /// EOLEDBError with the code in hex for every other status, including other success codes.
         /// </summary>
         protected internal virtual void Check([Elrevia.Vcl.HRESULT] int Status, TAnalyzeMethod AnalyzeMethod = null, IntPtr Arg = default(IntPtr)) {
-            if (FNativeRowset || (FCursorType == TMSCursorType.ctForwardOnly))
+            if (FNativeRowset || (FCursorType == TMSCursorType.ctDefaultResultSet))
                 FCommand.FConnection.Check(Status, Component, AnalyzeMethod, Arg);
             else {
                 switch (Status) {
                     case OleDbConstants.S_OK:
-                    case OleDbConstants.DB_S_ERRORSOCCURRED:
+                    case (int)OleDbConstants.DB_S_ERRORSOCCURRED:
                         break;
                     default:
                         throw new EOLEDBError(Status, CRFunctions._Format("OLE DB error occured. Code %Xh", new object[] {Status}));
@@ -196,7 +198,7 @@ namespace Devart.Sdac {
             {
                 switch (Status) {
                     case OleDbConstants.S_OK:
-                    case OleDbConstants.DB_S_ERRORSOCCURRED:
+                    case (int)OleDbConstants.DB_S_ERRORSOCCURRED:
                         break;
                     default:
                         {
@@ -1828,11 +1830,11 @@ namespace Devart.Sdac {
                     // With a server cursor every accessor block must hold exactly one field. This
                     // is the layout GetAccessorBlockIndex builds when the update interface is in
                     // use.
-                    if ((FieldNums != null ? FieldNums.Length : 0) != 1 && Self.FCursorType != TMSCursorType.ctForwardOnly)
+                    if ((FieldNums != null ? FieldNums.Length : 0) != 1 && Self.FCursorType != TMSCursorType.ctDefaultResultSet)
                         Elrevia.Delphi.Units.System.AssertionFailed("Assertion failure", "D:\\Projects\\Delphi\\Dac\\SqlServer\\Source\\OLEDBAccess.pas", 8441);
                     // On an insert, a null field is not sent unless its block is a blob block.
                     // Edits and forward-only cursors send every block.
-                    if (Self.FCursorType == TMSCursorType.ctForwardOnly || !RU.IsAppend || !Self.GetNull((ushort)(Self.FFetchAccessorData.AccessorBlocks[i].FieldNums[0] + 1), BlockInfo.pRec) || Self.FFetchAccessorData.AccessorBlocks[i].BlockType == TAccessorBlockType.abBLOB) {
+                    if (Self.FCursorType == TMSCursorType.ctDefaultResultSet || !RU.IsAppend || !Self.GetNull((ushort)(Self.FFetchAccessorData.AccessorBlocks[i].FieldNums[0] + 1), BlockInfo.pRec) || Self.FFetchAccessorData.AccessorBlocks[i].BlockType == TAccessorBlockType.abBLOB) {
                         switch (Self.FFetchAccessorData.AccessorBlocks[i].BlockType) {
                             case TAccessorBlockType.abOrdinary:
                             case TAccessorBlockType.abBLOB:
@@ -1897,7 +1899,7 @@ namespace Devart.Sdac {
         /// </summary>
         private static unsafe void WrapBlobInStream(ref FetchBlockInfo BlockInfo, ref StreamAppendState RU, TOLEDBRecordSet Self, ref bool NeedToPost, TFieldDesc BlobField, IntPtr pValue) {
             TBlob Blob = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(pValue)) as TBlob;
-            NeedToPost = Blob.CanRollback() || Self.FCursorType == TMSCursorType.ctForwardOnly;
+            NeedToPost = Blob.CanRollback() || Self.FCursorType == TMSCursorType.ctDefaultResultSet;
             if (NeedToPost) {
                 TOLEDBStream Stream = new TOLEDBStream(Blob, RU.StreamList);
                 IntPtr pStream = Marshal.GetIUnknownForObject(Stream);

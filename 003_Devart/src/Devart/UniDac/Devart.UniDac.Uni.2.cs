@@ -28,7 +28,7 @@ namespace Devart.UniDac
                 // tears down. Disposed_ makes a second Dispose call do nothing, so nothing is
                 // freed twice.
                 FSpecificOptions.Free();
-                FCursor.Free();
+                FCursor?.Free();
                 base.Dispose();
                 Disposed_ = true;
             }

@@ -81,7 +81,7 @@ public partial class TUniConnection : Devart.Dac.TCustomDAConnection {
     FSpecificOptions.Values.Assign(Value);
   }
   internal TUniTransaction GetTransaction(int Index) {
-    TUniTransaction Result = base[Index] as TUniTransaction;
+    TUniTransaction Result = base.GetTransaction(Index) as TUniTransaction;
     return Result;
   }
   internal TUniConnectionOptions GetOptions() {
@@ -322,7 +322,7 @@ public partial class TUniConnection : Devart.Dac.TCustomDAConnection {
     SqlFormatterClass = FProvider.GetSqlFormatterClass();
 
     if (!SqlFormatterClass.InstanceType().IsInstanceOfType(FSQLFormatter)) {
-      FSQLFormatter.Free();
+      FSQLFormatter?.Free();
       FSQLFormatter = SqlFormatterClass.CreateInstance() as TUniSqlFormatter;
       FSQLFormatter.SetUserMacros(FMacroNames, FMacroValues);
       FSQLFormatter.SetParserClass(FProvider.GetParserClass());
@@ -466,7 +466,7 @@ public partial class TUniConnection : Devart.Dac.TCustomDAConnection {
       FMacros.Free();
       FMacroNames.Free();
       FMacroValues.Free();
-      FSQLFormatter.Free();
+      FSQLFormatter?.Free();
 
       base.Dispose();
       Disposed_ = true;

@@ -30,7 +30,7 @@ public partial class EUniError : EDAError, IDisposable
 		/// <summary>
 		/// The new error is built around AInnerError.
 		/// </summary>
-		public override object CreateInstance(EDAError AInnerError){
+		public virtual object CreateInstance(EDAError AInnerError){
 			return new EUniError(AInnerError);
 		}
 	}

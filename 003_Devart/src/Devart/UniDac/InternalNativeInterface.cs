@@ -9,6 +9,8 @@ namespace Devart.UniDac
     public delegate void TOnAssignValue(object InternalObject, [Variant()] object Value);
     public delegate void TOnGetValuesList(TStrings List);
     public delegate bool TSetPropFunc(int Prop, [Variant()] object Value);
+    public delegate TUniProvider TGetUniProviderFunc();
+    public delegate Elrevia.Delphi.ClassReference TConnectDialogClassProc();
 
     /// <summary>
     /// LayoutKind.Auto lets the runtime reorder fields. This struct and the others here must not be

@@ -41,7 +41,7 @@ public partial class TUniConnectionSpecificOptions : Devart.UniDac.TSpecificOpti
         ezl = new Devart.UniDac.TUniConnectionSpecificOptions.SpecificOptionsFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.TUniConnectionSpecificOptions).TypeHandle);
       }
-      public override System.Object CreateInstance(Devart.UniDac.TUniConnection AOwner, Devart.UniDac.TGetUniProviderFunc GetUniProviderFunc) {
+      public virtual System.Object CreateInstance(Devart.UniDac.TUniConnection AOwner, Devart.UniDac.TGetUniProviderFunc GetUniProviderFunc) {
         System.Object Result = new Devart.UniDac.TUniConnectionSpecificOptions(AOwner, GetUniProviderFunc);
         return Result;
       }

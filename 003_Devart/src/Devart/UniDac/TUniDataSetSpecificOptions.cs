@@ -31,7 +31,7 @@ public partial class TUniDataSetSpecificOptions : TSpecificOptionsHolder
 		/// Unlike the holder factory, this also takes the owning dataset as well as the provider
 		/// callback.
 		/// </summary>
-		public override object CreateInstance(TCustomUniDataSet AOwner, TGetUniProviderFunc GetUniProviderFunc){
+		public virtual object CreateInstance(TCustomUniDataSet AOwner, TGetUniProviderFunc GetUniProviderFunc){
 			return new TUniDataSetSpecificOptions(AOwner, GetUniProviderFunc);
 		}
 	}

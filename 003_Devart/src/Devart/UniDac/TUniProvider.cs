@@ -16,17 +16,41 @@ namespace Devart.UniDac
       // The Disposed_ flag makes a second Dispose call do nothing. It is set only after
       // base.Dispose returns, so an exception there leaves it false.
       if (!Disposed_) {
-        ((Elrevia.Vcl.TStrings)FConnectionOptions).Free();
-        ((Elrevia.Vcl.TStrings)FSQLOptions).Free();
-        ((Elrevia.Vcl.TStrings)FDataSetOptions).Free();
-        ((Elrevia.Vcl.TStrings)FScriptOptions).Free();
-        ((Elrevia.Vcl.TStrings)FLoaderOptions).Free();
-        ((Elrevia.Vcl.TStrings)FDumpOptions).Free();
+        ((Elrevia.Vcl.TStrings)FConnectionOptions)?.Free();
+        ((Elrevia.Vcl.TStrings)FSQLOptions)?.Free();
+        ((Elrevia.Vcl.TStrings)FDataSetOptions)?.Free();
+        ((Elrevia.Vcl.TStrings)FScriptOptions)?.Free();
+        ((Elrevia.Vcl.TStrings)FLoaderOptions)?.Free();
+        ((Elrevia.Vcl.TStrings)FDumpOptions)?.Free();
         base.Dispose();
         Disposed_ = true;
       }
     }
     
+    /// <summary>
+    /// Each backend answers these with the class references of its own driver layer and its own
+    /// option lists.
+    /// </summary>
+    public abstract Devart.Dac.TSQLParser.SqlParserClass GetParserClass();
+    public abstract Devart.Dac.TCRConnectionParameters.ConnectionParametersMetaclass GetConnectionParametersClass();
+    public abstract Devart.Dac.TCRConnectionPoolManager.ConnectionPoolManagerFactory GetConnectionPoolingManagerClass();
+    public abstract Devart.Dac.TCRConnection.ClassSelf GetConnectionClass();
+    public abstract Devart.Dac.TCRServerEnumerator.ServerEnumeratorFactory GetServerEnumeratorClass();
+    public abstract Devart.Dac.TCRTransaction.CrTransactionClassRef GetTransactionClass();
+    public abstract Devart.Dac.TCRCommand.CommandFactory GetCommandClass();
+    public abstract Devart.Dac.TCRRecordSet.CRRecordSetFactory GetRecordSetClass();
+    public abstract Devart.Dac.TDADataSetService.DADataSetServiceFactory GetDataSetServiceClass();
+    public abstract Devart.Dac.TDAScriptProcessor.ScriptProcessorFactory GetScriptProcessorClass();
+    public abstract Devart.Dac.TCRLoader.LoaderClassFactory GetLoaderClass();
+    public abstract Devart.Dac.TDADumpProcessor.DumpProcessorFactory GetDumpProcessorClass();
+    public abstract Devart.Dac.TCRMetaData.CRMetaDataFactory GetMetaDataClass();
+    public abstract TConnectDialogService.ConnectDialogServiceFactory GetConnectDialogServiceClass();
+    public abstract Devart.Dac.TDataTypesMap.DataTypesMapFactory GetDataTypesMap();
+    public abstract TUniSqlFormatter.FormatterClassType GetSqlFormatterClass();
+    public abstract TOptionsList GetConnectionOptions();
+    public abstract TOptionsList GetSQLOptions();
+    public abstract TOptionsList GetDataSetOptions();
+
     /// <summary>
     /// These capability answers are the defaults for a backend. Database name and port are off, a
     /// data set needs no transaction, and in/out parameters and pooling are on. A backend overrides

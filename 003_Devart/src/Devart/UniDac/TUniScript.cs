@@ -29,12 +29,12 @@ namespace Devart.UniDac
 
     internal TUniTransaction GetTransaction()
     {
-      return base.Transaction as TUniTransaction;
+      return base.get_Transaction() as TUniTransaction;
     }
 
     internal void SetTransaction(TUniTransaction Value)
     {
-      base.Transaction = Value;
+      base.set_Transaction(Value);
     }
 
     internal TCustomUniDataSet GetDataSet()

@@ -14,7 +14,7 @@ namespace Devart.UniDac
   /// shows them.
   /// </summary>
   [TUnitNameAttribute("Devart.UniDac.Uni")]
-  public class TUniStoredProc : TCustomUniDataSet
+  public partial class TUniStoredProc : TCustomUniDataSet
   {
 
     /// <summary>

@@ -42,7 +42,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
     /// </summary>
     protected internal override Devart.Dac.TCRTransaction.CrTransactionClassRef GetITransactionClass() {
       Devart.Dac.TCRTransaction.CrTransactionClassRef Result;
-      if (TransactionType == Dac.TTransactionType.ttProvider)
+      if (TransactionType == Dac.TTransactionType.ttNative)
         Result = GetProvider().GetTransactionClass();
       else
         Result = base.GetITransactionClass();

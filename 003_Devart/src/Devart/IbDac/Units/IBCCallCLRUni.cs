@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
+using Elrevia.Vcl;
 using Elrevia.Delphi.Units;
 using Devart.IbDac.Units;
 

@@ -155,6 +155,16 @@ namespace Devart.IbDac.Units {
 
         internal static Elrevia.Vcl.tagWNDCLASS WndClass;
 
+        internal static TIBCSQLInfo IBCSQLInfo;
+
+        /// <summary>
+        /// The text of a resource string of this library by its key.
+        /// </summary>
+        internal static System.String GetString([System.Runtime.InteropServices.In] System.String Key) {
+            System.String Result = Elrevia.Delphi.Units.System.LoadResString(typeof(IBCConstsUni), Key);
+            return Result;
+        }
+
         static IBCClassesUni() {
             WndClass.style = ((System.UInt32)(0));
             // The delegate is stored in the static WndClass, so it stays reachable for as long as
@@ -534,7 +544,7 @@ namespace Devart.IbDac.Units {
             CallbackHolder Holder = default(CallbackHolder);
             System.IntPtr temp = System.Runtime.InteropServices.Marshal.AllocHGlobal(20);
             try {
-                Holder.Ptr = new TISC_CALLBACK(EventCallback);
+                Holder.Ptr = new Devart.IbDac.TISC_CALLBACK(EventCallback);
                 // A Normal GCHandle keeps the delegate alive, so the native pointer written into
                 // the block stays valid until Finalization.
                 HISCCallback = System.Runtime.InteropServices.GCHandle.Alloc(((System.Object)(Holder.Ptr)), System.Runtime.InteropServices.GCHandleType.Normal);

@@ -542,11 +542,12 @@ namespace Devart.MyDac.Units {
             }
         }
         /// <summary>
-        /// sizeof on this struct needs an unsafe context. The expected size 32 is fixed here, so
-        /// any change to the struct's fields or packing must keep it at 32 or update this check.
+        /// sizeof on this struct needs an unsafe context. The expected size is three pointers and
+        /// five 4-byte fields rounded up to the pointer size: 32 in a 32-bit process, 48 in a
+        /// 64-bit one.
         /// </summary>
         public static unsafe void CheckStructSizes() {
-            if (sizeof(TMYSQL_FIELD3) != 32) {
+            if (sizeof(TMYSQL_FIELD3) != ((3 * global::System.IntPtr.Size + 5 * 4 + global::System.IntPtr.Size - 1) & ~(global::System.IntPtr.Size - 1))) {
                 Elrevia.Delphi.Units.System._Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyCall.pas", 993);
             }
         }

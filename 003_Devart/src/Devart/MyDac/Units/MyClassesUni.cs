@@ -54,6 +54,7 @@ namespace Devart.MyDac.Units
 		public static bool __Strings65535ToMemo;
 		public static bool __UseNewBooleanParamType;
 		public static string CurrentProjectOutputDir;
+		public static TMySQLInfo MySQLInfo;
 
 		/// <summary>
 		/// Finalization is handed over before InitializeDefaults creates MySQLInfo, which
@@ -436,7 +437,7 @@ namespace Devart.MyDac.Units
 
 		public static string ChangeDecimalSeparator([In] [Variant] object Value)
 		{
-			string result = VariantHelper.op_Implicit(Value);
+			string result = Variants.VarToStr(Value);
 			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.DecimalSeparator, ".") != 0)
 			{
 				int length = result == null ? 0 : result.Length;
@@ -619,7 +620,7 @@ namespace Devart.MyDac.Units
 					}
 					break;
 				default:
-					AppendRawText(ref sql, VariantHelper.op_Implicit(Value));
+					AppendRawText(ref sql, Variants.VarToStr(Value));
 					break;
 			}
 		}

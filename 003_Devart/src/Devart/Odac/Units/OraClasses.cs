@@ -1,4 +1,5 @@
 using System;
+using Acme.Odac;
 using System.Runtime.InteropServices;
 
 namespace Devart.Odac.Units

@@ -49,5 +49,13 @@ namespace Devart.PgDac.Units
     public static void InitializeResources()
     {
   }
+
+    /// <summary>
+    /// The message of the unit's constant of that name.
+    /// </summary>
+    public static string GetConst(string Name)
+    {
+      return Elrevia.Delphi.Units.System.LoadResString(typeof(PgConstsUni), "Devart.PgDac.PgConstsUni:" + Name);
+    }
 }
 }

@@ -190,7 +190,7 @@ namespace Devart.PgDac.Units
       {
         WndClass.hInstance = WinUtils.HInstance();
         TWndClassInfo TempClass;
-        bool ClassRegistered = (Elrevia.Vcl.Units.Windows.GetClassInfo(WinUtils.HInstance(), WndClass.lpszClassName, out TempClass) != 0);
+        bool ClassRegistered = Elrevia.Vcl.Units.Windows.GetClassInfo(WinUtils.HInstance(), WndClass.lpszClassName, out TempClass);
         nint WndClassPtr;
         nint TempPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(tagWNDCLASS)));
         try

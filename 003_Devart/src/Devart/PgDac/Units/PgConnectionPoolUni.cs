@@ -48,7 +48,7 @@ namespace Devart.PgDac.Units {
         /// </summary>
         public static void Finalization() {
             try {
-                ConnectionPoolManager.Free();
+                ConnectionPoolManager?.Free();
                 ConnectionPoolManager = null;
                 ((Elrevia.Vcl.TSynchroObject)(LockPoolManagerCreate)).Free();
             }

@@ -4,7 +4,6 @@ namespace Devart.PgDac.Units {
     using Elrevia.Vcl;
     using Elrevia.Vcl.Units;
     using Devart.Dac.Units;
-    using Devart.MyDac.Units;
     using Devart.PgDac;
     
     

@@ -7,7 +7,9 @@ namespace Devart.SQLiteDac.Units
     /// <summary>
     /// Thin P/Invoke layer over the SQLite C interface. Every entry point uses Cdecl to match the
     /// engine's exports. Engine failures come back as return codes or through sqlite3_errcode, not
-    /// through the OS last-error value that SetLastError captures.
+    /// through the OS last-error value that SetLastError captures. Text results come back as
+    /// pointers into the engine's own memory, which the engine keeps (a string result would be
+    /// freed by the marshaller); LiteCallUni reads them.
     /// </summary>
     public sealed class LiteCallCLRUni
     {
@@ -42,7 +44,7 @@ namespace Devart.SQLiteDac.Units
         public static extern int sqlite3_errcode(IntPtr pDb);
 
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_errmsg", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_errmsg(IntPtr pDb);
+        public static extern IntPtr sqlite3_errmsg(IntPtr pDb);
 
         /// <summary>
         /// Stays 0 until an insert has happened on this connection.
@@ -94,26 +96,26 @@ namespace Devart.SQLiteDac.Units
         public static extern int sqlite3_column_type(IntPtr pStmt, int iCol);
 
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_name", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_column_name(IntPtr pStmt, int iCol);
+        public static extern IntPtr sqlite3_column_name(IntPtr pStmt, int iCol);
 
         /// <summary>
         /// These three exist only in engines built with column metadata. Otherwise the first call
         /// throws EntryPointNotFoundException. They return null for expression columns.
         /// </summary>
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_origin_name", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_column_origin_name(IntPtr pStmt, int iCol);
+        public static extern IntPtr sqlite3_column_origin_name(IntPtr pStmt, int iCol);
 
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_table_name", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_column_table_name(IntPtr pStmt, int iCol);
+        public static extern IntPtr sqlite3_column_table_name(IntPtr pStmt, int iCol);
 
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_database_name", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_column_database_name(IntPtr pStmt, int iCol);
+        public static extern IntPtr sqlite3_column_database_name(IntPtr pStmt, int iCol);
 
         /// <summary>
         /// Null for expressions and computed columns.
         /// </summary>
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_decltype", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_column_decltype(IntPtr pStmt, int iCol);
+        public static extern IntPtr sqlite3_column_decltype(IntPtr pStmt, int iCol);
 
         /// <summary>
         /// Call before sqlite3_column_bytes. The pointer stays valid only until the next step,
@@ -139,7 +141,7 @@ namespace Devart.SQLiteDac.Units
         public static extern long sqlite3_column_int64(IntPtr pStmt, int iCol);
 
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_column_text", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_column_text(IntPtr pStmt, int iCol);
+        public static extern IntPtr sqlite3_column_text(IntPtr pStmt, int iCol);
 
         /// <summary>
         /// Parameter indexes run from 1 to this count, not from 0.
@@ -276,7 +278,7 @@ namespace Devart.SQLiteDac.Units
         public static extern IntPtr sqlite3_user_data(IntPtr pContext);
 
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_libversion", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-        public static extern String sqlite3_libversion();
+        public static extern IntPtr sqlite3_libversion();
 
         /// <summary>
         /// Encoded as major*1000000 + minor*1000 + patch.

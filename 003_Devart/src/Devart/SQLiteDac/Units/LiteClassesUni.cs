@@ -52,6 +52,7 @@ namespace Devart.SQLiteDac.Units {
     }
     #region Variables
     internal static TCriticalSection hLockConnectCount;
+    public static TSQLiteInfo SQLiteInfo;
     #endregion Variables
 
     /// <summary>

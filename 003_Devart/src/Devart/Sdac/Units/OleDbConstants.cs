@@ -3926,6 +3926,8 @@ namespace Devart.Sdac.Units {
         /// </summary>
         public const int SEC_E_PERMISSIONDENIED = -2147217911;
 
+        public const int S_OK = 0;
+
         /// <summary>
         /// Success codes are uint, not int. 265920 is 0x00040EC0: success, facility 4, code 0x0EC0.
         /// They are positive, so == against an int HRESULT works through promotion to long. A

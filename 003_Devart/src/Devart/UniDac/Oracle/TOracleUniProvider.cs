@@ -1,7 +1,6 @@
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Devart.Dac;
-using Devart.IbDac;
 using Devart.Odac;
 using Devart.Odac.Units;
 using Devart.UniDac.Oracle.Units;

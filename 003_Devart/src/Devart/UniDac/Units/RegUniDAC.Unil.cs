@@ -87,7 +87,7 @@ namespace Devart.UniDac.Units
             // CheckProviderName always throws, so tmp1 is non-null from here on.
             if (tmp1 == null)
                 CheckProviderName(ProviderName);
-            Devart.Dac.TCRServerEnumerator tmp2 = tmp1.GetServerEnumeratorClass().Create() as Devart.Dac.TCRServerEnumerator;
+            Devart.Dac.TCRServerEnumerator tmp2 = tmp1.GetServerEnumeratorClass().CreateInstance() as Devart.Dac.TCRServerEnumerator;
             try
             {
                 if (SpecificOptions != null)

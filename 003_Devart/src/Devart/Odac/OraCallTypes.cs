@@ -1,0 +1,214 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Elrevia.Delphi;
+
+namespace Devart.Odac
+{
+	// OCI records and pointer types of the OraCall/OraCallUni units, in the shape their callers use.
+
+	/// <summary>Marks a delegate that the OCI client calls back (cdecl).</summary>
+	[AttributeUsage(AttributeTargets.Delegate)]
+	public sealed class OraCallAttribute : Attribute
+	{
+	}
+
+	/// <summary>
+	/// Pointer to an OCI 7 cursor/login data area (64 bytes of unmanaged memory the client owns
+	/// the layout of).
+	/// </summary>
+	public struct CdaHandle
+	{
+		public IntPtr Ptr;
+
+		public CdaHandle(IntPtr Ptr)
+		{
+			this.Ptr = Ptr;
+		}
+
+		public static explicit operator CdaHandle(IntPtr Value)
+		{
+			return new CdaHandle(Value);
+		}
+
+		public static implicit operator IntPtr(CdaHandle Value)
+		{
+			return Value.Ptr;
+		}
+	}
+
+	/// <summary>Pointer to an OCI 7 cursor/login data area (UniDac provider).</summary>
+	public struct PCDA
+	{
+		public IntPtr Ptr;
+
+		public PCDA(IntPtr Ptr)
+		{
+			this.Ptr = Ptr;
+		}
+
+		public static explicit operator PCDA(IntPtr Value)
+		{
+			return new PCDA(Value);
+		}
+
+		public static implicit operator IntPtr(PCDA Value)
+		{
+			return Value.Ptr;
+		}
+	}
+
+	/// <summary>Time part of an OCIDate.</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct OCITime
+	{
+		public byte OCITimeHH;
+		public byte OCITimeMI;
+		public byte OCITimeSS;
+	}
+
+	/// <summary>The client's date record: year, month, day, then the time (8 bytes).</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct OCIDate
+	{
+		public short OCIDateYYYY;
+		public byte OCIDateMM;
+		public byte OCIDateDD;
+		public OCITime OCIDateTime;
+	}
+
+	/// <summary>The client's date record (standalone components), laid out as OCIDate.</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct OraDate
+	{
+		public short OCIDateYYYY;
+		public byte OCIDateMM;
+		public byte OCIDateDD;
+		public OCITime OCIDateTime;
+	}
+
+	/// <summary>
+	/// A 22-byte OCI number (standalone components), as OCINumber: a default instance has a null
+	/// array; __Initialize__ allocates it, dtz makes it a copy of its own.
+	/// </summary>
+	[StructLayout(LayoutKind.Auto)]
+	public struct OraNumber
+	{
+		public byte[] OCINumberPart;
+
+		public void __Initialize__()
+		{
+			OCINumberPart = new byte[22];
+		}
+
+		public void dtz()
+		{
+			if (OCINumberPart != null)
+				OCINumberPart = (byte[])OCINumberPart.Clone();
+		}
+	}
+
+	/// <summary>An NLS session parameter of a connection (standalone components).</summary>
+	[StructLayout(LayoutKind.Auto)]
+	public struct NlsParam
+	{
+		public string Name;
+		public string Value;
+		public bool IsUserDefined;
+	}
+
+	/// <summary>The block/file part of an Oracle 7 ROWID.</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct RowIdHeader
+	{
+		public uint rcs4;
+		public ushort rcs5;
+	}
+
+	/// <summary>An Oracle 7 ROWID as the client returns it (standalone components).</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct ExtendedRowId
+	{
+		public RowIdHeader rd;
+		public uint rcs7;
+		public ushort rcs8;
+	}
+
+	/// <summary>An Oracle 7 ROWID as the client returns it (UniDac provider).</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct PRowId7
+	{
+		public RowIdHeader rd;
+		public uint rcs7;
+		public ushort rcs8;
+	}
+
+	/// <summary>An Oracle 8 ROWID (object, file, block and slot numbers), standalone components.</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct CompactRowId
+	{
+		public uint ridobjnum;
+		public ushort ridfilenum;
+		public uint ridblocknum;
+		public ushort ridslotnum;
+	}
+
+	/// <summary>An Oracle 8 ROWID (object, file, block and slot numbers), UniDac provider.</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	public struct PRowId8
+	{
+		public uint ridobjnum;
+		public ushort ridfilenum;
+		public uint ridblocknum;
+		public ushort ridslotnum;
+	}
+
+	/// <summary>
+	/// Pointer to an Oracle 8.1 ROWID in unmanaged memory (the TRowId81 layout: a filler byte,
+	/// then object, file, block and slot numbers); standalone components.
+	/// </summary>
+	public struct RowIdPointer
+	{
+		public IntPtr Ptr;
+
+		public static implicit operator RowIdPointer(IntPtr Value)
+		{
+			RowIdPointer Result;
+			Result.Ptr = Value;
+			return Result;
+		}
+
+		public static implicit operator IntPtr(RowIdPointer Value)
+		{
+			return Value.Ptr;
+		}
+
+		public uint ridobjnum { get { return (uint)Marshal.ReadInt32(Ptr, 1); } }
+		public ushort ridfilenum { get { return (ushort)Marshal.ReadInt16(Ptr, 5); } }
+		public uint ridblocknum { get { return (uint)Marshal.ReadInt32(Ptr, 7); } }
+		public ushort ridslotnum { get { return (ushort)Marshal.ReadInt16(Ptr, 11); } }
+	}
+
+	/// <summary>Pointer to an Oracle 8.1 ROWID in unmanaged memory (TRowId81 layout); UniDac provider.</summary>
+	public struct PRowid81
+	{
+		public IntPtr Ptr;
+
+		public static implicit operator PRowid81(IntPtr Value)
+		{
+			PRowid81 Result;
+			Result.Ptr = Value;
+			return Result;
+		}
+
+		public static implicit operator IntPtr(PRowid81 Value)
+		{
+			return Value.Ptr;
+		}
+
+		public uint ridobjnum { get { return (uint)Marshal.ReadInt32(Ptr, 1); } }
+		public ushort ridfilenum { get { return (ushort)Marshal.ReadInt16(Ptr, 5); } }
+		public uint ridblocknum { get { return (uint)Marshal.ReadInt32(Ptr, 7); } }
+		public ushort ridslotnum { get { return (ushort)Marshal.ReadInt16(Ptr, 11); } }
+	}
+}

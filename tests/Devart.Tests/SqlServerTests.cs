@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Devart.Dac;
+using Devart.Sdac;
+using Devart.UniDac;
+using Devart.UniDac.SQLServer;
+using Xunit;
+
+namespace Devart.Tests
+{
+    /// <summary>
+    /// SQL Server goes through OLE DB (COM, Windows only), so nothing here connects. The engine
+    /// starts every provider unit when it starts, so the static initialisation of the SQL Server
+    /// units must run here without error; the managed conversions are checked as well.
+    /// </summary>
+    public class SqlServerTests
+    {
+        [Fact]
+        public void ProviderUnitsStartWithoutError()
+        {
+            // The same units the engine's connection unit starts, then the SQL Server ones.
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.Uni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.UniProvider).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.SQLServer.Units.SQLServerUniProvider).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemDS).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.OLEDBAccessUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.OLEDBIntfUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.CRThreadUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSParserUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.OleDbConstants).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSServicesUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSConnectionPoolUni).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSScriptProcessorUni).TypeHandle);
+
+            Assert.NotNull(Devart.Sdac.Units.OLEDBAccessUni.OLEDBSQLInfo);
+            Assert.NotNull(Devart.Sdac.Units.MSParserUni.MSKeywordLexems);
+            Assert.NotNull(Devart.Sdac.Units.CRThreadUni.ThreadList);
+        }
+
+        [Fact]
+        public void EveryClassOfTheSqlServerUnitsStartsWithoutError()
+        {
+            Type[] Types = typeof(TOLEDBConnection).Assembly.GetTypes()
+                .Where(T => T.Namespace != null && (T.Namespace.StartsWith("Devart.Sdac") || T.Namespace.StartsWith("Devart.UniDac.SQLServer")))
+                .Where(T => !T.ContainsGenericParameters)
+                .ToArray();
+            Assert.NotEmpty(Types);
+            foreach (Type T in Types)
+                RuntimeHelpers.RunClassConstructor(T.TypeHandle);
+        }
+
+        [Fact]
+        public void ProviderIsRegisteredAndNamesItsClasses()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.SQLServer.Units.SQLServerUniProvider).TypeHandle);
+            TUniProvider Provider = Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("SQL Server");
+            Assert.IsType<TSQLServerUniProvider>(Provider);
+            Assert.Same(TOLEDBConnection.ConnectionSelfType.Instance, Provider.GetConnectionClass());
+            Assert.Same(TOLEDBCommand.OLEDBCommandClassInfo.prototype, Provider.GetCommandClass());
+            Assert.Same(TOLEDBRecordSet.OleDbRecordSetFactory.Instance, Provider.GetRecordSetClass());
+            Assert.Same(TOLEDBTransaction.TransactionFactory.Instance, Provider.GetTransactionClass());
+            Assert.NotNull(Provider.GetSQLOptions());
+            Assert.NotNull(Provider.GetDataSetOptions());
+        }
+
+        [Fact]
+        public void NumericValuesConvert()
+        {
+            // 12345 with scale 2, little-endian magnitude 0x3039.
+            DB_NUMERIC Numeric = default(DB_NUMERIC);
+            Numeric.__Initialize__();
+            Numeric.precision = 10;
+            Numeric.scale = 2;
+            Numeric.sign = 0;
+            Numeric.val[0] = 0x39;
+            Numeric.val[1] = 0x30;
+            Assert.Equal("-123.45", Devart.Sdac.Units.OLEDBAccessUni.DBNumericToStr(Numeric));
+            Assert.Equal(-123.45, Devart.Sdac.Units.OLEDBAccessUni.DBNumericToDouble(Numeric), 10);
+            Numeric.sign = 1;
+            Numeric.scale = 6;
+            Assert.Equal("0.012345", Devart.Sdac.Units.OLEDBAccessUni.DBNumericToStr(Numeric));
+        }
+
+        [Fact]
+        public void OLEDBTypesMapToInternalTypes()
+        {
+            ushort InternalType = 0;
+            Assert.True(Devart.Sdac.Units.OLEDBAccessUni.ConvertOLEDBTypeToInternalFormat(Devart.Sdac.Units.OleDbConstants.DBTYPE_WSTR, false, false, false, false, 0, 0, true, false, false, ref InternalType, 10));
+            Assert.Equal(Devart.Dac.Units.MemData.dtWideString, InternalType);
+            Assert.True(Devart.Sdac.Units.OLEDBAccessUni.ConvertOLEDBTypeToInternalFormat(Devart.Sdac.Units.OleDbConstants.DBTYPE_NUMERIC, false, false, true, false, 18, 4, true, false, false, ref InternalType, 10));
+            Assert.Equal(Devart.Dac.Units.MemData.dtFMTBCD, InternalType);
+            Assert.False(Devart.Sdac.Units.OLEDBAccessUni.ConvertOLEDBTypeToInternalFormat(Devart.Sdac.Units.OleDbConstants.DBTYPE_HCHAPTER, false, false, false, false, 0, 0, true, false, false, ref InternalType, 10));
+        }
+    }
+}
