@@ -82,7 +82,7 @@ namespace Devart.Tests
         /// By name, so this file compiles while the InterBase folders are still pending in
         /// Devart.csproj.
         /// </summary>
-        [Fact(Skip = "src/Devart/IbDac and UniDac/InterBase are pending in Devart.csproj (two Dac members missing)")]
+        [Fact]
         public void InterBaseProviderUnitsStartWithoutError()
         {
             StartEngineUnits();

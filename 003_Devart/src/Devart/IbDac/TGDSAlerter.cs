@@ -52,26 +52,41 @@ namespace Devart.IbDac
 
     /// <summary>
     /// Posting needs PSQL, which the client can only run as an EXECUTE BLOCK (Firebird 2 and
-    /// later). The name goes in as a parameter.
+    /// later). The name goes in as a parameter. An event is delivered when its transaction
+    /// commits, so a transaction started here is committed here.
     /// </summary>
     public override void SendEvent([In] string EventName, [In] string Message)
     {
       TGDSConnection Connection = FConnection as TGDSConnection;
       if (!Connection.IsFBServer() || Connection.GetMajorServerVersion() < 2)
         IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(IBCConstsUni), IBCConstsUni.SSendEventNotSupported));
+      TGDSTransaction Transaction = FTransaction != null ? FTransaction as TGDSTransaction : Connection.GetInternalTransaction() as TGDSTransaction;
+      bool Started = !Transaction.GetInTransaction();
+      if (Started)
+        Transaction.StartTransaction();
       TGDSCommand Command = Connection.CreateCommand();
       try
       {
-        if (FTransaction != null)
-          Command.SetTransaction(FTransaction);
-        Command.SetSQL("EXECUTE BLOCK (EVENT_NAME VARCHAR(" + Elrevia.Vcl.Units.SysUtils.IntToStr(IBCClassesUni.IBC_MAX_EVENT_LENGTH) + ") = :EVENT_NAME) AS BEGIN POST_EVENT :EVENT_NAME; END");
-        Command.Params[0].SetValue(EventName);
+        Command.SetTransaction(Transaction);
+        // The text goes as written (32: no parameter scan), so the block's own :EVENT_NAME stays
+        // and the one placeholder takes the name.
+        Command.SetProp(32, true);
+        Command.SetSQL("EXECUTE BLOCK (EVENT_NAME VARCHAR(" + Elrevia.Vcl.Units.SysUtils.IntToStr(IBCClassesUni.IBC_MAX_EVENT_LENGTH) + ") = ?) AS BEGIN POST_EVENT :EVENT_NAME; END");
+        Command.AddParam().SetValue(EventName);
         Command.Execute();
+      }
+      catch (Exception)
+      {
+        if (Started)
+          Transaction.Rollback();
+        throw;
       }
       finally
       {
         Command.Free();
       }
+      if (Started)
+        Transaction.Commit();
     }
 
     public override void Start()

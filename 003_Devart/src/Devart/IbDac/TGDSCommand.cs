@@ -60,8 +60,10 @@ namespace Devart.IbDac
       {
         if (FConnection != null && FConnection.GetConnected())
           Unprepare();
-        FInXSQLDA.Free();
-        FOutXSQLDA.Free();
+        if (FInXSQLDA != null)
+          FInXSQLDA.Free();
+        if (FOutXSQLDA != null)
+          FOutXSQLDA.Free();
         Marshal.FreeHGlobal(FStmtHandle);
         Marshal.FreeHGlobal(FStatusVector);
         base.Dispose();
@@ -289,7 +291,8 @@ namespace Devart.IbDac
     {
       if (Params.Count == 0)
       {
-        FInXSQLDA.Free();
+        if (FInXSQLDA != null)
+          FInXSQLDA.Free();
         FInXSQLDA = null;
         return;
       }

@@ -202,6 +202,7 @@ namespace Devart.Dac {
         csFetching = 8,
         csFetchingAll = 9,
         csFetched = 10,
+        csFetchError = 11,
     }
     public enum TDANumericType : byte {
         ntFloat = 0,

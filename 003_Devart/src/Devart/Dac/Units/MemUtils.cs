@@ -146,6 +146,10 @@ namespace Devart.Dac.Units // file MemUtils.pas
             MemUtils.CopyMemory(Dest, Source, (uint)Count);
         }
 
+        public static AnsiString StrToAnsiChar(string Value) {
+            return new AnsiString(Value);
+        }
+
         public static void CopyBufferAnsi([In]AnsiString Source, IntPtr Dest, int Count) {
             int BufferLen = Count;
             if (Count < 0) {
