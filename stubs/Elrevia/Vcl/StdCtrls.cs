@@ -50,6 +50,7 @@ namespace Elrevia.Vcl
         }
 
         public bool WordWrap { get; set; }
+        public TAlignment Alignment { get; set; }
     }
 
     [TUnitName("Elrevia.Vcl.StdCtrls")]

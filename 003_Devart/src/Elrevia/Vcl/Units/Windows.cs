@@ -209,7 +209,14 @@ namespace Elrevia.Vcl.Units
 		internal static extern Elrevia.Delphi.LongBool GetVersionEx(ref Elrevia.Vcl._OSVERSIONINFO lpVersionInformation);
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetVolumeInformation", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern Elrevia.Delphi.LongBool GetVolumeInformation(string lpRootPathName, System.Text.StringBuilder lpVolumeNameBuffer, uint nVolumeNameSize, out uint lpVolumeSerialNumber, out uint lpMaximumComponentLength, out uint lpFileSystemFlags, System.Text.StringBuilder lpFileSystemNameBuffer, uint nFileSystemNameSize);
+		private static extern Elrevia.Delphi.LongBool GetVolumeInformationW32(string lpRootPathName, System.Text.StringBuilder lpVolumeNameBuffer, uint nVolumeNameSize, out uint lpVolumeSerialNumber, out uint lpMaximumComponentLength, out uint lpFileSystemFlags, System.Text.StringBuilder lpFileSystemNameBuffer, uint nFileSystemNameSize);
+		/// <summary>
+		/// Off Windows the serial number is that of the file system holding the path (or its
+		/// nearest existing parent): the file system id statvfs reports, folded to 32 bits.
+		/// </summary>
+		internal static Elrevia.Delphi.LongBool GetVolumeInformation(string lpRootPathName, System.Text.StringBuilder lpVolumeNameBuffer, uint nVolumeNameSize, out uint lpVolumeSerialNumber, out uint lpMaximumComponentLength, out uint lpFileSystemFlags, System.Text.StringBuilder lpFileSystemNameBuffer, uint nFileSystemNameSize) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return GetVolumeInformationW32(lpRootPathName, lpVolumeNameBuffer, nVolumeNameSize, out lpVolumeSerialNumber, out lpMaximumComponentLength, out lpFileSystemFlags, lpFileSystemNameBuffer, nFileSystemNameSize); lpVolumeSerialNumber = 0; lpMaximumComponentLength = 255; lpFileSystemFlags = 0; string Path = lpRootPathName ?? ""; while (Path.Length > 0 && !System.IO.Directory.Exists(Path)) Path = System.IO.Path.GetDirectoryName(Path) ?? ""; byte[] Buffer = new byte[256]; if (statvfs(Path.Length > 0 ? Path : "/", Buffer) != 0) return false; ulong Id = System.BitConverter.ToUInt64(Buffer, 64); lpVolumeSerialNumber = (uint)(Id ^ (Id >> 32)); return true; }
+		[System.Runtime.InteropServices.DllImport("libc", SetLastError=true)]
+		private static extern int statvfs(string path, byte[] buf);
 		/// <summary>
 		/// Initialize the critical section before the first Enter and delete it only after the last
 		/// Leave. Each Enter on a thread needs a matching Leave.
