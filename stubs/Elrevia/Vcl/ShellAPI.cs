@@ -22,6 +22,12 @@ namespace Elrevia.Vcl.Units
         public static extern uint ShellExecute([HWND] uint hWnd, string Operation, string FileName, string Parameters, string Directory, int ShowCmd);
 
         [DllImport("shell32.dll", CharSet = CharSet.Auto, EntryPoint = "ExtractIconEx")]
-        public static extern uint ExtractIconEx(string FileName, int IconIndex, [Out] uint[] phiconLarge, [Out] uint[] phiconSmall, uint nIcons);
+        private static extern uint ExtractIconExW32(string FileName, int IconIndex, [Out] uint[] phiconLarge, [Out] uint[] phiconSmall, uint nIcons);
+
+        /// <summary>No icon off Windows (0 icons extracted).</summary>
+        public static uint ExtractIconEx(string FileName, int IconIndex, uint[] phiconLarge, uint[] phiconSmall, uint nIcons)
+        {
+            return global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT ? ExtractIconExW32(FileName, IconIndex, phiconLarge, phiconSmall, nIcons) : 0;
+        }
     }
 }

@@ -320,6 +320,53 @@ namespace Elrevia.Vcl
 				DataSet.Free();
 		}
 
+		internal TTableScopes FTableScope = TTableScopes.tsTable | TTableScopes.tsView;
+
+		/// <summary>Kinds of tables GetTableNames lists.</summary>
+		public TTableScopes TableScope { get { return FTableScope; } set { FTableScope = value; } }
+
+		/// <summary>
+		/// Names of the tables of the kinds TableScope gives (system tables too when asked).
+		/// </summary>
+		public void GetTableNames(TStrings List, [DefaultParameterValue(false)] bool SystemTables)
+		{
+			CheckConnection();
+			int tableType = 0;
+			if ((FTableScope & TTableScopes.tsTable) != 0) tableType |= DBXpress.eSQLTable;
+			if ((FTableScope & TTableScopes.tsView) != 0) tableType |= DBXpress.eSQLView;
+			if ((FTableScope & TTableScopes.tsSynonym) != 0) tableType |= DBXpress.eSQLSynonym;
+			if (SystemTables || (FTableScope & TTableScopes.tsSysTable) != 0) tableType |= DBXpress.eSQLSystemTable;
+			IntPtr cursor = IntPtr.Zero;
+			List.BeginUpdate();
+			try
+			{
+				List.Clear();
+				if (DBXpress.ISQLMetaData_getTables(FSQLMetaData, "", tableType, out cursor) != 0 || cursor == IntPtr.Zero)
+					return;
+				TCustomSQLDataSet dataSet = new TCustomSQLDataSet(null);
+				dataSet.FSQLConnection = this;
+				dataSet.FSchemaInfo.FType = TSchemaType.stTables;
+				dataSet.FSQLCursor = cursor;
+				dataSet.Open();
+				try
+				{
+					while (!dataSet.Eof)
+					{
+						List.Add(dataSet.FieldByName("TABLE_NAME").AsString);
+						dataSet.Next();
+					}
+				}
+				finally
+				{
+					FreeSchemaTable(dataSet);
+				}
+			}
+			finally
+			{
+				List.EndUpdate();
+			}
+		}
+
 		/// <summary>
 		/// Names of the indexes of a table, each once.
 		/// </summary>
