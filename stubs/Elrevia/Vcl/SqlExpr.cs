@@ -341,7 +341,7 @@ namespace Elrevia.Vcl
 			try
 			{
 				List.Clear();
-				if (DBXpress.ISQLMetaData_getTables(FSQLMetaData, "", tableType, out cursor) != 0 || cursor == IntPtr.Zero)
+				if (DBXpress.ISQLMetaData_getTables(FSQLMetaData, "", (uint)tableType, out cursor) != 0 || cursor == IntPtr.Zero)
 					return;
 				TCustomSQLDataSet dataSet = new TCustomSQLDataSet(null);
 				dataSet.FSQLConnection = this;
