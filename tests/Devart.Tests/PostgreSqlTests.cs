@@ -125,6 +125,17 @@ namespace Devart.Tests
                 }
                 Query.Close();
                 Assert.Equal(Names.Length, Count);
+
+                // A long text column is read as a memo field.
+                string Long = string.Concat(System.Linq.Enumerable.Repeat("long text é ", 400));
+                Exec(Connection, "ALTER TABLE devart_rows ADD note text");
+                Query.SQL.Text = "UPDATE devart_rows SET note = :note WHERE id = 1";
+                Query.ParamByName("note").AsString = Long;
+                Query.ExecSQL();
+                Query.SQL.Text = "SELECT note FROM devart_rows WHERE id = 1";
+                Query.Open();
+                Assert.Equal(Long, Query.Fields[0].AsString);
+                Query.Close();
             }
             finally
             {

@@ -2147,7 +2147,7 @@ namespace Devart.Dac
                             // Codes 2 to 5 and 16 to 20 are taken directly. Strings are parsed
                             // with StrToInt, which throws on non-numeric text.
                             if (((uint)(I - 2) < (uint)4) || ((uint)(I - 16) < (uint)5))
-                                Marshal.WriteInt32(P, VariantHelper.op_Implicit(Value));
+                                Marshal.WriteInt32(P, Convert.ToInt32(Value));
                             else if (Variants.VarIsStr(Value))
                                 Marshal.WriteInt32(P, Elrevia.Vcl.Units.SysUtils.StrToInt(VariantHelper.op_Implicit(Value)));
                             else

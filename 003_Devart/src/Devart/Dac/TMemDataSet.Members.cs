@@ -234,6 +234,15 @@ namespace Devart.Dac
         {
             if (FBlob == null || Count <= 0)
                 return 0;
+            // A memo's text is ANSI, so a Unicode blob is read in its ANSI form.
+            if (FBlob.IsUnicode)
+            {
+                byte[] Ansi = FBlob.AsAnsiString.Data ?? new byte[0];
+                int N = (int)Math.Max(0, Math.Min(Count, Ansi.Length - FPosition));
+                Array.Copy(Ansi, FPosition, Buffer, Offset, N);
+                FPosition += N;
+                return N;
+            }
             IntPtr Temp = Marshal.AllocHGlobal(Count);
             try
             {
@@ -279,7 +288,7 @@ namespace Devart.Dac
                     FPosition += Offset;
                     break;
                 case TSeekOrigin.soEnd:
-                    FPosition = (FBlob != null ? FBlob.Size : 0) + Offset;
+                    FPosition = (FBlob == null ? 0 : FBlob.IsUnicode ? (FBlob.AsAnsiString.Data?.Length ?? 0) : FBlob.Size) + Offset;
                     break;
             }
             return FPosition;

@@ -87,6 +87,7 @@ namespace Devart.Odac
 		public TExtTableInfo[] Tables;
 		public TColumnsInfo Columns;
 		public string UserName;
+		public TCustomDADataSet Query;
 	}
 
 	[StructLayout(LayoutKind.Auto)]

@@ -147,3 +147,91 @@ namespace Devart.Odac
 		}
 	}
 }
+
+namespace Devart.Odac
+{
+	public partial class OraCompressedBlob
+	{
+		[CLSCompliant(false), ComVisible(false)]
+		public class OraCompressedBlobFactory : Devart.Dac.TCompressedBlob.CompressedBlobFactory
+		{
+			public static new OraCompressedBlobFactory Instance;
+
+			public OraCompressedBlobFactory()
+			{
+				FInstanceTypeHandle = typeof(OraCompressedBlob).TypeHandle;
+				FClassParent = Devart.Dac.TCompressedBlob.CompressedBlobFactory.Instance;
+			}
+
+			static OraCompressedBlobFactory()
+			{
+				Instance = new OraCompressedBlobFactory();
+				RuntimeHelpers.RunClassConstructor(typeof(OraCompressedBlob).TypeHandle);
+			}
+		}
+	}
+
+	public partial class NestedTableData
+	{
+		/// <summary>Class reference of the nested table's data: Oracle field types, as OraRecordSet classifies them.</summary>
+		[CLSCompliant(false), ComVisible(false)]
+		public class FieldTypeHelper : Devart.Dac.TData.DataFactory
+		{
+			public static new FieldTypeHelper Instance;
+
+			public FieldTypeHelper()
+			{
+				FInstanceTypeHandle = typeof(NestedTableData).TypeHandle;
+				FClassParent = Devart.Dac.TData.DataFactory.Instance;
+			}
+
+			static FieldTypeHelper()
+			{
+				Instance = new FieldTypeHelper();
+				RuntimeHelpers.RunClassConstructor(typeof(NestedTableData).TypeHandle);
+			}
+
+			public override bool IsBlobFieldType(ushort DataType)
+			{
+				return OraRecordSet.FieldTypeClassifier.Instance.IsBlobFieldType(DataType);
+			}
+
+			public override bool IsComplexFieldType(ushort DataType)
+			{
+				return OraRecordSet.FieldTypeClassifier.Instance.IsComplexFieldType(DataType);
+			}
+		}
+	}
+
+	public partial class TRefData
+	{
+		/// <summary>Class reference of a REF's data: Oracle field types, as OraRecordSet classifies them.</summary>
+		[CLSCompliant(false), ComVisible(false)]
+		public class BlobFieldTypes : Devart.Dac.TData.DataFactory
+		{
+			public static new BlobFieldTypes Instance;
+
+			public BlobFieldTypes()
+			{
+				FInstanceTypeHandle = typeof(TRefData).TypeHandle;
+				FClassParent = Devart.Dac.TData.DataFactory.Instance;
+			}
+
+			static BlobFieldTypes()
+			{
+				Instance = new BlobFieldTypes();
+				RuntimeHelpers.RunClassConstructor(typeof(TRefData).TypeHandle);
+			}
+
+			public override bool IsBlobFieldType(ushort DataType)
+			{
+				return OraRecordSet.FieldTypeClassifier.Instance.IsBlobFieldType(DataType);
+			}
+
+			public override bool IsComplexFieldType(ushort DataType)
+			{
+				return OraRecordSet.FieldTypeClassifier.Instance.IsComplexFieldType(DataType);
+			}
+		}
+	}
+}

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 
 using Elrevia.Delphi;
 using Elrevia.Vcl.Units;
+using Math = System.Math;
 using Devart.Dac;
 using Devart.Dac.Units;
 using Devart.Odac.Units;

@@ -261,11 +261,11 @@ namespace Devart.Odac {
         /// returns true, so streaming writes the value even when it equals the default.
         /// </summary>
         public bool get_AutoClose() {
-            return base.AutoClose;
+            return base.get_AutoClose();
         }
 
         public void set_AutoClose(bool Value) {
-            base.AutoClose = Value;
+            base.set_AutoClose(Value);
         }
 
         public bool stored_AutoClose() {
@@ -297,11 +297,11 @@ namespace Devart.Odac {
         }
 
         public bool get_FieldsAsString() {
-            return base.FieldsAsString;
+            return base.get_FieldsAsString();
         }
 
         public void set_FieldsAsString(bool Value) {
-            base.FieldsAsString = Value;
+            base.set_FieldsAsString(Value);
         }
 
         public bool stored_FieldsAsString() {
@@ -309,11 +309,11 @@ namespace Devart.Odac {
         }
 
         public bool get_DeferredLobRead() {
-            return base.DeferredLobRead;
+            return base.get_DeferredLobRead();
         }
 
         public void set_DeferredLobRead(bool Value) {
-            base.DeferredLobRead = Value;
+            base.set_DeferredLobRead(Value);
         }
 
         public bool stored_DeferredLobRead() {
@@ -321,11 +321,11 @@ namespace Devart.Odac {
         }
 
         public bool get_CacheLobs() {
-            return base.CacheLobs;
+            return base.get_CacheLobs();
         }
 
         public void set_CacheLobs(bool Value) {
-            base.CacheLobs = Value;
+            base.set_CacheLobs(Value);
         }
 
         public bool stored_CacheLobs() {
@@ -333,11 +333,11 @@ namespace Devart.Odac {
         }
 
         public bool get_ScrollableCursor() {
-            return base.ScrollableCursor;
+            return base.get_ScrollableCursor();
         }
 
         public void set_ScrollableCursor(bool Value) {
-            base.ScrollableCursor = Value;
+            base.set_ScrollableCursor(Value);
         }
 
         public bool stored_ScrollableCursor() {
@@ -345,11 +345,11 @@ namespace Devart.Odac {
         }
 
         public bool get_RawAsString() {
-            return base.RawAsString;
+            return base.get_RawAsString();
         }
 
         public void set_RawAsString(bool Value) {
-            base.RawAsString = Value;
+            base.set_RawAsString(Value);
         }
 
         public bool stored_RawAsString() {

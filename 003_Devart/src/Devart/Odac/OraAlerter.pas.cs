@@ -10,7 +10,7 @@ namespace Devart.Odac
 	/// and SelfEvents live in fields here and are copied into the internal alerter when one exists.
 	/// </summary>
 	[Elrevia.Delphi.TUnitNameAttribute("Devart.Odac.OraAlerter")]
-	public class TOraAlerter : Devart.Dac.TDAAlerter
+	public partial class TOraAlerter : Devart.Dac.TDAAlerter
 	{
 		internal TOraSession GetSession()
 		{

@@ -211,4 +211,48 @@ namespace Devart.Odac
 		public uint ridblocknum { get { return (uint)Marshal.ReadInt32(Ptr, 7); } }
 		public ushort ridslotnum { get { return (ushort)Marshal.ReadInt16(Ptr, 11); } }
 	}
+
+	// Holders that turn a callback delegate into the native pointer written into the client's
+	// callback stubs (Marshal.StructureToPtr); standalone components.
+	[StructLayout(LayoutKind.Sequential)]
+	public struct DefineCallbackPtr { public OciDefineCallback Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct InBindCallbackPtr { public OciInBindCallback Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct OutBindCallbackPtr { public OciOutBindCallback Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct FailoverCallbackPtr { public OciFailoverCallback Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct ChangeNotifyCallbackPtr { public OciSubscriptionCallback Ptr; }
+
+	// The same holders for the UniDac provider.
+	[StructLayout(LayoutKind.Sequential)]
+	public struct DefineCallbackHolder { public TOCICallbackDefine Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct InBindCallbackHolder { public TOCICallbackInBind Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct OutBindCallbackHolder { public TOCICallbackOutBind Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct FailoverCallbackHolder { public TOCICallbackFailover Ptr; }
+	[StructLayout(LayoutKind.Sequential)]
+	public struct ChangeNotifyCallbackHolder { public TOCISubscriptionNotify Ptr; }
+
+	/// <summary>
+	/// The failover callback record the client reads through OCI_ATTR_FOCBK: the callback, then
+	/// its context (standalone components).
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct FailoverCallbackData
+	{
+		public IntPtr callback_function;
+		public IntPtr fo_ctx;
+	}
+
+	/// <summary>The failover callback record (UniDac provider).</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct TOCIFoCbkStruct
+	{
+		public IntPtr callback_function;
+		public IntPtr fo_ctx;
+	}
 }

@@ -274,7 +274,7 @@ namespace Devart.Odac
       unsafe {
       string Result;
       TBlob Blob = null;
-      PPieceHeader P = null;
+      PPieceHeader P = IntPtr.Zero;
       System.Text.StringBuilder StringValue = null;
       byte[] aBuf = null;
       byte[] aHex = null;

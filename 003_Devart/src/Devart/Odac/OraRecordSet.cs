@@ -5,6 +5,7 @@ using Elrevia.Vcl;
 using Devart.Dac;
 using Devart.Dac.Units;
 using Devart.Odac.Units;
+using TCommandType = Devart.Dac.TCommandType;
 
 namespace Devart.Odac
 {

@@ -227,9 +227,9 @@ namespace Devart.Odac
 			A = FDataSet as TOraDataSet;
 			B = UpdateQuery as TOraDataSet;
 			// The update query gets the same LOB and string options as the dataset.
-			B.Options.CacheLobs = A.Options.CacheLobs;
-			B.Options.FieldsAsString = A.Options.FieldsAsString;
-			B.Options.RawAsString = A.Options.RawAsString;
+			B.Options.set_CacheLobs(A.Options.get_CacheLobs());
+			B.Options.set_FieldsAsString(A.Options.get_FieldsAsString());
+			B.Options.set_RawAsString(A.Options.get_RawAsString());
 			B.Options.TemporaryLobUpdate = A.Options.TemporaryLobUpdate;
 		}
 		protected internal override bool PerformRefreshRecord()

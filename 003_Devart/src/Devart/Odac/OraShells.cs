@@ -130,12 +130,6 @@ namespace Devart.Odac
 
 	/// <summary>Field of the OraClasses unit's type list; no caller uses it beyond its name.</summary>
 	[TUnitName("Devart.Odac.OraClasses")]
-	public partial class AlerterListenThread
-	{
-	}
-
-	/// <summary>Field of the OraClasses unit's type list; no caller uses it beyond its name.</summary>
-	[TUnitName("Devart.Odac.OraClasses")]
 	public partial class OraLoader
 	{
 	}

@@ -98,6 +98,7 @@ namespace Devart.Odac
   public class TSmartDataSetService : TOraDataSetService
   {
     protected internal TSmartSQLGenerator FSQLGenerator;
+    protected internal new TCustomSmartQuery FDataSet;
     protected internal TSmartDataSetUpdater FUpdater;
     /// <summary>
     /// Creates a TSmartSQLGenerator object that generates the SQL statements of

@@ -7,7 +7,7 @@ using Devart.Odac.Units;
 namespace Devart.Odac
 {
 	[Elrevia.Delphi.TUnitName("Devart.Odac.OraConnectionPool")]
-	public class OracleConnectionPoolManager : TCRConnectionPoolManager
+	public partial class OracleConnectionPoolManager : TCRConnectionPoolManager
 	{
 		
 		/// <summary>

@@ -866,7 +866,7 @@ namespace Devart.Odac
 					((TMemData)this).InitFields();
 					SetCommandType();
 				}
-				FilterFunc = null;
+				FFilterFunc = null;
 				base.SetFilterText("");
 				StringHeap.ThreadSafety = true;
 				hEvent.ResetEvent();
@@ -959,9 +959,9 @@ namespace Devart.Odac
 					hFetchAllThread != null && object.Equals(hFetchAllThread.Handle, System.Threading.Thread.CurrentThread) ||
 					hExecFetchThread != null && object.Equals(hExecFetchThread.Handle, System.Threading.Thread.CurrentThread);
 				bool cancel = false;
-				if (OnBeforeFetch != null)
+				if (FOnBeforeFetch != null)
 				{
-					OnBeforeFetch.Invoke(out cancel);
+					FOnBeforeFetch.Invoke(out cancel);
 					if (cancel)
 					{
 						// On cancel, auto-close cancels the cursor. Otherwise a fetch-all is
@@ -992,7 +992,7 @@ namespace Devart.Odac
 					}
 					finally
 					{
-						if (OnAfterFetch != null)
+						if (FOnAfterFetch != null)
 						{
 							if (inFetchThread)
 							{
@@ -1001,7 +1001,7 @@ namespace Devart.Odac
 							}
 							else
 							{
-								OnAfterFetch.Invoke();
+								FOnAfterFetch.Invoke();
 							}
 						}
 					}
@@ -1460,7 +1460,7 @@ namespace Devart.Odac
 		/// (FieldNo - 1) * 2. Example: FieldNo 3 uses DataSize + 4. Blobs are cleared, and
 		/// object-backed values also get their own null state.
 		/// </summary>
-		public override void SetNull(ushort FieldNo, nint RecBuf, bool Value)
+		public override void SetNull(ushort FieldNo, IntPtr RecBuf, bool Value)
 		{
 			TFieldDesc field = Fields[FieldNo - 1];
 			if (!field.HasParent())
@@ -1517,7 +1517,7 @@ namespace Devart.Odac
 		/// Object types report nullness through the object. A type-8 value whose bytes fail the
 		/// range checks below also counts as null. A null can still be overridden by GetNullByBlob.
 		/// </summary>
-		public override bool GetNull(ushort FieldNo, nint RecBuf)
+		public override bool GetNull(ushort FieldNo, IntPtr RecBuf)
 		{
 			TFieldDesc field = Fields[FieldNo - 1];
 			bool isNull;
@@ -1765,7 +1765,7 @@ namespace Devart.Odac
 		/// type on first use. Each new object's GCHandle is stored in the row slot, and
 		/// FreeComplexFields releases it.
 		/// </summary>
-		public override void CreateComplexFields(nint RecBuf, bool WithBlob)
+		public override void CreateComplexFields(IntPtr RecBuf, bool WithBlob)
 		{
 			if (HasComplexFields)
 			{
@@ -1898,7 +1898,7 @@ namespace Devart.Odac
 			}
 		}
 
-		public override void FreeComplexFields(nint RecBuf, bool WithBlob)
+		public override void FreeComplexFields(IntPtr RecBuf, bool WithBlob)
 		{
 			TFieldDesc field;
 			for (int i = 0; i < FieldCount; i++)
@@ -1971,7 +1971,7 @@ namespace Devart.Odac
 			}
 		}
 
-		public override int CompareFieldValue(nint ValuePtr, int ValueType, TFieldDesc FieldDesc, nint RecBuf, TCompareOptions Options)
+		public override int CompareFieldValue(IntPtr ValuePtr, int ValueType, TFieldDesc FieldDesc, IntPtr RecBuf, TCompareOptions Options)
 		{
 			nint fieldBuf = default;
 			bool isBlank = default, isNative = default;

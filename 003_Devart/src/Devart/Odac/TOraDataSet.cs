@@ -341,12 +341,12 @@ namespace Devart.Odac
 				// pushed whenever a new record set is attached.
 				if (Options != null)
 				{
-					FIRecordSet.SetProp(1003, Options.AutoClose);
-					FICommand.SetProp(50, Options.FieldsAsString);
-					FIRecordSet.SetProp(1007, Options.DeferredLobRead);
-					FICommand.SetProp(1010, Options.CacheLobs);
-					FICommand.SetProp(1013, Options.ScrollableCursor);
-					FICommand.SetProp(1019, Options.RawAsString);
+					FIRecordSet.SetProp(1003, Options.get_AutoClose());
+					FICommand.SetProp(50, Options.get_FieldsAsString());
+					FIRecordSet.SetProp(1007, Options.get_DeferredLobRead());
+					FICommand.SetProp(1010, Options.get_CacheLobs());
+					FICommand.SetProp(1013, Options.get_ScrollableCursor());
+					FICommand.SetProp(1019, Options.get_RawAsString());
 					FICommand.SetProp(1026, Options.TemporaryLobUpdate);
 					FICommand.SetProp(1033, Options.StatementCache);
 					FICommand.SetProp(1039, Options.PrefetchRows);
@@ -378,7 +378,7 @@ namespace Devart.Odac
 			{
 				((OraDataSetService)FDataSetService).SetProp(101, FKeySequence);
 				((OraDataSetService)FDataSetService).SetProp(102, FSequenceMode);
-				((OraDataSetService)FDataSetService).SetProp(1013, Options.ScrollableCursor);
+				((OraDataSetService)FDataSetService).SetProp(1013, Options.get_ScrollableCursor());
 			}
 		}
 

@@ -99,14 +99,14 @@ namespace Devart.Odac
       base.AssignTo(Dest);
       if (Dest is TOraDataSetOptionsDS) 
       {
-        ((TOraDataSetOptions)(Dest)).AutoClose = this.AutoClose;
+        ((TOraDataSetOptions)(Dest)).set_AutoClose(this.get_AutoClose());
         ((TOraDataSetOptions)(Dest)).FieldsOrigin = this.FieldsOrigin;
         ((TOraDataSetOptions)(Dest)).DefaultValues = this.DefaultValues;
-        ((TOraDataSetOptions)(Dest)).FieldsAsString = this.FieldsAsString;
-        ((TOraDataSetOptions)(Dest)).CacheLobs = this.CacheLobs;
-        ((TOraDataSetOptions)(Dest)).RawAsString = this.RawAsString;
-        ((TOraDataSetOptions)(Dest)).DeferredLobRead = this.DeferredLobRead;
-        ((TOraDataSetOptions)(Dest)).ScrollableCursor = this.ScrollableCursor;
+        ((TOraDataSetOptions)(Dest)).set_FieldsAsString(this.get_FieldsAsString());
+        ((TOraDataSetOptions)(Dest)).set_CacheLobs(this.get_CacheLobs());
+        ((TOraDataSetOptions)(Dest)).set_RawAsString(this.get_RawAsString());
+        ((TOraDataSetOptions)(Dest)).set_DeferredLobRead(this.get_DeferredLobRead());
+        ((TOraDataSetOptions)(Dest)).set_ScrollableCursor(this.get_ScrollableCursor());
       }
     }
     

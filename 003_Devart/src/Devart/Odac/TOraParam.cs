@@ -8,6 +8,7 @@ namespace Devart.Odac
 	using Elrevia.Delphi;
 	using Elrevia.Vcl;
 	using Elrevia.Vcl.Units;
+	using Math = System.Math;
 	using Devart.Dac;
 	using Devart.Odac.Units;
 	

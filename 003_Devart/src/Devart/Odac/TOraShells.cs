@@ -170,6 +170,25 @@ namespace Devart.Odac
 			{
 				return new TOraConnectionPoolManager();
 			}
+
+			/// <summary>Creates the process-wide manager on first use (under the unit's lock) and takes a connection from it.</summary>
+			public override TCRConnection GetConnection(TCRConnectionParameters ConnectionParameters, TCustomDASQLMonitor.MonitorFactory SQLMonitorClass)
+			{
+				OraConnectionPoolUni.LockPoolManagerCreate.Enter();
+				try
+				{
+					if (OraConnectionPoolUni.ConnectionPoolManager == null)
+					{
+						OraConnectionPoolUni.ConnectionPoolManager = new TOraConnectionPoolManager();
+						OraConnectionPoolUni.ConnectionPoolManager.SQLMonitorClass = SQLMonitorClass;
+					}
+				}
+				finally
+				{
+					OraConnectionPoolUni.LockPoolManagerCreate.Leave();
+				}
+				return OraConnectionPoolUni.ConnectionPoolManager.InternalGetConnection(ConnectionParameters);
+			}
 		}
 	}
 

@@ -9,6 +9,7 @@ namespace Devart.Odac
     #region TSmartDataSetUpdater
 
     protected internal TSmartDataSetService FDataSetService;
+    protected internal new TCustomSmartQuery FDataSet;
     protected internal override bool PerformAppend()
     {
       bool result =  base.PerformAppend();

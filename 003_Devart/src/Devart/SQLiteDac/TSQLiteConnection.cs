@@ -202,11 +202,11 @@ namespace Devart.SQLiteDac
 			{
 				Disconnect();
 
-				FFunctionManager.Free();
-				FCollationManager.Free();
-				FLiteTypes.Free();
+				FFunctionManager?.Free();
+				FCollationManager?.Free();
+				FLiteTypes?.Free();
 
-				FCommand.Free();
+				FCommand?.Free();
 
 				base.Dispose();
 				Disposed_ = true;

@@ -34,7 +34,7 @@ public sealed class OraConnectionPoolUni {
         Connection.SetProp(1044, Parameters.ClientIdentifier);
         Connection.SetProp(1047, Parameters.Schema);
         // This replaces any handler already on the connection, even with null.
-        Connection.OnError = Parameters.OnError;
+        Connection.set_OnError(Parameters.OnError);
     }
 
     public static void Finalization() {

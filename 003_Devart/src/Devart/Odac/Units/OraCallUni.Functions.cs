@@ -116,6 +116,8 @@ namespace Devart.Odac.Units
 		public static _OCISessionBegin OCISessionBegin;
 		public static _OCISessionEnd OCISessionEnd;
 		public static _OCISessionGet OCISessionGet;
+		public static _OCISessionPoolCreate OCISessionPoolCreate;
+		public static _OCISessionPoolDestroy OCISessionPoolDestroy;
 		public static _OCISessionRelease OCISessionRelease;
 		public static _OCIStmtExecute OCIStmtExecute;
 		public static _OCIStmtPrepare OCIStmtPrepare;
@@ -256,6 +258,8 @@ namespace Devart.Odac.Units
 			OCISessionBegin = OraCallCLRUni.OCISessionBegin;
 			OCISessionEnd = OraCallCLRUni.OCISessionEnd;
 			OCISessionGet = OraCallCLRUni.OCISessionGet;
+			OCISessionPoolCreate = OraCallCLRUni.OCISessionPoolCreate;
+			OCISessionPoolDestroy = OraCallCLRUni.OCISessionPoolDestroy;
 			OCISessionRelease = OraCallCLRUni.OCISessionRelease;
 			OCIStmtExecute = OraCallCLRUni.OCIStmtExecute;
 			OCIStmtPrepare = OraCallCLRUni.OCIStmtPrepare;
@@ -397,6 +401,8 @@ namespace Devart.Odac.Units
 			OCISessionBegin = delegate { return NotSupportedInDirect(); };
 			OCISessionEnd = delegate { return NotSupportedInDirect(); };
 			OCISessionGet = delegate { return NotSupportedInDirect(); };
+			OCISessionPoolCreate = delegate { return NotSupportedInDirect(); };
+			OCISessionPoolDestroy = delegate { return NotSupportedInDirect(); };
 			OCISessionRelease = delegate { return NotSupportedInDirect(); };
 			OCIStmtExecute = delegate { return NotSupportedInDirect(); };
 			OCIStmtPrepare = delegate { return NotSupportedInDirect(); };

@@ -820,7 +820,7 @@ namespace Devart.Odac.Units
             Result = 0;
             break;
           case 1024:
-            MethodExecutionThread gcHandleTarget1 = MemUtils.GetGCHandleTarget(new IntPtr(wParam)) as MethodExecutionThread;
+            MethodThread gcHandleTarget1 = MemUtils.GetGCHandleTarget(new IntPtr(wParam)) as MethodThread;
             try
             {
               if (gcHandleTarget1.FMethodDesc.EndMethod != null)
@@ -846,7 +846,7 @@ namespace Devart.Odac.Units
             }
           case 1028:
             TOCIRecordSet gcHandleTarget2 = MemUtils.GetGCHandleTarget(new IntPtr(wParam)) as TOCIRecordSet;
-            gcHandleTarget2.OnAfterFetch();
+            gcHandleTarget2.FOnAfterFetch();
             break;
           case 1029:
             TOCIChangeNotification gcHandleTarget3 = MemUtils.GetGCHandleTarget(new IntPtr(wParam)) as TOCIChangeNotification;

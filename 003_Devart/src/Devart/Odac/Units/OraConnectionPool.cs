@@ -63,7 +63,7 @@ namespace Devart.Odac.Units
 			Connection.SetProp(1047, Parameters.Schema);
 			
 			// Overwrites any handler already on the connection, including with null.
-			Connection.OnError = Parameters.OnError;
+			Connection.set_OnError(Parameters.OnError);
 		}
 		
 		public static void Finalization()

@@ -200,6 +200,7 @@ namespace Devart.Odac.Units
             OraSmart.RefreshAlerter = null;
         }
         internal static TSmartState OldSmartState;
+        internal static SmartAlerter RefreshAlerter;
         internal static TList RefreshInfoList;
 
         /// <summary>

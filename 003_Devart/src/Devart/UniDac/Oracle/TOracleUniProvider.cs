@@ -4,6 +4,7 @@ using Devart.Dac;
 using Devart.Odac;
 using Devart.Odac.Units;
 using Devart.UniDac.Oracle.Units;
+using TConnectMode = Devart.Odac.TConnectMode;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

@@ -1,0 +1,14 @@
+using System;
+using Devart.Dac;
+
+namespace Devart.Odac
+{
+	public partial class OraDataSetService
+	{
+		/// <summary>The connection's cached current schema (as TCustomOraDataSetService.GetCachedSchemaName).</summary>
+		private static string dvk(OraDataSetService Self)
+		{
+			return (TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, Self.UsedConnection()) as OraConnection).GetCachedSchema();
+		}
+	}
+}
