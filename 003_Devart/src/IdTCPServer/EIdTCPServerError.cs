@@ -9,7 +9,7 @@ namespace IdTCPServer
 	//* Delphi-Class
 	//********************************************
 	[TUnitNameAttribute("IdTCPServer")]
-	public class EIdTCPServerError : IdException.EIdException
+	public partial class EIdTCPServerError : IdException.EIdException
 	{
 		/// <summary>
 		/// Factory for EIdTCPServerError. Each CreateInstance overload matches one constructor of

@@ -14,6 +14,9 @@ namespace MemIni
     [TUnitName("MemIni")]
     public partial class TMemIniEntry : MarshalByRefObject, IDisposable, IPersistentObject
     {
+        protected internal TStringList FKeys;
+        protected internal bool Disposed_;
+
         /// <summary>
         /// The count includes every stored line, duplicate keys included.
         /// </summary>

@@ -233,7 +233,7 @@ using static mrResourceString.Units.mrResourceString;
             rs_ConnFichierDiffModeleSimple = siLang.GetTextOrDefault("strrs_ConnFichierDiffModeleSimple");
             rs_ConnSucces = siLang.GetTextOrDefault("strrs_ConnSucces");
             rs_ConsoleAdministration = siLang.GetTextOrDefault("strrs_ConsoleAdministration");
-            rs_ContactContactik = siLang.GetTextOrDefault("strrs_ContactContactik");
+            rs_ContactLanlerex = siLang.GetTextOrDefault("strrs_ContactLanlerex");
             rs_ContacterAdminDefinirCenter = siLang.GetTextOrDefault("strrs_ContacterAdminDefinirCenter");
             rs_Contient = siLang.GetTextOrDefault("strrs_Contient");
             rs_Conversion = siLang.GetTextOrDefault("strrs_Conversion");

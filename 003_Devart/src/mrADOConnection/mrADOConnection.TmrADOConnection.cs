@@ -21,6 +21,8 @@ namespace mrADOConnection
     [TUnitName(@"mrADOConnection")]
     public partial class TmrADOConnection : TmrConnection
     {
+		private Elrevia.Vcl.TADOConnection FADOConnection;
+
 
         protected internal override void InterneCreerTableBD(string aTexteSQL)
         {
@@ -180,7 +182,7 @@ namespace mrADOConnection
         {
             bool Result = false;
             // Pos is 1-based, so a result above 0 means the provider name contains ACTOLEDB.
-            Result = TSystem.Pos("ACTOLEDB", FADOConnection.Provider) > 0;
+            Result = TSystem.Pos("ACTOLEDB", FADOConnection.get_Provider()) > 0;
 
             return Result;
         }

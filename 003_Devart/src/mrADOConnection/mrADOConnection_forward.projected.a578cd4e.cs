@@ -8,6 +8,8 @@ namespace mrADOConnection {
     // unit mrADOConnection.pas
     [Elrevia.Delphi.TUnitNameAttribute("mrADOConnection")]
     public partial class TmrADOQuery : mrConnection.TmrQuery {
+        private Elrevia.Vcl.TADOQuery FADOQuery;
+
         
         // constructor Create(aOwner : TComponent); override;
         public TmrADOQuery(System.ComponentModel.Component aOwner)

@@ -15,6 +15,21 @@ namespace mrChamp
 	[TUnitName("mrChamp")]
 	public partial class TmrChamp : TmrComponent
 	{
+		protected internal string FDescriptionBDD;
+		protected internal mrConstante.TChampType FTypeChamp;
+		protected internal int FTaille;
+		// The value read for the current row, the one read before it, and the one before that
+		// (kept so Annuler can step back once).
+		protected internal string FValueTexte;
+		protected internal string FValuePrecedenteTexte;
+		protected internal string FValuePrecedenteRollback;
+		protected internal TStringList FValeurList;
+		protected internal TmrChampList FmrChampDestList;
+		protected internal bool FIsAvertissement1000Valeur;
+		protected internal int FPlaceDansRequete;
+		protected internal TRafraichirValeurList FOnRafraichirValeurList;
+		protected internal object FMyTag;
+
 		#region Class methods and operators
 
 		[CLSCompliant(false), ComVisible(false)]
@@ -449,6 +464,21 @@ namespace mrChamp
 			{
 				FDescriptionBDD = "";
 			}
+		}
+
+		/// <summary>
+		/// Writes the field under a child named after its class, as Charger reads it: the name
+		/// as an attribute, the type by its name, the size and the database description. Returns
+		/// the field's node, to which subclasses add their own keys.
+		/// </summary>
+		public virtual IXMLNode Sauver(IXMLNode aXMLNode)
+		{
+			IXMLNode Result = aXMLNode.AddChild(TObjectHelper.ClassName(ClassType()), -1);
+			Result[mrConstante.Units.mrConstante.cCleNom] = FNom;
+			Result.AddChild(mrConstante.Units.mrConstante.cCleTypeChamp, -1).Text = TypInfo.GetEnumName(typeof(mrConstante.TChampType), (int)FTypeChamp);
+			Result.AddChild(mrConstante.Units.mrConstante.cCleTaille, -1).Text = SysUtils.IntToStr(FTaille);
+			Result.AddChild(mrConstante.Units.mrConstante.cCleDescriptionBDD, -1).Text = FDescriptionBDD;
+			return Result;
 		}
 
 		public virtual int ImageIndex()
@@ -1146,9 +1176,9 @@ namespace mrChamp
 						// otherwise on every round(n/100)-th row. With 1000 rows it fires at rows
 						// 0, 10, 20… and reports 0, 1, 2… percent. The last report stays below 100
 						// because i never reaches nbligne.
-						if (nbligne < 100 || (i % (long) Math.Round(
+						if (nbligne < 100 || (i % (long) System.Math.Round(
 							(double) nbligne / 100) == 0L))
-							FOnRafraichirValeurList?.Invoke(this, (int) Math.Round(
+							FOnRafraichirValeurList?.Invoke(this, (int) System.Math.Round(
 								100.0 * i / nbligne));
 						// Empty or null database values are stored as the cEmpty placeholder
 						// rather than as an empty line.

@@ -169,7 +169,7 @@ namespace mrChampBI
             i = 0;
             for (int j = this.Count - 1; j >= i; i += 1)
             {
-                if (this[i].IsChecked && this[i].Tri != TChampTri.tcTriNon)
+                if (this[i].IsChecked && this[i].Tri != TTriType.tAucun)
                 {
                     result += 1;
                 }
@@ -186,7 +186,7 @@ namespace mrChampBI
             int result = 0;
             for (i = this.Count - 1; i >= 0; i += -1)
             {
-                if (this[i].Agregation != TChampAggregation.cagNon)
+                if (this[i].Agregation != TAgregationType.aAucune)
                 {
                     result += 1;
                 }
@@ -320,7 +320,7 @@ namespace mrChampBI
             i = 0;
             for (int j = this.Count - 1; j >= i; i += 1)
             {
-                if (!this[i].IsGroupe && this[i].IsVisible && (this[i].TypeChamp == TFmtType.tString) && (this[i].Taille < 1))
+                if (!this[i].IsGroupe && this[i].IsVisible && (this[i].TypeChamp == TChampType.ftmrTexte) && (this[i].Taille < 1))
                 {
                     if (result == null)
                     {
@@ -345,7 +345,7 @@ namespace mrChampBI
             {
                 if (this[index].IsChecked && !this[index].IsGroupe)
                 {
-                    if (this[index].Tri != TChampTri.tcTriNon)
+                    if (this[index].Tri != TTriType.tAucun)
                     {
                         aListe.Add(this[index]);
                     }

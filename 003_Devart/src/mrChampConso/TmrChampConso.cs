@@ -20,6 +20,9 @@ namespace mrChampConso
     [TUnitNameAttribute("mrChampConso")]
     public partial class TmrChampConso : TmrChampBI
     {
+        protected internal TmrChampList FmrChampSourceList;
+        protected internal int FNoChamp;
+
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TmrChampConsoFactory : ChampBIFactoryBase
         {
@@ -196,7 +199,7 @@ namespace mrChampConso
             }
         }
 
-        public override int GetTaille()
+        protected internal override int GetTaille()
         {
             int num = base.GetTaille();
             // For text fields the width is the largest of the field's own width and every source

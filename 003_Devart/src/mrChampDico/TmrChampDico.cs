@@ -13,6 +13,9 @@ namespace mrChampDico
     [TUnitName("mrChampDico")]
     public partial class TmrChampDico : TmrChampBI
     {
+        protected internal string FNomTable;
+        protected internal string FNomSource;
+
         /// <summary>
         /// Only this constructor sets Taille to 50 and the mask. The other constructors leave both
         /// to the base class.

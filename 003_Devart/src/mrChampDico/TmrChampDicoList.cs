@@ -56,8 +56,8 @@ namespace mrChampDico
 				// Cleared only after the file is known to exist, so a missing file never empties
 				// the list.
 				Vider(false);
-				aDoc = new TXMLDocument((System.ComponentModel.Component)mrCommun.Units.mrCommun.AppliMotherForm);
-				aDoc.DOMVendor = mrCommun.Units.mrCommun.GetDefaultDOMVendor();
+				aDoc = new TXMLDocument(aOwner);
+				aDoc.DOMVendor = XmlDom.GetDOMVendor(mrConstante.Units.mrConstante.cNomDOMVendor);
 				aDoc.Active = true;
 				try
 				{
@@ -71,8 +71,7 @@ namespace mrChampDico
 					throw new mrCommun.ExceptionDetail(
 						SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ProblemeLectureFichier,
 							new object[]{aNomFichier}),
-						E.Message,
-						mrCommun.Units.mrCommun.Log);
+						E.Message);
 				}
 				// The root element is passed to the base class, which builds the entries from its
 				// children.
@@ -91,8 +90,8 @@ namespace mrChampDico
 			TXMLDocument aDoc;
 			int I;
 
-			aDoc = new TXMLDocument((System.ComponentModel.Component)mrCommun.Units.mrCommun.AppliMotherForm);
-			aDoc.DOMVendor = mrCommun.Units.mrCommun.GetDefaultDOMVendor();
+			aDoc = new TXMLDocument((System.ComponentModel.Component)null);
+			aDoc.DOMVendor = XmlDom.GetDOMVendor(mrConstante.Units.mrConstante.cNomDOMVendor);
 			aDoc.Active = true;
 			aDoc.Options = aDoc.Options | TXMLDocOptions.doNodeAutoIndent;
 			// The root tag is the runtime class name, so a derived list writes a different root

@@ -281,9 +281,9 @@ namespace mrChampReport
                     if (IsCalculeAvecZone() == true)
                     {
                         if (FIsSymbole == true)
-                            vEnteteCode = ClassRemplacerZoneParValeur(this, vDocumentation.Report.GetConnexion(), vEnteteCode, FValeurZoneList, CalculSymboleType(), false, true, GetTypeChampRetour());
+                            vEnteteCode = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, vDocumentation.Report.GetConnexion(), vEnteteCode, FValeurZoneList, CalculSymboleType(), false, true, GetTypeChampRetour());
                         else
-                            vEnteteCode = ClassRemplacerZoneParValeur(this, vDocumentation.Report.GetConnexion(), vEnteteCode, FValeurZoneList, FCalculType, false, false, mrConstante.TChampType.ftmrTexte);
+                            vEnteteCode = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, vDocumentation.Report.GetConnexion(), vEnteteCode, FValeurZoneList, FCalculType, false, false, mrConstante.TChampType.ftmrTexte);
                     }
 
                     vPos = Elrevia.Delphi.Units.System.Pos("[", vEnteteCode);
@@ -385,7 +385,7 @@ namespace mrChampReport
                 // With afChamp, aggregation is requested per reference through the flag at 299,
                 // and the whole formula is not wrapped here.
                 if ((IsCalcule(false) == false) || (FAgregationFormule == mrConstante.TAgregationFormuleType.afFormule))
-                    vEnteteCode = ClassAjouterAgregation(this, vEnteteCode, FAgregation, false);
+                    vEnteteCode = ClassAjouterAgregation(TObjectHelper.ClassType(this) as mrChamp.TmrChamp.QueryFieldFactory, vEnteteCode, FAgregation, false);
             }
             return vEnteteCode;
         }
@@ -525,7 +525,7 @@ namespace mrChampReport
             // Each pass removes the first "{name" from the lowercased copy, so the count matches
             // case-insensitively. The loop ends once ClassIsFormulePossedeName rejects the
             // remaining text.
-            while (ClassIsFormulePossedeName(this, vTexteFormuleInter) == true)
+            while (ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, vTexteFormuleInter) == true)
             {
                 i = i + 1;
                 vTexteFormuleInter = SysUtils.StringReplace(vTexteFormuleInter, "{name", "", new TReplaceFlags());
@@ -585,9 +585,9 @@ namespace mrChampReport
             if (IsCalculeAvecZone() == true)
             {
                 if (FIsSymbole == true)
-                    vFormuleInfo = ClassRemplacerZoneParValeur(this, ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, true, GetTypeChampRetour());
+                    vFormuleInfo = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, true, GetTypeChampRetour());
                 else
-                    vFormuleInfo = ClassRemplacerZoneParValeur(this, ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, false, mrConstante.TChampType.ftmrTexte);
+                    vFormuleInfo = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, false, mrConstante.TChampType.ftmrTexte);
             }
             else
             {
@@ -662,17 +662,17 @@ namespace mrChampReport
         public bool IsBasedSurOperationCenter()
         {
             // Percentage, cumulative and variation modes count alongside calculated fields.
-            return (Pourcentage.Mode != mrConstante.TOperationIndicateur.opiNone || Cumul.Mode != mrConstante.TOperationIndicateur.opiNone || DifferenceVariation.Mode != mrConstante.TOperationIndicateur.opiNone || IsCalcule(false) == true);
+            return (Pourcentage.Mode != mrConstante.TOperationIndicateurType.aValeur || Cumul.Mode != mrConstante.TOperationIndicateurType.aValeur || DifferenceVariation.Mode != mrConstante.TOperationIndicateurType.aValeur || IsCalcule(false) == true);
         }
 
         public bool IsCalculeAvecZone()
         {
-            return (IsCalcule(false) == true) && (ClassIsFormulePossedeName(this, FTexteFormule) == true);
+            return (IsCalcule(false) == true) && (ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FTexteFormule) == true);
         }
 
         public bool IsPodiumAvecZone()
         {
-            return (FIsChecked == true) && (FIsPodium == true) && (ClassIsFormulePossedeName(this, FPodium.Valeur) == true);
+            return (FIsChecked == true) && (FIsPodium == true) && (ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FPodium.Valeur) == true);
         }
 
         public bool IsSymboleBuilderAvecZone()
@@ -690,23 +690,23 @@ namespace mrChampReport
 
             // Valeur2 is checked only for the two BETWEEN operators. The first zone found stops
             // the search.
-            bool vIsUtilise = ClassIsFormulePossedeName(this, FSymbole1.Valeur1);
+            bool vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FSymbole1.Valeur1);
             if (vIsUtilise == false)
             {
                 if (FSymbole1.Operateur >= mrConstante.TOperateurAlerte.opaComprisEntre && FSymbole1.Operateur <= mrConstante.TOperateurAlerte.opaNonComprisEntre)
                 {
-                    vIsUtilise = ClassIsFormulePossedeName(this, FSymbole1.Valeur2);
+                    vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FSymbole1.Valeur2);
                 }
             }
             if (vIsUtilise == false)
             {
-                vIsUtilise = ClassIsFormulePossedeName(this, FSymbole2.Valeur1);
+                vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FSymbole2.Valeur1);
             }
             if (vIsUtilise == false)
             {
                 if (FSymbole2.Operateur >= mrConstante.TOperateurAlerte.opaComprisEntre && FSymbole2.Operateur <= mrConstante.TOperateurAlerte.opaNonComprisEntre)
                 {
-                    vIsUtilise = ClassIsFormulePossedeName(this, FSymbole2.Valeur2);
+                    vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FSymbole2.Valeur2);
                 }
             }
 
@@ -719,12 +719,12 @@ namespace mrChampReport
 
             if (FAlerte1.IsActif == true)
             {
-                vIsUtilise = ClassIsFormulePossedeName(this, FAlerte1.Valeur1);
+                vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FAlerte1.Valeur1);
                 if (vIsUtilise == false)
                 {
                     if (FAlerte1.Operateur >= mrConstante.TOperateurAlerte.opaComprisEntre && FAlerte1.Operateur <= mrConstante.TOperateurAlerte.opaNonComprisEntre)
                     {
-                        vIsUtilise = ClassIsFormulePossedeName(this, FAlerte1.Valeur2);
+                        vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FAlerte1.Valeur2);
                     }
                 }
 
@@ -734,26 +734,26 @@ namespace mrChampReport
                 {
                     if (vIsUtilise == false)
                     {
-                        vIsUtilise = ClassIsFormulePossedeName(this, FAlerte2.Valeur1);
+                        vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FAlerte2.Valeur1);
                     }
                     if (vIsUtilise == false)
                     {
                         if (FAlerte2.Operateur >= mrConstante.TOperateurAlerte.opaComprisEntre && FAlerte2.Operateur <= mrConstante.TOperateurAlerte.opaNonComprisEntre)
                         {
-                            vIsUtilise = ClassIsFormulePossedeName(this, FAlerte2.Valeur2);
+                            vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FAlerte2.Valeur2);
                         }
                     }
                     if (FAlerte3.IsActif == true)
                     {
                         if (vIsUtilise == false)
                         {
-                            vIsUtilise = ClassIsFormulePossedeName(this, FAlerte3.Valeur1);
+                            vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FAlerte3.Valeur1);
                         }
                         if (vIsUtilise == false)
                         {
                             if (FAlerte3.Operateur >= mrConstante.TOperateurAlerte.opaComprisEntre && FAlerte3.Operateur <= mrConstante.TOperateurAlerte.opaNonComprisEntre)
                             {
-                                vIsUtilise = ClassIsFormulePossedeName(this, FAlerte3.Valeur2);
+                                vIsUtilise = ClassIsFormulePossedeName(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, FAlerte3.Valeur2);
                             }
                         }
                     }

@@ -61,7 +61,7 @@ namespace mrChampReport
 						vValeurZone = aValeurZoneList[vCompteX];
 					}
 					//traiter le parametre de (Texte) et (Date)...
-					if (SameText(vValeurCompare, "(Text)") || SameText(vValeurCompare, "(Texte)") || aIsUtiliserTypeEnParametre && CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrTexte)
+					if (SameText(vValeurCompare, "(Text)") || SameText(vValeurCompare, "(Texte)") || aIsUtiliserTypeEnParametre && SysUtils.CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrTexte)
 					{
 						if (aIsPourTest)
 						{
@@ -71,13 +71,13 @@ namespace mrChampReport
 						{
 							// An empty text value becomes an empty string, except in the pPage
 							// product. There the cEmpty value is left as it is.
-							if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0 && mrProjet.Units.mrProjet.QuelProduit != mrConstante.TProduitType.pPage)
+							if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0 && mrProjet.Units.mrProjet.QuelProduit != mrConstante.TProduitType.pPage)
 							{
 								vValeurZone = "";
 							}
 							else
 							{
-								if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0 && aCalcul == mrConstante.TCalculType.cInterne)
+								if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0 && aCalcul == mrConstante.TCalculType.cInterne)
 								{
 									vValeurZone = "\"\"";
 								}
@@ -96,7 +96,7 @@ namespace mrChampReport
 								break;
 						}
 					}
-					else if (SameText(vValeurCompare, "(Date)") || aIsUtiliserTypeEnParametre && CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrDate)
+					else if (SameText(vValeurCompare, "(Date)") || aIsUtiliserTypeEnParametre && SysUtils.CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrDate)
 					{
 						if (aIsPourTest)
 						{
@@ -106,7 +106,7 @@ namespace mrChampReport
 						{
 							// An empty date value becomes "0" before formatting, whatever the
 							// calculation type.
-							if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
+							if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
 							{
 								vValeurZone = "0";
 							}
@@ -119,7 +119,7 @@ namespace mrChampReport
 							case mrConstante.TCalculType.cInterne:
 								// For internal calculation, the "all" value becomes a null date
 								// call instead of a parsed string.
-								if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0)
+								if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0)
 								{
 									vValeurZone = "CurrToDate(null)";
 								}
@@ -135,7 +135,7 @@ namespace mrChampReport
 								break;
 						}
 					}
-					else if (SameText(vValeurCompare, "(DateTime)") || aIsUtiliserTypeEnParametre && CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrDateTime)
+					else if (SameText(vValeurCompare, "(DateTime)") || aIsUtiliserTypeEnParametre && SysUtils.CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrDateTime)
 					{
 						if (aIsPourTest)
 						{
@@ -143,7 +143,7 @@ namespace mrChampReport
 						}
 						else
 						{
-							if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
+							if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
 							{
 								vValeurZone = "0";
 							}
@@ -154,7 +154,7 @@ namespace mrChampReport
 								vValeurZone = aConnexion.FormaterValeur(vValeurZone, mrConstante.TChampType.ftmrDateTime, mrConstante.TFiltreOperateurType.opEgal, mrConstante.TAgregationType.aAucune, true);
 								break;
 							case mrConstante.TCalculType.cInterne:
-								if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0)
+								if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0)
 								{
 									vValeurZone = "CurrToDateTime(null)";
 								}
@@ -170,7 +170,7 @@ namespace mrChampReport
 								break;
 						}
 					}
-					else if (SameText(vValeurCompare, "(Time)") || aIsUtiliserTypeEnParametre && CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrTime)
+					else if (SameText(vValeurCompare, "(Time)") || aIsUtiliserTypeEnParametre && SysUtils.CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrTime)
 					{
 						if (aIsPourTest)
 						{
@@ -178,7 +178,7 @@ namespace mrChampReport
 						}
 						else
 						{
-							if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
+							if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
 							{
 								vValeurZone = "0";
 							}
@@ -189,7 +189,7 @@ namespace mrChampReport
 								vValeurZone = aConnexion.FormaterValeur(vValeurZone, mrConstante.TChampType.ftmrTime, mrConstante.TFiltreOperateurType.opEgal, mrConstante.TAgregationType.aAucune, true);
 								break;
 							case mrConstante.TCalculType.cInterne:
-								if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0)
+								if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0)
 								{
 									vValeurZone = "CurrToTime(null)";
 								}
@@ -207,7 +207,7 @@ namespace mrChampReport
 					}
 					else
 					{
-						if (SameText(vValeurCompare, "(Num)") || SameText(vValeurCompare, "(Numerique)") || aIsUtiliserTypeEnParametre && CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrNumerique)
+						if (SameText(vValeurCompare, "(Num)") || SameText(vValeurCompare, "(Numerique)") || aIsUtiliserTypeEnParametre && SysUtils.CompareStr(vValeurCompare, "") == 0 && aType == mrConstante.TChampType.ftmrNumerique)
 						{
 							if (aIsPourTest)
 							{
@@ -215,13 +215,13 @@ namespace mrChampReport
 							}
 							else
 							{
-								if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
+								if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cEmpty) == 0)
 								{
 									vValeurZone = "0";
 								}
 								else
 								{
-									if (CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0 && aCalcul == mrConstante.TCalculType.cInterne)
+									if (SysUtils.CompareStr(vValeurZone, mrConstante.Units.mrConstante.cAll) == 0 && aCalcul == mrConstante.TCalculType.cInterne)
 									{
 										vValeurZone = "null";
 									}
@@ -575,7 +575,7 @@ namespace mrChampReport
 						// computed by the database.
 						if (FmrChampSymbole is TmrChampReport)
 						{
-							if (((TmrChampReport)FmrChampSymbole).Pourcentage.Mode == mrConstante.TOperationType.pTypeNone && ((TmrChampReport)FmrChampSymbole).Cumul.Mode == mrConstante.TOperationType.pTypeNone && ((TmrChampReport)FmrChampSymbole).DifferenceVariation.Mode == mrConstante.TOperationType.pTypeNone)
+							if (((TmrChampReport)FmrChampSymbole).Pourcentage.Mode == mrConstante.TOperationIndicateurType.aValeur && ((TmrChampReport)FmrChampSymbole).Cumul.Mode == mrConstante.TOperationIndicateurType.aValeur && ((TmrChampReport)FmrChampSymbole).DifferenceVariation.Mode == mrConstante.TOperationIndicateurType.aValeur)
 							{
 								result = mrConstante.TCalculType.cBDD;
 							}
@@ -621,11 +621,11 @@ namespace mrChampReport
 			{
 				case mrConstante.TChampType.ftmrTexte:
 				case mrConstante.TChampType.ftmrBooleen:
-					if (CompareStr(aValeur1, aValeur2) > 0)
+					if (SysUtils.CompareStr(aValeur1, aValeur2) > 0)
 					{
 						Result = 1;
 					}
-					else if (CompareStr(aValeur1, aValeur2) < 0)
+					else if (SysUtils.CompareStr(aValeur1, aValeur2) < 0)
 					{
 						Result = -1;
 					}
@@ -640,9 +640,9 @@ namespace mrChampReport
 						// An empty value sorts before any non-empty value, and two empties are
 						// equal. A non-empty value that fails to parse still switches to the text
 						// comparison.
-						if (CompareStr(aValeur2, "") == 0)
+						if (SysUtils.CompareStr(aValeur2, "") == 0)
 						{
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = 0;
 							}
@@ -656,7 +656,7 @@ namespace mrChampReport
 						{
 							//vérifie la conversion de nbre existante sinon exception.
 							StrToFloat(aValeur2);
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = -1;
 							}
@@ -689,9 +689,9 @@ namespace mrChampReport
 				case mrConstante.TChampType.ftmrDateTime:
 					try
 					{
-						if (CompareStr(aValeur2, "") == 0)
+						if (SysUtils.CompareStr(aValeur2, "") == 0)
 						{
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = 0;
 							}
@@ -705,7 +705,7 @@ namespace mrChampReport
 						{
 							//vérifie la conversion de nbre existante sinon exception.
 							StrToDateTime(aValeur2);
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = -1;
 							}
@@ -736,9 +736,9 @@ namespace mrChampReport
 					try
 					{
 						//vérifie la conversion de nbre existante sinon exception.
-						if (CompareStr(aValeur2, "") == 0)
+						if (SysUtils.CompareStr(aValeur2, "") == 0)
 						{
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = 0;
 							}
@@ -751,7 +751,7 @@ namespace mrChampReport
 						else
 						{
 							StrToDate(aValeur2);
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = -1;
 							}
@@ -781,9 +781,9 @@ namespace mrChampReport
 				case mrConstante.TChampType.ftmrTime:
 					try
 					{
-						if (CompareStr(aValeur2, "") == 0)
+						if (SysUtils.CompareStr(aValeur2, "") == 0)
 						{
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = 0;
 							}
@@ -797,7 +797,7 @@ namespace mrChampReport
 						{
 							//vérifie la conversion de nbre existante sinon exception.
 							StrToTime(aValeur2);
-							if (CompareStr(aValeur1, "") == 0)
+							if (SysUtils.CompareStr(aValeur1, "") == 0)
 							{
 								Result = -1;
 							}
@@ -846,11 +846,11 @@ namespace mrChampReport
 			{
 				// The podium "other" label always sorts last, before the sort direction is even
 				// looked at. Two equal "other" labels fall through to the normal comparison.
-				if (CompareStr(Item1, FPodium.LibelleAutre) == 0 && CompareStr(Item2, FPodium.LibelleAutre) != 0)
+				if (SysUtils.CompareStr(Item1, FPodium.LibelleAutre) == 0 && SysUtils.CompareStr(Item2, FPodium.LibelleAutre) != 0)
 				{
 					return 1;
 				}
-				else if (CompareStr(Item2, FPodium.LibelleAutre) == 0 && CompareStr(Item1, FPodium.LibelleAutre) != 0)
+				else if (SysUtils.CompareStr(Item2, FPodium.LibelleAutre) == 0 && SysUtils.CompareStr(Item1, FPodium.LibelleAutre) != 0)
 				{
 					return -1;
 				}
@@ -864,7 +864,7 @@ namespace mrChampReport
 					// Descending order swaps the arguments instead of negating the result.
 					Result = ClassCompareValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, Item2, Item1, FTypeChamp);
 					break;
-				case mrConstante.TTriType.tFixe:
+				case mrConstante.TTriType.tFixeSansAjout:
 				case mrConstante.TTriType.tFixeAjoutDebut:
 					// A value missing from the fixed list gets -1, so every non-fixed value sorts
 					// before all fixed ones. Non-fixed values are then ordered among themselves by
@@ -897,11 +897,11 @@ namespace mrChampReport
 					}
 					else
 					{
-						if (vPosI1 == -1 && CompareStr(Item1, Item2) < 0)
+						if (vPosI1 == -1 && SysUtils.CompareStr(Item1, Item2) < 0)
 						{
 							Result = -1;
 						}
-						else if (vPosI1 == -1 && CompareStr(Item1, Item2) > 0)
+						else if (vPosI1 == -1 && SysUtils.CompareStr(Item1, Item2) > 0)
 						{
 							Result = 1;
 						}
@@ -947,11 +947,11 @@ namespace mrChampReport
 					}
 					else
 					{
-						if (vPosI1 == -1 && CompareStr(Item1, Item2) < 0)
+						if (vPosI1 == -1 && SysUtils.CompareStr(Item1, Item2) < 0)
 						{
 							Result = -1;
 						}
-						else if (vPosI1 == -1 && CompareStr(Item1, Item2) > 0)
+						else if (vPosI1 == -1 && SysUtils.CompareStr(Item1, Item2) > 0)
 						{
 							Result = 1;
 						}

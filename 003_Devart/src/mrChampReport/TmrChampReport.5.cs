@@ -63,7 +63,7 @@ namespace mrChampReport
                 }
                 if ((object)(mrChampSource) != null)
                 {
-                    FQualification = (mrConstante.TQualificationType)(mrChampSource.Qualification);
+                    FQualification = (mrConstante.TQualificationType)(((mrChampBI.TmrChampBI)mrChampSource).Qualification);
                     FTypeChamp = (mrConstante.TChampType)(mrChampSource.TypeChamp);
                     // A source that is itself a report field contributes its return type, which
                     // replaces the type copied just above.
@@ -102,13 +102,13 @@ namespace mrChampReport
                 // The formula and aggregation are copied only from a database-calculated source
                 // that is owned by a model not currently loading. In every other case
                 // FTexteFormule keeps its previous value.
-                if ((object)(mrChampSource) != null && mrChampSource.CalculType == mrConstante.TCalculType.cBDD && ((bool)(
+                if ((object)(mrChampSource) != null && ((mrChampBI.TmrChampBI)mrChampSource).CalculType == mrConstante.TCalculType.cBDD && ((bool)(
                     Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(mrChampSource)) is mrModele.TmrModele)))
                 {
                     if ((bool)(!(bool)(((mrModele.TmrModele)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(mrChampSource)))).IsChargement)))
                     {
-                        FTexteFormule = (string)(mrChampSource.TexteFormule);
-                        FAgregationFormule = (mrConstante.TAgregationFormuleType)(mrChampSource.AgregationFormule);
+                        FTexteFormule = (string)(((mrChampBI.TmrChampBI)mrChampSource).TexteFormule);
+                        FAgregationFormule = (mrConstante.TAgregationFormuleType)(((mrChampBI.TmrChampBI)mrChampSource).AgregationFormule);
                     }
                 }
             }
@@ -209,8 +209,8 @@ namespace mrChampReport
                         // For a row or column field sorted by an indicator, the sort indicator is
                         // looked up by name among the owner's indicators, and only when the key is
                         // non-empty. Otherwise FIndicateurTri keeps its previous value.
-                        case mrConstante.TTriType.tIndicateurCroissant:
-                        case mrConstante.TTriType.tIndicateurDecroissant:
+                        case mrConstante.TTriType.tCroissant:
+                        case mrConstante.TTriType.tDecroissant:
                             if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIndicTri))), (string)("")) != 0))
                             {
                                 FIndicateurTri = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrChampIndicateurList.GetByNom((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIndicTri)));
@@ -237,12 +237,12 @@ namespace mrChampReport
                     }
                     switch ((mrConstante.TTriType)(FTri))
                     {
-                        // Only the three value-based sorts read fixed values. Either a zone name
+                        // Only the three fixed sorts read fixed values. Either a zone name
                         // is stored, or the name is cleared and the fixed value list is loaded.
                         // For the other sorts both are left unchanged.
-                        case mrConstante.TTriType.tValeurGauche:
-                        case mrConstante.TTriType.tValeurDroite:
-                        case mrConstante.TTriType.tValeurBas:
+                        case mrConstante.TTriType.tFixeSansAjout:
+                        case mrConstante.TTriType.tFixeAjoutDebut:
+                        case mrConstante.TTriType.tFixeAjoutFin:
                             FIsFixerSurZone = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsFixerSurZone))), (bool)(mrConstante.Units.mrConstante.cDefautIsFixerSurZone), false));
                             if ((bool)(FIsFixerSurZone))
                             {
@@ -1038,8 +1038,8 @@ namespace mrChampReport
                     FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTri))))));
                     switch ((mrConstante.TTriType)(FTri))
                     {
-                        case mrConstante.TTriType.tIndicateurCroissant:
-                        case mrConstante.TTriType.tIndicateurDecroissant:
+                        case mrConstante.TTriType.tCroissant:
+                        case mrConstante.TTriType.tDecroissant:
                             // Unlike rows and columns, this lookup runs even when the sort
                             // indicator key is empty.
                             FIndicateurTri = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrChampIndicateurList.GetByNom((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIndicTri)));
@@ -1048,9 +1048,9 @@ namespace mrChampReport
                     FTypeRupture = (mrConstante.TRuptureType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TRuptureType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleType))))));
                     switch ((mrConstante.TTriType)(FTri))
                     {
-                        case mrConstante.TTriType.tValeurGauche:
-                        case mrConstante.TTriType.tValeurDroite:
-                        case mrConstante.TTriType.tValeurBas:
+                        case mrConstante.TTriType.tFixeSansAjout:
+                        case mrConstante.TTriType.tFixeAjoutDebut:
+                        case mrConstante.TTriType.tFixeAjoutFin:
                             FIsFixerSurZone = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsFixerSurZone))), (bool)(mrConstante.Units.mrConstante.cDefautIsFixerSurZone), false));
                             if ((bool)(FIsFixerSurZone))
                             {

@@ -23,6 +23,62 @@ using mrFormatCellule;
 namespace mrChampReport {
   [TUnitNameAttribute("mrChampReport")]
   public partial class TmrChampReport : mrChampBI.TmrChampBI {
+    protected internal mrFormatCellule.TmrAlerte FAlerte1;
+    protected internal mrFormatCellule.TmrAlerte FAlerte2;
+    protected internal mrConstante.TAlerte2007Type FAlerte2007;
+    protected internal string FAlerte2007_Detail1;
+    protected internal string FAlerte2007_Detail2;
+    protected internal int FAlerte2007_Format;
+    protected internal mrFormatCellule.TmrAlerte FAlerte3;
+    protected internal string FCoefficient;
+    protected internal Elrevia.Vcl.TColor FCouleurSeuil;
+    protected internal mrChampReport.TOperationIndicateur FCumul;
+    protected internal mrChampReport.TOperationIndicateur FDifferenceVariation;
+    protected internal string FFixerSurZoneNom;
+    protected internal mrConstante.TFonctionType FFonction;
+    protected internal bool FHasDuplicata;
+    protected internal bool FHasZoneListing;
+    protected internal int FHauteur;
+    protected internal mrChampReport.TmrChampReport FIndicateurTri;
+    protected internal bool FIsAfficherRupture;
+    protected internal bool FIsAfficherZero;
+    protected internal bool FIsAjouterSlicer;
+    protected internal bool FIsAlerte2007;
+    protected internal bool FIsAlerte2007InclureTotal;
+    protected internal bool FIsAlerteInclureTotal;
+    protected internal bool FIsCacherElement1;
+    protected internal bool FIsDansLeGraphe;
+    protected internal bool FIsDrillUpDown;
+    protected internal bool FIsFixerSurZone;
+    protected internal bool FIsFormatInclureTotal;
+    protected internal bool FIsInsererLigne;
+    protected internal bool FIsInsererSautPage;
+    protected internal bool FIsLibelleDynamique;
+    protected internal bool FIsMasqued;
+    protected internal bool FIsPodium;
+    protected internal bool FIsSymbole;
+    protected internal bool FIsUsedTriSurIndicateur;
+    protected internal int FLargeur;
+    protected internal mrAssistantTransfo.TmrAssistantTransfo FmrAssistantTransfo;
+    protected internal mrChampBI.TmrChampBI FmrChampSymbole;
+    protected internal mrChampReport.TmrChampReportList FmrDimensionDuplicanteList;
+    protected internal mrFormatCellule.TmrFormatCellule FmrFormatCellule;
+    protected internal string FNomChampSymbole;
+    protected internal string FNomSlicer;
+    protected internal string FNomZoneListing;
+    protected internal mrChampReport.TPodium FPodium;
+    protected internal mrConstante.TPositionTotalType FPositionSousTotal;
+    protected internal mrChampReport.TOperationIndicateur FPourcentage;
+    protected internal bool[] FSousTotalArray;
+    protected internal mrConstante.TSymbole FSymbole;
+    protected internal mrFormatCellule.TmrAlerte FSymbole1;
+    protected internal mrFormatCellule.TmrAlerte FSymbole2;
+    protected internal mrConstante.TRuptureType FTypeRupture;
+    protected internal string FUniqueID;
+    protected internal Elrevia.Vcl.TStringList FValeurFixerIndex;
+    protected internal Elrevia.Vcl.TStringList FValeurFixerTriee;
+    protected internal Elrevia.Vcl.TStringList FValeurZoneList;
+
 
     /// <summary>
     /// Resolves each [name] reference in a calculated field's formula through
@@ -158,12 +214,12 @@ namespace mrChampReport {
     }
 
     /// <summary>
-    /// Requires the field to be checked and its variation mode to lie from otEvolution up to, not
-    /// including, otRatio.
+    /// Requires the field to be checked and its mode to be a difference or a variation
+    /// (aDifference to aVariation).
     /// </summary>
     internal bool GetIsCacherElement1() {
       bool result = default;
-      result = FIsChecked && FDifferenceVariation.Mode >= TOperationIndicateurType.otEvolution && FDifferenceVariation.Mode < TOperationIndicateurType.otRatio && FIsCacherElement1;
+      result = FIsChecked && FDifferenceVariation.Mode >= TOperationIndicateurType.aDifference && FDifferenceVariation.Mode <= TOperationIndicateurType.aVariation && FIsCacherElement1;
       return result;
     }
 
@@ -407,7 +463,7 @@ namespace mrChampReport {
 
     /// <summary>
     /// Builds a report field from a BI field: translations, and sort and fixed values only when the
-    /// source fixer lies from tMaximum up to, not including, tDynamique.
+    /// source fixer is one of the fixed sorts (tFixeSansAjout to tFixeAjoutFin).
     /// </summary>
     public TmrChampReport(Component aOwner, TmrChampList aList, [In]TmrChampBI aChampBI) : base(aOwner, aList, aChampBI) {
       FSousTotalArray = new bool[7];
@@ -424,7 +480,7 @@ namespace mrChampReport {
       FNomSlicer = mrConstante.Units.mrConstante.cDefautNomSlicer + GetNom();
       TTriType vFixer = aChampBI.Fixer;
 
-      if (vFixer >= TTriType.tMaximum && vFixer < TTriType.tDynamique) {
+      if (vFixer >= TTriType.tFixeSansAjout && vFixer <= TTriType.tFixeAjoutFin) {
         FTri = aChampBI.Fixer;
         FValeurFixer.CommaText = aChampBI.ValeurFixer.CommaText;
         FIsAfficherElementSansValeur = aChampBI.IsAfficherElementSansValeur;

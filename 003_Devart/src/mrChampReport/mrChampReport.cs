@@ -75,12 +75,13 @@ namespace mrChampReport
 		[In] TmrChampReport Self,  string aTexte
 		)
 		{
-			string Result = default;
+			// Any other case gives the text back unchanged.
+			string Result = aTexte;
 			
 			// Replacement is case-sensitive, unlike the placeholder replacements above. It only
 			// happens when the field's name is not found in the model's field list.
-			if ( (TmrReport)( ( Self.Owner ) ) .mrModele != null ) {
-				if ( ( (TmrReport)( ( Self.Owner ) ) .mrModele.mrChampBIList.GetByNom(Self.FNom, true, true) ) == null ) {
+			if ( ( (TmrReport)( ( Self.Owner ) ) ).mrModele != null ) {
+				if ( ( ( (TmrReport)( ( Self.Owner ) ) ).mrModele.mrChampBIList.GetByNom(Self.FNom, true, true) ) == null ) {
 					Result = SysUtils.StringReplace(aTexte, "[" + Self.FNom + "]", "[" + a.Value + "]", TReplaceFlags._rfReplaceAll);
 				}
 				

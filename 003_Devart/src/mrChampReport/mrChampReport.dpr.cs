@@ -195,7 +195,7 @@ namespace mrChampReport {
                     if (this[i_init].IsChecked)
                     {
                         mrConstante.TTriType tri = this[i_init].Tri;
-                        if (tri == mrConstante.TTriType.tFixe || tri == mrConstante.TTriType.tCALCUL || tri == mrConstante.TTriType.tDowntotal)
+                        if (tri == mrConstante.TTriType.tFixeSansAjout || tri == mrConstante.TTriType.tFixeAjoutDebut || tri == mrConstante.TTriType.tFixeAjoutFin)
                         {
                             res = true;
                             break;

@@ -26,10 +26,21 @@ namespace mrChampReport
     {
         public string Value;
     }
+
+    /// <summary>
+    /// The field that IsUtilise looks for, shared with IsUsedByChamp.
+    /// </summary>
+    [StructLayout(LayoutKind.Auto)]
+    internal struct ChampUsageArgs
+    {
+        public TmrChampReport aChampReport;
+    }
     
     [StructLayout(LayoutKind.Auto)]
     internal struct BracketSettings
     {
+        public TmrChampReport aChamp;
+        public mrReport.TmrReport Report;
         public bool aIsDestLibelle;
         public string cCrochetOuvrant;
         public string cCrochetFermant;
@@ -42,6 +53,7 @@ namespace mrChampReport
     [StructLayout(LayoutKind.Auto)]
     internal struct FormulaContext
     {
+        public mrReport.TmrReport Report;
         public bool aIsFiltreDeleteInsertSuppression;
         public int aFormuleRC_DecalageIndicEnAmont;
         public TCompterCachedEntre aCompterCachedEntre;
@@ -50,6 +62,26 @@ namespace mrChampReport
         public string cCrochetFermant;
     }
     
+    /// <summary>
+    /// The marks that stand for "[" and "]" while a formula's references are resolved (the
+    /// resolving loop looks for the next "["), turned back into brackets at the end. They hold
+    /// no bracket and no character a formula is written with.
+    /// </summary>
+    internal static class BracketConstants
+    {
+        public const string cCrochetOuvrant = "\u0001";
+        public const string cCrochetFermant = "\u0002";
+    }
+
+    /// <summary>
+    /// The same marks, for the SQL formula and R1C1 reference builders.
+    /// </summary>
+    internal static class BracketConstants2
+    {
+        public const string cCrochetOuvrant = "\u0001";
+        public const string cCrochetFermant = "\u0002";
+    }
+
     [StructLayout(LayoutKind.Auto)]
     internal struct ChampListHolder
     {

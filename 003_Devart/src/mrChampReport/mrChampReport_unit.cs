@@ -35,6 +35,15 @@ namespace mrChampReport
 	public struct
 		TPodium
 	{
+		public mrConstante.TPodiumType PodiumType;
+		public mrConstante.TSensType Sens;
+		public TmrChampReport Indicateur;
+		public string Valeur;
+		public string ValeurNum;
+		public bool IsAutre;
+		public bool IsAllValues;
+		public string LibelleAutre;
+
 		
 		static TPodium() {
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrChampReport.Units.mrChampReport).TypeHandle);
@@ -49,6 +58,17 @@ namespace mrChampReport
 	public struct
 		TOperationIndicateur
 	{
+		public mrConstante.TOperationIndicateurType Mode;
+		public bool IsReferenceLigne;
+		public bool IsReferenceColonne;
+		public bool IsReferenceIndicateur;
+		public mrChampBI.TmrChampBI ReferenceLigne;
+		public mrChampBI.TmrChampBI ReferenceColonne;
+		public mrChampBI.TmrChampBI ReferenceIndicateur;
+		public string NomChampLigne;
+		public string NomChampColonne;
+		public string NomChampIndicateur;
+
 		
 		static TOperationIndicateur() {
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrChampReport.Units.mrChampReport).TypeHandle);

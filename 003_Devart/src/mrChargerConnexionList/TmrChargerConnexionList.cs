@@ -9,6 +9,9 @@ namespace mrChargerConnexionList
     [TUnitName("mrChargerConnexionList")]
     public partial class TmrChargerConnexionList
     {
+        internal mrProjet.TmrProjet FmrProjet;
+        internal mrComponent.TGererErreurChargement FGererErreurChargement;
+
         public TmrChargerConnexionList(mrProjet.TmrProjet aProjet, string aCompteurProjet, bool aIsChargerAvecUtilisateur, bool aIsAvecAvertissementVersion, bool aIsServeurCrypte, mrComponent.TGererErreurChargement aGererErreurChargement)
         {
             FmrProjet = aProjet;
@@ -17,7 +20,7 @@ namespace mrChargerConnexionList
             FIsAvecAvertissementVersion = aIsAvecAvertissementVersion;
             FIsServeurCrypte = aIsServeurCrypte;
             FGererErreurChargement = aGererErreurChargement;
-            FCheminConnList = FmrProjet.CheminMySystem + "Modele\\";
+            FCheminConnList = FmrProjet.CheminMySystem + "Modele" + System.IO.Path.DirectorySeparatorChar;
             FIndexModele = 0;
         }
 
@@ -55,7 +58,7 @@ namespace mrChargerConnexionList
                         // A loading model that writes to the warehouse SQL gets a new table name
                         // whenever the lookup by its current table name finds a model.
                         if (FmrProjet.mrConnSourceList[i].mrModeleList[j].IsChargement
-                            && FmrProjet.mrConnSourceList[i].mrModeleList[j].DestinationType == mrConstante.TDestinationType.dtWHSql
+                            && FmrProjet.mrConnSourceList[i].mrModeleList[j].DestinationType == mrConstante.TModeleDestinationType.iDW
                             && FmrProjet.mrConnSourceList.GetModeleByNomTableSQL(FmrProjet.mrConnSourceList[i].mrModeleList[j].NomTableSQL(false), FmrProjet.mrConnSourceList[i].mrModeleList[j]) != null)
                             FmrProjet.mrConnSourceList[i].mrModeleList[j].RegenererNomTableSQL(true);
                     }
@@ -66,7 +69,7 @@ namespace mrChargerConnexionList
                     {
                         // Deleting any source model first removes its matching table in the
                         // warehouse.
-                        FmrProjet.mrConnSourceList[i].mrModeleList[j].OnBeforeSupprimer = new mrConstante.TBeforeSupprimer(FmrProjet.mrConnDW.SupprimerTableCorrespondante);
+                        FmrProjet.mrConnSourceList[i].mrModeleList[j].set_OnBeforeSupprimer(new mrConstante.TBeforeSupprimer(FmrProjet.mrConnDW.SupprimerTableCorrespondante));
                     }
                 }
                 if (mrCommun.Units.mrCommun.GetIsDataAndCo())
@@ -123,7 +126,7 @@ namespace mrChargerConnexionList
         internal mrConnexion.TmrConnexion TraiterConnexion(string aNomConnexion)
         {
             mrConnexion.TmrConnexion Resultat = new mrConnexion.TmrConnexion((Component)FmrProjet, FmrProjet.mrConnSourceList, aNomConnexion, "", "");
-            string path = FCheminConnList + aNomConnexion + "\\" + aNomConnexion + ".inf";
+            string path = FCheminConnList + aNomConnexion + System.IO.Path.DirectorySeparatorChar + aNomConnexion + ".inf";
             // The connection is registered as the project's warehouse before it loads.
             // ParcourirDossier compares against mrConnDW while handling this same folder.
             if (Resultat.Nom == "Datawarehouse")
@@ -263,7 +266,7 @@ namespace mrChargerConnexionList
         internal void CreerDossierDW(mrConnexion.TmrConnexion aConnexion, string aNom, string aChemin)
         {
             mrDossierDW.TmrDossierDW Dossier = new mrDossierDW.TmrDossierDW(aConnexion, aConnexion.mrDossierDWList, aNom, mrConstante.Units.mrConstante.cAdmin);
-            Dossier.Charger(mrLogin.Units.mrLogin.CreerChargementInfoFichier(aChemin + aNom + "\\" + aNom + ".inf"));
+            Dossier.Charger(mrLogin.Units.mrLogin.CreerChargementInfoFichier(aChemin + aNom + System.IO.Path.DirectorySeparatorChar + aNom + ".inf"));
             aConnexion.mrDossierDWList.Add(Dossier);
         }
 
@@ -304,8 +307,8 @@ namespace mrChargerConnexionList
             {
                 if (!mrCommun.Units.mrCommun.mrDirectoryExists(FCheminConnList))
                     SysUtils.ForceDirectories(FCheminConnList);
-                if (!mrCommun.Units.mrCommun.mrDirectoryExists(FCheminConnList + "Datawarehouse\\"))
-                    SysUtils.ForceDirectories(FCheminConnList + "Datawarehouse\\");
+                if (!mrCommun.Units.mrCommun.mrDirectoryExists(FCheminConnList + "Datawarehouse" + System.IO.Path.DirectorySeparatorChar))
+                    SysUtils.ForceDirectories(FCheminConnList + "Datawarehouse" + System.IO.Path.DirectorySeparatorChar);
             }
 
             int iResult = SysUtils.FindFirst(FCheminConnList + "*.*", SysUtils.faAnyFile, ref RecSearch);
@@ -319,7 +322,7 @@ namespace mrChargerConnexionList
                         && RecSearch.Name != ".."
                         && RecSearch.Name != ".svn")
                     {
-                        string Chem = FCheminConnList + RecSearch.Name + "\\";
+                        string Chem = FCheminConnList + RecSearch.Name + System.IO.Path.DirectorySeparatorChar;
                         if (!mrCommun.Units.mrCommun.mrDirectoryExists(Chem))
                             SysUtils.ForceDirectories(Chem);
 
@@ -341,7 +344,7 @@ namespace mrChargerConnexionList
                                     && RecSearchBis.Name != ".."
                                     && RecSearchBis.Name != ".svn")
                                 {
-                                    ChargerDossier(TmpConn, RecSearchBis.Name, Chem + RecSearchBis.Name + "\\", aNbModele);
+                                    ChargerDossier(TmpConn, RecSearchBis.Name, Chem + RecSearchBis.Name + System.IO.Path.DirectorySeparatorChar, aNbModele);
                                 }
                                 else if (RecSearch.Name != "Datawarehouse"
                                     && mrCommun.Units.mrCommun.mrExtractFileExt(RecSearchBis.Name) == mrConstante.Units.mrConstante.cExtensionModele
@@ -375,9 +378,9 @@ namespace mrChargerConnexionList
                             // Each partner edition accepts only source connections of its own
                             // kind. The warehouse and file connections are never forbidden here,
                             // and other editors forbid nothing.
-                            if (Editeur == mrConstante.TEditeurType.eExcel || Editeur == mrConstante.TEditeurType.eTexte)
+                            if (Editeur == mrConstante.TEditeurType.eRallaNiaStd || Editeur == mrConstante.TEditeurType.eRallaNiaPro || Editeur == mrConstante.TEditeurType.eRallaNiaEnt)
                                 IsInterdite = IsConnexionSource && !TmpConn.IsRallaNia();
-                            else if (Editeur == mrConstante.TEditeurType.eTotem || Editeur == mrConstante.TEditeurType.eTotemServeur)
+                            else if (Editeur == mrConstante.TEditeurType.eTotem1 || Editeur == mrConstante.TEditeurType.eTotem2 || Editeur == mrConstante.TEditeurType.eTotem3)
                                 IsInterdite = IsConnexionSource && !TmpConn.IsTotem();
                             else if (Editeur == mrConstante.TEditeurType.eBrideZa)
                                 IsInterdite = IsConnexionSource && !TmpConn.IsBrideZa();

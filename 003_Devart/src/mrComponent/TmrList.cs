@@ -62,7 +62,7 @@ public class TmrList : TList {
     /// <summary>
     /// Items are released or deleted from the end, then the list is emptied but kept.
     /// </summary>
-    public void Vider([DefaultParameterValue(false)] bool aIsSupprimerObjet) {
+    public void Vider([Optional, DefaultParameterValue(false)] bool aIsSupprimerObjet) {
         int i;
         for(i = Count - 1; i >= 0; i -= 1) {
             if(aIsSupprimerObjet) {

@@ -334,6 +334,15 @@ namespace mrComponent
         }
 
         /// <summary>
+        /// The component's owner (the VCL Owner property), whatever its type.
+        /// </summary>
+        [BrowsableAttribute(false)]
+        public Component Owner
+        {
+            get { return TComponentHelper.get_Owner(this); }
+        }
+
+        /// <summary>
         /// Propriété [get/set] List</summary>
         [BrowsableAttribute(true)]
         public TmrList List

@@ -92,6 +92,22 @@ namespace mrConnection {
         }
         
         /// <summary>
+        /// The query text, the dataset it opens and the statement run without a result are
+        /// supplied by the query of each physical layer; the base query has none.
+        /// </summary>
+        public virtual void SetSQL(string aTexte) {
+            throw new NotSupportedException();
+        }
+        
+        public virtual TDataSet DataSet() {
+            throw new NotSupportedException();
+        }
+        
+        public virtual void Executer() {
+            throw new NotSupportedException();
+        }
+        
+        /// <summary>
         /// The only difference from ClassOpenQuery is the false passed as the last argument.
         /// </summary>
         [TMethodAttribute(4)]

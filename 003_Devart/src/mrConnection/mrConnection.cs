@@ -24,6 +24,23 @@ namespace mrConnection
 			Free();
 		}
 
+		// What each physical layer (IB, ADO, SQL, UniDAC, ODAC) supplies.
+		public abstract void SQLTableBeforeOpen(TDataSet aDataSet);
+		public abstract bool IsConnected();
+		public abstract bool IsRallaNia_SQLServeur();
+		public abstract bool IsRallaNia_MySQL();
+		public abstract void RafraichirNomTableListClassique(TStringList aListe);
+		public abstract void Open();
+		public abstract void Close();
+		public abstract void AffecterConnection(TStringList aParametre, string aCoucheDBExpress);
+		public abstract bool SupprimerTableBD(string aNomTableBD);
+		public abstract void SupprimerIndexBD(string aNomTableBD, mrModele.TmrModele aModele, bool aIsToutSupprimer);
+		protected internal abstract void InterneCreerTableBD(string aTexteSQL);
+		public abstract void RemplirChampList(mrTable.TmrTable aOwner, string aNomTable, TmrChampList aChampList);
+		protected internal abstract void InterneCreerIndexBDClePrimaire(mrModele.TmrModele aModele, TStringList aIndexList, TMajLabelIndex aMajLabelIndex);
+		public abstract void AffecterAutoCommit(bool aIsAutoCommit);
+		public abstract TmrQuery CreerQuery();
+
 		/// <summary>
 		/// Runs the model's create-table request, showing it first. On failure the error text is
 		/// shown. It is then rethrown with the table name and every zero-size text field listed

@@ -218,12 +218,12 @@ namespace mrConnexion
 		{
 			// Owner must be a TmrProjet. The file lands in <CheminMySystem>Modele\<Nom>\<Nom>.inf;
 			// for Nom "Ventes" that is ...Modele\Ventes\Ventes.inf.
-			string vCheminConnexion = string.Concat(((mrProjet.TmrProjet)Elrevia.Vcl.TComponentHelper.get_Owner(this)).CheminMySystem, @"Modele\");
+			string vCheminConnexion = string.Concat(((mrProjet.TmrProjet)Elrevia.Vcl.TComponentHelper.get_Owner(this)).CheminMySystem, "Modele" + System.IO.Path.DirectorySeparatorChar);
 			if ( !mrCommun.Units.mrCommun.mrDirectoryExists(vCheminConnexion + Nom) )
 			{
 				Elrevia.Vcl.Units.SysUtils.ForceDirectories(vCheminConnexion + Nom);
 			}
-			string vNomFichier = string.Concat(new string[]{vCheminConnexion, Nom, @"\", Nom, @".inf"});
+			string vNomFichier = string.Concat(new string[]{vCheminConnexion, Nom, System.IO.Path.DirectorySeparatorChar.ToString(), Nom, @".inf"});
 			Elrevia.Vcl.TXMLDocument vXml = new Elrevia.Vcl.TXMLDocument(this);
 			vXml.DOMVendor = Elrevia.Vcl.Units.XmlDom.GetDOMVendor(mrConstante.Units.mrConstante.cNomDOMVendor);
 			vXml.Active = true;

@@ -33,21 +33,21 @@ namespace mrConnexion
 			}
 			if(aIsVerifierPourcentage)
 			{
-				if(aOperateur >= mrConstante.TFiltreOperateurType.foLike && aOperateur < mrConstante.TFiltreOperateurType.foLikeFinisPar)
+				if(aOperateur >= mrConstante.TFiltreOperateurType.opContient && aOperateur < mrConstante.TFiltreOperateurType.opFinitPar)
 				{
                     if (StrUtils.LeftStr(aValeur, 1) != "%" && StrUtils.RightStr(aValeur, 1) != "%")
                     {
                         aValeur = new string(new char[] { '%' }) + aValeur + new string(new char[] { '%' });
                     }
 				}
-				if(aOperateur >= mrConstante.TFiltreOperateurType.foLikeCommencePar && aOperateur < mrConstante.TFiltreOperateurType.foLike)
+				if(aOperateur >= mrConstante.TFiltreOperateurType.opCommencePar && aOperateur < mrConstante.TFiltreOperateurType.opContient)
 				{
                     if (StrUtils.RightStr(aValeur, 1) != "%")
                     {
                         aValeur = aValeur + new string(new char[] { '%' });
                     }
 				}
-				if(aOperateur >= mrConstante.TFiltreOperateurType.foLikeFinisPar && aOperateur < mrConstante.TFiltreOperateurType.foLikeFinisPar + 2)
+				if(aOperateur >= mrConstante.TFiltreOperateurType.opFinitPar && aOperateur < mrConstante.TFiltreOperateurType.opFinitPar + 2)
 				{
                     if (StrUtils.LeftStr(aValeur, 1) != "%")
                     {

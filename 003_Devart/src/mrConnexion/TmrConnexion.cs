@@ -18,6 +18,34 @@ namespace mrConnexion
 	[TUnitName("mrConnexion")]
 	public partial class TmrConnexion : TmrComponent
 	{
+		protected internal System.String FDescription;
+		protected internal System.String FCoucheDBExpress;
+		protected internal System.String FPilote;
+		protected internal TStringList FParametre;
+		protected internal System.String FMotDePasseCrypte;
+		protected internal TSyntaxeSQL FSyntaxeSQL;
+		protected internal mrConnection.TmrConnection FmrConnectionSource;
+		protected internal mrConnection.TmrConnection FmrConnectionDestination;
+		protected internal TmrModeleList FmrModeleList;
+		protected internal TStringList FNomTableList;
+		protected internal TStringList FVariableList;
+		protected internal TmrChampDicoList FChampDicoList;
+		protected internal TmrDossierDWList FmrDossierDWList;
+		protected internal System.String FProprietaire;
+		protected internal System.String FProprietaireModifie;
+		protected internal bool FIsVisible;
+		protected internal bool FIsGererErreurSource;
+		protected internal bool FIsOpenDansThread;
+		protected internal bool FIsAliasChamp;
+		protected internal bool FIsOracleToutRecuperer;
+		protected internal bool FIsOracleGererTailleDW;
+		protected internal bool FIsIB;
+		protected internal bool FIsAutoCommit;
+		protected internal bool FIsVentePartner;
+		protected internal bool FIsUniverse;
+		protected internal bool FIsListeTableRefreshAuto;
+		protected internal bool FIsUniDAC;
+
 		private System.ComponentModel.Component Owner
 		{
 			get { return TComponentHelper.get_Owner(this); }
@@ -94,7 +122,7 @@ namespace mrConnexion
 		internal System.String GetCheminRepertoire()
 		{
 			System.String Result;
-			Result = ((TmrProjet) Owner).CheminMySystem + "Modele" + "\\" + FNom + "\\";
+			Result = ((TmrProjet) Owner).CheminMySystem + "Modele" + System.IO.Path.DirectorySeparatorChar + FNom + System.IO.Path.DirectorySeparatorChar;
 			return Result;
 		}
 		internal System.String GetCheminDictionnaire()

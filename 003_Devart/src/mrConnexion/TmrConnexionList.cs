@@ -482,5 +482,20 @@ namespace mrConnexion
 			RuntimeHelpers.RunClassConstructor(typeof(global::mrConnexion.Units.mrConnexion).TypeHandle);
 		}
 		
+		[CLSCompliant(false), ComVisible(false)]
+		public class ConnexionListFactory : Elrevia.Vcl.TList.ListFactory
+		{
+			public static new ConnexionListFactory Instance;
+			public ConnexionListFactory()
+			{
+				FInstanceTypeHandle = typeof(TmrConnexionList).TypeHandle;
+				FClassParent = Elrevia.Vcl.TList.ListFactory.Instance;
+			}
+			static ConnexionListFactory()
+			{
+				Instance = new ConnexionListFactory();
+				RuntimeHelpers.RunClassConstructor(typeof(TmrConnexionList).TypeHandle);
+			}
+		}
 	}
 }

@@ -687,7 +687,7 @@ namespace mrConnexion
 			{
 				// Only the layer "OleDB(ADO)" reaches this test, and its provider must contain
 				// "ACTOLEDB" in that exact case, since Pos is case-sensitive.
-				Result = Elrevia.Delphi.Units.System.Pos("ACTOLEDB", (FmrConnectionSource as mrADOConnection.TmrADOConnection).ADOConnection.Provider) != 0;
+				Result = Elrevia.Delphi.Units.System.Pos("ACTOLEDB", (FmrConnectionSource as mrADOConnection.TmrADOConnection).ADOConnection.get_Provider()) != 0;
 			}
 			return Result;
 		}

@@ -9,6 +9,7 @@ namespace mrConnexion
     {
         public string aNomTable;
         public TmrChampList aChampList;
+        public mrTable.TmrTable aOwner;
     }
     
     /// <summary>

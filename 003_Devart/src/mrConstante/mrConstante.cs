@@ -30,7 +30,7 @@ namespace mrConstante
     public enum TProduitType : byte
     {
         /// <summary>
-        /// Values run 0 to 20 without gaps, and pAucun is the default-initialized value. Center runs
+        /// Values run 0 to 23 without gaps, and pAucun is the default-initialized value. Center runs
         /// as pPage (the web page product).
         /// </summary>
         pAucun = 0,                  // None
@@ -57,7 +57,19 @@ namespace mrConstante
         pR = 17,                     // R
         pEdit = 18,                  // Edit
         tpPowerPoint = 19,           // PowerPoint
-        tpWord = 20                  // Word
+        tpWord = 20,                 // Word
+        /// <summary>
+        /// Products that only the licence checks of mrVerrouProduit name. Their places in the
+        /// original order can't be told from the code, so they stand where the checks' ranges
+        /// hold no product of this build: [pReport..pData) and [pIconeur..pTableur) then take in no
+        /// product of this build, and pNetExec shares pConsole's ordinal, the place of the
+        /// pBuilder..pConsole span where the spreadsheet-letter check is skipped for the fewest
+        /// products.
+        /// </summary>
+        pReport = 21,                // Report
+        pIconeur = 22,               // Icon maker
+        pTableur = 23,               // Spreadsheet
+        pNetExec = pConsole          // Network executor
     }
 
     // Qualification types
@@ -92,7 +104,12 @@ namespace mrConstante
         etCamembert = 7,             // Pie Chart
         etGraphique = 8,             // Graph
         etJauge = 9,                 // Gauge / Speedometer
-        etTitre = 10                 // Title Block
+        etTitre = 10,                // Title Block
+        /// <summary>
+        /// A mode that only the report text writer names (with the text area and the title, as a
+        /// type without a field list); no code builds one.
+        /// </summary>
+        etTableauCroise = 11         // Crossed table
     }
 
     // Break types (breaks applied to a report)

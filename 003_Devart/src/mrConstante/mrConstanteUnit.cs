@@ -210,7 +210,12 @@ namespace mrConstante
     {
         dfrLibelleSurValeur = 0x0,
         dfrLibelleGaucheValeur2Cellules = 0x1,
-        dfrLibelleGaucheValeur1Cellule = 0x2
+        dfrLibelleGaucheValeur1Cellule = 0x2,
+        /// <summary>
+        /// The value above its label; a layout the report text may name, laid out with the label
+        /// above its value's row count.
+        /// </summary>
+        dfrValeurSurLibelle = 0x3
     }
     
     public enum TEditeurType : byte
@@ -361,7 +366,9 @@ namespace mrConstante
     }
     
     /// <summary>
-    /// Thirteen chart types, numbered 0 to 0xC without gaps.
+    /// Nineteen chart types, numbered 0 to 0x12 without gaps. The last six are the ones the
+    /// report checks name for charts (pyramid, multi-pie) and gauges (gauge, dial, horizontal and
+    /// vertical bar); they follow the first thirteen.
     /// </summary>
     public enum TGraphiqueType : byte
     {
@@ -377,7 +384,13 @@ namespace mrConstante
         gDemiCercle = 0x9,
         gQuartCercle = 0xA,
         gCylindre = 0xB,
-        gJaugeLineaire = 0xC
+        gJaugeLineaire = 0xC,
+        gPyramide = 0xD,
+        gMultiCamembert = 0xE,
+        gJauge = 0xF,
+        gCadran = 0x10,
+        gBarreHorizontale = 0x11,
+        gBarreVerticale = 0x12
     }
     
     /// <summary>

@@ -13,6 +13,11 @@ namespace mrDossierDW
     [TUnitName("mrDossierDW")]
     public partial class TmrDossierDW : TmrComponent
     {
+        protected internal bool FIsVisible;
+        protected internal string FProprietaire;
+        protected internal string FProprietaireModifie;
+        protected internal object FMyTag;
+
         /// <summary>
         /// Owner and pending owner start equal, so Sauver writes the given owner unless
         /// ProprietaireModifie is changed first.

@@ -26,6 +26,23 @@ namespace mrFiltre
 [Elrevia.Delphi.TUnitNameAttribute("mrFiltre")]
 public class TmrFiltre : TmrFiltreGeneral
 {
+	protected internal TmrChamp FmrChamp;
+	protected internal TmrChamp FmrChampDest1;
+	protected internal TmrChamp FmrChampDest2;
+	protected internal TChoixType FChoix;
+	protected internal TFiltreOperateurType FOperateur;
+	protected internal TAgregationType FAgregation;
+	protected internal TStringList FValeur1;
+	protected internal string FValeur2;
+	protected internal bool FIsActif;
+	protected internal bool FIsAvecEmpty;
+	protected internal bool FIsTexteAutomatique;
+	protected internal string FTexte;
+	protected internal bool FIsTenirComptePrecedent;
+	protected internal bool FIsFiltreRechercher;
+	protected internal string FTexteRecherche;
+	protected internal bool FIsToujoursAppliqued;
+
 	/// <summary>
 	/// Setters mark the filter modified only when the value actually changes.
 	/// </summary>
@@ -593,6 +610,55 @@ public class TmrFiltre : TmrFiltreGeneral
 	/// FmrChamp must be assigned. With cChamp, FmrChampDest1 must be assigned too, and
 	/// FmrChampDest2 as well for the between operators.
 	/// </summary>
+	/// <summary>
+	/// Writes the filter as Charger reads it: the table alias of a table field, the field's SQL
+	/// name, the aggregation, values, operator, choice, comparison fields and the text.
+	/// </summary>
+	public override IXMLNode Sauver(IXMLNode aXMLNode)
+	{
+		IXMLNode Result = base.Sauver(aXMLNode);
+		IXMLNode lNoeud;
+		Result.AddChild(mrConstante.Units.mrConstante.cCleIsActif,-1).Text = SysUtils.BoolToStr(FIsActif,true);
+		if (FmrChamp != null)
+		{
+			if (GetOwner(FmrChamp) is TmrTable)
+			{
+				Result.AddChild(mrConstante.Units.mrConstante.cCleTable,-1).Text = ((TmrTable) GetOwner(FmrChamp)).Alias;
+			}
+			Result.AddChild(mrConstante.Units.mrConstante.cCleChamp,-1).Text = FmrChamp.NomSQL;
+		}
+		Result.AddChild(mrConstante.Units.mrConstante.cCleAgregation,-1).Text = TypInfo.GetEnumName(typeof(TAgregationType),(byte) FAgregation);
+		Result.AddChild(mrConstante.Units.mrConstante.cCleValeur1,-1).Text = FValeur1.CommaText;
+		Result.AddChild(mrConstante.Units.mrConstante.cCleValeur2,-1).Text = FValeur2;
+		Result.AddChild(mrConstante.Units.mrConstante.cCleOperateur,-1).Text = TypInfo.GetEnumName(typeof(TFiltreOperateurType),(byte) FOperateur);
+		Result.AddChild(mrConstante.Units.mrConstante.cCleIsAvecEmpty,-1).Text = SysUtils.BoolToStr(FIsAvecEmpty,true);
+		Result.AddChild(mrConstante.Units.mrConstante.cCleIsTenirComptePrecedent,-1).Text = SysUtils.BoolToStr(FIsTenirComptePrecedent,true);
+		Result.AddChild(mrConstante.Units.mrConstante.cCleChoixType,-1).Text = TypInfo.GetEnumName(typeof(TChoixType),(byte) FChoix);
+		if (FChoix == TChoixType.cChamp && FmrChampDest1 != null)
+		{
+			lNoeud = Result.AddChild(mrConstante.Units.mrConstante.cCleChampDest1,-1);
+			lNoeud.Text = FmrChampDest1.NomSQL;
+			if (GetOwner(FmrChampDest1) is TmrTable)
+			{
+				lNoeud[mrConstante.Units.mrConstante.cCleTable] = ((TmrTable) GetOwner(FmrChampDest1)).Alias;
+			}
+		}
+		if (FChoix == TChoixType.cChamp && FmrChampDest2 != null)
+		{
+			lNoeud = Result.AddChild(mrConstante.Units.mrConstante.cCleChampDest2,-1);
+			lNoeud.Text = FmrChampDest2.NomSQL;
+			if (GetOwner(FmrChampDest2) is TmrTable)
+			{
+				lNoeud[mrConstante.Units.mrConstante.cCleTable] = ((TmrTable) GetOwner(FmrChampDest2)).Alias;
+			}
+		}
+		Result.AddChild(mrConstante.Units.mrConstante.cCleIsTexteAutomatique,-1).Text = SysUtils.BoolToStr(FIsTexteAutomatique,true);
+		Result.AddChild(mrConstante.Units.mrConstante.cCleTexte,-1).Text = FTexte;
+		Result.AddChild(mrConstante.Units.mrConstante.cCleTexteRecherche,-1).Text = FTexteRecherche;
+		Result.AddChild(mrConstante.Units.mrConstante.cCleIsToujoursAppliqued,-1).Text = SysUtils.BoolToStr(FIsToujoursAppliqued,true);
+		return Result;
+	}
+
 	public override string Commentaire()
 	{
 		TStringList sl;

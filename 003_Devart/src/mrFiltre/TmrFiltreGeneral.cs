@@ -13,6 +13,26 @@ namespace mrFiltre
     [TUnitNameAttribute("mrFiltre")]
     public abstract partial class TmrFiltreGeneral : TmrComponent
     {
+        protected internal bool FIsNot;
+        protected internal TmrFiltreGroupe FmrGroupeParent;
+
+        #region METHODS abstract
+
+        // What a filter (TmrFiltre), a group (TmrFiltreGroupe) or a display marker
+        // (TmrFiltreAffiche) answers in its own way.
+        protected internal abstract bool GetIsActif();
+
+        public abstract bool IsBonPourSQL(mrTable.TmrTableList aTableUtiliseModeleSansChargementList);
+
+        public abstract string GetTexteAfficher(TmrLangue aLangue, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue("")] string aTexteComplementaire);
+
+        public abstract string SQL(mrTable.TmrTableList aTableUtiliseModeleSansChargementList, bool aIsAvecIndentation, int aCountIndentation, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(false)] bool aIsFiltreDeleteInsertSuppression, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(null)] TmrComponent aConnexion, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(false)] bool aIsNomChampCrochet);
+
+        public abstract bool ResultatFiltre(mrChamp.TmrNoLigne aNoLigne);
+
+        public abstract void GetChampSourceUtiliseList(mrTable.TmrTableList aTableUtiliseModeleSansChargementList, mrChamp.TmrChampList aListe);
+
+        #endregion
 
         #region METHODS public
 

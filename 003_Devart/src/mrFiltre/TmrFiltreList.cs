@@ -28,7 +28,7 @@ public partial class TmrFiltreList : TmrList {
         TmrFiltreList ListeFiltre;
         TmrFiltreGroupe Result = default(TmrFiltreGroupe);
         if(aXMLNode.ChildNodes.Count == 0) {
-            Result = new TmrFiltreGroupe(aOwner, null, "Racine");
+            Result = new TmrFiltreGroupe(aOwner, (TmrFiltreGroupe)null, "Racine");
         } else {
             ListeFiltre = new TmrFiltreList();
             for(i = 0; i <= aXMLNode.ChildNodes.Count - 1; i += 1) {

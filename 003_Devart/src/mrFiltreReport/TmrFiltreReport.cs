@@ -31,10 +31,36 @@ namespace mrFiltreReport
 	[Elrevia.Delphi.TUnitNameAttribute("mrFiltreReport")]
 	public partial class TmrFiltreReport : TmrFiltre
 	{
+		protected internal string FInvite1;
+		protected internal string FInvite2;
+		protected internal bool FIsAfficher;
+		protected internal bool FIsAll;
+		protected internal bool FIsDefinirNombreMaxValeur;
+		protected internal bool FIsNouvelle;
+		protected internal bool FIsSauterTestPrecedent;
+		protected internal string FListe1;
+		protected internal string FListe2;
+		protected internal int FNombreMaxValeur;
+		protected internal string FValeur1ParDefaut;
+		protected internal string FValeur2ParDefaut;
+		protected internal string FZone1;
+		protected internal string FZone2;
+		protected internal object _Combo;
+		protected internal object _Cellule;
+
 		static TmrFiltreReport()
 		{
 			// Forces the unit's class constructor to run before this class is used.
 			RuntimeHelpers.RunClassConstructor(typeof(mrFiltreReport.Units.mrFiltreReport).TypeHandle);
+		}
+
+		/// <summary>
+		/// True for the operators that take a second value (between and not between), whose second
+		/// list, zone or prompt name then counts.
+		/// </summary>
+		public static bool IsDeuxiemeValeur(TFiltreOperateurType aOperateur)
+		{
+			return aOperateur == TFiltreOperateurType.opComprisEntre || aOperateur == TFiltreOperateurType.opNonComprisEntre;
 		}
 		
 		[CLSCompliant(false)]

@@ -14,6 +14,12 @@ namespace mrFiltreUtilisateur
 	[TUnitName("mrFiltreUtilisateur")]
 	public partial class TmrFiltreUtilisateur : mrFiltre.TmrFiltre
 	{
+		protected internal string FNomModele;
+		protected internal string FNomChamp;
+		protected internal string FNomChampDest1;
+		protected internal string FNomChampDest2;
+		protected internal bool FIsCharged;
+
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrFiltreUtilisateurFactory : mrFiltre.TmrFiltre.TmrFiltreFactory
 		{

@@ -164,12 +164,13 @@ namespace mrFormatCellule {
         }
 
         /// <summary>
-        /// Releases the range, the mask and the font, then this instance. The mask must be non-null
-        /// here, and the instance must not be used afterwards.
+        /// Releases the range, the mask (when it has one: the sparkline formats get none) and the
+        /// font, then this instance, which must not be used afterwards.
         /// </summary>
         public void Liberer() {
             FmrRange.Liberer();
-            FmrMasque.Liberer();
+            if (FmrMasque != null)
+                FmrMasque.Liberer();
             FPolice.Free();
             Free();
         }
@@ -897,6 +898,20 @@ namespace mrFormatCellule {
 
         public void Dispatch(ref object Message) {
             TObjectHelper.Dispatch(this, ref Message);
+        }
+
+        [CLSCompliant(false)]
+        [ComVisible(false)]
+        public class ClassHandle : ClassReference {
+            public static ClassHandle Instance;
+
+            static ClassHandle() {
+                Instance = new ClassHandle();
+            }
+
+            public ClassHandle() {
+                FInstanceTypeHandle = typeof(TmrFormatCellule).TypeHandle;
+            }
         }
 
         /// <summary>

@@ -698,7 +698,7 @@ namespace mrFormatCellule
     /// </summary>
     [System.CLSCompliant(false)]
     [System.Runtime.InteropServices.ComVisible(false)]
-    public abstract class TmrTableurMetaclass: ClassReference
+    public abstract partial class TmrTableurMetaclass: ClassReference
     {
       public static TmrTableurMetaclass frm;
       public TmrTableurMetaclass()
@@ -736,6 +736,15 @@ namespace mrFormatCellule
   [TUnitName("mrFormatCellule")]
   public partial class TmrAlerte: mrComponent.TmrComponent
   {
+		protected internal bool FIsActif;
+		protected internal mrConstante.TOperateurAlerte FOperateur;
+		protected internal string FValeur1;
+		protected internal string FValeur2;
+		protected internal string FValeurNum1;
+		protected internal string FValeurNum2;
+		protected internal TmrFormatCellule FFormat;
+		protected internal string FOOoStyleName;
+		protected internal bool FIsAfficher;
     /// <summary>
     /// A new alert always starts with the "equal to" operator, empty text and numeric values, an
     /// empty style name, and a format object of its own. Only the active flag comes from the

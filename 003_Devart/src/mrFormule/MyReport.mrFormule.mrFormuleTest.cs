@@ -18,6 +18,9 @@ namespace mrFormule
 	[Elrevia.Delphi.TUnitName("mrFormule")]
 	public partial class TmrFormuleTest : TmrFormule
 	{
+		protected internal TmrFormule FElement1;
+		protected internal TmrFormule FElement2;
+		protected internal TOperateurType FOperateur;
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public class TmrFormuleTestFactory : TmrFormule.FormuleMetaclass
 		{

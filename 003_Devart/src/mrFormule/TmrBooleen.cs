@@ -8,6 +8,7 @@ namespace mrFormule
 	[TUnitName("mrFormule")]
 	public partial class TmrBooleen : TmrFormule
 	{
+		protected internal bool FElement;
 		#region BooleanFactory
 		/// <summary>
 		/// Metaclass for TmrBooleen, chained through FClassParent to the shared TmrFormule

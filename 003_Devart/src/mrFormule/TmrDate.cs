@@ -17,6 +17,7 @@ namespace mrFormule
 	[TUnitNameAttribute("mrFormule")]
 	public partial class TmrDate : TmrFormule
 	{
+		protected internal Elrevia.Delphi.TDateTime FElement;
 
 		/// <summary>
 		/// This formula is a constant date, never a date-time.

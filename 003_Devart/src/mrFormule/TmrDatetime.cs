@@ -8,6 +8,7 @@ namespace mrFormule
 	[TUnitName("mrFormule")]
 	public partial class TmrDateTime : TmrFormule
 	{
+		protected internal Elrevia.Delphi.TDateTime FElement;
 		#region DateTimeFactory
 		/// <summary>
 		/// Metaclass for TmrDateTime: CreateInstance builds the concrete object, and FClassParent

@@ -17,6 +17,7 @@ namespace mrFormule
     [TUnitName("mrFormule")]
     public partial class TmrFormule : Component, IComponentHost, IPersistentObject
     {
+		protected internal TmrTypeFormule FType;
         /// <summary>
         /// Get Nom.
         /// <para/>Lire la propriété Nom.
@@ -771,6 +772,14 @@ namespace mrFormule
         {
             Free();
         }  // of function Supprimer
+
+        /// <summary>
+        /// The type of the formula's result; each concrete formula kind gives its own.
+        /// </summary>
+        internal virtual TChampType GetTypeRetour()
+        {
+            throw new Exception("Interne : la méthode ne doit pas être appelée");
+        }
 
         /// <summary>
         /// Déterminer si le contenu est null, en case aNoLigne ; influencée par la complexité de la formule.

@@ -14,6 +14,7 @@ namespace mrFormule
   [TUnitNameAttribute ("mrFormule")]
   public partial class TmrFormule1Elem : TmrFormule
   {
+		protected internal TmrFormule FElement1;
     // Récupère le type de retour de l'élément 1 de la formule
     
     internal TChampType GetElement1Type()

@@ -10,6 +10,8 @@ namespace mrFormule
     [TUnitNameAttribute("mrFormule")]
     public class TmrFormule2Elem : mrFormule.TmrFormule
     {
+		protected internal TmrFormule FElement1;
+		protected internal TmrFormule FElement2;
         /// <summary>
         /// Expected type of the first argument for each function. A function missing from this
         /// table throws. Adding a two-argument function needs a case here, in GetElement2Type, in

@@ -8,6 +8,9 @@ namespace mrFormule
     [TUnitNameAttribute("mrFormule")]
     public partial class TmrFormule3Elem : TmrFormule
     {
+		protected internal TmrFormule FElement1;
+		protected internal TmrFormule FElement2;
+		protected internal TmrFormule FElement3;
         /// <summary>
         /// Expected type of each argument, chosen by the formula kind. A kind not listed here
         /// throws, so a new kind must be added to all three getters and to GetTypeRetour.

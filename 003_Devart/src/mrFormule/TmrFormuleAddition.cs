@@ -13,6 +13,9 @@ namespace mrFormule
     [Elrevia.Delphi.TUnitName("mrFormule")]
     public class TmrFormuleAddition : TmrFormule
     {
+		protected internal int FCompteur;
+		protected internal TmrFormule[] FElementList;
+		protected internal int[] FTableauSigne;
         internal TmrFormule GetElementList(int Index)
         {
             TmrFormule result = FElementList[Index];

@@ -9,6 +9,8 @@ namespace mrFormule
 	[Elrevia.Delphi.TUnitNameAttribute("mrFormule")]
 	public class TmrFormuleCaseWhen : TmrFormule
 	{
+		protected internal int FCompteur;
+		protected internal TmrFormule[] FElementList;
 		internal TmrFormule GetElementList(int Index)
 		{
 			 TmrFormule _mr_result_ = FElementList[ Index ];

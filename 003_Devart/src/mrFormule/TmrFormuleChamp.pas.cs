@@ -11,6 +11,7 @@ namespace mrFormule
 	[TUnitNameAttribute("mrFormule")]
 	public partial class TmrFormuleChamp : mrFormule.TmrFormule
 	{
+		protected internal mrChamp.TmrChamp FmrChamp;
 		#region Méthodes d'accès
 
 		/// <summary>

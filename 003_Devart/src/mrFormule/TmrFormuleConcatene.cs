@@ -13,6 +13,8 @@ namespace mrFormule
     [Elrevia.Delphi.TUnitName("mrFormule")]
     public class TmrFormuleConcatene : TmrFormule
     {
+		protected internal int FCompteur;
+		protected internal TmrFormule[] FElementList;
         [Elrevia.Delphi.TMethod(CC.Register)]
         public static TmrFormuleConcatene ClassConstruireFormule(ConcatenateFactory Self, System.ComponentModel.Component aOwner, string aTexte, bool aIsAutoriserPreviousRecord)
         {

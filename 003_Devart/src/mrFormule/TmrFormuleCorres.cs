@@ -18,6 +18,12 @@ namespace mrFormule
 	[TUnitNameAttribute("mrFormule")]
 	public partial class TmrFormuleCorres : TmrFormule
 	{
+		protected internal TmrFormule FElement1;
+		protected internal Elrevia.Vcl.TStringList FNameList;
+		protected internal Elrevia.Vcl.TStringList FValueList;
+		protected internal string FValeurParDefaut;
+		protected internal mrTableCorres.TmrTableCorres FmrTableCorres;
+		protected internal string FNomTableCorres;
 
 		/// <summary>
 		/// The lookup always yields text, whatever the type of the looked-up value.

@@ -11,6 +11,9 @@ namespace mrFormule
 	[TUnitNameAttribute("mrFormule")]
 	public partial class TmrFormuleMultiplication : mrFormule.TmrFormule
 	{
+		protected internal int FCompteur;
+		protected internal mrFormule.TmrFormule[] FElementList;
+		protected internal int[] FTableauSens;
 		#region Méthodes d'accès
 
 		/// <summary>

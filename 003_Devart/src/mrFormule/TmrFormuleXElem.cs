@@ -18,6 +18,8 @@ namespace mrFormule
 	[TUnitName("mrFormule")]
 	public class TmrFormuleXElem : TmrFormule
 	{
+		protected internal int FCompteur;
+		protected internal TmrFormule[] FElementList;
 		#region Constructeur / Destructeur
 		public TmrFormuleXElem(Component AOwner)
 			: base(AOwner)

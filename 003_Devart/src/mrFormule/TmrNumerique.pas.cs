@@ -11,6 +11,7 @@ namespace mrFormule
 	[TUnitNameAttribute("mrFormule")]
 	public partial class TmrNumerique : mrFormule.TmrFormule
 	{
+		protected internal double FElement;
 		#region Méthodes d'accès
 
 		internal override mrConstante.TChampType GetTypeRetour()

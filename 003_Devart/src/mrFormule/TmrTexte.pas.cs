@@ -11,6 +11,7 @@ namespace mrFormule
 	[TUnitNameAttribute("mrFormule")]
 	public partial class TmrTexte : mrFormule.TmrFormule
 	{
+		protected internal string FElement;
 		#region Méthodes d'accès
 
 		internal override mrConstante.TChampType GetTypeRetour()

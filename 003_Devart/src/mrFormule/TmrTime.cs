@@ -10,6 +10,7 @@ using SysUtils = Elrevia.Vcl.Units.SysUtils;
 namespace mrFormule {
     [Elrevia.Delphi.TUnitNameAttribute("mrFormule")]
     public partial class TmrTime : TmrFormule {
+		protected internal Elrevia.Delphi.TDateTime FElement;
         /// <summary>
         /// A fixed time always reports a time-typed result, whatever value it holds.
         /// </summary>

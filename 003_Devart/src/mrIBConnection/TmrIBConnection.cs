@@ -12,6 +12,8 @@ namespace mrIBConnection
   [TUnitName("mrIBConnection")]
   public partial class TmrIBConnection : mrConnection.TmrConnection
   {
+    private TIBDatabase FIBDatabase;
+
     /// <summary>
     /// Runs one DDL statement in a transaction of its own. On failure it shows the message, rolls
     /// back and rethrows the original exception; both helper components are freed either way.

@@ -10,6 +10,9 @@ namespace mrIBConnection
   [TUnitName("mrIBConnection")]
   public partial class TmrIBQuery : mrConnection.TmrQuery
   {
+    private TIBQuery FIBQuery;
+    private TIBTransaction FIBTransaction;
+
     /// <summary>
     /// Each query gets its own TIBQuery and TIBTransaction. The database is assigned afterwards by
     /// CreerQuery.

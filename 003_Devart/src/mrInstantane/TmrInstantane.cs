@@ -11,6 +11,11 @@ namespace mrInstantane
 	[TUnitName("mrInstantane")]
 	public partial class TmrInstantane : mrComponent.TmrComponent
 	{
+		protected internal mrInstantane.TmrUppletList FmrUppletList;
+		protected internal bool FIsModified;
+		protected internal TDateTime FDateDernierETL;
+		protected internal TDateTime FDateDernierETLOK;
+
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrInstantaneFactory : mrComponent.TmrComponent.ComponentClass
 		{

@@ -21,6 +21,8 @@ namespace mrModeleConso
     [TUnitName("mrModeleConso")]
     public partial class TmrModeleConso : TmrModeleDW
     {
+        protected internal int FNoTable;
+
         #region Properties
         /// <summary>
         /// Index into mrTableList of the table that feeds the consolidated fields. Setting it

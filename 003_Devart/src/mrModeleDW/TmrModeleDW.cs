@@ -18,6 +18,8 @@ namespace mrModeleDW
     [TUnitName("mrModeleDW")]
     public partial class TmrModeleDW : TmrModele
     {
+		protected internal string FNomDossierDW;
+
 		#region Methods
         /// <summary>
         /// All warehouse models report mnDW.

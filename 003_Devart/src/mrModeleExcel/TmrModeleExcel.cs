@@ -10,6 +10,10 @@ namespace mrModeleExcel {
 
 	[TUnitName("mrModeleExcel")]
 	public partial class TmrModeleExcel : mrModeleFichier.TmrModeleFichier {
+		protected internal bool FIsChoixFeuilleNumero;
+		protected internal int FNumFeuille;
+		protected internal string FNomFeuille;
+
 
 		[Browsable(true )]
 		public bool IsChoixFeuilleNumero {

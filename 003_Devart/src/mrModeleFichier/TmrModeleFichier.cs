@@ -10,6 +10,12 @@ namespace mrModeleFichier {
 
 	[TUnitName("mrModeleFichier")]
 	public abstract partial class TmrModeleFichier : mrModele.TmrModele {
+		protected internal string FCheminFichier;
+		protected internal int FPremLigneImport;
+		protected internal int FLigneLibelle;
+		protected internal bool FIsMajAuto;
+		protected internal global::mrOptionRegionale.TmrOptionRegionale FmrOptionRegionale;
+
 
 		[Browsable(true )]
 		public string CheminFichier {
@@ -239,6 +245,15 @@ namespace mrModeleFichier {
 			// Options are released before the base part of the model.
 			FmrOptionRegionale.Liberer() ;
 			base.Liberer();
+		}
+
+		// What each file kind (Excel, text) reads from its file: the column names, the columns
+		// as fields of aOwner, and the distinct values of one column.
+		public abstract void RemplirChampList( mrTable.TmrTable aOwner , mrChamp.TmrChampList aChampList ) ;
+
+		public abstract string DonnerChampList() ;
+
+		public virtual void RafraichirValeurList( mrChamp.TmrChamp aChamp ) {
 		}
 
 		public bool ResultatFiltre( mrChamp.TmrNoLigne aNoLigne ) {

@@ -5,6 +5,8 @@ namespace mrModeleTexte {
 	
 	[Elrevia.Delphi.TUnitNameAttribute("mrModeleTexte")]
 	public partial class TmrModeleTexte : mrModeleFichier.TmrModeleFichier {
+		protected internal char FSeparateur;
+
 		internal void SetSeparateur([System.Runtime.InteropServices.In] char Value) {
 			// IsModified is set only when the separator really changes.
 			if (FSeparateur != Value) {

@@ -17,6 +17,8 @@ namespace mrMoteurDimension
 	[Elrevia.Delphi.TUnitNameAttribute("mrMoteurDimension")]
 	public partial class TmrGroupe
 	{
+		protected internal mrOwnerFiltre.TmrOwnerFiltre FmrReport;
+		protected internal TmrMoteurDimension FMoteur;
 		protected internal string FOccurence;
 		protected internal int FNiveau;
 		protected internal TmrEnregistrementList FmrEnregistrementList;
@@ -352,7 +354,7 @@ namespace mrMoteurDimension
 				champ = FMoteur.FmrChampDimensionList[placeDimension];
 				
 				//Ajout des éléments sans valeur
-				if ((champ.Tri >= TTriType.tPod1 && champ.Tri < TTriType.tCroi) && champ.IsAfficherElementSansValeur)
+				if ((champ.Tri >= TTriType.tFixeSansAjout && champ.Tri <= TTriType.tFixeAjoutFin) && champ.IsAfficherElementSansValeur)
 				{
 					for (index = 0; index <= ((Elrevia.Vcl.TStrings) champ.ValeurFixer).Count - 1; index++)
 					{
@@ -445,7 +447,7 @@ namespace mrMoteurDimension
 			if (IsMemeNatureQueMoteur())
 			{
 				// A field sorted by indicator needs its sort indicator computed under aDefaut.
-				if ((GetChampDimension(FNiveau).Tri >= TTriType.tIndicateurCroissant && GetChampDimension(FNiveau).Tri < TTriType.tPod1) && (GetChampDimension(FNiveau).IndicateurTri != null))
+				if ((GetChampDimension(FNiveau).Tri >= TTriType.tCroissant && GetChampDimension(FNiveau).Tri < TTriType.tFixeSansAjout) && (GetChampDimension(FNiveau).IndicateurTri != null))
 				{
 					CalculerSousTotal(mrConstante.TAgregationType.aDefaut, GetChampDimension(FNiveau).IndicateurTri, aIsForcerCalcul, false, aIndexCacherSousTotalLigneList, aIndexCacherSousTotalColonneList);
 				}
@@ -459,7 +461,7 @@ namespace mrMoteurDimension
 					
 					if (podium.PodiumType == TPodiumType.sPourcentage)
 					{
-						CalculerSousTotal(mrConstante.TAgregationType.aPodiumPourcentage, GetChampDimension(FNiveau).Podium.Indicateur, aIsForcerCalcul, false, aIndexCacherSousTotalLigneList, aIndexCacherSousTotalColonneList);
+						CalculerSousTotal(mrConstante.TAgregationType.aDefaut, GetChampDimension(FNiveau).Podium.Indicateur, aIsForcerCalcul, false, aIndexCacherSousTotalLigneList, aIndexCacherSousTotalColonneList);
 					}
 				}
 				
@@ -471,7 +473,7 @@ namespace mrMoteurDimension
 					
 					if (podiumSuivant.PodiumType == TPodiumType.sPourcentage)
 					{
-						CalculerSousTotal(mrConstante.TAgregationType.aPodiumPourcentage, GetChampDimension(FNiveau + 1).Podium.Indicateur, aIsForcerCalcul, false, aIndexCacherSousTotalLigneList, aIndexCacherSousTotalColonneList);
+						CalculerSousTotal(mrConstante.TAgregationType.aDefaut, GetChampDimension(FNiveau + 1).Podium.Indicateur, aIsForcerCalcul, false, aIndexCacherSousTotalLigneList, aIndexCacherSousTotalColonneList);
 					}
 				}
 			}
@@ -955,7 +957,7 @@ namespace mrMoteurDimension
 			{
 				if (FmrSousTotalArray[(byte) (agreg) - 1] != null)
 				{
-					if ((agreg == mrConstante.TAgregationType.aPodiumPourcentage || agreg == aIndicAgregation) && FmrSousTotalArray[(byte) (agreg) - 1].GetIsReference(aEnregistrementRefList[0]))
+					if ((agreg == mrConstante.TAgregationType.aDefaut || agreg == aIndicAgregation) && FmrSousTotalArray[(byte) (agreg) - 1].GetIsReference(aEnregistrementRefList[0]))
 						aEnregistrementRefList.Add(FmrSousTotalArray[(byte) (agreg) - 1]);
 					else
 						aEnregistrementTraitList.Add(FmrSousTotalArray[(byte) (agreg) - 1]);
@@ -990,11 +992,11 @@ namespace mrMoteurDimension
 			}
 			if (isLigne)
 			{
-				champReference = aOperation.ReferenceLigne;
+				champReference = (mrChampReport.TmrChampReport)aOperation.ReferenceLigne;
 			}
 			else
 			{
-				champReference = aOperation.ReferenceColonne;
+				champReference = (mrChampReport.TmrChampReport)aOperation.ReferenceColonne;
 			}
 			
 			if ((champReference == null && IsDernierMemeNatureMoteur()) || object.Equals(champReference, GetChampDimension(FNiveau)))
@@ -1275,7 +1277,7 @@ namespace mrMoteurDimension
 		{
 			int index;
 			
-			if (GetChampDimension(FNiveau + 1).Tri >= TTriType.tIndicateurCroissant && GetChampDimension(FNiveau + 1).Tri < TTriType.tPod1)
+			if (GetChampDimension(FNiveau + 1).Tri >= TTriType.tCroissant && GetChampDimension(FNiveau + 1).Tri < TTriType.tFixeSansAjout)
 				if (GetChampDimension(FNiveau + 1).IndicateurTri != null)
 					FmrGroupeList.Sort(new Elrevia.Vcl.TListSortCompare(Units.mrMoteurDimension.CompareGroupeTriIndicateur));
 			

@@ -18,6 +18,7 @@ namespace mrMoteurDimension
     [TUnitName("mrMoteurDimension")]
     public partial class TmrEnregistrement
     {
+		protected internal TmrOwnerFiltre FReport;
         internal int FPlaceLigne;
         internal int FPlaceColonne;
         internal int FIndexCacher;
@@ -175,6 +176,40 @@ namespace mrMoteurDimension
 
         public TmrEnregistrement()
         {
+        }
+
+        /// <summary>
+        /// A record holding the values of aCommaText, one per item in order, each also as its
+        /// ValeurBis; the counterpart of reading a record's values one by one.
+        /// </summary>
+        public TmrEnregistrement(string aCommaText, TmrEnregistrementList aListe, TmrOwnerFiltre aReport)
+            : this(ValeurListFromCommaText(aCommaText).Length, aListe, aReport)
+        {
+            string[] valeurs = ValeurListFromCommaText(aCommaText);
+            for (int i = 0; i <= valeurs.Length - 1; i++)
+            {
+                FTableau[i].Valeur = valeurs[i];
+                FTableau[i].ValeurBis = valeurs[i];
+            }
+        }
+
+        private static string[] ValeurListFromCommaText(string aCommaText)
+        {
+            TStringList liste = new TStringList();
+            try
+            {
+                liste.CommaText = aCommaText;
+                string[] result = new string[liste.Count];
+                for (int i = 0; i <= liste.Count - 1; i++)
+                {
+                    result[i] = liste.get_Strings(i);
+                }
+                return result;
+            }
+            finally
+            {
+                liste.Free();
+            }
         }
 
         /// <summary>
@@ -978,6 +1013,23 @@ namespace mrMoteurDimension
         public void Dispatch(ref object Message)
         {
             TObjectHelper.Dispatch(this, ref Message);
+        }
+
+        [CLSCompliant(false)]
+        [ComVisible(false)]
+        public class EnregistrementFactory : ClassReference
+        {
+            public static EnregistrementFactory Instance;
+
+            static EnregistrementFactory()
+            {
+                Instance = new EnregistrementFactory();
+            }
+
+            public EnregistrementFactory()
+            {
+                FInstanceTypeHandle = typeof(TmrEnregistrement).TypeHandle;
+            }
         }
 
         /// <summary>

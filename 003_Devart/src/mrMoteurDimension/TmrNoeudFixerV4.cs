@@ -13,6 +13,9 @@ namespace mrMoteurDimension
     [TUnitName("mrMoteurDimension")]
     public partial class TmrNoeudFixerV4: Component, IComponentHost, IPersistentObject
     {
+		protected internal string FTexte;
+		protected internal int FNiveau;
+		protected internal TmrNoeudFixerV4List FmrNoeudFixerV4List;
         /// <summary>
         /// Appends this node and then its whole subtree in pre-order, each node before its
         /// children. Commentaire depends on this order, and ChargerViaCommentaire can rebuild the

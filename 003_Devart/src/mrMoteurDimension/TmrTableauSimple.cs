@@ -12,6 +12,7 @@ namespace mrMoteurDimension
     [TUnitNameAttribute("mrMoteurDimension")]
     public partial class TmrTableauSimple : System.IDisposable
     {
+		protected internal mrOwnerFiltre.TmrOwnerFiltre FmrReport;
         internal TmrCellule[][] FaaTableau;
 
         /// <summary>
@@ -428,41 +429,41 @@ namespace mrMoteurDimension
             if (! IsPrefixe && string.CompareOrdinal(aValeur ?? "", mrConstante.Units.mrConstante.cEmpty ?? "") == 0)
                 aValeur = "";
 
-            // This test relies on the enum order: every nature from rnpTotalColonne to
-            // rnpTotalEntier counts as a total. For symbol fields that leave totals out of alerts,
+            // This test relies on the enum order: every nature from rnpIndicSsTotalLigne to
+            // rnpIndicTotalCroise counts as a total. For symbol fields that leave totals out of alerts,
             // the text is blanked. The row or column is queued for CacherElement only when it
             // matches the indicator alignment.
-            if (aChamp is object && aChamp.IsSymbole && aChamp.IsAlerteInclureTotal == false && aNature >= mrFormatCellule.TDispositionCelluleType.rnpTotalColonne && aNature <= mrFormatCellule.TDispositionCelluleType.rnpTotalEntier)
+            if (aChamp is object && aChamp.IsSymbole && aChamp.IsAlerteInclureTotal == false && aNature >= mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne && aNature <= mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise)
             {
                 aValeur = "";
                 switch (aNature)
                 {
-                    case mrFormatCellule.TDispositionCelluleType.rnpTotalColonne:
-                    case mrFormatCellule.TDispositionCelluleType.rnpSousTotalColonne:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
                         if (aAlignementIndicateur == mrConstante.TAlignementIndicateurType.alColonne)
                             FIndexCacherColonneList.Add(new TmrIndex(aColonne));
                         break;
-                    case mrFormatCellule.TDispositionCelluleType.rnpTotalLigne:
-                    case mrFormatCellule.TDispositionCelluleType.rnpSousTotalLigne:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
                         if (aAlignementIndicateur == mrConstante.TAlignementIndicateurType.alLigne)
                             FIndexCacherLigneList.Add(new TmrIndex(aLigne));
                         break;
                     // A cross total is only blanked; no index is recorded for it.
-                    case mrFormatCellule.TDispositionCelluleType.rnpTotalCroise:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
                         break;
                     // Footer and general totals are hidden only when the report has no checked
                     // field on the other axis.
-                    case mrFormatCellule.TDispositionCelluleType.rnpTotalPied:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
                         if (aAlignementIndicateur == mrConstante.TAlignementIndicateurType.alLigne && ((mrReport.TmrReport)FmrReport).mrChampColonneList.CountChecked() == 0)
                             FIndexCacherLigneList.Add(new TmrIndex(aLigne));
                         break;
-                    case mrFormatCellule.TDispositionCelluleType.rnpTotalGeneral:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
                         if (aAlignementIndicateur == mrConstante.TAlignementIndicateurType.alColonne && ((mrReport.TmrReport)FmrReport).mrChampLigneList.CountChecked() == 0)
                             FIndexCacherColonneList.Add(new TmrIndex(aColonne));
                         break;
                     // The whole-total cell tries the column first. A row is recorded only when the
                     // column test fails.
-                    case mrFormatCellule.TDispositionCelluleType.rnpTotalEntier:
+                    case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
                         if (aAlignementIndicateur == mrConstante.TAlignementIndicateurType.alColonne && ((mrReport.TmrReport)FmrReport).mrChampLigneList.CountChecked() == 0)
                             FIndexCacherColonneList.Add(new TmrIndex(aColonne));
                         else
@@ -480,7 +481,7 @@ namespace mrMoteurDimension
                 // listing-label cells. Every other cell gets an empty value.
                 if (aChamp.CalculType == mrConstante.TCalculType.cTableur)
                 {
-                    if (aNature != mrFormatCellule.TDispositionCelluleType.rnpLigneValeur & aNature != mrFormatCellule.TDispositionCelluleType.rnpChampCroiseValeur & aNature != mrFormatCellule.TDispositionCelluleType.rnpChampColonneValeur & aNature != mrFormatCellule.TDispositionCelluleType.rnpChampLigneValeur & aNature != mrFormatCellule.TDispositionCelluleType.rnpRubrique & aNature != mrFormatCellule.TDispositionCelluleType.rnpLibelleListing)
+                    if (aNature != mrFormatCellule.TDispositionCelluleType.rnpLigneValeur & aNature != mrFormatCellule.TDispositionCelluleType.rnpIndicValeur & aNature != mrFormatCellule.TDispositionCelluleType.rnpColonneValeur & aNature != mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing & aNature != mrFormatCellule.TDispositionCelluleType.rnpCellule & aNature != mrFormatCellule.TDispositionCelluleType.rnpLibelleListing)
                         aValeur = "";
                 }
             }
@@ -517,7 +518,7 @@ namespace mrMoteurDimension
                                 // Two enum ranges cover the value-heading and label natures, which
                                 // stay as text. Changing the enum order changes which cells are
                                 // converted to numbers.
-                                if ((aNature >= mrFormatCellule.TDispositionCelluleType.rnpColonneValeur && aNature <= mrFormatCellule.TDispositionCelluleType.rnpLigneValeur) || (aNature >= mrFormatCellule.TDispositionCelluleType.rnpLibelleColonne && aNature <= mrFormatCellule.TDispositionCelluleType.rnpRubrique))
+                                if ((aNature >= mrFormatCellule.TDispositionCelluleType.rnpLigneValeur && aNature <= mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle) || (aNature >= mrFormatCellule.TDispositionCelluleType.rnpLibelleListing && aNature <= mrFormatCellule.TDispositionCelluleType.rnpLibelleListing))
                                 {
                                     VariantHelper.set_Items(FTableauVariant, new int[] { A, B }, VariantHelper.op_Implicit(aValeur));
                                 }
@@ -739,7 +740,6 @@ namespace mrMoteurDimension
             FHauteurColonne_ -= 1;
         }
         #region Property TmrTableauSimple.Cellule
-        [IndexerName("Cellule")]
         [Browsable(false)]
         public TmrCellule this[int aIndexLigne, int aIndexColonne]
         {
@@ -756,6 +756,38 @@ namespace mrMoteurDimension
         }
 
         #endregion
+        /// <summary>
+        /// The cell at row aIndexLigne, column aIndexColonne (null where nothing was written); the
+        /// same as the indexer, for callers that name the property's accessor.
+        /// </summary>
+        public TmrCellule get_Cellule(int aIndexLigne, int aIndexColonne)
+        {
+            return GetCellule(aIndexLigne, aIndexColonne);
+        }
+
+        /// <summary>
+        /// How many values identify the group of the cell's record: every value of the record, in
+        /// the order of the report's selected fields. A cell without a record has none.
+        /// </summary>
+        public int CountChampCelluleGroupe(int aIndexLigne, int aIndexColonne)
+        {
+            int Result = 0;
+            TmrCellule Cellule = GetCellule(aIndexLigne, aIndexColonne);
+            if (Cellule != null && Cellule.mrEnregistrement != null)
+                Result = Cellule.mrEnregistrement.Taille();
+            return Result;
+        }
+
+        /// <summary>
+        /// Value aIndex of the cell's record; together they rebuild the record (its comma text) a
+        /// master/detail zoom filters the details with.
+        /// </summary>
+        public string get_ID_GroupeValeurEnregistrement(int aIndexLigne, int aIndexColonne, int aIndex)
+        {
+            string Result = GetCellule(aIndexLigne, aIndexColonne).mrEnregistrement.GetValeur(aIndex);
+            return Result;
+        }
+
         #region Property TmrTableauSimple.ValeurRupture
 
         [System.Runtime.CompilerServices.SpecialName]

@@ -26,6 +26,7 @@ namespace mrMoteurDimension
     {
         public bool aIsAAfficher;
         public TmrEnregistrement aEnregistrement;
+        public TmrChampReport aChpIndic;
     }
 
     /// <summary>
@@ -36,12 +37,17 @@ namespace mrMoteurDimension
         public bool IsValeurString;
         public string ValeurString;
         public double ValeurDouble;
+        public TmrChampReport aChpSymbole;
     }
 
     struct SelectFieldRecordHolder
     {
         public TmrChampReportList ChpSelectList;
         public TmrEnregistrement aEnregistrement;
+        public TmrChampReport aChampIndic;
+        public mrProjet.TmrProjet aProjet;
+        public TmrReport Report;
+        public TmrReport ReportFiltre;
     }
 
     struct TableCounters
@@ -61,6 +67,8 @@ namespace mrMoteurDimension
     struct GroupOtherHolder
     {
         public TmrGroupe GroupeAutre;
+        public TPodium PodiumTri;
+        public TmrChampReport ChpDimSuivant;
     }
 
     /// <summary>
@@ -85,5 +93,6 @@ namespace mrMoteurDimension
         public TmrChampReportList bChpList;
         public TmrEnregistrementList Result;
         public TmrEnregistrementList tempo;
+        public mrOwnerFiltre.TmrOwnerFiltre aReport;
     }
 }

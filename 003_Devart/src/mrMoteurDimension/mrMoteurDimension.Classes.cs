@@ -17,6 +17,7 @@ namespace mrMoteurDimension
     [Elrevia.Delphi.TUnitNameAttribute("mrMoteurDimension")]
     public partial class TmrCellule
     {
+		protected internal TmrChampReport FmrChamp;
         
         internal string FValeur;
         
@@ -42,19 +43,14 @@ namespace mrMoteurDimension
         public TmrCellule(String aValeur, TDispositionCelluleType aEmplacement, TmrEnregistrement aEnregistrement, TChampType aChampType, TmrChampReport aChamp) : 
                 base()
         {
-            // This test depends on the declaration order of TDispositionCelluleType. Positions
-            // from rnpCaption to rnpDroite, from rnpLibelleRuptureAvant to
-            // rnpLibelleGraphiqueOrdonnee, rnpLibelleListing, rnpLibelleFiltreRupture and the
-            // statistics label range keep the raw text. Reordering or inserting enum members
-            // changes which cells skip culture conversion.
-            if ((((aEmplacement >= TDispositionCelluleType.rnpCaption) 
-                        && (aEmplacement <= TDispositionCelluleType.rnpDroite))
-                        || ((aEmplacement >= TDispositionCelluleType.rnpLibelleRuptureAvant) 
-                        && (aEmplacement <= TDispositionCelluleType.rnpLibelleGraphiqueOrdonnee)))
-                        || (((aEmplacement == TDispositionCelluleType.rnpLibelleListing) 
-                        || (aEmplacement == TDispositionCelluleType.rnpLibelleFiltreRupture))
-                        || ((aEmplacement >= TDispositionCelluleType.rnpLibelleStatistiqueCoinHautGauche) 
-                        && (aEmplacement <= TDispositionCelluleType.rnpLibelleStatistiqueHautDroite))))
+            // The caption positions (row and column captions, the listing caption and the break
+            // filter caption) keep the raw text.
+            if ((((aEmplacement >= TDispositionCelluleType.rnpLigneLibelle) 
+                        && (aEmplacement <= TDispositionCelluleType.rnpLigneLibelle))
+                        || ((aEmplacement >= TDispositionCelluleType.rnpColonneLibelle) 
+                        && (aEmplacement <= TDispositionCelluleType.rnpColonneLibelle)))
+                        || ((aEmplacement == TDispositionCelluleType.rnpLibelleListing) 
+                        || (aEmplacement == TDispositionCelluleType.rnpLibelleFiltreRupture)))
             {
                 FValeur = aValeur;
             }
@@ -110,23 +106,23 @@ namespace mrMoteurDimension
             {
                 {
                     TDispositionCelluleType _r1 = FEmplacement;
-                    // Positions up to rnpLibelleGraphiqueOrdonnee and rnpLibelleListing are labels
-                    // and never carry alerts. This comparison also relies on the enum's
+                    // The header positions, up to rnpColonneLibelle, and rnpLibelleListing are
+                    // labels and never carry alerts. This comparison also relies on the enum's
                     // declaration order.
-                    if (((_r1 > TDispositionCelluleType.rnpLibelleGraphiqueOrdonnee)
+                    if (((_r1 > TDispositionCelluleType.rnpColonneLibelle)
                                 && (_r1 != TDispositionCelluleType.rnpLibelleListing)))
                     {
-                        // The statistics block, from rnpValeurStatistiqueCoinHautGauche to
-                        // rnpLibelleStatistiqueHautDroite, gets no alerts.
-                        if (((_r1 < TDispositionCelluleType.rnpValeurStatistiqueCoinHautGauche) 
-                                    || (_r1 > TDispositionCelluleType.rnpLibelleStatistiqueHautDroite)))
+                        // The break filter block, from rnpLibelleFiltreRupture to
+                        // rnpValeurFiltreRupture, gets no alerts.
+                        if (((_r1 < TDispositionCelluleType.rnpLibelleFiltreRupture) 
+                                    || (_r1 > TDispositionCelluleType.rnpValeurFiltreRupture)))
                         {
-                            // When the field's IsAlerteInclureTotal is off, cells in rnpSection4
-                            // to rnpSection11 get no alerts. The empty branch is the "do nothing"
+                            // When the field's IsAlerteInclureTotal is off, the total cells,
+                            // rnpIndicSsTotalLigne to rnpIndicTotalCroise, get no alerts. The empty branch is the "do nothing"
                             // case.
                             if ((!(FmrChamp.IsAlerteInclureTotal) 
-                                        && ((_r1 >= TDispositionCelluleType.rnpSection4) 
-                                        && (_r1 <= TDispositionCelluleType.rnpSection11))))
+                                        && ((_r1 >= TDispositionCelluleType.rnpIndicSsTotalLigne) 
+                                        && (_r1 <= TDispositionCelluleType.rnpIndicTotalCroise))))
                             {
                             }
                             else
@@ -358,6 +354,23 @@ namespace mrMoteurDimension
         public void Dispatch(ref System.Object Message)
         {
             TObjectHelper.Dispatch(this, ref Message);
+        }
+
+        [System.CLSCompliant(false)]
+        [System.Runtime.InteropServices.ComVisible(false)]
+        public class CellClassRef : ClassReference
+        {
+            public static CellClassRef Instance;
+
+            static CellClassRef()
+            {
+                Instance = new CellClassRef();
+            }
+
+            public CellClassRef()
+            {
+                FInstanceTypeHandle = typeof(TmrCellule).TypeHandle;
+            }
         }
         
         static TmrCellule()

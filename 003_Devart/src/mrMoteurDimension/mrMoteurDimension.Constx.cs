@@ -10,6 +10,16 @@ namespace mrMoteurDimension
   [Elrevia.Delphi.TUnitNameAttribute("mrMoteurDimension")]
   public partial class TmrMoteurDimension : TmrGroupe
   {
+		protected internal TMoteurType FType;
+		protected internal int FCountDimensionLigne;
+		protected internal int FCountDimensionColonne;
+		protected internal int FCountDimensionLigneVisible;
+		protected internal int FCountDimensionColonneVisible;
+		protected internal mrChampReport.TmrChampReportList FmrChampDimensionList;
+		protected internal mrChampReport.TmrChampReportList FmrChampIndicateurList;
+		protected internal mrChampReport.TmrChampReportList FmrChampRuptureList;
+		protected internal TmrEnregistrementList[] FmrSousTotalCroiseListArray;
+		protected internal TmrEnregistrement[] FmrTotalCroiseArray;
     private global::mrReport.TmrReport GetmrReport()
     {
       return (global::mrReport.TmrReport)(object)FmrReport;
@@ -134,10 +144,10 @@ namespace mrMoteurDimension
             vmrChampDimension = FmrChampDimensionList[FCountDimensionLigne];  //le premier champ de la 2° dimension d'une matrice
             break;
         }
-        // For sort types strictly between tDecroissantDefinie and tPersonnalise with empty items
+        // For the fixed sort types (after tDecroissant, up to tFixeAjoutFin) with empty items
         // enabled, each fixed value with no data gets an empty group. The group is inserted at
         // that value's position in ValeurFixer.
-        if ((vmrChampDimension.Tri > mrConstante.TTriType.tDecroissantDefinie) && (vmrChampDimension.Tri < mrConstante.TTriType.tPersonnalise) && (vmrChampDimension.IsAfficherElementSansValeur))
+        if ((vmrChampDimension.Tri > mrConstante.TTriType.tDecroissant) && (vmrChampDimension.Tri <= mrConstante.TTriType.tFixeAjoutFin) && (vmrChampDimension.IsAfficherElementSansValeur))
         {
           for (aIndex = 0; aIndex <= vmrChampDimension.ValeurFixer.Count - 1; aIndex++)
           {
@@ -420,9 +430,9 @@ namespace mrMoteurDimension
       int aIndex;
       if (!GetIsVide())
       {
-        // Groups are reordered by indicator only for tCroissantDefinie through tDecroissantDefinie
+        // Groups are reordered by indicator only for tCroissant through tDecroissant
         // with an IndicateurTri set. Otherwise the grouping order stays.
-        if ((GetChampDimension(FNiveau + 1).Tri >= mrConstante.TTriType.tCroissantDefinie) && (GetChampDimension(FNiveau + 1).Tri <= mrConstante.TTriType.tDecroissantDefinie)
+        if ((GetChampDimension(FNiveau + 1).Tri >= mrConstante.TTriType.tCroissant) && (GetChampDimension(FNiveau + 1).Tri <= mrConstante.TTriType.tDecroissant)
           && (GetChampDimension(FNiveau + 1).IndicateurTri != null))
         {
           FmrGroupeList.Sort(mrMoteurDimension.Units.mrMoteurDimension.CompareGroupeTriIndicateur);
@@ -519,7 +529,7 @@ namespace mrMoteurDimension
             }
           }
 
-          vmrChampRef = FmrChampIndicateurList[i].Pourcentage.ReferenceIndicateur; //S'il n'y a pas de reférence alors c'est l'indic courant
+          vmrChampRef = (mrChampReport.TmrChampReport)FmrChampIndicateurList[i].Pourcentage.ReferenceIndicateur; //S'il n'y a pas de reférence alors c'est l'indic courant
           if (vmrChampRef == null)
             vmrChampRef = FmrChampIndicateurList[i];
 
@@ -538,12 +548,12 @@ namespace mrMoteurDimension
           CalculerTotalCroise(mrConstante.TAgregationType.aDefaut, vmrChampRef, true, aIndexCacherSousTotalLigneList, aIndexCacherSousTotalColonneList);        //calculer le total croisé par défaut pour pouvoir les diviser
 
           if (FmrChampIndicateurList[i].Pourcentage.IsReferenceLigne)
-            vmrChampReferenceLigne = FmrChampIndicateurList[i].Pourcentage.ReferenceLigne;
+            vmrChampReferenceLigne = (mrChampReport.TmrChampReport)FmrChampIndicateurList[i].Pourcentage.ReferenceLigne;
           else
             vmrChampReferenceLigne = null;
 
           if (FmrChampIndicateurList[i].Pourcentage.IsReferenceColonne)
-            vmrChampReferenceColonne = FmrChampIndicateurList[i].Pourcentage.ReferenceColonne;
+            vmrChampReferenceColonne = (mrChampReport.TmrChampReport)FmrChampIndicateurList[i].Pourcentage.ReferenceColonne;
           else
             vmrChampReferenceColonne = null;
 
@@ -690,9 +700,9 @@ namespace mrMoteurDimension
       // The reference axis is the line axis for the line engine when the column engine is empty,
       // and for the column engine when the line engine has dimensions.
       if (vIsReferenceLigne)
-        vmrChampReferenceLigne = aOperation.ReferenceLigne;
+        vmrChampReferenceLigne = (mrChampReport.TmrChampReport)aOperation.ReferenceLigne;
       else
-        vmrChampReferenceLigne = aOperation.ReferenceColonne;
+        vmrChampReferenceLigne = (mrChampReport.TmrChampReport)aOperation.ReferenceColonne;
 
       // With no sibling dimension and no reference field, the operation runs over the flat record
       // list sorted by place. Otherwise each group applies it to its own records.

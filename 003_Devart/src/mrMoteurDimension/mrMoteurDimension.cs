@@ -224,6 +224,7 @@ static TmrIndexList() {
 [TUnitNameAttribute("mrMoteurDimension")]
 public partial class TmrIndex {
 	public int Index;
+	public TmrChampReport mrIndicateur;
 	public TmrIndex(int aIndex) {
 		this.Index = aIndex;
 		this.mrIndicateur = null;

@@ -19,6 +19,8 @@ namespace mrORAConnection
 	[Elrevia.Delphi.TUnitNameAttribute("mrORAConnection")]
 	public partial class TmrOraConnection : TmrConnection
 	{
+		private Devart.Odac.TOraSession FOraConnection;
+
 		#region Acces Fields
 		public static TmrOraConnection.ConnectionFactory FactoryInstance;
 		[System.CLSCompliantAttribute(false)]

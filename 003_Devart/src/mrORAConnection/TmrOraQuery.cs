@@ -14,6 +14,8 @@ namespace mrORAConnection
 	[Elrevia.Delphi.TUnitNameAttribute("mrORAConnection")]
 	public partial class TmrOraQuery : TmrQuery
 	{
+		private Devart.Odac.TOraQuery FOraQuery;
+
 		#region Acces Fields
 		/// <summary>
 		/// Same factory pattern as the connection: the factory is created first, then the class

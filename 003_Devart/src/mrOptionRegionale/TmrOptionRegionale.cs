@@ -14,6 +14,10 @@ namespace mrOptionRegionale
 		IComponentHost,
 		IPersistentObject
 	{
+		protected internal TFormatSettings FFormatSettings;
+		protected internal TFormatSettings FFormatSettingsSystem;
+		protected internal bool FIsOptionSystem;
+
 		[TMethodAttribute(4)]
 		internal static string ClassTranslateDateFormat(OptionRegionaleMetaclass Self, [In] string FormatStr)
 		{

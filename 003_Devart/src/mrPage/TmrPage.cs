@@ -14,6 +14,19 @@ namespace mrPage
     [TUnitName("mrPage")]
     public partial class TmrPage : TmrComponent
     {
+        protected internal Elrevia.Vcl.TColor FCouleurFond;
+        protected internal string FImageFond;
+        protected internal mrConstante.TAlignementHorzType FImageFondAlignHorz;
+        protected internal mrConstante.TAlignementVertType FImageFondAlignVert;
+        protected internal mrConstante.TRepetitionType FImageFondRepetition;
+        protected internal bool FIsVisible;
+        protected internal mrFusion.TmrFusionList FmrFusionList;
+        protected internal mrReport.TmrReportList FmrReportList;
+        protected internal mrTaille.TmrTailleList FmrTailleColonneList;
+        protected internal mrTaille.TmrTailleList FmrTailleLigneList;
+        protected internal int FNombreColonne;
+        protected internal int FNombreLigne;
+
         /// <summary>
         /// Each setter below raises IsModified on the owner only when the value actually changes,
         /// so assigning the current value leaves the reporting unmodified. The owner is cast to

@@ -12,6 +12,15 @@ namespace mrPreferenceBuilder
 	[Elrevia.Delphi.TUnitName("mrPreferenceBuilder")]
 	public partial class TmrPreferenceBuilder : Component, IComponentHost, IPersistentObject
 	{
+		protected internal mrConstante.TModeChargement FModeChargement;
+		protected internal bool FIsConfirmerSuppression;
+		protected internal bool FIsInviteRecupererParam;
+		protected internal bool FIsDoubleClickSupprimer;
+		protected internal bool FIsTenirCompteFiltrePrecedent;
+		protected internal bool FIsSauvegarde;
+		protected internal bool FIsSauvegardeMessageAvertissement;
+		protected internal bool FIsAfficherTousChampDansZoom;
+
 		[CLSCompliant(false)]
 		[ComVisible(false)]
 		public partial class PreferenceBuilderClass : ClassReference

@@ -13,6 +13,17 @@ namespace mrPreferenceData
     [TUnitName("mrPreferenceData")]
     public partial class TmrPreferenceData : System.ComponentModel.Component, IComponentHost, IPersistentObject
     {
+        protected internal bool FIsAfficherInfobulleChamp;
+        protected internal bool FIsAutoriserModifierChampSource;
+        protected internal bool FIsSupprimerCorbeille;
+        protected internal bool FIsChampDestOuvert;
+        protected internal bool FIsConfirmerSuppression;
+        protected internal bool FIsRefreshAutoModeleFichier;
+        protected internal bool FIsNomSQLConserved;
+        protected internal mrConstante.TModeAffichage FModeAffichage;
+        protected internal bool FIsTenirCompteFiltrePrecedent;
+        protected internal mrConstante.TSupprimerTableModele FSupprimerTableModele;
+
         /// <summary>
         /// Sets every preference to its mrConstante default; nothing is read from the registry
         /// here, and Charger must be called to get stored values. These are the same constants

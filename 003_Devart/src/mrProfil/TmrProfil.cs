@@ -10,6 +10,23 @@ using mrResourceString;
 namespace mrProfil {
 	[Elrevia.Delphi.TUnitNameAttribute("mrProfil")]
 	public partial class TmrProfil : mrComponent.TmrComponent {
+		protected internal int FId;
+		protected internal bool FIsFlottant;
+		protected internal int FNombreJeton;
+		protected internal TEditeurType FEditeur;
+		protected internal TProduitType FProduit;
+		protected internal TGamme FGamme;
+
+		/// <summary>
+		/// Key names of the pairs in a profile text, each the name its constant is called by.
+		/// </summary>
+		private static class ProfilKeys {
+			internal const string _Id = "Id";
+			internal const string _Produit = "Produit";
+			internal const string _Gamme = "Gamme";
+			internal const string _Editeur = "Editeur";
+			internal const string _Nb = "Nb";
+		}
 
 		public TmrProfil(System.ComponentModel.Component aOwner, bool aIsFlottant, TEditeurType aEditeur, TProduitType aProduit) : base((System.ComponentModel.Component)aOwner) {
 			this.FIsFlottant = aIsFlottant;
@@ -19,10 +36,10 @@ namespace mrProfil {
 			this.FProduit = aProduit;
 		}
 		/// <summary>
-		/// Chains to the main constructor for defaults (Id 0, no tokens, eCyriBex, pData). All of
+		/// Chains to the main constructor for defaults (Id 0, no tokens, eMyReport, pData). All of
 		/// these except the floating flag are then replaced from the text.
 		/// </summary>
-		public TmrProfil(System.ComponentModel.Component aOwner, bool aIsFlottant, string aProfilLu) : this((System.ComponentModel.Component)aOwner, aIsFlottant, TEditeurType.eCyriBex, TProduitType.pData) {
+		public TmrProfil(System.ComponentModel.Component aOwner, bool aIsFlottant, string aProfilLu) : this((System.ComponentModel.Component)aOwner, aIsFlottant, TEditeurType.eMyReport, TProduitType.pData) {
 			TStringList LProfil = new TStringList();
 
 			// The profile text is a comma-separated list of name=value pairs read by key, so pair

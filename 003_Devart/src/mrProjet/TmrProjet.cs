@@ -145,18 +145,19 @@ namespace mrProjet
 
         /// <summary>
         /// Empties the project: users, connections and models, warehouse, distributed folders and
-        /// correspondence tables. The current user goes with the user list.
+        /// correspondence tables. The current user goes with the user list, after the models,
+        /// whose release still asks whether the current user may modify them.
         /// </summary>
         public virtual void Vider()
         {
-            FmrUtilisateur = null;
-            FmrUtilisateurList.Vider(false);
             if (FmrConnDW != null)
             {
                 FmrConnDW.Liberer();
                 FmrConnDW = null;
             }
             FmrConnSourceList.Vider(false);
+            FmrUtilisateur = null;
+            FmrUtilisateurList.Vider(false);
             FmrDossierDiffuseList.Vider(false);
             FmrTableCorresList.Vider(false);
         }

@@ -10,6 +10,11 @@ namespace mrRangeWeb {
     /// </summary>
     public class TmrTableurWeb : mrFormatCellule.TmrTableur {
 
+        internal mrReport.TmrReport FmrReportActif;
+        internal mrPage.TmrPage FmrPageEC;
+        internal mrReporting.TmrReporting FmrClasseur;
+        internal bool FIsFiged;
+
         /// <summary>
         /// Resolves the page and workbook for the active report. The checks sit in finally, so they
         /// run even when the try body throws. When one of them fires, its exception replaces the
@@ -236,7 +241,7 @@ namespace mrRangeWeb {
 
         /// <summary>
         /// Returns the value chosen in the named zone, or "" when no zone has that name. Only
-        /// reports whose type lies in [etZoneChamp, etZoneCondition) count, and the first one with
+        /// reports whose type lies in [etZoneChamp, etListe] count, and the first one with
         /// the name wins. The out flag is set false and stays false. An early return still runs the
         /// finally, so the temporary list is freed.
         /// </summary>
@@ -255,7 +260,7 @@ namespace mrRangeWeb {
                 FmrClasseur.RemplirReportList(vTmrReportList);
                 for ( I = 0; I <= vTmrReportList.Count - 1; I ++) {
                     vReportType = vTmrReportList[I].EtatType;
-                    if ( vReportType >= mrConstante.TReportType.etZoneChamp && vReportType < mrConstante.TReportType.etZoneCondition) {
+                    if ( vReportType >= mrConstante.TReportType.etZoneChamp && vReportType <= mrConstante.TReportType.etListe) {
                         if ( vTmrReportList[I].Nom == aNomZone) {
                             // With no selection the zone's default condition is used. An empty
                             // default becomes cEmpty, so the caller never gets "" for a found
@@ -321,7 +326,7 @@ namespace mrRangeWeb {
             for ( I = 0; I <= FmrClasseur.mrPageEntete.mrReportList.Count - 1; I ++) {
                 if ( ! (object.ReferenceEquals(FmrReportActif, FmrClasseur.mrPageEntete.mrReportList[I]) )) {
                     vReportType = FmrClasseur.mrPageEntete.mrReportList[I].EtatType;
-                    if ( vReportType >= mrConstante.TReportType.etZoneChamp && vReportType < mrConstante.TReportType.etZoneCondition) {
+                    if ( vReportType >= mrConstante.TReportType.etZoneChamp && vReportType <= mrConstante.TReportType.etListe) {
                         aListe.Add(FmrClasseur.mrPageEntete.mrReportList[I].Nom);
                         if ( aType != null) {
                             // TypageCondition is cast to int for GetEnumName. The name only
@@ -335,7 +340,7 @@ namespace mrRangeWeb {
                 for ( J = 0; J <= FmrClasseur.mrPageList[I].mrReportList.Count - 1; J ++) {
                     if ( ! (object.ReferenceEquals(FmrClasseur.mrPageList[I].mrReportList[J], FmrReportActif) )) {
                         vReportType = FmrClasseur.mrPageList[I].mrReportList[J].EtatType;
-                        if ( vReportType >= mrConstante.TReportType.etZoneChamp && vReportType < mrConstante.TReportType.etZoneCondition) {
+                        if ( vReportType >= mrConstante.TReportType.etZoneChamp && vReportType <= mrConstante.TReportType.etListe) {
                             aListe.Add(FmrClasseur.mrPageList[I].mrReportList[J].Nom);
                             if ( aType != null) {
                                 aType.Add(Elrevia.Vcl.Units.TypInfo.GetEnumName( typeof(mrConstante.TChampType), (int) FmrClasseur.mrPageList[I].mrReportList[J].TypageCondition));
@@ -512,9 +517,9 @@ namespace mrRangeWeb {
                             }
                             vTmrFiltreReportList_A[I].mrTag = vTmrFiltreReportList_A[I].mrTag + 1;
                         }
-                        // Only range operators, in [foBetween, foMax), have a second bound fed
+                        // Only range operators, in [opComprisEntre, opNonComprisEntre], have a second bound fed
                         // from Liste2.
-                        if ( vTmrFiltreReportList_A[I].Operateur >= mrConstante.TFiltreOperateurType.foBetween && vTmrFiltreReportList_A[I].Operateur < mrConstante.TFiltreOperateurType.foMax && vTmrFiltreReportList_A[I].Liste2 == vTmrReportList[I_down].Nom) {
+                        if ( vTmrFiltreReportList_A[I].Operateur >= mrConstante.TFiltreOperateurType.opComprisEntre && vTmrFiltreReportList_A[I].Operateur <= mrConstante.TFiltreOperateurType.opNonComprisEntre && vTmrFiltreReportList_A[I].Liste2 == vTmrReportList[I_down].Nom) {
                             if ( vTmrReportList[I_down].ValeurSelectionned.Count > 0) {
                                 vTmrFiltreReportList_A[I].Valeur2 = vTmrReportList[I_down].ValeurSelectionned[0];
                             } else {
@@ -529,7 +534,7 @@ namespace mrRangeWeb {
                 // A plain operator needs one match. A range operator needs two, and otherwise both
                 // bounds go back to their defaults. For example, a Between whose Liste1 matched
                 // but Liste2 did not ends with tag 1. Its matched low bound is then discarded too.
-                if ( vTmrFiltreReportList_A[I].Operateur < mrConstante.TFiltreOperateurType.foBetween || vTmrFiltreReportList_A[I].Operateur >= mrConstante.TFiltreOperateurType.foMax) {
+                if ( vTmrFiltreReportList_A[I].Operateur < mrConstante.TFiltreOperateurType.opComprisEntre || vTmrFiltreReportList_A[I].Operateur > mrConstante.TFiltreOperateurType.opNonComprisEntre) {
                     if ( vTmrFiltreReportList_A[I].mrTag < 1) {
                         vTmrFiltreReportList_A[I].Valeur1.Clear();
                         vTmrFiltreReportList_A[I].Valeur1.Add(vTmrFiltreReportList_A[I].Valeur1ParDefaut);
@@ -563,7 +568,7 @@ namespace mrRangeWeb {
                 // mrTag starts as the sum of the bounds still missing: 1 for the first prompt and
                 // 2 for the second. That gives 3 for a range operator and 1 otherwise. Each match
                 // subtracts its own weight.
-                if ( vTmrFiltreReportList_I[I].Operateur >= mrConstante.TFiltreOperateurType.foBetween && vTmrFiltreReportList_I[I].Operateur < mrConstante.TFiltreOperateurType.foMax) {
+                if ( vTmrFiltreReportList_I[I].Operateur >= mrConstante.TFiltreOperateurType.opComprisEntre && vTmrFiltreReportList_I[I].Operateur <= mrConstante.TFiltreOperateurType.opNonComprisEntre) {
                     vTmrFiltreReportList_I[I].mrTag = 3;
                 } else {
                     vTmrFiltreReportList_I[I].mrTag = 1;
@@ -584,7 +589,7 @@ namespace mrRangeWeb {
                             }
                             vTmrFiltreReportList_I[I].mrTag = vTmrFiltreReportList_I[I].mrTag - 1;
                         }
-                        if ( vTmrFiltreReportList_I[I].Operateur >= mrConstante.TFiltreOperateurType.foBetween && vTmrFiltreReportList_I[I].Operateur < mrConstante.TFiltreOperateurType.foMax && vTmrFiltreReportList_I[I].Invite2 == vTmrReportList[I_down].Nom) {
+                        if ( vTmrFiltreReportList_I[I].Operateur >= mrConstante.TFiltreOperateurType.opComprisEntre && vTmrFiltreReportList_I[I].Operateur <= mrConstante.TFiltreOperateurType.opNonComprisEntre && vTmrFiltreReportList_I[I].Invite2 == vTmrReportList[I_down].Nom) {
                             if ( vTmrReportList[I_down].ValeurSelectionned.Count > 0) {
                                 vTmrFiltreReportList_I[I].Valeur2 = vTmrReportList[I_down].ValeurSelectionned[0];
                             } else {

@@ -137,10 +137,10 @@ namespace mrReport
 						{
 							if (FmrChampLigneList[c].IsChecked)
 							{
-								// Only checked fields with a sort between tBasHautFixe and
-								// tHautBasFixeLabelLibre, compared on the enum's byte value, get a
+								// Only checked fields with a sort between tFixeSansAjout and
+								// tFixeAjoutFin, compared on the enum's byte value, get a
 								// fixed order prepared.
-								if ((byte)FmrChampLigneList[c].Tri >= (byte)TTriType.tBasHautFixe && (byte)FmrChampLigneList[c].Tri <= (byte)TTriType.tHautBasFixeLabelLibre)
+								if ((byte)FmrChampLigneList[c].Tri >= (byte)TTriType.tFixeSansAjout && (byte)FmrChampLigneList[c].Tri <= (byte)TTriType.tFixeAjoutFin)
 								{
 									FmrChampLigneList[c].PreparerFixer();
 								}
@@ -156,7 +156,7 @@ namespace mrReport
 					{
 						if (FmrChampColonneList[g].IsChecked)
 						{
-							if ((byte)FmrChampColonneList[g].Tri >= (byte)TTriType.tBasHautFixe && (byte)FmrChampColonneList[g].Tri <= (byte)TTriType.tHautBasFixeLabelLibre)
+							if ((byte)FmrChampColonneList[g].Tri >= (byte)TTriType.tFixeSansAjout && (byte)FmrChampColonneList[g].Tri <= (byte)TTriType.tFixeAjoutFin)
 							{
 								FmrChampColonneList[g].PreparerFixer();
 							}
@@ -164,9 +164,9 @@ namespace mrReport
 						g++;
 					}
 					break;
-				case TReportType.etCrible:
-				case TReportType.etHierarchie:
-				case TReportType.etCommentaire:
+				case TReportType.etZoneChamp:
+				case TReportType.etComboBox:
+				case TReportType.etListe:
 					int f = 0;
 					int i = FmrChampConditionList.Count - 1;
 					h = f;
@@ -177,7 +177,7 @@ namespace mrReport
 						{
 							if (FmrChampConditionList[h].IsChecked)
 							{
-								if ((byte)FmrChampConditionList[h].Tri >= (byte)TTriType.tBasHautFixe && (byte)FmrChampConditionList[h].Tri <= (byte)TTriType.tHautBasFixeLabelLibre)
+								if ((byte)FmrChampConditionList[h].Tri >= (byte)TTriType.tFixeSansAjout && (byte)FmrChampConditionList[h].Tri <= (byte)TTriType.tFixeAjoutFin)
 								{
 									FmrChampConditionList[h].PreparerFixer();
 								}
@@ -200,7 +200,7 @@ namespace mrReport
 				{
 					if (FmrChampRuptureList[j].IsChecked)
 					{
-						if ((byte)FmrChampRuptureList[j].Tri >= (byte)TTriType.tBasHautFixe && (byte)FmrChampRuptureList[j].Tri <= (byte)TTriType.tHautBasFixeLabelLibre)
+						if ((byte)FmrChampRuptureList[j].Tri >= (byte)TTriType.tFixeSansAjout && (byte)FmrChampRuptureList[j].Tri <= (byte)TTriType.tFixeAjoutFin)
 						{
 							FmrChampRuptureList[j].PreparerFixer();
 						}
@@ -288,10 +288,10 @@ namespace mrReport
 						}
 						switch (xFiltreReportList[a].Operateur)
 						{
-							// Only field-to-field comparisons name a second report, so only they
+							// Only range comparisons name a second report, so only they
 							// contribute a second dependency.
-							case TFiltreOperateurType.fEgalChampChamp:
-							case TFiltreOperateurType.fDifferentChampChamp:
+							case TFiltreOperateurType.opComprisEntre:
+							case TFiltreOperateurType.opNonComprisEntre:
 								switch (xFiltreReportList[a].Choix)
 								{
 									case TChoixType.cListe:
@@ -329,9 +329,9 @@ namespace mrReport
 					case TReportType.etListing:
 						xCptRptList = FmrChampListingList;
 						break;
-					case TReportType.etCrible:
-					case TReportType.etHierarchie:
-					case TReportType.etCommentaire:
+					case TReportType.etZoneChamp:
+					case TReportType.etComboBox:
+					case TReportType.etListe:
 						xCptRptList = FmrChampConditionList;
 						break;
 					default:

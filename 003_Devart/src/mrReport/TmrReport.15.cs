@@ -65,7 +65,7 @@ namespace mrReport {
                                 // Total headers span the remaining levels downward. With 3 visible
                                 // fields and aIndexChamp 1 that is 2 rows, or 3 when indicator
                                 // labels sit at the head.
-                                if ((this.FIsAfficheLibelleIndicateur && (this.FAlignementIndicateurTableau == TAlignementFormatCelluleListeType.flcTete)) && (this.GetIsPositionIndicateurAmontActif() || (this.FmrChampColonneList.CountCheckedVisible() == 0))) {
+                                if ((this.FIsAfficheLibelleIndicateur && (this.FAlignementIndicateurTableau == mrConstante.TAlignementIndicateurType.alColonne)) && (this.GetIsPositionIndicateurAmontActif() || (this.FmrChampColonneList.CountCheckedVisible() == 0))) {
                                     this.FmrFormatReportArray[((int)aTableauSimple[aIndexChamp + aDecalageLibelle, colonne].Emplacement)].mrRange.SelectionnerRange(aTableur, (aLigne0 + (aIndexChamp + aDecalageLibelle)), (aColonne0 + colonneDebut), (this.FmrChampColonneList.CountCheckedVisible() - aIndexChamp + 1), (colonne - colonneDebut + 1), true);
                                 } else {
                                     this.FmrFormatReportArray[((int)aTableauSimple[aIndexChamp + aDecalageLibelle, colonne].Emplacement)].mrRange.SelectionnerRange(aTableur, (aLigne0 + (aIndexChamp + aDecalageLibelle)), (aColonne0 + colonneDebut), (this.FmrChampColonneList.CountCheckedVisible() - aIndexChamp), (colonne - colonneDebut + 1), true);
@@ -75,7 +75,7 @@ namespace mrReport {
                                 }
                                 // The label row is selected again here because the merge above may
                                 // have left it out. This way the formatting still covers it.
-                                if ((this.FIsAfficheLibelleIndicateur && (this.FAlignementIndicateurTableau == TAlignementFormatCelluleListeType.flcTete))) {
+                                if ((this.FIsAfficheLibelleIndicateur && (this.FAlignementIndicateurTableau == mrConstante.TAlignementIndicateurType.alColonne))) {
                                     this.FmrFormatReportArray[((int)aTableauSimple[aIndexChamp + aDecalageLibelle, colonne].Emplacement)].mrRange.SelectionnerRange(aTableur, (aLigne0 + (aIndexChamp + aDecalageLibelle)), (aColonne0 + colonneDebut), (this.FmrChampColonneList.CountCheckedVisible() - aIndexChamp + 1), (colonne - colonneDebut + 1), true);
                                 }
                                 mrConstante.TFormatageType x = this.FFormatage;

@@ -715,7 +715,7 @@ namespace mrReport
                     );
                         l.set_Values(
                                        mrConstante.Units.mrConstante.cCleCouleurFondGraphique,
-                                       Elrevia.Vcl.Units.SysUtils.IntToStr(FCouleurFondGraphique)
+                                       Elrevia.Vcl.Units.SysUtils.IntToStr((int)FCouleurFondGraphique)
                     );
                         l.set_Values(
                                        mrConstante.Units.mrConstante.cCleIsAfficherValeurGraphique,
@@ -775,7 +775,7 @@ namespace mrReport
                     );
                         l.set_Values(
                                        mrConstante.Units.mrConstante.cCleCouleurCible,
-                                       Elrevia.Vcl.Units.SysUtils.IntToStr(FCouleurCible)
+                                       Elrevia.Vcl.Units.SysUtils.IntToStr((int)FCouleurCible)
                     );
                     }
 

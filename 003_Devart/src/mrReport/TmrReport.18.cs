@@ -775,12 +775,12 @@ namespace mrReport
                         };
                         break;
                 };
-                // Outside the web spreadsheet, every type ordered from etZoneLibre up to, but not
-                // including, etAttribut in TReportType stops here and returns false. Breaks,
+                // Outside the web spreadsheet, every type ordered from etZoneLibre up to etTitre
+                // (conditions, charts and titles) in TReportType stops here and returns false. Breaks,
                 // frozen rows, filters, cell formats, the sorted break list and the
                 // incompatibility report are never loaded for them. Reordering the enum changes
                 // which types stop here.
-                if ((mrFormatCellule.Units.mrFormatCellule.QuelTableur() != mrConstante.TTableurType.tWeb) && ((FEtatType >= mrConstante.TReportType.etZoneLibre) && (FEtatType < mrConstante.TReportType.etAttribut)))
+                if ((mrFormatCellule.Units.mrFormatCellule.QuelTableur() != mrConstante.TTableurType.tWeb) && ((FEtatType >= mrConstante.TReportType.etZoneLibre) && (FEtatType <= mrConstante.TReportType.etTitre)))
                 {
                     return Result;
                 };

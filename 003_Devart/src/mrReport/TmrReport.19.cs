@@ -64,7 +64,7 @@ namespace mrReport
       switch (FEtatType)
       {
         // Only these four condition types count as conditional.
-        case mrConstante.TReportType.etCondFormat:  case mrConstante.TReportType.etCondColonne:  case mrConstante.TReportType.etCondLigne:  case mrConstante.TReportType.etCondTableau: 
+        case mrConstante.TReportType.etZoneLibre:  case mrConstante.TReportType.etZoneChamp:  case mrConstante.TReportType.etComboBox:  case mrConstante.TReportType.etListe: 
           T12 = 1;
           break;
         default: 
@@ -147,8 +147,8 @@ namespace mrReport
       if ((mrFormatCellule.Units.mrFormatCellule.QuelTableur() == mrConstante.TTableurType.tWeb)&&(FEtatType == mrConstante.TReportType.etTableau))
       {
         l_drill.HasDrill = false;
-        this.ConsumeDrillFlags(ref l_drill, mrChampLigneList);
-        this.ConsumeDrillFlags(ref l_drill, mrChampColonneList);
+        ConsumeDrillFlags(ref l_drill, mrChampLigneList);
+        ConsumeDrillFlags(ref l_drill, mrChampColonneList);
         if (l_drill.HasDrill)
         {
           if (aGererErreurChargement != null)
@@ -197,9 +197,9 @@ namespace mrReport
         
         if (mrFormatCellule.Units.mrFormatCellule.QuelTableur() != mrConstante.TTableurType.tWeb)
         {
-          // Depends on the enum order: every type from etCondFormat up to, but not including,
-          // etIndicateur falls back to a plain table on non-web targets.
-          if ((FEtatType >= mrConstante.TReportType.etCondFormat)&&(FEtatType < mrConstante.TReportType.etIndicateur))
+          // Depends on the enum order: every type from etZoneLibre up to etTitre (conditions,
+          // charts and titles) falls back to a plain table on non-web targets.
+          if ((FEtatType >= mrConstante.TReportType.etZoneLibre)&&(FEtatType <= mrConstante.TReportType.etTitre))
           {
             FErreurChargement = SysUtils.Format(mrResourceString.Units.mrResourceString.rs_NonCompatibleConditionGraphTitre, new System.Object[] {mrEditeur.Units.mrEditeur.GetNomBuilder(mrFormatCellule.Units.mrFormatCellule.QuelTableur())});
             if (aGererErreurChargement != null)

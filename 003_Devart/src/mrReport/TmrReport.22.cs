@@ -458,10 +458,10 @@ namespace mrReport
 							result = true;
 							return result;
 						}
-						// The second operand is tested only for operators between
-						// foTousLesChiffres and foTousSaufChiffres, which relies on the enum's
+						// The second operand is tested only for the two-value operators
+						// opComprisEntre and opNonComprisEntre, which relies on the enum's
 						// declared order. A list filter compares its second operand through Zone2.
-						if (LSaisie[i].Operateur >= TFiltreOperateurType.foTousLesChiffres && LSaisie[i].Operateur <= TFiltreOperateurType.foTousSaufChiffres && EgalTexte(LSaisie[i].Zone2, aNom))
+						if (LSaisie[i].Operateur >= TFiltreOperateurType.opComprisEntre && LSaisie[i].Operateur <= TFiltreOperateurType.opNonComprisEntre && EgalTexte(LSaisie[i].Zone2, aNom))
 						{
 							result = true;
 							return result;
@@ -475,7 +475,7 @@ namespace mrReport
 							result = true;
 							return result;
 						}
-						if (LSaisie[i].Operateur >= TFiltreOperateurType.foTousLesChiffres && LSaisie[i].Operateur <= TFiltreOperateurType.foTousSaufChiffres && EgalTexte(LSaisie[i].Zone2, aNom))
+						if (LSaisie[i].Operateur >= TFiltreOperateurType.opComprisEntre && LSaisie[i].Operateur <= TFiltreOperateurType.opNonComprisEntre && EgalTexte(LSaisie[i].Zone2, aNom))
 						{
 							result = true;
 							return result;
@@ -491,7 +491,7 @@ namespace mrReport
 								result = true;
 								return result;
 							}
-							if (LSaisie[i].Operateur >= TFiltreOperateurType.foTousLesChiffres && LSaisie[i].Operateur <= TFiltreOperateurType.foTousSaufChiffres && EgalTexte(LSaisie[i].Invite2, aNom))
+							if (LSaisie[i].Operateur >= TFiltreOperateurType.opComprisEntre && LSaisie[i].Operateur <= TFiltreOperateurType.opNonComprisEntre && EgalTexte(LSaisie[i].Invite2, aNom))
 							{
 								result = true;
 								return result;

@@ -729,12 +729,12 @@ namespace mrReport
                 return result;
             }
             // The "all" row is added at index 0, before any data. This happens for the
-            // etSimpleToutLigne..etTableauCroiseDynamique range and for listings whose spreadsheet
+            // etZoneChamp..etListe range and for listings whose spreadsheet
             // target is not tWeb. Every column, both value and ValeurBis, holds cAll.
             if (Self.FIsAllAAfficher)
             {
                 etatType = Self.FEtatType;
-                if ((etatType >= TReportType.etSimpleToutLigne && etatType <= TReportType.etTableauCroiseDynamique) || (Self.FEtatType == TReportType.etListing && mrFormatCellule.Units.mrFormatCellule.QuelTableur() != TTableurType.tWeb))
+                if ((etatType >= TReportType.etZoneChamp && etatType <= TReportType.etListe) || (Self.FEtatType == TReportType.etListing && mrFormatCellule.Units.mrFormatCellule.QuelTableur() != TTableurType.tWeb))
                 {
                     state.Enregistrement = new TmrEnregistrement(state.NbreChpHorsRupture + state.NbreChpRupture, result, Self);
                     result.Add(state.Enregistrement);
@@ -786,10 +786,10 @@ namespace mrReport
                         {
                             if (string.IsNullOrEmpty(dataSet.Fields[i].AsString))
                             {
-                                // Sub-reports and the etSimpleToutLigne..etTableauCroiseDynamique
+                                // Sub-reports and the etZoneChamp..etListe
                                 // range store cEmpty for a missing value. Every other report
                                 // stores an empty string.
-                                if (Self.FIsSousReport || (Self.FEtatType >= TReportType.etSimpleToutLigne && Self.FEtatType <= TReportType.etTableauCroiseDynamique))
+                                if (Self.FIsSousReport || (Self.FEtatType >= TReportType.etZoneChamp && Self.FEtatType <= TReportType.etListe))
                                 {
                                     state.Enregistrement[i] = mrConstante.Units.mrConstante.cEmpty;
                                 }
@@ -817,7 +817,7 @@ namespace mrReport
                             {
                                 if (dataSet.Fields[state.ChpSelectList[i].PlaceDansRequete].IsNull)
                                 {
-                                    if (Self.FIsSousReport || (Self.FEtatType >= TReportType.etSimpleToutLigne && Self.FEtatType <= TReportType.etTableauCroiseDynamique))
+                                    if (Self.FIsSousReport || (Self.FEtatType >= TReportType.etZoneChamp && Self.FEtatType <= TReportType.etListe))
                                     {
                                         state.Enregistrement[i] = mrConstante.Units.mrConstante.cEmpty;
                                     }
@@ -925,10 +925,10 @@ namespace mrReport
                     dataSet.Next();
                 }
                 // The synthetic empty row is added only for the
-                // etSimpleToutLigne..etTableauCroiseDynamique range of types. It also needs empty
+                // etZoneChamp..etListe range of types. It also needs empty
                 // values to be shown and the query to have produced none. Every column, both value
                 // and ValeurBis, is set to cEmpty.
-                if ((Self.FEtatType >= TReportType.etSimpleToutLigne && Self.FEtatType <= TReportType.etTableauCroiseDynamique) && (Self.FIsEmptyAAfficher && !hasEnregistrementVide))
+                if ((Self.FEtatType >= TReportType.etZoneChamp && Self.FEtatType <= TReportType.etListe) && (Self.FIsEmptyAAfficher && !hasEnregistrementVide))
                 {
                     state.Enregistrement = new TmrEnregistrement(state.NbreChpHorsRupture + state.NbreChpRupture, result, Self);
                     // In this range of types the "all" row exists whenever FIsAllAAfficher is set,

@@ -326,6 +326,23 @@ namespace mrReport
         }
 
         /// <summary>
+        /// Once every comment has been read, the user's authorised models that no comment marked
+        /// (Tag 1) are taken out of the user's list.
+        /// </summary>
+        private static void DeleteUnmarkedModels([System.Runtime.InteropServices.In] ref ReportUserState a)
+        {
+            int i;
+            for (i = a.aUtilisateur.mrModeleAutoriseList.Count - 1; i >= 0; i--)
+            {
+                object lTag = ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[i]).Tag;
+                if (lTag == null || System.Convert.ToInt32(lTag) != 1)
+                {
+                    ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[i]).Supprimer();
+                }
+            }
+        }
+
+        /// <summary>
         /// Parses a cell comment and sets Tag to 1 on the authorised model matching its folder and
         /// model. For a multi-report, it does the same for every sub-report comment, recursively,
         /// on the same user.
@@ -344,7 +361,7 @@ namespace mrReport
             if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier), "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele), "") != 0)
             {
                 int h = 0;
-                f = ((mrModele.TmrModeleAutoriseList) a.aUtilisateur.mrModeleAutoriseList).Count - 1;
+                f = ((mrModeleAutorise.TmrModeleAutoriseList) a.aUtilisateur.mrModeleAutoriseList).Count - 1;
                 c = h;
                 if (f >= c)
                 {
@@ -352,9 +369,9 @@ namespace mrReport
                     do
                     {
                         i = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier);
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrModele.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomDossierDiffuse, i) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrModele.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomModele, ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele)) == 0)
+                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomDossierDiffuse, i) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomModele, ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele)) == 0)
                         {
-                            ((mrModele.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).Tag = (object) Elrevia.Vcl.VariantHelper.op_Implicit((sbyte) 1);
+                            ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).Tag = (object) Elrevia.Vcl.VariantHelper.op_Implicit((sbyte) 1);
                             break;
                         }
 

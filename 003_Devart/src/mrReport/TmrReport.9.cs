@@ -72,6 +72,18 @@ namespace mrReport
 			return Result;
 		}
 		
+		/// <summary>
+		/// Progress of a run (mrReport_OnExecuter): the step's message goes to the welcome form's
+		/// label when that form exists, as the project's loading messages do.
+		/// </summary>
+		internal void QuandExecuter(object Sender, string aMessage, bool aIsAnnulable)
+		{
+			if (UAccueil.Units.UAccueil.fAccueil != null)
+			{
+				UAccueil.Units.UAccueil.fAccueil.ChangerLabel(aMessage);
+			}
+		}
+		
 		protected internal override void SetNom([In]string Value)
 		{
 			// The visual table's title follows the new name before the base class stores it. A

@@ -8,6 +8,282 @@ namespace mrReport
 	[Elrevia.Delphi.TUnitName("mrReport")]
 	public partial class TmrReport : mrModele.TmrOwnerFormule
 	{
+		// The report's state, read and written by the TmrReport parts of this unit.
+		protected internal mrConstante.TAbscisseGrapheType FAbscisseGraphe;
+		protected internal mrConstante.TAlignementHorzType FAlignementHorizontal;
+		protected internal mrConstante.TAlignementIndicateurType FAlignementIndicateurCellule;
+		protected internal mrConstante.TAlignementIndicateurType FAlignementIndicateurTableau;
+		protected internal mrConstante.TAlignementVertType FAlignementVertical;
+		protected internal Elrevia.Vcl.TStringList FCommentaire;
+		protected internal string FConfigurationZoom;
+		protected internal Elrevia.Vcl.TColor FCouleurCible;
+		protected internal Elrevia.Vcl.TColor FCouleurFondGraphique;
+		protected internal mrConstante.TDispositionFiltreRupture FDispositionFiltreRupture;
+		protected internal int FDistanceHauteurRupture;
+		protected internal int FDistanceLargeurRupture;
+		protected internal string FErreurChargement;
+		protected internal mrConstante.TReportType FEtatType;
+		protected internal mrConstante.TFormatageType FFormatage;
+		protected internal mrConstante.TFormatType FFormatType;
+		protected internal bool FHasTCD;
+		protected internal bool FHasZoneNomChamp;
+		protected internal bool FHasZoneReport;
+		protected internal int FHauteurGraphe;
+		protected internal int FHauteurGrapheRupture;
+		protected internal int FHauteurListe;
+		protected internal string FIncompatibiliteWebPermanente;
+		protected internal bool FIsAffecterMasque;
+		protected internal bool FIsAfficheLibelleColonne;
+		protected internal bool FIsAfficheLibelleIndicateur;
+		protected internal bool FIsAfficheLibelleLigne;
+		protected internal bool FIsAfficheLibelleListing;
+		protected internal bool FIsAfficherBordureGraphique;
+		protected internal bool FIsAfficherBoutonMAJ;
+		protected internal bool FIsAfficherLibelleAbscisse;
+		protected internal bool FIsAfficherLibelleLegende;
+		protected internal bool FIsAfficherLibelleOrdonnee;
+		protected internal bool FIsAfficherValeurGraphique;
+		protected internal bool FIsAjoutSupprColonne;
+		protected internal bool FIsAjoutSupprLigne;
+		protected internal bool FIsAllAAfficher;
+		protected internal bool FIsAnimerGraphique;
+		protected internal bool FIsAutoFit;
+		protected internal bool FIsChampCelluleChangeTableau;
+		protected internal bool FIsComboDansRequete;
+		protected internal bool FIsConditionZoneChampVisible;
+		protected internal bool FIsCourbeCible;
+		protected internal bool FIsCreerZoneListing;
+		protected internal bool FIsDetail;
+		protected internal bool FIsDistinct;
+		protected internal bool FIsEmptyAAfficher;
+		protected internal bool FIsExecuterAvecGraphe;
+		protected internal bool FIsFiltreAuto;
+		protected internal bool FIsFixerColonne;
+		protected internal bool FIsFixerLigne;
+		protected internal bool FIsForcerCalcul;
+		protected internal bool FIsFormatZebre;
+		protected internal bool FIsFusion;
+		protected internal bool FIsGrapheSansSsTotaux;
+		protected internal bool FIsGraphique3D;
+		protected internal bool FIsHorodate;
+		protected internal bool FIsHorodateMax;
+		protected internal bool FIsImportClasseur;
+		protected internal bool FIsIncompatibiliteDetectee;
+		protected internal bool FIsLangueUtilisateur;
+		protected internal bool FIsLegende;
+		protected internal bool FIsLienACreer;
+		protected internal bool FIsListeAvecMacro;
+		protected internal bool FIsLoaded;
+		protected internal bool FIsMaitre;
+		protected internal bool FIsMajValeurAuto;
+		protected internal bool FIsModeAvance;
+		protected internal bool FIsMultiReport;
+		protected internal bool FIsNouveauLienSimple;
+		protected internal bool FIsPositionIndicateurAmont__;
+		protected internal bool FIsReduireCommentaire;
+		protected internal bool FIsSousReport;
+		protected internal bool FIsTCDACote;
+		protected internal bool FIsVider;
+		protected internal int FLargeurGraphe;
+		protected internal int FLargeurGrapheRupture;
+		protected internal int FLargeurListe;
+		protected internal string FLibelleCible;
+		protected internal string FLibelleValeurBasseJauge;
+		protected internal string FLibelleValeurHauteJauge;
+		protected internal int FMargin;
+		protected internal mrChampBI.TmrChampBIList FmrChampBIList;
+		protected internal mrChampReport.TmrChampReportList FmrChampCelluleList;
+		protected internal mrChampReport.TmrChampReportList FmrChampColonneList;
+		protected internal mrChampReport.TmrChampReportList FmrChampConditionList;
+		protected internal mrChampReport.TmrChampReportList FmrChampIndicateurList;
+		protected internal mrChampReport.TmrChampReportList FmrChampLigneList;
+		protected internal mrChampReport.TmrChampReportList FmrChampListingList;
+		protected internal mrChampReport.TmrChampReportList FmrChampRuptureList;
+		protected internal mrChampReport.TmrChampReportList FmrChampRuptureTrieeList;
+		protected internal mrChampReport.TmrChampReportList FmrChampSeuilCouleurList;
+		protected internal mrChampReport.TmrChampReportList FmrChampTrieeListingList;
+		protected internal mrDossierDiffuse.TmrDossierDiffuse FmrDossierDiffuse;
+		protected internal mrMoteurDimension.TmrEnregistrementList FmrEnregistrementSousTotauxList;
+		protected internal mrMoteurDimension.TmrNoeudFixerV4 FmrFixerColonne;
+		protected internal mrMoteurDimension.TmrNoeudFixerV4 FmrFixerLigne;
+		protected internal mrFormatCellule.TmrFormatCellule[] FmrFormatReportArray;
+		protected internal mrMoteurDimension.TmrEnregistrementList FmrGlobaleEnregistrementList;
+		protected internal mrComponent.TmrLangue FmrLangue;
+		protected internal mrJointure.TmrLienVirtuelList FmrLienVirtuelList;
+		protected internal mrModele.TmrModele FmrModele;
+		protected internal mrMoteurDimension.TmrMoteurDimension FmrMoteurColonne;
+		protected internal mrMoteurDimension.TmrMoteurDimension FmrMoteurEC;
+		protected internal mrMoteurDimension.TmrMoteurDimension FmrMoteurLigne;
+		protected internal mrChampReport.TmrChampReportList FmrMultiReport_ChpList1;
+		protected internal mrChampReport.TmrChampReportList FmrMultiReport_ChpList2;
+		protected internal mrReport.TmrReport FmrReportFinal;
+		protected internal mrMoteurDimension.TmrMoteurDimension FmrSecondMoteur;
+		protected internal mrReport.TmrReportList FmrSousReportList;
+		protected internal mrTitre.TmrTitreList FmrTitreList;
+		protected internal mrVisuelTable.TmrVisuelTable FmrVisuelTable;
+		protected internal int FNbreLigneMaxFormatZebre;
+		protected internal int FNombreAbscisseAffiche;
+		protected internal int FNombreLignePourComboBox;
+		protected internal Elrevia.Vcl.TStringList FNomFeuilleDetailList;
+		protected internal string FNomFiltreAutoOOo;
+		protected internal string FNomGraphe;
+		protected internal Elrevia.Vcl.TStringList FNomSlicerList;
+		protected internal string FNomTCD;
+		protected internal string FNomZoneListing;
+		protected internal Elrevia.Vcl.TStringList FNomZoneListingList;
+		protected internal string FNomZoneReport;
+		protected internal mrChampReport.TPodium FPodiumTri;
+		protected internal int FPositionColonne;
+		protected internal mrConstante.TPositionLegendeType FPositionLegende;
+		protected internal int FPositionLigne;
+		protected internal mrConstante.TPositionTotalType FPositionTotalColonne;
+		protected internal mrConstante.TPositionTotalType FPositionTotalLigne;
+		protected internal int FRang;
+		protected internal mrConstante.TGraphiqueSousType FSousTypeGraphique;
+		protected internal mrConstante.TPositionTotalType FSparklinePositionColonne;
+		protected internal mrConstante.TPositionTotalType FSparklinePositionLigne;
+		protected internal mrReport.TmrSparkline FSparklineProprieteColonne;
+		protected internal mrReport.TmrSparkline FSparklineProprieteLigne;
+		protected internal string FTitreGraphe;
+		protected internal bool[] FTotalColonneArray;
+		protected internal bool[] FTotalLigneArray;
+		protected internal mrConstante.TChampType FTypageCondition;
+		protected internal mrConstante.TGraphiqueType FTypeGraphique;
+		protected internal string FValeurCible;
+		protected internal string FValeurDefautAffiche;
+		protected internal string FValeurDefautCondition;
+		protected internal string FValeurDefautConditionInter;
+		protected internal string FValeurMaxOrdonnee;
+		protected internal string FValeurMinOrdonnee;
+		protected internal Elrevia.Vcl.TStringList FValeurSelectionned;
+
+		/// <summary>
+		/// The indicators stand before the row and column headers. The flag is read for tables
+		/// only, so any other report keeps the default (off).
+		/// </summary>
+		public bool GetIsPositionIndicateurAmontActif()
+		{
+			return FIsPositionIndicateurAmont__;
+		}
+
+		/// <summary>
+		/// Sets every cell format to the defaults of the report's format type (a sub-report's
+		/// formats are not stored in its text).
+		/// </summary>
+		public void InitialiserFormatParDefaut()
+		{
+			InitialiserFormat(FmrFormatReportArray, FFormatType);
+		}
+
+		/// <summary>
+		/// The model's BI fields that the report may use: all of them, less the fields forbidden to
+		/// the project's current user for this folder and model.
+		/// </summary>
+		internal void ChargerChampBI()
+		{
+			mrModeleAutorise.TmrModeleAutorise lModeleAutorise = null;
+			mrUtilisateur.TmrUtilisateur lUtilisateur = ((mrProjet.TmrProjet)TComponentHelper.get_Owner(this)).mrUtilisateur;
+			FmrChampBIList.Clear();
+			if ( lUtilisateur != null && FmrDossierDiffuse != null )
+			{
+				lModeleAutorise = lUtilisateur.mrModeleAutoriseList.ModeleAutorise(FmrDossierDiffuse, FmrModele);
+			}
+			for ( int i = 0; i < FmrModele.mrChampBIList.Count; i++ )
+			{
+				if ( lModeleAutorise == null || lModeleAutorise.mrChampInterditList.IndexOf(FmrModele.mrChampBIList[i]) == -1 )
+				{
+					FmrChampBIList.Add(FmrModele.mrChampBIList[i]);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Makes this report a sub-report of aReportFinal (with the table box that stands for it
+		/// in the multi-report's designer, shown when aIsAfficher), or a report of its own again.
+		/// </summary>
+		internal void DefinirSousReport(bool aIsSousReport, bool aIsAfficher, TmrReport aReportFinal)
+		{
+			FIsSousReport = aIsSousReport;
+			if ( aIsSousReport )
+			{
+				FmrReportFinal = aReportFinal;
+				if ( FmrVisuelTable == null )
+				{
+					FmrVisuelTable = new mrVisuelTable.TmrVisuelTable(this, FNom);
+				}
+				if ( aIsAfficher )
+				{
+					FmrVisuelTable.Afficher();
+				}
+			}
+			else
+			{
+				FmrReportFinal = null;
+				if ( FmrVisuelTable != null )
+				{
+					FmrVisuelTable.Liberer();
+					FmrVisuelTable = null;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The list that holds this report's fields of that function; the three condition
+		/// functions share the condition list.
+		/// </summary>
+		public mrChampReport.TmrChampReportList GetChampReportList(mrConstante.TFonctionType aFonction)
+		{
+			mrChampReport.TmrChampReportList result = null;
+			switch ( aFonction )
+			{
+				case mrConstante.TFonctionType.fLigne:
+					result = FmrChampLigneList;
+					break;
+				case mrConstante.TFonctionType.fColonne:
+					result = FmrChampColonneList;
+					break;
+				case mrConstante.TFonctionType.fIndicateur:
+					result = FmrChampIndicateurList;
+					break;
+				case mrConstante.TFonctionType.fListing:
+					result = FmrChampListingList;
+					break;
+				case mrConstante.TFonctionType.fCellule:
+					result = FmrChampCelluleList;
+					break;
+				case mrConstante.TFonctionType.fRupture:
+					result = FmrChampRuptureList;
+					break;
+				case mrConstante.TFonctionType.fCondition:
+				case mrConstante.TFonctionType.fConditionMemorise:
+				case mrConstante.TFonctionType.fConditionTri:
+					result = FmrChampConditionList;
+					break;
+				case mrConstante.TFonctionType.fSeuilCouleur:
+					result = FmrChampSeuilCouleurList;
+					break;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A SQL name for a new calculated field of that function: the function's name followed by
+		/// the first number that no field of its list has ("fIndicateur1", "fIndicateur2" ...).
+		/// </summary>
+		public string NouveauNomSQL(mrConstante.TFonctionType aFonction)
+		{
+			string result;
+			int i = 0;
+			mrChampReport.TmrChampReportList lListe = GetChampReportList(aFonction);
+			do
+			{
+				i++;
+				result = Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TFonctionType), (int)aFonction) + Elrevia.Vcl.Units.SysUtils.IntToStr(i);
+			}
+			while ( lListe.GetByNomSQL(result, false, false) != null );
+			return result;
+		}
+
 		internal int GetCountTotalLigne()
 		{
 			int result = 0;
@@ -467,11 +743,11 @@ namespace mrReport
 					{
 						switch ( FmrChampLigneList[iIndex].Tri )
 						{
-							// Only amount, number and text sorts count. A field fixed on a zone
-							// with any other sort is ignored.
-							case mrConstante.TTriType.tMontant:
-							case mrConstante.TTriType.tNombre:
-							case mrConstante.TTriType.tTexte:
+							// Only the three fixed sorts count. A field fixed on a zone with any
+							// other sort is ignored.
+							case mrConstante.TTriType.tFixeSansAjout:
+							case mrConstante.TTriType.tFixeAjoutDebut:
+							case mrConstante.TTriType.tFixeAjoutFin:
 								if ( FmrChampLigneList[iIndex].IsFixerSurZone )
 								{
 									result = true;
@@ -492,9 +768,9 @@ namespace mrReport
 						{
 							switch ( FmrChampColonneList[iIndex].Tri )
 							{
-								case mrConstante.TTriType.tMontant:
-								case mrConstante.TTriType.tNombre:
-								case mrConstante.TTriType.tTexte:
+								case mrConstante.TTriType.tFixeSansAjout:
+								case mrConstante.TTriType.tFixeAjoutDebut:
+								case mrConstante.TTriType.tFixeAjoutFin:
 									if ( FmrChampColonneList[iIndex].IsFixerSurZone )
 									{
 										result = true;
@@ -516,9 +792,9 @@ namespace mrReport
 						{
 							switch ( FmrChampRuptureList[iIndex].Tri )
 							{
-								case mrConstante.TTriType.tMontant:
-								case mrConstante.TTriType.tNombre:
-								case mrConstante.TTriType.tTexte:
+								case mrConstante.TTriType.tFixeSansAjout:
+								case mrConstante.TTriType.tFixeAjoutDebut:
+								case mrConstante.TTriType.tFixeAjoutFin:
 									if ( FmrChampRuptureList[iIndex].IsFixerSurZone )
 									{
 										result = true;

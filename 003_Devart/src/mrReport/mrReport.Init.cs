@@ -10,6 +10,7 @@ namespace mrReport
   using mrMasque.Units;
   using mrModele;
   using mrModele.Units;
+  using static Elrevia.Vcl.Units.Graphics;
   
   /// <summary>
   /// This part of the report class supplies the red theme's defaults for every cell kind. The three

@@ -573,6 +573,42 @@ namespace mrReport
 			}
 		}
 
+		/// <summary>
+		/// The report's BI fields that a zoom on a model read without loading can select: those
+		/// whose table fields all belong to the available tables; groups only with aIsAvecGroupe.
+		/// aListe is cleared first.
+		/// </summary>
+		public void RemplirChampBISsChargementZoomList(mrChampBI.TmrChampBIList aListe, mrTable.TmrTableList aTableDisponibleList, bool aIsAvecGroupe)
+		{
+			int i;
+			int j;
+			bool lIsDisponible;
+			mrChamp.TmrChampList lChampSourceList;
+			aListe.Clear();
+			for (i = 0;i <= this.FmrChampBIList.Count - 1;i ++)
+			{
+				if (this.FmrChampBIList[i].IsGroupe && !aIsAvecGroupe)
+				{
+					continue;
+				}
+				lIsDisponible = true;
+				lChampSourceList = new mrChamp.TmrChampList();
+				this.FmrChampBIList[i].RemplirChampSourceUtilise(lChampSourceList, false, true);
+				for (j = 0;j <= lChampSourceList.Count - 1;j ++)
+				{
+					if (TComponentHelper.get_Owner(lChampSourceList[j]) is mrTable.TmrTable && aTableDisponibleList.IndexOf(TComponentHelper.get_Owner(lChampSourceList[j])) == -1)
+					{
+						lIsDisponible = false;
+					}
+				}
+				lChampSourceList.Free();
+				if (lIsDisponible)
+				{
+					aListe.Add(this.FmrChampBIList[i]);
+				}
+			}
+		}
+
 		public void RemplirChampSourceSsChargementZoomList(mrChamp.TmrChampList aListe, mrTable.TmrTableList aTableDisponibleList)
 		{
 			mrChamp.TmrChampList SsChargementFiltreZoomList;
@@ -638,27 +674,27 @@ namespace mrReport
 						case mrConstante.TReportType.etTableau:
 							for (i = 0;i <= this.FmrChampLigneList.Count - 1;i ++)
 							{
-								this.CollectCheckedField(ref holder, this.FmrChampLigneList[i]);
+								CollectCheckedField(ref holder, this.FmrChampLigneList[i]);
 							}
 							for (i = 0;i <= this.FmrChampColonneList.Count - 1;i ++)
 							{
-								this.CollectCheckedField(ref holder, this.FmrChampColonneList[i]);
+								CollectCheckedField(ref holder, this.FmrChampColonneList[i]);
 							}
 							for (i = 0;i <= this.FmrChampIndicateurList.Count - 1;i ++)
 							{
-								this.CollectCheckedField(ref holder, this.FmrChampIndicateurList[i]);
+								CollectCheckedField(ref holder, this.FmrChampIndicateurList[i]);
 							}
 							break;
 						case mrConstante.TReportType.etListing:
 							for (i = 0;i <= this.FmrChampListingList.Count - 1;i ++)
 							{
-								this.CollectCheckedField(ref holder, this.FmrChampListingList[i]);
+								CollectCheckedField(ref holder, this.FmrChampListingList[i]);
 							}
 							break;
 						case mrConstante.TReportType.etCellule:
 							for (i = 0;i <= this.FmrChampCelluleList.Count - 1;i ++)
 							{
-								this.CollectCheckedField(ref holder, this.FmrChampCelluleList[i]);
+								CollectCheckedField(ref holder, this.FmrChampCelluleList[i]);
 							}
 							break;
 					}
@@ -666,7 +702,7 @@ namespace mrReport
 				// Break fields are collected whatever the report type.
 				for (i = 0;i <= this.FmrChampRuptureList.Count - 1;i ++)
 				{
-					this.CollectCheckedField(ref holder, this.FmrChampRuptureList[i]);
+					CollectCheckedField(ref holder, this.FmrChampRuptureList[i]);
 				}
 				
 				tempFiltreList = new mrFiltre.TmrFiltreList();

@@ -22,6 +22,7 @@ namespace mrReport
     /// </summary>
     struct ReportRangeIndexes
     {
+        public TmrTableur aTableur;
         public TmrIndexList indexPremierLigneList;
         public TmrIndexList indexDernierLigneList;
         public TmrIndexList indexPremierColonneList;
@@ -44,6 +45,7 @@ namespace mrReport
 
     struct TableStartCellHolder
     {
+        public TmrTableur aTableur;
         public TmrRange aCelluleDebutTableau;
     }
 
@@ -52,6 +54,7 @@ namespace mrReport
     /// </summary>
     struct TableStartCellHolderAlt
     {
+        public TmrTableur aTableur;
         public TmrRange aCelluleDebutTableau;
     }
 
@@ -109,6 +112,9 @@ namespace mrReport
 
     struct DrillFlagsState
     {
+        public TmrTableur aTableur;
+        public mrComponent.TGererErreurChargement aGererErreurChargement;
+        public TmrChampReport ChampReport;
         public bool HasDrillLigne;
         public bool HasDrillColonne;
         public bool IsCreerZoneParChamp;
@@ -126,6 +132,7 @@ namespace mrReport
 
     struct CellHolder
     {
+        public TmrTableur aTableur;
         public TmrRange aCellule;
     }
 
@@ -134,6 +141,9 @@ namespace mrReport
     /// </summary>
     struct SheetUpdateState
     {
+        public TmrTableur aTableur;
+        public mrProjet.TmrProjet aProjetOwner;
+        public TmrReport report;
         public bool IsTermine;
         public int i;
         public TStringList aslReportAMAJ;
@@ -143,6 +153,9 @@ namespace mrReport
 
     struct RecordHolder
     {
+        public TmrReport aReportDetail;
+        public TmrFiltreGroupe aGroupeParentWhere;
+        public TmrFiltreGroupe aGroupeParentHaving;
         public TmrEnregistrement aEnregistrement;
     }
 

@@ -405,7 +405,7 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
                             if (Holder.aTableur.IsFiged() == false)
                                 Holder.aTableur.Figer();
 
-                            if (FEtatType == TEtatType.eNormal && FIsExecuterAvecGraphe)
+                            if (FEtatType == TReportType.etTableau && FIsExecuterAvecGraphe)
                                 Holder.aTableur.Graphe(this, aIsMAJ, ACopie2, false);
                         }
                         catch (ExceptionDetail E)
@@ -444,11 +444,11 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
                         }
                     }
 
-                    // Drill levels are closed only in normal state, rows before columns.
-                    if (FEtatType == TEtatType.eNormal && CountDrillUpLigne() != 0)
+                    // Drill levels are closed only for tables, rows before columns.
+                    if (FEtatType == TReportType.etTableau && CountDrillUpLigne() != 0)
                         FmrFormatReportArray[8].mrRange.FermerDrill(true, CountDrillUpLigne());
 
-                    if (FEtatType == TEtatType.eNormal && CountDrillUpColonne() != 0)
+                    if (FEtatType == TReportType.etTableau && CountDrillUpColonne() != 0)
                         FmrFormatReportArray[8].mrRange.FermerDrill(false, CountDrillUpColonne());
 
                     // The start cell's sheet is reactivated only when no pivot table is present or

@@ -22,6 +22,24 @@ namespace mrReporting
 [Elrevia.Delphi.TUnitNameAttribute("mrReporting")]
 public partial class TmrReporting : mrComponent.TmrComponent
 {
+	protected internal Elrevia.Delphi.TDateTime FDateDebutPublication;
+	protected internal Elrevia.Delphi.TDateTime FDateFinPublication;
+	protected internal Elrevia.Vcl.TStringList FDescriptionList;
+	protected internal bool FIsCharged;
+	protected internal bool FIsDebutPublication;
+	protected internal bool FIsFinPublication;
+	protected internal bool FIsLangueUtilisateur;
+	protected internal bool FIsModeleSourceModified;
+	protected internal bool FIsModified;
+	protected internal bool FIsOverrideCharger;
+	protected internal bool FIsSansEntete;
+	protected internal mrUtilisateur.TmrUtilisateurList FmrDestinataireList;
+	protected internal mrComponent.TmrLangue FmrLangue;
+	protected internal mrPage.TmrPage FmrPageEntete;
+	protected internal mrPage.TmrPageList FmrPageList;
+	protected internal mrConstante.TChargementInfo FPourChargementChargementInfo;
+	protected internal string FProprietaire;
+
 	internal bool GetIsPubliable() 
 	{
 		bool Result;
@@ -663,7 +681,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 					{
 						p++;
 						do {
-							if (!(aReport.mrChampConditionList[n].CalculType == TCalculType.cNonCalcule))
+							if (!(aReport.mrChampConditionList[n].CalculType == TCalculType.cAucun))
 							{
 								s = aReport.mrChampConditionList[n].CountZoneDansFormule() - 1;
 								a = (0);
@@ -1240,10 +1258,10 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				do {
 					switch (leListe1[i].EtatType)
 					{
-						// Only zone field and date zone reports count as zones for filters and
+						// Only field zone and free zone reports count as zones for filters and
 						// formulas.
 						case mrConstante.TReportType.etZoneChamp: 
-						case mrConstante.TReportType.etZoneDate: 
+						case mrConstante.TReportType.etZoneLibre: 
 							leListe.zoneListe.Add(leListe1[i].Nom);
 							break;
 					}
@@ -1512,7 +1530,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 	{
 	}
 	/// <summary>
-	/// Zone and date conditions become zone filters, combo boxes become list filters, and lists
+	/// Field and free zones become zone filters, combo boxes become list filters, and lists
 	/// become invite filters. For any other type nothing is assigned, and the slot cleared by the
 	/// caller stays empty.
 	/// </summary>
@@ -1522,7 +1540,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			switch (a.aCondition.EtatType)
 			{
 				case mrConstante.TReportType.etZoneChamp: 
-				case mrConstante.TReportType.etZoneDate: 
+				case mrConstante.TReportType.etZoneLibre: 
 					aFiltre.Choix = mrConstante.TChoixType.cZone;
 					if (aIsPremiereValeur)
 					{

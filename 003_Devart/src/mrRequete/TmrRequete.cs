@@ -17,6 +17,11 @@ namespace mrRequete
     [TUnitNameAttribute("mrRequete")]
     public partial class TmrRequete : TmrComponent
     {
+        protected internal bool FIsUtile;
+
+        protected internal TmrTableList FmrTableList;
+        protected internal TBeforeSupprimer FOnBeforeSupprimer;
+
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TmrRequeteFactory : ComponentClass
         {
@@ -92,7 +97,7 @@ namespace mrRequete
         {
             // The handler runs before the inherited deletion, while the query is still intact.
             if (this.FOnBeforeSupprimer != null)
-                this.FOnBeforeSupprimer((object)this);
+                this.FOnBeforeSupprimer(this);
             base.Supprimer();
         }
         
@@ -172,6 +177,22 @@ namespace mrRequete
             set
             {
                 this.FmrTableList = value;
+            }
+        }
+
+        /// <summary>
+        /// Marks the queries a report reads from, among those of a multi-query model.
+        /// </summary>
+        [BrowsableAttribute(true)]
+        public bool IsUtile
+        {
+            get
+            {
+                return this.FIsUtile;
+            }
+            set
+            {
+                this.FIsUtile = value;
             }
         }
 

@@ -22,6 +22,8 @@ namespace mrSQLConnection
     [TUnitName("mrSQLConnection")]
     public partial class TmrSQLConnection : TmrConnection
     {
+        private TSQLConnection FSQLConnection;
+
         // Methods
         protected internal override void InterneCreerTableBD(string aTexteSQL)
         {

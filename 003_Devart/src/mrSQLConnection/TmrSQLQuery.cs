@@ -14,6 +14,8 @@ namespace mrSQLConnection
 	[Elrevia.Delphi.TUnitName("mrSQLConnection")]
 	public class TmrSQLQuery : TmrQuery
 	{
+		private TSQLQuery FSQLQuery;
+
 public TmrSQLQuery(Component aOwner):base(aOwner)
 {
 	FSQLQuery=new TSQLQuery(this);

@@ -24,6 +24,10 @@ namespace mrTable
 	[TUnitNameAttribute("mrTable")]
 	public partial class TmrTable : TmrComponent
 	{
+		protected internal string FAlias;
+		protected internal TmrChampList FmrChampList;
+		protected internal TmrVisuelTable FmrVisuelTable;
+
 		internal void DeselectionnerJointureList()
 		{
 			if (TComponentHelper.get_Owner(this) is TmrModele)
@@ -404,6 +408,26 @@ namespace mrTable
 			{
 				FmrVisuelTable.Charger(aXMLNode);
 			}
+		}
+		
+		/// <summary>
+		/// Writes the table as Charger reads it: a child named after the table's class with its
+		/// name as an attribute, its alias, its fields under "TmrChampList" and, in the data
+		/// product, its drawing. Returns the table's node.
+		/// </summary>
+		public virtual IXMLNode Sauver(IXMLNode aXMLNode)
+		{
+			IXMLNode result;
+			
+			result=aXMLNode.AddChild(TObjectHelper.ClassName(ClassType()), -1);
+			result[mrConstante.Units.mrConstante.cCleNom]=FNom;
+			result.AddChild(mrConstante.Units.mrConstante.cCleAlias, -1).Text=FAlias;
+			FmrChampList.Sauver(result);
+			if (mrCommun.Units.mrCommun.GetIsDataAndCo())
+			{
+				FmrVisuelTable.Sauver(result);
+			}
+			return result;
 		}
 		
 		public Int32 ImageIndex()

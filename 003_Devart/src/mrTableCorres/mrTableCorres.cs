@@ -11,6 +11,10 @@ namespace mrTableCorres
 {
   public partial class TmrTableCorres : TmrComponent
   {
+  protected internal TStringList FValeur;
+  protected internal string FValeurParDefaut;
+  protected internal bool FIsModified;
+
   internal string GetCheminFichier()
   {
     // The path is the project's correspondence folder, then the table name, then ".cor", so the

@@ -21,6 +21,10 @@ namespace mrTableDW {
     
     [TUnitNameAttribute("mrTableDW")]
     public partial class TmrTableDW : TmrTable {
+        protected internal string FNomSQL;
+        protected internal TDateTime FDateDernierETL;
+        protected internal TmrModele FmrModeleSource;
+
         
         /// <summary>
         /// A linked source model decides the answer. The "DW/" name prefix is read only when no

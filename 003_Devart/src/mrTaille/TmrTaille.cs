@@ -9,6 +9,8 @@ namespace mrTaille
     [TUnitName("mrTaille")]
     public partial class TmrTaille : TmrComponent
     {
+        protected internal int FTaille;
+
         /// <summary>
         /// A new entry starts with Taille 0, not with cDefautTailleLigneColonne.
         /// </summary>

@@ -12,6 +12,13 @@ namespace mrTimer
     [Elrevia.Delphi.TUnitNameAttribute("mrTimer")]
     public partial class TmrTimer : Component, Elrevia.Vcl.IComponentHost, Elrevia.Vcl.IPersistentObject 
     {
+        protected internal Component FForm;
+        protected internal TButton FButton;
+        protected internal string FMessage;
+        protected internal TTimer FTimer;
+        protected internal int FCountSeconde;
+        protected internal TNotifyEvent FOnTimerFini;
+
         /// <summary>
         /// Runs once per second. The count drops before the test, so from a start of 30 the caption
         /// shows 29 down to 1, and the thirtieth tick, which reaches 0, calls OnTimerFini instead

@@ -11,6 +11,9 @@ namespace mrTitre
     [TUnitName("mrTitre")]
     public partial class TmrTitre : mrComponent.TmrComponent
     {
+        protected internal string FIdLangue;
+        protected internal string FTitre;
+
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class TitreFactory : mrComponent.TmrComponent.ComponentClass

@@ -17,6 +17,8 @@ namespace mrUniDACConnection
   [TUnitName("mrUniDACConnection")]
   public partial class TmrUniDACConnection : TmrConnection
   {
+    private Devart.UniDac.TUniConnection FUniDACConnection;
+
     public override void SQLTableBeforeOpen(TDataSet aDataSet)
     {
     }

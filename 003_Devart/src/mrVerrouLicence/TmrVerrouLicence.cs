@@ -7,6 +7,29 @@ namespace mrVerrouLicence
 {
     public class TmrVerrouLicence : TmrVerrou
     {
+        protected internal string FLicence;
+        protected internal string FLicenceDecryptee_Old;
+        protected internal string FCleActivation;
+        protected internal string FEditeur;
+        protected internal string FVersion;
+        protected internal mrConstante.TProduitType FProduit;
+        protected internal mrConstante.TGamme FGamme;
+        protected internal Elrevia.Delphi.TDateTime FDateFinLocation;
+
+        /// <summary>
+        /// The 36-symbol alphabet of the V4 cipher (it works modulo 36 and its key is upper case):
+        /// the upper-case licence symbols of mrConstante. Both directions use the same set.
+        /// </summary>
+        private static class LettresCrypterV4
+        {
+            internal static readonly string Lettres = mrConstante.Units.mrConstante.cCharLicence;
+        }
+
+        private static class LettresDecrypterV4
+        {
+            internal static readonly string Lettres = mrConstante.Units.mrConstante.cCharLicence;
+        }
+
         protected internal String GetLettreProduit()
         {
             String result = null;

@@ -18,6 +18,12 @@ namespace mrVerrouProduit
 	[Elrevia.Delphi.TUnitNameAttribute("mrVerrouProduit")]
 	public partial class TmrVerrouProduit : TmrVerrouLicence
 	{
+		protected internal string FCleActivationDecryptee;
+		protected internal string FCleDesactivation;
+		protected internal Elrevia.Delphi.TDateTime FDateDebutEval;
+		protected internal bool FIsFlottante;
+		protected internal TAfterChangerGamme FOnAfterChangerGamme;
+
 		private ClassRef GetClassRef()
 		{
 			ClassRef result = Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as ClassRef;

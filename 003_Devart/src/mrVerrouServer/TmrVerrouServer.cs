@@ -11,6 +11,12 @@ using mrVerrouLicence;
 namespace mrVerrouServer {
 	[TUnitName("mrVerrouServer")]
 	public partial class TmrVerrouServer : mrVerrouProduit.TmrVerrouProduit {
+		protected internal TmrVerrouProduit FmrVerrouData;
+		protected internal TmrVerrouProduit FmrVerrouBuilder;
+		protected internal TmrVerrouProduit FmrVerrouViewer;
+		protected internal TmrVerrouProduit FmrVerrouMessenger;
+		protected internal TmrVerrouProduit FmrVerrouPage;
+
 		static TmrVerrouServer () {
 			// Runs the unit-level class constructor before this type is used.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrVerrouServer.Units.mrVerrouServer).TypeHandle);

@@ -13,6 +13,22 @@ namespace mrVisuelTable
     [TUnitName("mrVisuelTable")]
     public partial class TmrVisuelTable : Component, IComponentHost, IPersistentObject
     {
+        protected internal TPanel FPanTable;
+        protected internal TLabel FLabTitre;
+        protected internal bool FIsSelected;
+        protected internal bool FIsReduit;
+        protected internal bool FIsMoving;
+        protected internal bool FIsBordGauche;
+        protected internal bool FIsBordDroit;
+        protected internal bool FIsBordHaut;
+        protected internal bool FIsBordbas;
+        protected internal int FTailleHeight;
+        protected internal TColor FCouleurSelected;
+        protected internal TColor FCouleurUnselected;
+        protected internal TToutDeselectionner FOnToutDeselectionner;
+        protected internal TDeselectionnerJointureList FOnDeselectionnerJointureList;
+        protected internal TIsModified FOnIsModified;
+
         [CLSCompliant(false)]
         [ComVisible(false)]
         public class VisuelTableMetaclass : ClassReference
@@ -716,7 +732,7 @@ namespace mrVisuelTable
             FPanTable.Constraints.MinHeight = (TConstraintSize)(FLabTitre.Height + 4 * (int)FPanTable.BevelWidth);
             // Example: MinWidth 80, old size 8 and new size 10 give 80 × 1.25 = 100. Math.Round
             // rounds halves to even, so 85 × 1.5 = 127.5 gives 128.
-            FPanTable.Constraints.MinWidth = (TConstraintSize)Convert.ToInt32(Math.Round((int)FPanTable.Constraints.MinWidth * Rapport));
+            FPanTable.Constraints.MinWidth = (TConstraintSize)Convert.ToInt32(System.Math.Round((int)FPanTable.Constraints.MinWidth * Rapport));
             FPanTable.AutoSize = true;
             FPanTable.AutoSize = false;
             // Message pour sauvegarder

@@ -14,6 +14,12 @@ namespace raltaLia
     [TUnitName("raltaLia")]
     public partial class TSIBFileManager : MarshalByRefObject, IDisposable, IPersistentObject
     {
+        protected internal TStringList Owners;
+        protected internal TList siList;
+        protected internal TStrings FFixedLanguages;
+        protected internal string FSibHeader;
+        protected internal bool Disposed_;
+
         private const ushort FileModeOpenRead = 0x0000;
         private const ushort FileModeShareDenyWrite = 0x0020;
         private const ushort FileModeShareDenyNone = 0x0040;
@@ -453,7 +459,7 @@ namespace raltaLia
                                 StringList.Assign(TempList);
 
                             if (
-                                 (int)CurList< (int) TStringsType.stDialogs ||
+                                 (int)CurList< (int) TStringsType.stDlgsCaptions ||
                                  CurList == TStringsType.stFonts ||
                                  CurList == TStringsType.stCharSets
                                )

@@ -13,6 +13,12 @@ namespace raltaLia
     [TUnitName("raltaLia")]
     public partial class TTestModeInfo : MarshalByRefObject, IPersistentObject
     {
+        protected internal bool FActive;
+        protected internal char FPaddingChar;
+        protected internal int FExpandCharsPercent;
+        protected internal int FExpandWidthPercent;
+        protected internal TTestModeKind FKind;
+
         /// <summary>
         /// Defaults are inactive, '*' padding, both percentages at 100, and kind tmkExpandWidth.
         /// They should stay equal to the DefaultValue attributes, which the designer compares

@@ -242,7 +242,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 				}
 				if (FOnChangeLanguage is object)
 				{
-					OnChangeLanguage(this);
+					FOnChangeLanguage(this);
 				}
 			}
 		}

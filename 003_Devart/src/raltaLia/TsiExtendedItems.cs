@@ -14,6 +14,8 @@ namespace raltaLia
     [TUnitName("raltaLia")]
     public partial class TsiExtendedItems : TCollection
     {
+        protected internal Component FOwner;
+
         /*   FIELDS   */
 
         internal TsiExtendedItem GetItems(int Index)

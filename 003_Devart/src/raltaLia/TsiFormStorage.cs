@@ -13,6 +13,13 @@ namespace raltaLia
 /// </summary>
 public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IPersistentObject
 {
+	protected internal TMyHKeyType FRegRootKey;
+	protected internal uint FRootKey;
+	protected internal bool FActive;
+	protected internal string FSubKey;
+	protected internal TForm FForm;
+	protected internal bool Disposed_;
+
 	/// <summary>
 	/// These are the fixed predefined registry root handles. SetRegRootKey selects one of them for
 	/// each TMyHKeyType value.

@@ -11,6 +11,19 @@ namespace raltaLia
 	[TUnitNameAttribute("raltaLia")]
 	public partial class TsiLangDispatcher : Component, IDisposable, IComponentHost, IPersistentObject
 	{
+		protected internal TList FSIComponents;
+		protected internal TStringList FLangNames;
+		protected internal string FLanguage;
+		protected internal int FActiveLanguage;
+		protected internal int FNumOfLanguages;
+		protected internal string FFileName;
+		protected internal TLinkToDispatcherEvent FOnLinkToDispatcher;
+		protected internal TSIBFileManager FSIBManager;
+		protected internal TTestModeInfo FTestModeInfo;
+		protected internal bool FTestMode;
+		protected internal int FTestPercentage;
+		protected internal bool Disposed_;
+
 		/// <summary>
 		/// Bit masks tested against the component's state flags.
 		/// </summary>

@@ -13,6 +13,9 @@ namespace raltaLia
     [TUnitName("raltaLia")]
     public partial class TsiStringsCollection : TsiSortCollection
     {
+        protected internal Component FOwner;
+        protected internal int SortID;
+
         /// <summary>
         /// The "as" cast returns null, not an exception, when the stored item is not a
         /// TsiStringsCollectionItem.
@@ -386,7 +389,7 @@ namespace raltaLia
                     typeof(TsiStringsCollection).TypeHandle);
             }
 
-            public override object CreateInstance(
+            public virtual object CreateInstance(
                 TsiStringsCollectionItem.StringsCollectionItemFactory ItemClass,
                 System.ComponentModel.Component AOwner)
             {

@@ -33,7 +33,12 @@ namespace raltaLia
         stLocales = 8,                   // Locales
         stCollections = 9,               // Collection Items
         stCharSets = 10,                 // Character Set Names
-        stListView_TreeView_Items = 11   // Item text of ListView & TreeView
+        stListView_TreeView_Items = 11,  // Item text of ListView & TreeView
+        /// <summary>
+        /// Kinds with no table of their own; the walks over the kinds stop at them.
+        /// </summary>
+        stObjects = 12,
+        stInstallPath = 13
     }
     [Serializable]
     [Flags]

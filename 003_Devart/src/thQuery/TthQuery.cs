@@ -9,6 +9,11 @@ namespace thQuery
     [TUnitNameAttribute("thQuery")]
     public partial class TthQuery : TThread
     {
+        public TDataSet sqlq;
+        // Written by the worker thread and polled by the thread that waits for it.
+        public volatile TmrStatutQuery Statut;
+        public string MessageErreur;
+
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TthQueryFactory : __n91075248e8f09c5a3bfe1d5a
         {
@@ -26,7 +31,7 @@ namespace thQuery
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TthQuery).TypeHandle);
             }
             
-            public override object CreateInstance(bool Suspended, TDataSet asqlq)
+            public virtual object CreateInstance(bool Suspended, TDataSet asqlq)
             {
                 object instance = (object)new TthQuery(Suspended, asqlq);
                 return instance;
@@ -38,7 +43,7 @@ namespace thQuery
         /// MessageErreur instead of ending the thread, so callers must check Statut rather than
         /// wait for an exception.
         /// </summary>
-        protected override void Execute()
+        protected internal override void Execute()
         {
             try
             {

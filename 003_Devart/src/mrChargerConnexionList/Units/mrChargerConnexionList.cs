@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using Elrevia.Delphi;
-using IdTCPClient;
 using IdTCPConnection;
 using mrCommun;
 using mrComponent;
@@ -14,7 +13,6 @@ using mrModeleDW;
 using mrModeleExcel;
 using mrModeleTexte;
 using mrProjet;
-using mrProjetServer;
 using mrResourceString;
 using mrUtilisateur;
 
@@ -45,7 +43,6 @@ namespace mrChargerConnexionList.Units
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Variants).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Dialogs).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(IdTCPClient.Units.IdTCPClient).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlDoc).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.XmlDom).TypeHandle);
@@ -57,7 +54,6 @@ namespace mrChargerConnexionList.Units
             RuntimeHelpers.RunClassConstructor(typeof(mrModeleDW.Units.mrModeleDW).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(mrModeleExcel.Units.mrModeleExcel).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(mrModeleTexte.Units.mrModeleTexte).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(mrProjetServer.Units.mrProjetServer).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(mrResourceString.Units.mrResourceString).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(mrUtilisateur.Units.mrUtilisateur).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(mrModeleAutorise.Units.mrModeleAutorise).TypeHandle);

@@ -259,7 +259,7 @@ namespace mrMoteurDimension.Units
 			int result;
 			// A break field without a sort never decides the order; the next field is tried
 			// instead.
-			if (chpRupture.Tri == mrConstante.TTriType.tPasDeTri) {
+			if (chpRupture.Tri == mrConstante.TTriType.tAucun) {
 				if (aIndex < nChampRuptureCount - 1) {
 					result = CompareEnregistrementRuptureRecursif(Item1, Item2, aIndex + 1);
 				} else {
@@ -503,7 +503,7 @@ namespace mrMoteurDimension.Units
 					y += 1;
 					do
 					{
-						if (chpList[i].Agregation == mrChampReport.TAgregationType.aChaine)
+						if (chpList[i].Agregation == mrConstante.TAgregationType.aAucune)
 						{
 							result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, enregistrement1[i], enregistrement2[i], chpList[i].TypeChamp);
 							if (result != 0) {
@@ -534,7 +534,7 @@ namespace mrMoteurDimension.Units
 			int nChampTrieListingListCount = ((mrReport.TmrReport) Item1.FReport).mrChampTrieeListingList.Count;
 			double dblRes;
 			int result;
-			if (chpTrie.Tri == mrConstante.TTriType.tPasDeTri) {
+			if (chpTrie.Tri == mrConstante.TTriType.tAucun) {
 				if (aIndex == nChampTrieListingListCount - 1) {
 					result = 0;
 				} else {

@@ -1,0 +1,21 @@
+using System.Runtime.CompilerServices;
+
+namespace mrTitre.Units
+{
+    public sealed class mrTitre
+    {
+        static mrTitre()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Delphi.Units.System).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Units.SysUtils).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(global::Elrevia.Vcl.Units.Classes).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(global::mrConstante.Units.mrConstante).TypeHandle);
+            RuntimeHelpers.RunClassConstructor(typeof(global::mrComponent.Units.mrComponent).TypeHandle);
+            Initialize();
+        }
+
+        public static void Initialize()
+        {
+        }
+    }
+}
