@@ -5,23 +5,59 @@ using Elrevia.Delphi;
 namespace OraNet
 {
 	/// <summary>
-	/// The packet stream of one connection of the direct protocol: it writes the outgoing packet
-	/// and reads the incoming one.
+	/// The packet stream of one connection of the direct protocol (standalone components): the
+	/// UniDac provider's NetConnectionHandle, under the names this folder's callers use.
 	/// </summary>
 	[TUnitName("OraNet")]
-	internal partial class NetBuffer : IDisposable
+	internal partial class NetBuffer : OraNetUni.NetConnectionHandle
 	{
-		public NetBuffer()
-		{
-		}
-
-		public virtual void Dispose()
+		public NetBuffer() : base()
 		{
 		}
 
 		static NetBuffer()
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(OraNet.Units.OraNet).TypeHandle);
+		}
+
+		public void WriteInt32(int Value)
+		{
+			WriteCompressedInt(Value);
+		}
+
+		public void WriteUInt32(uint Value)
+		{
+			WriteCompressedUInt(Value);
+		}
+
+		public void WriteBuffered(byte[] Buffer, int Offset, int Count)
+		{
+			WriteBytes(Buffer, Offset, Count);
+		}
+
+		public void WriteRawBytes(byte[] Value)
+		{
+			WriteRaw(Value);
+		}
+
+		public void WriteDataChunks(byte[] Value, int Offset, int Count)
+		{
+			WriteChunkedRange(Value, Offset, Count);
+		}
+
+		public int ReadCompressedInt32()
+		{
+			return ReadCompressedInt();
+		}
+
+		public int ReadBytesInto(byte[] Buffer, int Offset, int Count)
+		{
+			return ReadChunkedInto(Buffer, Offset, Count);
+		}
+
+		public byte[] ReadVariableBytes()
+		{
+			return ReadChunkedBytes();
 		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
+using Math = System.Math;
 using Devart.Dac.Units;
 
 namespace OraNet

@@ -206,7 +206,7 @@ namespace OraNetUni
         public bool Connected()
         {
             bool Result = default(bool);
-            Result = Transport.IsActive();
+            Result = Transport.IsActive;
             return Result;
         }
         public void SendNoWait([System.Runtime.InteropServices.In] byte[] buffer, int count)

@@ -823,6 +823,18 @@ namespace Elrevia.Vcl
 			return FTempBuffer;
 		}
 
+		internal int FFieldNoOfs = 1;
+
+		/// <summary>
+		/// The number the dataset's first field definition gets (1; 2 when a nested table hides
+		/// its object field).
+		/// </summary>
+		protected internal int FieldNoOfs
+		{
+			get { return FFieldNoOfs; }
+			set { FFieldNoOfs = value; }
+		}
+
 		protected internal int BookmarkSize
 		{
 			get { return FBookmarkSize; }

@@ -1052,6 +1052,12 @@ namespace Devart.Dac
                 Param.AssignFieldValue(Field, Field.Value);
         }
 
+        /// <summary>Gives Param the sub-type of the field it is bound to.</summary>
+        protected internal virtual void AssignFieldType(TDAParam Param, TFieldDesc FieldDesc)
+        {
+            Param.SubDataType = FieldDesc.SubDataType;
+        }
+
         /// <summary>
         /// Takes the value of a field that has no TField (for example an object attribute) from
         /// the active record buffer; objects are handed over as param objects.

@@ -115,6 +115,8 @@ namespace Devart.Dac
 
         [Browsable(false)]
         public ushort SubDataType { get { return FSubDataType; } set { FSubDataType = value; } }
+        /// <summary>Handle the driver gives the field (an OCI define handle for Oracle).</summary>
+        public IntPtr Handle { get; set; }
 
         [Browsable(false)]
         public ushort Length { get { return FLength; } set { FLength = value; } }

@@ -41,6 +41,8 @@ namespace Devart.Odac
 		protected internal int FInterval;
 		protected internal bool FSelfEvents;
 		protected internal TOnTimeOutEvent FOnTimeOut;
+		/// <summary>The OnEvent handler, which takes the sender as an object.</summary>
+		protected internal new TOnEventEvent FOnEvent;
 	}
 
 	public partial class TOraChangeNotification

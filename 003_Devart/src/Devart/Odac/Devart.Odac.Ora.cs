@@ -85,7 +85,7 @@ public partial class TOraSession : TCustomDAConnection
     if (FIConnection != null && !FOptions.FDirect)
       Result = FIConnection.GetLDA();
     else
-      Result = IntPtr.Zero;
+      Result = (CdaHandle)IntPtr.Zero;
     return Result;
   }
   
@@ -701,8 +701,8 @@ public partial class TOraSession : TCustomDAConnection
         if (_Cnt > 0)
           do
           {
-            OraRecordSet _RecordSet = ((TOraDataSet) this[_I]).FIRecordSet;
-            TOraClassesUtils.InternalUnPrepare(TOraClassesUtils.ClassUtilsSelf.Instance, ((TOraDataSet) this[_I]).FIRecordSet);
+            OraRecordSet _RecordSet = (OraRecordSet)((TOraDataSet) this[_I]).FIRecordSet;
+            TOraClassesUtils.InternalUnPrepare(TOraClassesUtils.ClassUtilsSelf.Instance, _RecordSet);
             _RecordSet.Prepared = false;
             ++_I;
           }
@@ -1260,16 +1260,16 @@ public partial class TOraSession : TCustomDAConnection
     }
   }
   
-  public new string ConnectString
+  public string ConnectString
   {
     get
     {
-      string Result = base.ConnectString;
+      string Result = base.get_ConnectString();
       return Result;
     }
     set
     {
-      base.ConnectString = value;
+      base.set_ConnectString(value);
     }
   }
   

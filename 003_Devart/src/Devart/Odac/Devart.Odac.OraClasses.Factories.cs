@@ -424,7 +424,7 @@ namespace Devart.Odac
 			/// </summary>
 			public new virtual object CreateInstance(nint OCIColl)
 			{
-				object result = new Devart.Odac.OciCollection(OCIColl);
+				object result = Activator.CreateInstance(typeof(Devart.Odac.OciCollection), OCIColl);
 				return result;
 			}
 			

@@ -282,7 +282,7 @@ namespace Devart.Odac
                                 ;
               // The older call counts characters for text values. For example, 100 characters in
               // Unicode fill 200 bytes.
-              if (FLobType == LobKind.ltBLOB)
+              if (FLobType == LobKind.ltBlob)
                 Piece . Used = (int) lenResult;
               else
                 Piece . Used = (int) (lenResult * ((int) CharSize()));
@@ -566,7 +566,7 @@ namespace Devart.Odac
         Size = (uint) Piece.Used;
         // With the 8.0 call style, a trailing zero byte is dropped from each non-Unicode text
         // piece.
-        if (OraCall.PossibleOCICallStyles == CallStyleFlags.Oci80 && FLobType != LobKind.ltBLOB && !FIsUnicode)
+        if (OraCall.PossibleOCICallStyles == CallStyleFlags.Oci80 && FLobType != LobKind.ltBlob && !FIsUnicode)
         {
           CheckChar = Marshal.ReadByte((IntPtr) Piece, sizeof(Devart.Dac.TPieceHeader) + (int) Size - 1);
           if (CheckChar == 0)
@@ -576,7 +576,7 @@ namespace Devart.Odac
         if (FIsUnicode)
         {
           CsId = 1000;
-          if (FLobType != LobKind.ltBLOB)
+          if (FLobType != LobKind.ltBlob)
             amt = Size / CharSize();
           else
             amt = Size;
@@ -584,7 +584,7 @@ namespace Devart.Odac
         else
         {
           // Non-Unicode text cannot be written in a Unicode environment.
-          if ((FLobType != LobKind.ltBLOB) && FUnicodeEnv)
+          if ((FLobType != LobKind.ltBlob) && FUnicodeEnv)
             throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SClobMustBeUnicode"));
           CsId = 0;
           amt = Size;

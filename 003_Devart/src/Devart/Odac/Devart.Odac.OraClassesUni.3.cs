@@ -20,6 +20,10 @@ namespace Devart.Odac
   [TUnitNameAttribute("Devart.Odac.OraClassesUni")]
   public class TOraTimeStamp : TSharedObject
   {
+    private const uint OCI_DTYPE_TIMESTAMP = 68;
+    private const uint OCI_DTYPE_TIMESTAMP_TZ = 69;
+    private const uint OCI_DTYPE_TIMESTAMP_LTZ = 70;
+
     /// <summary>
     /// Pointer-sized unmanaged cell that holds the descriptor handle. hOCIDateTime reads and writes
     /// through it, so a handle that native code writes via OCIDateTimePtr is seen here too.

@@ -396,7 +396,7 @@ namespace Devart.Odac
 	}
 
 	[TUnitName("Devart.Odac.OraClasses")]
-	public class Interval2 : TSharedObject
+	public partial class Interval2 : TSharedObject
 	{
 		static Interval2()
 		{

@@ -10,7 +10,7 @@ namespace Devart.Odac
 	/// <summary>
 	/// Represents an Oracle collection object.
 	/// </summary>
-	public class OraCollection3 : OraDbObject
+	public partial class OraCollection3 : OraDbObject
 	{
 		/// <summary>
 		/// Sets the count of items in the collection.

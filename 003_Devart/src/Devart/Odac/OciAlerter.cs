@@ -152,6 +152,112 @@ public partial class OciAlerter
 		return Command;
 	}
 
+	/// <summary>
+	/// Runs a PL/SQL block with one parameter Name of DataType and Direction (Value for an input
+	/// parameter); the caller frees the returned command.
+	/// </summary>
+	internal Devart.Dac.TCRCommand ExecutePipeSQL(string SQL, string Name, ushort DataType, Devart.Dac.TParamDirection Direction, [Elrevia.Vcl.Variant] object Value)
+	{
+		Devart.Dac.TCRCommand Command = FConnection.GetCommandClass().CreateInstance() as Devart.Dac.TCRCommand;
+		Command.SetConnection(FConnection);
+		Command.SetSQL(SQL);
+		Devart.Dac.TParamDesc Param = Command.Params.FindParam(Name);
+		if (Param == null)
+		{
+			Param = Command.AddParam();
+			Param.SetName(Name);
+		}
+		Param.SetDataType(DataType);
+		Param.SetParamType(Direction);
+		if (DataType == Devart.Dac.Units.MemData.dtString)
+			Param.SetSize(4000);
+		if (Direction != Devart.Dac.TParamDirection.pdOutput)
+			Param.SetValue(Value);
+		Command.Execute(1);
+		return Command;
+	}
+
+	/// <summary>Adds Item to the session's pipe message buffer (DBMS_PIPE.PACK_MESSAGE).</summary>
+	internal void PackMessage([Elrevia.Vcl.Variant] object Item)
+	{
+		ushort DataType;
+		if (Item is TDateTime || Item is DateTime)
+			DataType = Devart.Dac.Units.MemData.dtDateTime;
+		else if (Item is string || Item == null || Item is DBNull)
+			DataType = Devart.Dac.Units.MemData.dtString;
+		else
+			DataType = Devart.Dac.Units.MemData.dtFloat;
+		ExecutePipeSQL("begin DBMS_PIPE.PACK_MESSAGE(:Item); end;", "Item", DataType, Devart.Dac.TParamDirection.pdInput, Item).Free();
+	}
+
+	/// <summary>
+	/// The type of the next item of the received pipe message (DBMS_PIPE.NEXT_ITEM_TYPE: 6
+	/// number, 12 date, 9, 11 and 23 text; 0 no more items).
+	/// </summary>
+	internal Devart.Odac.MessageKind NextItemType()
+	{
+		Devart.Dac.TCRCommand Command = ExecutePipeSQL("begin :Result := DBMS_PIPE.NEXT_ITEM_TYPE; end;", "Result", Devart.Dac.Units.MemData.dtInteger, Devart.Dac.TParamDirection.pdOutput, null);
+		try
+		{
+			object Value = Command.Params.FindParam("Result").GetValue();
+			int Code = Value == null || Value is DBNull ? 0 : Convert.ToInt32(Value);
+			switch (Code)
+			{
+				case 6:
+					return Devart.Odac.MessageKind.mtNumber;
+				case 12:
+					return Devart.Odac.MessageKind.mtDate;
+				case 9:
+				case 11:
+				case 23:
+					return Devart.Odac.MessageKind.mtString;
+				default:
+					return Devart.Odac.MessageKind.mtNone;
+			}
+		}
+		finally
+		{
+			Command.Free();
+		}
+	}
+
+	/// <summary>The next item of the received pipe message (DBMS_PIPE.UNPACK_MESSAGE); Null when there is none.</summary>
+	[return: Elrevia.Vcl.Variant]
+	internal object UnpackMessage()
+	{
+		ushort DataType;
+		switch (NextItemType())
+		{
+			case Devart.Odac.MessageKind.mtNumber:
+				DataType = Devart.Dac.Units.MemData.dtFloat;
+				break;
+			case Devart.Odac.MessageKind.mtDate:
+				DataType = Devart.Dac.Units.MemData.dtDateTime;
+				break;
+			case Devart.Odac.MessageKind.mtString:
+				DataType = Devart.Dac.Units.MemData.dtString;
+				break;
+			default:
+				return Elrevia.Vcl.Units.Variants.Null();
+		}
+		Devart.Dac.TCRCommand Command = ExecutePipeSQL("begin DBMS_PIPE.UNPACK_MESSAGE(:Item); end;", "Item", DataType, Devart.Dac.TParamDirection.pdOutput, null);
+		try
+		{
+			return Command.Params.FindParam("Item").GetValue();
+		}
+		finally
+		{
+			Command.Free();
+		}
+	}
+
+	/// <summary>Sends the packed message through the pipe Name (DBMS_PIPE.SEND_MESSAGE).</summary>
+	internal void SendPipeMessage(string Name)
+	{
+		Devart.Dac.TCRCommand Command = ExecutePipeSQL("begin :Status := DBMS_PIPE.SEND_MESSAGE(:Name); end;", "Name", Devart.Dac.Units.MemData.dtString, Devart.Dac.TParamDirection.pdInput, Name);
+		Command.Free();
+	}
+
 	public override void SendEvent([System.Runtime.InteropServices.In] string EventName, [System.Runtime.InteropServices.In] string Message)
 	{
 		string Commit = FAutoCommit ? " COMMIT;" : "";

@@ -11,7 +11,7 @@ using Devart.Odac.Units;
 
 namespace Devart.Odac {
 	[TUnitNameAttribute("Devart.Odac.OraClasses")]
-	public class OciDateTime : TSharedObject {
+	public partial class OciDateTime : TSharedObject {
 
 		private const uint OCI_DTYPE_TIMESTAMP = 68;
 		private const uint OCI_DTYPE_TIMESTAMP_TZ = 69;

@@ -49,7 +49,7 @@ namespace Devart.Odac
 					ConnectionParameters.Password = Password;
 					ConnectionParameters.Server = Server;
 					ConnectionParameters.OnError = DoError;
-					ConnectionParameters.PoolingType = PoolingOptions.PoolingType;
+					ConnectionParameters.PoolingType = PoolingOptions.PoolType;
 					ConnectionParameters.Direct = Options.Direct;
 					ConnectionParameters.HomeName = FHomeName;
 					ConnectionParameters.UseUnicode = Options.UseUnicode;

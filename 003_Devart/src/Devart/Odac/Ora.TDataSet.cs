@@ -461,7 +461,7 @@ namespace Devart.Odac
 							{
 								// Locally modified rows are left alone, so pending cached updates
 								// are not lost to a server-side delete or refresh.
-								if (Found && (((TMemData)FIRecordSet).GetUpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
+								if (Found && (((TMemData)FIRecordSet).GetUpdateStatus() == TItemStatus.isUnmodified))
 									FIRecordSet.RemoveRecord();
 							}
 							else
@@ -490,11 +490,11 @@ namespace Devart.Odac
 									(FDataSetService.Updater as TOraDataSetUpdater).PerformRefreshRecord();
 								}
 								else
-								if (((TMemData)FIRecordSet).GetUpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified)
+								if (((TMemData)FIRecordSet).GetUpdateStatus() == TItemStatus.isUnmodified)
 									(FDataSetService.Updater as TOraDataSetUpdater).PerformRefreshRecord();
 							}
 							else
-							if ((((byte)Change.Operations & OperationUpdate) != 0) && Found && (((TMemData)FIRecordSet).GetUpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
+							if ((((byte)Change.Operations & OperationUpdate) != 0) && Found && (((TMemData)FIRecordSet).GetUpdateStatus() == TItemStatus.isUnmodified))
 								(FDataSetService.Updater as TOraDataSetUpdater).PerformRefreshRecord();
 							j++;
 						}

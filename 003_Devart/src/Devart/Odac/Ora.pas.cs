@@ -72,7 +72,7 @@ namespace Devart.Odac
 
         [TMethod(4u)]
         public static OraCommand GetICommand(OraUtilsFactory Self, TOraDataSet Obj)
-            { return Obj.FICommand; }
+            { return (OraCommand)Obj.FICommand; }
 
         #endregion
 
@@ -89,9 +89,9 @@ namespace Devart.Odac
                 Elrevia.Delphi.Units.System.AssertFailure("Assertion failure",
                     @"D:\Projects\Delphi\Dac\Oracle\Source\Ora.pas", 9055);
             if (Obj is TOraDataSet)
-                return (Obj as TOraDataSet).FICommand.GetRowId();
+                return ((OraCommand)(Obj as TOraDataSet).FICommand).GetRowId();
             else if (Obj is TOraSQL)   
-                return (Obj as TOraSQL).FICommand.GetRowId();
+                return ((OraCommand)(Obj as TOraSQL).FICommand).GetRowId();
             else
                 Elrevia.Delphi.Units.System.AssertFailure(
                     TObjectHelper.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(Obj)),

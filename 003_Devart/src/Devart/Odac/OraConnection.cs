@@ -1396,11 +1396,11 @@ namespace Devart.Odac {
                     FLargeIntPrecision = Convert.ToInt32(P.Value);
                     break;
                 case 1052:
-                    Devart.Odac.Units.OraClasses.GetPrecAndScale(Convert.ToInt32(P.Value), ref
+                    Devart.Odac.Units.OraClasses.GetPrecAndScale(Convert.ToString(P.Value), ref
                         FBCDPrecision, ref FBCDScale);
                     break;
                 case 1053:
-                    Devart.Odac.Units.OraClasses.GetPrecAndScale(Convert.ToInt32(P.Value), ref
+                    Devart.Odac.Units.OraClasses.GetPrecAndScale(Convert.ToString(P.Value), ref
                         FFmtBCDPrecision, ref FFmtBCDScale);
                     break;
                 case 1057:
@@ -1856,6 +1856,11 @@ namespace Devart.Odac {
                 Instance = new OraConnectionFactory();
                 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraConnection).TypeHandle);
             }
+            public override object CreateInstance()
+            {
+                return new OraConnection();
+            }
+
         }
     }
 }

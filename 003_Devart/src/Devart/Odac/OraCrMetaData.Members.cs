@@ -347,5 +347,36 @@ namespace Devart.Odac
 			this.FRecordSet.Open();
 			return this.FRecordSet;
 		}
-	}
+	
+		protected internal TData GetSequences(TStrings Restrictions)
+		{
+			string session = SysUtils.Trim(Restrictions.get_Values("SEQUENCE_SCHEMA"));
+			string objectName = SysUtils.Trim(Restrictions.get_Values("SEQUENCE_NAME"));
+			string text = CRFunctions._UpperCase(SysUtils.Trim(Restrictions.get_Values("SCOPE")));
+			string text2 = "";
+			// The scope rule matches GetTables: LOCAL replaces SEQUENCE_SCHEMA with the
+			// connection's cached schema.
+			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "LOCAL") != 0)
+			{
+				this.AddWhere(ref text2, "OWNER", session, false);
+			}
+			else
+			{
+				this.AddWhere(ref text2, "OWNER", (this.FRecordSet as OraRecordSet).FConnection.GetCachedSchema(), false);
+			}
+			this.AddWhere(ref text2, "OBJECT_NAME", objectName, false);
+			// The AND joins the filter to the fixed OBJECT_TYPE condition that follows it in the
+			// query.
+			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+			{
+				text2 += " AND ";
+			}
+			this.FRecordSet.SetSQL(CRFunctions._Format("SELECT '' SEQUENCE_CATALOG, OWNER SEQUENCE_SCHEMA, OBJECT_NAME SEQUENCE_NAME, CREATED, LAST_DDL_TIME FROM SYS.ALL_OBJECTS WHERE %s OBJECT_TYPE IN ('SEQUENCE') ORDER BY OWNER, OBJECT_NAME ", new object[]
+			{
+				text2
+			}));
+			this.FRecordSet.Open();
+			return this.FRecordSet;
+		}
+}
 }

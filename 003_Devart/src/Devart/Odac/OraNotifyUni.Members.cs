@@ -54,5 +54,34 @@ namespace Devart.Odac
 			}
 		}
 	}
-}
 
+	public partial class TNotifyRowChange
+	{
+		/// <summary>Reads the row id and the operations of one row change from its descriptor.</summary>
+		public TNotifyRowChange(IntPtr ChangeDescriptor)
+		{
+			IntPtr StrPtr = IntPtr.Zero;
+			int Size = 0;
+			IntPtr SizePtr = Marshal.AllocHGlobal(4);
+			IntPtr ValuePtr = Marshal.AllocHGlobal(IntPtr.Size);
+			try
+			{
+				Marshal.WriteInt32(SizePtr, 0);
+				// OCI_ATTR_CHDES_ROW_ROWID (412) of OCI_DTYPE_ROW_CHDES (79).
+				OraCallUni.Check(OraCallUni.OCIAttrGet1(ChangeDescriptor, 79u, ValuePtr, SizePtr, 412u, OraCallUni.hOCIError), IntPtr.Zero);
+				StrPtr = Marshal.ReadIntPtr(ValuePtr);
+				Size = Marshal.ReadInt32(SizePtr);
+				FRowId = OraCallUni.PtrToStringOCI(StrPtr, Size, OraCallUni.OCIUnicode);
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(SizePtr);
+				Marshal.FreeHGlobal(ValuePtr);
+			}
+			int Operations = 0;
+			// OCI_ATTR_CHDES_ROW_OPFLAGS (413).
+			OraCallUni.Check(OraCallUni.OCIAttrGet2(ChangeDescriptor, 79u, ref Operations, IntPtr.Zero, 413u, OraCallUni.hOCIError), IntPtr.Zero);
+			FOperations = (TChangeNotifyOperations)(Operations & 0x3F);
+		}
+	}
+}

@@ -850,7 +850,7 @@ namespace Devart.Odac
 
 		public int GetBlockFetchPos(PBlockHeader Block)
 		{
-			if (PBlockHeader.op_Equality(Block, BlockMan.FirstBlock))
+			if (Block == BlockMan.FirstBlock)
 				return FFetchEnd-BlockMan.FirstBlock.UsedItems;
 			else
 				return FFetchStart;

@@ -48,14 +48,6 @@ namespace Devart.Odac
 		}
 	}
 
-	[TUnitName("Devart.Odac.OraClasses")]
-	public partial class OraDataObject : TSharedObject
-	{
-		static OraDataObject()
-		{
-			RuntimeHelpers.RunClassConstructor(typeof(OraClasses).TypeHandle);
-		}
-	}
 
 	[TUnitName("Devart.Odac.OraClasses")]
 	public partial class OciFieldDesc : TCRFieldDesc
@@ -179,6 +171,63 @@ namespace Devart.Odac
 				UnlockList();
 			}
 			return Result;
+		}
+
+		public void ClearTypes(IntPtr SvcCtx, bool LeaveTypes)
+		{
+			OraObjectType ObjectType;
+			int I,tmp2;
+			TList ExclLock = LockList();
+			try {
+				int tmp1 = 0;
+				tmp2 = ExclLock.Count - 1;
+				I = tmp1;
+				if (tmp2 >= I) {
+					tmp2++;
+					do {
+						ObjectType = ExclLock.get_Items(I) as OraObjectType;
+						// With LeaveTypes, types of this connection are only marked invalid and
+						// stay in the list. Otherwise each gets an AddRef that pairs with the
+						// Release in the last loop.
+						if ( ObjectType.FSvcCtx == SvcCtx ) {
+							if ( LeaveTypes )
+								ObjectType.FValid = false; else
+								ObjectType.AddRef();
+						}
+						I++;
+					} while (I != tmp2);
+				}
+
+				if ( LeaveTypes ) {
+					return;
+				}
+
+				int tmp3 = 0;
+				tmp2 = ExclLock.Count - 1;
+				I = tmp3;
+				if (tmp2 >= I) {
+					tmp2++;
+					do {
+						ObjectType = ExclLock.get_Items(I) as OraObjectType;
+						if ( ObjectType.FSvcCtx == SvcCtx ) {
+							ObjectType.ClearAttributes();
+						}
+						I++;
+					} while (I != tmp2);
+				}
+
+				I = 0;
+				while ( I < ExclLock.Count )
+				{
+					ObjectType = ExclLock.get_Items(I) as OraObjectType;
+					if ( ObjectType.FSvcCtx == SvcCtx )
+						ObjectType.Release(); else
+						I++;
+				}
+			}
+			finally {
+				UnlockList();
+			}
 		}
 
 		static OraThreadList()

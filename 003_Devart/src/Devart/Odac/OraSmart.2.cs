@@ -419,7 +419,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 
 		// In view mode, or with a scrollable cursor, the dataset reports that it cannot be
 		// modified.
-		if (!base.GetCanModify() || SmartState != TSmartState.dsState || Options.ScrollableCursor)
+		if (!base.GetCanModify() || SmartState != TSmartState.dsState || Options.get_ScrollableCursor())
 			Result_ = 0;
 		else
 			Result_ = 1;

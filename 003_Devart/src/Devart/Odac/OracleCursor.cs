@@ -287,7 +287,7 @@ namespace Devart.Odac
 				if (cdaHandle == System.IntPtr.Zero)
 				{
 					// The OCI73 area is a zeroed 64-byte block.
-					cdaHandle = System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
+					cdaHandle = (CdaHandle)System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
 					MemUtils.FillChar(cdaHandle, 64, 0);
 				}
 			}
@@ -329,7 +329,7 @@ namespace Devart.Odac
 			{
 				CheckOCI73();
 				System.Runtime.InteropServices.Marshal.FreeHGlobal(cdaHandle);
-				cdaHandle = System.IntPtr.Zero;
+				cdaHandle = (CdaHandle)System.IntPtr.Zero;
 			}
 			if (OciStatementHandle != System.IntPtr.Zero)
 			{
@@ -358,7 +358,7 @@ namespace Devart.Odac
 		{
 			bool Result = default;
 			// Relies on enum order: from csExecuted up to, but not including, csEof.
-			Result = State >= TCursorState.csExecuted && State < TCursorState.csEof;
+			Result = State >= TCursorState.csExecuted && State < TCursorState.csFetched;
 			return Result;
 		}
 	}

@@ -16,7 +16,7 @@ namespace Devart.Odac
 	/// unmanaged cells so native calls can write them in place.
 	/// </summary>
 	[Elrevia.Delphi.TUnitName("Devart.Odac.OraObjects")]
-	public class OraDbObject : Devart.Dac.TDBObject
+	public partial class OraDbObject : Devart.Dac.TDBObject
 	{
 		internal OraObjectType FObjectType;
 		

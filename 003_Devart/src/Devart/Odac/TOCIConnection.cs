@@ -750,7 +750,7 @@ namespace Devart.Odac
 				IntPtr pServer = Marshal.StringToHGlobalAnsi(this.FServer);
 				try
 				{
-					this.MTSCheck(Devart.Odac.Units.OraCallUni.OraMTSEnlCtxGet(pUsername, pPassword, pServer, this.hSvcCtx, this.hOCIError, 0, ref this.hMTSSvcCtx));
+					this.MTSCheck(Devart.Odac.Units.OraCallUni.OraMTSEnlCtxGet(this.FUsername, this.FPassword, this.FServer, this.hSvcCtx, this.hOCIError, 0, ref this.hMTSSvcCtx));
 				}
 				finally
 				{
@@ -1010,7 +1010,7 @@ namespace Devart.Odac
 							IntPtr pServer = Marshal.StringToHGlobalAnsi(this.FServer);
 							try
 							{
-								this.Check(Devart.Odac.Units.OraCallUni.olog((IntPtr)this.LDA, this.HDA, pUsername, -1, pPassword, -1, pServer, -1, 0));
+								this.Check(Devart.Odac.Units.OraCallUni.olog((IntPtr)this.LDA, this.HDA, this.FUsername, -1, this.FPassword, -1, this.FServer, -1, 0));
 							}
 							finally
 							{
@@ -2663,7 +2663,7 @@ namespace Devart.Odac
 			IntPtr pServer = Marshal.StringToHGlobalAnsi(Self.FServer);
 			try
 			{
-				Self.MTSCheck(Devart.Odac.Units.OraCallUni.OraMTSSvcGet(pUsername, pPassword, pServer, ref Self.hSvcCtx, ref Self.hOCIEnv, 1));
+				Self.MTSCheck(Devart.Odac.Units.OraCallUni.OraMTSSvcGet(Self.FUsername, Self.FPassword, Self.FServer, ref Self.hSvcCtx, ref Self.hOCIEnv, 1));
 			}
 			finally
 			{
@@ -2751,6 +2751,11 @@ namespace Devart.Odac
 				Instance = new TOCIConnectionFactory();
 				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOCIConnection).TypeHandle);
 			}
+			public override object CreateInstance()
+			{
+				return new TOCIConnection();
+			}
+
 		}
 	}
 }

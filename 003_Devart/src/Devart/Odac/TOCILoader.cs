@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 namespace Devart.Odac
 {
 	[TUnitName("Devart.Odac.OraClassesUni")]
-	public class TOCILoader : TCRLoader
+	public partial class TOCILoader : TCRLoader
 	{
 		[BrowsableAttribute(false)]
 		public event _TDPErrorEvent OnError

@@ -20,7 +20,7 @@ namespace Devart.Odac
 		internal PCDA cdaHandle;
 		/// <summary>
 		/// The statement handle lives in an unmanaged pointer-sized cell so its address can be
-		/// handed out through OCIStmtPtr. OciStatementHandle reads and writes that cell.
+		/// handed out through OCIStmtPtr. hOCIStmt reads and writes that cell.
 		/// </summary>
 		internal nint stmtHandlePtr;
 		internal nint hOCIError;
@@ -64,7 +64,7 @@ namespace Devart.Odac
 		}
 		
 		[System.ComponentModel.Browsable(false)]
-		public nint OciStatement
+		public nint OCIStmt
 		{
 			get
 			{
@@ -85,7 +85,7 @@ namespace Devart.Odac
 			}
 		}
 		
-		internal nint OciStatementHandle
+		internal nint hOCIStmt
 		{
 			get
 			{
@@ -125,11 +125,11 @@ namespace Devart.Odac
 		{
 			nint Result;
 			CheckOCI80();
-			if (OciStatementHandle == System.IntPtr.Zero)
+			if (hOCIStmt == System.IntPtr.Zero)
 			{
 				AllocCursor(false);
 			}
-			Result = OciStatementHandle;
+			Result = hOCIStmt;
 			return Result;
 		}
 		
@@ -137,7 +137,7 @@ namespace Devart.Odac
 		{
 			nint Result;
 			CheckOCI80();
-			if (OciStatementHandle == System.IntPtr.Zero)
+			if (hOCIStmt == System.IntPtr.Zero)
 			{
 				AllocCursor(false);
 			}
@@ -206,15 +206,15 @@ namespace Devart.Odac
 			int PrefetchRows = default;
 			// Applies only to an allocated OCI80 statement handle. It is skipped when OCIVersion /
 			// 10 is 816, for example 8160 through 8169.
-			if (FOCICallStyle == TOCICallStyle.OCI80 && OciStatementHandle != System.IntPtr.Zero && OraCallUni.OCIVersion / 10 != 816)
+			if (FOCICallStyle == TOCICallStyle.OCI80 && hOCIStmt != System.IntPtr.Zero && OraCallUni.OCIVersion / 10 != 816)
 			{
 				PrefetchRows = Value;
-				Check(OraCallUni.OCIAttrSet2(OciStatementHandle, OraCallUni.OCI_HTYPE_STMT, ref PrefetchRows, 0, OraCallUni.OCI_ATTR_PREFETCH_ROWS, hOCIError));
+				Check(OraCallUni.OCIAttrSet2(hOCIStmt, OraCallUni.OCI_HTYPE_STMT, ref PrefetchRows, 0, OraCallUni.OCI_ATTR_PREFETCH_ROWS, hOCIError));
 				// Zero rows also sets prefetch memory to zero, so no memory-based prefetch is left
 				// on the handle.
 				if (PrefetchRows == 0)
 				{
-					Check(OraCallUni.OCIAttrSet2(OciStatementHandle, OraCallUni.OCI_HTYPE_STMT, ref PrefetchRows, 0, OraCallUni.OCI_ATTR_PREFETCH_MEMORY, hOCIError));
+					Check(OraCallUni.OCIAttrSet2(hOCIStmt, OraCallUni.OCI_HTYPE_STMT, ref PrefetchRows, 0, OraCallUni.OCI_ATTR_PREFETCH_MEMORY, hOCIError));
 				}
 			}
 		}
@@ -288,14 +288,14 @@ namespace Devart.Odac
 				if (cdaHandle == System.IntPtr.Zero)
 				{
 					// The OCI73 area is a zeroed 64-byte block.
-					cdaHandle = System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
+					cdaHandle = (PCDA)System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
 					MemUtils.FillChar(cdaHandle, 64, 0);
 				}
 			}
 			else
 				if (FOCICallStyle == TOCICallStyle.OCI80)
 			{
-				if (OciStatementHandle == System.IntPtr.Zero)
+				if (hOCIStmt == System.IntPtr.Zero)
 				{
 					// Error and environment handles are taken from the global OraCallUni ones on
 					// first allocation. FreeCursor clears them again.
@@ -314,7 +314,7 @@ namespace Devart.Odac
 					if (!FStatementCache)
 					{
 						Check(OraCallUni.OCIHandleAlloc(hOCIEnv, ref StmtHandle, OraCallUni.OCI_HTYPE_STMT, 0, System.IntPtr.Zero));
-						OciStatementHandle = StmtHandle;
+						hOCIStmt = StmtHandle;
 					}
 				}
 			}
@@ -330,21 +330,21 @@ namespace Devart.Odac
 			{
 				CheckOCI73();
 				System.Runtime.InteropServices.Marshal.FreeHGlobal(cdaHandle);
-				cdaHandle = System.IntPtr.Zero;
+				cdaHandle = (PCDA)System.IntPtr.Zero;
 			}
-			if (OciStatementHandle != System.IntPtr.Zero)
+			if (hOCIStmt != System.IntPtr.Zero)
 			{
 				CheckOCI80();
 				if (FStatementCache)
 				{
-					Check(OraCallUni.OCIStmtRelease(OciStatementHandle, hOCIError, System.IntPtr.Zero, 0, OraCallUni.OCI_DEFAULT));
+					Check(OraCallUni.OCIStmtRelease(hOCIStmt, hOCIError, System.IntPtr.Zero, 0, OraCallUni.OCI_DEFAULT));
 				}
 				else
 					if (hOCIEnv != System.IntPtr.Zero || OraCallUni.PossibleOCICallStyles == TOCICallStyleSet.OCI80)
 				{
-					Check(OraCallUni.OCIHandleFree(OciStatementHandle, OraCallUni.OCI_HTYPE_STMT));
+					Check(OraCallUni.OCIHandleFree(hOCIStmt, OraCallUni.OCI_HTYPE_STMT));
 				}
-				OciStatementHandle = System.IntPtr.Zero;
+				hOCIStmt = System.IntPtr.Zero;
 				hOCIError = System.IntPtr.Zero;
 				hOCIEnv = System.IntPtr.Zero;
 			}
@@ -359,7 +359,7 @@ namespace Devart.Odac
 		{
 			bool Result = default;
 			// Relies on enum order: from csExecuted up to, but not including, csEof.
-			Result = State >= TCursorState.csExecuted && State < TCursorState.csEof;
+			Result = State >= TCursorState.csExecuted && State < TCursorState.csFetched;
 			return Result;
 		}
 	}

@@ -93,7 +93,7 @@ namespace Devart.Odac
 			if (FICommand == null)
 				throw new InvalidOperationException("Assertion failure");
 			bool o;
-			o = FICommand.GetSQLType() == 34;
+			o = ((OraCommand)FICommand).GetSQLType() == 34;
 			return o;
 		}
 
@@ -101,7 +101,7 @@ namespace Devart.Odac
 		{
 			int o;
 			if (FICommand != null)
-				o = FICommand.GetSQLType();
+				o = ((OraCommand)FICommand).GetSQLType();
 			else
 				o = 0;
 			return o;
@@ -188,13 +188,13 @@ namespace Devart.Odac
 			if (FChangeNotification != null)
 			{
 				if (FICommand != null)
-					FICommand.ChangeNotification = FChangeNotification.FIChangeNotification;
+					((OraCommand)FICommand).ChangeNotification = FChangeNotification.FIChangeNotification;
 				FChangeNotification.Session = Session;
 				FChangeNotification.FDatasets.Add(this);
 			}
 			else
 				if (FICommand != null)
-				FICommand.ChangeNotification = null;
+				((OraCommand)FICommand).ChangeNotification = null;
 		}
 
 		internal bool GetStrictUpdate()
@@ -355,7 +355,7 @@ namespace Devart.Odac
 				// non-blocking setting and change notification.
 				FICommand.SetProp(1001, FNonBlocking);
 				if (FChangeNotification != null)
-					FICommand.ChangeNotification = FChangeNotification.FIChangeNotification;
+					((OraCommand)FICommand).ChangeNotification = FChangeNotification.FIChangeNotification;
 			}
 			else
 				FICommand = null;

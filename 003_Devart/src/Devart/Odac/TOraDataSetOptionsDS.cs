@@ -118,7 +118,7 @@ namespace Devart.Odac
     public TOraDataSetOptionsDS(TCustomDADataSet Owner) : 
         base(Owner)
     {
-      CacheLobs = true;
+      set_CacheLobs(true);
     }
     
     [SpecialName]

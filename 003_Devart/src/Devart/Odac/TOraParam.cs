@@ -18,7 +18,7 @@ namespace Devart.Odac
 	/// parameter frees them on shrink, clear, type change and destroy.
 	/// </summary>
 	[TUnitNameAttribute("Devart.Odac.Ora")]
-	public class TOraParam : TDAParam
+	public partial class TOraParam : TDAParam
 	{
 		internal bool FTable;
 		internal bool FHasDefault;
@@ -950,11 +950,11 @@ namespace Devart.Odac
 								for (i = 1; i <= HighBound; i++)
 								{
 									if (GetItemAsObject(i) == null)
-										SetItemAsObject(i, new OciDateTime((ushort)TOraDataTypesMap.Instance.DataTypeMap.GetDataType(DataType)));
+										SetItemAsObject(i, new OciDateTime((ushort)TOraDataTypesMap.OraDataTypesMapClassInfo.Instance.GetDataType(DataType)));
 								}
 							}
 							else
-								FParamObject = new OciDateTime((ushort)TOraDataTypesMap.Instance.DataTypeMap.GetDataType(DataType));
+								FParamObject = new OciDateTime((ushort)TOraDataTypesMap.OraDataTypesMapClassInfo.Instance.GetDataType(DataType));
 							break;
 						case 103: // interval year to month
 						case 104: // interval day to second
@@ -964,11 +964,11 @@ namespace Devart.Odac
 								for (i = 1; i <= HighBound; i++)
 								{
 									if (GetItemAsObject(i) == null)
-										SetItemAsObject(i, new Interval2((ushort)TOraDataTypesMap.Instance.DataTypeMap.GetDataType(DataType)));
+										SetItemAsObject(i, new Interval2((ushort)TOraDataTypesMap.OraDataTypesMapClassInfo.Instance.GetDataType(DataType)));
 								}
 							}
 							else
-								FParamObject = new Interval2((ushort)TOraDataTypesMap.Instance.DataTypeMap.GetDataType(DataType));
+								FParamObject = new Interval2((ushort)TOraDataTypesMap.OraDataTypesMapClassInfo.Instance.GetDataType(DataType));
 							break;
 						case 107: // number
 							if (Variants.VarIsArray(FDataPtr))

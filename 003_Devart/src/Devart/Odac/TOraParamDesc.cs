@@ -509,7 +509,7 @@ namespace Devart.Odac
                   {
                     // Only the handle's value is written into the slot. The timestamp data itself
                     // stays with the object.
-                    Marshal.WriteInt32(FValue, (i - 1) * FValueSize, timeStamp.OCIDateTime.ToInt32());
+                    Marshal.WriteIntPtr(FValue, (i - 1) * FValueSize, timeStamp.OCIDateTime);
                     // For code 31 the object is then pointed at the slot, so the object and the
                     // bind buffer share memory from here on.
                     if (FDataType == 31)
@@ -528,7 +528,7 @@ namespace Devart.Odac
                     TOraInterval interval = GetItemAsObject(i) as TOraInterval;
                   if (interval != null)
                   {
-                    Marshal.WriteInt32(FValue, (i - 1) * FValueSize, interval.OCIInterval.ToInt32());
+                    Marshal.WriteIntPtr(FValue, (i - 1) * FValueSize, interval.OCIInterval);
                     SetIndicator(i, Marshal.ReadInt16(interval.FIndicator));
                   }
                   else

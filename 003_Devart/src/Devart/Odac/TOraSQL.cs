@@ -113,7 +113,7 @@ namespace Devart.Odac
         {
             int Result;
             if (FICommand != null)
-                Result = FICommand.GetSQLType();
+                Result = ((OraCommand)FICommand).GetSQLType();
             else
                 Result = 0;
             return Result;

@@ -124,7 +124,7 @@ namespace Devart.Odac
     internal void SetTransactionName([In] string Value)
     {
       CheckInactive();
-      if (FITransaction != null && TransactionType == TTransactionType.ttLocal) 
+      if (FITransaction != null && TransactionType == TTransactionType.ttNative) 
         FITransaction.SetProp(1030, Value);
       FTransactionName = Value;
     }
@@ -136,7 +136,7 @@ namespace Devart.Odac
     internal void SetRollbackSegment([In] string Value)
     {
       CheckInactive();
-      if (FITransaction != null && TransactionType == TTransactionType.ttLocal) 
+      if (FITransaction != null && TransactionType == TTransactionType.ttNative) 
         FITransaction.SetProp(1041, Value);
       FRollbackSegment = Value;
     }
@@ -163,7 +163,7 @@ namespace Devart.Odac
     internal void SetInactiveTimeOut(int Value)
     {
       CheckInactive();
-      if (FITransaction != null && TransactionType == TTransactionType.ttLocal) 
+      if (FITransaction != null && TransactionType == TTransactionType.ttNative) 
         FITransaction.SetProp(1028, Value);
       FInactiveTimeOut = Value;
     }
@@ -174,7 +174,7 @@ namespace Devart.Odac
     /// </summary>
     internal void SetResumeTimeOut(int Value)
     {
-      if (FITransaction != null && TransactionType == TTransactionType.ttLocal) 
+      if (FITransaction != null && TransactionType == TTransactionType.ttNative) 
         FITransaction.SetProp(1029, Value);
       FResumeTimeOut = Value;
     }
@@ -185,7 +185,7 @@ namespace Devart.Odac
     protected internal override TCRTransaction.CrTransactionClassRef GetITransactionClass()
     {
       TCRTransaction.CrTransactionClassRef Result;
-      if (FTransactionType == TTransactionType.ttLocal) 
+      if (FTransactionType == TTransactionType.ttNative) 
         Result = OciTransaction.DefaultTransactionClass.fog;
       else
         Result = base.GetITransactionClass();
@@ -244,11 +244,11 @@ namespace Devart.Odac
     /// </summary>
     public void RemoveSession(TOraSession Session)
     {
-      if (TransactionType == TTransactionType.ttLocal) 
+      if (TransactionType == TTransactionType.ttNative) 
         CheckInactive();
-      if (FConnections.IndexOf(((TCRConnection)(Session))) != -1) 
+      if (FConnections.IndexOf(Session) != -1) 
       {
-        DoRemoveConnection(((TCRConnection)(Session)));
+        DoRemoveConnection(Session);
         System.Array.Resize(ref FBranchQualifiers, FConnections.Count);
       }
     }
@@ -258,7 +258,7 @@ namespace Devart.Odac
     /// </summary>
     public void ClearSessions()
     {
-      if (TransactionType == TTransactionType.ttLocal) 
+      if (TransactionType == TTransactionType.ttNative) 
         CheckInactive();
       DoClearConnections();
     }
@@ -277,7 +277,7 @@ namespace Devart.Odac
     {
       if (FTransactionType == TTransactionType.ttMTS && Resume) 
         throw new System.Exception(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SDetachNotSupportedWithMTS"));
-      if (FTransactionType == TTransactionType.ttLocal) 
+      if (FTransactionType == TTransactionType.ttNative) 
       {
         FResume = Resume;
         if (FITransaction != null) 

@@ -34,8 +34,8 @@ namespace Devart.Odac.Units
             RuntimeHelpers.RunClassConstructor(typeof(OraClasses).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(OraConsts).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DAConsts).TypeHandle);
-            // Runs once per type initialization, so the window exists before any alerter is used.
-            OraAlerter.AllocateAlerterWindow();
+            // The utility window is not created here: it needs the Windows window manager, and the
+            // alerters create it (AllocODACWnd) when the first one starts.
         }
 
         public static void AllocateAlerterWindow()

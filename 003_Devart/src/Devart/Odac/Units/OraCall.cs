@@ -192,6 +192,13 @@ namespace Devart.Odac.Units
 			return Result;
 		}
 
+		/// <summary>The Oracle error code behind an OCI status, without its message.</summary>
+		public static int GetOraError(int ErrorCode, bool UnicodeEnv, IntPtr hOCIErr)
+		{
+			string Msg = "";
+			return GetOraError(ErrorCode, UnicodeEnv, ref Msg, hOCIErr);
+		}
+
 		/// <summary>
 		/// The error behind a status of an MTS (oramts) call: the Oracle error when the error
 		/// handle holds one, else the MTS status itself.
@@ -492,6 +499,18 @@ namespace Devart.Odac.Units
 			if (P == IntPtr.Zero || Size <= 0)
 				return "";
 			return UnicodeEnv ? Marshal.PtrToStringUni(P, Size / 2) : Marshal.PtrToStringAnsi(P, Size);
+		}
+
+		/// <summary>
+		/// Converts the OCI number at OCINumberPtr (a length byte, then the number's bytes) to the
+		/// BCD bytes of Result, with the direct protocol's number converter.
+		/// </summary>
+		public static void OCINumberToBCD(IntPtr OCINumberPtr, ref byte[] Result)
+		{
+			int Length = Marshal.ReadByte(OCINumberPtr);
+			byte[] Number = new byte[Length];
+			Marshal.Copy(new IntPtr(OCINumberPtr.ToInt64() + 1), Number, 0, Length);
+			OraNet.NetPacketBufferedPooled.ToBCD(OraNet.NetPacketBufferedPooled.NetPacketBufferedPooledFactory.Instance, Number, (uint)Length, ref Result, (uint)Result.Length);
 		}
 	}
 }

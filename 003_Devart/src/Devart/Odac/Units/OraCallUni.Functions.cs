@@ -13,7 +13,10 @@ namespace Devart.Odac.Units
 		public static _OCIAttrSet1 OCIAttrSet1;
 		public static _OCIAttrSet2 OCIAttrSet2;
 		public static _OCIBindArrayOfStruct OCIBindArrayOfStruct;
+		public static _OCIBindByName OCIBindByName;
 		public static _OCIBindByPos OCIBindByPos;
+		public static _OCIBindDynamic OCIBindDynamic;
+		public static _OCIBindObject OCIBindObject;
 		public static _OCIBreak OCIBreak;
 		public static _OCIClientVersion OCIClientVersion;
 		public static _OCICollAppend OCICollAppend;
@@ -33,6 +36,10 @@ namespace Devart.Odac.Units
 		public static _OCIDateTimeGetTimeZoneName OCIDateTimeGetTimeZoneName;
 		public static _OCIDateTimeGetTimeZoneOffset OCIDateTimeGetTimeZoneOffset;
 		public static _OCIDateTimeToText OCIDateTimeToText;
+		public static _OCIDefineArrayOfStruct OCIDefineArrayOfStruct;
+		public static _OCIDefineByPos OCIDefineByPos;
+		public static _OCIDefineDynamic OCIDefineDynamic;
+		public static _OCIDefineObject OCIDefineObject;
 		public static _OCIDescribeAny OCIDescribeAny;
 		public static _OCIDescriptorAlloc OCIDescriptorAlloc;
 		public static _OCIDescriptorFree OCIDescriptorFree;
@@ -103,6 +110,9 @@ namespace Devart.Odac.Units
 		public static _OCIObjectRefresh OCIObjectRefresh;
 		public static _OCIObjectSetAttr OCIObjectSetAttr;
 		public static _OCIObjectUnmark OCIObjectUnmark;
+		public static _OCIPStreamClose OCIPStreamClose;
+		public static _OCIPStreamFromXMLType OCIPStreamFromXMLType;
+		public static _OCIPStreamRead OCIPStreamRead;
 		public static _OCIParamGet OCIParamGet;
 		public static _OCIPasswordChange OCIPasswordChange;
 		public static _OCIPing OCIPing;
@@ -110,6 +120,7 @@ namespace Devart.Odac.Units
 		public static _OCIRefClear OCIRefClear;
 		public static _OCIRefIsNull OCIRefIsNull;
 		public static _OCIRefToHex OCIRefToHex;
+		public static _OCIRowidToChar OCIRowidToChar;
 		public static _OCIServerAttach OCIServerAttach;
 		public static _OCIServerDetach OCIServerDetach;
 		public static _OCIServerVersion OCIServerVersion;
@@ -120,8 +131,13 @@ namespace Devart.Odac.Units
 		public static _OCISessionPoolDestroy OCISessionPoolDestroy;
 		public static _OCISessionRelease OCISessionRelease;
 		public static _OCIStmtExecute OCIStmtExecute;
+		public static _OCIStmtFetch OCIStmtFetch;
+		public static _OCIStmtFetch2 OCIStmtFetch2;
+		public static _OCIStmtGetPieceInfo OCIStmtGetPieceInfo;
 		public static _OCIStmtPrepare OCIStmtPrepare;
+		public static _OCIStmtPrepare2 OCIStmtPrepare2;
 		public static _OCIStmtRelease OCIStmtRelease;
+		public static _OCIStmtSetPieceInfo OCIStmtSetPieceInfo;
 		public static _OCIStringAssign OCIStringAssign;
 		public static _OCIStringAssignText OCIStringAssignText;
 		public static _OCIStringPtr OCIStringPtr;
@@ -134,18 +150,32 @@ namespace Devart.Odac.Units
 		public static _OCISvcCtxToLda OCISvcCtxToLda;
 		public static _OCITableDelete OCITableDelete;
 		public static _OCITableSize OCITableSize;
+		public static _OCIXMLTypeCreateFromSrc OCIXMLTypeCreateFromSrc;
 		public static _OraMTSEnlCtxGet OraMTSEnlCtxGet;
 		public static _OraMTSEnlCtxRel OraMTSEnlCtxRel;
 		public static _OraMTSJoinTxn OraMTSJoinTxn;
 		public static _OraMTSSvcEnlist OraMTSSvcEnlist;
 		public static _OraMTSSvcGet OraMTSSvcGet;
 		public static _OraMTSSvcRel OraMTSSvcRel;
+		public static _obndra obndra;
 		public static _obreak obreak;
+		public static _ocan ocan;
+		public static _oclose oclose;
+		public static _odefin odefin;
+		public static _odefinps odefinps;
+		public static _odescr odescr;
 		public static _oerhms oerhms;
+		public static _oexec oexec;
+		public static _oexn oexn;
+		public static _ofen ofen;
+		public static _ogetpi ogetpi;
 		public static _olog olog;
 		public static _ologof ologof;
 		public static _onbclr onbclr;
 		public static _onbset onbset;
+		public static _oopen oopen;
+		public static _oparse oparse;
+		public static _osetpi osetpi;
 
 		/// <summary>Points every entry point at the client library's import.</summary>
 		private static void InitClientFunctions()
@@ -155,7 +185,10 @@ namespace Devart.Odac.Units
 			OCIAttrSet1 = OraCallCLRUni.OCIAttrSet1;
 			OCIAttrSet2 = OraCallCLRUni.OCIAttrSet2;
 			OCIBindArrayOfStruct = OraCallCLRUni.OCIBindArrayOfStruct;
+			OCIBindByName = OraCallCLRUni.OCIBindByName;
 			OCIBindByPos = OraCallCLRUni.OCIBindByPos;
+			OCIBindDynamic = OraCallCLRUni.OCIBindDynamic;
+			OCIBindObject = OraCallCLRUni.OCIBindObject;
 			OCIBreak = OraCallCLRUni.OCIBreak;
 			OCIClientVersion = OraCallCLRUni.OCIClientVersion;
 			OCICollAppend = OraCallCLRUni.OCICollAppend;
@@ -175,6 +208,10 @@ namespace Devart.Odac.Units
 			OCIDateTimeGetTimeZoneName = OraCallCLRUni.OCIDateTimeGetTimeZoneName;
 			OCIDateTimeGetTimeZoneOffset = OraCallCLRUni.OCIDateTimeGetTimeZoneOffset;
 			OCIDateTimeToText = OraCallCLRUni.OCIDateTimeToText;
+			OCIDefineArrayOfStruct = OraCallCLRUni.OCIDefineArrayOfStruct;
+			OCIDefineByPos = OraCallCLRUni.OCIDefineByPos;
+			OCIDefineDynamic = OraCallCLRUni.OCIDefineDynamic;
+			OCIDefineObject = OraCallCLRUni.OCIDefineObject;
 			OCIDescribeAny = OraCallCLRUni.OCIDescribeAny;
 			OCIDescriptorAlloc = OraCallCLRUni.OCIDescriptorAlloc;
 			OCIDescriptorFree = OraCallCLRUni.OCIDescriptorFree;
@@ -245,6 +282,9 @@ namespace Devart.Odac.Units
 			OCIObjectRefresh = OraCallCLRUni.OCIObjectRefresh;
 			OCIObjectSetAttr = OraCallCLRUni.OCIObjectSetAttr;
 			OCIObjectUnmark = OraCallCLRUni.OCIObjectUnmark;
+			OCIPStreamClose = OraCallCLRUni.OCIPStreamClose;
+			OCIPStreamFromXMLType = OraCallCLRUni.OCIPStreamFromXMLType;
+			OCIPStreamRead = OraCallCLRUni.OCIPStreamRead;
 			OCIParamGet = OraCallCLRUni.OCIParamGet;
 			OCIPasswordChange = OraCallCLRUni.OCIPasswordChange;
 			OCIPing = OraCallCLRUni.OCIPing;
@@ -252,6 +292,7 @@ namespace Devart.Odac.Units
 			OCIRefClear = OraCallCLRUni.OCIRefClear;
 			OCIRefIsNull = OraCallCLRUni.OCIRefIsNull;
 			OCIRefToHex = OraCallCLRUni.OCIRefToHex;
+			OCIRowidToChar = OraCallCLRUni.OCIRowidToChar;
 			OCIServerAttach = OraCallCLRUni.OCIServerAttach;
 			OCIServerDetach = OraCallCLRUni.OCIServerDetach;
 			OCIServerVersion = OraCallCLRUni.OCIServerVersion;
@@ -262,8 +303,13 @@ namespace Devart.Odac.Units
 			OCISessionPoolDestroy = OraCallCLRUni.OCISessionPoolDestroy;
 			OCISessionRelease = OraCallCLRUni.OCISessionRelease;
 			OCIStmtExecute = OraCallCLRUni.OCIStmtExecute;
+			OCIStmtFetch = OraCallCLRUni.OCIStmtFetch;
+			OCIStmtFetch2 = OraCallCLRUni.OCIStmtFetch2;
+			OCIStmtGetPieceInfo = OraCallCLRUni.OCIStmtGetPieceInfo;
 			OCIStmtPrepare = OraCallCLRUni.OCIStmtPrepare;
+			OCIStmtPrepare2 = OraCallCLRUni.OCIStmtPrepare2;
 			OCIStmtRelease = OraCallCLRUni.OCIStmtRelease;
+			OCIStmtSetPieceInfo = OraCallCLRUni.OCIStmtSetPieceInfo;
 			OCIStringAssign = OraCallCLRUni.OCIStringAssign;
 			OCIStringAssignText = OraCallCLRUni.OCIStringAssignText;
 			OCIStringPtr = OraCallCLRUni.OCIStringPtr;
@@ -276,18 +322,32 @@ namespace Devart.Odac.Units
 			OCISvcCtxToLda = OraCallCLRUni.OCISvcCtxToLda;
 			OCITableDelete = OraCallCLRUni.OCITableDelete;
 			OCITableSize = OraCallCLRUni.OCITableSize;
+			OCIXMLTypeCreateFromSrc = OraCallCLRUni.OCIXMLTypeCreateFromSrc;
 			OraMTSEnlCtxGet = OraCallCLRUni.OraMTSEnlCtxGet;
 			OraMTSEnlCtxRel = OraCallCLRUni.OraMTSEnlCtxRel;
 			OraMTSJoinTxn = OraCallCLRUni.OraMTSJoinTxn;
 			OraMTSSvcEnlist = OraCallCLRUni.OraMTSSvcEnlist;
 			OraMTSSvcGet = OraCallCLRUni.OraMTSSvcGet;
 			OraMTSSvcRel = OraCallCLRUni.OraMTSSvcRel;
+			obndra = OraCallCLRUni.obndra;
 			obreak = OraCallCLRUni.obreak;
+			ocan = OraCallCLRUni.ocan;
+			oclose = OraCallCLRUni.oclose;
+			odefin = OraCallCLRUni.odefin;
+			odefinps = OraCallCLRUni.odefinps;
+			odescr = OraCallCLRUni.odescr;
 			oerhms = OraCallCLRUni.oerhms;
+			oexec = OraCallCLRUni.oexec;
+			oexn = OraCallCLRUni.oexn;
+			ofen = OraCallCLRUni.ofen;
+			ogetpi = OraCallCLRUni.ogetpi;
 			olog = OraCallCLRUni.olog;
 			ologof = OraCallCLRUni.ologof;
 			onbclr = OraCallCLRUni.onbclr;
 			onbset = OraCallCLRUni.onbset;
+			oopen = OraCallCLRUni.oopen;
+			oparse = OraCallCLRUni.oparse;
+			osetpi = OraCallCLRUni.osetpi;
 		}
 
 		/// <summary>Direct mode: every entry point raises until the direct protocol installs its own.</summary>
@@ -298,7 +358,10 @@ namespace Devart.Odac.Units
 			OCIAttrSet1 = delegate { return NotSupportedInDirect(); };
 			OCIAttrSet2 = delegate { return NotSupportedInDirect(); };
 			OCIBindArrayOfStruct = delegate { return NotSupportedInDirect(); };
+			OCIBindByName = delegate { return NotSupportedInDirect(); };
 			OCIBindByPos = delegate { return NotSupportedInDirect(); };
+			OCIBindDynamic = delegate { return NotSupportedInDirect(); };
+			OCIBindObject = delegate { return NotSupportedInDirect(); };
 			OCIBreak = delegate { return NotSupportedInDirect(); };
 			OCIClientVersion = delegate { return NotSupportedInDirect(); };
 			OCICollAppend = delegate { return NotSupportedInDirect(); };
@@ -318,6 +381,10 @@ namespace Devart.Odac.Units
 			OCIDateTimeGetTimeZoneName = delegate { return NotSupportedInDirect(); };
 			OCIDateTimeGetTimeZoneOffset = delegate { return NotSupportedInDirect(); };
 			OCIDateTimeToText = delegate { return NotSupportedInDirect(); };
+			OCIDefineArrayOfStruct = delegate { return NotSupportedInDirect(); };
+			OCIDefineByPos = delegate { return NotSupportedInDirect(); };
+			OCIDefineDynamic = delegate { return NotSupportedInDirect(); };
+			OCIDefineObject = delegate { return NotSupportedInDirect(); };
 			OCIDescribeAny = delegate { return NotSupportedInDirect(); };
 			OCIDescriptorAlloc = delegate { return NotSupportedInDirect(); };
 			OCIDescriptorFree = delegate { return NotSupportedInDirect(); };
@@ -388,6 +455,9 @@ namespace Devart.Odac.Units
 			OCIObjectRefresh = delegate { return NotSupportedInDirect(); };
 			OCIObjectSetAttr = delegate { return NotSupportedInDirect(); };
 			OCIObjectUnmark = delegate { return NotSupportedInDirect(); };
+			OCIPStreamClose = delegate { return NotSupportedInDirect(); };
+			OCIPStreamFromXMLType = delegate { return NotSupportedInDirect(); };
+			OCIPStreamRead = delegate { return NotSupportedInDirect(); };
 			OCIParamGet = delegate { return NotSupportedInDirect(); };
 			OCIPasswordChange = delegate { return NotSupportedInDirect(); };
 			OCIPing = delegate { return NotSupportedInDirect(); };
@@ -395,6 +465,7 @@ namespace Devart.Odac.Units
 			OCIRefClear = delegate { return NotSupportedInDirect(); };
 			OCIRefIsNull = delegate { return NotSupportedInDirect(); };
 			OCIRefToHex = delegate { return NotSupportedInDirect(); };
+			OCIRowidToChar = delegate { return NotSupportedInDirect(); };
 			OCIServerAttach = delegate { return NotSupportedInDirect(); };
 			OCIServerDetach = delegate { return NotSupportedInDirect(); };
 			OCIServerVersion = delegate { return NotSupportedInDirect(); };
@@ -405,8 +476,13 @@ namespace Devart.Odac.Units
 			OCISessionPoolDestroy = delegate { return NotSupportedInDirect(); };
 			OCISessionRelease = delegate { return NotSupportedInDirect(); };
 			OCIStmtExecute = delegate { return NotSupportedInDirect(); };
+			OCIStmtFetch = delegate { return NotSupportedInDirect(); };
+			OCIStmtFetch2 = delegate { return NotSupportedInDirect(); };
+			OCIStmtGetPieceInfo = delegate { return NotSupportedInDirect(); };
 			OCIStmtPrepare = delegate { return NotSupportedInDirect(); };
+			OCIStmtPrepare2 = delegate { return NotSupportedInDirect(); };
 			OCIStmtRelease = delegate { return NotSupportedInDirect(); };
+			OCIStmtSetPieceInfo = delegate { return NotSupportedInDirect(); };
 			OCIStringAssign = delegate { return NotSupportedInDirect(); };
 			OCIStringAssignText = delegate { return NotSupportedInDirect(); };
 			OCIStringPtr = delegate { return (IntPtr)NotSupportedInDirect(); };
@@ -419,18 +495,32 @@ namespace Devart.Odac.Units
 			OCISvcCtxToLda = delegate { return NotSupportedInDirect(); };
 			OCITableDelete = delegate { return NotSupportedInDirect(); };
 			OCITableSize = delegate { return NotSupportedInDirect(); };
+			OCIXMLTypeCreateFromSrc = delegate { return NotSupportedInDirect(); };
 			OraMTSEnlCtxGet = delegate { return NotSupportedInDirect(); };
 			OraMTSEnlCtxRel = delegate { return NotSupportedInDirect(); };
 			OraMTSJoinTxn = delegate { return NotSupportedInDirect(); };
 			OraMTSSvcEnlist = delegate { return NotSupportedInDirect(); };
 			OraMTSSvcGet = delegate { return NotSupportedInDirect(); };
 			OraMTSSvcRel = delegate { return NotSupportedInDirect(); };
+			obndra = delegate { return NotSupportedInDirect(); };
 			obreak = delegate { return NotSupportedInDirect(); };
+			ocan = delegate { return NotSupportedInDirect(); };
+			oclose = delegate { return NotSupportedInDirect(); };
+			odefin = delegate { return NotSupportedInDirect(); };
+			odefinps = delegate { return NotSupportedInDirect(); };
+			odescr = delegate { return NotSupportedInDirect(); };
 			oerhms = delegate { return NotSupportedInDirect(); };
+			oexec = delegate { return NotSupportedInDirect(); };
+			oexn = delegate { return NotSupportedInDirect(); };
+			ofen = delegate { return NotSupportedInDirect(); };
+			ogetpi = delegate { return NotSupportedInDirect(); };
 			olog = delegate { return NotSupportedInDirect(); };
 			ologof = delegate { return NotSupportedInDirect(); };
 			onbclr = delegate { return NotSupportedInDirect(); };
 			onbset = delegate { return NotSupportedInDirect(); };
+			oopen = delegate { return NotSupportedInDirect(); };
+			oparse = delegate { return NotSupportedInDirect(); };
+			osetpi = delegate { return NotSupportedInDirect(); };
 		}
 	}
 }

@@ -191,6 +191,13 @@ namespace Devart.Odac.Units
 			return Result;
 		}
 
+		/// <summary>The Oracle error code behind an OCI status, without its message.</summary>
+		public static int GetOraError(int ErrorCode, bool UnicodeEnv, IntPtr hOCIErr)
+		{
+			string Msg = "";
+			return GetOraError(ErrorCode, UnicodeEnv, ref Msg, hOCIErr);
+		}
+
 		/// <summary>
 		/// The error behind a status of an MTS (oramts) call: the Oracle error when the error
 		/// handle holds one, else the MTS status itself.

@@ -586,7 +586,7 @@ namespace Devart.Odac.Units
                 OraClasses.WndClass.hInstance = Elrevia.Vcl.Units.WinUtils.HInstance();
                 bool flag;
                 Elrevia.Vcl.TWndClassInfo twndClassInfo;
-                flag = (Elrevia.Vcl.Units.Windows.GetClassInfo(Elrevia.Vcl.Units.WinUtils.HInstance(), OraClasses.WndClass.lpszClassName, out twndClassInfo) != 0);
+                flag = ((int)Elrevia.Vcl.Units.Windows.GetClassInfo(Elrevia.Vcl.Units.WinUtils.HInstance(), OraClasses.WndClass.lpszClassName, out twndClassInfo) != 0);
                 IntPtr ptr2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Elrevia.Vcl.tagWNDCLASS)));
                 IntPtr ptr;
                 try

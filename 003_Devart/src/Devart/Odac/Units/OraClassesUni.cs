@@ -784,7 +784,7 @@ namespace Devart.Odac.Units
       {
         // On event 1, re-applies each user-defined NLS parameter from nlsDateLanguage up to, but
         // not including, nlsSmallintPrecision. This range depends on the enum's order.
-        for (TNlsParamType paramType = TNlsParamType.nlsDateLanguage; paramType != TNlsParamType.nlsSmallintPrecision; paramType = (TNlsParamType) ((int) paramType + 1))
+        for (TNlsParamType paramType = TNlsParamType.nlsDateLanguage; (int) paramType < gcHandleTarget.FNlsParams.Length; paramType = (TNlsParamType) ((int) paramType + 1))
         {
           if (gcHandleTarget.FNlsParams[(int) paramType].IsUserDefined)
             gcHandleTarget.SetNlsParameter(gcHandleTarget.FNlsParams[(int) paramType].Name, gcHandleTarget.FNlsParams[(int) paramType].Value);

@@ -17,6 +17,8 @@ namespace Devart.Odac.Units{
 		/// cannot be mapped back to types uniquely.
 		/// </summary>
 		internal static String[] FieldTypeNames = new String[] { "Unknown", "VARCHAR", "", "INTEGER", "", "BOOLEAN", "FLOAT", "", "", "DATE", "TIME", "DATE", "", "", "", "BLOB", "MEMO", "", "", "", "", "", "CURSOR", "CHAR", "VARCHAR", "INTEGER", "", "ARRAY", "REFERENCE", "DATASET", "HUGEBLOB", "HUGECLOB", "VARIANT", "INTERFACE", "DISPATCH", "", "", "" };
+		/// <summary>The shared monitor: the first TOraSQLMonitor created, until it is destroyed.</summary>
+		internal static TOraSQLMonitor OraMonitor;
 		/// <summary>
 		/// Ora is among the types initialized first, so its Sessions list exists before
 		/// InitializeMonitor runs.
