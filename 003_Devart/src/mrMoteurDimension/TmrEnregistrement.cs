@@ -720,10 +720,10 @@ namespace mrMoteurDimension
         }
 
         /// <summary>
-        /// The indexer is published under the name Valeur. It reads and writes TmrValeur.Valeur,
-        /// the field that alert glyphs overwrite.
+        /// The indexer reads and writes TmrValeur.Valeur, the field that alert glyphs overwrite.
+        /// The property Valeur of the original is this indexer, with get_Valeur/set_Valeur for
+        /// the callers that name its accessors (Center).
         /// </summary>
-        [IndexerName("Valeur")]
         [System.ComponentModel.Browsable(false)]
         public string this[int Index]
         {
@@ -736,6 +736,16 @@ namespace mrMoteurDimension
             {
                 SetValeur(Index, value);
             }
+        }
+
+        public string get_Valeur(int Index)
+        {
+            return GetValeur(Index);
+        }
+
+        public void set_Valeur(int Index, [In] string Value)
+        {
+            SetValeur(Index, Value);
         }
 
         /// <summary>
@@ -903,6 +913,86 @@ namespace mrMoteurDimension
                 }
                 _with2.FTableau = TempTMrValeurArray;
             }
+        }
+
+        /// <summary>
+        /// Computes the fields the report calculates itself (cInterne) into this record. The
+        /// formula of such a field reads the other fields of aChpList through their current text
+        /// value, so each field first receives its value in this record; a computed field then
+        /// gives its result to the fields after it. A value the formula cannot compute (an empty
+        /// operand, a division by zero) is left empty. Does nothing when no field has a formula.
+        /// </summary>
+        public void CalculerChampInterne(mrChampReport.TmrChampReportList aChpList)
+        {
+            int i;
+            int place;
+            string valeur;
+            double nombre;
+            mrChampReport.TmrChampReport champ;
+            bool isAvecChampInterne = false;
+
+            for (i = 0; i <= aChpList.Count - 1; i++)
+            {
+                if (IsChampInterne(aChpList[i]))
+                {
+                    isAvecChampInterne = true;
+                    break;
+                }
+            }
+            if (!isAvecChampInterne)
+            {
+                return;
+            }
+            for (i = 0; i <= aChpList.Count - 1; i++)
+            {
+                place = aChpList[i].PlaceDansRequete;
+                if (place >= 0 && place < Taille() && !IsChampInterne(aChpList[i]))
+                {
+                    aChpList[i].SetValeurTexte(this[place]);
+                }
+            }
+            for (i = 0; i <= aChpList.Count - 1; i++)
+            {
+                champ = aChpList[i];
+                if (!IsChampInterne(champ))
+                {
+                    continue;
+                }
+                try
+                {
+                    switch (champ.TypeChampRetour)
+                    {
+                        case TChampType.ftmrNumerique:
+                            nombre = champ.Formule.ResultatNumerique(null);
+                            valeur = double.IsNaN(nombre) || double.IsInfinity(nombre) ? "" : SysUtils.FloatToStr(nombre);
+                            break;
+                        case TChampType.ftmrDateTime:
+                            valeur = SysUtils.DateTimeToStr(champ.Formule.ResultatDateTime(null));
+                            break;
+                        case TChampType.ftmrDate:
+                            valeur = SysUtils.DateToStr(champ.Formule.ResultatDateTime(null));
+                            break;
+                        default:
+                            valeur = champ.Formule.ResultatTexte(null);
+                            break;
+                    }
+                }
+                catch (Exception)
+                {
+                    valeur = "";
+                }
+                this[champ.PlaceDansRequete] = valeur;
+                set_ValeurBis(champ.PlaceDansRequete, valeur);
+                champ.SetValeurTexte(valeur);
+            }
+        }
+
+        /// <summary>
+        /// A field of this record the report computes with its formula.
+        /// </summary>
+        private bool IsChampInterne(mrChampReport.TmrChampReport aChamp)
+        {
+            return aChamp.CalculType == TCalculType.cInterne && !aChamp.IsSymbole && aChamp.Formule != null && aChamp.PlaceDansRequete >= 0 && aChamp.PlaceDansRequete < Taille();
         }
 
         /// <summary>

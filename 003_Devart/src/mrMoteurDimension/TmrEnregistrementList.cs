@@ -363,6 +363,19 @@ namespace mrMoteurDimension {
             return state.Result;
         }
         
+        /// <summary>
+        /// Computes the fields the report calculates itself (cInterne) in every record of the
+        /// list (TmrEnregistrement.CalculerChampInterne).
+        /// </summary>
+        public void CalculerChampInterne(mrChampReport.TmrChampReportList aChpList)
+        {
+            int i;
+            for (i = 0; i <= Count - 1; i++)
+            {
+                this[i].CalculerChampInterne(aChpList);
+            }
+        }
+
         public  void CalculerSymbole(mrChampReport.TmrChampReport aChpSymbole) {
             int i;
             int tmpLoopEnregistrement;

@@ -129,6 +129,12 @@ namespace mrMoteurDimension
 					enregistrementList.Free();
 				}
 			}
+			// A field the report computes itself is computed on the total's values (a ratio of
+			// sums, not a sum of ratios).
+			if (aAgreg == TAgregationType.aDefaut && !FMoteur.FIsVider)
+			{
+				aEnregistrement.CalculerChampInterne(aChpIndicList);
+			}
 		}
 
 		/// <summary>

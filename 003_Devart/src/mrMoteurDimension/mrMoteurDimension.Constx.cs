@@ -15,6 +15,9 @@ namespace mrMoteurDimension
 		protected internal int FCountDimensionColonne;
 		protected internal int FCountDimensionLigneVisible;
 		protected internal int FCountDimensionColonneVisible;
+		// For each dimension left unsorted (tAucun), the rank of each value in the order the
+		// records came from the query; null for the sorted dimensions. Built by CreerGroupe.
+		protected internal System.Collections.Generic.Dictionary<string, int>[] FRangApparitionArray;
 		protected internal mrChampReport.TmrChampReportList FmrChampDimensionList;
 		protected internal mrChampReport.TmrChampReportList FmrChampIndicateurList;
 		protected internal mrChampReport.TmrChampReportList FmrChampRuptureList;
@@ -97,6 +100,53 @@ namespace mrMoteurDimension
       }
     }
 
+    /// <summary>
+    /// A dimension without sort (tAucun) keeps its values in the order the query returned them:
+    /// each value gets the rank of its first record, and the grouping sort compares these ranks,
+    /// so equal values still end side by side and make one group.
+    /// </summary>
+    internal void PreparerRangApparition()
+    {
+      int aIndex;
+      int aIndexDimension;
+      string valeur;
+      FRangApparitionArray = new System.Collections.Generic.Dictionary<string, int>[FmrChampDimensionList.Count];
+      for (aIndexDimension = 0; aIndexDimension <= FmrChampDimensionList.Count - 1; aIndexDimension++)
+      {
+        if (FmrChampDimensionList[aIndexDimension].Tri != mrConstante.TTriType.tAucun)
+          continue;
+        FRangApparitionArray[aIndexDimension] = new System.Collections.Generic.Dictionary<string, int>();
+        for (aIndex = 0; aIndex <= FmrEnregistrementList.Count - 1; aIndex++)
+        {
+          valeur = FmrEnregistrementList[aIndex][aIndexDimension] ?? "";
+          if (!FRangApparitionArray[aIndexDimension].ContainsKey(valeur))
+            FRangApparitionArray[aIndexDimension].Add(valeur, FRangApparitionArray[aIndexDimension].Count);
+        }
+      }
+    }
+
+    /// <summary>
+    /// Compares two values of the unsorted dimension aIndexDimension by their rank of appearance;
+    /// values without rank (records added after CreerGroupe) come after, in text order.
+    /// </summary>
+    internal int CompareRangApparition(int aIndexDimension, string aValeur1, string aValeur2)
+    {
+      int rang1;
+      int rang2;
+      System.Collections.Generic.Dictionary<string, int> rangs = null;
+      aValeur1 = aValeur1 ?? "";
+      aValeur2 = aValeur2 ?? "";
+      if (FRangApparitionArray != null && aIndexDimension < FRangApparitionArray.Length)
+        rangs = FRangApparitionArray[aIndexDimension];
+      if (rangs == null || !rangs.TryGetValue(aValeur1, out rang1))
+        rang1 = int.MaxValue;
+      if (rangs == null || !rangs.TryGetValue(aValeur2, out rang2))
+        rang2 = int.MaxValue;
+      if (rang1 != rang2)
+        return rang1 < rang2 ? -1 : 1;
+      return System.Math.Sign(string.CompareOrdinal(aValeur1, aValeur2));
+    }
+
     internal void CreerGroupe()
     {
       int aIndex;
@@ -114,6 +164,7 @@ namespace mrMoteurDimension
 
       if (!GetmrReport().IsFixer(FType))
       {
+        PreparerRangApparition();
         FmrEnregistrementList.Sort(mrMoteurDimension.Units.mrMoteurDimension.CompareEnregistrementRegroupement);
         if (FmrEnregistrementList.Count > 0)
         {

@@ -74,13 +74,13 @@ namespace mrProjetBuilder
             }
 
         // The cleanup is skipped when the first argument starts with "/Port:" or "/ProcessID:", is
-        // empty, is "Builder" or "Replace", in cmcPonctuel mode, or during an automatic update.
+        // empty, is "Builder" or "Replace", in mcToutModele mode (every model is kept), or during an automatic update.
         string lParam1 = Elrevia.Delphi.Units.System.ParamStr(1);
 
         if (SysUtils.SameText(StrUtils.LeftStr(lParam1, 6), "/Port:"))
           return;
 
-        if (FmrPreferenceBuilder.ModeChargement == TModeChargementBuilder.cmcPonctuel || string.IsNullOrEmpty(lParam1) || SysUtils.SameText(lParam1, "Builder") || SysUtils.SameText(lParam1, "Replace"))
+        if (FmrPreferenceBuilder.ModeChargement == TModeChargement.mcToutModele || string.IsNullOrEmpty(lParam1) || SysUtils.SameText(lParam1, "Builder") || SysUtils.SameText(lParam1, "Replace"))
           return;
 
         if (SysUtils.SameText(StrUtils.LeftStr(lParam1, 11), "/ProcessID:"))

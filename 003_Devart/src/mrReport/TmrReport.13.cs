@@ -50,7 +50,12 @@ namespace mrReport {
                 // Formulas are built only when a field is computed by the report, yet the finally
                 // block calls DetruireFormule in every case.
                 if (ppChpagregedList.HasCalculByMyReport())
+                {
                     ppChpagregedList.CreerFormule();
+                    // The fields the report computes itself get their value in every record read;
+                    // the engines compute them again on their totals.
+                    FmrGlobaleEnregistrementList.CalculerChampInterne(ppChpagregedList);
+                }
                 if (Units.mrReport.mrReport_OnExecuter != null)
                     Units.mrReport.mrReport_OnExecuter(this, mrResourceString.Units.mrResourceString.rs_CreationReport, false);
                 //Pas de trie

@@ -21,13 +21,17 @@ namespace mrReport
 	public partial class TmrReport : TmrOwnerFormule
 	{
 		// Property getters/setters
-		[IndexerName("mrFormatReportArray")]
 		[Browsable(false)]
 		public TmrFormatCellule this[TDispositionCelluleType aDispositionCellule]
 		{
-			// IndexerName makes this indexer appear to other .NET languages as mrFormatReportArray
-			// instead of Item. Every read goes to GetFormatReport, and there is no setter.
+			// Every read goes to GetFormatReport, and there is no setter. Callers that name the
+			// property mrFormatReportArray call get_mrFormatReportArray.
 			get { return GetFormatReport(aDispositionCellule); }
+		}
+
+		public TmrFormatCellule get_mrFormatReportArray(TDispositionCelluleType aDispositionCellule)
+		{
+			return GetFormatReport(aDispositionCellule);
 		}
 
 		/// <summary>

@@ -80,11 +80,14 @@ namespace mrReport
 		}
 
 		/// <summary>
-		/// Whether the query aggregates the indicators: tables, charts, gauges and cells do;
-		/// listings and condition lists read rows.
+		/// Whether the query aggregates: tables, charts, gauges and cells aggregate their
+		/// indicators; listings and condition lists read rows, unless one of their fields has an
+		/// aggregation (the other fields then make the groups).
 		/// </summary>
 		private bool IsRequeteAgregee()
 		{
+			int i;
+			TmrChampReportList liste;
 			switch (FEtatType)
 			{
 				case TReportType.etTableau:
@@ -93,8 +96,40 @@ namespace mrReport
 				case TReportType.etJauge:
 				case TReportType.etCellule:
 					return true;
+				case TReportType.etListing:
+					liste = FmrChampListingList;
+					break;
 				default:
+					liste = FmrChampConditionList;
+					break;
+			}
+			for (i = 0; i <= liste.Count - 1; i++)
+			{
+				if (liste[i].IsChecked && IsChampAgrege(liste[i]))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Whether the field is aggregated in an aggregated query (indicators always; other fields
+		/// when they have an aggregation of their own), rather than one of the GROUP BY fields.
+		/// </summary>
+		private static bool IsChampAgrege(TmrChampReport aChamp)
+		{
+			switch (aChamp.Fonction)
+			{
+				case TFonctionType.fIndicateur:
+				case TFonctionType.fSeuilCouleur:
+					return true;
+				case TFonctionType.fLigne:
+				case TFonctionType.fColonne:
+				case TFonctionType.fRupture:
 					return false;
+				default:
+					return aChamp.Agregation >= TAgregationType.aSomme && aChamp.Agregation <= TAgregationType.aMinimum;
 			}
 		}
 
@@ -149,9 +184,9 @@ namespace mrReport
 					{
 						result += " AS " + state.ChpSelectList[i].AliasSQL;
 					}
-					// Indicators are aggregated; the other fields make the groups. A field the
-					// report computes itself is only a constant in the query.
-					if (isAgregee && state.ChpSelectList[i].Fonction != TFonctionType.fIndicateur && state.ChpSelectList[i].Fonction != TFonctionType.fSeuilCouleur && state.ChpSelectList[i].CalculType != TCalculType.cInterne)
+					// Aggregated fields are summed up; the other fields make the groups. A field
+					// the report computes itself is only a constant in the query.
+					if (isAgregee && !IsChampAgrege(state.ChpSelectList[i]) && state.ChpSelectList[i].CalculType != TCalculType.cInterne)
 					{
 						groupBy += (isPremierGroupBy ? "GROUP BY " : ", ") + "\r\n\t";
 						isPremierGroupBy = false;

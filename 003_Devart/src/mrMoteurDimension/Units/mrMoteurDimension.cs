@@ -115,8 +115,12 @@ namespace mrMoteurDimension.Units
 				}
 			}
 			// The record's column for a dimension has the same index as the dimension in
-			// FmrChampDimensionList.
-			result = chpDimension.CompareValeur(Item1[nIndice], Item2[nIndice]);
+			// FmrChampDimensionList. An unsorted dimension keeps the query's order of its values
+			// (CompareValeur would find all of them equal and break up the groups).
+			if (chpDimension.Tri == mrConstante.TTriType.tAucun)
+				result = moteur.CompareRangApparition(nIndice, Item1[nIndice], Item2[nIndice]);
+			else
+				result = chpDimension.CompareValeur(Item1[nIndice], Item2[nIndice]);
 			if (result == 0) {
 				// The level only climbs while it is below nFin, so the recursion depth is bounded
 				// by the axis' dimension count.

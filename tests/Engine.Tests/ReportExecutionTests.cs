@@ -1,0 +1,418 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Elrevia.Vcl;
+using mrChampBI;
+using mrConnection;
+using mrConnexion;
+using mrConstante;
+using mrDossierDiffuse;
+using mrFiltreReport;
+using mrFormatCellule;
+using mrLogin;
+using mrModele;
+using mrMoteurDimension;
+using mrProjetWeb;
+using mrRangeWeb;
+using mrReport;
+using mrReporting;
+using mrUtilisateur;
+using Xunit;
+
+namespace Engine.Tests
+{
+    /// <summary>
+    /// Reports run as Center runs them. The project holds a warehouse connection and a connection
+    /// "Base" with the loaded model "Ventes" (fields Region, Annee, Montant), whose warehouse table
+    /// the test fills with seven sales. Each report sits on a page of a reporting file the test
+    /// writes (Reporting/Ventes.rep, a report's stored definition being the text
+    /// TmrReport.Commentaire writes) and is loaded and run as Center does: the reporting's pages,
+    /// then TmrReport.CreerReport through a web spreadsheet, which builds the SQL, reads the
+    /// records, aggregates them by lines and columns and fills the grid (TmrTableauSimple).
+    /// </summary>
+    public abstract class ReportExecutionTests : IDisposable
+    {
+        protected readonly string _Dossier;
+
+        protected ReportExecutionTests()
+        {
+            mrProjet.Units.mrProjet.QuelProduit = TProduitType.pPage;
+            _Dossier = Path.Combine(Path.GetTempPath(), "EngineTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(_Dossier);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_Dossier, true);
+        }
+
+        /// <summary>The layer name (CoucheDBExpress) and the parameters of the test database.</summary>
+        protected abstract string Couche { get; }
+
+        protected abstract string Parametre { get; }
+
+        protected static string Reglage(string aNom, string aDefaut)
+        {
+            string valeur = Environment.GetEnvironmentVariable(aNom);
+            return string.IsNullOrEmpty(valeur) ? aDefaut : valeur;
+        }
+
+        private TmrProjetWeb NouveauProjet()
+        {
+            TmrProjetWeb projet = new TmrProjetWeb(null, new TmrLogin(), null, string.Empty);
+            projet.Nom = "Test";
+            projet.CheminMySystem = _Dossier;
+            return projet;
+        }
+
+        private static void Executer(TmrConnexion aConnexion, string aSQL)
+        {
+            TmrQuery requete = aConnexion.mrConnectionSource.CreerQuery();
+            try
+            {
+                requete.SetSQL(aSQL);
+                requete.Executer();
+            }
+            finally
+            {
+                requete.Liberer();
+            }
+        }
+
+        private TmrConnexion NouvelleConnexion(TmrProjetWeb aProjet, string aNom)
+        {
+            TmrConnexion connexion = new TmrConnexion(aProjet, aProjet.mrConnSourceList, aNom, Couche, "");
+            aProjet.mrConnSourceList.Add(connexion);
+            connexion.IsUniDAC = true;
+            connexion.SyntaxeSQL = TmrConnexion.ClassSyntaxeSQLParDefaut(TmrConnexion.ConnexionClass.sharedInstance, Couche, "");
+            connexion.ParametreCommaText = Parametre;
+            connexion.ReInitialiserConnection(false);
+            connexion.Sauver();
+            return connexion;
+        }
+
+        /// <summary>
+        /// Writes the project with the engine's writers: the user Admin, the warehouse connection,
+        /// the connection "Base" with the loaded model "Ventes", its warehouse table filled with
+        /// the sales, and the folder "Commercial" that gives the model to every user.
+        /// </summary>
+        private void CreerProjet()
+        {
+            TmrProjetWeb projet = NouveauProjet();
+            TmrUtilisateur admin = new TmrUtilisateur(projet, projet.mrUtilisateurList, null, "Admin", false, "admin", "");
+            projet.mrUtilisateurList.Add(admin);
+            projet.mrUtilisateur = admin;
+            projet.mrConnDW = NouvelleConnexion(projet, "Datawarehouse");
+            TmrConnexion connexion = NouvelleConnexion(projet, "Base");
+
+            TmrModele modele = new TmrModele(connexion, connexion.mrModeleList, "Ventes", false);
+            connexion.mrModeleList.Add(modele);
+            modele.mrChampBIList.Add(new TmrChampBI(modele, modele.mrChampBIList, "Region", TChampType.ftmrTexte, 20));
+            modele.mrChampBIList.Add(new TmrChampBI(modele, modele.mrChampBIList, "Annee", TChampType.ftmrNumerique, 0));
+            modele.mrChampBIList.Add(new TmrChampBI(modele, modele.mrChampBIList, "Montant", TChampType.ftmrNumerique, 0));
+            Assert.True(modele.IsChargement);
+            modele.Sauver();
+
+            string table = modele.NomTableSQL(false);
+            Executer(projet.mrConnDW, "DROP TABLE IF EXISTS " + table);
+            Executer(projet.mrConnDW, "CREATE TABLE " + table + " (REGION VARCHAR(20), ANNEE INTEGER, MONTANT INTEGER)");
+            foreach (string vente in new[] { "'Nord', 2021, 100", "'Nord', 2021, 50", "'Nord', 2022, 200", "'Sud', 2021, 300", "'Sud', 2022, 400", "'Sud', 2022, 25", "'Est', 2022, 70" })
+            {
+                Executer(projet.mrConnDW, "INSERT INTO " + table + " (REGION, ANNEE, MONTANT) VALUES (" + vente + ")");
+            }
+
+            TmrDossierDiffuse dossier = new TmrDossierDiffuse(projet, projet.mrDossierDiffuseList);
+            dossier.Nom = "Commercial";
+            projet.mrDossierDiffuseList.Add(dossier);
+            dossier.AjouterModele(modele, true);
+            Assert.True(projet.SauverDossierDiffuseList());
+            projet.SauverUtilisateurList(null, false, false);
+            projet.Liberer();
+        }
+
+        /// <summary>
+        /// The project as Center opens it for Admin, with one reporting "Ventes" whose pages each
+        /// hold one report of aDefinitions (its name, then its stored definition after the
+        /// header): the display masks, the user's models, the number format of an English
+        /// browser, the reporting list, the reports of the reporting.
+        /// </summary>
+        private TmrReport[] Ouvrir(out TmrProjetWeb aProjet, params string[] aDefinitions)
+        {
+            CreerProjet();
+            string pages = "";
+            for (int i = 0; i < aDefinitions.Length; i += 2)
+            {
+                pages += "<TmrPage Nom=\"Page" + i / 2 + "\"><NombreLigne>1</NombreLigne><NombreColonne>1</NombreColonne><ReportList>"
+                    + "<TmrReport Nom=\"" + aDefinitions[i] + "\" Ligne=\"1\" Colonne=\"1\">MyReport5.9.0.0\nVersion=7.0.2.1\n\nDossier=Commercial\nModele=Base/Ventes\n"
+                    + aDefinitions[i + 1] + "</TmrReport></ReportList></TmrPage>";
+            }
+            Directory.CreateDirectory(_Dossier + "Reporting");
+            File.WriteAllText(_Dossier + "Reporting" + Path.DirectorySeparatorChar + "Ventes.rep", "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<TmrReporting>"
+                + "<CreateurDiffusion>Admin</CreateurDiffusion><DestinataireList><Destinataire>Admin</Destinataire></DestinataireList>"
+                + "<TmrPageList>" + pages + "</TmrPageList></TmrReporting>\n");
+
+            TmrProjetWeb projet = NouveauProjet();
+            Assert.True(projet.ChargerUtilisateurList(true));
+            projet.mrUtilisateur = projet.mrUtilisateurList.GetByNom("Admin", null);
+            if (!mrMasque.Units.mrMasque.mrMasque_IsMasqueAffichageCharged)
+            {
+                new TmrHelperWeb().ChargerMasqueAffichageWeb();
+            }
+            projet.ChargerToutWeb();
+            projet.DefinirFormatSettingsUSA();
+            projet.ChargerReportingList(null);
+            TmrReporting reporting = projet.mrReportingList.GetByNom("Ventes", null);
+            reporting.VerifierChargement();
+            Assert.Equal("", reporting.ErreurChargement);
+            TmrReport[] reports = new TmrReport[aDefinitions.Length / 2];
+            for (int i = 0; i < reports.Length; i++)
+            {
+                reports[i] = reporting.mrPageList[i].mrReportList[0];
+                Assert.Equal(aDefinitions[2 * i], reports[i].Nom);
+                Assert.Equal("", reports[i].ErreurChargement);
+            }
+            aProjet = projet;
+            return reports;
+        }
+
+        /// <summary>
+        /// Builds the report as Center does (MyReport.CreerReport after a postback): through a web
+        /// spreadsheet, with the report shown (IsVider false).
+        /// </summary>
+        private static TmrTableauSimple Executer(TmrReport aReport)
+        {
+            TmrTableurWeb tableur = new TmrTableurWeb(aReport);
+            tableur.SeConnecter(false, false, string.Empty);
+            try
+            {
+                aReport.RecupererValeur(tableur);
+                aReport.IsVider = false;
+                TmrTableauSimple[] tableaux = aReport.CreerReport(false);
+                Assert.Single(tableaux);
+                return tableaux[0];
+            }
+            finally
+            {
+                tableur.SeDeconnecter();
+                tableur.Liberer();
+            }
+        }
+
+        /// <summary>The grid's rows, each as its cells' values joined by "|" (null cells as ".").</summary>
+        private static string[] Lignes(TmrTableauSimple aTableau)
+        {
+            List<string> lignes = new List<string>();
+            for (int ligne = 0; ligne < aTableau.GetHauteur(true); ligne++)
+            {
+                List<string> cellules = new List<string>();
+                for (int colonne = 0; colonne < aTableau.GetLargeur(true); colonne++)
+                {
+                    TmrCellule cellule = aTableau.get_Cellule(ligne, colonne);
+                    cellules.Add(cellule == null ? "." : cellule.Valeur);
+                }
+                lignes.Add(string.Join("|", cellules));
+            }
+            return lignes.ToArray();
+        }
+
+        private const string Indicateur = "ChampIndicateurList=Nom=Montant,Libelle=Montant,NomSQL=MONTANT,Fonction=fIndicateur,Agregation=aSomme\n";
+
+        private const string LigneRegion = "ChampLigneList=Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fLigne,Tri=tCroissant\n";
+
+        private const string ColonneAnnee = "ChampColonneList=Nom=Annee,Libelle=Annee,NomSQL=ANNEE,Fonction=fColonne,Tri=tCroissant\n";
+
+        private const string Totaux = "TotalLigne=aDefaut\nPositionTotalLigne=ptPied\nTotalColonne=aDefaut\nPositionTotalColonne=ptPied\n";
+
+        /// <summary>A listing of the three fields, by region then by decreasing amount.</summary>
+        private const string Listing =
+            "EtatType=etListing\n"
+            + "\"ChampListingList=Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fListing,Tri=tCroissant,Agregation=aAucune\n"
+            + "Nom=Annee,Libelle=Annee,NomSQL=ANNEE,Fonction=fListing,Tri=tAucun,Agregation=aAucune\n"
+            + "Nom=Montant,Libelle=Montant,NomSQL=MONTANT,Fonction=fListing,Tri=tDecroissant,Agregation=aAucune\"\n";
+
+        protected void CrossTableGivesTheSumsOfItsCellsAndTheirTotals()
+        {
+            TmrProjetWeb projet;
+            TmrReport report = Ouvrir(out projet, "Tableau", "EtatType=etTableau\n" + Totaux + Indicateur + LigneRegion + ColonneAnnee)[0];
+            TmrTableauSimple tableau = Executer(report);
+            // A header row (the years, then the column of the line totals), a row per region,
+            // the row of the column totals; the empty cell shows zero (IsAfficherZero).
+            Assert.Equal(new[]
+            {
+                ".|2021|2022|",
+                "Est|0|70|70",
+                "Nord|150|200|350",
+                "Sud|300|425|725",
+                "|450|695|1145",
+            }, Lignes(tableau));
+            Assert.Equal(1, tableau.GetHauteurColonne(true));
+            Assert.Equal(1, tableau.GetLargeurLigne(true));
+            Assert.Equal(TDispositionCelluleType.rnpIndicValeur, tableau.get_Cellule(2, 2).Emplacement);
+            Assert.Equal(TDispositionCelluleType.rnpIndicTotalLigne, tableau.get_Cellule(2, 3).Emplacement);
+            Assert.Equal(TDispositionCelluleType.rnpIndicTotalColonne, tableau.get_Cellule(4, 1).Emplacement);
+            Assert.Equal(TDispositionCelluleType.rnpIndicTotalCroise, tableau.get_Cellule(4, 3).Emplacement);
+            projet.Liberer();
+        }
+
+        protected void ListingGivesTheRowsInTheChosenOrder()
+        {
+            TmrProjetWeb projet;
+            TmrTableauSimple tableau = Executer(Ouvrir(out projet, "Liste", Listing)[0]);
+            Assert.Equal(new[]
+            {
+                "Region|Annee|Montant",
+                "Est|2022|70",
+                "Nord|2022|200",
+                "Nord|2021|100",
+                "Nord|2021|50",
+                "Sud|2022|400",
+                "Sud|2021|300",
+                "Sud|2022|25",
+            }, Lignes(tableau));
+            projet.Liberer();
+        }
+
+        protected void ReportFilterRestrictsTheRows()
+        {
+            TmrProjetWeb projet;
+            TmrReport report = Ouvrir(out projet, "Liste", Listing
+                + "\"FiltreList=TmrFiltreReportGroupe,IsNot=0,Nom=Racine,OperateurLogique=opEt\n"
+                + "TmrFiltreReport,GroupeParent=Racine,IsNot=0,IsActif=-1,mrChamp=ANNEE,Agregation=aAucune,Operateur=opEgal,IsAvecEmpty=0,IsTenirComptePrecedent=-1,Valeur1=2022,ChoixType=cValeur,IsAfficherFiltre=0\"\n")[0];
+            Assert.Equal(new[]
+            {
+                "Region|Annee|Montant",
+                "Est|2022|70",
+                "Nord|2022|200",
+                "Sud|2022|400",
+                "Sud|2022|25",
+            }, Lignes(Executer(report)));
+            projet.Liberer();
+        }
+
+        protected void FormulaFieldsCompute()
+        {
+            TmrProjetWeb projet;
+            // Double is computed by the database; Moitie by the report itself (cInterne), on
+            // each line and on the total.
+            TmrReport report = Ouvrir(out projet, "Formules", "EtatType=etTableau\nTotalColonne=aDefaut\nPositionTotalColonne=ptPied\n"
+                + "\"ChampIndicateurList=Nom=Montant,Libelle=Montant,NomSQL=MONTANT,Fonction=fIndicateur,Agregation=aSomme\n"
+                + "Nom=Double,Libelle=Double,NomSQL=DOUBLE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]*2,TypeChamp=ftmrNumerique\n"
+                + "Nom=Moitie,Libelle=Moitie,NomSQL=MOITIE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]/2,TypeChamp=ftmrNumerique,Calcul=cInterne\"\n"
+                + LigneRegion)[0];
+            Assert.Equal(TCalculType.cBDD, report.mrChampIndicateurList[1].CalculType);
+            Assert.Equal(TCalculType.cInterne, report.mrChampIndicateurList[2].CalculType);
+            Assert.Equal(new[]
+            {
+                "Est|70|140|35",
+                "Nord|350|700|175",
+                "Sud|725|1450|362.5",
+                "|1145|2290|572.5",
+            }, Lignes(Executer(report)));
+            projet.Liberer();
+        }
+
+        protected void MasterDetailZoomGivesTheDetailRowsOfOneCell()
+        {
+            TmrProjetWeb projet;
+            TmrReport[] reports = Ouvrir(out projet, "Tableau", "EtatType=etTableau\nIsMaitre=-1\n" + Indicateur + LigneRegion + ColonneAnnee,
+                "Liste", Listing.Replace("EtatType=etListing\n", "EtatType=etListing\nIsDetail=-1\n"));
+            TmrReport maitre = reports[0];
+            TmrReport detail = reports[1];
+            Assert.True(maitre.IsMaitre);
+            Assert.True(detail.IsDetail);
+            TmrTableauSimple tableau = Executer(maitre);
+            Assert.Equal("Nord|150|200", Lignes(tableau)[2]);
+
+            // The cell Nord/2021 as Center sends it back (MyTableau.EnumererValeurEnregistrement,
+            // then MyReport.ZoomerMaitreDetail).
+            TStringList valeurs = new TStringList();
+            for (int i = 0; i < tableau.CountChampCelluleGroupe(2, 1); i++)
+            {
+                valeurs.Add(tableau.get_ID_GroupeValeurEnregistrement(2, 1, i) ?? "NULL");
+            }
+            Assert.Equal("Nord,2021,150", valeurs.CommaText);
+            TmrEnregistrement enregistrement = new TmrEnregistrement(valeurs.CommaText, null, maitre);
+            maitre.InitialiserFiltreDetail(detail);
+            TmrFiltreReportGroupe racineWhere = detail.CreerNouveauFiltreRacine(true);
+            TmrFiltreReportGroupe racineHaving = detail.CreerNouveauFiltreRacine(false);
+            TmrFiltreReportGroupe groupeWhere = new TmrFiltreReportGroupe(detail, racineWhere, detail.mrFiltreWhere.NouveauNomGroupe());
+            racineWhere.mrFiltreList.Add(groupeWhere);
+            TmrFiltreReportGroupe groupeHaving = new TmrFiltreReportGroupe(detail, racineHaving, detail.mrFiltreHaving.NouveauNomGroupe());
+            racineHaving.mrFiltreList.Add(groupeHaving);
+            maitre.Zoom_CreerFiltre(enregistrement, detail, groupeWhere, groupeHaving);
+
+            Assert.Equal(new[]
+            {
+                "Region|Annee|Montant",
+                "Nord|2021|100",
+                "Nord|2021|50",
+            }, Lignes(Executer(detail)));
+            projet.Liberer();
+        }
+    }
+
+    /// <summary>
+    /// The reports over an SQLite database file in the project folder.
+    /// </summary>
+    public sealed class ReportExecutionSQLiteTests : ReportExecutionTests
+    {
+        protected override string Couche { get { return "SQLite"; } }
+
+        protected override string Parametre { get { return "Database=" + _Dossier + "ventes.db"; } }
+
+        [Fact]
+        public void CrossTableGivesTheSumsOfItsCellsAndTheirTotalsOnSQLite()
+        {
+            CrossTableGivesTheSumsOfItsCellsAndTheirTotals();
+        }
+
+        [Fact]
+        public void ListingGivesTheRowsInTheChosenOrderOnSQLite()
+        {
+            ListingGivesTheRowsInTheChosenOrder();
+        }
+
+        [Fact]
+        public void ReportFilterRestrictsTheRowsOnSQLite()
+        {
+            ReportFilterRestrictsTheRows();
+        }
+
+        [Fact]
+        public void FormulaFieldsComputeOnSQLite()
+        {
+            FormulaFieldsCompute();
+        }
+
+        [Fact]
+        public void MasterDetailZoomGivesTheDetailRowsOfOneCellOnSQLite()
+        {
+            MasterDetailZoomGivesTheDetailRowsOfOneCell();
+        }
+    }
+
+    /// <summary>
+    /// The same cross table over the PostgreSQL server of the data-access tests (DEVART_PG_HOST,
+    /// DEVART_PG_PORT, DEVART_PG_USER, DEVART_PG_PASSWORD, DEVART_PG_DATABASE).
+    /// </summary>
+    public sealed class ReportExecutionPostgreSQLTests : ReportExecutionTests
+    {
+        protected override string Couche { get { return "PostgreSQL"; } }
+
+        protected override string Parametre
+        {
+            get
+            {
+                return "Database=" + Reglage("DEVART_PG_DATABASE", "devart_test")
+                    + ",HostName=" + Reglage("DEVART_PG_HOST", "127.0.0.1") + ",Port=" + Reglage("DEVART_PG_PORT", "5432")
+                    + ",User_name=" + Reglage("DEVART_PG_USER", "devart_test") + ",Password=" + Reglage("DEVART_PG_PASSWORD", "devart_test");
+            }
+        }
+
+        [Fact]
+        public void CrossTableGivesTheSumsOfItsCellsAndTheirTotalsOnPostgreSQL()
+        {
+            CrossTableGivesTheSumsOfItsCellsAndTheirTotals();
+        }
+    }
+}
