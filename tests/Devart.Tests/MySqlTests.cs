@@ -1,8 +1,4 @@
-using System;
-using System.Runtime.CompilerServices;
-using Devart.Dac;
 using Devart.UniDac;
-using Elrevia.Vcl;
 using Xunit;
 
 namespace Devart.Tests
@@ -15,185 +11,46 @@ namespace Devart.Tests
     /// </summary>
     public class MySqlTests
     {
+        const string Amount = "double";
+
         static MySqlTests()
         {
-            // The engine's connection unit starts the provider units the same way.
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.Uni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.UniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.MySQL.Units.MySQLUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemDS).TypeHandle);
-        }
-
-        static string Setting(string Name, string Default)
-        {
-            string Value = Environment.GetEnvironmentVariable(Name);
-            return string.IsNullOrEmpty(Value) ? Default : Value;
+            UniTestSteps.StartUnits(typeof(Devart.UniDac.MySQL.Units.MySQLUniProvider));
         }
 
         static TUniConnection NewConnection(string Password = null)
         {
-            TUniConnection Connection = new TUniConnection(null);
-            Connection.LoginPrompt = false;
-            Connection.ProviderName = "MySQL";
-            Connection.SpecificOptions["UseUnicode"] = "true";
-            Connection.Server = Setting("DEVART_MY_HOST", "127.0.0.1");
-            Connection.Port = int.Parse(Setting("DEVART_MY_PORT", "3306"));
-            Connection.Database = Setting("DEVART_MY_DATABASE", "devart_test");
-            Connection.Username = Setting("DEVART_MY_USER", "devart_test");
-            Connection.Password = Password ?? Setting("DEVART_MY_PASSWORD", "devart_test");
-            return Connection;
-        }
-
-        static void Exec(TUniConnection Connection, string SQL)
-        {
-            TUniQuery Query = new TUniQuery(null);
-            try
-            {
-                Query.Connection = Connection;
-                Query.SQL.Text = SQL;
-                Query.Prepare();
-                Query.ExecSQL();
-            }
-            finally
-            {
-                Query.Free();
-            }
-        }
-
-        static void CreateTable(TUniConnection Connection, string Table)
-        {
-            Exec(Connection, "DROP TABLE IF EXISTS " + Table);
-            Exec(Connection, "CREATE TABLE " + Table + " (id integer PRIMARY KEY, name varchar(40), amount double)");
+            return UniTestSteps.NewConnection("MySQL", "DEVART_MY", 3306, Password);
         }
 
         [Fact]
         public void ConnectionOpensAndCloses()
         {
-            TUniConnection Connection = NewConnection();
-            try
-            {
-                Connection.Open();
-                Assert.True(Connection.Connected);
-                Connection.Close();
-                Assert.False(Connection.Connected);
-            }
-            finally
-            {
-                Connection.Free();
-            }
+            UniTestSteps.OpensAndCloses(NewConnection());
         }
 
         [Fact]
         public void RowsWrittenWithParametersReadBack()
         {
-            TUniConnection Connection = NewConnection();
-            TUniQuery Query = new TUniQuery(null);
-            try
-            {
-                Connection.Open();
-                CreateTable(Connection, "devart_rows");
-                Query.Connection = Connection;
-                Query.SQL.Text = "INSERT INTO devart_rows (id, name, amount) VALUES (:id, :name, :amount)";
-                string[] Names = { "un", "deux", "trois é" };
-                for (int i = 0; i < Names.Length; i++)
-                {
-                    Query.ParamByName("id").AsInteger = i + 1;
-                    Query.ParamByName("name").AsString = Names[i];
-                    Query.ParamByName("amount").AsFloat = (i + 1) * 1.5;
-                    Query.ExecSQL();
-                }
-
-                Query.SQL.Text = "SELECT id, name, amount FROM devart_rows ORDER BY id";
-                Query.Open();
-                Query.First();
-                int Count = 0;
-                while (!Query.Eof)
-                {
-                    Assert.Equal(Count + 1, Query.Fields[0].AsInteger);
-                    Assert.Equal(Names[Count], Query.Fields[1].AsString);
-                    Assert.Equal((Count + 1) * 1.5, Query.Fields[2].AsFloat);
-                    Assert.Equal(Names[Count], Query.FieldByName("name").AsString);
-                    Count++;
-                    Query.Next();
-                }
-                Query.Close();
-                Assert.Equal(Names.Length, Count);
-            }
-            finally
-            {
-                Query.Free();
-                Connection.Free();
-            }
+            UniTestSteps.RowsWrittenWithParametersReadBack(NewConnection(), Amount);
         }
 
         [Fact]
         public void IndexColumnsOfATable()
         {
-            TUniConnection Connection = NewConnection();
-            TDAMetaData MetaData = new TDAMetaData(null);
-            try
-            {
-                Connection.Open();
-                CreateTable(Connection, "devart_indexed");
-                Exec(Connection, "CREATE INDEX devart_indexed_name ON devart_indexed (name)");
-                MetaData.Connection = Connection;
-                MetaData.MetaDataKind = "IndexColumns";
-                MetaData.Restrictions.set_Values("TABLE_NAME", "devart_indexed");
-                MetaData.Open();
-                bool NameIndexed = false;
-                int Count = 0;
-                while (!MetaData.Eof)
-                {
-                    if (MetaData.FieldByName("COLUMN_NAME").AsString == "name")
-                        NameIndexed = MetaData.FieldByName("INDEX_NAME").AsString == "devart_indexed_name";
-                    Count++;
-                    MetaData.Next();
-                }
-                MetaData.Close();
-                Assert.Equal(2, Count);
-                Assert.True(NameIndexed);
-            }
-            finally
-            {
-                MetaData.Free();
-                Connection.Free();
-            }
+            Assert.Equal(2, UniTestSteps.IndexColumnsOfATable(NewConnection(), Amount));
         }
 
         [Fact]
         public void TableNamesIncludeANewTable()
         {
-            TUniConnection Connection = NewConnection();
-            TStringList Names = new TStringList();
-            try
-            {
-                Connection.Open();
-                CreateTable(Connection, "devart_listed");
-                Connection.GetTableNames(Names, false);
-                Assert.True(Names.IndexOf("devart_listed") >= 0, Names.Text);
-            }
-            finally
-            {
-                Names.Free();
-                Connection.Free();
-            }
+            UniTestSteps.TableNamesIncludeANewTable(NewConnection(), Amount);
         }
 
         [Fact]
         public void BadPasswordGivesTheServerError()
         {
-            TUniConnection Connection = NewConnection("not the password");
-            try
-            {
-                Exception E = Assert.ThrowsAny<Exception>(() => Connection.Open());
-                Assert.Contains("Access denied", E.Message);
-                Assert.False(Connection.Connected);
-            }
-            finally
-            {
-                Connection.Free();
-            }
+            UniTestSteps.OpenFails(NewConnection("not the password"), "Access denied");
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace Devart.Tests
@@ -14,10 +13,6 @@ namespace Devart.Tests
     /// </summary>
     public class OracleTests
     {
-        private static readonly string[] OracleNamespaces = new string[] {
-            "Devart.Odac", "OraNet", "OraNetUni", "Acme", "Devart.UniDac.Oracle"
-        };
-
         private static readonly string[] OracleUnits = new string[] {
             "Devart.UniDac.Oracle.Units.OracleUniProvider",
             "Devart.Odac.Units.OraCall", "Devart.Odac.Units.OraCallUni",
@@ -26,33 +21,15 @@ namespace Devart.Tests
             "OraNet.Units.OraNet", "OraNetUni.Units.OraNetUni"
         };
 
-        /// <summary>
-        /// The units are named, not typed, so this file compiles while the Oracle folders are
-        /// still pending in Devart.csproj.
-        /// </summary>
         [Fact]
         public void OracleProviderUnitsStartWithoutError()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.Uni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.UniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemDS).TypeHandle);
-
             Assembly Lib = typeof(Devart.Dac.Units.DBAccess).Assembly;
-            foreach (string Unit in OracleUnits)
-                RuntimeHelpers.RunClassConstructor(Lib.GetType(Unit, true).TypeHandle);
-
-            Type[] Types = Lib.GetTypes()
-                .Where(T => T.Namespace != null && OracleNamespaces.Any(N => T.Namespace == N || T.Namespace.StartsWith(N + ".")))
-                .Where(T => !T.ContainsGenericParameters)
-                .ToArray();
-            Assert.NotEmpty(Types);
-            foreach (Type T in Types)
-                RuntimeHelpers.RunClassConstructor(T.TypeHandle);
+            UniTestSteps.StartUnits(OracleUnits.Select(Unit => Lib.GetType(Unit, true)).ToArray());
+            UniTestSteps.StartEveryClass("Devart.Odac", "OraNet", "OraNetUni", "Acme", "Devart.UniDac.Oracle");
 
             // The client library is loaded on the first connection only.
-            Type OraCallUni = Lib.GetType("Devart.Odac.Units.OraCallUni", true);
-            Assert.False((bool)OraCallUni.GetField("OCIInited").GetValue(null));
+            Assert.False(Devart.Odac.Units.OraCallUni.OCIInited);
             Assert.Equal("TOracleUniProvider", Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("Oracle").GetType().Name);
         }
     }

@@ -1,7 +1,3 @@
-using System;
-using System.Linq;
-using System.Runtime.CompilerServices;
-using Devart.UniDac;
 using Xunit;
 
 namespace Devart.Tests
@@ -14,88 +10,45 @@ namespace Devart.Tests
     /// </summary>
     public class ProviderUnitsTests
     {
-        private static readonly string[] OdbcNamespaces = new string[] {
-            "Devart.ODBCDac", "Devart.ADSDac", "Devart.AccessDac", "Devart.DBFDac", "Devart.ASEDac", "Devart.DB2Dac",
-            "Devart.UniDac.ODBC", "Devart.UniDac.Advantage", "Devart.UniDac.Access", "Devart.UniDac.DBF",
-            "Devart.UniDac.ASE", "Devart.UniDac.DB2", "Devart.UniDac.UniGUI"
-        };
-
-        private static void StartEngineUnits()
-        {
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.Uni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.UniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemDS).TypeHandle);
-        }
-
         [Fact]
         public void OdbcProviderUnitsStartWithoutError()
         {
-            StartEngineUnits();
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.ODBC.Units.ODBCUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Advantage.Units.AdvantageUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Access.Units.AccessUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.DBF.Units.DBFUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.ASE.Units.ASEUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.DB2.Units.DB2UniProvider).TypeHandle);
+            UniTestSteps.StartUnits(
+                typeof(Devart.UniDac.ODBC.Units.ODBCUniProvider),
+                typeof(Devart.UniDac.Advantage.Units.AdvantageUniProvider),
+                typeof(Devart.UniDac.Access.Units.AccessUniProvider),
+                typeof(Devart.UniDac.DBF.Units.DBFUniProvider),
+                typeof(Devart.UniDac.ASE.Units.ASEUniProvider),
+                typeof(Devart.UniDac.DB2.Units.DB2UniProvider));
 
             // The shared driver-manager client is created on first use only.
             Assert.NotNull(Devart.ODBCDac.Units.ODBCCallUni.LockODBCCli);
             Assert.Null(Devart.ODBCDac.Units.ODBCCallUni.ODBCCli);
+
+            // Each unit registers its provider under its name.
+            Assert.IsType<Devart.UniDac.ODBC.TODBCUniProvider>(Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("ODBC"));
+            Assert.IsType<Devart.UniDac.Advantage.TAdvantageUniProvider>(Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("Advantage"));
+            Assert.IsType<Devart.UniDac.Access.TAccessUniProvider>(Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("Access"));
+            Assert.IsType<Devart.UniDac.DBF.TDBFUniProvider>(Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("DBF"));
+            Assert.IsType<Devart.UniDac.ASE.TASEUniProvider>(Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("ASE"));
+            Assert.IsType<Devart.UniDac.DB2.TDB2UniProvider>(Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("DB2"));
         }
 
         [Fact]
         public void EveryClassOfTheOdbcUnitsStartsWithoutError()
         {
-            StartEngineUnits();
-            Type[] Types = typeof(Devart.ODBCDac.TODBCConnection).Assembly.GetTypes()
-                .Where(T => T.Namespace != null && OdbcNamespaces.Any(N => T.Namespace == N || T.Namespace.StartsWith(N + ".")))
-                .Where(T => !T.ContainsGenericParameters)
-                .ToArray();
-            Assert.NotEmpty(Types);
-            foreach (Type T in Types)
-                RuntimeHelpers.RunClassConstructor(T.TypeHandle);
+            UniTestSteps.StartUnits();
+            UniTestSteps.StartEveryClass(
+                "Devart.ODBCDac", "Devart.ADSDac", "Devart.AccessDac", "Devart.DBFDac", "Devart.ASEDac", "Devart.DB2Dac",
+                "Devart.UniDac.ODBC", "Devart.UniDac.Advantage", "Devart.UniDac.Access", "Devart.UniDac.DBF",
+                "Devart.UniDac.ASE", "Devart.UniDac.DB2", "Devart.UniDac.UniGUI");
         }
 
-        [Theory]
-        [InlineData("ODBC", typeof(Devart.UniDac.ODBC.TODBCUniProvider))]
-        [InlineData("Advantage", typeof(Devart.UniDac.Advantage.TAdvantageUniProvider))]
-        [InlineData("Access", typeof(Devart.UniDac.Access.TAccessUniProvider))]
-        [InlineData("DBF", typeof(Devart.UniDac.DBF.TDBFUniProvider))]
-        [InlineData("ASE", typeof(Devart.UniDac.ASE.TASEUniProvider))]
-        [InlineData("DB2", typeof(Devart.UniDac.DB2.TDB2UniProvider))]
-        public void OdbcProvidersAreRegistered(string Name, Type ProviderType)
-        {
-            StartEngineUnits();
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.ODBC.Units.ODBCUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Advantage.Units.AdvantageUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Access.Units.AccessUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.DBF.Units.DBFUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.ASE.Units.ASEUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.DB2.Units.DB2UniProvider).TypeHandle);
-
-            TUniProvider Provider = Devart.UniDac.Units.UniProvider.UniProviders.GetProvider(Name);
-            Assert.IsType(ProviderType, Provider);
-        }
-
-        /// <summary>
-        /// By name, so this file compiles while the InterBase folders are still pending in
-        /// Devart.csproj.
-        /// </summary>
         [Fact]
         public void InterBaseProviderUnitsStartWithoutError()
         {
-            StartEngineUnits();
-            System.Reflection.Assembly Lib = typeof(Devart.ODBCDac.TODBCConnection).Assembly;
-            Type Unit = Lib.GetType("Devart.UniDac.InterBase.Units.InterBaseUniProvider", true);
-            RuntimeHelpers.RunClassConstructor(Unit.TypeHandle);
-            Type[] Types = Lib.GetTypes()
-                .Where(T => T.Namespace != null && (T.Namespace.StartsWith("Devart.IbDac") || T.Namespace.StartsWith("Devart.UniDac.InterBase")))
-                .Where(T => !T.ContainsGenericParameters)
-                .ToArray();
-            Assert.NotEmpty(Types);
-            foreach (Type T in Types)
-                RuntimeHelpers.RunClassConstructor(T.TypeHandle);
+            UniTestSteps.StartUnits(typeof(Devart.UniDac.InterBase.Units.InterBaseUniProvider));
+            UniTestSteps.StartEveryClass("Devart.IbDac", "Devart.UniDac.InterBase");
             Assert.NotNull(Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("InterBase"));
         }
     }

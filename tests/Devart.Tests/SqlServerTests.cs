@@ -1,7 +1,4 @@
-using System;
-using System.Linq;
 using System.Runtime.CompilerServices;
-using Devart.Dac;
 using Devart.Sdac;
 using Devart.UniDac;
 using Devart.UniDac.SQLServer;
@@ -19,20 +16,13 @@ namespace Devart.Tests
         [Fact]
         public void ProviderUnitsStartWithoutError()
         {
-            // The same units the engine's connection unit starts, then the SQL Server ones.
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.Uni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.Units.UniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.SQLServer.Units.SQLServerUniProvider).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemDS).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.OLEDBAccessUni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.OLEDBIntfUni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.CRThreadUni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSParserUni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.OleDbConstants).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSServicesUni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSConnectionPoolUni).TypeHandle);
-            RuntimeHelpers.RunClassConstructor(typeof(Devart.Sdac.Units.MSScriptProcessorUni).TypeHandle);
+            // The units the engine's connection unit starts, then the SQL Server ones.
+            UniTestSteps.StartUnits(
+                typeof(Devart.UniDac.SQLServer.Units.SQLServerUniProvider),
+                typeof(Devart.Sdac.Units.OLEDBAccessUni), typeof(Devart.Sdac.Units.OLEDBIntfUni),
+                typeof(Devart.Sdac.Units.CRThreadUni), typeof(Devart.Sdac.Units.MSParserUni),
+                typeof(Devart.Sdac.Units.OleDbConstants), typeof(Devart.Sdac.Units.MSServicesUni),
+                typeof(Devart.Sdac.Units.MSConnectionPoolUni), typeof(Devart.Sdac.Units.MSScriptProcessorUni));
 
             Assert.NotNull(Devart.Sdac.Units.OLEDBAccessUni.OLEDBSQLInfo);
             Assert.NotNull(Devart.Sdac.Units.MSParserUni.MSKeywordLexems);
@@ -42,13 +32,7 @@ namespace Devart.Tests
         [Fact]
         public void EveryClassOfTheSqlServerUnitsStartsWithoutError()
         {
-            Type[] Types = typeof(TOLEDBConnection).Assembly.GetTypes()
-                .Where(T => T.Namespace != null && (T.Namespace.StartsWith("Devart.Sdac") || T.Namespace.StartsWith("Devart.UniDac.SQLServer")))
-                .Where(T => !T.ContainsGenericParameters)
-                .ToArray();
-            Assert.NotEmpty(Types);
-            foreach (Type T in Types)
-                RuntimeHelpers.RunClassConstructor(T.TypeHandle);
+            UniTestSteps.StartEveryClass("Devart.Sdac", "Devart.UniDac.SQLServer");
         }
 
         [Fact]

@@ -5,13 +5,10 @@ using mrChampBI;
 using mrConnection;
 using mrConnexion;
 using mrConstante;
-using mrDossierDiffuse;
 using mrFiltre;
-using mrLogin;
 using mrModele;
 using mrProjetWeb;
 using mrTable;
-using mrUtilisateur;
 using Xunit;
 
 namespace Engine.Tests
@@ -23,75 +20,16 @@ namespace Engine.Tests
     /// opens it (page product, network login, the user's models loaded with ChargerToutWeb), the
     /// model's SQL is generated and run through the connection's TmrQuery.
     /// </summary>
-    public abstract class ConnexionModeleTests : IDisposable
+    public abstract class ConnexionModeleTests : ProjetBaseTestFolder
     {
-        protected readonly string _Dossier;
-
-        protected ConnexionModeleTests()
-        {
-            mrProjet.Units.mrProjet.QuelProduit = TProduitType.pPage;
-            _Dossier = Path.Combine(Path.GetTempPath(), "EngineTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(_Dossier);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_Dossier, true);
-        }
-
-        /// <summary>The layer name (CoucheDBExpress) and the parameters of the test database.</summary>
-        protected abstract string Couche { get; }
-
-        protected abstract string Parametre { get; }
-
-        protected static string Reglage(string aNom, string aDefaut)
-        {
-            string valeur = Environment.GetEnvironmentVariable(aNom);
-            return string.IsNullOrEmpty(valeur) ? aDefaut : valeur;
-        }
-
-        private TmrProjetWeb NouveauProjet()
-        {
-            TmrProjetWeb projet = new TmrProjetWeb(null, new TmrLogin(), null, string.Empty);
-            projet.Nom = "Test";
-            projet.CheminMySystem = _Dossier;
-            return projet;
-        }
-
-        private static void Executer(TmrConnexion aConnexion, string aSQL)
-        {
-            TmrQuery requete = aConnexion.mrConnectionSource.CreerQuery();
-            try
-            {
-                requete.SetSQL(aSQL);
-                requete.Executer();
-            }
-            finally
-            {
-                requete.Liberer();
-            }
-        }
-
         /// <summary>
-        /// Writes the project with the engine's own writers: users, the connection, the table
-        /// client filled with three rows, the model "Clients" (its fields read from the table, a
-        /// where-filter ville = Lyon) and the distributed folder that gives it to every user.
+        /// Writes the project with the engine's own writers: the connection, the table client
+        /// filled with three rows, and the model "Clients" (its fields read from the table, a
+        /// where-filter ville = Lyon).
         /// </summary>
-        private void CreerProjet()
+        private TmrModele CreerConnexionModele(TmrProjetWeb aProjet)
         {
-            TmrProjetWeb projet = NouveauProjet();
-            TmrUtilisateur admin = new TmrUtilisateur(projet, projet.mrUtilisateurList, null, "Admin", false, "admin", "");
-            projet.mrUtilisateurList.Add(admin);
-            projet.mrUtilisateur = admin;
-
-            TmrConnexion connexion = new TmrConnexion(projet, projet.mrConnSourceList, "Base", Couche, "");
-            projet.mrConnSourceList.Add(connexion);
-            connexion.IsUniDAC = true;
-            connexion.SyntaxeSQL = TmrConnexion.ClassSyntaxeSQLParDefaut(TmrConnexion.ConnexionClass.sharedInstance, Couche, "");
-            connexion.ParametreCommaText = Parametre;
-            connexion.ReInitialiserConnection(false);
-            connexion.Sauver();
-
+            TmrConnexion connexion = NouvelleConnexion(aProjet, "Base");
             Executer(connexion, "DROP TABLE IF EXISTS client");
             Executer(connexion, "CREATE TABLE client (id INTEGER, nom VARCHAR(50), ville VARCHAR(50))");
             Executer(connexion, "INSERT INTO client (id, nom, ville) VALUES (1, 'Dupont', 'Lyon')");
@@ -115,35 +53,18 @@ namespace Engine.Tests
             filtre.mrGroupeParent = modele.mrFiltreWhere;
             modele.mrFiltreWhere.mrFiltreList.Add(filtre);
             modele.Sauver();
-
-            TmrDossierDiffuse dossier = new TmrDossierDiffuse(projet, projet.mrDossierDiffuseList);
-            dossier.Nom = "Commercial";
-            projet.mrDossierDiffuseList.Add(dossier);
-            dossier.AjouterModele(modele, true);
-            Assert.True(projet.SauverDossierDiffuseList());
-            projet.SauverUtilisateurList(null, false, false);
-            projet.Liberer();
-        }
-
-        /// <summary>
-        /// The project as Center opens it for the user Admin.
-        /// </summary>
-        private TmrProjetWeb Ouvrir()
-        {
-            TmrProjetWeb projet = NouveauProjet();
-            Assert.True(projet.ChargerUtilisateurList(true));
-            projet.mrUtilisateur = projet.mrUtilisateurList.GetByNom("Admin", null);
-            projet.ChargerToutWeb();
-            return projet;
+            return modele;
         }
 
         protected void LoadedProjectGivesTheModelSqlAndRows()
         {
-            CreerProjet();
+            CreerProjet(CreerConnexionModele);
             Assert.True(File.Exists(Path.Combine(_Dossier, "Modele", "Base", "Base.inf")));
             Assert.True(File.Exists(Path.Combine(_Dossier, "Modele", "Base", "Clients" + mrConstante.Units.mrConstante.cExtensionModele)));
 
-            TmrProjetWeb projet = Ouvrir();
+            // The project as Center opens it for the user Admin.
+            TmrProjetWeb projet = Ouvrir("Admin");
+            projet.ChargerToutWeb();
             TmrConnexion connexion = projet.mrConnSourceList.GetByNom("Base", null);
             Assert.NotNull(connexion);
             Assert.Equal(Couche, connexion.CoucheDBExpress);
@@ -227,15 +148,7 @@ namespace Engine.Tests
     {
         protected override string Couche { get { return "PostgreSQL"; } }
 
-        protected override string Parametre
-        {
-            get
-            {
-                return "Database=" + Reglage("DEVART_PG_DATABASE", "devart_test")
-                    + ",HostName=" + Reglage("DEVART_PG_HOST", "127.0.0.1") + ",Port=" + Reglage("DEVART_PG_PORT", "5432")
-                    + ",User_name=" + Reglage("DEVART_PG_USER", "devart_test") + ",Password=" + Reglage("DEVART_PG_PASSWORD", "devart_test");
-            }
-        }
+        protected override string Parametre { get { return ParametrePostgreSQL(); } }
 
         [Fact]
         public void LoadedProjectGivesTheModelSqlAndRowsOnPostgreSQL()
@@ -247,13 +160,8 @@ namespace Engine.Tests
         public void ConnectionToAMissingDatabaseReportsTheError()
         {
             string nomBase = "base_absente_" + Guid.NewGuid().ToString("N");
-            TmrProjetWeb projet = new TmrProjetWeb(null, new TmrLogin(), null, string.Empty);
-            projet.CheminMySystem = _Dossier;
-            TmrConnexion connexion = new TmrConnexion(projet, projet.mrConnSourceList, "Absente", Couche, "");
-            projet.mrConnSourceList.Add(connexion);
-            connexion.IsUniDAC = true;
-            connexion.ParametreCommaText = Parametre.Replace("Database=" + Reglage("DEVART_PG_DATABASE", "devart_test"), "Database=" + nomBase);
-            connexion.ReInitialiserConnection(false);
+            TmrProjetWeb projet = NouveauProjet();
+            TmrConnexion connexion = NouvelleConnexion(projet, "Absente", ParametrePostgreSQL(nomBase));
             TmrQuery requete = connexion.mrConnectionSource.CreerQuery();
             requete.SetSQL("SELECT 1");
             Exception erreur = Assert.ThrowsAny<Exception>(() => TmrQuery.ClassPatienceOpenQuery(TmrQuery.QueryFactory.emj, requete.DataSet(), false, false, (Elrevia.Delphi.TDateTime)0));

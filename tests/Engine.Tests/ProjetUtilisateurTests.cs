@@ -1,7 +1,4 @@
-using System;
 using System.IO;
-using mrConstante;
-using mrLogin;
 using mrProjetWeb;
 using mrUtilisateur;
 using Xunit;
@@ -9,45 +6,13 @@ using Xunit;
 namespace Engine.Tests
 {
     /// <summary>
-    /// A project folder whose users file the engine writes itself, opened as Center opens it
-    /// (MyProjet, Login.aspx): the page product, a network login, a TmrProjetWeb on the folder.
+    /// A project folder whose users file the engine writes itself, opened as Center opens it.
     /// </summary>
-    public sealed class ProjetUtilisateurTests : IDisposable
+    public sealed class ProjetUtilisateurTests : ProjetTestFolder
     {
-        private readonly string _Dossier;
-
         public ProjetUtilisateurTests()
         {
-            mrProjet.Units.mrProjet.QuelProduit = TProduitType.pPage;
-            _Dossier = Path.Combine(Path.GetTempPath(), "EngineTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(_Dossier);
-
-            TmrProjetWeb projet = Ouvrir();
-            Ajouter(projet, "Admin", "admin", false);
-            Ajouter(projet, "Julie", "julie", true);
-            Ajouter(projet, "Marc", "marc", false);
-            projet.SauverUtilisateurList(null, false, false);
-            projet.Liberer();
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_Dossier, true);
-        }
-
-        private TmrProjetWeb Ouvrir()
-        {
-            TmrProjetWeb projet = new TmrProjetWeb(null, new TmrLogin(), null, string.Empty);
-            projet.Nom = "Test";
-            projet.CheminMySystem = _Dossier;
-            return projet;
-        }
-
-        private static void Ajouter(TmrProjetWeb aProjet, string aNom, string aMotDePasse, bool aIsCenter)
-        {
-            TmrUtilisateur utilisateur = new TmrUtilisateur(aProjet, aProjet.mrUtilisateurList, null, aNom, false, aMotDePasse, "");
-            aProjet.mrUtilisateurList.Add(utilisateur);
-            utilisateur.IsCenter = aIsCenter;
+            EcrireUtilisateurs();
         }
 
         [Fact]
@@ -55,7 +20,6 @@ namespace Engine.Tests
         {
             Assert.True(File.Exists(_Dossier + "utilisateurs.sys"));
             TmrProjetWeb projet = Ouvrir();
-            Assert.True(projet.ChargerUtilisateurList(true));
             TmrUtilisateurList utilisateurs = projet.mrUtilisateurList;
             Assert.Equal(3, utilisateurs.Count);
 
@@ -75,14 +39,13 @@ namespace Engine.Tests
         [Fact]
         public void ChangedPasswordIsTheOneThatPassesAfterSaving()
         {
-            TmrProjetWeb projet = Ouvrir();
+            TmrProjetWeb projet = NouveauProjet();
             projet.ChargerUtilisateurList(false);
             projet.mrUtilisateurList.GetByNom("Julie", null).ChangerMotDePasse("nouveau");
             projet.SauverUtilisateurList(null, false, false);
             projet.Liberer();
 
             projet = Ouvrir();
-            projet.ChargerUtilisateurList(true);
             TmrUtilisateur julie = projet.mrUtilisateurList.GetByNom("Julie", null);
             Assert.True(projet.mrUtilisateurList.IsPasswordValide(julie, "nouveau"));
             Assert.False(projet.mrUtilisateurList.IsPasswordValide(julie, "julie"));

@@ -1,22 +1,17 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using Elrevia.Vcl;
 using mrChampBI;
-using mrConnection;
 using mrConnexion;
 using mrConstante;
-using mrDossierDiffuse;
 using mrFiltreReport;
 using mrFormatCellule;
-using mrLogin;
 using mrModele;
 using mrMoteurDimension;
 using mrProjetWeb;
 using mrRangeWeb;
 using mrReport;
 using mrReporting;
-using mrUtilisateur;
 using Xunit;
 
 namespace Engine.Tests
@@ -30,80 +25,16 @@ namespace Engine.Tests
     /// then TmrReport.CreerReport through a web spreadsheet, which builds the SQL, reads the
     /// records, aggregates them by lines and columns and fills the grid (TmrTableauSimple).
     /// </summary>
-    public abstract class ReportExecutionTests : IDisposable
+    public abstract class ReportExecutionTests : ProjetBaseTestFolder
     {
-        protected readonly string _Dossier;
-
-        protected ReportExecutionTests()
-        {
-            mrProjet.Units.mrProjet.QuelProduit = TProduitType.pPage;
-            _Dossier = Path.Combine(Path.GetTempPath(), "EngineTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(_Dossier);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_Dossier, true);
-        }
-
-        /// <summary>The layer name (CoucheDBExpress) and the parameters of the test database.</summary>
-        protected abstract string Couche { get; }
-
-        protected abstract string Parametre { get; }
-
-        protected static string Reglage(string aNom, string aDefaut)
-        {
-            string valeur = Environment.GetEnvironmentVariable(aNom);
-            return string.IsNullOrEmpty(valeur) ? aDefaut : valeur;
-        }
-
-        private TmrProjetWeb NouveauProjet()
-        {
-            TmrProjetWeb projet = new TmrProjetWeb(null, new TmrLogin(), null, string.Empty);
-            projet.Nom = "Test";
-            projet.CheminMySystem = _Dossier;
-            return projet;
-        }
-
-        private static void Executer(TmrConnexion aConnexion, string aSQL)
-        {
-            TmrQuery requete = aConnexion.mrConnectionSource.CreerQuery();
-            try
-            {
-                requete.SetSQL(aSQL);
-                requete.Executer();
-            }
-            finally
-            {
-                requete.Liberer();
-            }
-        }
-
-        private TmrConnexion NouvelleConnexion(TmrProjetWeb aProjet, string aNom)
-        {
-            TmrConnexion connexion = new TmrConnexion(aProjet, aProjet.mrConnSourceList, aNom, Couche, "");
-            aProjet.mrConnSourceList.Add(connexion);
-            connexion.IsUniDAC = true;
-            connexion.SyntaxeSQL = TmrConnexion.ClassSyntaxeSQLParDefaut(TmrConnexion.ConnexionClass.sharedInstance, Couche, "");
-            connexion.ParametreCommaText = Parametre;
-            connexion.ReInitialiserConnection(false);
-            connexion.Sauver();
-            return connexion;
-        }
-
         /// <summary>
-        /// Writes the project with the engine's writers: the user Admin, the warehouse connection,
-        /// the connection "Base" with the loaded model "Ventes", its warehouse table filled with
-        /// the sales, and the folder "Commercial" that gives the model to every user.
+        /// The warehouse connection, the connection "Base" with the loaded model "Ventes" and its
+        /// warehouse table filled with the sales.
         /// </summary>
-        private void CreerProjet()
+        private TmrModele CreerVentes(TmrProjetWeb aProjet)
         {
-            TmrProjetWeb projet = NouveauProjet();
-            TmrUtilisateur admin = new TmrUtilisateur(projet, projet.mrUtilisateurList, null, "Admin", false, "admin", "");
-            projet.mrUtilisateurList.Add(admin);
-            projet.mrUtilisateur = admin;
-            projet.mrConnDW = NouvelleConnexion(projet, "Datawarehouse");
-            TmrConnexion connexion = NouvelleConnexion(projet, "Base");
+            aProjet.mrConnDW = NouvelleConnexion(aProjet, "Datawarehouse");
+            TmrConnexion connexion = NouvelleConnexion(aProjet, "Base");
 
             TmrModele modele = new TmrModele(connexion, connexion.mrModeleList, "Ventes", false);
             connexion.mrModeleList.Add(modele);
@@ -114,20 +45,13 @@ namespace Engine.Tests
             modele.Sauver();
 
             string table = modele.NomTableSQL(false);
-            Executer(projet.mrConnDW, "DROP TABLE IF EXISTS " + table);
-            Executer(projet.mrConnDW, "CREATE TABLE " + table + " (REGION VARCHAR(20), ANNEE INTEGER, MONTANT INTEGER)");
+            Executer(aProjet.mrConnDW, "DROP TABLE IF EXISTS " + table);
+            Executer(aProjet.mrConnDW, "CREATE TABLE " + table + " (REGION VARCHAR(20), ANNEE INTEGER, MONTANT INTEGER)");
             foreach (string vente in new[] { "'Nord', 2021, 100", "'Nord', 2021, 50", "'Nord', 2022, 200", "'Sud', 2021, 300", "'Sud', 2022, 400", "'Sud', 2022, 25", "'Est', 2022, 70" })
             {
-                Executer(projet.mrConnDW, "INSERT INTO " + table + " (REGION, ANNEE, MONTANT) VALUES (" + vente + ")");
+                Executer(aProjet.mrConnDW, "INSERT INTO " + table + " (REGION, ANNEE, MONTANT) VALUES (" + vente + ")");
             }
-
-            TmrDossierDiffuse dossier = new TmrDossierDiffuse(projet, projet.mrDossierDiffuseList);
-            dossier.Nom = "Commercial";
-            projet.mrDossierDiffuseList.Add(dossier);
-            dossier.AjouterModele(modele, true);
-            Assert.True(projet.SauverDossierDiffuseList());
-            projet.SauverUtilisateurList(null, false, false);
-            projet.Liberer();
+            return modele;
         }
 
         /// <summary>
@@ -138,7 +62,7 @@ namespace Engine.Tests
         /// </summary>
         private TmrReport[] Ouvrir(out TmrProjetWeb aProjet, params string[] aDefinitions)
         {
-            CreerProjet();
+            CreerProjet(CreerVentes);
             string pages = "";
             for (int i = 0; i < aDefinitions.Length; i += 2)
             {
@@ -151,13 +75,8 @@ namespace Engine.Tests
                 + "<CreateurDiffusion>Admin</CreateurDiffusion><DestinataireList><Destinataire>Admin</Destinataire></DestinataireList>"
                 + "<TmrPageList>" + pages + "</TmrPageList></TmrReporting>\n");
 
-            TmrProjetWeb projet = NouveauProjet();
-            Assert.True(projet.ChargerUtilisateurList(true));
-            projet.mrUtilisateur = projet.mrUtilisateurList.GetByNom("Admin", null);
-            if (!mrMasque.Units.mrMasque.mrMasque_IsMasqueAffichageCharged)
-            {
-                new TmrHelperWeb().ChargerMasqueAffichageWeb();
-            }
+            TmrProjetWeb projet = Ouvrir("Admin");
+            ChargerMasques();
             projet.ChargerToutWeb();
             projet.DefinirFormatSettingsUSA();
             projet.ChargerReportingList(null);
@@ -399,15 +318,7 @@ namespace Engine.Tests
     {
         protected override string Couche { get { return "PostgreSQL"; } }
 
-        protected override string Parametre
-        {
-            get
-            {
-                return "Database=" + Reglage("DEVART_PG_DATABASE", "devart_test")
-                    + ",HostName=" + Reglage("DEVART_PG_HOST", "127.0.0.1") + ",Port=" + Reglage("DEVART_PG_PORT", "5432")
-                    + ",User_name=" + Reglage("DEVART_PG_USER", "devart_test") + ",Password=" + Reglage("DEVART_PG_PASSWORD", "devart_test");
-            }
-        }
+        protected override string Parametre { get { return ParametrePostgreSQL(); } }
 
         [Fact]
         public void CrossTableGivesTheSumsOfItsCellsAndTheirTotalsOnPostgreSQL()

@@ -1,18 +1,14 @@
-using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using mrChampBI;
 using mrConnexion;
 using mrConstante;
-using mrDossierDiffuse;
 using mrFiltre;
-using mrLogin;
 using mrModele;
 using mrPage;
 using mrProjetWeb;
 using mrReport;
 using mrReporting;
-using mrUtilisateur;
 using Xunit;
 
 namespace Engine.Tests
@@ -24,28 +20,13 @@ namespace Engine.Tests
     /// "Commercial" holding the model "Ventes/Ventes" with the fields Region, Annee and Montant,
     /// then the reporting list.
     /// </summary>
-    public sealed class ReportingTests : IDisposable
+    public sealed class ReportingTests : ProjetTestFolder
     {
-        private readonly string _Dossier;
-
         public ReportingTests()
         {
-            mrProjet.Units.mrProjet.QuelProduit = TProduitType.pPage;
-            _Dossier = Path.Combine(Path.GetTempPath(), "EngineTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(_Dossier + "Reporting");
             File.Copy(Path.Combine(DonneesDossier(), "Reporting", "Ventes.rep"), _Dossier + "Reporting" + Path.DirectorySeparatorChar + "Ventes.rep");
-
-            TmrProjetWeb projet = NouveauProjet();
-            Ajouter(projet, "Admin", "admin");
-            Ajouter(projet, "Julie", "julie");
-            Ajouter(projet, "Marc", "marc");
-            projet.SauverUtilisateurList(null, false, false);
-            projet.Liberer();
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_Dossier, true);
+            EcrireUtilisateurs();
         }
 
         private static string DonneesDossier([CallerFilePath] string aFichierSource = "")
@@ -53,32 +34,13 @@ namespace Engine.Tests
             return Path.Combine(Path.GetDirectoryName(aFichierSource), "Data");
         }
 
-        private TmrProjetWeb NouveauProjet()
-        {
-            TmrProjetWeb projet = new TmrProjetWeb(null, new TmrLogin(), null, string.Empty);
-            projet.Nom = "Test";
-            projet.CheminMySystem = _Dossier;
-            return projet;
-        }
-
-        private static void Ajouter(TmrProjetWeb aProjet, string aNom, string aMotDePasse)
-        {
-            aProjet.mrUtilisateurList.Add(new TmrUtilisateur(aProjet, aProjet.mrUtilisateurList, null, aNom, false, aMotDePasse, ""));
-        }
-
         /// <summary>
         /// The project as the user aNomUtilisateur sees it, with its reporting list loaded.
         /// </summary>
-        private TmrProjetWeb Ouvrir(string aNomUtilisateur)
+        private TmrProjetWeb OuvrirReportings(string aNomUtilisateur)
         {
-            TmrProjetWeb projet = NouveauProjet();
-            Assert.True(projet.ChargerUtilisateurList(true));
-            projet.mrUtilisateur = projet.mrUtilisateurList.GetByNom(aNomUtilisateur, null);
-            // Center loads the display masks once, before the user's project (LoadCurrentUser).
-            if (!mrMasque.Units.mrMasque.mrMasque_IsMasqueAffichageCharged)
-            {
-                new mrRangeWeb.TmrHelperWeb().ChargerMasqueAffichageWeb();
-            }
+            TmrProjetWeb projet = Ouvrir(aNomUtilisateur);
+            ChargerMasques();
 
             TmrConnexion connexion = new TmrConnexion(projet, projet.mrConnSourceList, "Ventes", "", "");
             projet.mrConnSourceList.Add(connexion);
@@ -87,10 +49,7 @@ namespace Engine.Tests
             modele.mrChampBIList.Add(new TmrChampBI(modele, modele.mrChampBIList, "Region", TChampType.ftmrTexte, 50));
             modele.mrChampBIList.Add(new TmrChampBI(modele, modele.mrChampBIList, "Annee", TChampType.ftmrNumerique, 0));
             modele.mrChampBIList.Add(new TmrChampBI(modele, modele.mrChampBIList, "Montant", TChampType.ftmrNumerique, 0));
-            TmrDossierDiffuse dossier = new TmrDossierDiffuse(projet, projet.mrDossierDiffuseList);
-            dossier.Nom = "Commercial";
-            projet.mrDossierDiffuseList.Add(dossier);
-            dossier.AjouterModele(modele, true);
+            Diffuser(projet, modele);
 
             projet.ChargerReportingList(null);
             return projet;
@@ -99,7 +58,7 @@ namespace Engine.Tests
         [Fact]
         public void ReportingListShowsTheReportingToItsRecipientOnly()
         {
-            TmrProjetWeb projet = Ouvrir("Julie");
+            TmrProjetWeb projet = OuvrirReportings("Julie");
             Assert.Equal(1, projet.mrReportingList.Count);
             TmrReporting reporting = projet.mrReportingList.GetByNom("Ventes", null);
             Assert.NotNull(reporting);
@@ -111,7 +70,7 @@ namespace Engine.Tests
 
             // Marc is no recipient: the reporting is listed, but Center's list (publishable and
             // addressed to the user) leaves it out, and its description is not read.
-            projet = Ouvrir("Marc");
+            projet = OuvrirReportings("Marc");
             reporting = projet.mrReportingList.GetByNom("Ventes", null);
             Assert.NotNull(reporting);
             Assert.True(reporting.IsPubliable);
@@ -123,7 +82,7 @@ namespace Engine.Tests
         [Fact]
         public void VerifierChargementGivesPagesSizesMergesAndReports()
         {
-            TmrProjetWeb projet = Ouvrir("Julie");
+            TmrProjetWeb projet = OuvrirReportings("Julie");
             TmrReporting reporting = projet.mrReportingList.GetByNom("Ventes", null);
             Assert.Equal(0, reporting.mrPageList.Count);
             reporting.VerifierChargement();

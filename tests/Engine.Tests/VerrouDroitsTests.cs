@@ -1,10 +1,6 @@
 using System;
-using System.IO;
 using System.Xml;
-using mrConstante;
-using mrLogin;
 using mrProjetWeb;
-using mrUtilisateur;
 using mrVerrou;
 using Xunit;
 
@@ -16,41 +12,11 @@ namespace Engine.Tests
     /// name. A right the engine wrote reads back; a right edited in the users file, or copied
     /// there from another user, is refused.
     /// </summary>
-    public sealed class VerrouDroitsTests : IDisposable
+    public sealed class VerrouDroitsTests : ProjetTestFolder
     {
-        private readonly string _Dossier;
-
         public VerrouDroitsTests()
         {
-            mrProjet.Units.mrProjet.QuelProduit = TProduitType.pPage;
-            _Dossier = Path.Combine(Path.GetTempPath(), "EngineTests_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(_Dossier);
-
-            TmrProjetWeb projet = Ouvrir();
-            Ajouter(projet, "Julie", "julie", true);
-            Ajouter(projet, "Marc", "marc", false);
-            projet.SauverUtilisateurList(null, false, false);
-            projet.Liberer();
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(_Dossier, true);
-        }
-
-        private TmrProjetWeb Ouvrir()
-        {
-            TmrProjetWeb projet = new TmrProjetWeb(null, new TmrLogin(), null, string.Empty);
-            projet.Nom = "Test";
-            projet.CheminMySystem = _Dossier;
-            return projet;
-        }
-
-        private static void Ajouter(TmrProjetWeb aProjet, string aNom, string aMotDePasse, bool aIsCenter)
-        {
-            TmrUtilisateur utilisateur = new TmrUtilisateur(aProjet, aProjet.mrUtilisateurList, null, aNom, false, aMotDePasse, "");
-            aProjet.mrUtilisateurList.Add(utilisateur);
-            utilisateur.IsCenter = aIsCenter;
+            EcrireUtilisateurs();
         }
 
         /// <summary>
@@ -61,7 +27,6 @@ namespace Engine.Tests
             TmrProjetWeb projet = Ouvrir();
             try
             {
-                Assert.True(projet.ChargerUtilisateurList(true));
                 return projet.mrUtilisateurList.GetByNom(aNom, null).IsCenter;
             }
             finally
@@ -112,13 +77,6 @@ namespace Engine.Tests
                     Assert.Equal(texte, TmrVerrou.ClassDecrypterVerrou(classe, crypte));
                 }
             }
-        }
-
-        [Fact]
-        public void RightsWrittenByTheEngineReadBack()
-        {
-            Assert.True(IsCenter("Julie"));
-            Assert.False(IsCenter("Marc"));
         }
 
         [Fact]
