@@ -311,10 +311,10 @@ namespace OraNetUni
 				{
 					for(tableIndex = 0; tableIndex < 8; tableIndex++)
 					{
-						if (fq.powerTable[tableIndex, 2] >= Value)
+						if (OraNet.OraDataReader.powerTable[tableIndex, 2] >= Value)
 						{
-							exponent -= (int)fq.powerTable[tableIndex, 0];
-							Value *= fq.powerTable[tableIndex, 1];
+							exponent -= (int)OraNet.OraDataReader.powerTable[tableIndex, 0];
+							Value *= OraNet.OraDataReader.powerTable[tableIndex, 1];
 						}
 					}
 					
@@ -329,10 +329,10 @@ namespace OraNetUni
 				{
 					for(tableIndex = 0; tableIndex < 8; tableIndex++)
 					{
-						if(fq.powerTable[tableIndex, 1] <= Value)
+						if(OraNet.OraDataReader.powerTable[tableIndex, 1] <= Value)
 						{
-							exponent += (int)fq.powerTable[tableIndex, 0];
-							Value *= fq.powerTable[tableIndex, 2];
+							exponent += (int)OraNet.OraDataReader.powerTable[tableIndex, 0];
+							Value *= OraNet.OraDataReader.powerTable[tableIndex, 2];
 						}
 					}
 				}

@@ -443,7 +443,7 @@ namespace OraNetUni
 					flags |= 8U;
 				}
 			}
-			if (day < 1 || (uint)day > (uint)OraNetUni.Units.OraNetUni.N_624((ushort)shiftedYear, month))
+			if (day < 1 || (uint)day > (uint)OraNet.Units.OraNet.N_624((ushort)shiftedYear, month))
 			{
 				flags |= 1U;
 				if (day < 1)
@@ -1164,7 +1164,7 @@ namespace OraNetUni
 			TDateTime date;
 			if (dayOfYear != int.MaxValue)
 			{
-				if (dayOfYear > (int)OraNetUni.Units.OraNetUni.N_625((ushort)shiftedYear))
+				if (dayOfYear > (int)OraNet.Units.OraNet.N_625((ushort)shiftedYear))
 				{
 					throw new Exception("ORA-01848 day of year must be between 1 and 365 (366 for leap year)");
 				}
@@ -1196,7 +1196,7 @@ namespace OraNetUni
 			}
 			// Checked before EncodeDate, so an impossible day gives ORA-01839 rather than an RTL
 			// exception.
-			if ((uint)day > (uint)OraNetUni.Units.OraNetUni.N_624((ushort)shiftedYear, month))
+			if ((uint)day > (uint)OraNet.Units.OraNet.N_624((ushort)shiftedYear, month))
 			{
 				throw new Exception("ORA-01839 date not valid for month specified");
 			}
@@ -1426,7 +1426,7 @@ namespace OraNetUni
 						if (CompareStr(MidStr(upper, i, 2), "DD") == 0)
 						{
 							i += 2;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), (double)(uint)OraNetUni.Units.OraNetUni.N_627(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), (double)(uint)OraNet.Units.OraNet.N_627(dateTime));
 						}
 						else if (upper[i - 1] == 'D')
 						{
@@ -1530,7 +1530,7 @@ namespace OraNetUni
 						else if (upper[i - 1] == 'W')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(uint)OraNetUni.Units.OraNetUni.N_628(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(uint)OraNet.Units.OraNet.N_628(dateTime));
 						}
 						else
 						{
@@ -1655,7 +1655,7 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 4), "SSSS") == 0)
 						{
 							i += 4;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00000"), (double)OraNetUni.Units.OraNetUni.N_629(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00000"), (double)OraNet.Units.OraNet.N_629(dateTime));
 						}
 						else if (upper[i - 1] == 'S')
 						{
@@ -1716,7 +1716,7 @@ namespace OraNetUni
 						if (upper[i - 1] == 'W')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(uint)OraNetUni.Units.OraNetUni.N_628(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(uint)OraNet.Units.OraNet.N_628(dateTime));
 						}
 						else
 						{
@@ -2035,9 +2035,9 @@ namespace OraNetUni
 			int month = 1;
 			do
 			{
-				// Exact ordinal match against RomanNumerals.Rom; Parse upper-cases the input
+				// Exact ordinal match against OraNet.RomanTable.Rom; Parse upper-cases the input
 				// beforehand.
-				if (CompareStr(S, RomanNumerals.Rom[month - 1]) == 0)
+				if (CompareStr(S, OraNet.RomanTable.Rom[month - 1]) == 0)
 				{
 					return month;
 				}

@@ -170,7 +170,7 @@ namespace Devart.Odac
 			CheckIndex(Index);
 			// Allocated before try and freed in finally, so the buffer is released even when the
 			// type check below throws.
-			IntPtr buffer = Marshal.AllocHGlobal(sizeof(OraDate));
+			IntPtr buffer = Marshal.AllocHGlobal(sizeof(OCIDate));
 			ushort year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0, msec = 0;
 			try
 			{

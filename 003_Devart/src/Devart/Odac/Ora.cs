@@ -190,7 +190,7 @@ namespace Devart.Odac {
     }
 
     [Elrevia.Delphi.TUnitNameAttribute("Devart.Odac.OraErrorUni")]
-    public partial class EOraError : Devart.Dac.EDAError, IDisposable
+    public partial class EOraError : OraError2
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class OraErrorFactory : Devart.Dac.EDAError.EDAErrorFactory
@@ -224,10 +224,10 @@ namespace Devart.Odac {
     }
 
     [Elrevia.Delphi.TUnitNameAttribute("Devart.Odac.OraParserUni")]
-    public partial class TOraParser : Devart.Dac.TSQLParser
+    public partial class TOraParser : OraParser3
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class OraParserFactory : Devart.Dac.TSQLParser.SqlParserClass
+        public partial class OraParserFactory : OraParser3.ParserFactory
         {
             public static new OraParserFactory Instance;
             public static OraParserFactory euo => Instance;
@@ -238,7 +238,7 @@ namespace Devart.Odac {
             public OraParserFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.Odac.TOraParser).TypeHandle;
-                FClassParent = Devart.Dac.TSQLParser.SqlParserClass.Instance;
+                FClassParent = OraParser3.ParserFactory.Instance;
             }
             static  OraParserFactory()
             {

@@ -37,27 +37,6 @@ namespace Devart.Odac
 		}
 	}
 
-	/// <summary>Pointer to an OCI 7 cursor/login data area (UniDac provider).</summary>
-	public struct PCDA
-	{
-		public IntPtr Ptr;
-
-		public PCDA(IntPtr Ptr)
-		{
-			this.Ptr = Ptr;
-		}
-
-		public static explicit operator PCDA(IntPtr Value)
-		{
-			return new PCDA(Value);
-		}
-
-		public static implicit operator IntPtr(PCDA Value)
-		{
-			return Value.Ptr;
-		}
-	}
-
 	/// <summary>Time part of an OCIDate.</summary>
 	[StructLayout(LayoutKind.Sequential, Pack = 1)]
 	public struct OCITime
@@ -77,37 +56,6 @@ namespace Devart.Odac
 		public OCITime OCIDateTime;
 	}
 
-	/// <summary>The client's date record (standalone components), laid out as OCIDate.</summary>
-	[StructLayout(LayoutKind.Sequential, Pack = 1)]
-	public struct OraDate
-	{
-		public short OCIDateYYYY;
-		public byte OCIDateMM;
-		public byte OCIDateDD;
-		public OCITime OCIDateTime;
-	}
-
-	/// <summary>
-	/// A 22-byte OCI number (standalone components), as OCINumber: a default instance has a null
-	/// array; __Initialize__ allocates it, dtz makes it a copy of its own.
-	/// </summary>
-	[StructLayout(LayoutKind.Auto)]
-	public struct OraNumber
-	{
-		public byte[] OCINumberPart;
-
-		public void __Initialize__()
-		{
-			OCINumberPart = new byte[22];
-		}
-
-		public void dtz()
-		{
-			if (OCINumberPart != null)
-				OCINumberPart = (byte[])OCINumberPart.Clone();
-		}
-	}
-
 	/// <summary>An NLS session parameter of a connection (standalone components).</summary>
 	[StructLayout(LayoutKind.Auto)]
 	public struct NlsParam
@@ -125,16 +73,7 @@ namespace Devart.Odac
 		public ushort rcs5;
 	}
 
-	/// <summary>An Oracle 7 ROWID as the client returns it (standalone components).</summary>
-	[StructLayout(LayoutKind.Sequential, Pack = 1)]
-	public struct ExtendedRowId
-	{
-		public RowIdHeader rd;
-		public uint rcs7;
-		public ushort rcs8;
-	}
-
-	/// <summary>An Oracle 7 ROWID as the client returns it (UniDac provider).</summary>
+	/// <summary>An Oracle 7 ROWID as the client returns it.</summary>
 	[StructLayout(LayoutKind.Sequential, Pack = 1)]
 	public struct PRowId7
 	{
@@ -143,17 +82,7 @@ namespace Devart.Odac
 		public ushort rcs8;
 	}
 
-	/// <summary>An Oracle 8 ROWID (object, file, block and slot numbers), standalone components.</summary>
-	[StructLayout(LayoutKind.Sequential, Pack = 1)]
-	public struct CompactRowId
-	{
-		public uint ridobjnum;
-		public ushort ridfilenum;
-		public uint ridblocknum;
-		public ushort ridslotnum;
-	}
-
-	/// <summary>An Oracle 8 ROWID (object, file, block and slot numbers), UniDac provider.</summary>
+	/// <summary>An Oracle 8 ROWID (object, file, block and slot numbers).</summary>
 	[StructLayout(LayoutKind.Sequential, Pack = 1)]
 	public struct PRowId8
 	{
@@ -165,31 +94,8 @@ namespace Devart.Odac
 
 	/// <summary>
 	/// Pointer to an Oracle 8.1 ROWID in unmanaged memory (the TRowId81 layout: a filler byte,
-	/// then object, file, block and slot numbers); standalone components.
+	/// then object, file, block and slot numbers).
 	/// </summary>
-	public struct RowIdPointer
-	{
-		public IntPtr Ptr;
-
-		public static implicit operator RowIdPointer(IntPtr Value)
-		{
-			RowIdPointer Result;
-			Result.Ptr = Value;
-			return Result;
-		}
-
-		public static implicit operator IntPtr(RowIdPointer Value)
-		{
-			return Value.Ptr;
-		}
-
-		public uint ridobjnum { get { return (uint)Marshal.ReadInt32(Ptr, 1); } }
-		public ushort ridfilenum { get { return (ushort)Marshal.ReadInt16(Ptr, 5); } }
-		public uint ridblocknum { get { return (uint)Marshal.ReadInt32(Ptr, 7); } }
-		public ushort ridslotnum { get { return (ushort)Marshal.ReadInt16(Ptr, 11); } }
-	}
-
-	/// <summary>Pointer to an Oracle 8.1 ROWID in unmanaged memory (TRowId81 layout); UniDac provider.</summary>
 	public struct PRowid81
 	{
 		public IntPtr Ptr;
@@ -239,16 +145,8 @@ namespace Devart.Odac
 
 	/// <summary>
 	/// The failover callback record the client reads through OCI_ATTR_FOCBK: the callback, then
-	/// its context (standalone components).
+	/// its context.
 	/// </summary>
-	[StructLayout(LayoutKind.Sequential)]
-	public struct FailoverCallbackData
-	{
-		public IntPtr callback_function;
-		public IntPtr fo_ctx;
-	}
-
-	/// <summary>The failover callback record (UniDac provider).</summary>
 	[StructLayout(LayoutKind.Sequential)]
 	public struct TOCIFoCbkStruct
 	{

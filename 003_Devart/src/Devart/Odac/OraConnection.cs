@@ -640,7 +640,7 @@ namespace Devart.Odac {
                     0)) && ((FOCICallStyle == CallStyleKind.OCI80) && (FConnectionType == ConnectionTypeKind.ctDefault)) &&
                     (GetOracleVersion() >= 8000))
                 {
-                    FailoverCallbackData FailOverInfo = new FailoverCallbackData();
+                    TOCIFoCbkStruct FailOverInfo = new TOCIFoCbkStruct();
                     IntPtr GCHandle;
                     FailOverInfo.fo_ctx = Devart.Dac.Units.MemUtils.AllocGCHandle(this, false);
                     FailOverInfo.callback_function = Devart.Odac.Units.OraClasses.OCICallbackFailoverPtr;

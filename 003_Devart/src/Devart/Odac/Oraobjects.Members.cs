@@ -237,8 +237,8 @@ public partial class OraDbObject
       SetObjectType(new OraObjectType(FSvcCtx,TypeName)); ObjectType.Release(); }
     AllocObject(); }
 
-  internal OraDate GetAsOCIDate(string Name) {
-    OraDate result;
+  internal OCIDate GetAsOCIDate(string Name) {
+    OCIDate result;
     IntPtr AttrVal=IntPtr.Zero;
     IntPtr AttrInd=IntPtr.Zero;
     short AttrBlank=0;
@@ -247,14 +247,14 @@ public partial class OraDbObject
     switch (Attr.DataType) {
       case dtDateTime:
         GetAttribute(Name,ref AttrVal,ref AttrBlank,ref AttrInd,false,false);
-        result=(OraDate)Marshal.PtrToStructure(AttrVal,typeof(OraDate));
+        result=(OCIDate)Marshal.PtrToStructure(AttrVal,typeof(OCIDate));
         break;
       default: throw new EConvertError("Cannot convert type to OraDate");
     }
     return result;
   }
 
-  internal void SetAsOCIDate(string Name, OraDate Value) {
+  internal void SetAsOCIDate(string Name, OCIDate Value) {
     IntPtr AttrVal=IntPtr.Zero;
     IntPtr AttrInd=IntPtr.Zero;
     short AttrBlank=0;
@@ -270,9 +270,9 @@ public partial class OraDbObject
     }
   }
 
-  internal OraNumber GetAsOCINumber(string Name) {
+  internal OCINumber GetAsOCINumber(string Name) {
     TAttribute Attr;
-    OraNumber result = new OraNumber();
+    OCINumber result = new OCINumber();
     result.__Initialize__();
     Attr=ObjectType.AttributeByName(Name);
     IntPtr AttrVal=IntPtr.Zero;
@@ -281,7 +281,7 @@ public partial class OraDbObject
     switch (Attr.DataType) {
       case dtInteger: case dtFloat: case dtLargeint:
         GetAttribute(Name,ref AttrVal,ref AttrBlank,ref AttrInd,false,false);
-        // An OraNumber is 22 bytes, copied as is.
+        // An OCINumber is 22 bytes, copied as is.
         Marshal.Copy(AttrVal,result.OCINumberPart,0,22);
         break;
       default: throw new EConvertError("Cannot convert type to OraNumber");
@@ -289,7 +289,7 @@ public partial class OraDbObject
     return result;
   }
 
-  internal void SetAsOCINumber(string Name, [In] OraNumber Value) {
+  internal void SetAsOCINumber(string Name, [In] OCINumber Value) {
     IntPtr AttrVal=IntPtr.Zero;
     IntPtr AttrInd=IntPtr.Zero;
     short AttrBlank=0;

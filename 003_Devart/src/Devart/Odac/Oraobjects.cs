@@ -140,7 +140,7 @@ namespace Devart.Odac
 			Elrevia.Delphi.TDateTime result;
 			if (!this[Name])
 			{
-				Devart.Odac.OraDate ociDate = get_AttrAsOCIDate(Name);
+				Devart.Odac.OCIDate ociDate = get_AttrAsOCIDate(Name);
 				result = Elrevia.Vcl.Units.SysUtils.EncodeDate((ushort)ociDate.OCIDateYYYY, (ushort)ociDate.OCIDateMM, (ushort)ociDate.OCIDateDD);
 				Elrevia.Delphi.TDateTime time = Elrevia.Vcl.Units.SysUtils.EncodeTime((ushort)ociDate.OCIDateTime.OCITimeHH, (ushort)ociDate.OCIDateTime.OCITimeMI, (ushort)ociDate.OCIDateTime.OCITimeSS, (ushort)0);
 				// A negative TDateTime keeps the time of day in the magnitude. For example,
@@ -164,7 +164,7 @@ namespace Devart.Odac
 			ushort year = 0, month = 0, day = 0, hour = 0, minute = 0, second = 0, millisecond = 0;
 			Elrevia.Vcl.Units.SysUtils.DecodeDate(Value, ref year, ref month, ref day);
 			Elrevia.Vcl.Units.SysUtils.DecodeTime(Value, ref hour, ref minute, ref second, ref millisecond);
-			Devart.Odac.OraDate ociDate = new OraDate();
+			Devart.Odac.OCIDate ociDate = new OCIDate();
 			ociDate.OCIDateYYYY = (short)year;
 			ociDate.OCIDateMM = (byte)month;
 			ociDate.OCIDateDD = (byte)day;
@@ -644,25 +644,25 @@ namespace Devart.Odac
 				SetAttrIsNull(Name, value);
 			}
 		}
-		[System.Runtime.CompilerServices.SpecialName]public Devart.Odac.OraDate get_AttrAsOCIDate(string Name)
+		[System.Runtime.CompilerServices.SpecialName]public Devart.Odac.OCIDate get_AttrAsOCIDate(string Name)
 		{
-			Devart.Odac.OraDate result;
+			Devart.Odac.OCIDate result;
 			result = GetAsOCIDate(Name);
 			return result;
 		}
-		[System.Runtime.CompilerServices.SpecialName]public void set_AttrAsOCIDate(string Name, Devart.Odac.OraDate Value)
+		[System.Runtime.CompilerServices.SpecialName]public void set_AttrAsOCIDate(string Name, Devart.Odac.OCIDate Value)
 		{
 			SetAsOCIDate(Name, Value);
 		}
-		[System.Runtime.CompilerServices.SpecialName]public Devart.Odac.OraNumber get_AttrAsOCINumber(string Name)
+		[System.Runtime.CompilerServices.SpecialName]public Devart.Odac.OCINumber get_AttrAsOCINumber(string Name)
 		{
-			Devart.Odac.OraNumber result = default(Devart.Odac.OraNumber);
+			Devart.Odac.OCINumber result = default(Devart.Odac.OCINumber);
 			result.__Initialize__();
 			result = GetAsOCINumber(Name);
-			result.dtz();
+			result.CloneBuffer();
 			return result;
 		}
-		[System.Runtime.CompilerServices.SpecialName]public void set_AttrAsOCINumber(string Name, [In] Devart.Odac.OraNumber Value)
+		[System.Runtime.CompilerServices.SpecialName]public void set_AttrAsOCINumber(string Name, [In] Devart.Odac.OCINumber Value)
 		{
 			SetAsOCINumber(Name, Value);
 		}

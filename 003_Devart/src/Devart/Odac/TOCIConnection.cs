@@ -61,7 +61,7 @@ namespace Devart.Odac
 		internal ushort FMaxCharLength;
 		internal ushort FMinCharLength;
 		internal bool FUseUnicode;
-		internal PCDA LDA;
+		internal CdaHandle LDA;
 		internal IntPtr HDA;
 		internal IntPtr hSvcCtx;
 		internal IntPtr hServer;
@@ -996,7 +996,7 @@ namespace Devart.Odac
 					{
 						if ((IntPtr)this.LDA == IntPtr.Zero)
 						{
-							this.LDA = (PCDA)Marshal.AllocHGlobal(64);
+							this.LDA = (CdaHandle)Marshal.AllocHGlobal(64);
 						}
 						if (this.HDA == IntPtr.Zero)
 						{
@@ -1029,7 +1029,7 @@ namespace Devart.Odac
 						{
 							Marshal.FreeHGlobal(this.HDA);
 							Marshal.FreeHGlobal((IntPtr)this.LDA);
-							this.LDA = (PCDA)IntPtr.Zero;
+							this.LDA = (CdaHandle)IntPtr.Zero;
 							this.HDA = IntPtr.Zero;
 							throw;
 						}
@@ -1154,7 +1154,7 @@ namespace Devart.Odac
 								Marshal.FreeHGlobal((IntPtr)this.LDA);
 							}
 							this.HDA = IntPtr.Zero;
-							this.LDA = (PCDA)IntPtr.Zero;
+							this.LDA = (CdaHandle)IntPtr.Zero;
 						}
 					}
 					else if (this.FOCICallStyle == TOCICallStyle.OCI80)
@@ -1221,7 +1221,7 @@ namespace Devart.Odac
 							if ((IntPtr)this.LDA != IntPtr.Zero && this.FNativeConnection)
 							{
 								Marshal.FreeHGlobal((IntPtr)this.LDA);
-								this.LDA = (PCDA)IntPtr.Zero;
+								this.LDA = (CdaHandle)IntPtr.Zero;
 							}
 						}
 					}
@@ -1534,9 +1534,9 @@ namespace Devart.Odac
 		/// For OCI80 the LDA buffer is allocated lazily and refilled from the service context on
 		/// every call. Disconnect frees it only for native connections.
 		/// </summary>
-		public PCDA GetLDA()
+		public CdaHandle GetLDA()
 		{
-			PCDA Result;
+			CdaHandle Result;
 			if (this.FOCICallStyle == TOCICallStyle.OCI73)
 			{
 				Result = this.LDA;
@@ -1545,7 +1545,7 @@ namespace Devart.Odac
 			{
 				if ((IntPtr)this.LDA == IntPtr.Zero)
 				{
-					this.LDA = (PCDA)Marshal.AllocHGlobal(64);
+					this.LDA = (CdaHandle)Marshal.AllocHGlobal(64);
 				}
 				this.Check(Devart.Odac.Units.OraCallUni.OCISvcCtxToLda(this.hSvcCtx, this.hOCIError, (IntPtr)this.LDA));
 				Result = this.LDA;
@@ -1553,7 +1553,7 @@ namespace Devart.Odac
 			else
 			{
 				this.CheckOCI();
-				Result = (PCDA)IntPtr.Zero;
+				Result = (CdaHandle)IntPtr.Zero;
 			}
 			return Result;
 		}
@@ -1562,7 +1562,7 @@ namespace Devart.Odac
 		/// Adopts an external LDA after closing the current session. A non-zero value counts as
 		/// connected but not native, so Disconnect will not log it off. Zero detaches.
 		/// </summary>
-		public void SetLDA(PCDA Value)
+		public void SetLDA(CdaHandle Value)
 		{
 			if ((IntPtr)Value != (IntPtr)this.LDA)
 			{
@@ -1712,7 +1712,7 @@ namespace Devart.Odac
 				}
 				else
 				{
-					this.SetLDA((PCDA)IntPtr.Zero);
+					this.SetLDA((CdaHandle)IntPtr.Zero);
 					this.SetSvcCtx(IntPtr.Zero);
 					this.hOCIError = IntPtr.Zero;
 				}

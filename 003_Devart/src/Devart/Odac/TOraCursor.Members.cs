@@ -17,7 +17,7 @@ namespace Devart.Odac
 		/// <summary>
 		/// Cursor data area used only under the OCI73 call style.
 		/// </summary>
-		internal PCDA cdaHandle;
+		internal CdaHandle cdaHandle;
 		/// <summary>
 		/// The statement handle lives in an unmanaged pointer-sized cell so its address can be
 		/// handed out through OCIStmtPtr. hOCIStmt reads and writes that cell.
@@ -38,11 +38,11 @@ namespace Devart.Odac
 		}
 		
 		[System.ComponentModel.Browsable(false)]
-		public PCDA CdaBlock
+		public CdaHandle CdaBlock
 		{
 			get
 			{
-				PCDA Result;
+				CdaHandle Result;
 				Result = GetCDA();
 				return Result;
 			}
@@ -51,9 +51,9 @@ namespace Devart.Odac
 		/// <summary>
 		/// Raises unless the call style is OCI73, then allocates the 64-byte area on first use.
 		/// </summary>
-		internal PCDA GetCDA()
+		internal CdaHandle GetCDA()
 		{
-			PCDA Result;
+			CdaHandle Result;
 			CheckOCI73();
 			if (cdaHandle == System.IntPtr.Zero)
 			{
@@ -288,7 +288,7 @@ namespace Devart.Odac
 				if (cdaHandle == System.IntPtr.Zero)
 				{
 					// The OCI73 area is a zeroed 64-byte block.
-					cdaHandle = (PCDA)System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
+					cdaHandle = (CdaHandle)System.Runtime.InteropServices.Marshal.AllocHGlobal(64);
 					MemUtils.FillChar(cdaHandle, 64, 0);
 				}
 			}
@@ -330,7 +330,7 @@ namespace Devart.Odac
 			{
 				CheckOCI73();
 				System.Runtime.InteropServices.Marshal.FreeHGlobal(cdaHandle);
-				cdaHandle = (PCDA)System.IntPtr.Zero;
+				cdaHandle = (CdaHandle)System.IntPtr.Zero;
 			}
 			if (hOCIStmt != System.IntPtr.Zero)
 			{

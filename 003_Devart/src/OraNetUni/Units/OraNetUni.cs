@@ -173,35 +173,7 @@ namespace OraNetUni.Units
 			return Result;
 		}
 
-		/// <summary>Number of days in Month of Year.</summary>
-		internal static byte N_624(ushort Year, byte Month)
-		{
-			return (byte)DateTime.DaysInMonth(Year == 0 ? 4 : Year, Month);
-		}
-
-		/// <summary>Number of days in Year (365 or 366).</summary>
-		internal static int N_625(ushort Year)
-		{
-			return DateTime.IsLeapYear(Year == 0 ? 4 : Year) ? 366 : 365;
-		}
-
-		/// <summary>Day of the year (1..366) of the value.</summary>
-		internal static int N_627(TDateTime Value)
-		{
-			return ((DateTime)Value).DayOfYear;
-		}
-
-		/// <summary>Week of the year, weeks counted from January 1st (1..53).</summary>
-		internal static int N_628(TDateTime Value)
-		{
-			return (((DateTime)Value).DayOfYear - 1) / 7 + 1;
-		}
-
-		/// <summary>Seconds past midnight.</summary>
-		internal static int N_629(TDateTime Value)
-		{
-			return (int)((DateTime)Value).TimeOfDay.TotalSeconds;
-		}
+		// The date helpers of the value classes (N_624 to N_629) are OraNet's.
 
 		/// <summary>
 		/// Reads up to Digits digits of S from the 1-based position StrInd (which moves past

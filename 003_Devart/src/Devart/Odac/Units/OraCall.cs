@@ -140,19 +140,27 @@ namespace Devart.Odac.Units
 		/// </summary>
 		public static int GetOraError(int ErrorCode, bool UnicodeEnv, ref string ErrorMsg, IntPtr hOCIErr)
 		{
+			return GetOraError(OCIErrorGet, hOCIErr != IntPtr.Zero ? hOCIErr : hOCIError, ErrorCode, UnicodeEnv, ref ErrorMsg);
+		}
+
+		/// <summary>
+		/// GetOraError with the given OCIErrorGet entry point and error handle: OraCallUni passes
+		/// its own.
+		/// </summary>
+		internal static int GetOraError(_OCIErrorGet ErrorGet, IntPtr hErr, int ErrorCode, bool UnicodeEnv, ref string ErrorMsg)
+		{
 			int Result;
 			switch (ErrorCode)
 			{
 				case OCI_ERROR:
 				case OCI_SUCCESS_WITH_INFO:
 					{
-						IntPtr hErr = hOCIErr != IntPtr.Zero ? hOCIErr : hOCIError;
 						int Code = 0;
 						IntPtr Buf = Marshal.AllocHGlobal(4096);
 						try
 						{
 							Marshal.WriteInt16(Buf, 0);
-							OCIErrorGet(hErr, 1, IntPtr.Zero, ref Code, Buf, 4096, OCI_HTYPE_ERROR);
+							ErrorGet(hErr, 1, IntPtr.Zero, ref Code, Buf, 4096, OCI_HTYPE_ERROR);
 							ErrorMsg = PtrToStringOCI(Buf, UnicodeEnv);
 						}
 						finally

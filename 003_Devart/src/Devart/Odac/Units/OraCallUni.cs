@@ -139,56 +139,7 @@ namespace Devart.Odac.Units
 		/// </summary>
 		public static int GetOraError(int ErrorCode, bool UnicodeEnv, ref string ErrorMsg, IntPtr hOCIErr)
 		{
-			int Result;
-			switch (ErrorCode)
-			{
-				case OCI_ERROR:
-				case OCI_SUCCESS_WITH_INFO:
-					{
-						IntPtr hErr = hOCIErr != IntPtr.Zero ? hOCIErr : hOCIError;
-						int Code = 0;
-						IntPtr Buf = Marshal.AllocHGlobal(4096);
-						try
-						{
-							Marshal.WriteInt16(Buf, 0);
-							OCIErrorGet(hErr, 1, IntPtr.Zero, ref Code, Buf, 4096, OCI_HTYPE_ERROR);
-							ErrorMsg = PtrToStringOCI(Buf, UnicodeEnv);
-						}
-						finally
-						{
-							Marshal.FreeHGlobal(Buf);
-						}
-						if (ErrorMsg != null)
-							ErrorMsg = ErrorMsg.TrimEnd('\n', '\r', '\0');
-						Result = Code;
-						break;
-					}
-				case OCI_NEED_DATA:
-					ErrorMsg = "OCI_NEED_DATA";
-					Result = ErrorCode;
-					break;
-				case OCI_NO_DATA:
-					ErrorMsg = "OCI_NO_DATA";
-					Result = ErrorCode;
-					break;
-				case OCI_INVALID_HANDLE:
-					ErrorMsg = "OCI_INVALID_HANDLE";
-					Result = ErrorCode;
-					break;
-				case OCI_STILL_EXECUTING:
-					ErrorMsg = "OCI_STILL_EXECUTING";
-					Result = ErrorCode;
-					break;
-				case OCI_CONTINUE:
-					ErrorMsg = "OCI_CONTINUE";
-					Result = ErrorCode;
-					break;
-				default:
-					ErrorMsg = "OCI status " + ErrorCode.ToString();
-					Result = ErrorCode;
-					break;
-			}
-			return Result;
+			return OraCall.GetOraError(OCIErrorGet, hOCIErr != IntPtr.Zero ? hOCIErr : hOCIError, ErrorCode, UnicodeEnv, ref ErrorMsg);
 		}
 
 		/// <summary>The Oracle error code behind an OCI status, without its message.</summary>
@@ -405,82 +356,14 @@ namespace Devart.Odac.Units
 			}
 		}
 
-		/// <summary>"10.2.0.1.0" gives 10201: major * 1000 + minor * 100 + release * 10 + patch.</summary>
-		public static ushort VersionStrToWord(string Version)
-		{
-			int[] Weights = { 1000, 100, 10, 1 };
-			int Result = 0;
-			string[] Parts = (Version ?? "").Trim().Split('.');
-			for (int I = 0; I < Parts.Length && I < Weights.Length; I++)
-			{
-				int N = 0;
-				string P = Parts[I];
-				int J = 0;
-				while (J < P.Length && P[J] >= '0' && P[J] <= '9')
-				{
-					N = N * 10 + (P[J] - '0');
-					J++;
-				}
-				Result += N * Weights[I];
-			}
-			return (ushort)Result;
-		}
-
-		public static int SizeOfCharOCI(bool UnicodeEnv)
-		{
-			return UnicodeEnv ? 2 : 1;
-		}
-
-		/// <summary>
-		/// Copies S to unmanaged memory in the environment's encoding (UTF-16 or ANSI) and gives
-		/// its length in bytes in Size. FreeStringOCI frees it.
-		/// </summary>
-		public static IntPtr StringToHGlobalOCI(string S, ref int Size, bool UnicodeEnv)
-		{
-			if (S == null)
-				S = "";
-			if (UnicodeEnv)
-			{
-				Size = S.Length * 2;
-				return Marshal.StringToHGlobalUni(S);
-			}
-			byte[] Bytes = System.Text.Encoding.Default.GetBytes(S);
-			Size = Bytes.Length;
-			IntPtr Result = Marshal.AllocHGlobal(Bytes.Length + 1);
-			Marshal.Copy(Bytes, 0, Result, Bytes.Length);
-			Marshal.WriteByte(Result, Bytes.Length, 0);
-			return Result;
-		}
-
-		public static IntPtr StringToHGlobalOCI(string S, ref uint Size, bool UnicodeEnv)
-		{
-			int ISize = 0;
-			IntPtr Result = StringToHGlobalOCI(S, ref ISize, UnicodeEnv);
-			Size = (uint)ISize;
-			return Result;
-		}
-
-		public static void FreeStringOCI(IntPtr P, bool UnicodeEnv)
-		{
-			if (P != IntPtr.Zero)
-				Marshal.FreeHGlobal(P);
-		}
-
-		/// <summary>A zero-terminated string in the environment's encoding.</summary>
-		public static string PtrToStringOCI(IntPtr P, bool UnicodeEnv)
-		{
-			if (P == IntPtr.Zero)
-				return "";
-			return UnicodeEnv ? Marshal.PtrToStringUni(P) : Marshal.PtrToStringAnsi(P);
-		}
-
-		/// <summary>A string of Size bytes in the environment's encoding.</summary>
-		public static string PtrToStringOCI(IntPtr P, int Size, bool UnicodeEnv)
-		{
-			if (P == IntPtr.Zero || Size <= 0)
-				return "";
-			return UnicodeEnv ? Marshal.PtrToStringUni(P, Size / 2) : Marshal.PtrToStringAnsi(P, Size);
-		}
+		// The version and string helpers hold no state: they are OraCall's.
+		public static ushort VersionStrToWord(string Version) { return OraCall.VersionStrToWord(Version); }
+		public static int SizeOfCharOCI(bool UnicodeEnv) { return OraCall.SizeOfCharOCI(UnicodeEnv); }
+		public static IntPtr StringToHGlobalOCI(string S, ref int Size, bool UnicodeEnv) { return OraCall.StringToHGlobalOCI(S, ref Size, UnicodeEnv); }
+		public static IntPtr StringToHGlobalOCI(string S, ref uint Size, bool UnicodeEnv) { return OraCall.StringToHGlobalOCI(S, ref Size, UnicodeEnv); }
+		public static void FreeStringOCI(IntPtr P, bool UnicodeEnv) { OraCall.FreeStringOCI(P, UnicodeEnv); }
+		public static string PtrToStringOCI(IntPtr P, bool UnicodeEnv) { return OraCall.PtrToStringOCI(P, UnicodeEnv); }
+		public static string PtrToStringOCI(IntPtr P, int Size, bool UnicodeEnv) { return OraCall.PtrToStringOCI(P, Size, UnicodeEnv); }
 
 		/// <summary>
 		/// Converts the OCI number at OCINumberPtr (a length byte, then the number's bytes) to the

@@ -246,7 +246,7 @@ namespace Devart.Odac.Units
         /// 4. Otherwise it is 18 characters, made from the four fields encoded as 6+3+6+3. Shift is
         /// applied to rcs7 and rcs8 in both forms, but never to rcs4 or rcs5.
         /// </summary>
-        internal static string RowId7ToString(ExtendedRowId RowId)
+        internal static string RowId7ToString(PRowId7 RowId)
         {
             string result;
             byte[] array = null;
@@ -269,11 +269,11 @@ namespace Devart.Odac.Units
         }
 
         /// <summary>
-        /// This produces the same two forms for CompactRowId, but Shift is applied only in the hex
+        /// This produces the same two forms for PRowId8, but Shift is applied only in the hex
         /// form. A block number of 0x1200 prints as 00000012 there, yet is encoded unchanged in the
         /// 18-character form.
         /// </summary>
-        internal static string RowId8ToString(CompactRowId RowId)
+        internal static string RowId8ToString(PRowId8 RowId)
         {
             string result;
             byte[] array = null;
@@ -300,7 +300,7 @@ namespace Devart.Odac.Units
         /// offsets 1, 5, 7 and 11. These bytes are encoded as stored, with no byte swap, and the
         /// byte at offset 0 is used by neither form.
         /// </summary>
-        internal static string RowId81ToString(RowIdPointer RowIdPtr)
+        internal static string RowId81ToString(PRowid81 RowIdPtr)
         {
             string result;
             byte[] array = null;
@@ -344,7 +344,7 @@ namespace Devart.Odac.Units
         /// Skips the first byte and encodes the remaining Length - 1 bytes with no bits put in
         /// front, behind a '*'. With Length 7, that is 6 bytes, giving 8 characters and 9 in all.
         /// </summary>
-        internal static string URowIdToString(RowIdPointer RowIdPtr, int Length)
+        internal static string URowIdToString(PRowid81 RowIdPtr, int Length)
         {
             string result;
             byte[] array = null;

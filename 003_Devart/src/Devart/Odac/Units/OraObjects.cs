@@ -127,7 +127,7 @@ namespace Devart.Odac.Units
 } finally { }}
 		
 		/// <summary>
-		/// unsafe is needed only for sizeof(OraDate).
+		/// unsafe is needed only for sizeof(OCIDate).
 		/// </summary>
 		public static void initialization() {unsafe{
 			OraObjects.ObjectTypes = null;
@@ -144,7 +144,7 @@ namespace Devart.Odac.Units
 			} while (!(i1 == 50));
 			
 			OraObjects.NullOCINumber = Marshal.AllocHGlobal(22);
-			OraObjects.NullOCIDate = Marshal.AllocHGlobal(((int) (sizeof(OraDate))));
+			OraObjects.NullOCIDate = Marshal.AllocHGlobal(((int) (sizeof(OCIDate))));
 			// Pointer-sized slot holding a zero pointer: 4 bytes in a 32-bit process, 8 in a
 			// 64-bit one.
 			OraObjects.NullOCIString = Marshal.AllocHGlobal(((int) (sizeof(IntPtr)) ));
