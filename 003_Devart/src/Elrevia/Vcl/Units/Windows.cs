@@ -9,6 +9,8 @@ namespace Elrevia.Vcl.Units
 	/// </summary>
 	internal sealed partial class Windows
 	{
+		/// <summary>The Windows API calls below are made only on Windows.</summary>
+		private static readonly bool IsWin32 = global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT;
 		/// <summary>
 		/// Each field's name is a type alias and its type the type that alias stands for, so
 		/// TPoint, tagPoint, _POINTL and TPointL all name one type.
@@ -128,11 +130,11 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="DeleteCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void DeleteCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void DeleteCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) DeleteCriticalSectionW32(ref lpCriticalSection); }
+		internal static void DeleteCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) DeleteCriticalSectionW32(ref lpCriticalSection); }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="EnterCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void EnterCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void EnterCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) EnterCriticalSectionW32(ref lpCriticalSection); }
+		internal static void EnterCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) EnterCriticalSectionW32(ref lpCriticalSection); }
 		/// <summary>
 		/// The callback is called only during this call, so the delegate needs to live just that
 		/// long.
@@ -143,7 +145,7 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="FreeLibrary", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern Elrevia.Delphi.LongBool FreeLibraryW32([Elrevia.Vcl.HMODULE] int hLibModule);
-		internal static Elrevia.Delphi.LongBool FreeLibrary([Elrevia.Vcl.HMODULE] int hLibModule) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return FreeLibraryW32(hLibModule); return default; }
+		internal static Elrevia.Delphi.LongBool FreeLibrary([Elrevia.Vcl.HMODULE] int hLibModule) { if (IsWin32) return FreeLibraryW32(hLibModule); return default; }
 		/// <summary>
 		/// Unlike GetUserName, the length returned in nSize on success leaves out the terminating
 		/// null.
@@ -169,7 +171,7 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetModuleFileName", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern uint GetModuleFileNameW32([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize);
-		internal static uint GetModuleFileName([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return GetModuleFileNameW32(hModule, lpFilename, nSize); return default; }
+		internal static uint GetModuleFileName([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize) { if (IsWin32) return GetModuleFileNameW32(hModule, lpFilename, nSize); return default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetModuleHandle", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
@@ -181,7 +183,7 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetProcAddress", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern System.IntPtr GetProcAddressW32([Elrevia.Vcl.HMODULE] int hModule, string lpProcName);
-		internal static System.IntPtr GetProcAddress([Elrevia.Vcl.HMODULE] int hModule, string lpProcName) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return GetProcAddressW32(hModule, lpProcName); return default; }
+		internal static System.IntPtr GetProcAddress([Elrevia.Vcl.HMODULE] int hModule, string lpProcName) { if (IsWin32) return GetProcAddressW32(hModule, lpProcName); return default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetSystemDefaultLCID", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern uint GetSystemDefaultLCID();
@@ -214,7 +216,7 @@ namespace Elrevia.Vcl.Units
 		/// Off Windows the serial number is that of the file system holding the path (or its
 		/// nearest existing parent): the file system id statvfs reports, folded to 32 bits.
 		/// </summary>
-		internal static Elrevia.Delphi.LongBool GetVolumeInformation(string lpRootPathName, System.Text.StringBuilder lpVolumeNameBuffer, uint nVolumeNameSize, out uint lpVolumeSerialNumber, out uint lpMaximumComponentLength, out uint lpFileSystemFlags, System.Text.StringBuilder lpFileSystemNameBuffer, uint nFileSystemNameSize) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return GetVolumeInformationW32(lpRootPathName, lpVolumeNameBuffer, nVolumeNameSize, out lpVolumeSerialNumber, out lpMaximumComponentLength, out lpFileSystemFlags, lpFileSystemNameBuffer, nFileSystemNameSize); lpVolumeSerialNumber = 0; lpMaximumComponentLength = 255; lpFileSystemFlags = 0; string Path = lpRootPathName ?? ""; while (Path.Length > 0 && !System.IO.Directory.Exists(Path)) Path = System.IO.Path.GetDirectoryName(Path) ?? ""; byte[] Buffer = new byte[256]; if (statvfs(Path.Length > 0 ? Path : "/", Buffer) != 0) return false; ulong Id = System.BitConverter.ToUInt64(Buffer, 64); lpVolumeSerialNumber = (uint)(Id ^ (Id >> 32)); return true; }
+		internal static Elrevia.Delphi.LongBool GetVolumeInformation(string lpRootPathName, System.Text.StringBuilder lpVolumeNameBuffer, uint nVolumeNameSize, out uint lpVolumeSerialNumber, out uint lpMaximumComponentLength, out uint lpFileSystemFlags, System.Text.StringBuilder lpFileSystemNameBuffer, uint nFileSystemNameSize) { if (IsWin32) return GetVolumeInformationW32(lpRootPathName, lpVolumeNameBuffer, nVolumeNameSize, out lpVolumeSerialNumber, out lpMaximumComponentLength, out lpFileSystemFlags, lpFileSystemNameBuffer, nFileSystemNameSize); lpVolumeSerialNumber = 0; lpMaximumComponentLength = 255; lpFileSystemFlags = 0; string Path = lpRootPathName ?? ""; while (Path.Length > 0 && !System.IO.Directory.Exists(Path)) Path = System.IO.Path.GetDirectoryName(Path) ?? ""; byte[] Buffer = new byte[256]; if (statvfs(Path.Length > 0 ? Path : "/", Buffer) != 0) return false; ulong Id = System.BitConverter.ToUInt64(Buffer, 64); lpVolumeSerialNumber = (uint)(Id ^ (Id >> 32)); return true; }
 		[System.Runtime.InteropServices.DllImport("libc", SetLastError=true)]
 		private static extern int statvfs(string path, byte[] buf);
 		/// <summary>
@@ -224,21 +226,21 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="InitializeCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void InitializeCriticalSectionW32(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void InitializeCriticalSection(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) InitializeCriticalSectionW32(out lpCriticalSection); else lpCriticalSection = default; }
+		internal static void InitializeCriticalSection(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) InitializeCriticalSectionW32(out lpCriticalSection); else lpCriticalSection = default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="LeaveCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void LeaveCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void LeaveCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) LeaveCriticalSectionW32(ref lpCriticalSection); }
+		internal static void LeaveCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) LeaveCriticalSectionW32(ref lpCriticalSection); }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="LoadLibrary", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
 		private static extern int LoadLibraryW32(string lpLibFileName);
-		internal static int LoadLibrary(string lpLibFileName) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return LoadLibraryW32(lpLibFileName); return default; }
+		internal static int LoadLibrary(string lpLibFileName) { if (IsWin32) return LoadLibraryW32(lpLibFileName); return default; }
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="LoadLibraryEx", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
 		private static extern int LoadLibraryExW32(string lpLibFileName, int hFile, uint dwFlags);
-		internal static int LoadLibraryEx(string lpLibFileName, int hFile, uint dwFlags) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return LoadLibraryExW32(lpLibFileName, hFile, dwFlags); return default; }
+		internal static int LoadLibraryEx(string lpLibFileName, int hFile, uint dwFlags) { if (IsWin32) return LoadLibraryExW32(lpLibFileName, hFile, dwFlags); return default; }
 		/// <summary>
 		/// The offset uses the same high/low split, and a byte count of 0 maps to the end of the
 		/// mapping. Each view returned here must be released with UnmapViewOfFile.
@@ -505,7 +507,7 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="PeekMessage", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern Elrevia.Delphi.LongBool PeekMessageW32(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg);
-		internal static Elrevia.Delphi.LongBool PeekMessage(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg) { if (global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT) return PeekMessageW32(out lpMsg, hWnd, wMsgFilterMin, wMsgFilterMax, wRemoveMsg); lpMsg = default; return default; }
+		internal static Elrevia.Delphi.LongBool PeekMessage(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg) { if (IsWin32) return PeekMessageW32(out lpMsg, hWnd, wMsgFilterMin, wMsgFilterMax, wRemoveMsg); lpMsg = default; return default; }
 		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="PostMessage", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern Elrevia.Delphi.LongBool PostMessage([Elrevia.Vcl.HWND] uint hWnd, uint Msg, int wParam, int lParam);
