@@ -95,7 +95,7 @@ internal sealed class MessageVersionConverter : System.ComponentModel.TypeConver
 
 [DebuggerNonUserCode()]
 [GeneratedCode("Microsoft.VisualStudio.Web.Application.StronglyTypedResourceProxyBuilder", "10.0.0.0")]
-internal sealed class Resources2
+internal sealed partial class Resources2
 {
     private static ResourceManager resourceMan;
 

@@ -40,4 +40,64 @@ internal sealed partial class Resource {
             resourceCulture = value;
         }
     }
+    
+    internal static string APIAccess {
+        get {
+            return ResourceManager.GetString("APIAccess", resourceCulture);
+        }
+    }
+    
+    internal static string Login {
+        get {
+            return ResourceManager.GetString("Login", resourceCulture);
+        }
+    }
+    
+    internal static string LastUserLoginCookieName {
+        get {
+            return ResourceManager.GetString("LastUserLoginCookieName", resourceCulture);
+        }
+    }
+    
+    internal static string LastUserCookieName {
+        get {
+            return ResourceManager.GetString("LastUserCookieName", resourceCulture);
+        }
+    }
+    
+    internal static string RepertoireGestion {
+        get {
+            return ResourceManager.GetString("RepertoireGestion", resourceCulture);
+        }
+    }
+    
+    internal static string Verrou_MsgErr {
+        get {
+            return ResourceManager.GetString("Verrou_MsgErr", resourceCulture);
+        }
+    }
+    
+    internal static string Login_MsgErrAccesCenterDetail {
+        get {
+            return ResourceManager.GetString("Login_MsgErrAccesCenterDetail", resourceCulture);
+        }
+    }
+    
+    internal static string Login_MsgErrAccesCenterEval {
+        get {
+            return ResourceManager.GetString("Login_MsgErrAccesCenterEval", resourceCulture);
+        }
+    }
+    
+    internal static string Login_NbJourRestant {
+        get {
+            return ResourceManager.GetString("Login_NbJourRestant", resourceCulture);
+        }
+    }
+    
+    internal static string AchatUrl {
+        get {
+            return ResourceManager.GetString("AchatUrl", resourceCulture);
+        }
+    }
 }

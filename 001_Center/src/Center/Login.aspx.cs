@@ -19,7 +19,7 @@ namespace Center
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Title = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.CENTER];
+            Title = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center];
 
             this.lbSessionExpire.CssClass = Resource.Verrou_MsgErr;
             if (Request.QueryString.Count > 0)

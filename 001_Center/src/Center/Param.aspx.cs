@@ -11,7 +11,7 @@ namespace Center
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            this.Title = string.Format(Resources2.Param_PageTitle, MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.CENTER]);
+            this.Title = string.Format(Resources2.Param_PageTitle, MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center]);
         }
     }
 }

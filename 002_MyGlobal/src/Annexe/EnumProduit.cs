@@ -10,6 +10,6 @@ namespace MyGlobal.Annexe
     public enum EnumProduit
     {
         Data,Datarun,Datarunwin,
-        Builder,Viewer,Messenger,Messengerrun,Messengerrunwin ,Server,Console,Page,Center,Express
+        Builder,Viewer,Messenger,Messengerrun,Messengerrunwin ,Server,Console,Page,Center,Express,CenterPlus
     }
 }

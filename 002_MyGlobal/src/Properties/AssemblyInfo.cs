@@ -22,3 +22,4 @@ using MyGlobal.Annexe;
 [assembly: Produit(EnumProduit.Page, "Page")]
 [assembly: Produit(EnumProduit.Center, "Center")]
 [assembly: Produit(EnumProduit.Express, "Express")]
+[assembly: Produit(EnumProduit.CenterPlus, "Center Plus")]

@@ -540,7 +540,7 @@ namespace Center.Controls
                 }
                 else
                 {
-                    throw new Exception(string.Format(Resources2.pi(), MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.ProductCenter]));
+                    throw new Exception(string.Format(Resources2.pi(), MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center]));
                 }
             }
             else
@@ -748,7 +748,7 @@ namespace Center.Controls
             switch (_produit)
             {
                 case Produits.Center:
-                    labelName = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.ProductCenter];
+                    labelName = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center];
                     break;
 
                 case Produits.Acces:
@@ -923,7 +923,7 @@ namespace Center.Controls
             Label _flottantStatut = this.FindControl<Label>(StringResources.GetString(-38099166));
             Label _flottantnomStatut = this.FindControl<Label>(StringResources.GetString(-38099146));
 
-            string _centerStrTemp = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.ProductCenter] + StringResources.GetString(-38099176);
+            string _centerStrTemp = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center] + StringResources.GetString(-38099176);
             string _flottantStrTemp = Resources2.pv() + StringResources.GetString(-38099176);
             string _flottantnomStrTemp = Resources2.py() + StringResources.GetString(-38099176);
 
@@ -1014,14 +1014,14 @@ namespace Center.Controls
             // The Center row is bound only while the keys have not been initialised.
             if (false == this.ClesInitialisees)
             {
-                this.ListeDesactivations = new List<DesactivationAutoSource>(new DesactivationAutoSource[] { new DesactivationAutoSource(verrouCenter.CleActivation, MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.ProductCenter]) });
+                this.ListeDesactivations = new List<DesactivationAutoSource>(new DesactivationAutoSource[] { new DesactivationAutoSource(verrouCenter.CleActivation, MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center]) });
                 this.deactivationListBox.DataSource = this.ListeDesactivations;
                 this.deactivationListBox.DataValueField = StringResources.GetString(-38099124);
                 this.deactivationListBox.DataTextField = StringResources.GetString(-38099117);
                 this.deactivationListBox.DataBind();
             }
 
-            _lblTitre.Text = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.ProductCenter];
+            _lblTitre.Text = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center];
         }
 
         /// <summary>
@@ -1046,7 +1046,7 @@ namespace Center.Controls
             if (false == ConfigurationStepCourante.HasValue)
             {
                 this.addKeyPanel.Visible = false;
-                _lblDeverrouillage.Text = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.ProductCenter];
+                _lblDeverrouillage.Text = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center];
                 this.addKeyLink.Visible = false;
                 this.VueInitialeChargee = true;
             }

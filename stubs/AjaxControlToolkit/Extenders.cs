@@ -1,0 +1,75 @@
+// Stand-in for the AJAX control toolkit's extenders (the toolkit can't be had here): the members
+// the site's code and markup use, doing their work on the server side.
+using System;
+using System.Drawing;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace AjaxControlToolkit
+{
+    /// <summary>Extends the control named by TargetControlID; a disabled extender does nothing.</summary>
+    public abstract class ExtenderControlBase : Control
+    {
+        public string TargetControlID { get; set; }
+
+        public bool Enabled
+        {
+            get { return (bool)(ViewState["Enabled"] ?? true); }
+            set { ViewState["Enabled"] = value; }
+        }
+
+        /// <summary>The state the browser posted back for this extender, if any.</summary>
+        public string ClientState { get; set; }
+
+        protected Control FindNear(string id)
+        {
+            for (Control c = NamingContainer; c != null; c = c.NamingContainer)
+            {
+                Control found = c.FindControl(id);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Shows the panel named by PopupControlID over the page when Show was called on this request;
+    /// otherwise the panel stays in the page, hidden.
+    /// </summary>
+    public class ModalPopupExtender : ExtenderControlBase
+    {
+        private bool shown;
+
+        public string PopupControlID { get; set; }
+
+        public void Show()
+        {
+            shown = true;
+        }
+
+        public void Hide()
+        {
+            shown = false;
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            WebControl popup = string.IsNullOrEmpty(PopupControlID) ? null : FindNear(PopupControlID) as WebControl;
+            if (popup != null && !(Enabled && shown))
+                popup.Style[HtmlTextWriterStyle.Display] = "none";
+        }
+    }
+
+    /// <summary>A drop-down menu on its target; HighlightBackColor colours the item under the pointer.</summary>
+    public class DropDownExtender : ExtenderControlBase
+    {
+        public Color HighlightBackColor { get; set; }
+    }
+
+    /// <summary>A panel that the user collapses or expands; ClientState holds its state.</summary>
+    public class CollapsiblePanelExtender : ExtenderControlBase
+    {
+    }
+}
