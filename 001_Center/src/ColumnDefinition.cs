@@ -28,7 +28,7 @@ internal sealed class ColumnDefinition
     internal ColumnDefinition(string Name_o)
     {
         // Builds a dimension column; IsVisible keeps its default of false.
-        init(Name_o, TChampType.dimension);
+        init(Name_o, TChampType.ftmrTexte);
     }
 
     /// <summary>

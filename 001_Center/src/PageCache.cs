@@ -31,86 +31,75 @@ internal static class PageCache
     /// Count is read again on every pass, so items added or removed during enumeration change how
     /// far the loop goes.
     /// </summary>
-    internal static IEnumerable<MyClasseur> each(this TmrReportingList list)
+    internal static IEnumerable<MyClasseur> hs(this TmrReportingList list)
     {
         for(int i = 0; i < list.Count; i++)
         {
-            yield return list.item(i);
+            TmrReporting reporting = list[i];
+            yield return new MyClasseur(reporting.Nom, reporting.GetLibelle(reporting.mrLangue), reporting.DescriptionList.get_Values(reporting.GetIdLangue()), reporting.ErreurChargement);
         }
     }
 
     /// <summary>
-    /// Yields only pages whose Langue and Type both match; Type uses string equality, which is
-    /// ordinal and case-sensitive.
+    /// Each page is named in the reporting's language and numbered by its position.
     /// </summary>
-    internal static IEnumerable<MyPage> each(this TmrPageList list, TmrLangue langue, string type)
+    internal static IEnumerable<MyPage> hs(this TmrPageList list, TmrLangue langue, string idLangue)
     {
         for (int i = 0; i < list.Count; i++)
         {
-            MyPage page=list.item(i);
-
-            if (page.Langue == langue && page.Type == type)
-            {
-                yield return page;
-            }
+            yield return new MyPage(list[i], list[i].GetLibelle(langue), i, idLangue);
         }
     }
 
-    internal static IEnumerable<MyReport_> each(this TmrReportList list, string type_)
+    internal static IEnumerable<MyReport_> hs(this TmrReportList list, string idLangue)
     {
         for (int i = 0; i < list.Count; i++)
         {
-            MyReport_ item= list.item(i);
-
-            // Keeps only items whose CompareTo against type_ returns zero.
-            if (item.CompareTo(type_) == 0)
-            {
-                yield return item;
-            }
+            yield return new MyReport_(list[i], idLangue);
         }
     }
 
-    internal static IEnumerable<MyTableau> each(this TmrTableauSimple[] list)
+    internal static IEnumerable<MyTableau> hs(this TmrTableauSimple[] list)
     {
-        // A null array throws only when enumeration starts, not when each is called.
+        // A null array throws only when enumeration starts, not when hs is called.
         for (int i = 0; i < list.GetLength(0); i++)
         {
-            yield return list[i];
+            yield return new MyTableau(list[i], false);
         }
     }
 
-    internal static IEnumerable<ReportField> each(this TmrChampReportList list)
+    internal static IEnumerable<ReportField> hs(this TmrChampReportList list)
     {
         for (int i = 0; i < list.Count; i++)
         {
-            yield return list.item(i);
+            yield return new ReportField(list[i]);
         }
     }
 
-    internal static IEnumerable<MyFusion> each(this TmrFusionList list)
+    internal static IEnumerable<MyFusion> hs(this TmrFusionList list)
     {
         for (int i = 0; i < list.Count; i++)
         {
-            yield return list.item(i);
+            yield return new MyFusion(list[i].PremiereColonne, list[i].PremiereLigne, list[i].DerniereColonne, list[i].DerniereLigne);
         }
     }
 
     /// <summary>
-    /// Yields the positions 0 to Count-1, not the sizes themselves, so callers must index the list.
+    /// Yields the sizes, in the order of the rows or columns.
     /// </summary>
-    internal static IEnumerable<int> each(this TmrTailleList list)
+    internal static IEnumerable<int> hs(this TmrTailleList list)
     {
         for (int i = 0; i < list.Count; i++)
         {
-            yield return i;
+            yield return list[i].Taille;
         }
     }
 
-    internal static IEnumerable<MyEnregistrement> each(this TmrEnregistrementList list)
+    internal static IEnumerable<MyEnregistrement> hs(this TmrEnregistrementList list)
     {
         for (int i = 0; i < list.Count; i++)
         {
-            yield return list.item(i);
+            yield return new MyEnregistrement(i, list);
         }
     }
 

@@ -239,16 +239,16 @@ namespace Center
         /// </summary>
         public Tag(string id, string nom, string couleur, string couleurTexte)
         {
-            Id = id;
+            ID = id;
             Nom = nom;
             Couleur = couleur;
             CouleurTexte = couleurTexte;
         }
 
         /// <summary>
-        /// Id
+        /// ID
         /// </summary>
-        public string Id
+        public string ID
         {
             get { return id; }
             set { id = value; }

@@ -158,6 +158,35 @@ namespace Center.Classes.MyReportDotNet
         {
             _MyReport_List = myreport_list;
         }
+
+        /// <summary>
+        /// Les reports de toutes les pages, en-tête compris, dans l'ordre où ils s'exécutent
+        /// (un report filtré par un autre vient après lui)
+        /// </summary>
+        private void SetReports(mrReporting.TmrReporting tmrReporting)
+        {
+            List<mrPage.TmrPage> pages = new List<mrPage.TmrPage> { tmrReporting.mrPageEntete };
+            for (int i = 0; i < tmrReporting.mrPageList.Count; i++)
+            {
+                pages.Add(tmrReporting.mrPageList[i]);
+            }
+            mrReport.TmrReportList reports = new mrReport.TmrReportList();
+            foreach (mrPage.TmrPage page in pages)
+            {
+                for (int i = 0; i < page.mrReportList.Count; i++)
+                {
+                    page.mrReportList[i].Rang = -1;
+                    reports.Add(page.mrReportList[i]);
+                }
+            }
+            for (int i = 0; i < reports.Count; i++)
+            {
+                reports[i].CalculerRang(reports);
+            }
+            reports.Sort(TmrPageIndexPositionComparer);
+            SetReports(PageCache.hs(reports, tmrReporting.GetIdLangue()).ToList());
+            reports.Free();
+        }
         #endregion
 
         internal void LoadFromReporting(mrReporting.TmrReporting tmrReporting)

@@ -36,7 +36,7 @@ namespace Center.Classes.MyReportDotNet
 
             mrLogin.TmrLogin login = new mrLogin.TmrLogin();
 
-            mrEditeur.Units.mrEditeur.InitialiserQuelEditeur(Annexe.Editeur.Nom);
+            mrEditeur.Units.mrEditeur.InitialiserQuelEditeur(MyGlobal.Annexe.Editeur.Nom);
             mrProjet.Units.mrProjet.QuelProduit=TProduitType.pPage;
             mrCommun.Units.mrCommun.mrCommun_CheminJournal = HttpContext.Current.Server.MapPath(StringResources.GetString(-38108671)) + "\\Log.txt";
 

@@ -47,6 +47,69 @@ namespace Center.Classes.MyReportDotNet
         private mrConstante.TAlignementVertType alignementVertical;
         private mrConstante.TAlignementIndicateurType alignementIndicateur;
 
+        public MyReport_(mrReport.TmrReport report, string idLangue)
+        {
+            this.mrReport = report;
+            this.Nom = report.Nom;
+            this.nameHolder = new NameHolder("MyReport_." + this.Nom);
+            this.formats = new Dictionary<TDispositionCelluleType, MyFormat>();
+            this.Type = report.EtatType;
+            this.IsConditionChampVisible = report.IsConditionZoneChampVisible;
+            this.Rang = report.Rang;
+            this.PositionLigne = report.PositionLigne;
+            this.PositionColonne = report.PositionColonne;
+            this.IsMaitre = report.IsMaitre;
+            this.IsDetail = report.IsDetail;
+            this.ErreurChargement = report.ErreurChargement;
+            // Titre dans la langue du classeur (rs_Aucune quand il n'en a pas)
+            mrTitre.TmrTitre titre = report.mrTitreList.get_ByIdLangue(idLangue);
+            this.Titre = (titre == null) ? string.Empty : titre.Titre;
+            this.IsTitreVide = string.IsNullOrEmpty(this.Titre);
+            this.LargeurListe = report.LargeurListe;
+            this.HauteurListe = report.HauteurListe;
+            this.IsHorodate = report.IsHorodate;
+            this.IsAffecterMasque = report.IsAffecterMasque;
+            this.IsAfficherBoutonMaj = report.IsAfficherBoutonMAJ;
+            this.Margin = report.Margin;
+            this.IsAfficherAll = report.IsAllAAfficher;
+            this.IsAfficherEmpty = report.IsEmptyAAfficher;
+            this.AlignementHorizontal = report.AlignementHorizontal;
+            this.AlignementVertical = report.AlignementVertical;
+            this.AlignementIndicateur = (report.EtatType == TReportType.etCellule) ? report.AlignementIndicateurCellule : report.AlignementIndicateurTableau;
+            // Champs par fonction : lignes et colonnes (en-têtes et détails), listing (groupes),
+            // indicateurs (tris), ruptures ; indicateurs totalisés ; lignes et colonnes à sous-totaux
+            this.SetHeaders(PageCache.hs(report.mrChampLigneList).ToList());
+            this.SetDetails(PageCache.hs(report.mrChampColonneList).ToList());
+            this.SetGroups(PageCache.hs(report.mrChampListingList).ToList());
+            this.SetSorts(PageCache.hs(report.mrChampIndicateurList).ToList());
+            this.SetBreaks(PageCache.hs(report.mrChampRuptureList).ToList());
+            this.SetTotals(PageCache.hs(report.mrChampIndicateurList).Where(e => report.CountTotalLigne + report.CountTotalColonne > 0).ToList());
+            this.SetSubtotals(PageCache.hs(report.mrChampLigneList).Concat(PageCache.hs(report.mrChampColonneList)).Where(e => e.HasSousTotal()).ToList());
+            this.TypeGraphique = report.TypeGraphique;
+            this.SousTypeGraphique = report.SousTypeGraphique;
+            this.CouleurFondHTML = report.CouleurFondGraphiqueHTML;
+            this.ValeurMinOrdonnee = report.ValeurMinOrdonnee;
+            this.ValeurMaxOrdonnee = report.ValeurMaxOrdonnee;
+            this.IsGraphiqueAnime = report.IsAnimerGraphique;
+            this.IsAfficherValeurGraphique = report.IsAfficherValeurGraphique;
+            this.IsAfficherBordureGraphique = report.IsAfficherBordureGraphique;
+            this.IsLegende = report.IsLegende;
+            this.IsAfficherLibelleLegende = report.IsAfficherLibelleLegende;
+            this.IsAfficherLibelleAbscisse = report.IsAfficherLibelleAbscisse;
+            this.IsAfficherLibelleOrdonnee = report.IsAfficherLibelleOrdonnee;
+            this.IsGraphique3D = report.IsGraphique3D;
+            this.NombreValeurAbscisse = report.NombreAbscisseAffiche;
+            this.IsAvecCourbeCible = report.IsCourbeCible;
+            this.ValeurCourbeCible = report.ValeurCible;
+            this.LibelleCourbeCible = report.LibelleCible;
+            this.CouleurCourbeCible = report.CouleurCibleHTML;
+            this.LargeurGraphique = report.LargeurGraphe;
+            this.HauteurGraphique = report.HauteurGraphe;
+            this.LibelleValeurMin = report.LibelleValeurBasseJauge;
+            this.LibelleValeurMax = report.LibelleValeurHauteJauge;
+            this.PositionLegende = report.PositionLegende;
+        }
+
         public string Nom { 
             get { return nom; } 
             private set { nom = value; }
