@@ -83,7 +83,7 @@ namespace Center.Classes.MyReportDotNet
             this.SetGroups(PageCache.hs(report.mrChampListingList).ToList());
             this.SetSorts(PageCache.hs(report.mrChampIndicateurList).ToList());
             this.SetBreaks(PageCache.hs(report.mrChampRuptureList).ToList());
-            this.SetTotals(PageCache.hs(report.mrChampIndicateurList).Where(e => report.CountTotalLigne + report.CountTotalColonne > 0).ToList());
+            this.SetTotals((report.CountTotalLigne + report.CountTotalColonne > 0) ? PageCache.hs(report.mrChampIndicateurList).ToList() : new List<ReportField>());
             this.SetSubtotals(PageCache.hs(report.mrChampLigneList).Concat(PageCache.hs(report.mrChampColonneList)).Where(e => e.HasSousTotal()).ToList());
             this.TypeGraphique = report.TypeGraphique;
             this.SousTypeGraphique = report.SousTypeGraphique;
