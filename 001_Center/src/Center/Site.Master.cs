@@ -151,7 +151,7 @@ namespace Center
             // The match needs exactly one entry, since SingleOrDefault throws if two entries
             // match. When none matches, the session culture falls back to en-GB and the page is
             // requested again.
-            var currentCult = ListView_Langues_Datasource.SingleOrDefault(c => Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName == c.CultureName);
+            var currentCult = ListView_Langues_Datasource.SingleOrDefault(c => Thread.CurrentThread.CurrentCulture.Name == c.CultureName);
 
             if (currentCult != null)
                 Image_LangueCourante.ImageUrl = currentCult.CheminImage;

@@ -165,7 +165,7 @@ namespace Center
 
         public void SupprimerDocument(string lien)
         {
-            File.Delete(CheminDansRepertoireConnecte(this.Server().MapPath(AppSettings.WEB_ROOT) + AppSettings.SEPARATEUR_CHECK_ROOT + lien.Replace('/', '\\')));
+            File.Delete(CheminDansRepertoireConnecte(this.Server().MapPath(AppSettings.WEB_ROOT) + AppSettings.SEPARATEUR_CHECK_ROOT + lien.Replace('/', Path.DirectorySeparatorChar)));
         }
 
         public void SupprimerDossier(string chemin)
