@@ -1,8 +1,10 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using MyGlobal.Annexe;
 
 // Read at start-up by MyGlobal.Annexe.Editeur: one Produit attribute per EnumProduit name.
 [assembly: AssemblyTitle("MyGlobal")]
+[assembly: InternalsVisibleTo("Center")]
 [assembly: AssemblyCompany("Center")]
 [assembly: AssemblyCopyright("Copyright © Center")]
 [assembly: AssemblyVersion("1.0.0.0")]
