@@ -43,6 +43,24 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void UnicodeTextLocatedAndSorted()
+        {
+            UniTestSteps.RowsWrittenWithParametersReadBack(NewConnection(), Amount, Query =>
+            {
+                Query.Open();
+                Assert.True(Query.Locate("name", "deux", 0));
+                Assert.Equal(2, Query.FieldByName("id").AsInteger);
+                Assert.True(Query.Locate("name", "tro", Elrevia.Vcl.TLocateOptions.loPartialKey));
+                Assert.Equal(3, Query.FieldByName("id").AsInteger);
+                Query.IndexFieldNames = "name";
+                Query.First();
+                Assert.Equal("deux", Query.FieldByName("name").AsString);
+                Query.Last();
+                Assert.Equal("un", Query.FieldByName("name").AsString);
+            });
+        }
+
+        [Fact]
         public void IndexColumnsOfATable()
         {
             UniTestSteps.IndexColumnsOfATable(NewConnection(), Amount);

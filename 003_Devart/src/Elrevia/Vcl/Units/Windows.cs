@@ -93,7 +93,19 @@ namespace Elrevia.Vcl.Units
 		/// so subtracting 2 gives the usual sign.
 		/// </summary>
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static int CompareStringW(uint Locale, uint dwCmpFlags, string lpString1, int cchCount1, string lpString2, int cchCount2) { int r = System.Globalization.CultureInfo.GetCultureInfo((int)Locale).CompareInfo.Compare(cchCount1 < 0 ? lpString1 : lpString1.Substring(0, cchCount1), cchCount2 < 0 ? lpString2 : lpString2.Substring(0, cchCount2), (dwCmpFlags & 1) != 0 ? System.Globalization.CompareOptions.IgnoreCase : System.Globalization.CompareOptions.None); return r < 0 ? 1 : r == 0 ? 2 : 3; }
+		internal static int CompareStringW(uint Locale, uint dwCmpFlags, string lpString1, int cchCount1, string lpString2, int cchCount2)
+		{
+			// The user-default (0x400) and system-default (0x800) ids mean the current culture.
+			System.Globalization.CultureInfo Culture = Locale == 0x400 || Locale == 0x800 ? System.Globalization.CultureInfo.CurrentCulture : System.Globalization.CultureInfo.GetCultureInfo((int)Locale);
+			string S1 = lpString1 ?? "";
+			string S2 = lpString2 ?? "";
+			if (cchCount1 >= 0 && cchCount1 < S1.Length)
+				S1 = S1.Substring(0, cchCount1);
+			if (cchCount2 >= 0 && cchCount2 < S2.Length)
+				S2 = S2.Substring(0, cchCount2);
+			int r = Culture.CompareInfo.Compare(S1, S2, (dwCmpFlags & 1) != 0 ? System.Globalization.CompareOptions.IgnoreCase : System.Globalization.CompareOptions.None);
+			return r < 0 ? 1 : r == 0 ? 2 : 3;
+		}
 		/// <summary>
 		/// When bFailIfExists is true, an existing target makes the call fail rather than be
 		/// overwritten.
