@@ -2,14 +2,15 @@ using System;
 namespace Elrevia.Vcl.Units
 {
 	/// <summary>
-	/// This class holds native imports and a few helpers. Every import sets SetLastError so
-	/// GetLastError can report the cause of a failure. Each also carries
-	/// SuppressUnmanagedCodeSecurity, which skips the runtime's unmanaged-code permission check on
-	/// every call.
+	/// This class holds native imports, a few helpers and managed bodies for the calls that run
+	/// off Windows too (string comparison, file copy and attributes, locale, ticks, sleep). Every
+	/// Windows import sets SetLastError so GetLastError can report the cause of a failure, and
+	/// carries SuppressUnmanagedCodeSecurity, which skips the runtime's unmanaged-code permission
+	/// check on every call.
 	/// </summary>
 	internal sealed partial class Windows
 	{
-		/// <summary>The Windows API calls below are made only on Windows.</summary>
+		/// <summary>The imports named ...W32 are called only on Windows; elsewhere their wrappers do without them.</summary>
 		private static readonly bool IsWin32 = global::System.Environment.OSVersion.Platform == global::System.PlatformID.Win32NT;
 		/// <summary>
 		/// Each field's name is a type alias and its type the type that alias stands for, so
@@ -92,7 +93,6 @@ namespace Elrevia.Vcl.Units
 		/// terminating null. The result is 1, 2 or 3 for less, equal or greater, and 0 on failure,
 		/// so subtracting 2 gives the usual sign.
 		/// </summary>
-		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static int CompareStringW(uint Locale, uint dwCmpFlags, string lpString1, int cchCount1, string lpString2, int cchCount2)
 		{
 			// The user-default (0x400) and system-default (0x800) ids mean the current culture.
@@ -110,8 +110,18 @@ namespace Elrevia.Vcl.Units
 		/// When bFailIfExists is true, an existing target makes the call fail rather than be
 		/// overwritten.
 		/// </summary>
-		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static Elrevia.Delphi.LongBool CopyFile(string lpExistingFileName, string lpNewFileName, Elrevia.Delphi.LongBool bFailIfExists) { try { System.IO.File.Copy(lpExistingFileName, lpNewFileName, !bFailIfExists); return true; } catch (System.IO.IOException) { return false; } }
+		internal static Elrevia.Delphi.LongBool CopyFile(string lpExistingFileName, string lpNewFileName, Elrevia.Delphi.LongBool bFailIfExists)
+		{
+			try
+			{
+				System.IO.File.Copy(lpExistingFileName, lpNewFileName, !bFailIfExists);
+				return true;
+			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
+		}
 		/// <summary>
 		/// The result is 0 on failure. If a named event already exists, its handle is returned
 		/// instead of a new event.
@@ -142,11 +152,23 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="DeleteCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void DeleteCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void DeleteCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) DeleteCriticalSectionW32(ref lpCriticalSection); }
+		internal static void DeleteCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection)
+		{
+			if (IsWin32)
+			{
+				DeleteCriticalSectionW32(ref lpCriticalSection);
+			}
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="EnterCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void EnterCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void EnterCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) EnterCriticalSectionW32(ref lpCriticalSection); }
+		internal static void EnterCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection)
+		{
+			if (IsWin32)
+			{
+				EnterCriticalSectionW32(ref lpCriticalSection);
+			}
+		}
 		/// <summary>
 		/// The callback is called only during this call, so the delegate needs to live just that
 		/// long.
@@ -157,7 +179,14 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="FreeLibrary", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern Elrevia.Delphi.LongBool FreeLibraryW32([Elrevia.Vcl.HMODULE] int hLibModule);
-		internal static Elrevia.Delphi.LongBool FreeLibrary([Elrevia.Vcl.HMODULE] int hLibModule) { if (IsWin32) return FreeLibraryW32(hLibModule); return default; }
+		internal static Elrevia.Delphi.LongBool FreeLibrary([Elrevia.Vcl.HMODULE] int hLibModule)
+		{
+			if (IsWin32)
+			{
+				return FreeLibraryW32(hLibModule);
+			}
+			return default;
+		}
 		/// <summary>
 		/// Unlike GetUserName, the length returned in nSize on success leaves out the terminating
 		/// null.
@@ -171,8 +200,10 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetCurrentThreadId", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern uint GetCurrentThreadId();
-		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static uint GetFileAttributes(string lpFileName) { return System.IO.File.Exists(lpFileName) || System.IO.Directory.Exists(lpFileName) ? (uint)System.IO.File.GetAttributes(lpFileName) : 0xFFFFFFFF; }
+		internal static uint GetFileAttributes(string lpFileName)
+		{
+			return System.IO.File.Exists(lpFileName) || System.IO.Directory.Exists(lpFileName) ? (uint)System.IO.File.GetAttributes(lpFileName) : 0xFFFFFFFF;
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetLocaleInfo", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern int GetLocaleInfo(uint Locale, uint LCType, System.Text.StringBuilder lpLCData, int cchData);
@@ -183,7 +214,14 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetModuleFileName", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern uint GetModuleFileNameW32([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize);
-		internal static uint GetModuleFileName([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize) { if (IsWin32) return GetModuleFileNameW32(hModule, lpFilename, nSize); return default; }
+		internal static uint GetModuleFileName([Elrevia.Vcl.HINST] int hModule, System.Text.StringBuilder lpFilename, uint nSize)
+		{
+			if (IsWin32)
+			{
+				return GetModuleFileNameW32(hModule, lpFilename, nSize);
+			}
+			return default;
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="GetModuleHandle", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
@@ -195,18 +233,29 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetProcAddress", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern System.IntPtr GetProcAddressW32([Elrevia.Vcl.HMODULE] int hModule, string lpProcName);
-		internal static System.IntPtr GetProcAddress([Elrevia.Vcl.HMODULE] int hModule, string lpProcName) { if (IsWin32) return GetProcAddressW32(hModule, lpProcName); return default; }
+		internal static System.IntPtr GetProcAddress([Elrevia.Vcl.HMODULE] int hModule, string lpProcName)
+		{
+			if (IsWin32)
+			{
+				return GetProcAddressW32(hModule, lpProcName);
+			}
+			return default;
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="GetSystemDefaultLCID", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern uint GetSystemDefaultLCID();
-		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static uint GetThreadLocale() { return (uint)System.Globalization.CultureInfo.CurrentCulture.LCID; }
+		internal static uint GetThreadLocale()
+		{
+			return (uint)System.Globalization.CultureInfo.CurrentCulture.LCID;
+		}
 		/// <summary>
 		/// This counts milliseconds since system start in a uint that wraps to 0 after about 49.7
 		/// days. Take elapsed time as an unsigned difference, so 5 - 4294967291 wraps to 10.
 		/// </summary>
-		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static uint GetTickCount() { return (uint)System.Environment.TickCount; }
+		internal static uint GetTickCount()
+		{
+			return (uint)System.Environment.TickCount;
+		}
 		/// <summary>
 		/// The result is 0, 1 or 2 for unknown, standard or daylight time, and 0xFFFFFFFF on
 		/// failure.
@@ -228,7 +277,29 @@ namespace Elrevia.Vcl.Units
 		/// Off Windows the serial number is that of the file system holding the path (or its
 		/// nearest existing parent): the file system id statvfs reports, folded to 32 bits.
 		/// </summary>
-		internal static Elrevia.Delphi.LongBool GetVolumeInformation(string lpRootPathName, System.Text.StringBuilder lpVolumeNameBuffer, uint nVolumeNameSize, out uint lpVolumeSerialNumber, out uint lpMaximumComponentLength, out uint lpFileSystemFlags, System.Text.StringBuilder lpFileSystemNameBuffer, uint nFileSystemNameSize) { if (IsWin32) return GetVolumeInformationW32(lpRootPathName, lpVolumeNameBuffer, nVolumeNameSize, out lpVolumeSerialNumber, out lpMaximumComponentLength, out lpFileSystemFlags, lpFileSystemNameBuffer, nFileSystemNameSize); lpVolumeSerialNumber = 0; lpMaximumComponentLength = 255; lpFileSystemFlags = 0; string Path = lpRootPathName ?? ""; while (Path.Length > 0 && !System.IO.Directory.Exists(Path)) Path = System.IO.Path.GetDirectoryName(Path) ?? ""; byte[] Buffer = new byte[256]; if (statvfs(Path.Length > 0 ? Path : "/", Buffer) != 0) return false; ulong Id = System.BitConverter.ToUInt64(Buffer, 64); lpVolumeSerialNumber = (uint)(Id ^ (Id >> 32)); return true; }
+		internal static Elrevia.Delphi.LongBool GetVolumeInformation(string lpRootPathName, System.Text.StringBuilder lpVolumeNameBuffer, uint nVolumeNameSize, out uint lpVolumeSerialNumber, out uint lpMaximumComponentLength, out uint lpFileSystemFlags, System.Text.StringBuilder lpFileSystemNameBuffer, uint nFileSystemNameSize)
+		{
+			if (IsWin32)
+			{
+				return GetVolumeInformationW32(lpRootPathName, lpVolumeNameBuffer, nVolumeNameSize, out lpVolumeSerialNumber, out lpMaximumComponentLength, out lpFileSystemFlags, lpFileSystemNameBuffer, nFileSystemNameSize);
+			}
+			lpVolumeSerialNumber = 0;
+			lpMaximumComponentLength = 255;
+			lpFileSystemFlags = 0;
+			string Path = lpRootPathName ?? "";
+			while (Path.Length > 0 && !System.IO.Directory.Exists(Path))
+			{
+				Path = System.IO.Path.GetDirectoryName(Path) ?? "";
+			}
+			byte[] Buffer = new byte[256];
+			if (statvfs(Path.Length > 0 ? Path : "/", Buffer) != 0)
+			{
+				return false;
+			}
+			ulong Id = System.BitConverter.ToUInt64(Buffer, 64);
+			lpVolumeSerialNumber = (uint)(Id ^ (Id >> 32));
+			return true;
+		}
 		[System.Runtime.InteropServices.DllImport("libc", SetLastError=true)]
 		private static extern int statvfs(string path, byte[] buf);
 		/// <summary>
@@ -238,21 +309,51 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="InitializeCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void InitializeCriticalSectionW32(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void InitializeCriticalSection(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) InitializeCriticalSectionW32(out lpCriticalSection); else lpCriticalSection = default; }
+		internal static void InitializeCriticalSection(out Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection)
+		{
+			if (IsWin32)
+			{
+				InitializeCriticalSectionW32(out lpCriticalSection);
+			}
+			else
+			{
+				lpCriticalSection = default;
+			}
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="LeaveCriticalSection", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern void LeaveCriticalSectionW32(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection);
-		internal static void LeaveCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection) { if (IsWin32) LeaveCriticalSectionW32(ref lpCriticalSection); }
+		internal static void LeaveCriticalSection(ref Elrevia.Vcl._RTL_CRITICAL_SECTION lpCriticalSection)
+		{
+			if (IsWin32)
+			{
+				LeaveCriticalSectionW32(ref lpCriticalSection);
+			}
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="LoadLibrary", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
 		private static extern int LoadLibraryW32(string lpLibFileName);
-		internal static int LoadLibrary(string lpLibFileName) { if (IsWin32) return LoadLibraryW32(lpLibFileName); return default; }
+		internal static int LoadLibrary(string lpLibFileName)
+		{
+			if (IsWin32)
+			{
+				return LoadLibraryW32(lpLibFileName);
+			}
+			return default;
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="LoadLibraryEx", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		[return: Elrevia.Vcl.HMODULE]
 		private static extern int LoadLibraryExW32(string lpLibFileName, int hFile, uint dwFlags);
-		internal static int LoadLibraryEx(string lpLibFileName, int hFile, uint dwFlags) { if (IsWin32) return LoadLibraryExW32(lpLibFileName, hFile, dwFlags); return default; }
+		internal static int LoadLibraryEx(string lpLibFileName, int hFile, uint dwFlags)
+		{
+			if (IsWin32)
+			{
+				return LoadLibraryExW32(lpLibFileName, hFile, dwFlags);
+			}
+			return default;
+		}
 		/// <summary>
 		/// The offset uses the same high/low split, and a byte count of 0 maps to the end of the
 		/// mapping. Each view returned here must be released with UnmapViewOfFile.
@@ -298,8 +399,10 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="SetNamedPipeHandleState", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern Elrevia.Delphi.LongBool SetNamedPipeHandleState(int hNamedPipe, [System.Runtime.InteropServices.In] ref uint lpMode, System.IntPtr lpMaxCollectionCount, System.IntPtr lpCollectDataTimeout);
-		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static void Sleep(uint dwMilliseconds) { System.Threading.Thread.Sleep((int)dwMilliseconds); }
+		internal static void Sleep(uint dwMilliseconds)
+		{
+			System.Threading.Thread.Sleep((int)dwMilliseconds);
+		}
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="UnmapViewOfFile", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern Elrevia.Delphi.LongBool UnmapViewOfFile(System.IntPtr lpBaseAddress);
@@ -519,7 +622,15 @@ namespace Elrevia.Vcl.Units
 		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="PeekMessage", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		private static extern Elrevia.Delphi.LongBool PeekMessageW32(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg);
-		internal static Elrevia.Delphi.LongBool PeekMessage(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg) { if (IsWin32) return PeekMessageW32(out lpMsg, hWnd, wMsgFilterMin, wMsgFilterMax, wRemoveMsg); lpMsg = default; return default; }
+		internal static Elrevia.Delphi.LongBool PeekMessage(out Elrevia.Vcl.tagMSG lpMsg, [Elrevia.Vcl.HWND] uint hWnd, uint wMsgFilterMin, uint wMsgFilterMax, uint wRemoveMsg)
+		{
+			if (IsWin32)
+			{
+				return PeekMessageW32(out lpMsg, hWnd, wMsgFilterMin, wMsgFilterMax, wRemoveMsg);
+			}
+			lpMsg = default;
+			return default;
+		}
 		[System.Runtime.InteropServices.DllImport("user32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="PostMessage", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern Elrevia.Delphi.LongBool PostMessage([Elrevia.Vcl.HWND] uint hWnd, uint Msg, int wParam, int lParam);
