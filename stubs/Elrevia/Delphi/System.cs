@@ -493,11 +493,11 @@ namespace Elrevia.Delphi.Units
 
         // ------------------------------------------------------------------ assertions
 
-        /// <summary>Raises EAssertionFailed: "message (file, line n)"; an empty message reads "Assertion failure".</summary>
+        /// <summary>Raises EAssertionFailed: "message in file at line n"; an empty message reads "Check failed".</summary>
         public static void Assert(string Message, string FileName, int LineNumber)
         {
-            throw new Elrevia.Vcl.EAssertionFailed(string.Format("{0} ({1}, line {2})",
-                string.IsNullOrEmpty(Message) ? "Assertion failure" : Message, FileName, LineNumber));
+            throw new Elrevia.Vcl.EAssertionFailed(string.Format("{0} in {1} at line {2}",
+                string.IsNullOrEmpty(Message) ? "Check failed" : Message, FileName, LineNumber));
         }
 
         public static void Assert(bool Condition, string FileName, int LineNumber)
@@ -515,7 +515,7 @@ namespace Elrevia.Delphi.Units
         public static void Assert(bool Condition)
         {
             if (!Condition)
-                throw new Elrevia.Vcl.EAssertionFailed("Assertion failure");
+                throw new Elrevia.Vcl.EAssertionFailed("Check failed");
         }
 
         public static void __na9e2653a6652c9751c5e0669(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
@@ -868,7 +868,7 @@ namespace Elrevia.Delphi
             get
             {
                 if (FState == null)
-                    throw new global::System.IO.IOException("File not assigned");
+                    throw new global::System.IO.IOException("No file name given");
                 return FState;
             }
         }
@@ -903,7 +903,7 @@ namespace Elrevia.Delphi
             get
             {
                 if (State.Reader == null)
-                    throw new global::System.IO.IOException("File not open for input");
+                    throw new global::System.IO.IOException(FState.FileName + " is not open for reading");
                 return State.Reader;
             }
         }
@@ -913,7 +913,7 @@ namespace Elrevia.Delphi
             get
             {
                 if (State.Writer == null)
-                    throw new global::System.IO.IOException("File not open for output");
+                    throw new global::System.IO.IOException(FState.FileName + " is not open for writing");
                 return State.Writer;
             }
         }

@@ -76,7 +76,7 @@ namespace Elrevia.Vcl
         {
             if (NewCapacity < FCount)
             {
-                Error("List capacity out of bounds (%d)", NewCapacity);
+                Error("Capacity %d is below the count", NewCapacity);
             }
             if (NewCapacity != FList.Length)
             {
@@ -88,7 +88,7 @@ namespace Elrevia.Vcl
         {
             if (NewCount < 0)
             {
-                Error("List count out of bounds (%d)", NewCount);
+                Error("Negative count %d", NewCount);
             }
             if (NewCount > FList.Length)
             {
@@ -118,7 +118,7 @@ namespace Elrevia.Vcl
         {
             if (Index < 0 || Index >= FCount)
             {
-                Error("List index out of bounds (%d)", Index);
+                Error("Index %d is outside the list", Index);
             }
         }
 
@@ -174,7 +174,7 @@ namespace Elrevia.Vcl
         {
             if (Index < 0 || Index > FCount)
             {
-                Error("List index out of bounds (%d)", Index);
+                Error("Index %d is outside the list", Index);
             }
             if (FCount == FList.Length)
             {
@@ -474,7 +474,7 @@ namespace Elrevia.Vcl
                 }
                 else if (FDuplicates == TDuplicates.dupError)
                 {
-                    TList.Error("Duplicates not allowed in this list (%d)", 0);
+                    throw new EListError(string.Format("{0} is already in the list", Item));
                 }
             }
             finally

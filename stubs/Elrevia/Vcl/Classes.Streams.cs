@@ -112,7 +112,7 @@ namespace Elrevia.Vcl
         {
             if (Count != 0 && Read(ref Buffer, 0, Count) != Count)
             {
-                throw new EndOfStreamException("Stream read error");
+                throw new EndOfStreamException(string.Format("Cannot read {0} bytes", Count));
             }
         }
 
@@ -120,7 +120,7 @@ namespace Elrevia.Vcl
         {
             if (Count != 0 && Read(ref Buffer, Count) != Count)
             {
-                throw new EndOfStreamException("Stream read error");
+                throw new EndOfStreamException(string.Format("Cannot read {0} bytes", Count));
             }
         }
 
@@ -129,7 +129,7 @@ namespace Elrevia.Vcl
         {
             if (Count != 0 && Write(Buffer, 0, Count) != Count)
             {
-                throw new IOException("Stream write error");
+                throw new IOException(string.Format("Cannot write {0} bytes", Count));
             }
         }
 
@@ -137,7 +137,7 @@ namespace Elrevia.Vcl
         {
             if (Count != 0 && Write(Buffer, Count) != Count)
             {
-                throw new IOException("Stream write error");
+                throw new IOException(string.Format("Cannot write {0} bytes", Count));
             }
         }
 
@@ -566,18 +566,18 @@ namespace Elrevia.Vcl
     /// <summary>The kinds of value in a component stream.</summary>
     internal enum TValueKind : byte
     {
-        vaNull = 0,
-        vaList = 1,
-        vaInt32 = 4,
-        vaDouble = 5,
-        vaString = 6,
-        vaIdent = 7,
-        vaFalse = 8,
-        vaTrue = 9,
-        vaBinary = 10,
-        vaNil = 13,
-        vaCollection = 14,
-        vaInt64 = 19
+        vaNull,
+        vaList,
+        vaInt32,
+        vaInt64,
+        vaDouble,
+        vaString,
+        vaIdent,
+        vaFalse,
+        vaTrue,
+        vaBinary,
+        vaNil,
+        vaCollection
     }
 
     /// <summary>
@@ -719,7 +719,7 @@ namespace Elrevia.Vcl
             TValueKind Found = (TValueKind)ReadByte();
             if (Found != Kind)
             {
-                throw new InvalidDataException("Invalid property value");
+                throw new InvalidDataException(string.Format("Value of kind {0} where {1} was expected", Found, Kind));
             }
         }
 
@@ -743,7 +743,7 @@ namespace Elrevia.Vcl
             }
             if (Kind != TValueKind.vaInt32)
             {
-                throw new InvalidDataException("Invalid property value");
+                throw new InvalidDataException(string.Format("Value of kind {0} where {1} was expected", Kind, TValueKind.vaInt32));
             }
             int Result = 0;
             FStream.ReadBuffer(ref Result, 4);
@@ -761,7 +761,7 @@ namespace Elrevia.Vcl
             }
             if (Kind != TValueKind.vaInt64)
             {
-                throw new InvalidDataException("Invalid property value");
+                throw new InvalidDataException(string.Format("Value of kind {0} where {1} was expected", Kind, TValueKind.vaInt64));
             }
             long Result = 0;
             FStream.ReadBuffer(ref Result, 8);
@@ -793,7 +793,7 @@ namespace Elrevia.Vcl
             TValueKind Kind = (TValueKind)ReadByte();
             if (Kind != TValueKind.vaTrue && Kind != TValueKind.vaFalse)
             {
-                throw new InvalidDataException("Invalid property value");
+                throw new InvalidDataException(string.Format("Value of kind {0} where a Boolean was expected", Kind));
             }
             return Kind == TValueKind.vaTrue;
         }
@@ -1118,9 +1118,9 @@ namespace Elrevia.Vcl
         {
             byte[] Signature = new byte[4];
             FStream.ReadBuffer(Signature, 4);
-            if (Encoding.ASCII.GetString(Signature) != "TPF0")
+            if (Encoding.ASCII.GetString(Signature) != "ELCS")
             {
-                throw new InvalidDataException("Invalid stream format");
+                throw new InvalidDataException("Not a component stream");
             }
             FLoaded = new List<Component>();
             FRoot = Root;
@@ -1180,7 +1180,7 @@ namespace Elrevia.Vcl
             }
             if (T == null)
             {
-                throw new EConvertError(string.Format("Class {0} not found", ClassName));
+                throw new EConvertError(string.Format("No class named {0}", ClassName));
             }
             ConstructorInfo Ctor = T.GetConstructor(new Type[] { typeof(Component) });
             if (Ctor != null)
@@ -1463,7 +1463,7 @@ namespace Elrevia.Vcl
         {
             FRoot = Root;
             FLookupRoot = Root;
-            FStream.WriteBuffer(Encoding.ASCII.GetBytes("TPF0"), 4);
+            FStream.WriteBuffer(Encoding.ASCII.GetBytes("ELCS"), 4);
             WriteComponent(Root);
         }
     }

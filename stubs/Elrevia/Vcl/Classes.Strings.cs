@@ -824,7 +824,7 @@ namespace Elrevia.Vcl
         {
             if (Index < 0 || Index >= Limit)
             {
-                Error("List index out of bounds ({0})", Index);
+                Error("Index {0} is outside the list", Index);
             }
         }
 
@@ -854,7 +854,7 @@ namespace Elrevia.Vcl
         {
             if (NewCapacity < FCount)
             {
-                Error("List capacity out of bounds ({0})", NewCapacity);
+                Error("Capacity {0} is below the count", NewCapacity);
             }
             if (NewCapacity != FList.Length)
             {
@@ -872,7 +872,7 @@ namespace Elrevia.Vcl
         {
             if (FSorted)
             {
-                Error("Operation not allowed on sorted list", 0);
+                Error("Sorted list: no string can be set at index {0}", Index);
             }
             CheckIndex(Index, FCount);
             Changing();
@@ -912,8 +912,7 @@ namespace Elrevia.Vcl
                     case TDuplicates.dupIgnore:
                         return Result;
                     case TDuplicates.dupError:
-                        Error("String list does not allow duplicates", 0);
-                        break;
+                        throw new EListError(string.Format("'{0}' is already in the list", S));
                 }
             }
             InsertItem(Result, S, AObject);
@@ -929,7 +928,7 @@ namespace Elrevia.Vcl
         {
             if (FSorted)
             {
-                Error("Operation not allowed on sorted list", 0);
+                Error("Sorted list: no string can be inserted at index {0}", Index);
             }
             CheckIndex(Index, FCount + 1);
             InsertItem(Index, S, AObject);

@@ -354,7 +354,7 @@ namespace Elrevia.Vcl
             List<Component> l = Data(c).Components;
             if (l == null || Index < 0 || Index >= l.Count)
             {
-                throw new EListError(string.Format("List index out of bounds ({0})", Index));
+                throw new EListError(string.Format("No component at index {0}", Index));
             }
             return l[Index];
         }
@@ -589,7 +589,7 @@ namespace Elrevia.Vcl
                 Component other = FindComponent(c, NewName);
                 if (other != null && other != AComponent)
                 {
-                    throw new Exception(string.Format("A component named {0} already exists", NewName));
+                    throw new Exception(string.Format("{0} already names a component", NewName));
                 }
             }
         }
@@ -935,7 +935,7 @@ namespace Elrevia.Vcl
         {
             string SourceName = Source == null ? "nil" : Source.GetType().Name;
             string DestName = Dest == null ? "nil" : Dest.GetType().Name;
-            throw new EConvertError(string.Format("Cannot assign a {0} to a {1}", SourceName, DestName));
+            throw new EConvertError(string.Format("{0} cannot be assigned to {1}", SourceName, DestName));
         }
 
         public static void DefineProperties(MarshalByRefObject Self, TFiler Filer)

@@ -110,7 +110,7 @@ namespace Elrevia.Vcl.Units
         private static string HResultText(int Result)
         {
             string text = Marshal.GetExceptionForHR(Result)?.Message;
-            return string.IsNullOrEmpty(text) ? string.Format("OLE error {0:X8}", Result) : text;
+            return string.IsNullOrEmpty(text) ? string.Format("HRESULT 0x{0:X8}", Result) : text;
         }
 
         /// <summary>Raises EOleSysError for a failing HRESULT.</summary>

@@ -41,7 +41,7 @@ namespace Elrevia.Vcl.Units
         {
             double r;
             if (!SysUtils.DoEncodeDate(y, m, d, out r))
-                throw new EConvertError("Invalid argument to date encode");
+                throw new EConvertError(string.Format("No such date: {0}-{1}-{2}", y, m, d));
             return r;
         }
 
@@ -166,25 +166,15 @@ namespace Elrevia.Vcl.Units
         /// <summary>
         /// Week of the month, weeks starting on Monday: the first week of a month is the first
         /// with four or more of its days; days before it belong to the last week of the previous
-        /// month, and the last days of a month may already be week 1 of the next.
+        /// month, and the last days of a month may already be week 1 of the next. So a week
+        /// belongs to the month of its Thursday, and is the n-th week there when that Thursday is.
         /// </summary>
         public static ushort WeekOfTheMonth(TDateTime AValue)
         {
+            double thursday = SMath.Truncate(D(AValue)) - (DayOfTheWeek(AValue) - 1) + 3;
             int y, m, d;
-            Decode(AValue, out y, out m, out d);
-            double start = Encode(y, m, 1);
-            int startDow = DayOfTheWeek((TDateTime)start);
-            int dayOfMonth = d;
-            if (startDow >= 5) dayOfMonth -= 8 - startDow;
-            else dayOfMonth += startDow - 1;
-            if (dayOfMonth <= 0)
-                return WeekOfTheMonth((TDateTime)(start - 1));
-            int week = dayOfMonth / 7;
-            if (dayOfMonth % 7 != 0) week++;
-            int daysInMonth = SysUtils.DaysInAMonth(y, m);
-            int endDow = DayOfTheWeek((TDateTime)Encode(y, m, daysInMonth));
-            if (endDow <= 3 && daysInMonth - d < endDow) week = 1;
-            return (ushort)week;
+            Decode((TDateTime)thursday, out y, out m, out d);
+            return (ushort)((d - 1) / 7 + 1);
         }
 
         private static double Span(TDateTime ANow, TDateTime AThen)
@@ -269,20 +259,18 @@ namespace Elrevia.Vcl.Units
         {
             TDateTime result;
             if (!TryEncodeDateTime(AYear, AMonth, ADay, AHour, AMinute, ASecond, AMilliSecond, out result))
-                throw new EConvertError("Invalid argument to date encode");
+                throw new EConvertError(string.Format("No such date and time: {0}-{1}-{2} {3}:{4}:{5}.{6}", AYear, AMonth, ADay, AHour, AMinute, ASecond, AMilliSecond));
             return result;
         }
 
         public static bool TryEncodeDateTime(ushort AYear, ushort AMonth, ushort ADay, ushort AHour, ushort AMinute, ushort ASecond, ushort AMilliSecond, out TDateTime AValue)
         {
             double d, t;
-            bool ok = SysUtils.DoEncodeDate(AYear, AMonth, ADay, out d) && SysUtils.DoEncodeTime(AHour, AMinute, ASecond, AMilliSecond, out t);
-            if (!ok)
+            if (!SysUtils.DoEncodeDate(AYear, AMonth, ADay, out d) || !SysUtils.DoEncodeTime(AHour, AMinute, ASecond, AMilliSecond, out t))
             {
                 AValue = (TDateTime)0.0;
                 return false;
             }
-            SysUtils.DoEncodeTime(AHour, AMinute, ASecond, AMilliSecond, out t);
             AValue = (TDateTime)(d < 0 ? d - t : d + t);
             return true;
         }

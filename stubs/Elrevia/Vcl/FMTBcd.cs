@@ -123,7 +123,7 @@ namespace Elrevia.Vcl
         {
             intPart = intPart.TrimStart('0');
             frac = frac.TrimEnd('0');
-            if (intPart.Length > MaxDigits) throw new EConvertError("BCD overflow");
+            if (intPart.Length > MaxDigits) throw new EConvertError(string.Format("More than {0} digits before the point: {1}", MaxDigits, intPart));
             if (intPart.Length + frac.Length > MaxDigits)
                 frac = RoundText(frac, MaxDigits - intPart.Length, ref intPart);
             TBcd r = default(TBcd);
@@ -253,7 +253,7 @@ namespace Elrevia.Vcl
         {
             TBcd r = default(TBcd);
             if (!TryParse(AValue, ref r))
-                throw new EConvertError(string.Format("'{0}' is not a valid BCD value", AValue));
+                throw new EConvertError(string.Format("Not a decimal number: '{0}'", AValue));
             return r;
         }
 
@@ -325,7 +325,7 @@ namespace Elrevia.Vcl
             frac = RoundText(frac, Scale, ref intPart);
             intPart = intPart.TrimStart('0');
             if (intPart.Length > Precision - Scale)
-                throw new EConvertError("BCD overflow");
+                throw new EConvertError(string.Format("{0} does not fit precision {1} and scale {2}", intPart, Precision, Scale));
             string all = intPart.PadLeft(Precision - Scale, '0') + frac.PadRight(Scale, '0');
             TBcd r = default(TBcd);
             r.Fraction = new byte[32];
@@ -354,7 +354,7 @@ namespace Elrevia.Vcl
 
         public static explicit operator TBcd(double Value)
         {
-            if (double.IsNaN(Value) || double.IsInfinity(Value)) throw new EConvertError("Invalid floating point value for BCD");
+            if (double.IsNaN(Value) || double.IsInfinity(Value)) throw new EConvertError(string.Format("{0} has no decimal value", Value));
             // Fifteen significant digits, as FloatToStr gives them.
             return FromDecimalText(Value.ToString("G15", CultureInfo.InvariantCulture));
         }
@@ -384,7 +384,7 @@ namespace Elrevia.Vcl
             string t = Value.ToPlainText();
             decimal d;
             if (!decimal.TryParse(t, NumberStyles.Float, CultureInfo.InvariantCulture, out d) || Math.Abs(d) > 922337203685477.5807m)
-                throw new EConvertError("BCD overflow");
+                throw new EConvertError(string.Format("{0} is outside the currency range", t));
             return (Currency)d;
         }
 

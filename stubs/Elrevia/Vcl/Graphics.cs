@@ -421,13 +421,16 @@ namespace Elrevia.Vcl.Units
         public const TColor clBtnShadow = (TColor)unchecked((int)0xFF000010);
         public const TColor clBtnHighlight = (TColor)unchecked((int)0xFF000014);
 
-        // RGB values (0x00BBGGRR) of the system colour indexes 0..30 in the default desktop scheme.
+        private const int White = 0xFFFFFF, Black = 0x000000, Silver = 0xC0C0C0, Grey = 0x808080, Navy = 0x800000;
+
+        // Plain RGB values (0x00BBGGRR) of the system colour indexes 0..30: windows white, text
+        // and frames black, faces silver, shadows grey, captions and highlights navy.
         private static readonly int[] SystemColors = new int[]
         {
-            0xC8C8C8, 0x000000, 0xD1B499, 0xDBCDBF, 0xF0F0F0, 0xFFFFFF, 0x646464, 0x000000,
-            0x000000, 0x000000, 0xB4B4B4, 0xFCF7F4, 0xABABAB, 0xD77800, 0xFFFFFF, 0xF0F0F0,
-            0xA0A0A0, 0x6D6D6D, 0x000000, 0x000000, 0xFFFFFF, 0x696969, 0xE3E3E3, 0x000000,
-            0xE1FFFF, 0x000000, 0xCC6600, 0xEAD1B9, 0xF2E4D7, 0xFF9933, 0xF0F0F0
+            Silver, Grey, Navy, Grey, Silver, White, Black, Black,
+            Black, White, Silver, Silver, Grey, Navy, White, Silver,
+            Grey, Grey, Black, Silver, White, Black, Silver, Black,
+            White, Black, Navy, Navy, Grey, Navy, Silver
         };
 
         /// <summary>

@@ -162,7 +162,7 @@ namespace Elrevia.Vcl
             }
             catch (Exception e) when (e is UnauthorizedAccessException || e is System.Security.SecurityException || e is System.IO.IOException)
             {
-                throw new ERegistryException(string.Format("Failed to set data for '{0}'", Name));
+                throw new ERegistryException(string.Format("Cannot write the value '{0}'", Name));
             }
         }
 
@@ -170,7 +170,7 @@ namespace Elrevia.Vcl
         {
             object v = Current().GetValue(Name ?? "", null, RegistryValueOptions.DoNotExpandEnvironmentNames);
             if (v == null || Current().GetValueKind(Name ?? "") != Kind)
-                throw new ERegistryException(string.Format("Invalid data type for '{0}'", Name));
+                throw new ERegistryException(string.Format("No {0} value '{1}'", Kind, Name));
             return v;
         }
 
@@ -181,7 +181,7 @@ namespace Elrevia.Vcl
             if (v == null) return "";
             RegistryValueKind kind = Current().GetValueKind(Name ?? "");
             if (kind != RegistryValueKind.String && kind != RegistryValueKind.ExpandString)
-                throw new ERegistryException(string.Format("Invalid data type for '{0}'", Name));
+                throw new ERegistryException(string.Format("The value '{0}' is not a string", Name));
             return (string)v;
         }
 
@@ -215,7 +215,7 @@ namespace Elrevia.Vcl
         public TDateTime ReadDate(string Name)
         {
             byte[] b = (byte[])Get(Name, RegistryValueKind.Binary);
-            if (b.Length != 8) throw new ERegistryException(string.Format("Invalid data type for '{0}'", Name));
+            if (b.Length != 8) throw new ERegistryException(string.Format("The value '{0}' is not a date", Name));
             return (TDateTime)BitConverter.ToDouble(b, 0);
         }
 

@@ -34,7 +34,12 @@ namespace Elrevia.Vcl
             double d, t;
             if ((HasDate() && !Units.SysUtils.DoEncodeDate(Year, Month, Day, out d))
                 || !Units.SysUtils.DoEncodeTime(Hour, Minute, Second, 0, out t) || Fractions >= 1000)
-                throw new EConvertError("Invalid SQL timestamp");
+                throw FieldsError();
+        }
+
+        private EConvertError FieldsError()
+        {
+            return new EConvertError(string.Format("No such date and time: {0}-{1}-{2} {3}:{4}:{5}.{6}", Year, Month, Day, Hour, Minute, Second, Fractions));
         }
 
         /// <summary>1 = Sunday … 7 = Saturday.</summary>
@@ -60,9 +65,9 @@ namespace Elrevia.Vcl
         {
             double d = 0, t;
             if (Value.HasDate() && !Units.SysUtils.DoEncodeDate(Value.Year, Value.Month, Value.Day, out d))
-                throw new EConvertError("Invalid SQL timestamp");
+                throw Value.FieldsError();
             if (!Units.SysUtils.DoEncodeTime(Value.Hour, Value.Minute, Value.Second, (int)Math.Min(Value.Fractions, 999u), out t))
-                throw new EConvertError("Invalid SQL timestamp");
+                throw Value.FieldsError();
             return (TDateTime)(d < 0 ? d - t : d + t);
         }
 
@@ -100,7 +105,7 @@ namespace Elrevia.Vcl
         {
             TSQLTimeStamp r = default(TSQLTimeStamp);
             if (!TryParse(S, ref r))
-                throw new EConvertError(string.Format("'{0}' is not a valid SQL timestamp", S));
+                throw new EConvertError(string.Format("Not a date and time: '{0}'", S));
             return r;
         }
 

@@ -268,7 +268,7 @@ namespace Elrevia.Vcl.Units
 
         private static Exception FormatError(string fmt)
         {
-            return new EConvertError(string.Format("Format '{0}' invalid or incompatible with argument", fmt));
+            return new EConvertError(string.Format("Bad format '{0}' or argument", fmt));
         }
 
         private static bool IsIntegerArg(object a)

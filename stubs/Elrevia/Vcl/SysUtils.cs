@@ -172,7 +172,7 @@ namespace Elrevia.Vcl
 
     public class EAbort : Exception
     {
-        public EAbort() : base("Operation aborted") { }
+        public EAbort() : base("Aborted") { }
         public EAbort(string Msg) : base(Msg) { }
     }
 
@@ -720,7 +720,7 @@ namespace Elrevia.Vcl.Units
         {
             bool result;
             if (!TryStrToBool(S, out result))
-                throw ConvertError(string.Format("'{0}' is not a valid boolean value", S));
+                throw ConvertError(string.Format("Not a Boolean: '{0}'", S));
             return result;
         }
 
@@ -794,7 +794,7 @@ namespace Elrevia.Vcl.Units
         {
             long v;
             if (!TryParseInt64(S, out v, int.MinValue, int.MaxValue))
-                throw ConvertError(string.Format("'{0}' is not a valid integer value", S));
+                throw ConvertError(string.Format("Not an integer: '{0}'", S));
             return (int)v;
         }
 
@@ -816,7 +816,7 @@ namespace Elrevia.Vcl.Units
         {
             long v;
             if (!TryParseInt64(S, out v, long.MinValue, long.MaxValue))
-                throw ConvertError(string.Format("'{0}' is not a valid integer value", S));
+                throw ConvertError(string.Format("Not an integer: '{0}'", S));
             return v;
         }
 
@@ -881,7 +881,7 @@ namespace Elrevia.Vcl.Units
         {
             double v;
             if (!TextToFloat(S, out v, FormatSettings.DecimalSeparator))
-                throw ConvertError(string.Format("'{0}' is not a valid floating point value", S));
+                throw ConvertError(string.Format("Not a number: '{0}'", S));
             return v;
         }
 
@@ -927,7 +927,7 @@ namespace Elrevia.Vcl.Units
         {
             decimal v;
             if (!TextToCurr(S, out v, FormatSettings.DecimalSeparator))
-                throw ConvertError(string.Format("'{0}' is not a valid floating point value", S));
+                throw ConvertError(string.Format("Not a number: '{0}'", S));
             return (Currency)v;
         }
 
@@ -1072,7 +1072,7 @@ namespace Elrevia.Vcl.Units
         {
             double d;
             if (!DoEncodeDate(Year, Month, Day, out d))
-                throw ConvertError("Invalid argument to date encode");
+                throw ConvertError(string.Format("No such date: {0}-{1}-{2}", Year, Month, Day));
             return ToDT(d);
         }
 
@@ -1088,7 +1088,7 @@ namespace Elrevia.Vcl.Units
         {
             double t;
             if (!DoEncodeTime(Hour, Min, Sec, MSec, out t))
-                throw ConvertError("Invalid argument to time encode");
+                throw ConvertError(string.Format("No such time: {0}:{1}:{2}.{3}", Hour, Min, Sec, MSec));
             return ToDT(t);
         }
 
@@ -1161,7 +1161,7 @@ namespace Elrevia.Vcl.Units
             if (d > dim) d = dim;
             double nd;
             if (!DoEncodeDate(y, m, d, out nd))
-                throw ConvertError("Invalid argument to date encode");
+                throw ConvertError(string.Format("No such date: {0}-{1}-{2}", y, m, d));
             double frac = v - SMath.Truncate(v);
             return ToDT(nd + (nd < 0 ? -SMath.Abs(frac) : SMath.Abs(frac)));
         }
@@ -1263,7 +1263,7 @@ namespace Elrevia.Vcl.Units
         {
             TDateTime result;
             if (!TryStrToDate(S, out result, FormatSettings))
-                throw ConvertError(string.Format("'{0}' is not a valid date", S));
+                throw ConvertError(string.Format("Not a date: '{0}'", S));
             return result;
         }
 
@@ -1290,7 +1290,7 @@ namespace Elrevia.Vcl.Units
         {
             TDateTime result;
             if (!TryStrToTime(S, out result, FormatSettings))
-                throw ConvertError(string.Format("'{0}' is not a valid time", S));
+                throw ConvertError(string.Format("Not a time: '{0}'", S));
             return result;
         }
 
@@ -1317,7 +1317,7 @@ namespace Elrevia.Vcl.Units
         {
             TDateTime result;
             if (!TryStrToDateTime(S, out result, FormatSettings))
-                throw ConvertError(string.Format("'{0}' is not a valid date and time", S));
+                throw ConvertError(string.Format("Not a date and time: '{0}'", S));
             return result;
         }
 
@@ -1729,7 +1729,7 @@ namespace Elrevia.Vcl.Units
         /// <summary>Raises EAssertionFailed with the message, the source file and the line.</summary>
         public static void Assert(string Message, string FileName, int LineNumber)
         {
-            throw new EAssertionFailed(string.Format("{0} ({1}, line {2})", Message, FileName, LineNumber));
+            throw new EAssertionFailed(string.Format("{0} in {1} at line {2}", Message, FileName, LineNumber));
         }
 
         /// <summary>Writes the exception to the trace log (there is no screen to show it on).</summary>
@@ -1750,7 +1750,7 @@ namespace Elrevia.Vcl.Units
             if ((int)RetVal == 0)
             {
                 int code = global::System.Runtime.InteropServices.Marshal.GetLastWin32Error();
-                throw new EOSError(string.Format("System Error.  Code: {0}.\r\n{1}", code, new global::System.ComponentModel.Win32Exception(code).Message), code);
+                throw new EOSError(string.Format("OS error {0}: {1}", code, new global::System.ComponentModel.Win32Exception(code).Message), code);
             }
             return RetVal;
         }

@@ -332,7 +332,7 @@ namespace Elrevia.Vcl.Units
 
         public static TDateTime VarToDateTime(object V)
         {
-            if (V == null || V is DBNull) throw new EVariantError("Could not convert variant to date");
+            if (V == null || V is DBNull) throw new EVariantError("An empty or Null value has no date");
             return (TDateTime)VarAsType(V, varDate);
         }
 
@@ -368,7 +368,7 @@ namespace Elrevia.Vcl.Units
             if (V is TDateTime) return (double)(TDateTime)V;
             if (V is DateTime) return ((DateTime)V).ToOADate();
             if (V is Currency) return (double)(decimal)(Currency)V;
-            if (V is DBNull) throw new EVariantError("Could not convert variant of type (Null) into type (Double)");
+            if (V is DBNull) throw new EVariantError("Null has no number value");
             return Convert.ToDouble(V, CultureInfo.InvariantCulture);
         }
 
@@ -382,7 +382,7 @@ namespace Elrevia.Vcl.Units
             if (V is DBNull)
             {
                 if (vt == varOleStr || vt == varString) return "";
-                throw new EVariantError("Could not convert variant of type (Null)");
+                throw new EVariantError(string.Format("Null has no value of variant type {0}", AVarType));
             }
             switch (vt)
             {
@@ -427,7 +427,7 @@ namespace Elrevia.Vcl.Units
                     if (ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(source))
                         return m.Invoke(null, new object[] { V });
                 }
-            throw new EVariantError(string.Format("Could not convert variant of type ({0}) into type ({1})", source.Name, target.Name));
+            throw new EVariantError(string.Format("No conversion from {0} to {1}", source.Name, target.Name));
         }
 
         public static void VarCast(ref object Dest, object Source, int VarType)
@@ -442,7 +442,7 @@ namespace Elrevia.Vcl.Units
         public static object VarArrayCreate(int[] Bounds, int VarType)
         {
             if (Bounds == null || Bounds.Length == 0 || Bounds.Length % 2 != 0)
-                throw new EVariantError("Invalid argument");
+                throw new EVariantError(string.Format("{0} bounds given, pairs of low and high expected", Bounds == null ? 0 : Bounds.Length));
             Type element = CodeType(VarType);
             int dims = Bounds.Length / 2;
             int[] lengths = new int[dims];
@@ -451,7 +451,7 @@ namespace Elrevia.Vcl.Units
             {
                 lows[i] = Bounds[2 * i];
                 lengths[i] = Bounds[2 * i + 1] - Bounds[2 * i] + 1;
-                if (lengths[i] < 0) throw new EVariantError("Invalid argument");
+                if (lengths[i] < 0) throw new EVariantError(string.Format("High bound {0} below low bound {1}", Bounds[2 * i + 1], Bounds[2 * i]));
             }
             if (dims == 1 && lows[0] == 0) return Array.CreateInstance(element, lengths[0]);
             return Array.CreateInstance(element, lengths, lows);
@@ -467,7 +467,7 @@ namespace Elrevia.Vcl.Units
         private static Array AsArray(object A)
         {
             Array a = A as Array;
-            if (a == null) throw new EVariantError("Variant is not an array");
+            if (a == null) throw new EVariantError(string.Format("{0} is not an array", A == null ? "nil" : A.GetType().Name));
             return a;
         }
 
@@ -481,14 +481,14 @@ namespace Elrevia.Vcl.Units
         public static int VarArrayLowBound(object A, int Dim)
         {
             Array a = AsArray(A);
-            if (Dim < 1 || Dim > a.Rank) throw new EVariantError("Variant array bounds error");
+            if (Dim < 1 || Dim > a.Rank) throw new EVariantError(string.Format("No dimension {0} in an array of {1}", Dim, a.Rank));
             return a.GetLowerBound(Dim - 1);
         }
 
         public static int VarArrayHighBound(object A, int Dim)
         {
             Array a = AsArray(A);
-            if (Dim < 1 || Dim > a.Rank) throw new EVariantError("Variant array bounds error");
+            if (Dim < 1 || Dim > a.Rank) throw new EVariantError(string.Format("No dimension {0} in an array of {1}", Dim, a.Rank));
             return a.GetUpperBound(Dim - 1);
         }
 

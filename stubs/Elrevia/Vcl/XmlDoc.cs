@@ -910,7 +910,7 @@ namespace Elrevia.Vcl
         public IXMLNode Get(int Index)
         {
             if (Index < 0 || Index >= FList.Count)
-                throw new EXMLDocError("List index out of bounds (" + Index + ")");
+                throw new EXMLDocError("No node at index " + Index);
             return FList[Index];
         }
 
