@@ -381,7 +381,7 @@ namespace mrChampConso
                     this.FValeurList = new TStringList();
                 else
                     this.ValeurList.Clear();
-                // Types ordered before tctBooleen get a sorted list that drops repeated values, so
+                // Types ordered before ftmrBooleen get a sorted list that drops repeated values, so
                 // a value shared by several sources appears once. Other types keep every value in
                 // source order.
                 if (this.FTypeChamp < TChampType.ftmrBooleen)

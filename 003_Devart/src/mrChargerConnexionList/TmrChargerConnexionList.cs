@@ -244,7 +244,7 @@ namespace mrChargerConnexionList
                 string Type_ = XMLFichier.DocumentElement.NodeName;
                 bool IsFonctionne;
                 mrConstante.TProduitType Produit = mrProjet.Units.mrProjet.QuelProduit;
-                // For the products from pExcel to pStat, and for pPage, the file's loading flag
+                // For the products from pBuilder to pViewer, and for pPage, the file's loading flag
                 // decides whether the model loads fully, with false as the fallback. All other
                 // products always load fully. The value is inverted again when it reaches the
                 // model constructor.
@@ -360,7 +360,7 @@ namespace mrChargerConnexionList
 
                         mrConstante.TProduitType Produit = mrProjet.Units.mrProjet.QuelProduit;
                         // The data products are the range from pData up to, but not including,
-                        // pExcel.
+                        // pBuilder.
                         bool IsProduitData = Produit >= mrConstante.TProduitType.pData && Produit < mrConstante.TProduitType.pBuilder;
                         // A source connection is any connection that is neither the warehouse nor
                         // a file connection. Only these are subject to the partner and limit rules

@@ -38,7 +38,7 @@ namespace mrConnection {
                 try {
                     v_Resultat = false;
                     TDateTime v_Tempo2;
-                    // Polls until the thread leaves sAttente, pumping messages on each pass so the
+                    // Polls until the thread leaves sEnCours, pumping messages on each pass so the
                     // window keeps responding. With aIsGererTimeOut false, only a status change
                     // ends the wait.
                     do {

@@ -606,11 +606,6 @@ public class TmrFiltre : TmrFiltreGeneral
 	}
 	
 	/// <summary>
-	/// Writes the settings as comma text of Name=Value pairs, read back by ChargerViaCommentaire.
-	/// FmrChamp must be assigned. With cChamp, FmrChampDest1 must be assigned too, and
-	/// FmrChampDest2 as well for the between operators.
-	/// </summary>
-	/// <summary>
 	/// Writes the filter as Charger reads it: the table alias of a table field, the field's SQL
 	/// name, the aggregation, values, operator, choice, comparison fields and the text.
 	/// </summary>
@@ -659,6 +654,11 @@ public class TmrFiltre : TmrFiltreGeneral
 		return Result;
 	}
 
+	/// <summary>
+	/// Writes the settings as comma text of Name=Value pairs, read back by ChargerViaCommentaire.
+	/// FmrChamp must be assigned. With cChamp, FmrChampDest1 must be assigned too, and
+	/// FmrChampDest2 as well for the between operators.
+	/// </summary>
 	public override string Commentaire()
 	{
 		TStringList sl;

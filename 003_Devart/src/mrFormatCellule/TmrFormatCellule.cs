@@ -550,7 +550,7 @@ namespace mrFormatCellule {
         }
 
         /// <summary>
-        /// True only when none of the six thicknesses is ebAucune; a single ebAucune gives false.
+        /// True only when none of the six thicknesses is epbAucune; a single epbAucune gives false.
         /// FIsBordureActive is not consulted.
         /// </summary>
         public bool IsAucuneBordureAucune() {

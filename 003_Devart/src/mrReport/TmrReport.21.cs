@@ -184,11 +184,11 @@ namespace mrReport
                                     // write their own rows. The two must agree, or a later
                                     // set_Items or Alimenter call lands outside the bounds. The
                                     // loops write one row per shown filter, one more for each
-                                    // Ot_Entre or Ot_HorsDe filter, one per shown rupture field
-                                    // and one per active, displayed alert. Example: two filters
-                                    // (one Ot_Entre), one rupture field and one field with alerts
-                                    // 1 and 3 shown gives 2 + 1 + 1 + 2 = 6 rows, so this
-                                    // dimension runs 0..5.
+                                    // opComprisEntre or opNonComprisEntre filter, one per shown
+                                    // rupture field and one per active, displayed alert. Example:
+                                    // two filters (one opComprisEntre), one rupture field and one
+                                    // field with alerts 1 and 3 shown gives 2 + 1 + 1 + 2 = 6 rows,
+                                    // so this dimension runs 0..5.
                                     aTabValeur = Elrevia.Vcl.Units.Variants.VarArrayCreate(new int[] { 0, 1, 0, CountAfficherFiltreRuptureAlerte(true) - 1 }, cVarVariant);
                                     break;
                                 case mrConstante.TTableurType.tOpenOffice:

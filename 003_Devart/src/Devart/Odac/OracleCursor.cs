@@ -357,7 +357,7 @@ namespace Devart.Odac
 		public override bool CanFetch()
 		{
 			bool Result = default;
-			// Relies on enum order: from csExecuted up to, but not including, csEof.
+			// Relies on enum order: from csExecuted up to, but not including, csFetched.
 			Result = State >= TCursorState.csExecuted && State < TCursorState.csFetched;
 			return Result;
 		}

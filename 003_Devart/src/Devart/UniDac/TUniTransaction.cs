@@ -37,7 +37,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
       return Result;
     }
     /// <summary>
-    /// Only ttProvider transactions take their class from the provider, so only they need a
+    /// Only ttNative transactions take their class from the provider, so only they need a
     /// connection here. Every other type uses the inherited class.
     /// </summary>
     protected internal override Devart.Dac.TCRTransaction.CrTransactionClassRef GetITransactionClass() {

@@ -1460,7 +1460,7 @@ namespace mrEditeur.Units
         }
 
         /// <summary>
-        /// Only eZalneren, eDORLARIO, eLanlerex and eTellaLix hide it. eFennorio has no case and, like
+        /// Only eZalneren, eIFR, eLanlerex and eTellaLix hide it. eSynaps has no case and, like
         /// eAucun, takes the default true.
         /// </summary>
         public static bool GetIsAfficherFAQ()
@@ -1618,7 +1618,7 @@ namespace mrEditeur.Units
 
         /// <summary>
         /// False for eZalneren, eBrideZa, eTotem1, eEnseignement, eTalsatro1 and eTellaLix. eTotem1
-        /// differs here from the other two eTotem members. eFennorio has no case and, like eAucun,
+        /// differs here from the other two eTotem members. eSynaps has no case and, like eAucun,
         /// takes the default true.
         /// </summary>
         public static bool GetIsAvecEvaluation()
@@ -2200,7 +2200,7 @@ namespace mrEditeur.Units
         /// <summary>
         /// Fixed answers for the brands listed. The brands without a case, and eAucun, follow the
         /// licence instead: they count as restricted unless VerrouEC.Gamme is gAdvanced. Those
-        /// brands are eMyReport, ePeldaDex, eDalnorel, eComet, eFennorio and eFenvelia. The licence
+        /// brands are eMyReport, ePeldaDex, eDalnorel, eComet, eSynaps and eFenvelia. The licence
         /// sense here is the reverse of the gAdvanced tests in the other getters.
         /// </summary>
         public static bool GetIsConnexionBrided()
@@ -2635,7 +2635,7 @@ namespace mrEditeur.Units
         }
 
         /// <summary>
-        /// Always true for eZalneren, the eRallaNia and eTotem members, eTalsatro1 and eDORLARIO.
+        /// Always true for eZalneren, the eRallaNia and eTotem members, eTalsatro1 and eIFR.
         /// Every other brand depends on the licence and is true only at gAdvanced. With no brand
         /// set the answer is false.
         /// </summary>
@@ -4011,7 +4011,7 @@ namespace mrEditeur.Units
         }
 
         /// <summary>
-        /// The eTotem members and eDORLARIO have their own name. Every other member, eAucun
+        /// The eTotem members and eIFR have their own name. Every other member, eAucun
         /// included, shares the default, so the result is never null. The range test relies on the
         /// eTotem members being contiguous.
         /// </summary>
@@ -7131,7 +7131,7 @@ namespace mrEditeur.Units
         }
 
         /// <summary>
-        /// Same table as GetPrefixeMacro, except that eBrideZa and eDORLARIO get different prefixes
+        /// Same table as GetPrefixeMacro, except that eBrideZa and eIFR get different prefixes
         /// there. The result is empty, never null, for eMyReport, ePeldaDex, eEnseignement and
         /// eAucun.
         /// </summary>

@@ -63,10 +63,6 @@ namespace Devart.Dac.Units // file MemUtils.pas
             InitOsVersionInfo();
         }
         /// <summary>
-        /// Compares byte by byte and stops at the first difference. A Length of zero or less
-        /// returns true without reading either pointer.
-        /// </summary>
-        /// <summary>
         /// Variant equality: Unassigned and Null equal only themselves; arrays equal item by item;
         /// numbers of different types compare by value, anything else by its text.
         /// </summary>
@@ -99,6 +95,10 @@ namespace Devart.Dac.Units // file MemUtils.pas
             return string.Equals(Convert.ToString(Value1, System.Globalization.CultureInfo.InvariantCulture), Convert.ToString(Value2, System.Globalization.CultureInfo.InvariantCulture));
         }
 
+        /// <summary>
+        /// Compares byte by byte and stops at the first difference. A Length of zero or less
+        /// returns true without reading either pointer.
+        /// </summary>
         public static bool CompareMem(IntPtr P1, IntPtr P2, int Length) {
             int I;
             bool _Result = true;
@@ -139,8 +139,8 @@ namespace Devart.Dac.Units // file MemUtils.pas
         }
 
         /// <summary>
-        /// The API takes the destination first, so the arguments are swapped here. RtlMoveMemory
-        /// allows the two ranges to overlap.
+        /// CopyMemory takes the destination first, so the arguments are swapped here. The two
+        /// ranges may overlap.
         /// </summary>
         public static void CopyBuffer(IntPtr Source, IntPtr Dest, int Count) {
             MemUtils.CopyMemory(Dest, Source, (uint)Count);

@@ -782,8 +782,8 @@ namespace Devart.Odac.Units
       int num = 0;
       if (fo_event == 1U)
       {
-        // On event 1, re-applies each user-defined NLS parameter from nlsDateLanguage up to, but
-        // not including, nlsSmallintPrecision. This range depends on the enum's order.
+        // On event 1, re-applies each user-defined NLS parameter, from nlsDateLanguage to the
+        // last one the connection holds.
         for (TNlsParamType paramType = TNlsParamType.nlsDateLanguage; (int) paramType < gcHandleTarget.FNlsParams.Length; paramType = (TNlsParamType) ((int) paramType + 1))
         {
           if (gcHandleTarget.FNlsParams[(int) paramType].IsUserDefined)
