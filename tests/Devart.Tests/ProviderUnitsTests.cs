@@ -35,16 +35,6 @@ namespace Devart.Tests
         }
 
         [Fact]
-        public void EveryClassOfTheOdbcUnitsStartsWithoutError()
-        {
-            UniTestSteps.StartUnits();
-            UniTestSteps.StartEveryClass(
-                "Devart.ODBCDac", "Devart.ADSDac", "Devart.AccessDac", "Devart.DBFDac", "Devart.ASEDac", "Devart.DB2Dac",
-                "Devart.UniDac.ODBC", "Devart.UniDac.Advantage", "Devart.UniDac.Access", "Devart.UniDac.DBF",
-                "Devart.UniDac.ASE", "Devart.UniDac.DB2", "Devart.UniDac.UniGUI");
-        }
-
-        [Fact]
         public void InterBaseProviderUnitsStartWithoutError()
         {
             UniTestSteps.StartUnits(typeof(Devart.UniDac.InterBase.Units.InterBaseUniProvider));

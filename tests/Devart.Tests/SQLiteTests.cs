@@ -63,7 +63,7 @@ namespace Devart.Tests
         [Fact]
         public void IndexColumnsOfATable()
         {
-            UniTestSteps.IndexColumnsOfATable(NewConnection(), Amount);
+            Assert.Equal(2, UniTestSteps.IndexColumnsOfATable(NewConnection(), Amount));
         }
 
         [Fact]

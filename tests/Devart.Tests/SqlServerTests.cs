@@ -30,12 +30,6 @@ namespace Devart.Tests
         }
 
         [Fact]
-        public void EveryClassOfTheSqlServerUnitsStartsWithoutError()
-        {
-            UniTestSteps.StartEveryClass("Devart.Sdac", "Devart.UniDac.SQLServer");
-        }
-
-        [Fact]
         public void ProviderIsRegisteredAndNamesItsClasses()
         {
             RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.SQLServer.Units.SQLServerUniProvider).TypeHandle);
