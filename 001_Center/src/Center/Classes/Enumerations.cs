@@ -7,7 +7,9 @@ namespace Center.Classes
     {
         Center = 0x01,
         AccesFlottant = 0x02,
-        AccesNomme = 0x04
+        AccesNomme = 0x04,
+        // Both access locks
+        Acces = AccesFlottant | AccesNomme
     }
 
     public enum EtatSerialisation
@@ -15,6 +17,7 @@ namespace Center.Classes
         NonDefini,
         Active,
         EvaluationEnCours,
-        EvaluationTermine
+        EvaluationTermine,
+        ActionCredit
     }
 }
