@@ -297,7 +297,8 @@ namespace Center.Controls
             // load, before the postback events are raised.
             if (Page.IsPostBack)
             {
-                View _currentView = multiView.GetActiveView();
+                // Mono's GetActiveView throws where no view is active, so that case is tested first.
+                View _currentView = multiView.ActiveViewIndex < 0 ? null : multiView.GetActiveView();
                 // The reset link only gets its handler after a finished step: access activation
                 // done, Center deactivation done, a partial access deactivation, or the request
                 // view.
@@ -888,7 +889,7 @@ namespace Center.Controls
 
             // The active view is reloaded on every request so its dynamic handlers and bindings
             // exist again. With no active view nothing is loaded.
-            View _activeView = multiView.GetActiveView();
+            View _activeView = multiView.ActiveViewIndex < 0 ? null : multiView.GetActiveView();
             if (null != _activeView)
             {
                 if (activationView == _activeView)
