@@ -129,7 +129,7 @@ namespace Center.Classes
            
 
             //Cas des utilisateurs nommés
-            Verrou = new VerrouNomme(MyGlobal.Produits.AccesNomme);
+            Verrou = new VerrouNomme(Produits.AccesNomme);
             Verrou.Charger();
             if (Verrou.IsActive)
             {
