@@ -34,14 +34,17 @@ namespace AjaxControlToolkit
     }
 
     /// <summary>
-    /// Shows the panel named by PopupControlID over the page when Show was called on this request;
-    /// otherwise the panel stays in the page, hidden.
+    /// Shows the panel named by PopupControlID over the page when Show was called on this request
+    /// or when the target control was clicked (the postback it raised); otherwise, and after the
+    /// control named by CancelControlID, the panel stays in the page, hidden.
     /// </summary>
     public class ModalPopupExtender : ExtenderControlBase
     {
         private bool shown;
 
         public string PopupControlID { get; set; }
+
+        public string CancelControlID { get; set; }
 
         public void Show()
         {
@@ -56,8 +59,14 @@ namespace AjaxControlToolkit
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            Control target = string.IsNullOrEmpty(TargetControlID) ? null : FindNear(TargetControlID);
+            if (target != null && Page.IsPostBack
+                && (Page.Request.Form["__EVENTTARGET"] == target.UniqueID || Page.Request.Form[target.UniqueID] != null))
+                shown = true;
             WebControl popup = string.IsNullOrEmpty(PopupControlID) ? null : FindNear(PopupControlID) as WebControl;
-            if (popup != null && !(Enabled && shown))
+            if (popup != null && Enabled && shown)
+                popup.Style.Remove(HtmlTextWriterStyle.Display);
+            else if (popup != null)
                 popup.Style[HtmlTextWriterStyle.Display] = "none";
         }
     }
@@ -65,6 +74,8 @@ namespace AjaxControlToolkit
     /// <summary>A drop-down menu on its target; HighlightBackColor colours the item under the pointer.</summary>
     public class DropDownExtender : ExtenderControlBase
     {
+        public string DropDownControlID { get; set; }
+
         public Color HighlightBackColor { get; set; }
     }
 

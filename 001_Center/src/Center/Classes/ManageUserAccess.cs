@@ -140,8 +140,11 @@ namespace Center.Classes
                 }
             }
 
-            //Cas des utilisateurs flottants
-            DecrementNbUtilisateurFlottant();
+            //Cas des utilisateurs flottants: Login ne les compte que si le verrou flottant est actif
+            global::Center.Classes.Verrou flottant = new global::Center.Classes.Verrou(Produits.AccesFlottant);
+            flottant.Charger();
+            if (flottant.IsActive)
+                DecrementNbUtilisateurFlottant();
         }
 
         /// <summary>

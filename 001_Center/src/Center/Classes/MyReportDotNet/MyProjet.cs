@@ -38,7 +38,7 @@ namespace Center.Classes.MyReportDotNet
 
             mrEditeur.Units.mrEditeur.InitialiserQuelEditeur(MyGlobal.Annexe.Editeur.Nom);
             mrProjet.Units.mrProjet.QuelProduit=TProduitType.pPage;
-            mrCommun.Units.mrCommun.mrCommun_CheminJournal = HttpContext.Current.Server.MapPath(StringResources.GetString(-38108671)) + "\\Log.txt";
+            mrCommun.Units.mrCommun.mrCommun_CheminJournal = HttpContext.Current.Server.MapPath(Resource.RepertoireGestion) + Center.Logs.EvenementTypes.JOURNAL_FILE;
 
             _MyProjet = new TmrProjetWeb(null, login, null, String.Empty);
             _MyProjet.Nom = NomProjet;

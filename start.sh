@@ -1,0 +1,70 @@
+#!/bin/bash
+# Starts the site on this machine: builds it if needed, installs what is missing from Debian's
+# packages, writes a small nginx configuration on 127.0.0.1, starts fastcgi-mono-server4 on
+# loopback serving 001_Center/src/Center/, and prints the URL.
+#   bash start.sh          start (PORT, default 8080; FASTCGI_PORT, default 9000)
+#   bash start.sh stop     stop what it started
+set -u
+cd "$(dirname "$0")"
+ROOT=$PWD
+SITE=$ROOT/001_Center/src/Center
+RUN=${CENTER_RUN:-/tmp/center-site}
+PORT=${PORT:-8080}
+FASTCGI_PORT=${FASTCGI_PORT:-9000}
+
+stop() {
+  [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null
+  [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null
+  rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid"
+}
+
+if [ "${1:-}" = stop ]; then stop; exit 0; fi
+
+need=()
+command -v mono >/dev/null || need+=(mono-complete)
+command -v fastcgi-mono-server4 >/dev/null || need+=(mono-fastcgi-server4)
+command -v nginx >/dev/null || need+=(nginx)
+if [ ${#need[@]} -gt 0 ]; then
+  export DEBIAN_FRONTEND=noninteractive
+  apt-get update -qq </dev/null && apt-get install -y -qq "${need[@]}" </dev/null >/dev/null || { echo "apt-get install failed"; exit 1; }
+fi
+
+if [ ! -f "$SITE/bin/Center.dll" ]; then
+  dotnet build Center.sln -nologo -v q </dev/null >/dev/null || { echo "build failed"; exit 1; }
+fi
+
+stop
+mkdir -p "$RUN"
+cat > "$RUN/nginx.conf" <<EOF
+worker_processes 1;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events { worker_connections 128; }
+http {
+  access_log off;
+  client_body_temp_path $RUN/body;
+  fastcgi_temp_path $RUN/fastcgi;
+  include /etc/nginx/mime.types;
+  server {
+    listen 127.0.0.1:$PORT;
+    root $SITE;
+    location / {
+      index Default.aspx;
+      fastcgi_index Default.aspx;
+      fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+    }
+  }
+}
+EOF
+# The engine's SQLite connection of the sample project names its database file relative to the site.
+(cd "$SITE" && setsid fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
+  </dev/null >"$RUN/fastcgi.log" 2>&1 & echo $! > "$RUN/fastcgi.pid")
+nginx -c "$RUN/nginx.conf" || { echo "nginx did not start"; stop; exit 1; }
+for i in $(seq 1 60); do
+  curl -s -o /dev/null "http://127.0.0.1:$PORT/Login.aspx" && break
+  sleep 1
+done
+echo "http://127.0.0.1:$PORT/"
