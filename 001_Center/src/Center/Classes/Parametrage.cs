@@ -82,7 +82,7 @@ namespace Center.Classes
             if (chargerProjets)
             {
                 racine.Elements("Projet").Remove();
-                racine.Add(Projets.Select(p => new XElement("Projet", new XAttribute("Nom", p.Nom), new XAttribute("MySystem", p.MySystem))));
+                racine.Add(Projets.Select(p => new XElement("Projet", new XAttribute("Nom", p.Nom), new XAttribute("MySystem", p.Dossier))));
             }
 
             Directory.CreateDirectory(Path.GetDirectoryName(Fichier));

@@ -12,7 +12,7 @@ namespace Center.Classes
         public Projet(string nom, string mySystem)
         {
             Nom = nom;
-            MySystem = mySystem;
+            Dossier = MySystem = mySystem;
             if (!string.IsNullOrEmpty(mySystem))
                 MySystem = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, mySystem).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
         }
@@ -20,5 +20,8 @@ namespace Center.Classes
         public string Nom { get; private set; }
 
         public string MySystem { get; private set; }
+
+        /// <summary>The folder as given, which the settings file keeps.</summary>
+        public string Dossier { get; private set; }
     }
 }

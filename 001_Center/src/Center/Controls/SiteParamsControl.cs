@@ -34,9 +34,9 @@ namespace Center.Controls
             CustomValidator dossierValide = new CustomValidator { ControlToValidate = dossierProjet.ID, ValidateEmptyText = true, ValidationGroup = "Projet", Text = " This folder does not exist." };
             dossierValide.ServerValidate += (s, e) => e.IsValid = Directory.Exists(new Projet(string.Empty, e.Value).MySystem);
 
-            Ligne("Projects", listeProjets, Bouton("Remove", null, SupprimerProjet_Click));
+            Ligne("Projects", listeProjets, Bouton("Supprimer", "Remove", null, SupprimerProjet_Click));
             Ligne("Project name", nomProjet, new RequiredFieldValidator { ControlToValidate = nomProjet.ID, ValidationGroup = "Projet", Text = " A name is needed." });
-            Ligne("Project folder", dossierProjet, dossierValide, Bouton("Add", "Projet", AjouterProjet_Click));
+            Ligne("Project folder", dossierProjet, dossierValide, Bouton("Ajouter", "Add", "Projet", AjouterProjet_Click));
             Ligne("Show the project list on the log-in page", Case(nameof(Parametrage.IsAfficherListeProjet)));
             Ligne("New administrator password", motDePasse);
             Ligne("Confirm it", Texte("confirmation", TextBoxMode.Password), new CompareValidator { ControlToValidate = motDePasse.ID, ControlToCompare = "confirmation", ValidationGroup = "Param", Text = " The two passwords differ." });
@@ -49,7 +49,7 @@ namespace Center.Controls
                 new RegularExpressionValidator { ControlToValidate = nameof(Parametrage.MenuBackGroundHoverColor), ValidationExpression = "[0-9A-Fa-f]{6}", ValidationGroup = "Param", Text = " Six hexadecimal digits, without #." });
             Ligne("Show the reporting tab when empty", Case(nameof(Parametrage.IsAfficherReportingVide)));
             Ligne("Show the distribution tab when empty", Case(nameof(Parametrage.IsAfficherDiffusionVide)));
-            Ligne(string.Empty, Bouton("Save", "Param", Enregistrer_Click), message = new Label());
+            Ligne(string.Empty, Bouton("Enregistrer", "Save", "Param", Enregistrer_Click), message = new Label());
         }
 
         protected override void OnLoad(EventArgs e)
@@ -151,9 +151,9 @@ namespace Center.Controls
             return liste;
         }
 
-        private static Button Bouton(string texte, string groupe, EventHandler clic)
+        private static Button Bouton(string id, string texte, string groupe, EventHandler clic)
         {
-            Button bouton = new Button { Text = texte, ValidationGroup = groupe, CausesValidation = groupe != null };
+            Button bouton = new Button { ID = id, Text = texte, ValidationGroup = groupe, CausesValidation = groupe != null };
             bouton.Click += clic;
             return bouton;
         }
