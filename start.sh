@@ -34,7 +34,8 @@ if [ ! -f "$SITE/bin/Center.dll" ]; then
 fi
 
 stop
-mkdir -p "$RUN"
+# The chart export saves under the site's Exports/ folder.
+mkdir -p "$RUN" "$SITE/Exports"
 cat > "$RUN/nginx.conf" <<EOF
 worker_processes 1;
 pid $RUN/nginx.pid;

@@ -28,7 +28,7 @@ public class FCExporter : System.Web.UI.Page
         // Get Parameters
         Hashtable ht = getParameters();
 
-        MemoryStream ms = getBinaryStream(((Hashtable)ht["des"])["type"].ToString(), (string)ht["resu"], (Hashtable)ht["cont"]);
+        MemoryStream ms = getBinaryStream(((Hashtable)ht["des"])["type"].ToString(), (string)ht["resu"], (Hashtable)ht["des"]);
 
         // Output Generated Image
         object fileName = WriteToStream(ms, (Hashtable)ht["des"]);
@@ -53,7 +53,7 @@ public class FCExporter : System.Web.UI.Page
             GetOut("hDirectory", true);
         @cont["hFileName"] = Request["hFileName"];
         if (Request["hFileName"] == null || Request["hFileName"].Trim() == String.Empty)
-            GetOut("hDirectory", true);
+            GetOut("hFileName", true);
         @cont["fileAlphaMaskPath"] = Request["fileAlphaMaskPath"];
         if (Request["fileAlphaMaskPath"] == null || Request["fileAlphaMaskPath"].Trim() == String.Empty)
         {
@@ -63,6 +63,7 @@ public class FCExporter : System.Web.UI.Page
 
         @cont["hOverwrite"] = Request["hOverwrite"] == null ? String.Empty : Request["hOverwrite"];
         overwriteValue = @cont["hOverwrite"].ToString();
+        overwrite = overwriteValue == "1";
         @params["cont"] = @cont;
         return @params;
     }
@@ -88,7 +89,7 @@ public class FCExporter : System.Web.UI.Page
         return des;
     }
 
-    private MemoryStream getBinaryStream(string type, string logData, Hashtable cont)
+    private MemoryStream getBinaryStream(string type, string logData, Hashtable des)
     {
         type = type.ToLower();
 
@@ -97,7 +98,7 @@ public class FCExporter : System.Web.UI.Page
         switch (type)
         {
             case "pdf":
-                FCPDFGenerator pdfGen = new FCPDFGenerator(logData, cont["hDirectory"].ToString(), cont["hFileName"].ToString(), cont["fileAlphaMaskPath"].ToString());
+                FCPDFGenerator pdfGen = new FCPDFGenerator(logData, des["width"].ToString(), des["height"].ToString(), des["bgcolor"].ToString());
                 ms = pdfGen.getBinaryStream(type);
 
                 break;
@@ -106,7 +107,7 @@ public class FCExporter : System.Web.UI.Page
             case "jpg":
             case "png":
             case "gif":
-                FCIMGGenerator imgGen = new FCIMGGenerator(logData, cont["hDirectory"].ToString(), cont["hFileName"].ToString(), cont["fileAlphaMaskPath"].ToString());
+                FCIMGGenerator imgGen = new FCIMGGenerator(logData, des["width"].ToString(), des["height"].ToString(), des["bgcolor"].ToString());
                 ms = imgGen.getBinaryStream(type);
                 break;
             default:
@@ -254,7 +255,7 @@ public class FCExporter : System.Web.UI.Page
             }
             GetOut("INVALID_SAVE_PARAMETERS", true);
         }
-        AddTrace("File doesn't exist");
+        AddTrace("File already exists");
         if (overwrite)
         {
             AddTrace("Overwrite Option is True");
@@ -292,7 +293,7 @@ public class FCExporter : System.Web.UI.Page
         string fileName = ht["filename"].ToString();
         string ext = getOtherExtension(ht["type"].ToString());
         Response.ContentType = getMimeType(ht["type"].ToString());
-        string saveAs = ht["saveAs"].ToString().ToLower();
+        string saveAs = ht["saveas"].ToString().ToLower();
 
         Response.AddHeader("content-disposition", (saveAs == "1" ? "attachment" : "inline") + "; filename=" + fileName + "." + ext + ";");
         Hashtable tmp = new Hashtable();
@@ -369,6 +370,7 @@ public class FCExporter : System.Web.UI.Page
         Hashtable h = new Hashtable();
         h["FatalError"] = "Missing Input. Parameters";
         h["hDirectory"] = "Invalid Save Directory Path";
+        h["hFileName"] = "Invalid Save File Name";
         h["GETFILE_CANCELLED"] = "Cancelled";
         h["WRITEON_CANCELLED"] = "Cancelled";
         h["HTTP_ERROR"] = "Http Error";
