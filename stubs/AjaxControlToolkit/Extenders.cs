@@ -18,8 +18,14 @@ namespace AjaxControlToolkit
             set { ViewState["Enabled"] = value; }
         }
 
-        /// <summary>The state the browser posted back for this extender, if any.</summary>
-        public string ClientState { get; set; }
+        private string clientState;
+
+        /// <summary>The state the browser posted back for this extender (its field UniqueID_ClientState), if any.</summary>
+        public string ClientState
+        {
+            get { return clientState ?? (Page != null && Page.IsPostBack ? Page.Request.Form[UniqueID + "_ClientState"] : null); }
+            set { clientState = value; }
+        }
 
         protected Control FindNear(string id)
         {
@@ -79,8 +85,19 @@ namespace AjaxControlToolkit
         public Color HighlightBackColor { get; set; }
     }
 
-    /// <summary>A panel that the user collapses or expands; ClientState holds its state.</summary>
+    /// <summary>
+    /// A panel that the user collapses or expands; ClientState holds its state, which the page
+    /// keeps in a hidden field and posts back.
+    /// </summary>
     public class CollapsiblePanelExtender : ExtenderControlBase
     {
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID + "_ClientState");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, ClientState ?? "");
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
     }
 }

@@ -50,7 +50,13 @@ namespace Center.Tests
                     champs[Nom(aChamps[i])] = aChamps[i + 1];
                 }
             }
-            if (aBouton != null)
+            if (aBouton != null && Regex.IsMatch(Html, "<input type=\"image\" name=\"" + Regex.Escape(Nom(aBouton)) + "\""))
+            {
+                // An image button sends the point clicked, as name.x and name.y.
+                champs[Nom(aBouton) + ".x"] = "1";
+                champs[Nom(aBouton) + ".y"] = "1";
+            }
+            else if (aBouton != null)
             {
                 champs[Nom(aBouton)] = Valeur(Nom(aBouton)) ?? "";
             }

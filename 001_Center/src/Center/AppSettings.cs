@@ -13,8 +13,8 @@ namespace Center
         public const string FOLDER_CHECK_ROOT = "Diffusion" + SEPARATEUR_CHECK_ROOT;
         public const string FOLDER_DEFAULT = SEPARATEUR_CHECK_ROOT + "Fichiers" + SEPARATEUR_CHECK_ROOT;
         public const string REPORT_URL = "Reporting.aspx?Nom=";
-        public const string CONFIG_FILE = "Dossier.xml";
         public const string CONFIG_FILE_TAGS = "s38108562"; // key: the tag file that Default.aspx.cs names -38108562
+        public const string CONFIG_FILE = CONFIG_FILE_TAGS; // a folder's tag file, Dossier.Chemin + CONFIG_FILE_TAGS, lies in the folder
         public const string CONFIG_FILE_PUBLICATIONS = "s38108604"; // key: Default's publication-tag file
         public const string CONFIG_TAGS_ROOT = "Tags";
         public const string CONFIG_TAGS_TAG = "Tag";
@@ -22,7 +22,6 @@ namespace Center
         public const string CONFIG_TAGS_NOM = "s38108287"; // key: Default's tag name element
         public const string CONFIG_TAGS_COULEUR = "s38108361"; // key: Default's tag colour element
         public const string CONFIG_TAGS_COULEUR_TEXTE = "s38108387"; // key: Default's tag text colour element
-        public const string CONFIG_TAG_NOM = "s38108975"; // key: Default's tag id element
         public const string CONFIG_DOSSIER_TAGS = "s38108545"; // key: Default's root of a folder's tag file
         public const string CONFIG_PUBLICATION_ELEMENT = "s38108243"; // key: Default's root of the publication-tag file
         public const string CONFIG_PUBLICATION_TAG_NOM = "s38108598"; // key: Default's tag id in a publication entry

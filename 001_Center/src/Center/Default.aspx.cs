@@ -276,9 +276,9 @@ namespace Center
                 this._afficherDiffVide = param.IsAfficherDiffusionVide;
                 this._afficherReportVide = param.IsAfficherReportingVide;
 
-                // The setting holds the colour without its prefix, so the prefix is added before
-                // FromHtml parses it.
-                this.lkbAppliquerTag_DropDownExtender.HighlightBackColor = System.Drawing.ColorTranslator.FromHtml(StringResources.GetString(-38108663) + param.MenuBackGroundHoverColor);
+                // The setting holds the colour's hex digits without their prefix; the prefix that
+                // FromHtml needs is hidden text (-38108663), so the digits are read as they are.
+                this.lkbAppliquerTag_DropDownExtender.HighlightBackColor = Color.FromArgb(255, Color.FromArgb(Convert.ToInt32(param.MenuBackGroundHoverColor, 16)));
             }
         }
 
@@ -296,8 +296,7 @@ namespace Center
 
             bool isValid = false;
 
-            string fileTagLoc = Server.MapPath(StringResources.GetString(-38108671)) + StringResources.GetString(-38108647) +
-                        this._project.NomProjet.ToLower() + StringResources.GetString(-38108650) + HttpContext.Current.User.Identity.Name.ToLower() + StringResources.GetString(-38108562);
+            string fileTagLoc = Sources.RepertoireReportingConnecte() + AppSettings.CONFIG_FILE_TAGS;
 
             if (!File.Exists(fileTagLoc))
             {
@@ -324,13 +323,12 @@ namespace Center
         }
 
         /// <summary>
-        /// Adds a tag id to a folder's XML file, creating the root when there is no file; an id
-        /// already present is left alone, so the entry is never duplicated.
+        /// Adds a tag id to a folder's XML file (pDossier is the folder's Chemin), creating the root
+        /// when there is no file; an id already present is left alone, so the entry is never duplicated.
         /// </summary>
         protected void AddTagDossier(string pIdTag, string pDossier)
         {
-            string fileTagLoc = Server.MapPath(StringResources.GetString(-38108671)) + StringResources.GetString(-38108650) +
-                        pDossier + StringResources.GetString(-38108562);
+            string fileTagLoc = Server.MapPath(AppSettings.WEB_ROOT) + pDossier + AppSettings.CONFIG_FILE_TAGS;
 
             //fichier XML de stockage
             XElement root;
@@ -343,7 +341,7 @@ namespace Center
                 root = new XElement(StringResources.GetString(-38108545));
             }
 
-            XElement tagDossier = root.Elements().FirstOrDefault(r => (string)r.Element(StringResources.GetString(-38108975)) == pIdTag);
+            XElement tagDossier = root.Elements().FirstOrDefault(r => (string)r == pIdTag);
 
             if (tagDossier == null)
             {
@@ -360,8 +358,7 @@ namespace Center
         /// </summary>
         protected void AddTagPublication(string pIdTag, string pPage)
         {
-            string fileName = Server.MapPath(StringResources.GetString(-38108671)) + StringResources.GetString(-38108647) + this._project.NomProjet.ToLower() +
-                StringResources.GetString(-38108650) + HttpContext.Current.User.Identity.Name.ToLower() + StringResources.GetString(-38108604);
+            string fileName = Sources.RepertoireReportingConnecte() + AppSettings.CONFIG_FILE_PUBLICATIONS;
 
             //fichier XML de stockage
             XmlDocument doc = new XmlDocument();
@@ -416,10 +413,7 @@ namespace Center
                 this.tbIdTag.Text = e.CommandArgument.ToString();
 
                 // Récupération de l'élément correspondant
-                string path = Server.MapPath(StringResources.GetString(-38108671));
-                string fileTag = path + StringResources.GetString(-38108647) + this._project.NomProjet.ToLower() + StringResources.GetString(-38108650) +
-                    HttpContext.Current.User.Identity.Name.ToLower();
-                string fileTagLoc = fileTag + StringResources.GetString(-38108562);
+                string fileTagLoc = Sources.RepertoireReportingConnecte() + AppSettings.CONFIG_FILE_TAGS;
                 XElement root = XElement.Load(fileTagLoc);
                 XElement element =
                     root.Elements().FirstOrDefault(el => el.Element(StringResources.GetString(-38108975)).Value == this.tbIdTag.Text);
@@ -494,9 +488,8 @@ namespace Center
             }
             else if (e.CommandName == StringResources.GetString(-38108993))
             {
-                // The second argument ends the response, so nothing after the redirect runs.
-                this.Response.Redirect(StringResources.GetString(-38109030) + HttpUtility.UrlEncode(e.CommandArgument.ToString()) +
-                    StringResources.GetString(-38108934) + true, true);
+                // The redirect ends the response, so nothing after it runs.
+                new Sources().AfficherReporting(e.CommandArgument.ToString());
             }
         }
 
@@ -512,17 +505,15 @@ namespace Center
                 return;
             }
 
-            string path = Server.MapPath(StringResources.GetString(-38108671));
             // The per-user folder is created when missing so the tag file below can later be
             // written.
-            string fileTag = path + StringResources.GetString(-38108647) + this._project.NomProjet.ToLower() + StringResources.GetString(-38108650) +
-                        HttpContext.Current.User.Identity.Name.ToLower() + StringResources.GetString(-38108650);
+            string fileTag = Sources.RepertoireReportingConnecte();
             if (!Directory.Exists(fileTag))
             {
                 Directory.CreateDirectory(fileTag);
             }
 
-            string fileTagLoc = fileTag + StringResources.GetString(-38108991);
+            string fileTagLoc = fileTag + AppSettings.CONFIG_FILE_TAGS;
 
             // New id is the smallest integer from 1 up that is not used yet. For example, with ids
             // 1, 2 and 4 it gives 3, and with no file it gives 1.
@@ -544,8 +535,8 @@ namespace Center
                 while (listeTag.IndexOf(idTag.ToString()) != -1);
             }
 
-            // Sources.AddTag receives only the id, name and colours, not the path worked out
-            // above.
+            // Sources.AddTag receives only the id, name and colours, and writes the same file
+            // from its own path.
             Sources.AddTag(idTag.ToString(), this.tbNomTag.Text, this.hfCouleurTag.Value, this.hfCouleurTexteTag.Value);
 
             this.DisplayPanelAjouterTagLocal(true, false);
@@ -558,11 +549,7 @@ namespace Center
                 return;
             }
 
-            string path = Server.MapPath(StringResources.GetString(-38108671));
-            // The project name is not lower-cased here, unlike the other tag paths.
-            string fileTag = path + StringResources.GetString(-38108647) + this._project.NomProjet + StringResources.GetString(-38108650) +
-                        HttpContext.Current.User.Identity.Name.ToLower();
-            string fileTagLoc = fileTag + StringResources.GetString(-38108562);
+            string fileTagLoc = Sources.RepertoireReportingConnecte() + AppSettings.CONFIG_FILE_TAGS;
 
             XElement root = XElement.Load(fileTagLoc);
             XElement element =

@@ -5,14 +5,14 @@ using System.Web;
 namespace Center
 {
     /// <summary>
-    /// A distributed folder of the connected user. Chemin is its path after MapPath(WEB_ROOT), so
-    /// MapPath(WEB_ROOT) + Chemin finds it again.
+    /// A distributed folder of the connected user. Chemin is its path after MapPath(WEB_ROOT), with
+    /// a closing separator, so MapPath(WEB_ROOT) + Chemin finds it again and its tag file is in it.
     /// </summary>
     public class Dossier
     {
         public Dossier(string physicalPath)
         {
-            Chemin = physicalPath.Substring(HttpContext.Current.Server.MapPath(AppSettings.WEB_ROOT).Length);
+            Chemin = physicalPath.Substring(HttpContext.Current.Server.MapPath(AppSettings.WEB_ROOT).Length) + AppSettings.SEPARATEUR_CHECK_ROOT;
             Nom = Path.GetFileName(physicalPath);
             Documents = new List<Document>();
             Tags = new List<Tag>();

@@ -38,9 +38,10 @@ namespace Center
 
         /// <summary>
         /// This is the physical counterpart of RepertoireVirutelConnecte, placed under the mapped
-        /// WEB_ROOT. Every read, write and deletion in this class is rooted here.
+        /// WEB_ROOT. Every read, write and deletion in this class, and the tag files of the portal
+        /// page, are rooted here.
         /// </summary>
-        private static string RepertoireReportingConnecte()
+        internal static string RepertoireReportingConnecte()
         {
             return HttpContext.Current.Server.MapPath(AppSettings.WEB_ROOT) + AppSettings.SEPARATEUR_CHECK_ROOT + RepertoireVirutelConnecte();
         }
@@ -296,7 +297,7 @@ namespace Center
                         {
                             var xdocument = XElement.Load(item);
 
-                            var element = xdocument.Elements().FirstOrDefault(a => a.Element(AppSettings.CONFIG_TAG_NOM).Value == id);
+                            var element = xdocument.Elements().FirstOrDefault(a => a.Value == id);
                             if (element != null)
                             {
                                 element.Remove();
@@ -368,7 +369,7 @@ namespace Center
 
                 var xmlDocument = XElement.Load(filePath);
 
-                var element = xmlDocument.Elements().FirstOrDefault(a => a.Element(AppSettings.CONFIG_TAGS_NOM).Value == id);
+                var element = xmlDocument.Elements().FirstOrDefault(a => a.Element(AppSettings.CONFIG_TAGS_TEXT).Value == id);
 
                 if (element != null)
                 {
