@@ -97,6 +97,42 @@ namespace Center.Tests
             }
         }
 
+        /// <summary>
+        /// A new session (only the log-in cookie kept): with "remember me" the portal rebuilds the
+        /// project from the project cookie; without it the user is sent to the log-in page, told the
+        /// session expired. Log-out deletes the project cookie.
+        /// </summary>
+        [Fact]
+        public void LostSessionIsRebuiltFromTheRememberedProjectOrSentToLogIn()
+        {
+            foreach (bool seSouvenir in new[] { true, false })
+            {
+                using (SiteClient client = Connecter("Julie", "julie", seSouvenir))
+                using (SiteClient nouvelle = new SiteClient())
+                {
+                    Cookie projet = Cookie(client, "s38103226");
+                    Assert.Equal(seSouvenir, projet != null);
+                    nouvelle.Cookies.Add(SiteClient.Site, Cookie(client, ".ASPXAUTH"));
+                    if (seSouvenir)
+                    {
+                        Assert.True(Cookie(client, ".ASPXAUTH").Expires > DateTime.Now);
+                        nouvelle.Cookies.Add(SiteClient.Site, projet);
+                        nouvelle.Get("Default.aspx");
+                        Assert.Contains(">Ventes</a>", nouvelle.Html);
+                        client.Get("Login.aspx");
+                        client.PostBack("HeadLoginStatus$ctl00");
+                        Assert.Null(Cookie(client, "s38103226"));
+                    }
+                    else
+                    {
+                        nouvelle.Get("Default.aspx");
+                        Assert.EndsWith("/Login.aspx", nouvelle.Url.AbsolutePath);
+                        Assert.Contains("Your session has expired.", nouvelle.Html);
+                    }
+                }
+            }
+        }
+
         [Fact]
         public void AdministratorLogsInWithTheSettingsPassword()
         {
