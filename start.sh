@@ -1,8 +1,10 @@
 #!/bin/bash
 # Starts the site on this machine: builds it if needed, installs what is missing from Debian's
 # packages, writes a small nginx configuration on 127.0.0.1, starts fastcgi-mono-server4 on
-# loopback serving 001_Center/src/Center/, and prints the URL.
-#   bash start.sh          start (PORT, default 8080; FASTCGI_PORT, default 9000)
+# loopback serving 001_Center/src/Center/ and the licence service's stand-in (stubs/LicenceService),
+# and prints the URL.
+#   bash start.sh          start (PORT, default 8080; FASTCGI_PORT, default 9000; LICENCE_PORT, default
+#                          8081, the port of the licence service's endpoint in Web.config)
 #   bash start.sh stop     stop what it started
 set -u
 cd "$(dirname "$0")"
@@ -11,11 +13,14 @@ SITE=$ROOT/001_Center/src/Center
 RUN=${CENTER_RUN:-/tmp/center-site}
 PORT=${PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
+LICENCE_PORT=${LICENCE_PORT:-8081}
+LICENCE=$ROOT/stubs/LicenceService/bin/Debug/net48/LicenceService.exe
 
 stop() {
   [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null
-  rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid"
+  [ -f "$RUN/licence.pid" ] && kill "$(cat "$RUN/licence.pid")" 2>/dev/null
+  rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid" "$RUN/licence.pid"
 }
 
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
@@ -31,6 +36,9 @@ fi
 
 if [ ! -f "$SITE/bin/Center.dll" ]; then
   dotnet build Center.sln -nologo -v q </dev/null >/dev/null || { echo "build failed"; exit 1; }
+fi
+if [ ! -f "$LICENCE" ]; then
+  dotnet build stubs/LicenceService/LicenceService.csproj -nologo -v q </dev/null >/dev/null || { echo "build failed"; exit 1; }
 fi
 
 stop
@@ -59,6 +67,7 @@ http {
   }
 }
 EOF
+(setsid mono "$LICENCE" "$LICENCE_PORT" </dev/null >"$RUN/licence.log" 2>&1 & echo $! > "$RUN/licence.pid")
 # The engine's SQLite connection of the sample project names its database file relative to the site.
 (cd "$SITE" && setsid fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
   </dev/null >"$RUN/fastcgi.log" 2>&1 & echo $! > "$RUN/fastcgi.pid")
