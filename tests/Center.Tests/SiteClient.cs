@@ -113,6 +113,10 @@ namespace Center.Tests
                 {
                     option = Regex.Match(select.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
                 }
+                if (!option.Success)
+                {
+                    continue; // a list without options sends nothing
+                }
                 champs[select.Groups[1].Value] = HttpUtility.HtmlDecode(option.Groups[1].Value);
             }
             foreach (Match zone in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))

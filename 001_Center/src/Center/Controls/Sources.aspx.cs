@@ -1012,7 +1012,8 @@ namespace Center.Controls
                 return;
             }
 
-            // The Center row is bound only while the keys have not been initialised.
+            // The Center row is bound once: binding it again on a later load would drop the row
+            // selected in the list before the deactivation buttons read it.
             if (false == this.ClesInitialisees)
             {
                 this.ListeDesactivations = new List<DesactivationAutoSource>(new DesactivationAutoSource[] { new DesactivationAutoSource(verrouCenter.CleActivation, MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center]) });
@@ -1020,6 +1021,7 @@ namespace Center.Controls
                 this.deactivationListBox.DataValueField = StringResources.GetString(-38099124);
                 this.deactivationListBox.DataTextField = StringResources.GetString(-38099117);
                 this.deactivationListBox.DataBind();
+                this.ClesInitialisees = true;
             }
 
             _lblTitre.Text = MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center];
@@ -1455,7 +1457,8 @@ namespace Center.Controls
         /// <param name="args">Event parameters</param>
         private void ListGestAdmin_ServerValidate(object sender, ServerValidateEventArgs args)
         {
-            int[] _selection = this.profilesListBox.GetSelectedIndices();
+            // Mono's GetSelectedIndices throws on a list without items, so that case is tested first.
+            int[] _selection = 0 == this.profilesListBox.Items.Count ? new int[0] : this.profilesListBox.GetSelectedIndices();
             Dictionary<string, int> _occu = new Dictionary<string, int>();
             //au moins 2 éléments sélectionnés
             if (1 < _selection.Length)
@@ -1662,7 +1665,8 @@ namespace Center.Controls
                 Func<KeyValuePair<char, string>, bool> _test = null;
                 ProductSelection _selection = new ProductSelection();
                 _selection.Page = this;
-                int[] _indexes = profilesListBox.GetSelectedIndices();
+                // Mono's GetSelectedIndices throws on a list without items, so that case is tested first.
+                int[] _indexes = 0 == profilesListBox.Items.Count ? new int[0] : profilesListBox.GetSelectedIndices();
                 // Each selected profile is activated in turn. The first failure stops the loop,
                 // and keys obtained before it are not saved.
                 for (int i = 0; i < _indexes.Length; i++)
