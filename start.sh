@@ -18,9 +18,9 @@ LICENCE=$ROOT/stubs/LicenceService/bin/Debug/net48/LicenceService.exe
 
 stop() {
   [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null
-  [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null
-  [ -f "$RUN/licence.pid" ] && kill "$(cat "$RUN/licence.pid")" 2>/dev/null
-  rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid" "$RUN/licence.pid"
+  pkill -f "socket=tcp:127.0.0.1:$FASTCGI_PORT\$"
+  pkill -f "LicenceService.exe $LICENCE_PORT\$"
+  rm -f "$RUN/nginx.pid"
 }
 
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
@@ -68,10 +68,10 @@ http {
   }
 }
 EOF
-(setsid mono "$LICENCE" "$LICENCE_PORT" </dev/null >"$RUN/licence.log" 2>&1 & echo $! > "$RUN/licence.pid")
+(setsid mono "$LICENCE" "$LICENCE_PORT" </dev/null >"$RUN/licence.log" 2>&1 &)
 # The engine's SQLite connection of the sample project names its database file relative to the site.
 (cd "$SITE" && setsid fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
-  </dev/null >"$RUN/fastcgi.log" 2>&1 & echo $! > "$RUN/fastcgi.pid")
+  </dev/null >"$RUN/fastcgi.log" 2>&1 &)
 nginx -c "$RUN/nginx.conf" || { echo "nginx did not start"; stop; exit 1; }
 for i in $(seq 1 60); do
   curl -s -o /dev/null "http://127.0.0.1:$PORT/Login.aspx" && break
