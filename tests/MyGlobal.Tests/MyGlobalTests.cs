@@ -129,6 +129,16 @@ namespace MyGlobal.Tests
             sl.SetValue("c", "");
             Assert.Equal("a=2,\"b=x,y\"", sl.CommaText);
         }
+
+        [Fact]
+        public void CommaTextReadsBackAnItemWithAQuoteAndAComma()
+        {
+            var sl = new StringList { "x=a\"b,c", "y=2" };
+            Assert.Equal("\"x=a\"\"b,c\",y=2", sl.CommaText);
+            var lu = new StringList();
+            lu.CommaText = sl.CommaText;
+            Assert.Equal(new[] { "x=a\"b,c", "y=2" }, lu.ToArray());
+        }
     }
 
     public class CultureParserTests

@@ -73,7 +73,6 @@ namespace MyGlobal.CompatibiliteDelphi
             bool flag = false;
             StringBuilder texte = new StringBuilder();
             Clear();
-            if ('"'.ToString() == quote) value = Regex.Replace(value, "\"\"", "\"");
             for (int i = 0; i < value.Length; i++)
             {
                 char ch = value[i];
