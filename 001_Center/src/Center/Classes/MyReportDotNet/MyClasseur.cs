@@ -192,6 +192,7 @@ namespace Center.Classes.MyReportDotNet
         internal void LoadFromReporting(mrReporting.TmrReporting tmrReporting)
         {
             tmrReporting.VerifierChargement(); //Utile afin que l'on puisse faire appel à tmrReporting.IsSansEntete
+            SetMessageErreurChargement(tmrReporting.ErreurChargement);
 
             SetIsSansEntete(tmrReporting.IsSansEntete);
             SetPageEntete(new MyPage(tmrReporting.mrPageEntete,tmrReporting.mrPageEntete.GetLibelle(tmrReporting.mrLangue),-1,tmrReporting.GetIdLangue()));
