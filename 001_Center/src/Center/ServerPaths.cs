@@ -10,7 +10,10 @@ namespace Center
     /// </summary>
     public static class ServerPaths
     {
-        private static readonly string FichierLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "Center.log");
+        /// <summary>The site's management folder (Resource.RepertoireGestion, App_Data), found also outside a request (session end).</summary>
+        internal static readonly string RepertoireGestion = Path.Combine(HttpRuntime.AppDomainAppPath, Resource.RepertoireGestion.TrimStart('~', '/'));
+
+        private static readonly string FichierLog = Path.Combine(RepertoireGestion, "Center.log");
         private static readonly object verrouLog = new object();
 
         public static void SavetUserIntoCookie(string cookieName, string user, string domaine)

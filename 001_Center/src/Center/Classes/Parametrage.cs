@@ -16,7 +16,7 @@ namespace Center.Classes
     /// </summary>
     public class Parametrage
     {
-        private static readonly string Fichier = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "App_Data", "Parametrage.xml");
+        private static readonly string Fichier = Path.Combine(ServerPaths.RepertoireGestion, "Parametrage.xml");
 
         private readonly XElement racine;
         private readonly bool chargerProjets;

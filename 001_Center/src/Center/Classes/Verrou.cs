@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Web;
 using Center.SerialisationService;
 using Elrevia.Vcl;
 using static mrConstante.Units.mrConstante;
@@ -143,7 +142,7 @@ namespace Center.Classes
         /// </summary>
         public static string GetNoSerie()
         {
-            return mrCommun.Units.mrCommun.GetNoSerie(Path.GetPathRoot(RepertoireGestion));
+            return mrCommun.Units.mrCommun.GetNoSerie(Path.GetPathRoot(ServerPaths.RepertoireGestion));
         }
 
         public static bool IsCleActivationValide_New(string licence, string cle, char lettre)
@@ -222,16 +221,8 @@ namespace Center.Classes
         {
             lock (verrouFichier)
             {
-                action(new TIniFile(Path.Combine(RepertoireGestion, FICHIER)));
+                action(new TIniFile(Path.Combine(ServerPaths.RepertoireGestion, FICHIER)));
             }
-        }
-
-        /// <summary>
-        /// Dossier de gestion du site (App_Data), trouvé aussi hors d'une requête (fin de session)
-        /// </summary>
-        private static string RepertoireGestion
-        {
-            get { return Path.Combine(HttpRuntime.AppDomainAppPath, Resource.RepertoireGestion.TrimStart('~', '/')); }
         }
 
         /// <summary>

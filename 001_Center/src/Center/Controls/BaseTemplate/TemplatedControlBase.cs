@@ -8,7 +8,6 @@ namespace Center.Controls.BaseTemplate
     using System.Web;
     using System.Web.Configuration;
     using System.Web.UI;
-    using System.Web.UI.HtmlControls;
 
     /// <summary>
     /// Contrôle dessiné par un modèle : un contrôle utilisateur (.ascx) chargé à l'Init, dont le
@@ -78,15 +77,6 @@ namespace Center.Controls.BaseTemplate
             {
                 Template = Page.LoadControl(TemplatePath);
                 Controls.Add(Template);
-            }
-
-            if (!string.IsNullOrEmpty(TemplateCssPath))
-            {
-                HtmlLink css = new HtmlLink();
-                css.Href = ResolveUrl(TemplateCssPath);
-                css.Attributes["rel"] = "stylesheet";
-                css.Attributes["type"] = "text/css";
-                Page.Header.Controls.Add(css);
             }
         }
 
