@@ -74,7 +74,8 @@ EOF
   </dev/null >"$RUN/fastcgi.log" 2>&1 &)
 nginx -c "$RUN/nginx.conf" || { echo "nginx did not start"; stop; exit 1; }
 for i in $(seq 1 60); do
-  curl -s -o /dev/null "http://127.0.0.1:$PORT/Login.aspx" && break
+  # nginx answers 502 till fastcgi-mono-server4 is up: wait for an answer that is not an error.
+  curl -sf -o /dev/null "http://127.0.0.1:$PORT/Login.aspx" && break
   sleep 1
 done
 echo "http://127.0.0.1:$PORT/"
