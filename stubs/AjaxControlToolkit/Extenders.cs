@@ -83,6 +83,14 @@ namespace AjaxControlToolkit
         public string DropDownControlID { get; set; }
 
         public Color HighlightBackColor { get; set; }
+
+        /// <summary>A style rule that gives the drop-down's items the highlight colour under the pointer.</summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            Control dropDown = string.IsNullOrEmpty(DropDownControlID) ? null : FindNear(DropDownControlID);
+            if (dropDown != null && !HighlightBackColor.IsEmpty)
+                writer.Write("<style type=\"text/css\">#" + dropDown.ClientID + " a:hover{background-color:" + ColorTranslator.ToHtml(HighlightBackColor) + "}</style>");
+        }
     }
 
     /// <summary>

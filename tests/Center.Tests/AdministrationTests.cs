@@ -134,6 +134,8 @@ namespace Center.Tests
                     Assert.Contains("A name is needed.</span>", client.Html);
                     client.Post("Enregistrer", "motDePasse", "neuf", "confirmation", "autre");
                     Assert.Contains("The two passwords differ.</span>", client.Html);
+                    client.Post("Enregistrer", "MenuBackGroundHoverColor", "");
+                    Assert.Contains("A colour is needed.</span>", client.Html);
                     Assert.Equal(avant, File.ReadAllText(Fichier));
                 }
             }

@@ -46,11 +46,27 @@ namespace Center.Tests
                 Assert.Contains("Commercial", client.Html);
                 Assert.Contains("href=\"Diffusion/demo/julie/Fichiers/Commercial/Tarifs.txt\">Tarifs.txt</a>", client.Html);
                 Assert.Contains(">Catalogue.txt</a>", client.Html);
+                Assert.Contains("#ctl00_MainContent_panListeTag a:hover{background-color:#C0D8F0}", client.Html);
 
                 client.Post("Button1", "tbRecherche", "VEN");
                 Assert.Contains(">Ventes</a>", client.Html);
                 client.Post("Button1", "tbRecherche", "ventes nord");
                 Assert.DoesNotContain(">Ventes</a>", client.Html);
+            }
+        }
+
+        /// <summary>
+        /// Admin, the project's administrator, has every right by the engine's rule and no
+        /// distribution folder: the portal opens with its distribution tab empty.
+        /// </summary>
+        [Fact]
+        public void AUserWithoutADistributionFolderReachesThePortal()
+        {
+            using (SiteClient client = LoginTests.Connecter("Admin", "admin"))
+            {
+                Assert.EndsWith("/Default.aspx", client.Url.AbsolutePath);
+                Assert.Contains(">Distributions38108441Center</a>", client.Html);
+                Assert.DoesNotContain("panEnteteDossier", client.Html);
             }
         }
 

@@ -61,9 +61,9 @@
         <asp:RequiredFieldValidator ID="rfvTbNomTag" runat="server" ControlToValidate="tbNomTag" Text="*" ErrorMessage="The tag needs a name." ValidationGroup="Tag" />
         <asp:CustomValidator ID="cvNomTag" runat="server" ControlToValidate="tbNomTag" OnServerValidate="ValiderNomTag" Text="*" ErrorMessage="This tag name is already used." ValidationGroup="Tag" />
         <asp:Label ID="lbCouleurTag" runat="server" Text="Colour" />
-        <asp:HiddenField ID="hfCouleurTag" runat="server" />
+        <input type="color" onchange="this.nextElementSibling.value = this.value" /><asp:HiddenField ID="hfCouleurTag" runat="server" />
         <asp:Label ID="lbCouleurTexteTag" runat="server" Text="Text colour" />
-        <asp:HiddenField ID="hfCouleurTexteTag" runat="server" />
+        <input type="color" onchange="this.nextElementSibling.value = this.value" /><asp:HiddenField ID="hfCouleurTexteTag" runat="server" />
         <asp:Button ID="btAjouterTag" runat="server" Text="Add" OnClick="btAjouterTag_Click" ValidationGroup="Tag" />
         <asp:Button ID="btModifierTag" runat="server" Text="Save" OnClick="btModifierTag_Click" ValidationGroup="Tag" Visible="false" />
         <asp:Button ID="btCancelTag" runat="server" Text="Cancel" OnClick="btCancelTag_Click" CausesValidation="false" />
@@ -154,7 +154,7 @@
                                     </li>
                                 </ItemTemplate>
                             </asp:ListView>
-                            <asp:ObjectDataSource ID="odsDiffusion" runat="server" TypeName="Center.Sources" SelectMethod="GetDossiers" DeleteMethod="SupprimerDossier" UpdateMethod="ModifierDossier">
+                            <asp:ObjectDataSource ID="odsDiffusion" runat="server" TypeName="Center.Sources" SelectMethod="GetDossiers" OnSelecting="odsDiffusion_Selecting" DeleteMethod="SupprimerDossier" UpdateMethod="ModifierDossier">
                                 <SelectParameters>
                                     <asp:ControlParameter Name="recherche" ControlID="tbRecherche" PropertyName="Text" Type="String" />
                                     <asp:ControlParameter Name="idTag" ControlID="tbSelectTag" PropertyName="Text" Type="String" />

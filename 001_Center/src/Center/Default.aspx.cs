@@ -388,6 +388,15 @@ namespace Center
             lkb.OnClientClick = string.Format(StringResources.GetString(-38108185), Resources2.mi());
         }
 
+        /// <summary>
+        /// Without a distribution folder GetDossiers returns null, which Mono's ObjectDataSource
+        /// hands to the list as one item: the select is cancelled instead, so the list is empty.
+        /// </summary>
+        protected void odsDiffusion_Selecting(object sender, ObjectDataSourceSelectingEventArgs e)
+        {
+            e.Cancel = !Directory.Exists(Sources.RepertoireReportingConnecte() + AppSettings.FOLDER_DEFAULT);
+        }
+
         protected void lvDiffusion_OnItemDataBound(object sender, ListViewItemEventArgs e)
         {
             ImageButton imb = e.Item.FindControl(StringResources.GetString(-38108220)) as ImageButton;

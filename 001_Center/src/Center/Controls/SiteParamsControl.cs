@@ -46,7 +46,8 @@ namespace Center.Controls
             Ligne("Show the body image", Case(nameof(Parametrage.IsAfficherImageBody)), Texte(nameof(Parametrage.ImageBody), TextBoxMode.SingleLine), Repetition(nameof(Parametrage.RepetitionImageBody)));
             Ligne("Custom title", Texte(nameof(Parametrage.CustomTitle), TextBoxMode.SingleLine));
             Ligne("Menu hover colour (hexadecimal)", Texte(nameof(Parametrage.MenuBackGroundHoverColor), TextBoxMode.SingleLine),
-                new RegularExpressionValidator { ControlToValidate = nameof(Parametrage.MenuBackGroundHoverColor), ValidationExpression = "[0-9A-Fa-f]{6}", ValidationGroup = "Param", Text = " Six hexadecimal digits, without #." });
+                new RegularExpressionValidator { ControlToValidate = nameof(Parametrage.MenuBackGroundHoverColor), ValidationExpression = "[0-9A-Fa-f]{6}", ValidationGroup = "Param", Text = " Six hexadecimal digits, without #." },
+                new RequiredFieldValidator { ControlToValidate = nameof(Parametrage.MenuBackGroundHoverColor), ValidationGroup = "Param", Text = " A colour is needed." });
             Ligne("Show the reporting tab when empty", Case(nameof(Parametrage.IsAfficherReportingVide)));
             Ligne("Show the distribution tab when empty", Case(nameof(Parametrage.IsAfficherDiffusionVide)));
             Ligne(string.Empty, Bouton("Enregistrer", "Save", "Param", Enregistrer_Click), message = new Label());
