@@ -61,6 +61,9 @@ namespace Center.Tests
                 client.Post(null, "Zoom", "Regions,Nord,350");
                 Assert.Equal(new[] { "Annee", "2021", "Region|Montant", "Nord|100", "Nord|50", "Annee", "2022", "Region|Montant", "Nord|200" }, Lignes(client.Html, "Lignes"));
                 Assert.Equal(new[] { "Est|70", "Nord|350", "Sud|725", "|1145" }, Lignes(client.Html, "Regions"));
+                client.Post(null, "Zoom", HttpUtility.HtmlDecode(Regex.Match(client.Html, "name=\"Zoom\" value=\"([^\"]*)\">1145<").Groups[1].Value));
+                Assert.Equal(HttpStatusCode.OK, client.Status);
+                Assert.Equal(new[] { "Annee", "2021", "Region|Montant", "Sud|300", "Nord|100", "Nord|50", "Annee", "2022", "Region|Montant", "Sud|400", "Nord|200", "Est|70", "Sud|25" }, Lignes(client.Html, "Lignes"));
             }
         }
 

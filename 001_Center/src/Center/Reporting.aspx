@@ -36,7 +36,7 @@
                         <% if (report.IsMaitre && !grille.IsEnregistrementCelluleNull(l, c)) {
                             StringList zoom = new StringList { report.Nom };
                             zoom.AddRange(grille.EnumererValeurEnregistrement(l, c)); %>
-                            <button type="submit" name="Zoom" value="<%: zoom.CommaText %>"><%: grille.GetValeurCellule(l, c) %></button>
+                            <button type="submit" name="Zoom" value="<%: Server.UrlEncode(zoom.CommaText) %>"><%: grille.GetValeurCellule(l, c) %></button>
                         <% } else { %><%: grille.GetValeurCellule(l, c) %><% } %>
                         </td>
                         <% } %>

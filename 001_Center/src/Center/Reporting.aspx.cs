@@ -33,7 +33,7 @@ namespace Center
             if (Request.Form["Zoom"] != null)
             {
                 StringList valeurs = new StringList();
-                valeurs.CommaText = Request.Form["Zoom"];
+                valeurs.CommaText = Server.UrlDecode(Request.Form["Zoom"]);
                 MyReport_ maitre = Classeur.GetReports().Find(r => r.Nom == valeurs[0]);
                 valeurs.RemoveAt(0);
                 Zooms = maitre.ZoomerMaitreDetail(valeurs);
