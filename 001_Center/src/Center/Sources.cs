@@ -331,6 +331,7 @@ namespace Center
                     while (found == true)
                     {
                         var nodes = xmlDocument.SelectNodes(AppSettings.CONFIG_PUBLICATION_ELEMENT);
+                        found = false;
 
                         if (nodes.Count > 0)
                         {
