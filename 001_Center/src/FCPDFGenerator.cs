@@ -102,7 +102,7 @@ public class FCPDFGenerator
         memStream.Write(GetByteString(strPDFContent), 0, strPDFContent.Length);
         #endregion
         #region Writing the page list
-        strPDFContent = "3 0 obj\r\n<</Type /Page\n/Parent 1 0 R \r\n/Resources 2 0 R\r\n/Contents ";
+        strPDFContent = "3 0 obj\r\n<</Type /Pages /Kids [";
         for (int cnt = 0; cnt < FEntryCounter; cnt++)
         {
             strPDFContent += (((cnt + 1) * 3) + 1) + " 0 R  ";
