@@ -109,6 +109,7 @@ namespace Devart.ADSDac
         {
             base.Assign(Source);
             FDatabase = ((Source as TADSConnection).FDatabase);
+            FServerTypes = ((Source as TADSConnection).FServerTypes);
         }
         static TADSConnection()
         {
