@@ -45,7 +45,7 @@ public override void GetServerList(TStrings List)
 							if(SQLIni.ValueExists(_section[i], "query"))
 								val2 = "query";
 							else
-								return;
+								continue;
 						_values = new TStringList();
 						try
 						{
