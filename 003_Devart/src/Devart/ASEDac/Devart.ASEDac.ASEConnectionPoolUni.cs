@@ -44,7 +44,7 @@ namespace Devart.ASEDac
 		/// <summary>
 		/// Same lifecycle as the DB2 pool: the connection is made during a wait state, and on
 		/// failure it is freed and the exception rethrown. Database goes in as property 38 and port
-		/// as 39. No server is set here.
+		/// as 39. The server is set from the connection parameters.
 		/// </summary>
 		protected internal override TCRConnection CreateNewConnector()
 		{
@@ -59,6 +59,7 @@ namespace Devart.ASEDac
 					Result.set_OnError(ConnectionParameters.OnError);
 					Result.SetUsername(ConnectionParameters.Username);
 					Result.SetPassword(ConnectionParameters.Password);
+					Result.SetServer(ConnectionParameters.Server);
 					Result.Connect("");
 				}
 				finally {
