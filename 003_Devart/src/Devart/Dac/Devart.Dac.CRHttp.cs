@@ -375,11 +375,11 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 				FReplyNumber = 0;
 				SendHTTPRequest();
 				RetrieveHeaders();
-				if (ReplyNumber >= 300 && ReplyNumber <= 302)
+				if (ReplyNumber >= 300 && ReplyNumber <= 399)
 				{
 					FURL = FLocation;
 				}
-				else if (ReplyNumber > 399)
+				else if (ReplyNumber > 399 && !(ReplyNumber == 401 && (object)(FOnAuthenticationNeeded) != null))
 				{
 					throw new HttpException(SysUtils.Trim(ReplyMessage));
 				}
@@ -403,7 +403,7 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 				// The follow-up request is always a GET, so no body or Content-Length is sent
 				// after a redirect.
 				FRequestMethod = HttpMethod.hmGET;
-				if (System.Pos("//", FURL) == 0 && System.Pos("/", FURL) != 1)
+				if (System.Pos("//", FURL) == 0)
 				{
 					OldURL = FURL;
 					FURL = FScheme + "//" + FNetworkLocation;
@@ -411,7 +411,7 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 					{
 						FURL = FURL + FPort;
 					}
-					FURL = FURL + FPath + OldURL;
+					FURL = FURL + (System.Pos("/", OldURL) == 1 ? "" : FPath) + OldURL;
 				}
 			}
 
