@@ -138,7 +138,7 @@ namespace Devart.Dac
       try
       {
         Result = false;
-        if (!FStatementsPopulating && (FOwner.FStatements != null) && (FOwner.FStream == null))
+        if (!FStatementsPopulating && (FOwner.FStatements != null) && (FOwner.FStatements.Count > 0) && (FOwner.FStream == null))
         {
           if (FOwner.FStatements.Count > 0)
           {
