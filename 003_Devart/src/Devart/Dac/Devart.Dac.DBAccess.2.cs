@@ -128,11 +128,13 @@ namespace Devart.Dac {
                 (Dest as TCustomDAUpdateSQL).ModifySQL = ModifySQL;
                 (Dest as TCustomDAUpdateSQL).InsertSQL = InsertSQL;
                 (Dest as TCustomDAUpdateSQL).DeleteSQL = DeleteSQL;
+                (Dest as TCustomDAUpdateSQL).LockSQL = LockSQL;
                 (Dest as TCustomDAUpdateSQL).DataSet = DataSet;
                 (Dest as TCustomDAUpdateSQL).RefreshObject = RefreshObject;
                 (Dest as TCustomDAUpdateSQL).ModifyObject = ModifyObject;
                 (Dest as TCustomDAUpdateSQL).InsertObject = InsertObject;
                 (Dest as TCustomDAUpdateSQL).DeleteObject = DeleteObject;
+                (Dest as TCustomDAUpdateSQL).LockObject = LockObject;
             }
             else
             {
