@@ -66,6 +66,7 @@ namespace Devart.Dac
 				(Dest as TDAConnectionOptions).KeepDesignConnected = KeepDesignConnected;
 				(Dest as TDAConnectionOptions).DisconnectedMode = DisconnectedMode;
 				(Dest as TDAConnectionOptions).LocalFailover = LocalFailover;
+				(Dest as TDAConnectionOptions).DefaultSortType = DefaultSortType;
 				(Dest as TDAConnectionOptions).EnableBCD = EnableBCD;
 				(Dest as TDAConnectionOptions).EnableFMTBCD = EnableFMTBCD;
 			}
