@@ -1619,7 +1619,7 @@ namespace Devart.Dac
                     RecordSet = ((TCustomDADataSet)FUpdateQuery).FIRecordSet;
                 else
                     RecordSet = null;
-                Buffer = Marshal.AllocHGlobal(4);
+                Buffer = Marshal.AllocHGlobal(IntPtr.Size);
                 try
                 {
                     // Check-deleted: the result is indexed by the key fields, the data set is
