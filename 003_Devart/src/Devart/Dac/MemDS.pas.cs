@@ -389,6 +389,7 @@ namespace Devart.Dac
 {
   IntPtr Buffer = default(IntPtr);
   PRecInfo RecInfo;
+  bool ComplexFieldsFreed = false;
   if (FDetailRefreshTimer != null)
     FDetailRefreshTimer.Enabled = false;
   if (Data != null) {
@@ -399,6 +400,7 @@ namespace Devart.Dac
         if (RecInfo.RefComplexFields) {
           Data.FreeComplexFields(Buffer, true);
           RecInfo.RefComplexFields = false;
+          ComplexFieldsFreed = true;
         }
       }
       if (FInEditing) {
@@ -407,11 +409,12 @@ namespace Devart.Dac
         if (RecInfo.RefComplexFields) {
           Data.FreeComplexFields(Buffer, false);
           RecInfo.RefComplexFields = false;
+          ComplexFieldsFreed = true;
         }
       }
-      if (FInInserting)
+      if (FInInserting && !ComplexFieldsFreed)
         Data.FreeComplexFields(ActiveBuffer(), true);
-      if (FInEditing)
+      if (FInEditing && !ComplexFieldsFreed)
         Data.FreeComplexFields(ActiveBuffer(), false);
       // The flags are reset here so later operations do not see an edit that no longer exists.
       FInInserting = false;
