@@ -688,7 +688,7 @@ namespace Devart.Dac
             /// </summary>
             public virtual object CreateInstance(System.ComponentModel.Component AOwner)
             {
-                object _result = System.Activator.CreateInstance(typeof(TCRIOHandler), new object[] { AOwner });
+                object _result = System.Activator.CreateInstance(System.Type.GetTypeFromHandle(this.FInstanceTypeHandle), new object[] { AOwner });
                 return _result;
             }
 
@@ -697,7 +697,7 @@ namespace Devart.Dac
             /// </summary>
             public virtual object CreateInstance()
             {
-                object _result = System.Activator.CreateInstance(typeof(TCRIOHandler));
+                object _result = System.Activator.CreateInstance(System.Type.GetTypeFromHandle(this.FInstanceTypeHandle));
                 return _result;
             }
         }
