@@ -423,6 +423,9 @@ namespace Devart.Dac
 
     protected internal virtual void SetLabelSet(TLabelSet Value)
     {
+      FLabelSet = Value;
+      if (Value == TLabelSet.lsCustom)
+        return;
       FCaption = "Connect";
       FUsernameLabel = "Username";
       FPasswordLabel = "Password";
