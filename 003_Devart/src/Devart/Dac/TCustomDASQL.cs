@@ -511,7 +511,7 @@ namespace Devart.Dac
                         // failovers occur. Any other cause is rethrown unchanged.
                         if (E__.FConnLostCause == TConnLostCause.clExecute)
                         {
-                            Connection.RestoreAfterFailOver();
+                            UsedConnection().RestoreAfterFailOver();
                             Repeat__ = true;
                         }
                         else
@@ -1038,9 +1038,9 @@ namespace Devart.Dac
         }
 
         /// <summary>
-        /// Reverse of AssignParamValue. With ConvertEOL, CRs are added back to blob, memo and CLOB
-        /// results. The null flag is copied for object types other than blobs. Scalar values are
-        /// copied directly.
+        /// Reverse of AssignParamValue. With ConvertEOL, CRs are added back to memo and CLOB
+        /// results, and to blob results only when NeedConvertEOLForBlob allows it. The null flag is
+        /// copied for object types other than blobs. Scalar values are copied directly.
         /// </summary>
         protected internal virtual void AssignParamDescValue(Devart.Dac.TDAParam Param, Devart.Dac.TParamDesc ParamDesc)
         {
@@ -1053,7 +1053,7 @@ namespace Devart.Dac
                     case TFieldType.ftBlob:
                     case TFieldType.ftMemo:
                     case TFieldType.ftOraClob:
-                        if (UsedConnection().ConvertEOL)
+                        if (UsedConnection().ConvertEOL && ((Param.DataType != TFieldType.ftBlob) || NeedConvertEOLForBlob()))
                         {
                             LBlob__ = (Param.ParamObject as TBlob);
                             LRollback__ = LBlob__.RollbackEnabled;
@@ -1439,10 +1439,18 @@ namespace Devart.Dac
             if (!Prepared)
             {
                 BeginConnection(true);
-                if (!FLockDebug)
-                    if (TCustomDASQLMonitor.HasMonitor(UsedConnection().SQLMonitorClass() as TCustomDASQLMonitor.MonitorFactory) || Debug)
-                        TCustomDASQLMonitor.SQLPrepare(UsedConnection().SQLMonitorClass() as TCustomDASQLMonitor.MonitorFactory, this, FinalSQL, FParams, ref TimeStamp__, true);
-                InternalPrepare();
+                try
+                {
+                    if (!FLockDebug)
+                        if (TCustomDASQLMonitor.HasMonitor(UsedConnection().SQLMonitorClass() as TCustomDASQLMonitor.MonitorFactory) || Debug)
+                            TCustomDASQLMonitor.SQLPrepare(UsedConnection().SQLMonitorClass() as TCustomDASQLMonitor.MonitorFactory, this, FinalSQL, FParams, ref TimeStamp__, true);
+                    InternalPrepare();
+                }
+                catch
+                {
+                    EndConnection();
+                    throw;
+                }
                 // When command property 54 is true after preparing, Params is refreshed from the
                 // command's descriptors.
                 FICommand.GetProp(54, ref __temp4);
