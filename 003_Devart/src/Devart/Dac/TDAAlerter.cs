@@ -282,7 +282,7 @@ public partial class TDAAlerter: System.ComponentModel.Component, System.IDispos
             {
                 if (Context.UsedConnection != null)
                 {
-                    if (CheckDesignConnection(ref Context) || HasState(csDesigning))
+                    if (!HasState(csDesigning) || CheckDesignConnection(ref Context))
                         Active = true;
                 }
             }
