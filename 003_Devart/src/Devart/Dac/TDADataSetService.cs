@@ -672,6 +672,7 @@ namespace Devart.Dac
               string Msg = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SKeyFieldNotFound");
               Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Msg, new object[] {FDataSet.Name, FieldName}, null);
             }
+            break;
           }
         }
       }
