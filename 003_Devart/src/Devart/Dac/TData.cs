@@ -2878,7 +2878,7 @@ namespace Devart.Dac
                                 else
                                 {
                                     // Copies the 16-bit length together with its two-byte prefix.
-                                    Size = (Int16)Marshal.ReadInt16(S) + 2;
+                                    Size = (ushort)Marshal.ReadInt16(S) + 2;
                                     Marshal.WriteIntPtr(RecBuf, StringHeap.NewBuf(Size));
                                     MemUtils.CopyBuffer(S, Marshal.ReadIntPtr(RecBuf), Size);
                                 }
