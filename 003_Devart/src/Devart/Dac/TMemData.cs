@@ -451,7 +451,18 @@ namespace Devart.Dac
             BlockMan.FreeItem(Item.Rollback);
             Item.Rollback = (PItemHeader)IntPtr.Zero;
             if( FIndexFields.Count > 0 )
-                MoveSortedRecord(Dir);
+            {
+                PItemHeader SavedItem = CurrentItem;
+                CurrentItem = Item;
+                try
+                {
+                    MoveSortedRecord(Dir);
+                }
+                finally
+                {
+                    CurrentItem = SavedItem;
+                }
+            }
         }
 
         /// <summary>
