@@ -287,7 +287,7 @@ namespace Devart.Dac
         /// </summary>
         public void Back()
         {
-            Pos = (int) OldPos;
+            Pos = (int) (OldPos - Offset);
         }
         public virtual int GetNext(out string Lexem)
         {
@@ -1051,7 +1051,7 @@ namespace Devart.Dac
                 }
                 else
                 {
-                    FDesiredLexemFound = CheckLexems;
+                    FDesiredLexemFound = CheckLexems && (Pos - FSavedPos) == (FDesiredLexem ?? "").Length;
                     AddToLexemArray(FSavedPos, Pos - FSavedPos);
                 }
             }
