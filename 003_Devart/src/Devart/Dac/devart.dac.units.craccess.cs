@@ -402,10 +402,10 @@ namespace Devart.Dac {
             TStringList MetaDataKindsList;
             TStringList RestrictionsList;
             TData result;
-            // The kind is read from the METAINFO_NAME entry of Restrictions, which must not be
+            // The kind is read from the METADATA_NAME entry of Restrictions, which must not be
             // null. It is trimmed and lowercased to match the names InternalGetRestrictionsList
             // compares against.
-            string MetaDataKind = Devart.Dac.Units.CRFunctions._LowerCase(Elrevia.Vcl.Units.SysUtils.Trim(Restrictions.get_Values("METAINFO_NAME")));
+            string MetaDataKind = Devart.Dac.Units.CRFunctions._LowerCase(Elrevia.Vcl.Units.SysUtils.Trim(Restrictions.get_Values("METADATA_NAME")));
             CreateRestrictionsFields();
             FMemData.Open();
             FMemDataHelper.AllocBuffer();
