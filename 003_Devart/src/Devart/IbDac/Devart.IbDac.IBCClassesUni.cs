@@ -477,9 +477,9 @@ namespace Devart.IbDac {
                 Error.Component = Component;
                 bool fail = true;
                 if (UseCallback) {
-                    // The fatal flag stays set during the callback only if it was already set and
-                    // this error is fatal. It is always cleared afterwards.
-                    GDS.AlerterFatalError = GDS.AlerterFatalError && EIBCError.IsFatalError(EIBCError.IBCErrorFactory.eyr, subErrCode);
+                    // The fatal flag is set during the callback when this error is fatal. It is
+                    // always cleared afterwards.
+                    GDS.AlerterFatalError = EIBCError.IsFatalError(EIBCError.IBCErrorFactory.eyr, subErrCode);
                     try {
                         DoError(Error, ref fail);
                     }
