@@ -68,12 +68,12 @@ namespace Devart.IbDac
 					maxLength = 68;
 					offset = 8;
 				}
-				// The length is clipped to the field's capacity: 32 in the shorter layout, 68 in
-				// the adGDS7 layout.
+				// The length is clipped to one less than the field's capacity (32 in the shorter
+				// layout, 68 in the adGDS7 layout), leaving room for the terminating zero byte.
 				length = Value?.Length ?? 0;
-				if (length > maxLength)
+				if (length >= maxLength)
 				{
-					length = maxLength;
+					length = maxLength - 1;
 				}
 				if (length > 0)
 				{
@@ -123,9 +123,9 @@ namespace Devart.IbDac
 					offset = 76;
 				}
 				length = value?.Length ?? 0;
-				if (length > maxLength)
+				if (length >= maxLength)
 				{
-					length = maxLength;
+					length = maxLength - 1;
 				}
 				if (length > 0)
 				{
