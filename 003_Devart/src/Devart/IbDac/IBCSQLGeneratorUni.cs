@@ -34,10 +34,9 @@ namespace Devart.IbDac
 			else
 			{
 				Devart.Dac.TCRFieldDesc[] LDataFieldDescs = keyState.KeyAndDataFields.DataFieldDescs;
-				// The first data field is only emitted when there are at least two data fields:
-				// with a length of 1, 1 - 1 > 0 is false. With zero or one, no lock statement is
-				// built.
-				if ((LDataFieldDescs != null ? LDataFieldDescs.Length : 0) - 1 > 0)
+				// The first data field is emitted when there is at least one data field. With
+				// zero, no lock statement is built.
+				if ((LDataFieldDescs != null ? LDataFieldDescs.Length : 0) > 0)
 				{
 					FHeaderSB.Append("UPDATE ");
 					FHeaderSB.Append(SQLInfo().NormalizeName(FTableInfo.TableNameFull, 
