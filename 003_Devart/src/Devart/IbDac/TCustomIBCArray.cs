@@ -255,7 +255,7 @@ namespace Devart.IbDac
 
                 case TGDSDataTypes.blr_int64:
                     {
-                        Marshal.WriteInt64(FArrayBuffer, Offset, BitConverter.DoubleToInt64Bits(Convert.ToDouble(Value)));
+                        Marshal.WriteInt64(FArrayBuffer, Offset, Convert.ToInt64(Value));
                         break;
                     }
 
@@ -315,6 +315,8 @@ namespace Devart.IbDac
                     Result = BitConverter.ToSingle(BitConverter.GetBytes(Marshal.ReadInt32(p)), 0);
                     break;
                 case TGDSDataTypes.blr_int64:
+                    Result = (double)Marshal.ReadInt64(p);
+                    break;
                 case TGDSDataTypes.blr_double:
                     Result = BitConverter.Int64BitsToDouble(Marshal.ReadInt64(p));
                     break;
@@ -749,10 +751,11 @@ namespace Devart.IbDac
             int I = 0;
             int SubCount = 0;
 
-            SubCount = Bounds[(((Bounds != null ? Bounds.Length : 0) - 1 + 1) / 2 - 1) * 2 + 1] - Bounds[(((Bounds != null ? Bounds.Length : 0) - 1 + 1) / 2 - 1) * 2] + 1;
+            SubCount = 1;
             for (I = ((Bounds != null ? Bounds.Length : 0) - 1 + 1) / 2 - 1; I >= 0; I--)
             {
-                Result += (Bounds[I * 2] - FArrayLowBounds[I]) * SubCount;
+                Result += (Bounds[I * 2] - FDescAccessor.get_LowBound(I)) * SubCount;
+                SubCount *= FDescAccessor[I] - FDescAccessor.get_LowBound(I) + 1;
             }
             Result *= GetItemSize();
 
@@ -1463,8 +1466,9 @@ namespace Devart.IbDac
             int I = 0;
             TARRAYDESCType AType;
 
-            // Only a cached array is written; otherwise this call does nothing.
-            if (FCached)
+            // Only a cached array, or one holding a buffer, is written; otherwise this call does
+            // nothing.
+            if (FCached || FArrayBuffer != IntPtr.Zero)
             {
                 CheckBounds(Bounds);
 
@@ -1481,6 +1485,8 @@ namespace Devart.IbDac
                     MemUtils.CopyBuffer(FArrayDesc, FullDesc, IBCArrayUni.ARRAYDESC_LENGTH(AType));
                     try
                     {
+                        // The offset is taken in the buffer's layout, before the narrowing.
+                        Offset = GetSliceOffset(Bounds);
                         FDescAccessor.Dimensions = (short)(((Bounds != null ? Bounds.Length : 0) - 1 + 1) / 2);
                         for (I = 0; I <= FDescAccessor.Dimensions - 1; I++)
                         {
@@ -1488,7 +1494,6 @@ namespace Devart.IbDac
                             FDescAccessor[I] = (short)Bounds[I * 2 + 1];
                         }
 
-                        Offset = GetSliceOffset(Bounds);
                         Size = GetSliceSize(Bounds);
                         PutArray(Offset, Size);
                     }
@@ -1506,12 +1511,12 @@ namespace Devart.IbDac
         }
 
         /// <summary>
-        /// When uncached, a zeroed array is written at once. When cached, only the held buffer is
-        /// zeroed; nothing is written and FModified is not set.
+        /// When uncached, a zeroed array is written at once. When cached, the held buffer is
+        /// zeroed, or a zeroed one allocated; nothing is written and FModified is not set.
         /// </summary>
         public void ClearArray()
         {
-            if (!Cached)
+            if (!Cached || FArrayBuffer == IntPtr.Zero)
                 AllocBuffer();
             else
                 MemUtils.FillChar(FArrayBuffer, GetCachedSize(), 0);
@@ -1817,13 +1822,35 @@ namespace Devart.IbDac
         public object GetItemValue(params int[] Indices)
         {
             int Ofs = 0;
+            TARRAYDESCType AType;
+            IntPtr FullDesc;
             if (FCached == false)
             {
                 // Uncached reads are checked against the full column bounds and fetch one item,
                 // which then sits at offset 0. Cached reads are checked against the descriptor,
                 // which a slice read may have narrowed.
                 CheckArrayIndices(Indices);
-                ReadArrayItem(Indices);
+                if (GDS.Version >= (Currency)7)
+                    AType = TARRAYDESCType.adGDS7;
+                else
+                    AType = TARRAYDESCType.adGDS;
+                FullDesc = Marshal.AllocHGlobal(IBCArrayUni.ARRAYDESC_LENGTH(AType));
+                try
+                {
+                    MemUtils.CopyBuffer(FArrayDesc, FullDesc, IBCArrayUni.ARRAYDESC_LENGTH(AType));
+                    try
+                    {
+                        ReadArrayItem(Indices);
+                    }
+                    finally
+                    {
+                        MemUtils.CopyBuffer(FullDesc, FArrayDesc, IBCArrayUni.ARRAYDESC_LENGTH(AType));
+                    }
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(FullDesc);
+                }
                 Ofs = 0;
             }
             else
