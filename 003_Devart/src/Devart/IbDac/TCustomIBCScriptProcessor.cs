@@ -574,7 +574,7 @@ namespace Devart.IbDac
 				// Masking out 32768 lets flagged type-101 statements qualify too. The dataset and
 				// the command's transaction are saved so DoAfterStatementExecute can restore them
 				// after the DDL transaction is used.
-				if (FAutoDDL && !FInBatch && (StatementType & ~32768) == 101)
+				if (FAutoDDL && !FInBatch && (StatementType & ~32768) == 101 && !FOwner.AutoCommit)
 				{
 					FStoredDataSet = FOwner.DataSet;
 					FOwner.DataSet = null;
