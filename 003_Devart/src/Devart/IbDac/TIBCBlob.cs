@@ -599,6 +599,8 @@ public partial class TIBCBlob : TCompressedBlob
                     Piece = this.PieceSize / 3;
                   else Piece = Len / 2;
                   SegmentSize = (ushort)(Piece << 1);
+                  Check(GDS.isc_put_segment(FStatusVector, FHandle,
+                    (ushort)System.Text.Encoding.UTF8.GetBytes((char*)MemUtils.PtrOffset((nint)CachPtr, sizeof(TPieceHeader) + i), Piece, (byte*)Buf, this.PieceSize), Buf));
                 }
                 else {
                   // Segments are at most PieceSize bytes. For example, 70000 used bytes with a
