@@ -506,7 +506,7 @@ namespace Devart.IbDac.Units {
                     case '\\':
                       {
                         Protocol = _TIBCProtocol._NetBEUI;
-                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 3, Pos - 2);
+                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 3, Pos - 4);
                         break;
                       }
                 }
