@@ -350,7 +350,7 @@ namespace Devart.MyDac
           Result = Result + " ORDER BY " + OrderFields;
         // LIMIT is added only when a limit is set or the offset is nonzero.
         if ((FLimit != -1) || (FOffset != 0))
-          Result = Result + " LIMIT " + SysUtils.IntToStr(FOffset) + ", " + SysUtils.IntToStr(FLimit);
+          Result = Result + " LIMIT " + SysUtils.IntToStr(FOffset) + ", " + SysUtils.IntToStr(FLimit == -1 ? int.MaxValue : FLimit);
       }
       else
       {
