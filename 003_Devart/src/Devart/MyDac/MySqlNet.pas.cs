@@ -345,6 +345,10 @@ namespace Devart.MyDac
                 }
                 while (!(PacketLen == I));
             }
+            if (buf == null)
+            {
+                buf = new byte[1];
+            }
             // Replaces the returned piece's first byte: with the packet's first byte when
             // firstPacket is set, otherwise with 0.
             if (firstPacket)
@@ -397,8 +401,8 @@ namespace Devart.MyDac
         public void WriteBytes(IntPtr buffer, int offset, int count)
         {
             byte[] ptrData = default(byte[]);
-            ptrData = new byte[System.Math.Max(0, count - offset)];
-            Marshal.Copy(buffer, ptrData, 0, count - offset);
+            ptrData = new byte[System.Math.Max(0, count)];
+            Marshal.Copy(new IntPtr(buffer.ToInt64() + offset), ptrData, 0, count);
             WriteBytes(ptrData);
         }
         
