@@ -945,7 +945,7 @@ namespace Devart.MyDac
                 break;
               case 4 :
                 (F as TIntegerField).MinValue = 0;
-                (F as TIntegerField).MaxValue = 255;
+                (F as TIntegerField).MaxValue = 2155;
                 break;
               default :
                 DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1263);
