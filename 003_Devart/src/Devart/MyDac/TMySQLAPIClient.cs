@@ -478,9 +478,8 @@ namespace Devart.MyDac
 					
 					// set the terminate zero
 					a.UTF8Buff[m] = 0;
-					// The length passed to the library counts the terminating zero, e.g. "abc"
-					// gives 4.
-					m += 1;
+					// The length passed to the library excludes the terminating zero, e.g. "abc"
+					// gives 3.
 
 					Marshal.Copy(a.UTF8Buff,0,pBnd.buffer,(int)m);
 					pBnd.buffer_length = m;
@@ -575,8 +574,8 @@ namespace Devart.MyDac
 							break;
 						case dtBoolean:
 							bool B = VariantHelper.op_Implicit(ParamDesc.Value);
-							// true is written as -1 truncated to a byte (0xFF), false as 0.
-							Marshal.WriteByte(lbuf, (byte) -Convert.ToInt32(B));
+							// true is written as 1, false as 0.
+							Marshal.WriteByte(lbuf, (byte) Convert.ToInt32(B));
 							break;
 						case dtLargeInt:
 							long L = VariantHelper.op_Implicit(ParamDesc.Value);

@@ -552,8 +552,8 @@ namespace Devart.MyDac
 					state.net.WriteInt32((ushort)Convert.ToInt32(ParamDesc.Value));
 					break;
 				case 10:
-					// True is sent as 255 and false as 0.
-					state.net.WriteByte(((Byte)(Convert.ToBoolean(ParamDesc.Value) != false ? -1 : 0)));
+					// True is sent as 1 and false as 0.
+					state.net.WriteByte(((Byte)(Convert.ToBoolean(ParamDesc.Value) != false ? 1 : 0)));
 					break;
 				case 11:
 					long lng = Convert.ToInt64(ParamDesc.Value);
