@@ -533,13 +533,13 @@ namespace Devart.MyDac
 						Array.Resize(ref a.ParamsStr, (int)m + 1);
 
 						// The ANSI copy is unmanaged and is released in the finally block of
-						// _mysql_stmt_execute. The length below is the character count without the
+						// _mysql_stmt_execute. The length below is the byte count without the
 						// terminator.
 						a.ParamsStr[m] = Marshal.StringToHGlobalAnsi(VariantHelper.op_Implicit(ParamDesc.Value));
 						pBnd.buffer = a.ParamsStr[m];
 
 						s = VariantHelper.op_Implicit(ParamDesc.Value);
-						m = (uint)((s != null) ? s.Length : 0);
+						m = (uint)((s != null) ? System.Text.Encoding.Default.GetByteCount(s) : 0);
 						pBnd.buffer_length = m;
 					}
 				}

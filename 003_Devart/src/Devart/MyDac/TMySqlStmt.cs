@@ -493,11 +493,11 @@ namespace Devart.MyDac
 								len = 0;
 							}
 							else {
-								len = s.Length;
+								len = Encoding.Default.GetByteCount(s);
 							}
 						}
 						else {
-							len = ParamDesc.GetSize();
+							len = Encoding.Default.GetByteCount(s);
 						}
 						state.net.WriteFieldLength(len);
 						buf = Encoding.Default.GetBytes(s);
