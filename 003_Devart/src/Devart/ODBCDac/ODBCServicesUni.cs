@@ -364,8 +364,8 @@ namespace Devart.ODBCDac
       KeyDataFieldsHolder Holder;
       Holder.KeyAndDataFields = KeyAndDataFields;
       TCRFieldDesc[] dataFieldDescs = Holder.KeyAndDataFields.DataFieldDescs;
-      // A lock needs at least two data fields. With zero or one, no statement is produced.
-      if ((dataFieldDescs != null ? dataFieldDescs.Length : 0) - 1 > 0)
+      // A lock needs at least one data field. With zero, no statement is produced.
+      if ((dataFieldDescs != null ? dataFieldDescs.Length : 0) - 1 >= 0)
       {
         // The row is locked by an UPDATE that sets the first data field to a parameter. For table
         // T with fields A and B this gives "UPDATE T SET A = <param> WHERE ...".
