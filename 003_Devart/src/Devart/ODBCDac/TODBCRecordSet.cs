@@ -698,7 +698,10 @@ namespace Devart.ODBCDac {
                     Marshal.WriteInt64(Dest, BitConverter.DoubleToInt64Bits(((double)(DateTime))));
                     break;
                 case dtDateTime:
-                    DateTime = SysUtils.MinDateTime();
+                    TSQLTimeStampStruct tmpTimeStampStruct = ((TSQLTimeStampStruct)(Marshal.PtrToStructure(Source, typeof(TSQLTimeStampStruct))));
+                    if (!DateUtils.TryEncodeDateTime(((ushort)(tmpTimeStampStruct.Year)), tmpTimeStampStruct.Month, tmpTimeStampStruct.Day, tmpTimeStampStruct.Hour, tmpTimeStampStruct.Minute, tmpTimeStampStruct.Second, ((ushort)((tmpTimeStampStruct.Fraction / 1000000))), out DateTime)) {
+                        DateTime = SysUtils.MinDateTime();
+                    }
                     Marshal.WriteInt64(Dest, BitConverter.DoubleToInt64Bits(((double)(DateTime))));
                     break;
                 case dtCurrency:
