@@ -66,7 +66,7 @@ namespace Devart.Odac
 				return Result;
 			// Older OCI versions go through double, so text beyond double precision is lost.
 			if (Units.OraCall.OCIVersion < 8100)
-				Result = Elrevia.Vcl.Units.SysUtils.FormatFloat("0.#", GetAsFloat());
+				Result = Elrevia.Vcl.Units.SysUtils.FloatToStr(GetAsFloat());
 			else {
 				// These byte patterns are the ones SetAsString writes for "-~" and "~", so those
 				// two strings round-trip without calling OCI.
