@@ -423,6 +423,12 @@ namespace Elrevia.Vcl
 				FOnChange(this);
 		}
 
+		protected internal void DataChanged()
+		{
+			if (FDataSet != null && FDataSet.Active)
+				FDataSet.DataEvent(TDataEvent.deFieldChange, this);
+		}
+
 		public void FocusControl()
 		{
 			if (FDataSet != null && FDataSet.Active)

@@ -223,7 +223,7 @@ namespace Devart.Odac {
 
         public void Refresh() {
             AsFile.Refresh();
-            FocusControl();
+            DataChanged();
         }
 
         [Browsable(false)]
