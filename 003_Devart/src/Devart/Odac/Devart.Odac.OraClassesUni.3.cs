@@ -125,6 +125,7 @@ namespace Devart.Odac
         // Clearing the handle makes the OCIDateTime getter allocate a fresh descriptor, so a
         // failed parse cannot damage the current value.
         IntPtr PrevDateTime = hOCIDateTime;
+        Boolean PrevNative = FNativeHandle;
         hOCIDateTime = IntPtr.Zero;
         int OCIBufferLength = 0;
         int OCIFormatLength = 0;
@@ -145,6 +146,8 @@ namespace Devart.Odac
             IntPtr TempDateTime = PrevDateTime;
             PrevDateTime = hOCIDateTime;
             hOCIDateTime = TempDateTime;
+            FNativeHandle = PrevNative;
+            PrevNative = true;
           }
           throw;
         }
@@ -152,7 +155,7 @@ namespace Devart.Odac
         {
           FreeStringOCI(OCIValue, OCIUnicode);
           FreeStringOCI(OCIFormat, OCIUnicode);
-          if (PrevDateTime != IntPtr.Zero)
+          if (PrevDateTime != IntPtr.Zero && PrevNative)
             OCIDescriptorFree(PrevDateTime, FDescriptorType);
         }
       }
@@ -197,7 +200,7 @@ namespace Devart.Odac
 
       SysUtils.DecodeDate(Value, ref Y, ref M, ref D);
       SysUtils.DecodeTime(Value, ref H, ref N, ref S, ref F);
-      Construct((short) Y, (byte) M, (byte) D, (byte) H, (byte) N, (byte) S, 0, "");
+      Construct((short) Y, (byte) M, (byte) D, (byte) H, (byte) N, (byte) S, (uint) F * 1000000, "");
     }
 
     internal string GetTimeZone()

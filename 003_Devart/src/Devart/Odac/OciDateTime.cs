@@ -214,9 +214,8 @@ namespace Devart.Odac {
 			ushort D1 = 0, D2 = 0, D3 = 0, E1 = 0, E2 = 0, E3 = 0, E4 = 0;
 			SysUtils.DecodeDate(Value, ref D1, ref D2, ref D3);
 			SysUtils.DecodeTime(Value, ref E1, ref E2, ref E3, ref E4);
-			// Fractional seconds are always passed as 0 and no time zone is passed, so the
-			// milliseconds from DecodeTime are not stored.
-			Construct((short)(D1), (byte)(D2), (byte)(D3), (byte)(E1), (byte)(E2), (byte)(E3), 0, "");
+			// No time zone is passed; the milliseconds from DecodeTime go in as nanoseconds.
+			Construct((short)(D1), (byte)(D2), (byte)(D3), (byte)(E1), (byte)(E2), (byte)(E3), (uint)E4 * 1000000, "");
 		}
 
 		internal string GetTimeZone() {
