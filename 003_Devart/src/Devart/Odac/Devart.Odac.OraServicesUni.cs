@@ -314,13 +314,13 @@ using Devart.Odac.Units;
             string What = default;
             for (i = 0; i <= TableCount(Info.Tables) - 1; i++) {
                 if ((Info.Tables[i].Flag & 1) != 0 && CompareStrings(Info.Tables[i].DBLink, "") != 0 && CompareStrings(Info.Tables[i].Schema, "") == 0) {
-                    What = What + " AND db_link = '" + EscapeLiteral(Info.Tables[i].DBLink) + "'";
+                    What = What + (CompareStrings(What, "") == 0 ? " AND (" : " OR ") + "db_link = '" + EscapeLiteral(Info.Tables[i].DBLink) + "'";
                 }
             }
             if (CompareStrings(What, "") != 0) {
                 // Links owned by the current schema sort before PUBLIC ones, so Locate picks the
                 // private definition first.
-                What = "SELECT username, db_link FROM all_db_links WHERE owner IN ('" + EscapeLiteral(GetCachedSchemaName(Self)) + "', 'PUBLIC') " + What + " ORDER BY decode(owner, 'PUBLIC', 1, 0) ";
+                What = "SELECT username, db_link FROM all_db_links WHERE owner IN ('" + EscapeLiteral(GetCachedSchemaName(Self)) + "', 'PUBLIC') " + What + ") ORDER BY decode(owner, 'PUBLIC', 1, 0) ";
                 Info.Query.SQL.Text = What;
                 Info.Query.Open();
                 for (j = 0; j <= TableCount(Info.Tables) - 1; j++) {
@@ -379,9 +379,9 @@ using Devart.Odac.Units;
                                 NeedRepeat = true;
                                 continue;
                             }
-                            Info.Tables[i].Flag = (byte)(Info.Tables[i].Flag | 2);
                             What = What + " OR";
                         }
+                        Info.Tables[i].Flag = (byte)(Info.Tables[i].Flag | 2);
                         What = What + " (synonym_name = '" + EscapeLiteral(Info.Tables[i].Table) + "'";
                         // Bit 8 means the name was already reached through a synonym, so the owner
                         // is exact. Otherwise the schema's own synonym and a PUBLIC one are both

@@ -595,12 +595,12 @@ namespace Devart.Odac
       string SQLText = default;
       for (i = 0; i <= (@params.Tables != null ? @params.Tables.Length : 0) - 1; i++)
         if ((@params.Tables[i].Flag & 1) != 0 && !string.IsNullOrEmpty(@params.Tables[i].DBLink) && string.IsNullOrEmpty(@params.Tables[i].Schema))
-            SQLText = SQLText + " AND db_link = " + Devart.Dac.Units.CRFunctions._QuotedStr(@params.Tables[i].DBLink, '\'');
+            SQLText = SQLText + (string.IsNullOrEmpty(SQLText) ? " AND (" : " OR ") + "db_link = " + Devart.Dac.Units.CRFunctions._QuotedStr(@params.Tables[i].DBLink, '\'');
       if (!string.IsNullOrEmpty(SQLText))
       {
         // ORDER BY puts the user's own links before PUBLIC ones, so the Locate below picks the
         // private link when both exist.
-        SQLText = "SELECT username, db_link FROM all_db_links WHERE owner IN (" + Devart.Dac.Units.CRFunctions._QuotedStr(dvk(Self), '\'') + ", 'PUBLIC') " + SQLText + " ORDER BY decode(owner, 'PUBLIC', 1, 0) ";
+        SQLText = "SELECT username, db_link FROM all_db_links WHERE owner IN (" + Devart.Dac.Units.CRFunctions._QuotedStr(dvk(Self), '\'') + ", 'PUBLIC') " + SQLText + ") ORDER BY decode(owner, 'PUBLIC', 1, 0) ";
         @params.Query.SQL.Text = SQLText;
         @params.Query.Open();
         for (i = 0; i <= (@params.Tables != null ? @params.Tables.Length : 0) - 1; i++)
@@ -653,6 +653,7 @@ namespace Devart.Odac
            if (string.IsNullOrEmpty(SQLText))
            {
              FirstDBLink = @params.Tables[i].DBLink;
+             @params.Tables[i].Flag |= 0x02;
            }
            else
            {
