@@ -106,9 +106,9 @@ namespace Devart.Odac
 			IntPtr elem = IntPtr.Zero, indicator = IntPtr.Zero;
 			int exists = 0;
 			Check(OraCall.OCICollGetElem.Invoke(FOCIEnv, FOCIError, Instance, Index, ref exists, ref elem, ref indicator));
-			// exists is not checked here. A null element returns IntPtr.Zero, and otherwise the
+			// A missing or null element returns IntPtr.Zero, and otherwise the
 			// OCI string handle stored in the slot is returned.
-			if (Marshal.ReadInt16(indicator) == 0)
+			if (exists == 1 && Marshal.ReadInt16(indicator) == 0)
 				return Marshal.ReadIntPtr(elem);
 			return IntPtr.Zero;
 		}

@@ -168,8 +168,8 @@ namespace Devart.Odac
             int Exists = default(int);
             Check(Devart.Odac.Units.OraCallUni.OCICollGetElem(FOCIEnv, FOCIError, Instance, Index, ref Exists, ref ppElem, ref ppInd));
             // Returns the OCIString handle stored in the element, or IntPtr.Zero when the
-            // indicator is nonzero.
-            if ((Marshal.ReadInt16(ppInd) == 0))
+            // element is missing or the indicator is nonzero.
+            if ((Exists == 1) && (Marshal.ReadInt16(ppInd) == 0))
                 Result = Marshal.ReadIntPtr(ppElem);
             else
                 Result = IntPtr.Zero;
