@@ -228,9 +228,9 @@ namespace Devart.Odac
 
 	public delegate int DirPathAbort(IntPtr dpctx, IntPtr errhp);
 
-	public delegate int _OCIDirPathColArrayEntryGet(IntPtr dpca, IntPtr errhp, uint rownum, ushort colIdx, ref IntPtr cvalpp, uint clenp, IntPtr cflgp);
+	public delegate int _OCIDirPathColArrayEntryGet(IntPtr dpca, IntPtr errhp, uint rownum, ushort colIdx, ref IntPtr cvalpp, ref uint clenp, IntPtr cflgp);
 
-	public delegate int DirPathColArrayEntryGet(IntPtr dpca, IntPtr errhp, uint rownum, ushort colIdx, ref IntPtr cvalpp, uint clenp, IntPtr cflgp);
+	public delegate int DirPathColArrayEntryGet(IntPtr dpca, IntPtr errhp, uint rownum, ushort colIdx, ref IntPtr cvalpp, ref uint clenp, IntPtr cflgp);
 
 	/// <summary>
 	/// rownum and colIdx both index into the column array. clen is the length of the data at cvalp
