@@ -45,7 +45,7 @@ namespace Devart.Odac
 			ResStatus = OraCall.OCISessionPoolCreate(OraCall.hOCIEnv, OraCall.hOCIError, hOCISPool, ref PoolNamePtr, ref PoolNameLen, ServerPtr, (uint)tmpServerLen, (uint)LocalPoolParameters.MinPoolSize, (uint)LocalPoolParameters.MaxPoolSize, 0, System.IntPtr.Zero, 0, System.IntPtr.Zero, 0, Connections ? OraCall.OCI_SPC_STMTCACHE : 0);
 			// The server string is freed before the status check, so it is released even when
 			// creation fails.
-			System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ServerPtr);
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(ServerPtr);
 			OraCall.Check(ResStatus, System.IntPtr.Zero);
 			FPoolName = OraCall.PtrToStringOCI(PoolNamePtr, OraCall.OCIUnicode);
 		}

@@ -93,7 +93,7 @@ namespace Devart.Odac
 			ResStatus = OraCallUni.OCISessionPoolCreate(OraCallUni.hOCIEnv, OraCallUni.hOCIError, hOCISPool, ref PoolNamePtr, ref PoolNameLen, ServerPtr, (uint)tmpServerLen, (uint)LocalPoolParameters.MinPoolSize, (uint)LocalPoolParameters.MaxPoolSize, 0, System.IntPtr.Zero, 0, System.IntPtr.Zero, 0, Connections ? OraCallUni.OCI_SPC_STMTCACHE : 0);
 			// The server string is freed before the status check, so it is released even when
 			// creation fails.
-			System.Runtime.InteropServices.Marshal.FreeCoTaskMem(ServerPtr);
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(ServerPtr);
 			OraCallUni.Check(ResStatus, System.IntPtr.Zero);
 			FPoolName = OraCallUni.PtrToStringOCI(PoolNamePtr, OraCallUni.OCIUnicode);
 		}
