@@ -155,8 +155,9 @@ namespace Devart.Odac {
 				// The handle is cleared so the OCIDateTime getter allocates a fresh descriptor for
 				// the parse, and the current value survives a failed parse. On failure the handles
 				// are swapped back, so the finally block frees the new descriptor; on success it
-				// frees the old one.
+				// frees the old one if this object owns it.
 				OldhOCIDateTime = hOCIDateTime;
+				bool OldNativeHandle = FNativeHandle;
 				hOCIDateTime = IntPtr.Zero;
 				Buf = OraCall.StringToHGlobalOCI(Value, ref Length, OraCall.OCIUnicode);
 				Format = OraCall.StringToHGlobalOCI(FFormat, ref FormatLength, OraCall.OCIUnicode);
@@ -168,6 +169,9 @@ namespace Devart.Odac {
 						var TemPtr = OldhOCIDateTime;
 						OldhOCIDateTime = hOCIDateTime;
 						hOCIDateTime = TemPtr;
+						var TemNative = OldNativeHandle;
+						OldNativeHandle = FNativeHandle;
+						FNativeHandle = TemNative;
 						throw;
 					}
 					Marshal.WriteInt16(FIndicator, 0);
@@ -175,7 +179,7 @@ namespace Devart.Odac {
 				finally {
 					OraCall.FreeStringOCI(Buf, OraCall.OCIUnicode);
 					OraCall.FreeStringOCI(Format, OraCall.OCIUnicode);
-					if (OldhOCIDateTime != IntPtr.Zero)
+					if (OldhOCIDateTime != IntPtr.Zero && OldNativeHandle)
 						OraCall.OCIDescriptorFree(OldhOCIDateTime, FDescriptorType);
 				}
 			}
