@@ -291,8 +291,28 @@ namespace Devart.Odac
 							ValueType = DataTypeInteger;
 							break;
 						default:
-							ValuePtr = AllocStringValue(Value);
-							ValueType = DataTypeString;
+							if (Variants.VarIsStr(Value))
+							{
+								ValuePtr = AllocStringValue(Value);
+								ValueType = DataTypeString;
+							}
+							else
+							{
+								// Other numeric variants: whole values go as invariant digits so
+								// wide integers keep every digit; fractional ones as a double.
+								decimal Number = Convert.ToDecimal(Value);
+								if (Number == decimal.Truncate(Number))
+								{
+									ValuePtr = AllocStringValue(Number.ToString("0", System.Globalization.CultureInfo.InvariantCulture));
+									ValueType = DataTypeString;
+								}
+								else
+								{
+									ValuePtr = Marshal.AllocHGlobal(8);
+									Marshal.WriteInt64(ValuePtr, BitConverter.DoubleToInt64Bits(Convert.ToDouble(Number)));
+									ValueType = DataTypeFloat;
+								}
+							}
 							break;
 					}
 					break;
