@@ -228,6 +228,8 @@ namespace Devart.Odac
       AddWhere(ref where, "TABLE_OWNER", tableSchema, false);
       AddWhere(ref where, "TABLE_NAME", tableName, false);
       AddWhere(ref where, "INDEX_NAME", indexName, false);
+      if (where == "")
+        where = "1 = 1";
       // "UNIQUE" is quoted because UNIQUE is a reserved word. The restrictions filter ALL_INDEXES
       // inside the subquery. The join with ALL_OBJECTS on owner and name adds CREATED and
       // LAST_DDL_TIME, and it drops any index that has no matching object row.
