@@ -433,6 +433,7 @@ namespace Devart.Odac
               if (string.IsNullOrEmpty(WhereText))
               {
                 FirstDBLink = @params.Tables[i].DBLink;
+                @params.Tables[i].Flag |= 0x02;
               }
               else
               {
