@@ -183,7 +183,7 @@ namespace Devart.Odac
     
         public override void UpdateRecord(IntPtr RecBuf)
         {
-            FRef.MarkDelete();
+            FRef.MarkUpdate();
             FRef.Flush();
         }
     
@@ -254,6 +254,7 @@ namespace Devart.Odac
                     {
                         case 15:
                         case 16:
+                        case 116:
                             Obj = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(RecBuf, Fields[i].Offset)) as TSharedObject;
                             Obj.Free();
                             break;
