@@ -532,6 +532,7 @@ namespace Devart.Odac{
 					Result=FromAnsiBytes(GetItemAsAnsiString(Index).Data); break;
 				case dtWideString:
 				case dtFixedWideChar:
+					if(GetItemNull(Index)){Result=""; break;}
 					IntPtr Ptr=IntPtr.Zero;
 					Ptr=Devart.Dac.Units.MemUtils.PtrOffset(FValue,(Index - 1) * FValueSize);
 					if(FConvertEOL){

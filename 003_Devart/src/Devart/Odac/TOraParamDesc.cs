@@ -937,6 +937,11 @@ namespace Devart.Odac
           break;
         case 25:
         case 117:
+          if (GetItemNull(Index))
+          {
+            Result = "";
+            break;
+          }
           Buffer = MemUtils.PtrOffset(FValue, (Index - 1) * FValueSize);
           if (FConvertEOL)
           {
