@@ -224,6 +224,7 @@ namespace Devart.Odac
 		{
 			TOraDataSet A;
 			TOraDataSet B;
+			base.SetUpdateQueryOptions(StatementType);
 			A = FDataSet as TOraDataSet;
 			B = UpdateQuery as TOraDataSet;
 			// The update query gets the same LOB and string options as the dataset.
