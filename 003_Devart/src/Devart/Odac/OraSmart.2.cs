@@ -376,14 +376,20 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 		// Data fields are made writable so the RefreshFields handler can assign them, and their
 		// read-only state is restored afterwards.
 		DisableControls();
+		try
+		{
 
 		SaveFieldsReadOnly(this, ref SavedFlags); // save read-only state of fields
 
 		FRefreshFields(this);
+		}
+		finally
+		{
 	
 		RestoreFieldsReadOnly(ref SavedFlags, this);
 
 		EnableControls();
+		}
 	}
 	
 	base.InternalPost();
@@ -524,7 +530,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 	{
 		Devart.Dac.TFieldDesc Result;
 
-		if (Field.FieldNo <= 10000)
+		if (Field.FieldNo < 10000)
 			Result = base.GetFieldDesc(Field);
 		else
 			Result = FExpandedFields[Field.FieldNo - 10000];
@@ -535,7 +541,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 	public override Devart.Dac.TFieldDesc GetFieldDesc([In] int FieldNo)
 	{
 		Devart.Dac.TFieldDesc Result;
-		if (FieldNo <= 10000)
+		if (FieldNo < 10000)
 			Result = base.GetFieldDesc(FieldNo);
 		else
 			Result = FExpandedFields[FieldNo - 10000];
@@ -594,7 +600,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 	FSmartState = TSmartState.dsState;
 		// The expand buffers are released after the post, so the next View or insert fetches fresh
 		// expanded values.
-		if (FExpand && FDataSetService.IsAnyFieldCanBeModified)
+		if (FExpanded && FDataSetService.IsAnyFieldCanBeModified)
 		{
 	FreeExpandRecBufs();
 	FRecordData.Close();
