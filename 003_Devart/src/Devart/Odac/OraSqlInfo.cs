@@ -71,7 +71,7 @@ namespace Devart.Odac
 			if (IsQuoted(Value))
 			{
 				i = Elrevia.Delphi.Units.System.Pos(Elrevia.Delphi.Units.System.CharToString(RightQ) + ".", Value);
-				i1 = Elrevia.Delphi.Units.System.Pos('@' + Elrevia.Delphi.Units.System.CharToString(LeftQ), Value);
+				i1 = Elrevia.Delphi.Units.System.Pos('@' + Elrevia.Delphi.Units.System.CharToString(LeftQ), Value) - 1;
 			}
 			else
 			{
