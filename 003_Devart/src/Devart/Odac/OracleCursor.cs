@@ -196,6 +196,7 @@ namespace Devart.Odac
 			}
 			set
 			{
+				FPrefetchRows = value;
 				SetPrefetchRows(value);
 			}
 		}

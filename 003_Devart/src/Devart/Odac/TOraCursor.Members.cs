@@ -197,6 +197,7 @@ namespace Devart.Odac
 			}
 			set
 			{
+				FPrefetchRows = value;
 				SetPrefetchRows(value);
 			}
 		}
