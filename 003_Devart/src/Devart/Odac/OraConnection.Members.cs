@@ -12,6 +12,7 @@ namespace Devart.Odac
 			if (this.FConnected)
 			{
 				NlsParamKind ParamType;
+				bool Native = this.FNativeConnection;
 				try
 				{
 					if (this.FOCICallStyle == CallStyleKind.OCI73)
@@ -95,6 +96,11 @@ namespace Devart.Odac
 							{
 								Devart.Odac.Units.OraCall.OCIHandleFree(this.hSvcCtx, 3);
 							}
+							if (this.FFoCtx != IntPtr.Zero)
+							{
+								Devart.Dac.Units.MemUtils.FreeGCHandle(this.FFoCtx);
+								this.FFoCtx = IntPtr.Zero;
+							}
 							this.hOCIAuthInfo = IntPtr.Zero;
 							this.hSession = IntPtr.Zero;
 							this.hServer = IntPtr.Zero;
@@ -137,7 +143,10 @@ namespace Devart.Odac
 					}
 					while (ParamType <= NlsParamKind.nlsTimeStampTZFormat);
 					// Pairs with the increment in SetupConnection made for this connection.
-					Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.ActiveConnectionsCount);
+					if (Native)
+					{
+						Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.ActiveConnectionsCount);
+					}
 				}
 			}
 		}
@@ -454,6 +463,7 @@ namespace Devart.Odac
 				if (Self.hOCIAuthInfo != IntPtr.Zero)
 				{
 					Self.Check(Devart.Odac.Units.OraCall.OCIHandleFree(Self.hOCIAuthInfo, 9));
+					Self.hOCIAuthInfo = IntPtr.Zero;
 				}
 				throw;
 			}

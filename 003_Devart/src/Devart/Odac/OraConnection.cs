@@ -72,6 +72,7 @@ namespace Devart.Odac {
         internal IntPtr hOCIAuthInfo;
         internal int hBusy;
         internal IntPtr hMTSSvcCtx;
+        private IntPtr FFoCtx;
         protected internal FailoverCallbackHandler FOnFailover;
         protected internal InfoMessageHandler FOnInfoMessage;
         /// <summary>
@@ -212,26 +213,34 @@ namespace Devart.Odac {
                 Devart.Odac.Units.OraClasses.hLockConnectCount.Leave();
             }
 
-            // These are cleared so the version is read again from the server just joined.
-            // GetOracleVersion and GetServerVersion treat 0 and empty as not yet read.
-            FOracleVersionFull = "";
-            FOracleVersionSt = "";
-            FOracleVersion = 0;
-            if (!Devart.Odac.Units.OraCall.OCIInited)
-                Devart.Odac.Units.OraClasses.OCIInit();
-            // The requested style is kept only if it is a real style below 8 whose bit is set in
-            // PossibleOCICallStyles. Otherwise the client's default is used. For example, a style
-            // with ordinal 3 needs bit 8 (1 << 3) in the mask.
-            if ((FOCICallStyle == CallStyleKind.None) || ((int) FOCICallStyle >= 8) ||
-                (((int) Devart.Odac.Units.OraCall.PossibleOCICallStyles & (1 << (int) FOCICallStyle)) == 0))
-                FOCICallStyle = Devart.Odac.Units.OraCall.OCICallStyle;
-            // A proxy session is built only on the OCI80 path, so a proxy with any other style
-            // fails here.
-            if (FProxyConnection != null)
-                CheckOCI80();
-            // Commands start with the resolved style. AttachDefaultSession lowers this to OCI73
-            // for servers below 8000.
-            FOCICallStyleCommand = FOCICallStyle;
+            try
+            {
+                // These are cleared so the version is read again from the server just joined.
+                // GetOracleVersion and GetServerVersion treat 0 and empty as not yet read.
+                FOracleVersionFull = "";
+                FOracleVersionSt = "";
+                FOracleVersion = 0;
+                if (!Devart.Odac.Units.OraCall.OCIInited)
+                    Devart.Odac.Units.OraClasses.OCIInit();
+                // The requested style is kept only if it is a real style below 8 whose bit is set in
+                // PossibleOCICallStyles. Otherwise the client's default is used. For example, a style
+                // with ordinal 3 needs bit 8 (1 << 3) in the mask.
+                if ((FOCICallStyle == CallStyleKind.None) || ((int) FOCICallStyle >= 8) ||
+                    (((int) Devart.Odac.Units.OraCall.PossibleOCICallStyles & (1 << (int) FOCICallStyle)) == 0))
+                    FOCICallStyle = Devart.Odac.Units.OraCall.OCICallStyle;
+                // A proxy session is built only on the OCI80 path, so a proxy with any other style
+                // fails here.
+                if (FProxyConnection != null)
+                    CheckOCI80();
+                // Commands start with the resolved style. AttachDefaultSession lowers this to OCI73
+                // for servers below 8000.
+                FOCICallStyleCommand = FOCICallStyle;
+            }
+            catch (Exception)
+            {
+                Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.ActiveConnectionsCount);
+                throw;
+            }
         }
         protected internal void SetOptimizerMode()
         {
@@ -564,11 +573,13 @@ namespace Devart.Odac {
             // Connecting an already connected instance does nothing, not even base Connect.
             if (!FConnected)
             {
+                bool Counted = false;
                 try
                 {
                     // Taken before SetupConnection, whose Unicode check reads hOCIEnv.
                     hOCIEnv = Devart.Odac.Units.OraCall.hOCIEnv;
                     SetupConnection();
+                    Counted = true;
                     if (FOCICallStyle == CallStyleKind.OCI73)
                     {
                         // LDA (64 bytes) and HDA (256 bytes) are allocated once and reused on
@@ -622,11 +633,13 @@ namespace Devart.Odac {
                 }
                 catch (Exception Tmp1)
                 {
-                    // Any failure decrements ActiveConnectionsCount before rethrowing.
+                    // A failure after SetupConnection counted this connection decrements
+                    // ActiveConnectionsCount before rethrowing.
                     object E = Tmp1 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp1) . WrappedException : Tmp1;
                     Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
-                    Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.
-                        ActiveConnectionsCount);
+                    if (Counted)
+                        Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.
+                            ActiveConnectionsCount);
                     throw;
                 }
 
@@ -642,10 +655,11 @@ namespace Devart.Odac {
                 {
                     TOCIFoCbkStruct FailOverInfo = new TOCIFoCbkStruct();
                     IntPtr GCHandle;
-                    FailOverInfo.fo_ctx = Devart.Dac.Units.MemUtils.AllocGCHandle(this, false);
+                    FFoCtx = Devart.Dac.Units.MemUtils.AllocGCHandle(this, false);
+                    FailOverInfo.fo_ctx = FFoCtx;
                     FailOverInfo.callback_function = Devart.Odac.Units.OraClasses.OCICallbackFailoverPtr;
                     // The descriptor is pinned only while OCIAttrSet1 takes its address. The
-                    // handle to this connection kept in fo_ctx is not freed here.
+                    // handle to this connection kept in fo_ctx is freed at Disconnect.
                     GCHandle = Devart.Dac.Units.MemUtils.AllocGCHandle(FailOverInfo, true);
                     try
                     {
@@ -1093,6 +1107,7 @@ namespace Devart.Odac {
                     Devart.Odac.Units.OraCall.OCIHandleFree(Server, 8);
                     Devart.Odac.Units.OraCall.OCIHandleFree(SvcCtx, 3);
                     hOCIEnv = ((IntPtr) 0);
+                    Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.ActiveConnectionsCount);
                 }
             }
         }

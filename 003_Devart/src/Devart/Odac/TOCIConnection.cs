@@ -71,6 +71,7 @@ namespace Devart.Odac
 		internal IntPtr hOCIAuthInfo;
 		internal int hBusy;
 		internal IntPtr hMTSSvcCtx;
+		private IntPtr FFoCtx;
 		protected internal TFailoverCallback FOnFailover;
 		protected internal TInfoMessageCallback FOnInfoMessage;
 
@@ -384,6 +385,7 @@ namespace Devart.Odac
 					Devart.Odac.Units.OraCallUni.OCIHandleFree(_Server, 8);
 					Devart.Odac.Units.OraCallUni.OCIHandleFree(SvcCtx, 3);
 					this.hOCIEnv = IntPtr.Zero;
+					Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClassesUni.ActiveConnectionsCount);
 				}
 			}
 		}
@@ -539,32 +541,40 @@ namespace Devart.Odac
 			{
 				Devart.Odac.Units.OraClassesUni.hLockConnectCount.Leave();
 			}
-			this.FOracleVersionFull = "";
-			this.FOracleVersionSt = "";
-			this.FOracleVersion = 0;
+			try
+			{
+				this.FOracleVersionFull = "";
+				this.FOracleVersionSt = "";
+				this.FOracleVersion = 0;
 			
-			if (!Devart.Odac.Units.OraCallUni.OCIInited)
-			{
-				Devart.Odac.Units.OraClassesUni.OCIInit();
-			}
+				if (!Devart.Odac.Units.OraCallUni.OCIInited)
+				{
+					Devart.Odac.Units.OraClassesUni.OCIInit();
+				}
 
-			// PossibleOCICallStyles is a bit set indexed by the enum value. A style whose value is
-			// 2 is kept only when bit 4 is set. Otherwise the global default style replaces it.
-			if (this.FOCICallStyle == TOCICallStyle.None ||
-				((int)Devart.Odac.Units.OraCallUni.PossibleOCICallStyles & (1 << (int)this.FOCICallStyle)) == 0)
-			{
-				this.FOCICallStyle = Devart.Odac.Units.OraCallUni.OCICallStyle;
-			}
+				// PossibleOCICallStyles is a bit set indexed by the enum value. A style whose value is
+				// 2 is kept only when bit 4 is set. Otherwise the global default style replaces it.
+				if (this.FOCICallStyle == TOCICallStyle.None ||
+					((int)Devart.Odac.Units.OraCallUni.PossibleOCICallStyles & (1 << (int)this.FOCICallStyle)) == 0)
+				{
+					this.FOCICallStyle = Devart.Odac.Units.OraCallUni.OCICallStyle;
+				}
 
-			// A proxy session borrows the proxy's server and session handles, which exist only
-			// with the OCI80 call style.
-			if (this.FProxyConnection != null)
-			{
-				this.CheckOCI80();
+				// A proxy session borrows the proxy's server and session handles, which exist only
+				// with the OCI80 call style.
+				if (this.FProxyConnection != null)
+				{
+					this.CheckOCI80();
+				}
+				// The command style starts equal to the connection style. InitDirectSession may lower
+				// it to OCI73 for servers older than 8000.
+				this.FOCICallStyleCommand = this.FOCICallStyle;
 			}
-			// The command style starts equal to the connection style. InitDirectSession may lower
-			// it to OCI73 for servers older than 8000.
-			this.FOCICallStyleCommand = this.FOCICallStyle;
+			catch (Exception)
+			{
+				Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClassesUni.ActiveConnectionsCount);
+				throw;
+			}
 			return;
 		}
 
@@ -986,10 +996,12 @@ namespace Devart.Odac
 			{
 				TNlsParamType ParamType;
 				IntPtr pCbk;
+				bool Counted = false;
 				try
 				{
 					this.hOCIEnv = Devart.Odac.Units.OraCallUni.hOCIEnv;
 					this.SetupConnection();
+					Counted = true;
 					// The LDA and HDA buffers are allocated once and reused. HDA is zeroed before
 					// every logon. On a failed logon both are freed and zeroed.
 					if (this.FOCICallStyle == TOCICallStyle.OCI73)
@@ -1058,7 +1070,10 @@ namespace Devart.Odac
 				}
 				catch (Exception)
 				{
-					Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClassesUni.ActiveConnectionsCount);
+					if (Counted)
+					{
+						Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClassesUni.ActiveConnectionsCount);
+					}
 					throw;
 				}
 
@@ -1077,7 +1092,8 @@ namespace Devart.Odac
 					this.GetOracleVersion() >= 8000)
 				{
 					TOCIFoCbkStruct Cbk = new TOCIFoCbkStruct();
-					Cbk.fo_ctx = Devart.Dac.Units.MemUtils.AllocGCHandle(this, false);
+					this.FFoCtx = Devart.Dac.Units.MemUtils.AllocGCHandle(this, false);
+					Cbk.fo_ctx = this.FFoCtx;
 					Cbk.callback_function = Devart.Odac.Units.OraClassesUni.OCICallbackFailoverPtr;
 					pCbk = Devart.Dac.Units.MemUtils.AllocGCHandle(Cbk, true);
 					try
@@ -1129,6 +1145,7 @@ namespace Devart.Odac
 			if (this.FConnected)
 			{
 				TNlsParamType ParamType;
+				bool Native = this.FNativeConnection;
 				try
 				{
 					if (this.FOCICallStyle == TOCICallStyle.OCI73)
@@ -1212,6 +1229,11 @@ namespace Devart.Odac
 							{
 								Devart.Odac.Units.OraCallUni.OCIHandleFree(this.hSvcCtx, 3);
 							}
+							if (this.FFoCtx != IntPtr.Zero)
+							{
+								Devart.Dac.Units.MemUtils.FreeGCHandle(this.FFoCtx);
+								this.FFoCtx = IntPtr.Zero;
+							}
 							this.hOCIAuthInfo = IntPtr.Zero;
 							this.hSession = IntPtr.Zero;
 							this.hServer = IntPtr.Zero;
@@ -1254,7 +1276,10 @@ namespace Devart.Odac
 					}
 					while (ParamType <= TNlsParamType.nlsTimeStampTZFormat);
 					// Pairs with the increment in SetupConnection made for this connection.
-					Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClassesUni.ActiveConnectionsCount);
+					if (Native)
+					{
+						Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClassesUni.ActiveConnectionsCount);
+					}
 				}
 			}
 		}
@@ -2646,6 +2671,7 @@ namespace Devart.Odac
 				if (Self.hOCIAuthInfo != IntPtr.Zero)
 				{
 					Self.Check(Devart.Odac.Units.OraCallUni.OCIHandleFree(Self.hOCIAuthInfo, 9));
+					Self.hOCIAuthInfo = IntPtr.Zero;
 				}
 				throw;
 			}
