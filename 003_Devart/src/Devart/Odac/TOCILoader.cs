@@ -29,7 +29,7 @@ namespace Devart.Odac
 			{
 				// Removing clears the handler only if it is the one currently set. Any other
 				// delegate is ignored.
-				if ((object)get_OnError() == (object)value)
+				if (object.Equals(get_OnError(), value))
 					set_OnError(null);
 			}
 		}
