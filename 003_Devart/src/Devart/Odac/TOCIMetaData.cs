@@ -341,6 +341,10 @@ namespace Devart.Odac
 			this.AddWhere(ref text, "TABLE_OWNER", session, false);
 			this.AddWhere(ref text, "TABLE_NAME", objectName, false);
 			this.AddWhere(ref text, "INDEX_NAME", indexName, false);
+			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") == 0)
+			{
+				text = "1 = 1";
+			}
 			string sQL = CRFunctions._Format("SELECT '' TABLE_CATALOG,        I.TABLE_OWNER TABLE_SCHEMA,        I.TABLE_NAME,        '' INDEX_CATALOG,        I.OWNER INDEX_SCHEMA,        I.INDEX_NAME,        DECODE(I.UNIQUENESS, 'UNIQUE', 1, 0) \"UNIQUE\",        I.INDEX_TYPE,        O.CREATED,        O.LAST_DDL_TIME,        I.STATUS FROM (select TABLE_OWNER,              TABLE_NAME,              OWNER,              INDEX_NAME,              UNIQUENESS,              INDEX_TYPE,              STATUS       from ALL_INDEXES       where %s) I,       (select OBJECT_NAME,               OWNER,              CREATED,               LAST_DDL_TIME        from SYS.ALL_OBJECTS        where OBJECT_TYPE = 'INDEX') O WHERE I.INDEX_NAME = O.OBJECT_NAME AND       I.OWNER = O.OWNER ORDER BY I.OWNER,           I.TABLE_OWNER,          I.TABLE_NAME,          I.INDEX_NAME", new object[]
 			{
 				text
