@@ -1335,11 +1335,15 @@ namespace Devart.Odac
 				{
 					Elrevia.Vcl.tagMSG msg;
 					while (hExecFetchThread != null)
-						Windows.PeekMessage(out msg, OraClassesUni.hODACWindow, 0u, 0u, 1u);
+					{
+						if (Windows.PeekMessage(out msg, OraClassesUni.hODACWindow, 0u, 0u, 1u) != (Elrevia.Delphi.LongBool)0)
+							Windows.DispatchMessage(ref msg);
+					}
 					while (GetNonBlocking() && hFetchAllThread != null)
 					{
 						FStopFetch = true;
-						Windows.PeekMessage(out msg, OraClassesUni.hODACWindow, 0u, 0u, 1u);
+						if (Windows.PeekMessage(out msg, OraClassesUni.hODACWindow, 0u, 0u, 1u) != (Elrevia.Delphi.LongBool)0)
+							Windows.DispatchMessage(ref msg);
 					}
 				}
 				((TMemData)this).FreeData();
@@ -2274,7 +2278,7 @@ namespace Devart.Odac
 						{
 							if (order < FFetchStart)
 							{
-								int last = FFetchStart + 1;
+								int last = FFetchStart - 1;
 								for (int i = order; i <= last; i++)
 									Fetch(true);
 								CurrentItem = FirstItem;
