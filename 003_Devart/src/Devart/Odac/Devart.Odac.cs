@@ -139,7 +139,7 @@ namespace Devart.Odac
 			IntPtr elem = IntPtr.Zero, indicator = IntPtr.Zero;
 			int exists = 0;
 			Check(OraCall.OCICollGetElem.Invoke(FOCIEnv, FOCIError, Instance, Index, ref exists, ref elem, ref indicator));
-			if (Marshal.ReadInt16(indicator) != 0)
+			if (exists != 1 || Marshal.ReadInt16(indicator) != 0)
 				return (TDateTime)0;
 
 			if (ItemType != 8)
@@ -481,8 +481,8 @@ namespace Devart.Odac
 			CheckAlloc(true);
 			Check(OraCall.OCICollGetElem.Invoke(FOCIEnv, FOCIError, Instance, Index, ref exists, ref elem, ref indicator));
 			AnsiString result = default(AnsiString);
-			// A null element yields an AnsiString whose Data is null.
-			if (Marshal.ReadInt16(indicator) != 0)
+			// A missing or null element yields an AnsiString whose Data is null.
+			if (exists != 1 || Marshal.ReadInt16(indicator) != 0)
 			{
 				result.Data = null;
 				return result;
@@ -565,8 +565,8 @@ namespace Devart.Odac
 			int exists = 0;
 			CheckAlloc(true);
 			Check(OraCall.OCICollGetElem.Invoke(FOCIEnv, FOCIError, Instance, Index, ref exists, ref elem, ref indicator));
-			// A null element returns "", so null and empty text read the same here.
-			if (Marshal.ReadInt16(indicator) != 0)
+			// A missing or null element returns "", so null and empty text read the same here.
+			if (exists != 1 || Marshal.ReadInt16(indicator) != 0)
 				return "";
 
 			switch (ItemType)

@@ -201,7 +201,7 @@ namespace Devart.Odac
             IntPtr ppElem = default(IntPtr), ppInd = default(IntPtr);
             int Exists = default(int);
             Check(Devart.Odac.Units.OraCallUni.OCICollGetElem(FOCIEnv, FOCIError, Instance, Index, ref Exists, ref ppElem, ref ppInd));
-            if ((Marshal.ReadInt16(ppInd) == 0))
+            if ((Exists == 1) && (Marshal.ReadInt16(ppInd) == 0))
             {
                 switch (ItemType)
                 {
@@ -704,9 +704,9 @@ namespace Devart.Odac
             Check(Devart.Odac.Units.OraCallUni.OCICollGetElem(FOCIEnv, FOCIError, Instance, Index, ref Exists, ref ppElem, ref ppInd));
 
             AnsiString Result;
-            // A null element gives Data null here, whereas the wide-string reader returns an empty
-            // string.
-            if ((Marshal.ReadInt16(ppInd) == 0))
+            // A missing or null element gives Data null here, whereas the wide-string reader
+            // returns an empty string.
+            if ((Exists == 1) && (Marshal.ReadInt16(ppInd) == 0))
             {
                 switch (ItemType)
                 {
@@ -797,7 +797,7 @@ namespace Devart.Odac
             Check(Devart.Odac.Units.OraCallUni.OCICollGetElem(FOCIEnv, FOCIError, Instance, Index, ref Exists, ref ppElem, ref ppInd));
 
             string Result;
-            if ((Marshal.ReadInt16(ppInd) == 0))
+            if ((Exists == 1) && (Marshal.ReadInt16(ppInd) == 0))
             {
                 switch (ItemType)
                 {
