@@ -213,7 +213,9 @@ public partial class TOraNestedTable : TMemDataSet
             // In edit or insert state the parent's active record buffer is read directly, so
             // values still being edited are seen.
             default:
-              if ((FParentDataSet as TOraDataSet).GetActiveRecBuf(ref ParentBuffer))
+              if (FParentDataSet is TOraNestedTable
+                ? ((TOraNestedTable)FParentDataSet).GetActiveRecBuf(ref ParentBuffer)
+                : (FParentDataSet as TOraDataSet).GetActiveRecBuf(ref ParentBuffer))
               {
                 ParentData.GetField(FieldDesc.FieldNo, ParentBuffer, TempBuffer, ref IsBlank);
                 if (DataSetField.DataType == TFieldType.ftDataSet)
@@ -304,7 +306,10 @@ public partial class TOraNestedTable : TMemDataSet
     if (DataSetField != null)
     {
       DataSetField.DataSet.Edit();
-      ((TOraDataSet)DataSetField.DataSet).SetModified(true);
+      if (DataSetField.DataSet is TOraNestedTable)
+        ((TOraNestedTable)DataSetField.DataSet).SetModified(true);
+      else
+        ((TOraDataSet)DataSetField.DataSet).SetModified(true);
       if (DataSetField is TOraDataSetField)
         ((TOraDataSetField)DataSetField).Modified = true;
       else
@@ -337,7 +342,10 @@ public partial class TOraNestedTable : TMemDataSet
     if (DataSetField != null)
     {
       DataSetField.DataSet.Edit();
-      ((TOraDataSet)DataSetField.DataSet).SetModified(true);
+      if (DataSetField.DataSet is TOraNestedTable)
+        ((TOraNestedTable)DataSetField.DataSet).SetModified(true);
+      else
+        ((TOraDataSet)DataSetField.DataSet).SetModified(true);
       if (DataSetField is TOraDataSetField)
         ((TOraDataSetField)DataSetField).Modified = true;
       else
