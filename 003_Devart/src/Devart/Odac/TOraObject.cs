@@ -1135,6 +1135,7 @@ public class TOraObject :TDBObject {
           // Dotted names are collected until the end or until a '[' is reached. For "A.B[1].C"
           // this yields A and B and leaves "[1].C" for the next round.
           do {
+            p1=DelphiSystem.Pos("[",Name);
             Pos2=DelphiSystem.Pos(".",Name);
             if (Pos2 > 0 && (Pos2 < p1 || p1==0)) {
               AttrPath[Depth]=DelphiSystem.Copy(Name,1,Pos2-1);
@@ -1672,7 +1673,7 @@ public class TOraObject :TDBObject {
               case dtBlob:
               case dtMemo:
               case dtWideMemo:
-                (AObject as TOraLob).OCILobLocator=Value;
+                (AObject as TOraLob).OCILobLocator=Marshal.ReadIntPtr(Value);
                 break;
             }
           }
