@@ -583,7 +583,7 @@ namespace Devart.Odac
 	              {
 	                byte[] buf = {};
 	                int len, i;
-	                object b = VariantHelper.get_Items(FDataPtr, new int[] { Index });
+	                object b = get_ItemValue(Index);
 	                // Math.Max keeps the length from going negative. An upper bound of 2 gives 3
 	                // bytes, and an upper bound of -1 gives none.
 	                buf = new byte[Math.Max(Variants.VarArrayHighBound(b, 1) + 1, 0)];
@@ -1004,7 +1004,9 @@ namespace Devart.Odac
 				int HighBound = Variants.VarArrayHighBound(FDataPtr, 1);
 				for (i = 1; i <= HighBound; i++)
 				{
-					GetItemAsObject(i).Free();
+					TSharedObject Item = GetItemAsObject(i);
+					if (Item != null)
+						Item.Free();
 				}
 			}
 			FDataPtr = Variants.Unassigned();
