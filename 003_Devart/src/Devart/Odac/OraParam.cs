@@ -114,12 +114,11 @@ namespace Devart.Odac{
 			if(FValueSize > 0 && FValue != IntPtr.Zero){
 				Marshal.FreeHGlobal(FValue);
 				FValue=IntPtr.Zero;
-			}else{
-				if(FLength > 1){
-					ushort Type=FDataType;
-					if(Type == dtBlob || Type == dtOraBlob || Type == dtOraClob || Type >= dtTimeStampFirst && Type <= dtIntervalLast || Type == dtNumber || Type >= dtNClobFirst && Type <= dtNClobLast){
-						FreeItems(this);
-					}
+			}
+			if(FLength > 1){
+				ushort Type=FDataType;
+				if(Type == dtBlob || Type == dtOraBlob || Type == dtOraClob || Type >= dtTimeStampFirst && Type <= dtIntervalLast || Type == dtNumber || Type >= dtNClobFirst && Type <= dtNClobLast){
+					FreeItems(this);
 				}
 			}
 			if(FTableIndicator){

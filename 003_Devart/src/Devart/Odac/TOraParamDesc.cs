@@ -90,7 +90,6 @@ namespace Devart.Odac
         FValue = IntPtr.Zero;
       }
       
-      else
       if (FLength > 1)
         {
           switch (FDataType)
