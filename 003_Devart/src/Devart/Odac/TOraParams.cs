@@ -59,6 +59,10 @@ namespace Devart.Odac
 						Param.Size = (int)Size;
 					}
 					Stream.ReadBuffer(ref WC, 2);
+					if (WC + 2 > Buffer.Length)
+					{
+						Buffer = new byte[WC + 2];
+					}
 					Stream.ReadBuffer(Buffer, WC);
 					// Zero-terminates the value. For example, a WC of 5 sets Buffer[5] to 0, and
 					// wide kinds get two zero bytes.
@@ -76,7 +80,7 @@ namespace Devart.Odac
 					}
 					if (Param.DataType != Elrevia.Vcl.TFieldType.ftADT && Param.DataType != Elrevia.Vcl.TFieldType.ftArray && Param.DataType != Elrevia.Vcl.TFieldType.ftReference && Param.DataType != Elrevia.Vcl.TFieldType.ftDataSet)
 					{
-						// The whole 2048-byte buffer is copied to unmanaged memory, which is freed
+						// The whole buffer is copied to unmanaged memory, which is freed
 						// as soon as SetData returns.
 						DataPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(Buffer.Length);
 						try
