@@ -145,7 +145,9 @@ public class TOraRef : TOraObject {
       }
       else {
         IntPtr tempRef;
-        tempRef = IntPtr.Zero;
+        FreeObject(true);
+        InvalidObject = false;
+        tempRef = FOCIRef;
         Check(OraCallUni.OCIRefAssign(FOCIEnv, FOCIError, (Source as TOraRef).OCIRef, ref tempRef));
         FOCIRef = tempRef;
       }
