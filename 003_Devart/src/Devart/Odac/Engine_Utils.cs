@@ -633,9 +633,9 @@ namespace Devart.Odac
 
 	public delegate int ObjectGetReference(IntPtr env, IntPtr err, IntPtr pobject, IntPtr object_ref);
 
-	public delegate int _OCIObjectGetProperty(IntPtr env, IntPtr err, IntPtr obj, byte propertyId, byte prop, IntPtr size);
+	public delegate int _OCIObjectGetProperty(IntPtr env, IntPtr err, IntPtr obj, byte propertyId, IntPtr prop, IntPtr size);
 
-	public delegate int ObjectGetProperty(IntPtr env, IntPtr err, IntPtr obj, byte propertyId, byte prop, IntPtr size);
+	public delegate int ObjectGetProperty(IntPtr env, IntPtr err, IntPtr obj, byte propertyId, IntPtr prop, IntPtr size);
 
 	public delegate int _OCIObjectGetTypeRef(IntPtr env, IntPtr err, IntPtr instance, IntPtr type_ref);
 

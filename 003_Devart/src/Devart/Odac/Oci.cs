@@ -551,9 +551,9 @@ namespace Devart.Odac
   ); // length of msg, bytes 
 
   public delegate int ErrorMessageDelegate(short rcode,     // error code
-    [MarshalAs(UnmanagedType.LPStr)] string buf ); // user buffer
+    [MarshalAs(UnmanagedType.LPStr)] System.Text.StringBuilder buf ); // user buffer
   public delegate int _oermsg(short                rcode,     /* error code */
-                              [MarshalAs(UnmanagedType.LPStr)] string         buf ); /* user buffer */
+                              [MarshalAs(UnmanagedType.LPStr)] System.Text.StringBuilder buf ); /* user buffer */
 
   public delegate int ExecuteDelegate(IntPtr cursor);
   public delegate int _oexec(IntPtr cursor);

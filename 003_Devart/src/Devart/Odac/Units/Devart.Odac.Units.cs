@@ -84,7 +84,7 @@ namespace Devart.Odac.Units {
         public static extern int oerhms(System.IntPtr lda, short rcode, System.IntPtr buf, int bufsiz);
         
         [DllImport("oci.dll", EntryPoint="oermsg", CharSet=CharSet.Ansi, SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
-        public static extern int oermsg(short rcode, string buf);
+        public static extern int oermsg(short rcode, System.Text.StringBuilder buf);
         
         [DllImport("oci.dll", EntryPoint="oexec", CharSet=CharSet.Ansi, SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
         public static extern int oexec(System.IntPtr cursor);
@@ -664,7 +664,7 @@ namespace Devart.Odac.Units {
         public static extern int OCIObjectGetObjectRef(System.IntPtr env, System.IntPtr err, System.IntPtr pobject, System.IntPtr object_ref);
         
         [DllImport("oci.dll", EntryPoint="OCIObjectGetProperty", CharSet=CharSet.Ansi, SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
-        public static extern int OCIObjectGetProperty(System.IntPtr env, System.IntPtr err, [In()] System.IntPtr obj, byte propertyId, byte prop, System.IntPtr size);
+        public static extern int OCIObjectGetProperty(System.IntPtr env, System.IntPtr err, [In()] System.IntPtr obj, byte propertyId, System.IntPtr prop, System.IntPtr size);
         
         [DllImport("oci.dll", EntryPoint="OCIObjectGetTypeRef", CharSet=CharSet.Ansi, SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
         public static extern int OCIObjectGetTypeRef(System.IntPtr env, System.IntPtr err, System.IntPtr instance, System.IntPtr type_ref);
@@ -924,7 +924,7 @@ namespace Devart.Odac.Units {
         public static extern int OCIDirPathAbort(System.IntPtr dpctx, System.IntPtr errhp);
         
         [DllImport("oci.dll", EntryPoint="OCIDirPathColArrayEntryGet", CharSet=CharSet.Ansi, SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
-        public static extern int OCIDirPathColArrayEntryGet(System.IntPtr dpca, System.IntPtr errhp, uint rownum, ushort colIdx, ref System.IntPtr cvalpp, uint clenp, System.IntPtr cflgp);
+        public static extern int OCIDirPathColArrayEntryGet(System.IntPtr dpca, System.IntPtr errhp, uint rownum, ushort colIdx, ref System.IntPtr cvalpp, ref uint clenp, System.IntPtr cflgp);
         
         /// <summary>
         /// The column array keeps the pointer, not a copy, so cvalp must stay valid until the rows

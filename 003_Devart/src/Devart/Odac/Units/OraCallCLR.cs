@@ -70,7 +70,7 @@ public static extern int odescr(System.IntPtr cursor, int pos, ref int dbsize, r
 public static extern int oerhms(System.IntPtr lda, short rcode, System.IntPtr buf, int bufsiz);
 
 [DllImport("oci.dll", CharSet = CharSet.Ansi, SetLastError = true, EntryPoint="oermsg", CallingConvention = CallingConvention.Cdecl)]
-public static extern int oermsg(short rcode, [In, MarshalAs(UnmanagedType.LPStr)] string buf);
+public static extern int oermsg(short rcode, [MarshalAs(UnmanagedType.LPStr)] System.Text.StringBuilder buf);
 
 [DllImport("oci.dll", CharSet = CharSet.Ansi, SetLastError = true, EntryPoint="oexec", CallingConvention = CallingConvention.Cdecl)]
 public static extern int oexec(System.IntPtr cursor);
@@ -640,7 +640,7 @@ public static extern int OCIObjectGetInd(IntPtr env, IntPtr err, IntPtr instance
 public static extern int OCIObjectGetObjectRef(IntPtr env, IntPtr err, IntPtr pobject, IntPtr object_ref);
 
 [DllImport("oci.dll", CharSet = CharSet.Ansi, SetLastError = true, EntryPoint="OCIObjectGetProperty", CallingConvention = CallingConvention.Cdecl)]
-public static extern int OCIObjectGetProperty(IntPtr env, IntPtr err, [MarshalAs(UnmanagedType.SysInt), In] IntPtr obj, byte propertyId, byte prop, IntPtr size);
+public static extern int OCIObjectGetProperty(IntPtr env, IntPtr err, [MarshalAs(UnmanagedType.SysInt), In] IntPtr obj, byte propertyId, IntPtr prop, IntPtr size);
 
 [DllImport("oci.dll", CharSet = CharSet.Ansi, SetLastError = true, EntryPoint="OCIObjectGetTypeRef", CallingConvention = CallingConvention.Cdecl)]
 public static extern int OCIObjectGetTypeRef(IntPtr env, IntPtr err, IntPtr instance, IntPtr type_ref);
