@@ -470,8 +470,8 @@ namespace Devart.Odac.Units{
 					int lextype = scaner.GetNext(out lexem);
 					do
 					{
-						// Unlike the other rewriters, a -102 lexem does not reset stopPos here;
-						// only other lexems do.
+						// As in the other rewriters, any lexem other than -107 resets stopPos,
+						// including -102.
 						if(lextype == -107)
 						{
 							if(stopPos == 0)
@@ -480,6 +480,7 @@ namespace Devart.Odac.Units{
 						else 
 							if (lextype == -102)
 							{
+								stopPos = 0;
 								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
 								{
 									bracketCount++;
