@@ -910,7 +910,7 @@ public static extern int OCIEnvCreate(ref IntPtr envhpp, uint mode, [MarshalAs(U
 public static extern int OCIDirPathAbort(IntPtr dpctx, IntPtr errhp);
 
 [DllImport("oci.dll", CharSet = CharSet.Ansi, SetLastError = true, EntryPoint="OCIDirPathColArrayEntryGet", CallingConvention = CallingConvention.Cdecl)]
-public static extern int OCIDirPathColArrayEntryGet(IntPtr dpca, IntPtr errhp, uint rownum, [MarshalAs(UnmanagedType.U2), In] ushort colIdx, ref IntPtr cvalpp, uint clenp, IntPtr cflgp);
+public static extern int OCIDirPathColArrayEntryGet(IntPtr dpca, IntPtr errhp, uint rownum, [MarshalAs(UnmanagedType.U2), In] ushort colIdx, ref IntPtr cvalpp, ref uint clenp, IntPtr cflgp);
 
 /// <summary>
 /// cvalp is stored by reference and read only when the array is converted, so the buffer must stay
