@@ -79,11 +79,12 @@ namespace Devart.Odac.Units
                 }
                 else
                     temp = DependEvents;
-                // Only names not already found in Events are appended, joined by "; ".
-                if (Elrevia.Delphi.Units.System.Pos(temp, Events) == 0)
+                // Only names not already in Events as a whole entry are appended, joined by ";",
+                // the separator the Events getter uses.
+                if (Elrevia.Delphi.Units.System.Pos(";" + temp + ";", ";" + Events + ";") == 0)
                 {
                     if (Elrevia.Delphi.Units.System.@__n5c13c701d68c16d38d30a747(Events, "") != 0)
-                        Events = Events + "; ";
+                        Events = Events + ";";
                     Events = Events + temp;
                 };
             } while (!(I == 0));
