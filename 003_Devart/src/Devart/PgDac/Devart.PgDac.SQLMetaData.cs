@@ -115,7 +115,7 @@ namespace Devart.PgDac
             }
             else
             {
-                AddWhere(ref StrWhere, "n.nspname", GetConnection().GetCachedSchema(), false);
+                AddWhere(ref StrWhere, "n.nspname", PgClassesUni.PgSQLInfo.Quote(GetConnection().GetCachedSchema()), false);
             }
 
             AddWhere(ref StrWhere, "c.relname", FilterName, false);
@@ -204,7 +204,7 @@ namespace Devart.PgDac
             else
             {
                 // Here the cached schema is wrapped in double quotes before it reaches AddWhere.
-                // GetTables passes it bare.
+                // GetTables quotes it too.
                 AddWhere(ref StrWhere, "n.nspname", (("\"" + GetConnection().GetCachedSchema()) + "\""), false);
             }
             AddWhere(ref StrWhere, "p.proname", FilterName, false);
