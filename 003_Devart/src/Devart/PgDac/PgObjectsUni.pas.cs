@@ -159,6 +159,7 @@ namespace Devart.PgDac {
       int I;
       if (Source is TPgPointsArray) {
         SetCount((Source as TPgPointsArray).GetCount());
+        SetIsClosed((Source as TPgPointsArray).GetIsClosed());
         { var __stop5 = (FPoints != null ? FPoints.Length : 0) - 1;
           for (I = 0; I <= __stop5; I++)
             FPoints[I].Assign((Source as TPgPointsArray).FPoints[I]);
