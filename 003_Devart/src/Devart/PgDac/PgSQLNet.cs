@@ -86,7 +86,7 @@ namespace Devart.PgDac {
 				i++;
 				// Buf stays valid across refills because UpdateReadBuffer fills the same backing
 				// array in place.
-				if (State.Index >= FReadBufLen) {
+				if (State.Index >= FReadBufLen && (State.Count < 0 || i < State.Count)) {
 					AppendToResult(ref State);
 					UpdateReadBuffer();
 					State.Position = 0;
@@ -149,8 +149,8 @@ namespace Devart.PgDac {
 
 		public void WriteBytes(IntPtr Buffer, int Offset, int Count) {
 			byte[] bytes = new byte[Count < 0 ? 0 : Count];
-			Marshal.Copy(Buffer, bytes, 0, Count);
-			FWriteBuffer.Write(bytes, Offset, Count);
+			Marshal.Copy(new IntPtr(Buffer.ToInt64() + Offset), bytes, 0, Count);
+			FWriteBuffer.Write(bytes, 0, Count);
 		}
 
 		public void WriteByte(byte Value) {
@@ -263,8 +263,8 @@ namespace Devart.PgDac {
 		public void ReadBytes(IntPtr Buffer, int Offset, int Count) {
 			byte[] bytes = null;
 			Array.Resize(ref bytes, Count < 0 ? 0 : Count);
-			ReadBytes(ref bytes, Offset, Count);
-			Marshal.Copy(bytes, 0, Buffer, Count);
+			ReadBytes(ref bytes, 0, Count);
+			Marshal.Copy(bytes, 0, new IntPtr(Buffer.ToInt64() + Offset), Count);
 		}
 
 		public byte ReadByte() {
