@@ -177,11 +177,17 @@ namespace Devart.PgDac {
     }
     
     internal void SetIsPosInfinity(bool Value) {
-      FTicks = long.MaxValue;
+      if (Value)
+        FTicks = long.MaxValue;
+      else if (GetIsPosInfinity())
+        FTicks = 0;
     }
     
     internal void SetIsNegInfinity(bool Value) {
-      FTicks = long.MinValue;
+      if (Value)
+        FTicks = long.MinValue;
+      else if (GetIsNegInfinity())
+        FTicks = 0;
     }
     
     #endregion
