@@ -565,7 +565,7 @@ namespace Devart.PgDac {
                         byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(Elrevia.Delphi.Units.System.__n1f1a044892f1dac4d398e4e0(chars));
                         length = ((utf8?.Length ?? 0));
                         if (length > 0) {
-                            Dest.WriteBytes(utf8, 0, length - 1);
+                            Dest.WriteBytes(utf8, 0, length);
                         }
                     }
                 }
@@ -1010,7 +1010,7 @@ namespace Devart.PgDac {
                     if (lastIndex >= index) {
                         do {
                             digit = Source.ReadWord();
-                            if (bcd.Prec <= 63) {
+                            if (bcd.Prec <= 60) {
                                 AppendWordDigits(ref bcd, digit, false);
                             }
                             digitsRead = digitsRead + 1;
@@ -1063,6 +1063,7 @@ namespace Devart.PgDac {
                     blob.AppendPiece(piece);
                 } catch (System.Exception) {
                     blob.FreePiece(piece);
+                    throw;
                 }
             }
         }
