@@ -506,6 +506,7 @@ namespace Devart.PgDac {
                 }
                 catch(Exception) {
                     Blob.FreePiece(PieceHeader);
+                    throw;
                 }
             }
         }
@@ -530,6 +531,7 @@ namespace Devart.PgDac {
                 }
                 catch(Exception) {
                     Blob.FreePiece(PieceHeader);
+                    throw;
                 }
             }
         }
