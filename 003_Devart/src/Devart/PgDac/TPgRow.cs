@@ -83,10 +83,12 @@ namespace Devart.PgDac
                         // Types 20 and 0x1a store a pointer to a separately allocated string. The
                         // old allocation is freed before the new one replaces it. The allocation
                         // is at most attribute.Length characters plus one: with Length 10 and a
-                        // 15-character source, 11 bytes are allocated and copied.
+                        // 15-character source, 11 bytes are allocated, 10 are copied and the last
+                        // holds the terminating null.
                         size = Elrevia.Vcl.Units.Math.Min(MemUtils.StrLen(Source), (int)attribute.Length) + 1;
                         valuePtr = Marshal.AllocHGlobal(size);
-                        MemUtils.CopyBuffer(Source, valuePtr, size);
+                        MemUtils.CopyBuffer(Source, valuePtr, size - 1);
+                        Marshal.WriteByte(valuePtr, size - 1, (byte)0);
                     }
                     else
                     {
@@ -107,7 +109,8 @@ namespace Devart.PgDac
                         // 3-character source with Length 5 gives (3 + 1) << 1 = 8 bytes.
                         size = (Elrevia.Vcl.Units.Math.Min(MemUtils.StrLenW(Source), (int)attribute.Length) + 1) << 1;
                         valuePtr = Marshal.AllocHGlobal(size);
-                        MemUtils.CopyBuffer(Source, valuePtr, size);
+                        MemUtils.CopyBuffer(Source, valuePtr, size - 2);
+                        Marshal.WriteInt16(valuePtr, size - 2, (short)0);
                     }
                     else
                     {
@@ -169,7 +172,7 @@ namespace Devart.PgDac
                 IntPtr ptr = this.GetBuffer();
                 // The null-flag block is copied as a whole, one byte per attribute. The field
                 // bytes are copied attribute by attribute below, so that pointers and handles are
-                // not shared between rows.
+                // never copied bare between rows.
                 MemUtils.CopyBuffer(MemUtils.PtrOffset(Source.FBuffer, base.ObjectType.Size), MemUtils.PtrOffset(this.FBuffer, base.ObjectType.Size), base.ObjectType.AttributeCount);
                 int index = 0;
                 int num2 = (base.ObjectType.AttributeCount - 1) + 1;
@@ -244,6 +247,21 @@ namespace Devart.PgDac
                         case 0x77:
                         case 120:
                             ((TPgGeometric)MemUtils.GetGCHandleTarget(intPtr)).Assign((TPgGeometric)MemUtils.GetGCHandleTarget(ptr5));
+                            break;
+
+                        case 13:
+                        case 14:
+                        case 30:
+                        case 0x6c:
+                            ((TBlob)MemUtils.GetGCHandleTarget(intPtr)).Assign((TBlob)MemUtils.GetGCHandleTarget(ptr5));
+                            break;
+
+                        // A cursor is shared: this row releases its own and takes a reference to
+                        // the source's, so each row frees exactly one reference.
+                        case 0x20:
+                            ((TSharedObject)MemUtils.GetGCHandleTarget(intPtr)).Free();
+                            Marshal.WriteIntPtr(ptr4, ptr5);
+                            ((TSharedObject)MemUtils.GetGCHandleTarget(ptr5)).AddRef();
                             break;
 
                         default:
@@ -372,7 +390,14 @@ namespace Devart.PgDac
                         case 1:
                         case 20:
                         {
-                            IntPtr ansiPtr = Marshal.StringToHGlobalAnsi(Variants.VarToStr(Value));
+                            string text = Variants.VarToStr(Value);
+                            // An inline string is copied at attribute.Size bytes, so a shorter
+                            // value is padded with nulls to at least that length.
+                            if ((attribute.DataType == 1) && ((text?.Length ?? 0) < attribute.Size))
+                            {
+                                text = (text ?? "").PadRight(attribute.Size, '\0');
+                            }
+                            IntPtr ansiPtr = Marshal.StringToHGlobalAnsi(text);
                             try
                             {
                                 this.SetAttributeValue(Name, ansiPtr);
@@ -402,7 +427,13 @@ namespace Devart.PgDac
                         case 6:
                         case 7:
                         case 8:
-                            Marshal.WriteInt64(ptr, BitConverter.DoubleToInt64Bits((double)Variants.VarToDateTime(Value)));
+                            // The field holds the bit pattern of a TDateTime double, which is
+                            // written directly because SetAttributeValue reads a different input
+                            // form for these types. The scratch block is not needed.
+                            Marshal.WriteInt64(MemUtils.PtrOffset(this.GetBuffer(), attribute.Offset), BitConverter.DoubleToInt64Bits((double)Variants.VarToDateTime(Value)));
+                            this[Name] = false;
+                            Marshal.FreeHGlobal(ptr);
+                            ptr = IntPtr.Zero;
                             break;
 
                         case 10:
@@ -426,7 +457,14 @@ namespace Devart.PgDac
                         case 0x19:
                         case 0x1a:
                         {
-                            IntPtr uniPtr = Marshal.StringToHGlobalUni(Variants.VarToStr(Value));
+                            string wideText = Variants.VarToStr(Value);
+                            // Likewise an inline wide string is padded to at least attribute.Size
+                            // bytes.
+                            if ((attribute.DataType == 0x19) && ((wideText?.Length ?? 0) * 2 < attribute.Size))
+                            {
+                                wideText = (wideText ?? "").PadRight((attribute.Size + 1) / 2, '\0');
+                            }
+                            IntPtr uniPtr = Marshal.StringToHGlobalUni(wideText);
                             try
                             {
                                 this.SetAttributeValue(Name, uniPtr);
