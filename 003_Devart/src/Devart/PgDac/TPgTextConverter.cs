@@ -651,6 +651,7 @@ namespace Devart.PgDac
 					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = Ex;
 					Blob.FreePiece(P);
 					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					throw;
 				}
 			}
 		}
@@ -682,6 +683,7 @@ namespace Devart.PgDac
 					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = Ex;
 					Blob.FreePiece(P);
 					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					throw;
 				}
 			}
 		}
