@@ -12,7 +12,7 @@ namespace Devart.PgDac
   public partial class TPgTime : TCustomPgTimeStamp
   {
     /// <summary>
-    /// Set by parsing, Assign and the TimeZoneOffset property; GetTimeZoneOffset does not read this
+    /// Set by parsing, Assign and the TimeZoneOffset property; GetTimeZoneOffset reads this
     /// field.
     /// </summary>
     internal int FTimeZoneOffset;
@@ -69,10 +69,9 @@ namespace Devart.PgDac
     internal override int GetTimeZoneOffset()
     {
       int result;
-      // With a time zone, the offset is the local UTC offset at this value's AsDateTime, not
-      // FTimeZoneOffset.
+      // With a time zone, the offset is the stored FTimeZoneOffset.
       if (FHasTimeZone)
-        result = PgObjectsUni.GetUTCOffset(AsDateTime);
+        result = FTimeZoneOffset;
       else
         result = 0;
       return result;
