@@ -174,6 +174,10 @@ namespace Devart.PgDac
         else
           result = -1;
       }
+      else if (Value.FTicks == Int64.MaxValue)
+        result = -1;
+      else if (Value.FTicks == Int64.MinValue)
+        result = 1;
       else if (FDays > Value.FDays)
         result = 1;
       else if (FDays < Value.FDays)
