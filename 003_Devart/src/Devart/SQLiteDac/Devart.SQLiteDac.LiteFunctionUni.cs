@@ -110,7 +110,9 @@ namespace Devart.SQLiteDac
 						// Copies the bytes into a managed array, so the argument outlives the
 						// native call.
 						ParamBlob = new byte[ParamLen < 0 ? 0 : ParamLen];
-						Marshal.Copy(LiteCallUni.sqlite3_value_blob(value), ParamBlob, 0, ParamLen);
+						if (ParamLen > 0) {
+							Marshal.Copy(LiteCallUni.sqlite3_value_blob(value), ParamBlob, 0, ParamLen);
+						}
 						Result[I] = VariantHelper.op_Implicit(ParamBlob);
 						break;
 					case 5:
