@@ -51,7 +51,7 @@ namespace Devart.SQLiteDac
   public delegate Int32 _sqlite3_create_collation(IntPtr pSQLite, String zName,
     Int32 eTextRep, IntPtr userData, IntPtr func);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate Int32 _sqlite3_create_collation16(IntPtr pSQLite, String zName,
+  public delegate Int32 _sqlite3_create_collation16(IntPtr pSQLite, [MarshalAs(UnmanagedType.LPWStr)] String zName,
     Int32 eTextRep, IntPtr userData, IntPtr func);
   /// <summary>
   /// An nArg of -1 accepts any number of arguments. A scalar function sets xFunc only, an aggregate
@@ -61,7 +61,7 @@ namespace Devart.SQLiteDac
   public delegate Int32 _sqlite3_create_function(IntPtr pSQLite, String zFunctionName,
     Int32 nArg, Int32 eTextRep, IntPtr pApp, IntPtr xFunc, IntPtr xStep, IntPtr xFinal);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate Int32 _sqlite3_create_function16(IntPtr pSQLite, String zFunctionName,
+  public delegate Int32 _sqlite3_create_function16(IntPtr pSQLite, [MarshalAs(UnmanagedType.LPWStr)] String zFunctionName,
     Int32 nArg, Int32 eTextRep, IntPtr pApp, IntPtr xFunc, IntPtr xStep, IntPtr xFinal);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
   public delegate Int32 _sqlite3_enable_shared_cache(Int32 Value);
@@ -82,7 +82,7 @@ namespace Devart.SQLiteDac
   /// <summary>
   /// ppDb is usually set even when the open fails, and that handle still has to be closed.
   /// </summary>
-  public delegate Int32 _sqlite3_open16(String filename, out IntPtr ppDb);
+  public delegate Int32 _sqlite3_open16([MarshalAs(UnmanagedType.LPWStr)] String filename, out IntPtr ppDb);
   public delegate Int32 _sqlite3_open(String filename, out IntPtr ppDb);
   /// <summary>
   /// A null zVfs selects the default file-system layer.
