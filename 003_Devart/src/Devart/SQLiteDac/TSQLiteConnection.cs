@@ -574,6 +574,7 @@ namespace Devart.SQLiteDac
                     Assign(sourceSQLiteConnection);
                     FSQLite = sourceSQLiteConnection.FSQLite;
                     FInternalTransaction.AssignConnect(sourceSQLiteConnection.FInternalTransaction);
+					System.Threading.Interlocked.Increment(ref LiteClassesUni.ActiveConnectionsCount);
 					FConnected = true;
 
 					FNativeConnection = false;
