@@ -294,7 +294,7 @@ namespace Devart.SQLiteDac.Units
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_collation", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         public static extern int sqlite3_create_collation(IntPtr pSQLite, String zName, int eTextRep, IntPtr userData, IntPtr func);
 
-        [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_collation16", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_collation16", CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         public static extern int sqlite3_create_collation16(IntPtr pSQLite, String zName, int eTextRep, IntPtr userData, IntPtr func);
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace Devart.SQLiteDac.Units
         [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_function", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         public static extern int sqlite3_create_function(IntPtr pSQLite, String zFunctionName, int nArg, int eTextRep, IntPtr pApp, IntPtr xFunc, IntPtr xStep, IntPtr xFinal);
 
-        [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_function16", CharSet = CharSet.Ansi, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("sqlite3.dll", EntryPoint = "sqlite3_create_function16", CharSet = CharSet.Unicode, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
         public static extern int sqlite3_create_function16(IntPtr pSQLite, String zFunctionName, int nArg, int eTextRep, IntPtr pApp, IntPtr xFunc, IntPtr xStep, IntPtr xFinal);
 
         /// <summary>
