@@ -160,7 +160,7 @@ namespace Devart.Sdac {
       catch (Exception _exception) {
         object E = _exception is RuntimeWrappedException ? ((RuntimeWrappedException)_exception).WrappedException : _exception;
         Elrevia.Delphi.Units.System.ExceptObject = E;
-        result = 1;
+        result = Marshal.GetHRForException(_exception);
         Elrevia.Delphi.Units.System.ExceptObject = null;
       }
       return result;
@@ -195,7 +195,7 @@ namespace Devart.Sdac {
       catch (Exception _exception) {
         object E = _exception is RuntimeWrappedException ? ((RuntimeWrappedException)_exception).WrappedException : _exception;
         Elrevia.Delphi.Units.System.ExceptObject = E;
-        result = 1;
+        result = Marshal.GetHRForException(_exception);
         Elrevia.Delphi.Units.System.ExceptObject = null;
       }
       return result;
@@ -406,13 +406,17 @@ namespace Devart.Sdac {
         KillTimer();
         try {
           if (FSendEvent != null) {
-            if (FOnSendEvent != null) {
-              FOnSendEvent(this, FSendEvent);
+            try {
+              if (FOnSendEvent != null) {
+                FOnSendEvent(this, FSendEvent);
+              }
             }
-            // FSendEvent is cleared before the signal, so the worker, once released from
-            // DoSendEvent, can post the next send event without it being lost.
-            FSendEvent = null;
-            FSendEventProcessed.SetEvent();
+            finally {
+              // FSendEvent is cleared before the signal, so the worker, once released from
+              // DoSendEvent, can post the next send event without it being lost.
+              FSendEvent = null;
+              FSendEventProcessed.SetEvent();
+            }
           }
           if (FEvents != null) {
             // The list stays locked for the whole drain, so the worker blocks in DoPostEvent until
