@@ -137,7 +137,7 @@ public partial class TOLEDBLoader : Devart.Dac.TCRLoader {
       // The buffer holds UTF-16 characters plus a two-byte terminator. For "Orders" that is 6 * 2
       // + 2 = 14 bytes.
       dbID.pwszName = Marshal.AllocHGlobal(TableName.Length * 2 + 2);
-      Devart.Dac.Units.MemUtils.CopyBuffer(Marshal.StringToHGlobalUni(Encoding.Default.GetString(Encoding.Default.GetBytes(TableName), 0, TableName.Length)), dbID.pwszName, TableName.Length * 2 + 2);
+      Devart.Dac.Units.MemUtils.CopyBuffer(Marshal.StringToHGlobalUni(TableName), dbID.pwszName, TableName.Length * 2 + 2);
       props.AddPropBool(11, FKeepIdentity, false);
       props.AddPropBool(10, FKeepNulls, false);
       // Options are joined with ", ". For example, 1000 rows per batch plus table lock gives
