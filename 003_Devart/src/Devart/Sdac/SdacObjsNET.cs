@@ -4,6 +4,7 @@ using Elrevia.Vcl;
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace Devart.Sdac
 {
@@ -194,11 +195,11 @@ namespace Devart.Sdac
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
-		int DoConversionToUnicode(string pSrcStr, ref uint pcSrcSize, [MarshalAs(UnmanagedType.LPWStr)] string pDstStr, ref uint pcDstSize);
+		int DoConversionToUnicode(string pSrcStr, ref uint pcSrcSize, [MarshalAs(UnmanagedType.LPWStr)] StringBuilder pDstStr, ref uint pcDstSize);
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
-		int DoConversionFromUnicode([MarshalAs(UnmanagedType.LPWStr)] string pSrcStr, ref uint pcSrcSize, [MarshalAs(UnmanagedType.LPStr)] string pDstStr, ref uint pcDstSize);
+		int DoConversionFromUnicode([MarshalAs(UnmanagedType.LPWStr)] string pSrcStr, ref uint pcSrcSize, [MarshalAs(UnmanagedType.LPStr)] StringBuilder pDstStr, ref uint pcDstSize);
 		#endregion
 	}
 
@@ -252,11 +253,11 @@ namespace Devart.Sdac
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
-		int ConvertStringToUnicode(ref uint pdwMode, [In()] uint dwEncoding, string pSrcStr, ref uint pcSrcSize, string pDstStr, ref uint pcDstSize);
+		int ConvertStringToUnicode(ref uint pdwMode, [In()] uint dwEncoding, string pSrcStr, ref uint pcSrcSize, [MarshalAs(UnmanagedType.LPWStr)] StringBuilder pDstStr, ref uint pcDstSize);
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
-		int ConvertStringFromUnicode(ref uint pdwMode, [In()] uint dwEncoding, [In(), MarshalAs(UnmanagedType.LPWStr)] string pSrcStr, ref uint pcSrcSize, string pDstStr, ref uint pcDstSize);
+		int ConvertStringFromUnicode(ref uint pdwMode, [In()] uint dwEncoding, [In(), MarshalAs(UnmanagedType.LPWStr)] string pSrcStr, ref uint pcSrcSize, [MarshalAs(UnmanagedType.LPStr)] StringBuilder pDstStr, ref uint pcDstSize);
 
 		/// <summary>
 		/// Clears the kept conversion state. Call it between unrelated strings.
@@ -267,7 +268,7 @@ namespace Devart.Sdac
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
-		int GetRfc1766FromLcid([In()] uint Locale, [Out(), MarshalAs(UnmanagedType.LPWStr)] out char pbstrRfc1766);
+		int GetRfc1766FromLcid([In()] uint Locale, [Out(), MarshalAs(UnmanagedType.BStr)] out string pbstrRfc1766);
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
@@ -529,7 +530,7 @@ namespace Devart.Sdac
 
 		[MethodImpl(MethodImplOptions.PreserveSig)]
 		[return: HRESULT()]
-		int GetRowStatus([In()] uint hReserved, [MarshalAs(UnmanagedType.U4), Out()] out uint cRows, IntPtr rghRows, IntPtr rgPendingStatus);
+		int GetRowStatus([In()] uint hReserved, [In()] uint cRows, IntPtr rghRows, IntPtr rgPendingStatus);
 
 		/// <summary>
 		/// Discards pending changes. A cRows of zero applies to every pending row.
