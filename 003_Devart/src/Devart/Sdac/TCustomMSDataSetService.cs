@@ -670,16 +670,16 @@ namespace Devart.Sdac
 			UpdateQuery.ParamCheck = FDataSet.ParamCheck;
 			UpdateQuery.SQL.Text = SQL;
 			if (!FDataSet.ParamCheck)
-				for (int I = 0, __loopTemp1 = FDataSet.Params.Count; I <= __loopTemp1; ++I) {
+				for (int I = 0, __loopTemp1 = FDataSet.Params.Count; I < __loopTemp1 + (ParamUsed ? 1 : 0); ++I) {
 					UpdateQuery.Params.Add();
 				}
-			if (UpdateQuery.ParamCount > 0) {
+			if (ParamUsed && (UpdateQuery.ParamCount > 0)) {
 				UpdateQuery.Params[0].DataType = Elrevia.Vcl.TFieldType.ftLargeint;
 				UpdateQuery.Params[0].ParamType = Elrevia.Vcl.TParamType.ptOutput;
 			}
 			UpdateQuery.Macros.Assign(FDataSet.Macros);
 			for (int I = 0, __loopTemp2 = FDataSet.Params.Count; I < __loopTemp2; ++I) {
-				UpdateQuery.Params[I + 1].Assign(FDataSet.Params[I]);
+				UpdateQuery.Params[I + (ParamUsed ? 1 : 0)].Assign(FDataSet.Params[I]);
 			}
 			var SQLMonitor = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
 			global::System.UInt32 startSQLExecuteID = 0;
