@@ -119,15 +119,15 @@ namespace Devart.Sdac
 				case 7:
 				case 8:
 					Value = Field.AsDateTime;
-					// A zero date value is written as 1900-01-01. The format has no fractional
-					// seconds, so milliseconds are dropped.
+					// A zero date value is written as 1900-01-01. The format keeps milliseconds
+					// as fractional seconds.
 					if (Value == (TDateTime)0)
 					{
 						sb.Append(SysUtils.QuotedStr("1900-01-01 00:00:00"));
 					}
 					else
 					{
-						sb.Append(SysUtils.QuotedStr(SysUtils.FormatDateTime("YYYY-MM-DD HH:NN:SS", Value)));
+						sb.Append(SysUtils.QuotedStr(SysUtils.FormatDateTime("YYYY-MM-DD HH:NN:SS.ZZZ", Value)));
 					}
 					break;
 				case 10:
