@@ -696,7 +696,7 @@ namespace Devart.Sdac {
                             }
                         }
                         finally {
-                            MemUtils.FreeGCHandle(pHRows);
+                            try {
                             if (Obtained > 0) {
                                 // A server cursor keeps its one row handle for later SetData or
                                 // DeleteRows calls, so exactly one row must have been obtained.
@@ -710,6 +710,10 @@ namespace Devart.Sdac {
                                 else {
                                     Check(FIRowset.ReleaseRows(Obtained, pHRow, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero), null, IntPtr.Zero);
                                 }
+                            }
+                            }
+                            finally {
+                                MemUtils.FreeGCHandle(pHRows);
                             }
                             if ((rghRows != null ? rghRows.Length : 0) != 0)
                                 rghRows = new uint[0];
@@ -1168,6 +1172,7 @@ namespace Devart.Sdac {
                     FFetchExecutor.set_OnSendEvent(new TCRThreadEvent(DoFetchSendEvent));
                     FFetchExecutor.FreeOnTerminate = true;
                     StringHeap.ThreadSafety = true;
+                    FFetchExecutor.Resume();
                 }
                 else
                     DoFetchAll();
@@ -1199,7 +1204,7 @@ namespace Devart.Sdac {
         }
 
         public void DoFetchSendEvent(System.Object Sender, System.Object Event) {
-            if ((int)Event == 1)
+            if (Convert.ToInt32(Event) == 1)
                 DoAfterFetch();
         }
 
