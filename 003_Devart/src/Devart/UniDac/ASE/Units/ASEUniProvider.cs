@@ -97,9 +97,9 @@ namespace Devart.UniDac.ASE.Units
             ASEFunctions.AddObject("TRIM", "LTRIM(RTRIM(%s))");
             ASEFunctions.AddObject("TRUNCATE", "ROUND(%s, %s)");
             ASEFunctions.AddObject("CEILING", "CEILING(%s)");
-            // This template has no %s, so no arguments are inserted. CURRENT_DATE becomes plain
-            // GETDATE.
-            ASEFunctions.AddObject("CURRENT_DATE", "GETDATE");
+            // This template has no %s, so no arguments are inserted. CURRENT_DATE becomes
+            // GETDATE().
+            ASEFunctions.AddObject("CURRENT_DATE", "GETDATE()");
             ASEFunctions.AddObject("YEAR", "YEAR(%s)");
             ASEFunctions.AddObject("MONTH", "MONTH(%s)");
             ASEFunctions.AddObject("DAY", "DAY(%s)");
