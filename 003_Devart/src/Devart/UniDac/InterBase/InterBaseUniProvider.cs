@@ -253,7 +253,7 @@ namespace Devart.UniDac.InterBase
                 // record set. The mode defaults to _gmPost.
                 FDataSetOptions.Add(new TStringOption("KeyGenerator", 101, new ClassReference[] { Devart.IbDac.TCustomIBCDataSetService.DataSetServiceFactory.Instance }, ""));
                 FDataSetOptions.Add(new TEnumeratorOption("GeneratorMode", 102, new ClassReference[] { Devart.IbDac.TCustomIBCDataSetService.DataSetServiceFactory.Instance }, _TGeneratorMode._gmPost, typeof(_TGeneratorMode)));
-                FDataSetOptions.Add(new TStringOption("GeneratorStep", 103, new ClassReference[] { Devart.IbDac.TCustomIBCDataSetService.DataSetServiceFactory.Instance }, (sbyte)1));
+                FDataSetOptions.Add(new TIntegerOption("GeneratorStep", 103, new ClassReference[] { Devart.IbDac.TCustomIBCDataSetService.DataSetServiceFactory.Instance }, (sbyte)1));
                 FDataSetOptions.Add(new TBooleanOption("BooleanDomainFields", 1021, new ClassReference[] { Devart.IbDac.TGDSRecordSet.FieldTypeChecker.Instance }, true));
                 FDataSetOptions.Add(new TBooleanOption("DescribeParams", 54, new ClassReference[] { Devart.IbDac.TGDSCommand.GDSCommandFactory.Instance }, false));
                 FDataSetOptions.Add(new TBooleanOption("SetDomainNames", 1032, new ClassReference[] { Devart.IbDac.TGDSRecordSet.FieldTypeChecker.Instance }, false));
