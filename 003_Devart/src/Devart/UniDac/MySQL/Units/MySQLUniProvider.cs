@@ -127,7 +127,7 @@ namespace Devart.UniDac.MySQL.Units {
             MyFunctions.AddObject("__TIME_LITERAL", "CAST(%s AS TIME)");
             MyFunctions.AddObject("TODATE", "CAST(%s AS DATETIME)");
             MyFunctions.AddObject("TONUMBER", "CAST(%s AS DOUBLE)");
-            MyFunctions.AddObject("TOCHAR", "CAST(%s AS VARCHAR)");
+            MyFunctions.AddObject("TOCHAR", "CAST(%s AS CHAR)");
             MyMacros = new TStringList();
             // PROVIDER expands to the provider name "MySQL".
             MyMacros.AddObject("PROVIDER", "MySQL");
