@@ -108,10 +108,10 @@ namespace Devart.UniDac.Oracle.Units
             OraFunctions.AddObject("YEAR", RuntimeHelpers.GetObjectValue("EXTRACT(YEAR FROM %s)"));
             OraFunctions.AddObject("MONTH", RuntimeHelpers.GetObjectValue("EXTRACT(MONTH FROM %s)"));
             OraFunctions.AddObject("DAY", RuntimeHelpers.GetObjectValue("EXTRACT(DAY FROM %s)"));
-            OraFunctions.AddObject("__DATE_TIME_LITERAL", RuntimeHelpers.GetObjectValue("TO_DATE(%s, 'yyyy-mm-dd hh:mi:ss')"));
+            OraFunctions.AddObject("__DATE_TIME_LITERAL", RuntimeHelpers.GetObjectValue("TO_DATE(%s, 'yyyy-mm-dd hh24:mi:ss')"));
             OraFunctions.AddObject("__DATE_LITERAL", RuntimeHelpers.GetObjectValue("TO_DATE(%s, 'yyyy-mm-dd')"));
-            OraFunctions.AddObject("__TIME_LITERAL", RuntimeHelpers.GetObjectValue("TO_DATE(%s, 'hh:mi:ss')"));
-            OraFunctions.AddObject("TODATE", RuntimeHelpers.GetObjectValue("TO_DATE(%s, 'yyyy-mm-dd hh:mi:ss')"));
+            OraFunctions.AddObject("__TIME_LITERAL", RuntimeHelpers.GetObjectValue("TO_DATE(%s, 'hh24:mi:ss')"));
+            OraFunctions.AddObject("TODATE", RuntimeHelpers.GetObjectValue("TO_DATE(%s, 'yyyy-mm-dd hh24:mi:ss')"));
             OraFunctions.AddObject("TONUMBER", RuntimeHelpers.GetObjectValue("TO_NUMBER(%s)"));
             OraFunctions.AddObject("TOCHAR", RuntimeHelpers.GetObjectValue("TO_CHAR(%s)"));
             // Macro table: PROVIDER yields Oracle, and generic type names map to Oracle types,
