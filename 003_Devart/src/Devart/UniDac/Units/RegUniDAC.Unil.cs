@@ -43,8 +43,9 @@ namespace Devart.UniDac.Units
         }
 
         /// <summary>
-        /// This never returns normally. An empty name raises through DatabaseError, and any other
-        /// name throws the not-registered error filled with that provider's description. Call it
+        /// This never returns normally. An empty name or a name with no provider description raises
+        /// through DatabaseError, and any other name throws the not-registered error filled with
+        /// that provider's description. Call it
         /// only after a provider lookup has failed.
         /// </summary>
         internal static void CheckProviderName(string ProviderName)
@@ -54,6 +55,8 @@ namespace Devart.UniDac.Units
             if (Elrevia.Delphi.Units.System.StrComp(ProviderName, "") != 0)
             {
                 TUniProviderDesc tmp1 = UniProvider.UniProviders.GetProviderDesc(ProviderName);
+                if (tmp1 == null)
+                    Elrevia.Vcl.Units.Db.DatabaseError("Invalid provider name: " + ProviderName, null);
                 ClassReference tmp2 = Elrevia.Delphi.Units.System.GetClassReference(typeof(System.Exception).TypeHandle);
                 throw Elrevia.Vcl.ExceptionHelper.CreateFmt(tmp2, Elrevia.Delphi.Units.System.LoadResString(typeof(UniConsts), "Devart.UniDac.UniConsts:SProviderNotRegistered"), new object[] { tmp1.ProviderName, tmp1.ProviderUnitName, tmp1.ProviderComponentName });
             }
