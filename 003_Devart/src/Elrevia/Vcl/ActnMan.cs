@@ -737,7 +737,7 @@ namespace Elrevia.Vcl
         protected internal virtual void ActionChange(object Sender, bool CheckDefaults)
         {
             // With CheckDefaults, a field is copied from the action only while it still holds the
-            // compared value: enabled, empty hint, no click handler, empty caption, image 0, no
+            // compared value: enabled, empty hint, no click handler, empty caption, image -1, no
             // shortcut, visible, default help context. Otherwise every field is overwritten.
             bool TrueValue = true;
             if (Sender is TCustomAction)
@@ -766,7 +766,7 @@ namespace Elrevia.Vcl
                     Caption = SrcAction.Caption;
                 }
 
-                if (!CheckDefaults || (ImageIndex == 0))
+                if (!CheckDefaults || (ImageIndex == -1))
                 {
                     ImageIndex = SrcAction.ImageIndex;
                 }
