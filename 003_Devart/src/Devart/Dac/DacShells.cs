@@ -623,7 +623,7 @@ namespace Devart.Dac
             }
             ICRTransactionOptions Options = null;
             ICRTransaction Transaction;
-            Dispenser.BeginTransaction(null, Level, 0, ref Options, out Transaction);
+            Dispenser.BeginTransaction(null, Level, 0, Options, out Transaction);
             FMTSTransaction = (ICRTransactionSC)Transaction;
             for (int i = 0; i < FConnections.Count; i++)
                 FConnections[i].Enlist(this);

@@ -480,7 +480,7 @@ namespace Devart.Dac {
             [MarshalAs(UnmanagedType.Interface)]
             out ICRTransactionOptions ppOptions);
         /// <summary>
-        /// pOptions is passed by reference and ppTransaction is an out parameter. A failure HRESULT
+        /// pOptions is passed as an interface pointer and ppTransaction is an out parameter. A failure HRESULT
         /// from this method surfaces as an exception because PreserveSig is not set.
         /// </summary>
         void BeginTransaction(
@@ -491,7 +491,7 @@ namespace Devart.Dac {
             uint isoFlags, 
             [In()]
             [MarshalAs(UnmanagedType.Interface)]
-            ref ICRTransactionOptions pOptions, 
+            ICRTransactionOptions pOptions, 
             [MarshalAs(UnmanagedType.Interface)]
             out ICRTransaction ppTransaction);
     }
