@@ -82,7 +82,11 @@ namespace Elrevia.Vcl {
         
         /* internal */
         internal void SetServerName([In] System.String Value) {
-            CheckInactive();
+            // FIsAppServer below must match the open server object, so an open connection is
+            // closed at run time too, and the new value applies at the next connect.
+            if (Connected) {
+                Close();
+            }
             FServerName = Value;
             System.String LTemp;
             {
