@@ -1014,10 +1014,10 @@ namespace Elrevia.Vcl
                     {
                         FSelectedItem = null;
                     }
-                    else if ( Object.Equals(AComponent, FMouseControl) )
-                    {
-                        FMouseControl = null;
-                    }
+                }
+                if ( Object.Equals(AComponent, FMouseControl) )
+                {
+                    FMouseControl = null;
                 }
             }
         }
