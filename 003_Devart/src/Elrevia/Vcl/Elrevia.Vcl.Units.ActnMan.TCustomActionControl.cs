@@ -1229,16 +1229,20 @@ namespace Elrevia.Vcl
                     case TButtonLayout.blGlyphTop:
                     case TButtonLayout.blGlyphBottom:
                         // Stacked layouts add spacing to the height, not the width.
-                        width = ((this.Margins.Left + imageSize.X) + this.CaptionLength()) + this.Margins.Right;
+                        width = (this.Margins.Left + global::System.Math.Max(imageSize.X, this.CaptionLength())) + this.Margins.Right;
                         height = (((this.Margins.Top + imageSize.Y) + this.ActualSpacing(imageSize)) + this.CaptionHeight()) + this.Margins.Bottom;
                         break;
                 }
-                // CalcLayout and RequestAlign run only when the size actually changes.
+                // RequestAlign runs only when the size actually changes.
                 if ((width != base.Width) || (height != base.Height))
                 {
                     this.SetBounds(base.Left, base.Top, width, height);
                     this.CalcLayout();
                     this.RequestAlign();
+                }
+                else
+                {
+                    this.CalcLayout();
                 }
             }
         }
