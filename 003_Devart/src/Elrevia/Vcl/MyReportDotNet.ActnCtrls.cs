@@ -441,9 +441,9 @@ namespace Elrevia.Vcl
           [MethodImpl(MethodImplOptions.Synchronized)]
           remove
           {
-              // Removal clears the handler only when the same delegate instance is currently
-              // stored. Otherwise it does nothing.
-              if (object.ReferenceEquals(get_OnColorChange(), value))
+              // Removal clears the handler only when an equal delegate (same method and target)
+              // is currently stored. Otherwise it does nothing.
+              if (object.Equals(get_OnColorChange(), value))
               {
                   set_OnColorChange(null);
               }
