@@ -362,6 +362,7 @@ namespace Elrevia.Vcl
 						case 19:
 							FDataType = TFieldType.ftFloat;
 							break;
+						case 7:
 						case 23:
 							FDataType = TFieldType.ftDateTime;
 							break;
