@@ -5262,8 +5262,18 @@ namespace Elrevia.Vcl
                             temp = Marshal.AllocHGlobal(bytes.Length);
                             try
                             {
+                                Self.DataConvert(source.Field, source.Buffer, temp, false);
                                 Marshal.Copy(temp, bytes, 0, bytes.Length);
-                                Self.DataConvert(source.Field, source.Buffer, temp, true);
+                            }
+                            finally
+                            {
+                                Marshal.FreeHGlobal(temp);
+                            }
+                            temp = Marshal.AllocHGlobal(sizeof(TOleVarData));
+                            try
+                            {
+                                Marshal.GetNativeVariantForObject((object)bytes, temp);
+                                Data = (TOleVarData)Marshal.PtrToStructure(temp, typeof(TOleVarData));
                             }
                             finally
                             {
