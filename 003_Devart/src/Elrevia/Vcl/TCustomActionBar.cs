@@ -213,7 +213,6 @@ namespace Elrevia.Vcl
 		internal TCustomActionBarColorMap GetColorMap()
 		{
 			TCustomActionBarColorMap __Result = FColorMap;
-			Color = FColorMap.Color;
 			if (__Result == null)
 			{
 				SetupDefaultColorMap();
@@ -1435,7 +1434,7 @@ namespace Elrevia.Vcl
 				{
 					// A bar that cannot be customized is disabled while customizing. Its previous
 					// enabled state is saved and restored on leaving.
-					if (ActionClient != null && !Items.Customizable || ActionClient.ChangesAllowed == TChangesAllowedSet.caNone)
+					if (ActionClient != null && (!Items.Customizable || ActionClient.ChangesAllowed == TChangesAllowedSet.caNone))
 					{
 						if (FDesignMode)
 						{
@@ -1478,7 +1477,7 @@ namespace Elrevia.Vcl
 						}
 					}
 					TActionClientItem ItemA;
-					for (int I = 0; I <= Items.Count - 1; ++I)
+					for (int I = 0; I <= ItemCount() - 1; ++I)
 					{
 						ItemA = Items[I];
 						if (ItemA.Control != null)
