@@ -301,12 +301,13 @@ namespace Elrevia.Vcl
 				S = new TFileStream(FullName,Classes.fmCreate);
 				try 
 				{
-					// Errors while writing are ignored; only a failure to create the file shows a
-					// message.
+					// Errors while writing are passed on, so they show the same message as a
+					// failure to create the file.
 					SaveToStream(S);
 				}
 				catch (Exception)
 				{
+					throw;
 				}
 				finally
 				{
