@@ -78,13 +78,13 @@ namespace Elrevia.Vcl
 		}
 
 		/// <summary>
-		/// Schedule lines have the form "name=value" with integer parts. When the current schedule
-		/// is blank, the user is asked: OK restores the default text and Cancel clears it. Either
+		/// Schedule lines have the form "name=value" with integer parts. When the schedule being
+		/// assigned is blank, the user is asked: OK restores the default text and Cancel clears it. Either
 		/// way the list is then sorted and its Objects cache is rebuilt.
 		/// </summary>
 		internal void SetPrioritySchedule([In] TStringList Value)
 		{
-			if ((SysUtils.Trim(FPrioritySchedule.Text)?.Length ?? 0) == 0)
+			if ((SysUtils.Trim(Value.Text)?.Length ?? 0) == 0)
 			{
 				if (Dialogs.MessageDlg(Consts.SRestoreDefaultSchedule,TMsgDlgType.mtConfirmation,TMsgDlgButtons.mbOK | TMsgDlgButtons.mbCancel,0) == Controls.mrOk)
 					FPrioritySchedule.Text = ActnMan.cDefaultSchedule;
@@ -371,7 +371,7 @@ namespace Elrevia.Vcl
 		/// </summary>
 		protected internal void FindClient(TActionClient AClient)
 		{
-			if (AClient == null || FCompareProc == null || FFoundClient == null)
+			if (AClient != null && FCompareProc != null && FFoundClient == null)
 				FCompareProc.Invoke(AClient);
 		}
 
