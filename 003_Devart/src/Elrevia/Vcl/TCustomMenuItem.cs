@@ -52,9 +52,13 @@ namespace Elrevia.Vcl
 						}
 					}
 					Elrevia.Vcl.TActionClientItem ACI = ActionBar.FindLastVisibleItem();
-					if (ACI != null && ReferenceEquals(this, ACI.Control))
+					if (ACI != null && ReferenceEquals(this, ACI.Control) && FEdges == 0)
 					{
 						H++;
+					}
+					else if (ACI != null && ReferenceEquals(this, ACI.Control) && Value == 0)
+					{
+						H--;
 					}
 					FEdges = Value;
 					Height = H;
