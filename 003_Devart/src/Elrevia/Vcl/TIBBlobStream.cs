@@ -407,7 +407,7 @@ namespace Elrevia.Vcl
 				Stream.WriteBuffer(Buffer, this.FBlobSize);
 				// Setting the target's size drops any bytes left from a longer earlier content,
 				// for example when overwriting a file.
-				Stream.Size = (long)this.FBlobSize;
+				Stream.Size = Stream.Position;
 			}
 		}
 		
