@@ -170,7 +170,7 @@ namespace Elrevia.Vcl
 									SQLParams[I].AsLong = Params[I].AsInteger;
 									break;
 								case TFieldType.ftLargeint:
-									SQLParams[I].AsInt64 = Params[I].AsInteger;
+									SQLParams[I].AsInt64 = Convert.ToInt64(Params[I].Value);
 									break;
 								case TFieldType.ftFloat:
 									SQLParams[I].AsDouble = Params[I].AsFloat;
