@@ -378,7 +378,7 @@ public override void PrepareStatement()
 				// Index column lists are ';'-separated, while ORDER BY needs commas.
 				QueryBuilder.Append(s.Replace(";",","));
 			}
-			FCommandText=QueryBuilder.ToString();
+			FNativeCommand=QueryBuilder.ToString();
 		}
 	}
 	else
