@@ -21,21 +21,21 @@ namespace Elrevia.Vcl
 
       /// <summary>
       /// Drops the local type so a new one can be set or the reference can govern. When there are
-      /// child nodes, only an anonymous type child is removed and the "type" attribute is left as
-      /// it is. The attribute is only written when the item has no child nodes. The cache is always
-      /// cleared, so the next read resolves the type again.
+      /// child nodes, an anonymous type child is removed; it is looked up among the child nodes, not
+      /// through GetDataType, so a reference set just before does not hide it. Any "type" attribute
+      /// is cleared as well. The cache is always cleared, so the next read resolves the type again.
       /// </summary>
       protected internal void RemoveTypeInfo()
       {
         if (ChildNodes.Count > 0)
         {
-          IXMLTypeDef aDataType = GetDataType();
+          IXMLTypeDef aDataType = (IXMLTypeDef) ChildNodes.FindNode(typeof(IXMLTypeDef));
           if ((aDataType != null) && aDataType.IsAnonymous())
           {
             ChildNodes.Remove(aDataType);
           }
         }
-        else if (HasAttribute("type"))
+        if (HasAttribute("type"))
         {
           SetAttribute("type", OleVariantHelper.op_Implicit(Variants.Null()));
         }
