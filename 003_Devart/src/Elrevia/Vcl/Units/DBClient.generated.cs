@@ -343,7 +343,7 @@ public sealed class DBClient
                 // The buffer holds a pointer to a block whose first two bytes give the length in
                 // characters. UTF-16 text follows that length.
                 P = Marshal.ReadIntPtr(Buffer);
-                Result = (object)VariantHelper.op_Implicit(Marshal.PtrToStringUni((IntPtr)(P.ToInt32() + 2), (int)Marshal.ReadInt16(P)));
+                Result = (object)VariantHelper.op_Implicit(Marshal.PtrToStringUni((IntPtr)(P.ToInt64() + 2), (int)Marshal.ReadInt16(P)));
                 break;
             case TFieldType.ftTimeStamp:
                 Result = (object)SqlTimSt.VarSQLTimeStampCreate((TSQLTimeStamp)Marshal.PtrToStructure(Buffer, typeof(TSQLTimeStamp)));
@@ -414,7 +414,7 @@ public sealed class DBClient
                 HdrSize = HdrSize + 1;
                 ErrorStr = ErrorStr.PadRight(HdrSize);
             }
-            Marshal.Copy(Elrevia.Delphi.Units.System.BytesOf(ErrorStr), 0, (IntPtr)(Mem.ToInt32() + I), HdrSize);
+            Marshal.Copy(Elrevia.Delphi.Units.System.BytesOf(ErrorStr), 0, (IntPtr)(Mem.ToInt64() + I), HdrSize);
             S = S - HdrSize;
         }
         // Header layout: text length at offset 0, field index at 4, required flag at 8. The text
@@ -442,7 +442,7 @@ public sealed class DBClient
         {
             S = ExprParser.DataSize;
         }
-        Marshal.Copy(ExprParser.FilterData, 0, (IntPtr)(Mem.ToInt32() + I + HdrSize), S);
+        Marshal.Copy(ExprParser.FilterData, 0, (IntPtr)(Mem.ToInt64() + I + HdrSize), S);
         // This reports the bytes actually used, not the capacity passed in.
         Size = S + I + HdrSize;
     }
