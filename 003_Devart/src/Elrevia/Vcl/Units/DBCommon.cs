@@ -133,6 +133,21 @@ namespace Elrevia.Vcl.Units
                 // curSection stays stUnknown here, so this token is only skipped over, never
                 // checked for being a table name.
                 NextSQLToken(info.SQL, ref p, out tokenText, curSection);
+                // A WHERE right after the table gives way to the new one: its condition follows
+                // the new conditions in parentheses after " and ", up to the next section.
+                int w = p;
+                if (NextSQLToken(info.SQL, ref w, out tokenText, curSection) == TSQLToken.stWhere)
+                {
+                    int e;
+                    int q = w;
+                    do
+                    {
+                        e = q;
+                        token = NextSQLToken(info.SQL, ref q, out tokenText, TSQLToken.stWhere);
+                    }
+                    while ((token != TSQLToken.stEnd) && (token != TSQLToken.stGroupBy) && (token != TSQLToken.stHaving) && (token != TSQLToken.stUnion) && (token != TSQLToken.stPlan) && (token != TSQLToken.stOrderBy) && (token != TSQLToken.stForUpdate));
+                    return (CopyString(info.SQL, 1, p - 1) + " " + BuildParamWhereClause(ref info) + " and (" + CopyString(info.SQL, w, e - w) + ")" + CopyString(info.SQL, e, StrLength(info.SQL) - e + 1));
+                }
             }
             if (p > StrLength(info.SQL))
             {
@@ -609,6 +624,10 @@ namespace Elrevia.Vcl.Units
                                     p++;
                                 }
                                 while ((p <= num) && ((state.SQL[p - 1] != '*') || (p >= num) || (state.SQL[p] != '/')));
+                                if (p <= num)
+                                {
+                                    p += 2;
+                                }
                             }
                             else
                             {
