@@ -1512,10 +1512,17 @@ public sealed class IBHeader
   /// <summary>
   /// Cdecl is required here because the native function takes a variable argument list. With cdecl
   /// the caller removes the arguments from the stack. The count of names in event_list must equal
-  /// id_count, or the native side reads past the supplied arguments.
+  /// id_count, or the native side reads empty names. Up to 15 names are passed as separate arguments.
   /// </summary>
   [System.Runtime.InteropServices.DllImportAttribute(@"gds32.dll", EntryPoint="isc_event_block", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
-  public static extern int _isc_event_block(IntPtr event_buffer, IntPtr result_buffer, ushort id_count, params IntPtr[] event_list);
+  private static extern int isc_event_block_fixed(IntPtr event_buffer, IntPtr result_buffer, ushort id_count, IntPtr n1, IntPtr n2, IntPtr n3, IntPtr n4, IntPtr n5, IntPtr n6, IntPtr n7, IntPtr n8, IntPtr n9, IntPtr n10, IntPtr n11, IntPtr n12, IntPtr n13, IntPtr n14, IntPtr n15);
+  public static int _isc_event_block(IntPtr event_buffer, IntPtr result_buffer, ushort id_count, params IntPtr[] event_list)
+  {
+    IntPtr[] n = new IntPtr[15];
+    if (event_list != null)
+      Array.Copy(event_list, n, Math.Min(event_list.Length, n.Length));
+    return isc_event_block_fixed(event_buffer, result_buffer, id_count, n[0], n[1], n[2], n[3], n[4], n[5], n[6], n[7], n[8], n[9], n[10], n[11], n[12], n[13], n[14]);
+  }
   /// <summary>
   /// result_buffer receives the updated counts. The caller copies it back over event_buffer before
   /// re-queuing, so the next delivery counts only new events.
