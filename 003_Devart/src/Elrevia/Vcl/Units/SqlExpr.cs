@@ -337,7 +337,7 @@ namespace Elrevia.Vcl.Units
 				{
 					CalcUnits(Params, ProcParams, position, ref childDesc, ref ChildPos);
 					pArgDesc.iUnits2 += childDesc.iUnits2;
-					position += childDesc.iUnits2;
+					position += childDesc.iUnits2 + 1;
 				}
 				else
 				{
