@@ -374,7 +374,7 @@ namespace Elrevia.Vcl.Units
 		/// </summary>
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="MultiByteToWideChar", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern int MultiByteToWideChar(uint CodePage, uint dwFlags, string lpMultiByteStr, int cchMultiByte, System.Text.StringBuilder lpWideCharStr, int cchWideChar);
+		internal static extern int MultiByteToWideChar(uint CodePage, uint dwFlags, string lpMultiByteStr, int cchMultiByte, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPWStr)] System.Text.StringBuilder lpWideCharStr, int cchWideChar);
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Auto, EntryPoint="OpenEvent", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
 		internal static extern int OpenEvent(uint dwDesiredAccess, Elrevia.Delphi.LongBool bInheritHandle, string lpName);
@@ -418,7 +418,7 @@ namespace Elrevia.Vcl.Units
 		internal static extern Elrevia.Delphi.LongBool WaitNamedPipe(string lpNamedPipeName, uint nTimeOut);
 		[System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet=System.Runtime.InteropServices.CharSet.Ansi, EntryPoint="WideCharToMultiByte", SetLastError=true)]
 		[System.Security.SuppressUnmanagedCodeSecurity]
-		internal static extern int WideCharToMultiByte(uint CodePage, uint dwFlags, string lpWideCharStr, int cchWideChar, System.Text.StringBuilder lpMultiByteStr, int cchMultiByte, string lpDefaultChar, ref Elrevia.Delphi.LongBool lpUsedDefaultChar);
+		internal static extern int WideCharToMultiByte(uint CodePage, uint dwFlags, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPWStr)] string lpWideCharStr, int cchWideChar, System.Text.StringBuilder lpMultiByteStr, int cchMultiByte, string lpDefaultChar, ref Elrevia.Delphi.LongBool lpUsedDefaultChar);
 		/// <summary>
 		/// lpData must be at least dwLen bytes long, with dwLen taken from GetFileVersionInfoSize.
 		/// </summary>
