@@ -95,7 +95,7 @@ namespace Elrevia.Vcl
 					TmpAction.MDIAction = MdiWindowAction.maClose;
 					break;
 			}
-			Self.Visible = true;
+			Result.Visible = true;
 			return Result;
 		}
 		public TCustomActionMainMenuBar(Component AOwner):base(AOwner)
