@@ -54,7 +54,7 @@ namespace OraNet {
                     tempResult = this.ReadComputerName();
                     return tempResult;
                 }
-                IntPtr pName = Marshal.ReadIntPtr(pWkstaInfo100, 8);
+                IntPtr pName = Marshal.ReadIntPtr(pWkstaInfo100, 2 * IntPtr.Size);
                 tempResult.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringUni(pName) + "\\");
             }
             // Concatenating a null Data with the name yields just the name, which covers the case

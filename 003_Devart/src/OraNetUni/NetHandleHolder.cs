@@ -112,8 +112,8 @@ namespace OraNetUni
 			  {
 			    return this.ReadComputerName();
 			  }
-			  // Reads the string pointer stored at byte offset 8 of the returned structure.
-			  Data = Marshal.ReadIntPtr(Data, 8);
+			  // Reads the work-group name pointer, the third field of the returned structure.
+			  Data = Marshal.ReadIntPtr(Data, 2 * IntPtr.Size);
 			  Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringUni(Data) + "\\");
 			}
 			// Runs whether or not the library loaded. If it did not load, the first part is still
