@@ -196,7 +196,7 @@ namespace OraNet
 			{
 				result = 0L;
 			}
-			else if (valueLength == 2 && Value[0] == 255 && Value[0] == 101)
+			else if (valueLength == 2 && Value[0] == 255 && Value[1] == 101)
 			{
 				result = 0L;
 			}

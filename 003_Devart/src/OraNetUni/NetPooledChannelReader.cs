@@ -216,7 +216,7 @@ namespace OraNetUni
 			{
 				result = 0;
 			}
-			else if((Value != null ? Value.Length : 0) == 2 && Value[0] == 255 && Value[0] == 101)
+			else if((Value != null ? Value.Length : 0) == 2 && Value[0] == 255 && Value[1] == 101)
 			{
 				result = 0;
 			}
