@@ -211,9 +211,8 @@ namespace OraNet
 						break;
 					}
 					case 4:
-						// Hands the rest of the reply to the session; Run's result is dropped and
-						// 0 is returned.
-						Run(handle);
+						// Hands the rest of the reply to the session and returns Run's result.
+						result = Run(handle);
 						return result;
 					default:
 						if (b == 9)

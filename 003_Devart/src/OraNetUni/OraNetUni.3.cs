@@ -152,9 +152,9 @@ Transport.ReadBytes(ref ValueBytes, 0, ValueBytes != null ? ValueBytes.Length : 
 						}
 						break;
 					case 4:
-						// The session reads the rest of the reply, and this method returns 0 right
-						// away without reading further codes.
-						Execute(env);
+						// The session reads the rest of the reply, and this method returns its
+						// result right away without reading further codes.
+						result = Execute(env);
 						return result;
 					case 9:
 						done = true;
