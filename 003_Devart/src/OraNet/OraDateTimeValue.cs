@@ -155,7 +155,7 @@ namespace OraNet
 				throw new Exception("ORA-01870 the intervals or datetimes are not mutually comparable");
 			if (src.IsNull)
 			{
-				RawData = new byte[0];
+				RawData = null;
 			}
 			else
 			{
@@ -439,7 +439,7 @@ namespace OraNet
 							if (System.String.Compare(fmt.Substring(pos - 1, 2), "AY", StringComparison.Ordinal) == 0)
 							{
 								pos += 2;
-								token = ExtractToken(ref input, 9, fmt[pos - 1].ToString(), "ORA-01846 not a valid day of the week");
+								token = ExtractToken(ref input, 9, fmt[pos - 1].ToString(), "ORA-01846 not a valid day of the week", MinLength: 1);
 								dayOfWeek = -1;
 								for (int index = 1; index <= 7; index++)
 								{
@@ -490,7 +490,7 @@ namespace OraNet
 									// them to nanoseconds. With precision 9, "25" becomes 25 *
 									// 10^7 = 250000000.
 									fraction = (uint)SysUtils.StrToIntDef(token.Substring(0, Math.Min(token.Length, (int)FractionalPrecision)), 0);
-									for (int index = 1; index <= 9 - token.Length; index++)
+									for (int index = 1; index <= 9 - Math.Min(token.Length, (int)FractionalPrecision); index++)
 										fraction *= 10U;
 								}
 								break;

@@ -671,7 +671,7 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(fmt, i, 2), "AY") == 0)
 						{
 							i += 2;
-							token = ReadToken(ref source, 9, Convert.ToString(fmt[i - 1]), "ORA-01846 not a valid day of the week", int.MaxValue, false);
+							token = ReadToken(ref source, 9, Convert.ToString(fmt[i - 1]), "ORA-01846 not a valid day of the week", 1, false);
 							dayOfWeek = -1;
 							for (int k = 1; k <= 7; k++)
 							{
@@ -725,7 +725,7 @@ namespace OraNetUni
 									throw new Exception("ORA-01880 the fractional seconds must be between 0 and 999999999");
 								}
 								fraction = (uint)SysUtils.StrToIntDef(MidStr(token, 1, (int)this.FractionalPrecision), 0);
-								for (int k = 1; k <= 9 - ((token != null) ? token.Length : 0); k++)
+								for (int k = 1; k <= 9 - Math.Min((token != null) ? token.Length : 0, (int)this.FractionalPrecision); k++)
 								{
 									fraction *= 10U;
 								}
