@@ -124,8 +124,8 @@ namespace OraNet
 
 		public override int GetMaxCharCount(int byteCount)
 		{
-			// Half the bytes rounded up; for example, 5 bytes gives 3.
-			int Result = byteCount / 2 + byteCount % 2;
+			// At most one character per byte; for example, 5 bytes gives 5.
+			int Result = byteCount;
 			return Result;
 		}
 
@@ -232,7 +232,7 @@ namespace OraNet
 
 		public override int GetChars(byte[] bytes, int Index, int Count, char[] chars, int charIndex)
 		{
-			charIndex = 0;
+			int StartCharIndex = charIndex;
 			int LastIndex = Index + Count - 1;
 			int ch = default(int);
 			if (Index <= LastIndex)
@@ -253,7 +253,7 @@ namespace OraNet
 							break;
 						case 0x02:
 							if (!bigEndian)
-								return (chars != null) ? chars.Length : 0;
+								return charIndex - StartCharIndex;
 							ch = (bytes[Index] << 8) + bytes[Index + 1];
 							chars[charIndex] = (char) ch;
 							++charIndex;
@@ -264,7 +264,7 @@ namespace OraNet
 					}
 				} while (Index < LastIndex + 1);
 			}
-			int Result = (chars != null) ? chars.Length : 0;
+			int Result = charIndex - StartCharIndex;
 			return Result;
 		}
 

@@ -133,8 +133,8 @@ namespace OraNetUni
 		public override int GetMaxCharCount(int byteCount)
 		{
 			int Result;
-			// Rounded up, e.g. 5 bytes gives 3.
-			Result = (byteCount / 2 + (byteCount % 2));
+			// At most one character per byte, e.g. 5 bytes gives 5.
+			Result = byteCount;
 			return Result;
 		}
 
