@@ -868,10 +868,10 @@ namespace OraNetUni
                         {
                             System.Array.Resize(ref Result, total + chunk);
                             ReadBytes(ref Result, total, chunk);
+                            total += chunk;
                         }
                         if (chunk < 254)
                             started = true;
-                        total += chunk;
                         chunk = ReadByteValue();
                     }
                 }
@@ -961,6 +961,7 @@ namespace OraNetUni
             byte[] Result = default(byte[]);
             int length = ReadByteValue();
             int total;
+            bool started;
             if (length == 0 || length == 255)
             {
                 Result = null;
@@ -971,14 +972,17 @@ namespace OraNetUni
             {
                 length = ReadByteValue();
                 total = 0;
+                started = false;
                 while (length > 0)
                 {
-                    if (length != 254 || !SkipChunkMarker)
+                    if (length != 254 || !SkipChunkMarker || !started)
                     {
                         System.Array.Resize(ref Result, total + length);
                         ReadBytes(ref Result, total, length);
                         total += length;
                     }
+                    if (length < 254)
+                        started = true;
                     length = ReadByteValue();
                 }
             }
@@ -1037,7 +1041,7 @@ namespace OraNetUni
             int Result = 0;
             byte size;
             bool negative = false;
-            if ((ValueFlags[1] & 1) > 0)
+            if ((ValueFlags[valueType] & 1) > 0)
             {
                 size = ReadByte();
                 if ((size & 128) > 0)
