@@ -494,7 +494,7 @@ namespace OraNet
 								scale--;
 							}
 						}
-						else if ((Value[digits / 2 + 1] & 240) == 0)
+						else if ((Value[digits / 2 + 2] & 240) == 0)
 						{
 							digits--;
 							scale--;

@@ -552,7 +552,7 @@ namespace OraNetUni
 						}
 						else
 						{
-							if( (Value[digitCount / 2 + 1] & 0xf0) == 0 )
+							if( (Value[digitCount / 2 + 2] & 0xf0) == 0 )
 							{
 								--digitCount;
 								--scale;
