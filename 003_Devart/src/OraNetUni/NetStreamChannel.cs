@@ -2923,7 +2923,7 @@ namespace OraNetUni
                     Marshal.FreeHGlobal(temp);
                     version.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(param_name, len));
 
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(version.Data), "CHAR") != 0)
+                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(version.Data), "CHAR") == 0)
                     {
                         OraCallUni.DirectUnicodeFieldSizeInChars = true;
                     }
