@@ -174,12 +174,12 @@ namespace OraNet
 			if (DescriptorType != date1.DescriptorType || IsNull || date1.IsNull)
 				throw new Exception("ORA-01870 the intervals or datetimes are not mutually comparable");
 
-			// Bytes are compared as unsigned numbers over the shorter length. The biased layout
+			// Bytes are compared as unsigned numbers over the longer length. The biased layout
 			// makes byte order follow field order, negative years included: -144 starts 99, -44
 			// starts 100 then 56, and 44 starts 100 then 144. Bytes past the shorter array are
-			// ignored, so a value with a fraction compares equal to the same value without one.
+			// compared as zero, so a missing fraction equals a zero fraction.
 			int last = date1.RawData.Length - 1;
-			if (last > RawData.Length - 1)
+			if (last < RawData.Length - 1)
 				last = RawData.Length - 1;
 			for (int index = 0; index <= last; index++)
 			{

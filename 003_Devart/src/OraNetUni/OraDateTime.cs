@@ -342,12 +342,12 @@ namespace OraNetUni
 				throw new Exception("ORA-01870 the intervals or datetimes are not mutually comparable");
 			}
 			byte[] other = date1.Data;
-			// Only the common prefix is compared, so bytes past the end of the shorter value do
-			// not change the result. Because of the biased encoding, byte order is date order,
+			// Bytes past the end of the shorter value are compared as zero, so a missing fraction
+			// equals a zero fraction. Because of the biased encoding, byte order is date order,
 			// negative years included: -4712 starts with 53, -44 with 100, 2024 with 120.
 			int last = ((other == null) ? 0 : other.Length) - 1;
 			byte[] own = this.Data;
-			if (last > ((own == null) ? 0 : own.Length) - 1)
+			if (last < ((own == null) ? 0 : own.Length) - 1)
 			{
 				last = ((own == null) ? 0 : own.Length) - 1;
 			}
@@ -755,12 +755,12 @@ namespace OraNetUni
 							{
 								i += 2;
 								hourFormat = 12;
-								hour = (byte)OraNetUni.Units.OraNetUni.N_630(source.date_str, source.Length_date_str, ref source.StrInd, 2, 0, 11, "ORA-01850 hour must be between 0 and 23");
+								hour = (byte)OraNetUni.Units.OraNetUni.N_630(source.date_str, source.Length_date_str, ref source.StrInd, 2, 0, 12, "ORA-01850 hour must be between 0 and 23");
 							}
 							else
 							{
 								// Plain HH is read as a 12-hour value.
-								hour = (byte)OraNetUni.Units.OraNetUni.N_630(source.date_str, source.Length_date_str, ref source.StrInd, 2, 0, 11, "ORA-01850 hour must be between 0 and 23");
+								hour = (byte)OraNetUni.Units.OraNetUni.N_630(source.date_str, source.Length_date_str, ref source.StrInd, 2, 0, 12, "ORA-01850 hour must be between 0 and 23");
 								hourFormat = 12;
 							}
 						}
@@ -1223,6 +1223,10 @@ namespace OraNetUni
 			}
 			if (hourFormat == 12)
 			{
+				if (hour == 12)
+				{
+					hour = 0;
+				}
 				if (CompareStr(meridian, "PM") == 0 || CompareStr(meridian, "P.M.") == 0)
 				{
 					hour += 12;
