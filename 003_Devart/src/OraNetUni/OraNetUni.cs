@@ -262,8 +262,8 @@ namespace OraNetUni
 			int J; 
 			int K; 
 			int _la;
-			// Output always starts at chars[0]; the charIndex argument is overwritten.
-			charIndex = 0;
+			// Output starts at chars[charIndex]; K keeps the starting position.
+			K = charIndex;
 			_la = Index + Count;
 			I = Index;
 			if (I < _la)
@@ -299,8 +299,8 @@ namespace OraNetUni
 					}
 				} while(I < _la);
 			}
-			K = chars != null ? chars.Length : 0;
-			// Returns the length of the chars array, not the number of characters decoded.
+			K = charIndex - K;
+			// Returns the number of characters decoded.
 			Result = K;
 			return Result;
 		}
