@@ -291,7 +291,7 @@ namespace Devart . Sdac
     /// ppwszCommand is provider-allocated and must be freed with Marshal.FreeCoTaskMem.
     /// </summary>
     [MethodImpl(MethodImplOptions.PreserveSig)]	[return : HRESULT]
-          int  GetCommandText([MarshalAs(UnmanagedType.LPStruct)] ref Guid pguidDialect, out IntPtr ppwszCommand);
+          int  GetCommandText(ref Guid pguidDialect, out IntPtr ppwszCommand);
     [MethodImpl(MethodImplOptions.PreserveSig)]	[return : HRESULT]
           int  SetCommandText([In, MarshalAs(UnmanagedType.LPStruct)] Guid rguidDialect, [In, MarshalAs(UnmanagedType.LPWStr)] string pwszCommand);
     }
@@ -405,13 +405,13 @@ namespace Devart . Sdac
     /// </summary>
     [MethodImpl(MethodImplOptions.PreserveSig)]	[return : HRESULT]
           int  GetInitializationString([In, MarshalAs(UnmanagedType.IUnknown)] object DataSource, bool fIncludePassword, [MarshalAs(UnmanagedType.LPWStr)] out string pwszInitString);
-    [return : HRESULT]
-          int  CreateDBInstance([In, MarshalAs(UnmanagedType.LPStruct)] Guid clsidProvider, [In, MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter, uint dwClsCtx, [MarshalAs(UnmanagedType.LPWStr)] string pwszReserved, Guid riid, [MarshalAs(UnmanagedType.IUnknown)] ref object DataSource);
-    [return : HRESULT]
+    [MethodImpl(MethodImplOptions.PreserveSig)]	[return : HRESULT]
+          int  CreateDBInstance([In, MarshalAs(UnmanagedType.LPStruct)] Guid clsidProvider, [In, MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter, uint dwClsCtx, [MarshalAs(UnmanagedType.LPWStr)] string pwszReserved, [In, MarshalAs(UnmanagedType.LPStruct)] Guid riid, [MarshalAs(UnmanagedType.IUnknown)] ref object DataSource);
+    [MethodImpl(MethodImplOptions.PreserveSig)]	[return : HRESULT]
           int  CreateDBInstanceEx([In, MarshalAs(UnmanagedType.LPStruct)] Guid clsidProvider, [In, MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter, uint dwClsCtx, [MarshalAs(UnmanagedType.LPWStr)] string pwszReserved, IntPtr pServerInfo, uint cmq, IntPtr rgmqResults);
-    [return : HRESULT]
+    [MethodImpl(MethodImplOptions.PreserveSig)]	[return : HRESULT]
           int  LoadStringFromStorage([MarshalAs(UnmanagedType.LPWStr)] string pwszFileName, [MarshalAs(UnmanagedType.LPWStr)] out string pwszInitializationString);
-    [return : HRESULT]
+    [MethodImpl(MethodImplOptions.PreserveSig)]	[return : HRESULT]
           int  WriteStringToStorage([MarshalAs(UnmanagedType.LPWStr)] string pwszFileName, [MarshalAs(UnmanagedType.LPWStr)] string pwszInitializationString, uint dwCreationDisposition);
     }
 }
