@@ -386,9 +386,9 @@ namespace mrADOConnection
             vList.Add("User ID=" + aParametre.get_Values("User_Name"));
             vList.Add("Password=" + aParametre.get_Values("Password"));
             vList.Add("Persist Security Info=True");   //--Donne dans le "ConnectionString" les paramètres du Login
-            // The provider is read from the connection string still in place, which is only
-            // replaced below.
-            if (!IsOleDBACT()) vList.Add("Mode=ReadWrite");
+            // The provider is read from the list being built, not from the connection string
+            // still in place.
+            if (!(TSystem.Pos("ACTOLEDB", vList.get_Values("Provider")) > 0)) vList.Add("Mode=ReadWrite");
 
             // Closed before the string changes. LoginPrompt is off so the credentials in the
             // string are used without a dialog.
