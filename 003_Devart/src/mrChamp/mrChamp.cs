@@ -1110,7 +1110,7 @@ namespace mrChamp
 						// Model-owned fields query one table. On AS400 the model alias follows the
 						// table name, matching the qualifier FormuleSQL uses.
 						sql = sql + "FROM " + "\r" + "\n" + "\t" + modele.NomTableSQLAvecDelim;
-						if (connexion.IsAS400())
+						if (Projet.mrConnDW.IsAS400())
 							sql = sql + " " + modele.GetAliasSQL();
 						sql = sql + "\r" + "\n" + "\r" + "\n";
 						if (ownerFiltre?.IsTenirComptePrecedent == true)
@@ -1118,12 +1118,12 @@ namespace mrChamp
 								mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
 								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, 
 								modele.mrFiltreWhere, ownerFiltre.mrFiltreWhere, 
-								Projet.mrUtilisateur.mrFiltreWhere, filtreSupplentaire);
+								Projet.mrUtilisateur?.mrFiltreWhere, filtreSupplentaire);
 						else
 							sql = sql + 
 								mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
 								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, 
-								modele.mrFiltreWhere, null, Projet.mrUtilisateur.mrFiltreWhere, 
+								modele.mrFiltreWhere, null, Projet.mrUtilisateur?.mrFiltreWhere, 
 								filtreSupplentaire);
 						if (connexion.IsOrderByUtiliseIndex())
 							sql = sql + "ORDER BY 1" + "\r" + "\n" + "\r" + "\n";
