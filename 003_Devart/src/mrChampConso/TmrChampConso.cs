@@ -454,46 +454,55 @@ namespace mrChampConso
         public TmrChampConso(Component aOwner, TmrChampList aList)
             : base(aOwner, aList)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso(Component aOwner, TmrChampList aList, TmrChamp aChampSource, [DefaultParameterValueAttribute(null), OptionalAttribute()] TmrChampBI aGroupeParent)
             : base(aOwner, aList, aChampSource, aGroupeParent)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso(Component aOwner, TmrChampList aList, [In] TmrChampBI aChampBI)
             : base(aOwner, aList, aChampBI)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso(Component aOwner, TmrChampList aList, string aNom, TChampType aTypeChamp, string aTexteFormule, byte aTaille, TCalculType aCalculType)
             : base(aOwner, aList, aNom, aTypeChamp, aTexteFormule, aTaille, aCalculType)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso(Component aOwner, TmrChampList aList, string aNom, [DefaultParameterValueAttribute(null), OptionalAttribute()] TmrChampBI aGroupeParent)
             : base(aOwner, aList, aNom, aGroupeParent)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso(Component aOwner, TmrChampList aList, string aNom, TChampType aTypeChamp, int aTaille)
             : base(aOwner, aList, aNom, aTypeChamp, aTaille)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso(Component aOwner, TmrList aList, string aNom)
             : base(aOwner, aList, aNom)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso(Component aOwner, TmrList aList, string aNom, string aTraductionListCommaText)
             : base(aOwner, aList, aNom, aTraductionListCommaText)
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
 
         public TmrChampConso()
             : base()
         {
+            this.FmrChampSourceList = new TmrChampList();
         }
     }
 }
