@@ -66,8 +66,8 @@ namespace mrChampReport
                     }
                     else
                     {
-                        // The parenthesis opened here is closed at 109.
-                        FTexteFormule = SymboleDebutCondition(this) + "([" + FmrChampSymbole.Nom + "] ";
+                        // The NOT( opened here is closed at 109.
+                        FTexteFormule = SymboleDebutCondition(this) + "NOT([" + FmrChampSymbole.Nom + "] ";
                     }
 
                     switch (FSymbole1.Operateur)
