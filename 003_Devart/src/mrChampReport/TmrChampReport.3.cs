@@ -48,7 +48,7 @@ namespace mrChampReport
 				{
 					int vDebPosName = Pos("{name", LowerCase(vFormule));
 					int vPosDeuxP = PosEx(":", vFormule, vDebPosName);
-					int vFinPosName = Pos("}", vFormule);
+					int vFinPosName = PosEx("}", vFormule, vDebPosName);
 					// The type text lies between "{name" (5 characters) and the next ":". For
 					// "{name(Date):Debut}", vDebPosName is 1 and vPosDeuxP is 12, so MidStr(s, 6,
 					// 6) gives "(Date)". An empty type text means the zone is untyped.
