@@ -179,7 +179,7 @@ namespace mrChampReport
             }
             else
             {
-                SetMasque(global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleMasque))).Clone());
+                SetMasque(global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleMasque)))?.Clone());
                 // If the shared mask list has no match, a mask is built from the native string,
                 // translated for the open spreadsheet. A clone of it is then added to the shared
                 // list, so later fields with the same mask find it there. Without a spreadsheet,

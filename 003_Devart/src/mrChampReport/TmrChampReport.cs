@@ -381,7 +381,7 @@ namespace mrChampReport {
     /// </summary>
     protected internal override void SetMasque([In]TmrMasque Value) {
       base.SetMasque(Value);
-      FmrFormatCellule.mrMasque = Value.Clone();
+      FmrFormatCellule.mrMasque = Value?.Clone();
     }
 
     protected internal void SetSymbole1([In]TmrAlerte aSymbole) {

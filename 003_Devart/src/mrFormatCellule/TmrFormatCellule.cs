@@ -320,7 +320,7 @@ namespace mrFormatCellule {
                 // The mask named in the string is looked up in the shared mrMasqueList and a clone
                 // is kept, so this cell never holds the list's own instance.
                 if (amStrings.get_Values(mrConstante.Units.mrConstante.cCleMasque) != "") {
-                    SetmrMasque(global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(amStrings.get_Values(mrConstante.Units.mrConstante.cCleMasque)).Clone());
+                    SetmrMasque(global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(amStrings.get_Values(mrConstante.Units.mrConstante.cCleMasque))?.Clone());
                     // When no mask results from the lookup, the fallback depends on aTableur.
                     // Without a tableur, the standard mask is used. With one, a mask is built from
                     // the native text and its local translation, and a clone is added to the
