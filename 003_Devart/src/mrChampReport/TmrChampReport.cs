@@ -121,7 +121,10 @@ namespace mrChampReport {
 
             // Example: "[Ventes]*2" gives i = 1 and "]" at 8, so Cpt = 6, the whole token is
             // "[Ventes]" and the inner name is "Ventes".
-            Cpt = Elrevia.Delphi.Units.System.Pos("]", vFormule) - i - 1;
+            Cpt = StrUtils.PosEx("]", vFormule, i) - i - 1;
+            if (Cpt < 0) {
+              break;
+            }
             vFormule = SysUtils.StringReplace(vFormule, StrUtils.MidStr(vFormule, i, Cpt + 2), ResolveChampReference(ref xx, StrUtils.MidStr(vFormule, i + 1, Cpt)), TReplaceFlags.rfIgnoreCase);
             i = Elrevia.Delphi.Units.System.Pos("[", vFormule);
           } while (!(i == 0));
