@@ -1238,7 +1238,7 @@ public sealed partial class mrCommun
 		{
 			Mot = StringReplace(LowerCase(mrConstante.Units.mrConstante.cMotsSQLInterditArray[c - 1]), " ", "", Elrevia.Vcl.TReplaceFlags.rfReplaceAll);
 
-			for (a = 0; PosEx(Mot, Texte, a) != 0; a++)
+			for (a = 1; PosEx(Mot, Texte, a) != 0; a++)
 			{
 				b = PosEx(Mot, Texte, a);
 
