@@ -1006,11 +1006,12 @@ namespace mrComponent
             TmrLangue Clone = default(TmrLangue);
             // LangueClass overrides the four-argument CreateInstance with an id and a name, so
             // base.Clone passes the name in as the id and the translation text in as the name.
-            // These two lines put the right id and name back, and they must stay after the base
-            // call.
+            // The lines below put the right id, name and translations back, and they must stay
+            // after the base call.
             Clone = (TmrLangue)(object)base.Clone(TComponentHelper.get_Owner(this), GetNom());
             Clone.FId = FId;
             Clone.SetNom(GetNom());
+            Clone.SetmrTraductionListCommaText(GetmrTraductionListCommaText());
             return Clone;
         }
 
