@@ -208,8 +208,8 @@ namespace mrConnexion
 								mrConstante.TChampType LChampType;
 								int LLongueur=100;
 								// The order of these tests decides the type. "char", "text" and
-								// "blob" win over everything else. "timestamp" is caught by the
-								// numeric test before the datetime test, so it is typed numeric.
+								// "blob" win over everything else. "timestamp" is left to the
+								// datetime test, so it is typed datetime.
 								// Any name containing "int" (such as "point" or "interval") is
 								// numeric too.
 								if(Elrevia.Delphi.Units.System.Pos("char",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("text",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("blob",LChaine)>0)
@@ -229,7 +229,7 @@ namespace mrConnexion
 											}
 										}
 									}
-								else if(Elrevia.Delphi.Units.System.Pos("int",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("decimal",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("float",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("double",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("bit",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("binary",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("timestamp",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("year",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("bit",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("boolean",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("money",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("numeric",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("real",LChaine)>0)
+								else if(Elrevia.Delphi.Units.System.Pos("int",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("decimal",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("float",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("double",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("bit",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("binary",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("year",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("bit",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("boolean",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("money",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("numeric",LChaine)>0 || Elrevia.Delphi.Units.System.Pos("real",LChaine)>0)
 									{
 									LChampType=mrConstante.TChampType.ftmrNumerique;
 									}
