@@ -62,6 +62,11 @@ namespace mrConnexion
                 {
 					lDate = this.FSyntaxeSQL.DelimTexteG + lDate + this.FSyntaxeSQL.DelimTexteD;
 				}
+				double lNombre;
+				if (!double.TryParse(SysUtils.StringReplace(aValeur, Elrevia.Vcl.Units.SysUtils.DecimalSeparator, ".", cRemplacerTout), global::System.Globalization.NumberStyles.Float, global::System.Globalization.CultureInfo.InvariantCulture, out lNombre))
+				{
+					lDate = this.FormaterValeur(SysUtils.StringReplace(aValeur, Elrevia.Vcl.Units.SysUtils.DecimalSeparator, ".", cRemplacerTout), mrConstante.TChampType.ftmrTexte, aOperateur, mrConstante.TAgregationType.aMinimum, false);
+				}
 			}
 			else
 			{
