@@ -369,7 +369,6 @@ namespace mrConnexion
 								return;
 							}
 							mrCommun.Units.mrCommun.SupprimerRepertoire(OldmrProjet.CheminMySystem + "Modele" + "\\" + Value + "\\" + ".svn" + "\\", false, true);
-							((TmrProjetData) OldmrProjet).SVNDelete(CheminRepertoire);
 							if (!SysUtils.RenameFile(OldmrProjet.CheminMySystem + "Modele" + "\\" + Value + "\\" + FNom + ".inf", OldmrProjet.CheminMySystem + "Modele" + "\\" + Value + "\\" + Value + ".inf"))
 							{
 								mrCommun.Units.mrCommun.mrMessageDlg(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ProblemeRenommageConnexion, new object[]{FNom}), TMsgDlgType.mtInformation, (TMsgDlgButtons)(1 << (int)TMsgDlgBtn.mbOK), 0);
@@ -383,6 +382,7 @@ namespace mrConnexion
 									return;
 								}
 							}
+							((TmrProjetData) OldmrProjet).SVNDelete(CheminRepertoire);
 							((TmrProjetData) OldmrProjet).SVNAdd(OldmrProjet.CheminMySystem + "Modele" + "\\" + Value);
 						}
 						else
@@ -525,7 +525,7 @@ namespace mrConnexion
 			// skipped.
 			if (ComparerChaine(GetNom(), "") != 0)
 			{
-				if (((TmrProjetData) Owner).IsSVN)
+				if (Owner is TmrProjetData && ((TmrProjetData) Owner).IsSVN)
 				{
 					((TmrProjetData) Owner).SVNDelete(((TmrProjet) Owner).CheminMySystem + "Modele" + "\\" + GetNom() + "\\");
 				}

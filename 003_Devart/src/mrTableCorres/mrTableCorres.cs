@@ -91,7 +91,7 @@ static TmrTableCorres()
   {
     // The version-control removal runs first, while the file still exists. The local file is then
     // deleted, to the recycle bin if the project asks for it.
-    if (((TmrProjetData)TComponentHelper.get_Owner(this)).IsSVN)
+    if (TComponentHelper.get_Owner(this) is TmrProjetData && ((TmrProjetData)TComponentHelper.get_Owner(this)).IsSVN)
     {
     ((TmrProjetData)TComponentHelper.get_Owner(this)).SVNDelete(GetCheminFichier());
     }
