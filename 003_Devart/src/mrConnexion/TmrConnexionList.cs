@@ -323,7 +323,7 @@ namespace mrConnexion
 		
 		/// <summary>
 		/// Requires mrConnDW on the project. Returns the warehouse connection's node, or null if
-		/// that connection is not in the list.
+		/// that connection is not in the list or its node was removed in visible mode.
 		/// </summary>
 		public TTreeNode RemplirtvModele(TmrComponent aProjet, TTreeView atvModele, bool aIsRecupererVisible)
 		{
@@ -406,6 +406,10 @@ namespace mrConnexion
 						// added under it.
 						if (aIsRecupererVisible && iTreeNodeConn != null && iTreeNodeConn.Count == 0)
 						{
+							if (object.Equals(iTreeNodeConn, result))
+							{
+								result = null;
+							}
 							iTreeNodeConn.Delete();
 						}
 					}
