@@ -48,6 +48,25 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void ToCharFunctionRuns()
+        {
+            TUniConnection Connection = NewConnection();
+            TUniQuery Query = new TUniQuery(null);
+            try
+            {
+                Query.Connection = Connection;
+                Query.SQL.Text = "SELECT {fn TOCHAR(12)}";
+                Query.Open();
+                Assert.Equal("12", Query.Fields[0].AsString);
+            }
+            finally
+            {
+                Query.Free();
+                Connection.Free();
+            }
+        }
+
+        [Fact]
         public void BadPasswordGivesTheServerError()
         {
             UniTestSteps.OpenFails(NewConnection("not the password"), "Access denied");

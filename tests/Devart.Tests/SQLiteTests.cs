@@ -73,6 +73,60 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void EditWithoutAFullUniqueKeyChangesOneRow()
+        {
+            TUniConnection Connection = NewConnection();
+            TUniQuery Query = new TUniQuery(null);
+            try
+            {
+                Connection.Open();
+                UniTestSteps.Exec(Connection, "CREATE TABLE devart_pairs (a integer, b integer, v varchar(10))");
+                UniTestSteps.Exec(Connection, "CREATE UNIQUE INDEX devart_pairs_ab ON devart_pairs (a, b)");
+                UniTestSteps.Exec(Connection, "INSERT INTO devart_pairs VALUES (1, 1, 'x')");
+                UniTestSteps.Exec(Connection, "INSERT INTO devart_pairs VALUES (2, 1, 'y')");
+                // The unique index's column a is not selected, so b alone is no key.
+                Query.Connection = Connection;
+                Query.SQL.Text = "SELECT b, v FROM devart_pairs ORDER BY v";
+                Query.Open();
+                Query.Edit();
+                Query.FieldByName("v").AsString = "z";
+                Query.Post();
+                Query.Close();
+                Query.SQL.Text = "SELECT v FROM devart_pairs ORDER BY a";
+                Query.Open();
+                Assert.Equal("z", Query.Fields[0].AsString);
+                Query.Next();
+                Assert.Equal("y", Query.Fields[0].AsString);
+            }
+            finally
+            {
+                Query.Free();
+                Connection.Free();
+            }
+        }
+
+        [Fact]
+        public void CancelledEditReturnsToItsSortedPlace()
+        {
+            UniTestSteps.RowsWrittenWithParametersReadBack(NewConnection(), Amount, Query =>
+            {
+                Query.CachedUpdates = true;
+                Query.Open();
+                Query.IndexFieldNames = "name";
+                Query.First();
+                Query.Edit();
+                Query.FieldByName("name").AsString = "zz";
+                Query.Post();
+                Query.First();
+                Query.CancelUpdates();
+                string Names = "";
+                for (Query.First(); !Query.Eof; Query.Next())
+                    Names += Query.FieldByName("name").AsString + ";";
+                Assert.Equal("deux;trois é;un;", Names);
+            });
+        }
+
+        [Fact]
         public void UnknownDatabaseFileGivesTheEngineError()
         {
             UniTestSteps.OpenFails(NewConnection(Path.Combine(Path.GetTempPath(), "devart_no_such_folder", "missing.db")), "unable to open database file");
