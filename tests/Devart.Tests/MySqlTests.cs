@@ -36,6 +36,40 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void PreparedTextWithoutUnicodeReadsBack()
+        {
+            TUniConnection Connection = NewConnection();
+            Connection.SpecificOptions["UseUnicode"] = "false";
+            UniTestSteps.RowsWrittenWithParametersReadBack(Connection, Amount, Query =>
+            {
+                Query.SQL.Text = "UPDATE devart_rows SET name = :name WHERE id = 1";
+                Query.ParamByName("name").AsString = "quatre \u00e9";
+                Query.Prepare();
+                Query.ExecSQL();
+                Query.SQL.Text = "SELECT name FROM devart_rows WHERE id = 1";
+                Query.Open();
+                Assert.Equal("quatre \u00e9", Query.Fields[0].AsString);
+                Query.Close();
+            });
+        }
+
+        [Fact]
+        public void TrueParameterIsWrittenAsOne()
+        {
+            UniTestSteps.RowsWrittenWithParametersReadBack(NewConnection(), Amount, Query =>
+            {
+                Query.SQL.Text = "UPDATE devart_rows SET amount = :flag WHERE id = 1";
+                Query.ParamByName("flag").AsBoolean = true;
+                Query.Prepare();
+                Query.ExecSQL();
+                Query.SQL.Text = "SELECT amount FROM devart_rows WHERE id = 1";
+                Query.Open();
+                Assert.Equal(1, Query.Fields[0].AsInteger);
+                Query.Close();
+            });
+        }
+
+        [Fact]
         public void IndexColumnsOfATable()
         {
             Assert.Equal(2, UniTestSteps.IndexColumnsOfATable(NewConnection(), Amount));

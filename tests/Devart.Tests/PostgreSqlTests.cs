@@ -66,6 +66,29 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void TableNamesOfAMixedCaseSchema()
+        {
+            TUniConnection Connection = NewConnection();
+            Elrevia.Vcl.TStringList Names = new Elrevia.Vcl.TStringList();
+            try
+            {
+                Connection.Open();
+                UniTestSteps.Exec(Connection, "DROP SCHEMA IF EXISTS \"DevartMixed\" CASCADE");
+                UniTestSteps.Exec(Connection, "CREATE SCHEMA \"DevartMixed\"");
+                UniTestSteps.Exec(Connection, "SET search_path TO \"DevartMixed\"");
+                UniTestSteps.Exec(Connection, "CREATE TABLE devart_mixed (id integer)");
+                Connection.GetTableNames(Names, false);
+                Assert.True(Names.IndexOf("devart_mixed") >= 0, Names.Text);
+                UniTestSteps.Exec(Connection, "DROP SCHEMA \"DevartMixed\" CASCADE");
+            }
+            finally
+            {
+                Names.Free();
+                Connection.Free();
+            }
+        }
+
+        [Fact]
         public void BadPasswordGivesTheServerError()
         {
             UniTestSteps.OpenFails(NewConnection("not the password"), "password authentication failed");
