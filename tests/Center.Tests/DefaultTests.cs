@@ -147,6 +147,8 @@ namespace Center.Tests
                     Assert.Equal("2", (string)Tag("B2").Element("s38108975"));
                     Assert.Contains(">B2</a>", client.Html);
 
+                    // A publications file without the publications element does not stop the deletion.
+                    File.WriteAllText(FichierPublications, "<Publications />");
                     client.PostBack(Cible(client, "B2", "lvTagLocal").Replace("lkbTag", "s38108260"));
                     Assert.Null(Tag("B2"));
                     Assert.NotNull(Tag("C"));

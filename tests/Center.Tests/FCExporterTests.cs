@@ -53,6 +53,15 @@ namespace Center.Tests
         }
 
         [Fact]
+        public void PdfDownloadListsItsPageInThePageTree()
+        {
+            HttpResponseMessage reponse = Exporter("type=pdf|filename=graphe|saveAs=1|gzip=0|width=3|height=2|bgcolor=ffff00",
+                "hDirectory", "Exports", "hFileName", "graphe");
+            Assert.Equal("application/pdf", reponse.Content.Headers.ContentType.MediaType);
+            Assert.Contains("3 0 obj\r\n<</Type /Pages /Kids [4 0 R ", reponse.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
         public void SaveWritesUnderExportsAndRenamesOrOverwritesAnExistingFile()
         {
             string dossier = Path.Combine(LoginTests.Site(), "Exports");

@@ -176,7 +176,8 @@ namespace Engine.Tests
         protected void ListingGivesTheRowsInTheChosenOrder()
         {
             TmrProjetWeb projet;
-            TmrTableauSimple tableau = Executer(Ouvrir(out projet, "Liste", Listing)[0]);
+            // Montant's saved mask is not among the shared masks: it loads all the same.
+            TmrTableauSimple tableau = Executer(Ouvrir(out projet, "Liste", Listing.Replace("Tri=tDecroissant,", "Tri=tDecroissant,Masque=0.000,"))[0]);
             Assert.Equal(new[]
             {
                 "Region|Annee|Montant",
