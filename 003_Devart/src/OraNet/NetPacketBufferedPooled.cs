@@ -196,7 +196,7 @@ namespace OraNet
 			{
 				result = 0L;
 			}
-			else if (valueLength == 2 && Value[0] == 255 && Value[0] == 101)
+			else if (valueLength == 2 && Value[0] == 255 && Value[1] == 101)
 			{
 				result = 0L;
 			}
@@ -494,7 +494,7 @@ namespace OraNet
 								scale--;
 							}
 						}
-						else if ((Value[digits / 2 + 1] & 240) == 0)
+						else if ((Value[digits / 2 + 2] & 240) == 0)
 						{
 							digits--;
 							scale--;

@@ -155,8 +155,9 @@ namespace Devart.Odac {
 				// The handle is cleared so the OCIDateTime getter allocates a fresh descriptor for
 				// the parse, and the current value survives a failed parse. On failure the handles
 				// are swapped back, so the finally block frees the new descriptor; on success it
-				// frees the old one.
+				// frees the old one if this object owns it.
 				OldhOCIDateTime = hOCIDateTime;
+				bool OldNativeHandle = FNativeHandle;
 				hOCIDateTime = IntPtr.Zero;
 				Buf = OraCall.StringToHGlobalOCI(Value, ref Length, OraCall.OCIUnicode);
 				Format = OraCall.StringToHGlobalOCI(FFormat, ref FormatLength, OraCall.OCIUnicode);
@@ -168,6 +169,9 @@ namespace Devart.Odac {
 						var TemPtr = OldhOCIDateTime;
 						OldhOCIDateTime = hOCIDateTime;
 						hOCIDateTime = TemPtr;
+						var TemNative = OldNativeHandle;
+						OldNativeHandle = FNativeHandle;
+						FNativeHandle = TemNative;
 						throw;
 					}
 					Marshal.WriteInt16(FIndicator, 0);
@@ -175,7 +179,7 @@ namespace Devart.Odac {
 				finally {
 					OraCall.FreeStringOCI(Buf, OraCall.OCIUnicode);
 					OraCall.FreeStringOCI(Format, OraCall.OCIUnicode);
-					if (OldhOCIDateTime != IntPtr.Zero)
+					if (OldhOCIDateTime != IntPtr.Zero && OldNativeHandle)
 						OraCall.OCIDescriptorFree(OldhOCIDateTime, FDescriptorType);
 				}
 			}
@@ -214,9 +218,8 @@ namespace Devart.Odac {
 			ushort D1 = 0, D2 = 0, D3 = 0, E1 = 0, E2 = 0, E3 = 0, E4 = 0;
 			SysUtils.DecodeDate(Value, ref D1, ref D2, ref D3);
 			SysUtils.DecodeTime(Value, ref E1, ref E2, ref E3, ref E4);
-			// Fractional seconds are always passed as 0 and no time zone is passed, so the
-			// milliseconds from DecodeTime are not stored.
-			Construct((short)(D1), (byte)(D2), (byte)(D3), (byte)(E1), (byte)(E2), (byte)(E3), 0, "");
+			// No time zone is passed; the milliseconds from DecodeTime go in as nanoseconds.
+			Construct((short)(D1), (byte)(D2), (byte)(D3), (byte)(E1), (byte)(E2), (byte)(E3), (uint)E4 * 1000000, "");
 		}
 
 		internal string GetTimeZone() {

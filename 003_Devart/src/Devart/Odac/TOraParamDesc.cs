@@ -90,7 +90,6 @@ namespace Devart.Odac
         FValue = IntPtr.Zero;
       }
       
-      else
       if (FLength > 1)
         {
           switch (FDataType)
@@ -937,6 +936,11 @@ namespace Devart.Odac
           break;
         case 25:
         case 117:
+          if (GetItemNull(Index))
+          {
+            Result = "";
+            break;
+          }
           Buffer = MemUtils.PtrOffset(FValue, (Index - 1) * FValueSize);
           if (FConvertEOL)
           {
