@@ -233,6 +233,7 @@ public class TmrFiltre : TmrFiltreGeneral
 		Result.FmrChampDest2 = FmrChampDest2;
 		Result.FIsTenirComptePrecedent = FIsTenirComptePrecedent;
 		Result.FOperateur = FOperateur;
+		Result.FIsAvecEmpty = FIsAvecEmpty;
 		Result.FmrChamp = FmrChamp;
 		Result.FAgregation = FAgregation;
 		Result.FIsTexteAutomatique = FIsTexteAutomatique;
