@@ -32,6 +32,7 @@ public partial class TmrFiltreList : TmrList {
         } else {
             ListeFiltre = new TmrFiltreList();
             for(i = 0; i <= aXMLNode.ChildNodes.Count - 1; i += 1) {
+                xFiltre = null;
                 if(string.CompareOrdinal(aXMLNode.ChildNodes[ i ].NodeName, "TmrFiltre") == 0) {
                     xFiltre = new TmrFiltre(aOwner);
                     xFiltre.Charger(aXMLNode.ChildNodes[ i ]);
@@ -49,6 +50,9 @@ public partial class TmrFiltreList : TmrList {
                         xFiltre.Liberer();
                         continue;
                     }
+                }
+                if(xFiltre == null) {
+                    continue;
                 }
                 ListeFiltre.Add(xFiltre);
                 // Parents are looked up among filters already read, so a group must come before
