@@ -258,6 +258,8 @@ namespace mrFiltreReport
 			aClone.Zone1 = FZone1;
 			aClone.Zone2 = FZone2;
 			aClone.IsAfficher = FIsAfficher;
+			aClone.IsDefinirNombreMaxValeur = FIsDefinirNombreMaxValeur;
+			aClone.NombreMaxValeur = FNombreMaxValeur;
 			return result;
 		}
 		
