@@ -604,19 +604,22 @@ namespace mrFormule
           Result = DateUtils.DateOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
-          case TmrTypeFormule.mrCurrToDate:
           case TmrTypeFormule.mrCurrToDateTime:
         case TmrTypeFormule.mrFloatToDateTime:
           // The number becomes a TDateTime unchanged: the whole part counts days and the fraction
-          // is the time of day, so 1.25 is day 1 at 06:00. The same unchanged conversion serves
-          // every Curr/Float-to-date function, whatever its declared result type.
+          // is the time of day, so 1.25 is day 1 at 06:00. The date variants keep only the day
+          // and the time variants keep only the time of day.
           Result =  (Elrevia.Delphi.TDateTime) this.FElement1.ResultatNumerique(aNoLigne);
           break;
 
-          case TmrTypeFormule.mrCurrToTime:
+          case TmrTypeFormule.mrCurrToDate:
         case TmrTypeFormule.mrFloatToDate:
+          Result = DateUtils.DateOf((Elrevia.Delphi.TDateTime) this.FElement1.ResultatNumerique(aNoLigne));
+          break;
+
+          case TmrTypeFormule.mrCurrToTime:
         case TmrTypeFormule.mrFloatToTime:
-          Result =  (Elrevia.Delphi.TDateTime) this.FElement1.ResultatNumerique(aNoLigne);
+          Result = DateUtils.TimeOf((Elrevia.Delphi.TDateTime) this.FElement1.ResultatNumerique(aNoLigne));
           break;
 
         case TmrTypeFormule.mrPreviousRecord:
@@ -1102,16 +1105,19 @@ namespace mrFormule
           Result = DateUtils.DateOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
-          case TmrTypeFormule.mrCurrToDate:
           case TmrTypeFormule.mrCurrToDateTime:
         case TmrTypeFormule.mrFloatToDateTime:
           Result =  (Elrevia.Delphi.TDateTime) this.FElement1.ResultatPrecedentNumerique(aNoLigne);
           break;
 
-          case TmrTypeFormule.mrCurrToTime:
+          case TmrTypeFormule.mrCurrToDate:
         case TmrTypeFormule.mrFloatToDate:
+          Result = DateUtils.DateOf((Elrevia.Delphi.TDateTime) this.FElement1.ResultatPrecedentNumerique(aNoLigne));
+          break;
+
+          case TmrTypeFormule.mrCurrToTime:
         case TmrTypeFormule.mrFloatToTime:
-          Result =  (Elrevia.Delphi.TDateTime) this.FElement1.ResultatPrecedentNumerique(aNoLigne);
+          Result = DateUtils.TimeOf((Elrevia.Delphi.TDateTime) this.FElement1.ResultatPrecedentNumerique(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDateSAPToDate:
