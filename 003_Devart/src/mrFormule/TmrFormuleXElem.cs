@@ -242,7 +242,7 @@ namespace mrFormule
 				// The argument text is taken from the character after vNumeroF up to, but not
 				// including, vPositionVirF.
 				vNumeroF = vPositionParenthOuvrante + 1 - 1;
-				int vPositionVirF = mrCommun.Units.mrCommun.PositionCaractere(aTexte, ';', 1, 1, 1);
+				int vPositionVirF = Result.FCompteur > 1 ? mrCommun.Units.mrCommun.PositionCaractere(aTexte, ';', 1, 1, 1) : vPositionParenthFermante;
 				Result.FElementList[0] = TmrFormule.ClassConstruireFormule(TmrFormule.FormuleMetaclass.sharedInstance, aOwner, Elrevia.Delphi.Units.System.Copy(aTexte, vNumeroF + 1, vPositionVirF - vNumeroF - 1), aIsAutoriserPreviousRecord);
 				if (!Result.BonType(0))
 				{
