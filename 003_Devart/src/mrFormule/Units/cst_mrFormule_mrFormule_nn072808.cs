@@ -319,11 +319,12 @@ namespace mrFormule.Units
 								// expected to end in CR LF.
 								aTexte = Elrevia.Vcl.Units.StrUtils.LeftStr(aTexte, position - 2) + Elrevia.Vcl.Units.StrUtils.RightStr(aTexte, (aTexte?.Length ?? 0) - positionFinLigne - 1);
 							}
+							position--;
 						}
 					}
 					position--;
 				}
-				while(position != 1);
+				while(position > 1);
 			}
 			OterCommentaireResult = aTexte;
 			return OterCommentaireResult;
