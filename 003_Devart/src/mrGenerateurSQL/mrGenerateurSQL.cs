@@ -42,6 +42,7 @@ namespace mrGenerateurSQL
             int last;
             String Result;
             int x;
+            int debutChaine = 0;
             mrTable.TmrTableList TableSimpleListIn = new mrTable.TmrTableList();
             int nbreJointureSimple;
             int nbreJointureDroite;
@@ -235,7 +236,7 @@ namespace mrGenerateurSQL
                                     if ((FmrJointureList[idx].TypeJointure != mrConstante.TJointureType.tjSimple) && (FmrJointureList[idx].mrTag == -1) && (JointureList.Count == 0))
                                         JointureList.Add(FmrJointureList[idx].RetrouverTable1());
                                 if (chToutesJointures != "")
-                                    chToutesJointures += ", " + (aIsAvecIndentation ? "\r\n" : " ");
+                                    chToutesJointures += (FmrConnexion.IsUniverse ? " } " : "") + ", " + (aIsAvecIndentation ? "\r\n" : " ");
                             }
                             PremierPassage = false;
                             // Only outer joins are chained. tjSimple joins are skipped here, and
@@ -254,19 +255,18 @@ namespace mrGenerateurSQL
                                     if (JointureList.Count == 1)
                                     {
                                         chToutesJointures += (aIsAvecIndentation ? "\t" : " ");
-                                        // For Universe, the chains are wrapped in a single {oj ...
-                                        // }. The closing brace is added once, after the chosen
+                                        // For Universe, each chain is wrapped in its own {oj ...
+                                        // }. The brace of the last chain is added after the chosen
                                         // text.
                                         if (FmrConnexion.IsUniverse)
                                             chToutesJointures += "{oj ";
-                                        // For Access, one "(" per outer join in the whole list is
-                                        // opened here, and one " ) " follows every ON clause. With
+                                        // For Access, the start of the chain is recorded here; one
+                                        // "(" is inserted there and one " ) " follows every ON clause. With
                                         // two outer joins: "( ( A LEFT OUTER JOIN B ON ( ... ) )
                                         // LEFT OUTER JOIN C ON ( ... ) )".
                                         if (FmrConnexion.IsAccess())
                                         {
-                                            for (j = 0; j < FmrJointureList.NbreJointureExterne(); j++)
-                                                chToutesJointures += " ( ";
+                                            debutChaine = chToutesJointures.Length;
                                         }
                                         chToutesJointures += FmrConnexion.AjouterDelimTable(FmrJointureList[idx].RetrouverTable1().NomSQL);
                                         if (FmrJointureList[idx].RetrouverTable1().AliasSQL != FmrJointureList[idx].RetrouverTable1().NomSQL)
@@ -308,7 +308,10 @@ namespace mrGenerateurSQL
                                         }
                                     chToutesJointures += "ON ( " + chMemo + " ) ";
                                     if (FmrConnexion.IsAccess())
+                                    {
+                                        chToutesJointures = chToutesJointures.Insert(debutChaine, " ( ");
                                         chToutesJointures += " ) ";
+                                    }
                                     JointureList.Add(FmrJointureList[idx].RetrouverTable2());
                                     FmrJointureList[idx].mrTag = 0;
                                     // nbreJointureSimple counts every outer join consumed, merged
@@ -331,7 +334,7 @@ namespace mrGenerateurSQL
                         }
                     }
                     Result += ResString;
-                    // Closes the {oj opened before the first chain; it is written only when outer
+                    // Closes the {oj opened before the last chain; it is written only when outer
                     // joins exist.
                     if (FmrConnexion.IsUniverse && (FmrJointureList.NbreJointureExterne() != 0))
                         Result += " } ";
