@@ -74,8 +74,8 @@ namespace mrInstantane
 		}
 		
 		/// <summary>
-		/// Only this constructor creates FmrUppletList; the constructors below do not, while
-		/// mrUppletList and Liberer both use it.
+		/// This constructor and the constructors below all create FmrUppletList, which
+		/// mrUppletList and Liberer both use.
 		/// </summary>
 		public TmrInstantane(System.ComponentModel.Component aOwner) : base(aOwner)
 		{
@@ -175,18 +175,22 @@ namespace mrInstantane
 		
 		public TmrInstantane(System.ComponentModel.Component aOwner, mrComponent.TmrList aList) : base(aOwner, aList)
 		{
+			this.FmrUppletList = new mrInstantane.TmrUppletList();
 		}
 		
 		public TmrInstantane(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom) : base(aOwner, aList, aNom)
 		{
+			this.FmrUppletList = new mrInstantane.TmrUppletList();
 		}
 		
 		public TmrInstantane(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom, string aTraductionListCommaText) : base(aOwner, aList, aNom, aTraductionListCommaText)
 		{
+			this.FmrUppletList = new mrInstantane.TmrUppletList();
 		}
 		
 		public TmrInstantane() : base()
 		{
+			this.FmrUppletList = new mrInstantane.TmrUppletList();
 		}
 	}
 }
