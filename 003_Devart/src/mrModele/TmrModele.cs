@@ -492,15 +492,23 @@ namespace mrModele {
             FmrFiltreWhere = null;
             FmrFiltreHaving.Supprimer();
             FmrFiltreHaving = null;
-            FmrJointureList.Supprimer();
+            if ((object)FmrJointureList != null) {
+                FmrJointureList.Supprimer();
+            }
             FmrJointureList = null;
-            FmrLienVirtuelList.Supprimer();
+            if ((object)FmrLienVirtuelList != null) {
+                FmrLienVirtuelList.Supprimer();
+            }
             FmrLienVirtuelList = null;
             FmrChampBIList.Supprimer();
             FmrChampBIList = null;
-            FmrRequeteList.Supprimer();
+            if ((object)FmrRequeteList != null) {
+                FmrRequeteList.Supprimer();
+            }
             FmrRequeteList = null;
-            mrTableList.Supprimer();
+            if ((object)FmrTableList != null) {
+                mrTableList.Supprimer();
+            }
             FmrTableList = null;
             mrProjet.TmrProjet projet = ProjetProprietaire();
             if ((object)projet != null && (object)projet.mrDossierDiffuseList != null) {
@@ -891,7 +899,7 @@ namespace mrModele {
                 // read instead.
                 if (!string.IsNullOrEmpty(valeursBis)) {
                     ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = valeursBis;
-                    Elrevia.Vcl.TStringList valeursDates = mrCommun.Units.mrCommun.ConvertirSLNumeriqueToDate(FValeurDeleteInsert, FmrChampDeleteInsert.TypeChamp);
+                    Elrevia.Vcl.TStringList valeursDates = (object)FmrChampDeleteInsert != null ? mrCommun.Units.mrCommun.ConvertirSLNumeriqueToDate(FValeurDeleteInsert, FmrChampDeleteInsert.TypeChamp) : null;
                     if ((object)valeursDates != null) {
                         ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = ((Elrevia.Vcl.TStrings)valeursDates).CommaText;
                         ((Elrevia.Vcl.TStrings)valeursDates).Free();
