@@ -106,7 +106,10 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   {
     if (!this.Disposed_)
     {
-      this.FmrChampInterditList.Free();
+      if (this.FmrChampInterditList != null)
+      {
+        this.FmrChampInterditList.Free();
+      }
       base.Dispose();
       this.Disposed_ = true;
     }
