@@ -244,6 +244,7 @@ namespace mrModeleConso
                 {
                     throw new Exception(mrResourceString.Units.mrResourceString.rs_AucunChpSelected);
                 }
+                return result;
             }
             result = "SELECT " + StrUtils.IfThen(aIsAvecIndentation, "\r\n", " ");
             int i2_;
