@@ -589,7 +589,10 @@ namespace mrMoteurDimension {
                             tmpLoopChp0 += 1;
                             do {
                                 // The kept values were cloned, so the old ones are released.
-                                tmpValeur[iChamp].Liberer();
+                                if (tmpValeur[iChamp] != null) {
+                                    tmpValeur[iChamp].Liberer();
+                                    tmpValeur[iChamp] = null;
+                                }
                                 iChamp += 1;
                             } while (iChamp != tmpLoopChp0);
                         }
