@@ -666,21 +666,21 @@ namespace mrMoteurDimension
                         {
                             if ((_r2 == TChampType.ftmrDateTime))
                             {
-                                // An empty date-time defaults to the text of zero before parsing,
-                                // as the numeric branch does. Whether StrToDateTime accepts that
-                                // text depends on the current date format, and a failure raises an
+                                // An empty date-time defaults to the text of the zero date-time
+                                // before parsing, written in the current date format so that
+                                // StrToDateTime reads it back. Other unparsable text raises an
                                 // exception that escapes this method.
                                 if ((SysUtils.CompareStr(lAlerteDebut, "") == 0))
                                 {
-                                    lAlerteDebut = SysUtils.FloatToStr(0);
+                                    lAlerteDebut = SysUtils.DateTimeToStr(0);
                                 }
                                 if ((SysUtils.CompareStr(aAlerte.ValeurNum1, "") == 0))
                                 {
-                                    aAlerte.ValeurNum1 = SysUtils.FloatToStr(0);
+                                    aAlerte.ValeurNum1 = SysUtils.DateTimeToStr(0);
                                 }
                                 if ((SysUtils.CompareStr(aAlerte.ValeurNum2, "") == 0))
                                 {
-                                    aAlerte.ValeurNum2 = SysUtils.FloatToStr(0);
+                                    aAlerte.ValeurNum2 = SysUtils.DateTimeToStr(0);
                                 }
                                 {
                                     TOperateurAlerte _r6 = aAlerte.Operateur;
@@ -762,15 +762,15 @@ namespace mrMoteurDimension
                                     // branch, applied before StrToDate.
                                     if ((SysUtils.CompareStr(lAlerteDebut, "") == 0))
                                     {
-                                        lAlerteDebut = SysUtils.FloatToStr(0);
+                                        lAlerteDebut = SysUtils.DateToStr(0);
                                     }
                                     if ((SysUtils.CompareStr(aAlerte.ValeurNum1, "") == 0))
                                     {
-                                        aAlerte.ValeurNum1 = SysUtils.FloatToStr(0);
+                                        aAlerte.ValeurNum1 = SysUtils.DateToStr(0);
                                     }
                                     if ((SysUtils.CompareStr(aAlerte.ValeurNum2, "") == 0))
                                     {
-                                        aAlerte.ValeurNum2 = SysUtils.FloatToStr(0);
+                                        aAlerte.ValeurNum2 = SysUtils.DateToStr(0);
                                     }
                                     {
                                         TOperateurAlerte _r7 = aAlerte.Operateur;
@@ -847,7 +847,7 @@ namespace mrMoteurDimension
                                 {
                                     if ((_r2 == TChampType.ftmrTime))
                                     {
-                                        // These are the same empty-value defaults as the date-time
+                                        // These are the same empty-value defaults as the numeric
                                         // branch, applied before StrToTime.
                                         if ((SysUtils.CompareStr(lAlerteDebut, "") == 0))
                                         {
