@@ -572,7 +572,7 @@ namespace mrMoteurDimension
             }
             else
             {
-              for (j = FCountDimensionColonneVisible + FCountDimensionLigne - 1; j >= FmrChampDimensionList.IndexOf(vmrOperation.ReferenceColonne) + 1; j--)
+              for (j = FCountDimensionColonne + FCountDimensionLigne - 1; j >= FmrChampDimensionList.IndexOf(vmrOperation.ReferenceColonne) + 1; j--)
               {
                 vmrEnregistrement[j] = mrConstante.Units.mrConstante.cAll;
                 vmrEnregistrement.set_ValeurBis(j, mrConstante.Units.mrConstante.cAll);
