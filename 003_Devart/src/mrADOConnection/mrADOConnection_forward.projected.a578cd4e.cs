@@ -70,9 +70,10 @@ namespace mrADOConnection {
         }
         
         /// <summary>
-        /// This constructor does not create the inner ADO query.
+        /// This constructor creates the inner ADO query without an outer owner.
         /// </summary>
         public TmrADOQuery() {
+            FADOQuery = new Elrevia.Vcl.TADOQuery(this);
         }
         
         // class MrAdoQueryFactory = class(TmrQuery.QueryFactory)

@@ -79,11 +79,11 @@ namespace mrIBConnection
       RuntimeHelpers.RunClassConstructor(typeof(mrIBConnection.Units.mrIBConnection).TypeHandle);
     }
 
-    /// <summary>
-    /// Creates neither FIBQuery nor FIBTransaction; only the owner constructor does.
-    /// </summary>
     public TmrIBQuery()
     {
+      this.FIBQuery = new TIBQuery(this);
+      this.FIBTransaction = new TIBTransaction(this);
+      this.FIBQuery.Transaction = this.FIBTransaction;
     }
 
     [CLSCompliant(false)]

@@ -64,6 +64,7 @@ namespace mrORAConnection
 
 		public TmrOraQuery()
 		{
+			FOraQuery = new Devart.Odac.TOraQuery(this);
 		}
 
 		public TmrOraQuery(System.ComponentModel.Component aOwner): base(aOwner)

@@ -17,12 +17,9 @@ namespace mrUniDACConnection
 			FUniDACQuery = new Devart.UniDac.TUniQuery(this);
 		}
 
-		/// <summary>
-		/// Leaves FUniDACQuery unassigned, so members using it need the constructor taking an
-		/// owner.
-		/// </summary>
 		public TmrUniDACQuery()
 		{
+			FUniDACQuery = new Devart.UniDac.TUniQuery(this);
 		}
 
 		static TmrUniDACQuery()
