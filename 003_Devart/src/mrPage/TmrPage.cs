@@ -163,12 +163,14 @@ namespace mrPage
                 }
             }
             // With no free cell the grid grows by one row with its size entry, and the report
-            // keeps its current position. This bypasses SetNombreLigne, so IsModified is not
-            // raised here.
+            // is placed in the first column of that new row. This bypasses SetNombreLigne, so
+            // IsModified is not raised here.
             if (!isPositionne)
             {
                 FNombreLigne++;
                 FmrTailleLigneList.Add(new TmrTaille(this, FmrTailleLigneList));
+                report.PositionLigne = FNombreLigne;
+                report.PositionColonne = 1;
             }
         }
 
