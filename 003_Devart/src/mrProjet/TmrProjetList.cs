@@ -540,9 +540,9 @@ namespace mrProjet
           if ((((Object) aProjet == null) && this[I].IsETL) || 
             (((Object) aProjet != null) && Object.Equals(this[I], aProjet)))
           {
-            // A missing log file ends the whole loop, so later projects get no entry; the file is
-            // never created here.
-            if (!SysUtils.FileExists(this[I].FichierLog())) break;
+            // A project with a missing log file is skipped, and later projects still get the
+            // entry; the file is never created here.
+            if (SysUtils.FileExists(this[I].FichierLog()))
             using (StreamWriter FTXT = new StreamWriter(this[I].FichierLog(), true, 
               System.Text.Encoding.Default))
             {
