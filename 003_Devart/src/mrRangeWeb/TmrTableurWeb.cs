@@ -602,8 +602,8 @@ namespace mrRangeWeb {
             }
             // A tag of 0 means every prompt was found. A tag of 1 means the first prompt is
             // missing, and 2 means the second is missing. A range filter left at 3, with neither
-            // prompt found, matches neither branch, so it raises no message and its values are not
-            // reset. For example, a Between with only Invite2 found ends at 3 - 2 = 1, so only
+            // prompt found, has both prompts reported and both bounds reset to their defaults.
+            // For example, a Between with only Invite2 found ends at 3 - 2 = 1, so only
             // Invite1 is reported.
             for ( I = 0; I <= vTmrFiltreReportList_I.Count - 1; I ++) {
                 if ( vTmrFiltreReportList_I[I].mrTag == 1) {
@@ -614,6 +614,14 @@ namespace mrRangeWeb {
                 } else if ( vTmrFiltreReportList_I[I].mrTag == 2) {
                     vMessage = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_InviteIntrouvable, new object [] { vTmrFiltreReportList_I[I].Invite2 }) ;
                     mrReport.TmrReport.ClassMessageErreur( mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance, vMessage, "", true);
+                    vTmrFiltreReportList_I[I].Valeur2 = vTmrFiltreReportList_I[I].Valeur2ParDefaut;
+                } else if ( vTmrFiltreReportList_I[I].mrTag == 3) {
+                    vMessage = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_InviteIntrouvable, new object [] { vTmrFiltreReportList_I[I].Invite1 }) ;
+                    mrReport.TmrReport.ClassMessageErreur( mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance, vMessage, "", true);
+                    vMessage = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_InviteIntrouvable, new object [] { vTmrFiltreReportList_I[I].Invite2 }) ;
+                    mrReport.TmrReport.ClassMessageErreur( mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance, vMessage, "", true);
+                    vTmrFiltreReportList_I[I].Valeur1.Clear();
+                    vTmrFiltreReportList_I[I].Valeur1.Add(vTmrFiltreReportList_I[I].Valeur1ParDefaut);
                     vTmrFiltreReportList_I[I].Valeur2 = vTmrFiltreReportList_I[I].Valeur2ParDefaut;
                 }
             }
