@@ -168,13 +168,13 @@ namespace mrReport {
                             try {
                                 // When the total is included, the alert reuses the selection made
                                 // above, which runs from below the header through the total rows.
-                                // Otherwise the range restarts at aLigneHaut + 1 and ends before
-                                // the totals. With height 12 and 2 totals, that is 9 rows.
+                                // Otherwise the range restarts below the header and ends before
+                                // the totals. With height 12, a header and 2 totals, that is 9 rows.
                                 if (((TmrChampReport)(vChampReportList[vLoop])).IsAlerteInclureTotal) {
                                     ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3);
                                 }
                                 else {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + 1), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - 1) 
+                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
                                                     - GetCountTotalListing()), 1, true);
                                     ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3);
                                 }
@@ -194,7 +194,7 @@ namespace mrReport {
                                     ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Format);
                                 }
                                 else {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + 1), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - 1) 
+                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
                                                     - GetCountTotalListing()), 1, true);
                                     ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Format);
                                 }
@@ -273,7 +273,7 @@ namespace mrReport {
                             // reached.
                             for (vNumeration = 0; (vNumeration <= ((aTableau.GetLargeur(false) / vChampReportList.Count) - 1)); vNumeration++) {
                                 ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, aLigneHaut, (aColonneGauche 
-                                                + (vLoop + (vNumeration * vChampReportList.Count))), aTableau.GetHauteur(false), 1, true);
+                                                + (vLoop + (vNumeration * vChampReportList.Count))), aTableau.GetHauteur(false), 1, (vNumeration == 0));
                                 if (FIsAffecterMasque) {
                                     ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterMasque(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque);
                                 }
@@ -285,7 +285,7 @@ namespace mrReport {
                             // table width.
                             for (vNumeration = 0; (vNumeration <= ((aTableau.GetHauteur(false) / vChampReportList.Count) - 1)); vNumeration++) {
                                 ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut 
-                                                + (vLoop + (vNumeration * vChampReportList.Count))), aColonneGauche, 1, aTableau.GetLargeur(false), true);
+                                                + (vLoop + (vNumeration * vChampReportList.Count))), aColonneGauche, 1, aTableau.GetLargeur(false), (vNumeration == 0));
                                 if (FIsAffecterMasque) {
                                     ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterMasque(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque);
                                 }
