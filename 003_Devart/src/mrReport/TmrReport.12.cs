@@ -291,7 +291,7 @@ namespace mrReport
                     break;
             }
             int fieldStart = 0;
-            int fieldEnd = (vChampReportList.Count - 1);
+            int fieldEnd = (vChampReportList == null) ? -1 : (vChampReportList.Count - 1);
             i = fieldStart;
             if ((i <= fieldEnd))
             {
@@ -369,7 +369,7 @@ namespace mrReport
                     break;
             }
             int fieldStart = 0;
-            int fieldEnd = (vChampReportList.Count - 1);
+            int fieldEnd = (vChampReportList == null) ? -1 : (vChampReportList.Count - 1);
             i = fieldStart;
             if ((i <= fieldEnd))
             {
