@@ -557,9 +557,9 @@ namespace mrReport {
                 , CountLigne //Nb colonnes
                 , FmrChampRuptureTrieeList.Count, mrConstante.TPositionTotalType.ptAucune, mrConstante.TPositionTotalType.ptAucune, 0, 0);
             // Creation et remplissage du tableau
-            for (j = 0; j <= CountCol - 1; j++) {
+            for (j = 0; aEnregistrementList.Count > 0 && j <= CountCol - 1; j++) {
                 for (jj = 0; jj <= CountLigne - 1; jj++) {
-                    // Only the first record is read, so aEnregistrementList must not be empty.
+                    // Only the first record is read; nothing is filled when aEnregistrementList is empty.
                     // Record column k holds checked field k.
                     Result.Alimenter(j, jj, aEnregistrementList[0][j + jj], mrFormatCellule.TDispositionCelluleType.rnpCellule, aEnregistrementList[0], FmrChampCelluleList.get_Checked(j + jj), FAlignementIndicateurCellule, true);
                 }
