@@ -640,7 +640,7 @@ namespace mrReport
 			}
 			// If no cell in this column was filled and sparklines sit at the head, move to the
 			// next column over the same rows.
-			if (!g && this.FSparklinePositionLigne == TPositionTotalType.ptTete)
+			if (!g && this.FSparklinePositionLigne == TPositionTotalType.ptTete && (h || aIndexChamp < this.FmrChampLigneList.CountCheckedVisible() - 1) && aIndexChamp < this.FmrChampLigneList.CountCheckedVisible())
 			{
 				this.MergerLigne(aTableur, aIndexTotalLigne, aIndexSsTotalLigne, aTableauSimple, aIndexChamp + 1, aLigneDebut, aLigneFin, aLigne0, aColonne0, aIsMergerPourDeVrai, aIsAppliquerDrillLigne);
 			}

@@ -121,7 +121,7 @@ namespace mrReport {
             }
             // If this row closed no non-null run and sparklines sit at the head, the next level is
             // processed over the full original span.
-            if ((!isTrouve && this.FSparklinePositionColonne == mrConstante.TPositionTotalType.ptTete)) {
+            if ((!isTrouve && this.FSparklinePositionColonne == mrConstante.TPositionTotalType.ptTete) && (isDecalageAmont || (aIndexChamp < (this.FmrChampColonneList.CountCheckedVisible() - 1))) && (aIndexChamp < this.FmrChampColonneList.CountCheckedVisible())) {
                 this.MergerColonne(aTableur, aIndexTotalColonne, aIndexSsTotalColonne, aTableauSimple, aIndexChamp + 1, aColonneDebut, aColonneFin, aLigne0, aColonne0, aDecalageLibelle, aIsMergerPourDeVrai, aIsAppliquerDrillColonne);
             }
         }
