@@ -762,6 +762,7 @@ namespace mrReport
 				{
 					LChampReport = null;
 				}
+				if (LChampReport != null)
 				for (i = 0; i <= LChampReport.Count - 1; i++)
 				{
 					if (LChampReport[i].IsChecked)
