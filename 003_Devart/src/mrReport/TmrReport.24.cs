@@ -916,9 +916,9 @@ namespace mrReport
                         // Rejected records are released instead of being added.
                         state.Enregistrement.Liberer();
                     }
-                    // Only the first column is inspected. Once any row starts with cEmpty, no
+                    // Only the first column is inspected. Once any kept row starts with cEmpty, no
                     // synthetic empty row is added after the loop.
-                    if (!hasEnregistrementVide && state.Enregistrement.Taille() > 0 && state.Enregistrement[0] == mrConstante.Units.mrConstante.cEmpty)
+                    if (!hasEnregistrementVide && state.IsEnregistrementValide && state.Enregistrement.Taille() > 0 && state.Enregistrement[0] == mrConstante.Units.mrConstante.cEmpty)
                     {
                         hasEnregistrementVide = true;
                     }
