@@ -142,7 +142,7 @@ namespace mrReport
 					// down so each run is still split by column.
 					for (int index = 0; index <= indexes.indexPremierLigneList.Count - 1; index++)
 					{
-						if (indexes.indexPremierLigneList[index].Index >= aDecalageLigneHaut && indexes.indexDernierLigneList[index].Index <= aDecalageLigneHaut + aHauteur)
+						if (indexes.indexPremierLigneList[index].Index >= aDecalageLigneHaut && indexes.indexDernierLigneList[index].Index <= aDecalageLigneHaut + aHauteur - 1)
 						{
 							isDecoupe = true;
 							SelectCellRangeRecursive(ref indexes, aRange, indexes.indexPremierLigneList[index].Index, aDecalageColonneGauche, indexes.indexDernierLigneList[index].Index - indexes.indexPremierLigneList[index].Index + 1, aLargeur, aIsPremierAjout, false, aIsRetirerTotalColonne);
@@ -154,7 +154,7 @@ namespace mrReport
 				{
 					for (int index = 0; index <= indexes.indexPremierColonneList.Count - 1; index++)
 					{
-						if (indexes.indexPremierColonneList[index].Index >= aDecalageColonneGauche && indexes.indexDernierColonneList[index].Index <= aDecalageColonneGauche + aLargeur)
+						if (indexes.indexPremierColonneList[index].Index >= aDecalageColonneGauche && indexes.indexDernierColonneList[index].Index <= aDecalageColonneGauche + aLargeur - 1)
 						{
 							isDecoupe = true;
 							SelectCellRangeRecursive(ref indexes, aRange, aDecalageLigneHaut, indexes.indexPremierColonneList[index].Index, aHauteur, indexes.indexDernierColonneList[index].Index - indexes.indexPremierColonneList[index].Index + 1, aIsPremierAjout, aIsRetirerTotalLigne, false);
