@@ -314,9 +314,11 @@ namespace mrReport
 			FIsCreerZoneListing = mrConstante.Units.mrConstante.cDefautIsCreerZoneListing;
 			FNomZoneListing = "";
 			FIsAllAAfficher = mrConstante.Units.mrConstante.cDefautIsAllAAfficher;
+			FIsEmptyAAfficher = mrConstante.Units.mrConstante.cDefautIsEmptyAAfficher;
 			FIsAjoutSupprLigne = mrConstante.Units.mrConstante.cDefautIsAjoutSupprLigne;
 			FIsAjoutSupprColonne = mrConstante.Units.mrConstante.cDefautIsAjoutSupprColonne;
 			FIsConditionZoneChampVisible = mrConstante.Units.mrConstante.cDefautIsConditionZoneChampVisible;
+			FIsChampCelluleChangeTableau = mrConstante.Units.mrConstante.cDefautIsChampCelluleChangeTableau;
 			FAlignementIndicateurCellule = mrConstante.Units.mrConstante.cDefautAlignementIndicateurCellule;
 			FNomGraphe = "";
 			FIsExecuterAvecGraphe = mrConstante.Units.mrConstante.cDefautIsExecuterAvecGraphe;
@@ -392,6 +394,8 @@ namespace mrReport
 			FIsAfficherBoutonMAJ = mrConstante.Units.mrConstante.cDefautIsAfficherBoutonMAJ;
 			FIsModeAvance = mrConstante.Units.mrConstante.cDefautIsModeAvance;
 			FMargin = mrConstante.Units.mrConstante.cDefautReportMargin;
+			FValeurDefautCondition = mrConstante.Units.mrConstante.cAll;
+			FValeurDefautConditionInter = "";
 			FIsAnimerGraphique = mrConstante.Units.mrConstante.cDefautIsAnimerGraphique;
 			FIsAfficherBordureGraphique = mrConstante.Units.mrConstante.cDefautIsAfficherBordureGraphique;
 			FCouleurFondGraphique = mrConstante.Units.mrConstante.cDefautCouleurFondGraphique;
@@ -411,6 +415,7 @@ namespace mrReport
 			FCouleurCible = mrConstante.Units.mrConstante.cDefautCouleurCible;
 			FFormatType = mrConstante.Units.mrConstante.cDefautFormat;
 			FIsReduireCommentaire = mrConstante.Units.mrConstante.cDefautIsReduireCommentaire;
+			FIsImportClasseur = mrConstante.Units.mrConstante.cDefautIsImportClasseur;
 		}
 		
 		/// <summary>
