@@ -89,9 +89,9 @@ namespace mrReport
 			iDeb = Elrevia.Delphi.Units.System.Pos("{Name:", aZone);
 			iFin = Elrevia.Delphi.Units.System.Pos("}", aZone);
 			// "{Name: Total}" gives iDeb 1 and iFin 13, so MidStr yields "Name: Total". Trim runs
-			// before "name:" is removed, so the result is " Total".
+			// after "name:" is removed, so the result is "Total".
 			if (iDeb != 0 && iFin != 0)
-				Result = SysUtils.StringReplace(SysUtils.Trim(StrUtils.MidStr(aZone, iDeb + 1, iFin - iDeb - 1)), "name:", "", TReplaceFlags.rfReplaceAll | TReplaceFlags.rfIgnoreCase);
+				Result = SysUtils.Trim(SysUtils.StringReplace(StrUtils.MidStr(aZone, iDeb + 1, iFin - iDeb - 1), "name:", "", TReplaceFlags.rfReplaceAll | TReplaceFlags.rfIgnoreCase));
 			else
 				Result = "";
 			return Result;
