@@ -431,9 +431,12 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				lStream = mrCommun.Units.mrCommun.DecrypterStream(aChargementInfo.Stream);
 				lXMLDocument.LoadFromStream(lStream, Elrevia.Vcl.TXMLEncodingType.xetUnknown);
-				// Both the caller's stream and the decrypted copy are freed here.
-				// aChargementInfo.Stream cannot be read again after this call.
-				aChargementInfo.Stream.Free();
+				// The decrypted copy is freed here. The caller's stream is freed only on a full
+				// load, since a deferred load reads it again from VerifierChargement.
+				if (FIsOverrideCharger)
+				{
+					aChargementInfo.Stream.Free();
+				}
 				lStream.Free();
 			}
 			else
@@ -1119,7 +1122,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								leListeChamp = leReportList[c].mrChampConditionList;
 								break;
 							case TReportType.etJauge: 
-								leListeChamp = leReportList[c].mrChampIndicateurList;
+								leListeChamp = new mrChampReport.TmrChampReportList();
+								for (int j = 0; j <= leReportList[c].mrChampIndicateurList.Count - 1; j++)
+								{
+									leListeChamp.Add((object)leReportList[c].mrChampIndicateurList[j]);
+								}
 								for (int j = 0; j <= leReportList[c].mrChampSeuilCouleurList.Count - 1; j++)
 								{
 									leListeChamp.Add((object)leReportList[c].mrChampSeuilCouleurList[j]);
@@ -1151,6 +1158,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								} 
 								while (!(a == f));
 							}
+						}
+						if (leReportList[c].EtatType == TReportType.etJauge)
+						{
+							leListeChamp.Free();
+							leListeChamp = null;
 						}
 						c++;
 					} 
