@@ -236,16 +236,19 @@ namespace mrRequete
 		public TmrRequete(Component aOwner, TmrList aList, string aNom)
 			: base(aOwner, aList, aNom)
 		{
+			this.FmrTableList = new TmrTableList();
 		}
 	
 		public TmrRequete(Component aOwner, TmrList aList, string aNom, string aTraductionListCommaText)
 			: base(aOwner, aList, aNom, aTraductionListCommaText)
 		{
+			this.FmrTableList = new TmrTableList();
 		}
 
 		public TmrRequete()
 			: base()
         {
+            this.FmrTableList = new TmrTableList();
         }
     }
 }
