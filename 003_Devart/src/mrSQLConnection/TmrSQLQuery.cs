@@ -64,10 +64,11 @@ static TmrSQLQuery()
 	System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrSQLConnection.Units.mrSQLConnection).TypeHandle);
 }
 /// <summary>
-/// This constructor creates no inner query.
+/// This constructor creates the inner query without an outer owner.
 /// </summary>
 public TmrSQLQuery():base()
 {
+	FSQLQuery=new TSQLQuery(this);
 }
 
 		 [ComVisible(false)]
