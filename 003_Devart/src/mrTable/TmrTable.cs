@@ -110,7 +110,7 @@ namespace mrTable
 			}
 			// A leading digit or underscore is overwritten with 'A', not prefixed, so "1Ventes"
 			// becomes "AVentes" and the length does not change.
-			if ((S[0] >= '0') && (S[0] <= '9') || S[0] == '_')
+			if (!string.IsNullOrEmpty(S) && ((S[0] >= '0') && (S[0] <= '9') || S[0] == '_'))
 			{
 				S='A' + S.Substring(1);
 			}
@@ -168,7 +168,10 @@ namespace mrTable
 					}
 				}
 				((TmrModele)(object)TComponentHelper.get_Owner(this)).SetIsModified(false);
-				FmrVisuelTable.DefinirTitre(Value);
+				if (FmrVisuelTable != null)
+				{
+					FmrVisuelTable.DefinirTitre(Value);
+				}
 			}
 		}
 		
@@ -374,7 +377,7 @@ namespace mrTable
 			}
 			// Group fields whose source is in this table and that still hold elements are detached
 			// rather than deleted.
-			if (((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList != null)
+			if (TComponentHelper.get_Owner(this) is TmrModele && ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList != null)
 			{
 				for (i=((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList.Count - 1; i >= 0; i--)
 				{
