@@ -59,6 +59,7 @@ static TmrTableCorres()
   public TmrTableCorres(System.ComponentModel.Component aOwner, TmrTableCorresList aList, string aChemin)
   : this(aOwner, (TmrList)aList)
   {
+    FValeur = new TStringList();
     Charger(aChemin);
   }
 
