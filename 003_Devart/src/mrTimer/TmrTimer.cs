@@ -34,6 +34,7 @@ namespace mrTimer
               }
               else
               {
+                 FTimer.Enabled = false;
                  // The form given to the constructor is passed as Sender, not this timer, so a
                  // handler cannot reach the countdown through Sender.
                  if (FOnTimerFini != null)
