@@ -85,7 +85,11 @@ namespace mrTitre
             // Repeated tags are removed one per pass, so "<a><b>x" gives "x".
             while (mi_i != 0)
             {
-                mi_j = Elrevia.Delphi.Units.System.Pos(">", mi_h);
+                mi_j = Elrevia.Delphi.Units.System.Pos(">", Elrevia.Vcl.Units.StrUtils.MidStr(mi_h, mi_i, mi_h.Length)) + mi_i - 1;
+                if (mi_j < mi_i)
+                {
+                    break;
+                }
                 mi_h = SysUtils.StringReplace(mi_h, Elrevia.Vcl.Units.StrUtils.MidStr(mi_h, mi_i, mi_j - mi_i + 1), "", default(Elrevia.Vcl.TReplaceFlags));
                 mi_i = Elrevia.Delphi.Units.System.Pos("<", mi_h);
             }
@@ -146,7 +150,11 @@ namespace mrTitre
             mi_i = Elrevia.Delphi.Units.System.Pos("<", mi_t);
             while (mi_i != 0)
             {
-                mi_j = Elrevia.Delphi.Units.System.Pos(">", mi_t);
+                mi_j = Elrevia.Delphi.Units.System.Pos(">", Elrevia.Vcl.Units.StrUtils.MidStr(mi_t, mi_i, mi_t.Length)) + mi_i - 1;
+                if (mi_j < mi_i)
+                {
+                    break;
+                }
                 mi_t = SysUtils.StringReplace(mi_t, Elrevia.Vcl.Units.StrUtils.MidStr(mi_t, mi_i, mi_j - mi_i + 1), "", default(Elrevia.Vcl.TReplaceFlags));
                 mi_i = Elrevia.Delphi.Units.System.Pos("<", mi_t);
             }
