@@ -80,13 +80,13 @@ namespace mrADOConnection
                 try
                 {
                     vQuery.IndexDefs.Update();
-                    // Only an existing index whose field list, upper-cased, equals a pending
-                    // field's NomSQL counts as already present. That field is then not recreated.
+                    // Only an existing index whose field list equals a pending field's NomSQL,
+                    // ignoring case, counts as already present. That field is then not recreated.
                     for (vIndex = 0; vIndex <= vQuery.IndexDefs.Count - 1; vIndex++)
                     {
                         for (vIndex2 = vListeNouveauIndex.Count - 1; vIndex2 >= 0; vIndex2--)
                         {
-                            if (TSystem.UStrCmp(vListeNouveauIndex[vIndex2].NomSQL, SysUtils.UpperCase(vQuery.IndexDefs[vIndex].Fields)) == 0)
+                            if (SysUtils.SameText(vListeNouveauIndex[vIndex2].NomSQL, vQuery.IndexDefs[vIndex].Fields))
                             {
                                 // A pending field with no index name takes the name of the
                                 // existing index before it leaves the list.

@@ -97,10 +97,9 @@ namespace mrIBConnection
             // break lets each database index satisfy at most one queued field.
             for (int num2 = tmrChampBIList.Count - 1; num2 >= 0; num2--)
             {
-              // Ordinal, case-sensitive match against the upper-cased index field list. NomSQL
-              // must therefore be upper case to match, and a multi-column index never matches a
-              // single name.
-              if (string.CompareOrdinal(tmrChampBIList[num2].NomSQL ?? "", SysUtils.UpperCase(tIBTable.IndexDefs[num].Fields) ?? "") != 0)
+              // Case-insensitive match against the whole index field list; a multi-column index
+              // never matches a single name.
+              if (!SysUtils.SameText(tmrChampBIList[num2].NomSQL, tIBTable.IndexDefs[num].Fields))
               {
                 continue;
               }

@@ -481,8 +481,7 @@ namespace mrORAConnection
 					// has none.
 					for (Cpt=IndexColumns.Count-1; Cpt>= 0; Cpt--)
 					{
-						// The metadata name is uppercased, so a match needs NomSQL in upper case.
-						if (System.String.CompareOrdinal(IndexColumns[Cpt].NomSQL, SysUtils.UpperCase(MetaData.FieldByName("COLUMN_NAME").AsString)) == 0)
+						if (SysUtils.SameText(IndexColumns[Cpt].NomSQL, MetaData.FieldByName("COLUMN_NAME").AsString))
 						{
 							if (System.String.CompareOrdinal(IndexColumns[Cpt].NomIndex, "") == 0)
 							{

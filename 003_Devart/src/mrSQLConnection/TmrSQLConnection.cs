@@ -105,10 +105,7 @@ namespace mrSQLConnection
                                 {
                                     do
                                     {
-                                        // This is an ordinal comparison against the upper-cased
-                                        // column name, so a match requires NomSQL to be stored in
-                                        // upper case.
-                                        if (string.CompareOrdinal(list[num3].NomSQL, SysUtils.UpperCase(query.DataSet().Fields[1].AsString)) == 0)
+                                        if (SysUtils.SameText(list[num3].NomSQL, query.DataSet().Fields[1].AsString))
                                         {
                                             // A NomIndex already set on the field is kept. The
                                             // database name is used only to fill an empty one.
@@ -151,7 +148,7 @@ namespace mrSQLConnection
                                 {
                                     // IndexDefs[].Fields is semicolon-separated for composite
                                     // indexes, so only single-column indexes can match a field.
-                                    if (string.CompareOrdinal(list[newValue].NomSQL, SysUtils.UpperCase(table.IndexDefs[num3].Fields)) == 0)
+                                    if (SysUtils.SameText(list[newValue].NomSQL, table.IndexDefs[num3].Fields))
                                     {
                                         if (string.IsNullOrEmpty(list[newValue].NomIndex))
                                         {

@@ -401,7 +401,7 @@ namespace mrUniDACConnection
               // Afterwards the list holds only the indexed fields that have no index in the
               // database yet.
               for (int i = vChampIndexList.Count - 1; i >= 0; --i)
-                  if (vChampIndexList[i].NomSQL == SysUtils.UpperCase(vTDAMetaData.FieldByName("COLUMN_NAME").AsString))
+                  if (SysUtils.SameText(vChampIndexList[i].NomSQL, vTDAMetaData.FieldByName("COLUMN_NAME").AsString))
                   {
                       // An existing index name is adopted only when the model has none of its own.
                       if (vChampIndexList[i].NomIndex == "")
