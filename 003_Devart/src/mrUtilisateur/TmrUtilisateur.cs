@@ -47,7 +47,7 @@ namespace mrUtilisateur {
             int Ret = 0;
             {
                 int _stop = FList.Count - 1;
-                I = 1;
+                I = 0;
                 if (I <= _stop)
                     do {
                         if (Equals(((TmrUtilisateur)FList[I]).mrUtilisateurParent, this)) {
