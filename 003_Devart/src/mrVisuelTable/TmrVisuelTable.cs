@@ -319,12 +319,12 @@ namespace mrVisuelTable
                 }
 
                 // Selectionner la table
-                FIsSelected = true;
+                SetIsSelected(true);
             }
             else
             {
                 // Selectionner la table
-                FIsSelected = !FIsSelected;
+                SetIsSelected(!FIsSelected);
             }
 
             // These flags record which edges the press was within 5 pixels of. They drive resizing
