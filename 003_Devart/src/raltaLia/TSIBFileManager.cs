@@ -466,7 +466,7 @@ namespace raltaLia
                             {
                                 for (int I = 1, iLim2 = StringList.Count - 1; I <= iLim2; I ++)
                                 {
-                                    if (SysUtils.AnsiPos(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner((Component)(AComp)))) + (char) AComp.LangDelim, StringList[I]) == 1)
+                                    if (SysUtils.AnsiPos(AOwnerClassName + (char) AComp.LangDelim, StringList[I]) == 1)
                                     {
                                         StringList.Move(I, 0);
                                         break;
