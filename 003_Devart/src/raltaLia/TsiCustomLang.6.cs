@@ -694,7 +694,7 @@ namespace raltaLia
 																			break;
 																		}
 																	}
-																	if (idx > -1 && BSA.__n5c13c701d68c16d38d30a747(s, "") != 0)
+																	if (idx == -1 && BSA.__n5c13c701d68c16d38d30a747(s, "") != 0)
 																	{
 																		Self.FCharSets.Add(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + s + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
 																	}
