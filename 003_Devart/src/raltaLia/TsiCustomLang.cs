@@ -288,8 +288,9 @@ namespace raltaLia
 			if (!object.Equals(FLangNames, Value))
 			{
 				FLangNames.Assign((System.MarshalByRefObject)Value);
-				FLanguage = FLangNames.get_Strings(FActLang - 1);
 				FNumLang = FLangNames.Count;
+				if (FActLang > 0 && FActLang <= FLangNames.Count)
+					FLanguage = FLangNames.get_Strings(FActLang - 1);
 			}
 		}
 		internal void SetLanguage([In()] string Value)
@@ -661,11 +662,12 @@ namespace raltaLia
 					if (FLangDispatcher != null)
 						I = FLangDispatcher.FTestModeInfo.FExpandWidthPercent;
 					LocCanvas = new TCanvas();
+					var LocDC = Elrevia.Vcl.Units.Windows.GetDC(0);
 					try 
 					{
 						// Widths are measured in Tahoma 8 on the screen device context, so the
 						// result depends on that font and not on the target control.
-						LocCanvas.Handle = Elrevia.Vcl.Units.Windows.GetDC(0);
+						LocCanvas.Handle = LocDC;
 						LocCanvas.Font.Name = "Tahoma";
 						LocCanvas.Font.Size = 8;
 						LocLen = Result == null ? 0 : Result.Length;
@@ -686,6 +688,7 @@ namespace raltaLia
 					finally
 					{
 						LocCanvas.Free();
+						Elrevia.Vcl.Units.Windows.ReleaseDC(0, LocDC);
 					}
 					break;
 				case TTestModeKind.tmkExpandChars:
