@@ -99,14 +99,20 @@ namespace raltaLia
 
 		internal void SetLangNames([In] TStrings Value)
 		{
-			// Assigning the dispatcher's own list does nothing here.
+			// Assigning the dispatcher's own list skips the copy but still resyncs.
 			if (!object.Equals(FLangNames, Value))
 			{
 				FLangNames.Assign(Value);
+			}
+			{
 				if (FLangNames.Count > 0)
 				{
-					// Language is taken from the current 1-based index, which must already fit the
-					// new list.
+					// Language is taken from the current 1-based index; an index past the end of
+					// the new list is moved to the last name.
+					if (FActiveLanguage > FLangNames.Count)
+					{
+						FActiveLanguage = FLangNames.Count;
+					}
 					FLanguage = FLangNames[FActiveLanguage - 1];
 				}
 				// Each component gets the names and Language before NumOfLanguages is applied to
