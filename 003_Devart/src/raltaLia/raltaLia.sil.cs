@@ -254,10 +254,10 @@ namespace raltaLia
                 // The current list is snapshotted before loading with CanRewrite true. If anything
                 // fails, the snapshot is restored and the call returns false.
                 OldList.Assign(this.GetPropListByType(PropType));
+                bool OldDontChange = false;
+                OldDontChange = FDontChange;
                 try
                 {
-                    bool OldDontChange = false;
-                    OldDontChange = FDontChange;
                     FDontChange = true;
                     LoadFromStream(PropType, AStream, true);
                     FDontChange = OldDontChange;
@@ -276,6 +276,7 @@ namespace raltaLia
                 catch (System.Exception)
                 {
                     GetPropListByType(PropType).Assign(OldList);
+                    FDontChange = OldDontChange;
                     return tempVal;
                 }
                 // Refresh only when no outer caller has set FDontChange. The All variants set it
@@ -310,7 +311,7 @@ namespace raltaLia
             bool tempVal = false;
             bool Res = false;
             Res = true;
-            MergeAllFromStreamDNC(AStream);
+            Res = MergeAllFromStreamDNC(AStream);
             ChangeLanguage();
             tempVal = Res;
             return tempVal;
@@ -333,6 +334,7 @@ namespace raltaLia
                 if (!MergeFromStream(tI, AStream))
                 {
                     Res = false;
+                    FDontChange = false;
                     return Res;
                 }
                 PropList = GetPropListByType(tI);
@@ -478,10 +480,10 @@ namespace raltaLia
                         return tempVal;
                     }
                     OldList.Assign(this.GetPropListByType(PropType));
+                    bool OldDontChange = false;
+                    OldDontChange = FDontChange;
                     try
                     {
-                        bool OldDontChange = false;
-                        OldDontChange = FDontChange;
                         FDontChange = true;
                         if (!IsBinary)
                         {
@@ -505,6 +507,7 @@ namespace raltaLia
                     catch (System.Exception)
                     {
                         GetPropListByType(PropType).Assign(OldList);
+                        FDontChange = OldDontChange;
                         return tempVal;
                     }
                     if (!FDontChange)
@@ -539,7 +542,7 @@ namespace raltaLia
             bool tempVal = false;
             bool Res = false;
             Res = true;
-            MergeAllFromFileDNC(AFileName);
+            Res = MergeAllFromFileDNC(AFileName);
             ChangeLanguage();
             tempVal = Res;
             return tempVal;
@@ -585,6 +588,7 @@ namespace raltaLia
                 if (!MergeFromFile(tI, AFileName))
                 {
                     Res = false;
+                    FDontChange = false;
                     return Res;
                 }
                 PropList = GetPropListByType(tI);
@@ -747,7 +751,7 @@ namespace raltaLia
                         {
                             FNumLang++;
                             FLangNames.Add(LangName);
-                            PP = FNumLang + 1;
+                            PP = FNumLang;
                         }
                         else
                         {
@@ -771,10 +775,9 @@ namespace raltaLia
                                     Key = raltaLia.Units.raltaLia.ReplaceStr(Key, "+", "]", false);
                                 }
 
-                                // Values[I] is paired with Temp[I] by position. This holds only
-                                // while ReadSection and ReadSectionValues return the same keys in
-                                // the same order.
-                                Value = Values[I];
+                                // The value is read by the original key in Temp[I], before any
+                                // replacement applied to Key.
+                                Value = IniFile.ReadString(SectionName, Temp[I], "");
                                 for (J = 0; J <= LangIndex - 2; J++)
                                 {
                                     DelimPos = Elrevia.Vcl.Units.SysUtils.AnsiPos(Delimiter, Value);
@@ -821,8 +824,8 @@ namespace raltaLia
                                 else
                                 {
                                     // With no entry for the key, a new one is built with the
-                                    // loaded value as its leading part.
-                                    PropList.Add(Value + ((char)FLangDelim).ToString() + BuildStringByOne(Value, PP));
+                                    // key as its leading part.
+                                    PropList.Add(Key + ((char)FLangDelim).ToString() + BuildStringByOne(Value, PP));
                                 }
                             }
                         }
@@ -847,6 +850,10 @@ namespace raltaLia
                     }
                     catch (System.Exception)
                     {
+                        if (FRaiseExc)
+                        {
+                            throw;
+                        }
                     }
                     finally
                     {
@@ -914,7 +921,7 @@ namespace raltaLia
                     {
                         FNumLang++;
                         FLangNames.Add(LangName);
-                        PP = FNumLang + 1;
+                        PP = FNumLang;
                     }
                     else
                     {
@@ -930,7 +937,7 @@ namespace raltaLia
                         // out.
                         if (Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(((System.ComponentModel.Component)(this)))) as System.Object)) + ".", Key) == 1 && (Elrevia.Vcl.Units.SysUtils.AnsiPos("_TypeKind", Key) != Key.Length - 9 + 1))
                         {
-                            Value = Values[I];
+                            Value = IniFile.ReadString(SectionName, Temp[I], "");
                             for (J = 0; J <= LangIndex - 2; J++)
                             {
                                 DelimPos = Elrevia.Vcl.Units.SysUtils.AnsiPos(Delimiter, Value);
@@ -991,6 +998,10 @@ namespace raltaLia
                 }
                 catch (System.Exception)
                 {
+                    if (FRaiseExc)
+                    {
+                        throw;
+                    }
                 }
                 finally
                 {
@@ -1010,23 +1021,30 @@ namespace raltaLia
             TStringsType L_tI = default(TStringsType);
             Elrevia.Vcl.TStrings PropList = default(Elrevia.Vcl.TStrings);
             FDontChange = true;
-            L_tI = TStringsType.stCaptions;
-            do
+            try
             {
-                LoadLanguageByProp(L_tI, AFileName, LangName);
-                PropList = GetPropListByType(L_tI);
-                if (PropList != null)
+                L_tI = TStringsType.stCaptions;
+                do
                 {
-                    DelOldNames(PropList, L_tI);
+                    LoadLanguageByProp(L_tI, AFileName, LangName);
+                    PropList = GetPropListByType(L_tI);
+                    if (PropList != null)
+                    {
+                        DelOldNames(PropList, L_tI);
+                    }
+                    
+                    L_tI = (TStringsType)((byte)L_tI + 1);
                 }
-                
-                L_tI = (TStringsType)((byte)L_tI + 1);
+                while ((byte)L_tI != StringsTypeCount);
+                LoadLanguageByExt(AFileName, LangName);
+                UpdateStrCollections();
+                ChangeLanguage();
             }
-            while ((byte)L_tI != StringsTypeCount);
-            LoadLanguageByExt(AFileName, LangName);
-            UpdateStrCollections();
-            ChangeLanguage();
-            FDontChange = false;
+            finally
+            {
+                // Also reset when a load raises (DoRaiseExceptions), so later loads still refresh.
+                FDontChange = false;
+            }
         }
         
         public void LoadExtendedFromFile([In]string FileName, [In]bool CanRewrite)
