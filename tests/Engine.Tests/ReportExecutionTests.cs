@@ -213,20 +213,21 @@ namespace Engine.Tests
         {
             TmrProjetWeb projet;
             // Double is computed by the database; Moitie by the report itself (cInterne), on
-            // each line and on the total.
+            // each line and on the total; so is Haut, a one-argument Max ended by a comment.
             TmrReport report = Ouvrir(out projet, "Formules", "EtatType=etTableau\nTotalColonne=aDefaut\nPositionTotalColonne=ptPied\n"
                 + "\"ChampIndicateurList=Nom=Montant,Libelle=Montant,NomSQL=MONTANT,Fonction=fIndicateur,Agregation=aSomme\n"
                 + "Nom=Double,Libelle=Double,NomSQL=DOUBLE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]*2,TypeChamp=ftmrNumerique\n"
-                + "Nom=Moitie,Libelle=Moitie,NomSQL=MOITIE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]/2,TypeChamp=ftmrNumerique,Calcul=cInterne\"\n"
+                + "Nom=Moitie,Libelle=Moitie,NomSQL=MOITIE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]/2,TypeChamp=ftmrNumerique,Calcul=cInterne\n"
+                + "Nom=Haut,Libelle=Haut,NomSQL=HAUT,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=Max([Montant])//max,TypeChamp=ftmrNumerique,Calcul=cInterne\"\n"
                 + LigneRegion)[0];
             Assert.Equal(TCalculType.cBDD, report.mrChampIndicateurList[1].CalculType);
             Assert.Equal(TCalculType.cInterne, report.mrChampIndicateurList[2].CalculType);
             Assert.Equal(new[]
             {
-                "Est|70|140|35",
-                "Nord|350|700|175",
-                "Sud|725|1450|362.5",
-                "|1145|2290|572.5",
+                "Est|70|140|35|70",
+                "Nord|350|700|175|350",
+                "Sud|725|1450|362.5|725",
+                "|1145|2290|572.5|1145",
             }, Lignes(Executer(report)));
             projet.Liberer();
         }
