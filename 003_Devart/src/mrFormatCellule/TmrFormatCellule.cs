@@ -491,9 +491,10 @@ namespace mrFormatCellule {
                 amStrings.set_Values(mrConstante.Units.mrConstante.cCleFond, SysUtils.IntToStr((int)FCouleurFond));
             }
 
-            if (!aIsReduireCommentaire || aFormatReference == null || FCouleurBordure != aFormatReference.CouleurBordure) {
+            if (!aIsReduireCommentaire || aFormatReference == null || FCouleurBordure != aFormatReference.CouleurBordure || (int)aFormatReference.CouleurBordure != unchecked((int)0xff000008)) {
                 // A border colour equal to this value is left out because ChargerViaCommentaire
-                // restores this same value when the key is missing. Keep both sides in step.
+                // restores this same value, not the reference's, when the key is missing. Keep
+                // both sides in step.
                 if ((int)FCouleurBordure != unchecked((int)0xff000008)) {
                     amStrings.set_Values(mrConstante.Units.mrConstante.cCleCouleurBordure, SysUtils.IntToStr((int)FCouleurBordure));
                 }
