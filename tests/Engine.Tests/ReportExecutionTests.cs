@@ -232,6 +232,28 @@ namespace Engine.Tests
             projet.Liberer();
         }
 
+        protected void PercentageAndDateAlertCoverHiddenAndEmptyValues()
+        {
+            TmrProjetWeb projet;
+            // Each amount as a share of its year, the regions being a hidden column level.
+            TmrReport[] reports = Ouvrir(out projet, "Parts", "EtatType=etTableau\n"
+                + "ChampIndicateurList=Nom=Montant,Libelle=Montant,NomSQL=MONTANT,Fonction=fIndicateur,Agregation=aSomme,Affichage=aPourcentage,IsRefC=-1,RefChampC=Annee\n"
+                + "\"ChampColonneList=Nom=Annee,Libelle=Annee,NomSQL=ANNEE,Fonction=fColonne,Tri=tCroissant\n"
+                + "Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fColonne,Tri=tCroissant,IsVisible=0\"\n",
+                // An empty date with an alert whose lower bound is empty: both read as the zero date.
+                "Dates", "EtatType=etListing\n\"ChampListingList=Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fListing,Tri=tCroissant,Agregation=aAucune\n"
+                + "Nom=Jour,Libelle=Jour,NomSQL=JOUR,Fonction=fListing,Agregation=aAucune,TexteFormule=NULL,TypeChamp=ftmrDate,A1Operateur=opaComprisEntre,A1Valeur1=,A1Valeur2=01/01/2030\"\n");
+            Assert.Equal(new[]
+            {
+                "2021|2021|2022|2022|2022",
+                "0.333333333333333|0.666666666666667|0.100719424460432|0.287769784172662|0.611510791366906",
+            }, Lignes(Executer(reports[0])));
+            TmrTableauSimple tableau = Executer(reports[1]);
+            Assert.Equal("Est|", Lignes(tableau)[1]);
+            Assert.True(tableau.get_Cellule(1, 1).IsAlerte1Enabled);
+            projet.Liberer();
+        }
+
         protected void MasterDetailZoomGivesTheDetailRowsOfOneCell()
         {
             TmrProjetWeb projet;
@@ -303,6 +325,12 @@ namespace Engine.Tests
         public void FormulaFieldsComputeOnSQLite()
         {
             FormulaFieldsCompute();
+        }
+
+        [Fact]
+        public void PercentageAndDateAlertCoverHiddenAndEmptyValuesOnSQLite()
+        {
+            PercentageAndDateAlertCoverHiddenAndEmptyValues();
         }
 
         [Fact]
