@@ -292,6 +292,27 @@ namespace Engine.Tests
             }, Lignes(Executer(detail)));
             projet.Liberer();
         }
+
+        protected void HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHead()
+        {
+            TmrProjetWeb projet;
+            // Regions without columns (each row's value cell is null), years without rows.
+            TmrReport[] reports = Ouvrir(out projet, "Regions", "EtatType=etTableau\nSparklinePositionColonne=ptTete\n" + LigneRegion,
+                "Annees", "EtatType=etTableau\nSparklinePositionLigne=ptTete\n" + ColonneAnnee);
+            foreach (TmrReport report in reports)
+            {
+                // The merges as Center makes them after building the report (MyReport_.CreerMyReport).
+                TmrTableurWeb tableur = new TmrTableurWeb(report);
+                tableur.SeConnecter(false, false, string.Empty);
+                report.IsVider = false;
+                TmrTableauSimple tableau = report.CreerReport(false)[0];
+                report.MergerLigne(tableur, new TmrIndexList(), new TmrIndexList(), tableau, 0, tableau.GetHauteurColonne(false), tableau.GetHauteur(true), 0, 0, true, false);
+                report.MergerColonne(tableur, new TmrIndexList(), new TmrIndexList(), tableau, 0, tableau.GetLargeurLigne(false), tableau.GetLargeur(true), 0, 0, report.GetIsDecalageLibelleColonne() ? 1 : 0, true, false);
+                tableur.SeDeconnecter();
+                tableur.Liberer();
+            }
+            projet.Liberer();
+        }
     }
 
     /// <summary>
@@ -337,6 +358,12 @@ namespace Engine.Tests
         public void MasterDetailZoomGivesTheDetailRowsOfOneCellOnSQLite()
         {
             MasterDetailZoomGivesTheDetailRowsOfOneCell();
+        }
+
+        [Fact]
+        public void HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHeadOnSQLite()
+        {
+            HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHead();
         }
     }
 
