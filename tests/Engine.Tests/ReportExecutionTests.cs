@@ -313,6 +313,39 @@ namespace Engine.Tests
             }
             projet.Liberer();
         }
+
+        protected void ConditionListShowsTheEmptyChoiceWhenNoEmptyValueIsKept()
+        {
+            TmrProjetWeb projet;
+            // Only 2022 is kept: the 2021 sale without a region is left out, so the list gets
+            // its synthetic empty choice all the same.
+            TmrReport liste = Ouvrir(out projet, "Regions", "EtatType=etListe\nIsAllAAfficher=0\nIsEmptyAAfficher=-1\n"
+                + "ChampConditionList=Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fCondition\n"
+                + "ChampRuptureList=Nom=Annee,Libelle=Annee,NomSQL=ANNEE,Fonction=fRupture,Tri=tFixeSansAjout,Fixer=2022,Type=rLigne\n")[0];
+            Executer(projet.mrConnDW, "INSERT INTO " + liste.mrModele.NomTableSQL(false) + " (REGION, ANNEE, MONTANT) VALUES (NULL, 2021, 10)");
+            // The records as CreerReport reads them, through a web spreadsheet.
+            TmrTableurWeb tableur = new TmrTableurWeb(liste);
+            tableur.SeConnecter(false, false, string.Empty);
+            try
+            {
+                liste.RecupererValeur(tableur);
+                liste.IsVider = false;
+                liste.PreparerFixer();
+                TmrEnregistrementList enregistrements = liste.GenererEnregistrementList(true, null);
+                List<string> valeurs = new List<string>();
+                for (int i = 0; i < enregistrements.Count; i++)
+                {
+                    valeurs.Add(enregistrements[i][0]);
+                }
+                Assert.Equal(new[] { mrConstante.Units.mrConstante.cEmpty, "Est", "Nord", "Sud", "Sud" }, valeurs);
+            }
+            finally
+            {
+                tableur.SeDeconnecter();
+                tableur.Liberer();
+            }
+            projet.Liberer();
+        }
     }
 
     /// <summary>
@@ -364,6 +397,12 @@ namespace Engine.Tests
         public void HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHeadOnSQLite()
         {
             HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHead();
+        }
+
+        [Fact]
+        public void ConditionListShowsTheEmptyChoiceWhenNoEmptyValueIsKeptOnSQLite()
+        {
+            ConditionListShowsTheEmptyChoiceWhenNoEmptyValueIsKept();
         }
     }
 
