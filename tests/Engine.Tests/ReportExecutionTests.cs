@@ -209,6 +209,25 @@ namespace Engine.Tests
             projet.Liberer();
         }
 
+        protected void RangePromptWithNeitherListFallsBackToItsDefaults()
+        {
+            TmrProjetWeb projet;
+            // A Between on prompts that name no list report of the workbook: the stored bounds
+            // give way to the default ones (2022).
+            TmrReport report = Ouvrir(out projet, "Liste", Listing
+                + "\"FiltreList=TmrFiltreReportGroupe,IsNot=0,Nom=Racine,OperateurLogique=opEt\n"
+                + "TmrFiltreReport,GroupeParent=Racine,IsNot=0,IsActif=-1,mrChamp=ANNEE,Agregation=aAucune,Operateur=opComprisEntre,IsAvecEmpty=0,IsTenirComptePrecedent=-1,Valeur1=2021,Valeur2=2021,ChoixType=cInvite,IsNouvelle=0,IsAll=0,Invite=Debut,Invite2=Fin,Valeur1ParDefaut=2022,Valeur2ParDefaut=2022,IsAfficherFiltre=0\"\n")[0];
+            Assert.Equal(new[]
+            {
+                "Region|Annee|Montant",
+                "Est|2022|70",
+                "Nord|2022|200",
+                "Sud|2022|400",
+                "Sud|2022|25",
+            }, Lignes(Executer(report)));
+            projet.Liberer();
+        }
+
         protected void FormulaFieldsCompute()
         {
             TmrProjetWeb projet;
@@ -373,6 +392,12 @@ namespace Engine.Tests
         public void ReportFilterRestrictsTheRowsOnSQLite()
         {
             ReportFilterRestrictsTheRows();
+        }
+
+        [Fact]
+        public void RangePromptWithNeitherListFallsBackToItsDefaultsOnSQLite()
+        {
+            RangePromptWithNeitherListFallsBackToItsDefaults();
         }
 
         [Fact]
