@@ -209,25 +209,67 @@ namespace Engine.Tests
             projet.Liberer();
         }
 
+        protected void RangePromptWithNeitherListFallsBackToItsDefaults()
+        {
+            TmrProjetWeb projet;
+            // A Between on prompts that name no list report of the workbook: the stored bounds
+            // give way to the default ones (2022).
+            TmrReport report = Ouvrir(out projet, "Liste", Listing
+                + "\"FiltreList=TmrFiltreReportGroupe,IsNot=0,Nom=Racine,OperateurLogique=opEt\n"
+                + "TmrFiltreReport,GroupeParent=Racine,IsNot=0,IsActif=-1,mrChamp=ANNEE,Agregation=aAucune,Operateur=opComprisEntre,IsAvecEmpty=0,IsTenirComptePrecedent=-1,Valeur1=2021,Valeur2=2021,ChoixType=cInvite,IsNouvelle=0,IsAll=0,Invite=Debut,Invite2=Fin,Valeur1ParDefaut=2022,Valeur2ParDefaut=2022,IsAfficherFiltre=0\"\n")[0];
+            Assert.Equal(new[]
+            {
+                "Region|Annee|Montant",
+                "Est|2022|70",
+                "Nord|2022|200",
+                "Sud|2022|400",
+                "Sud|2022|25",
+            }, Lignes(Executer(report)));
+            projet.Liberer();
+        }
+
         protected void FormulaFieldsCompute()
         {
             TmrProjetWeb projet;
             // Double is computed by the database; Moitie by the report itself (cInterne), on
-            // each line and on the total.
+            // each line and on the total; so is Haut, a one-argument Max ended by a comment.
             TmrReport report = Ouvrir(out projet, "Formules", "EtatType=etTableau\nTotalColonne=aDefaut\nPositionTotalColonne=ptPied\n"
                 + "\"ChampIndicateurList=Nom=Montant,Libelle=Montant,NomSQL=MONTANT,Fonction=fIndicateur,Agregation=aSomme\n"
                 + "Nom=Double,Libelle=Double,NomSQL=DOUBLE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]*2,TypeChamp=ftmrNumerique\n"
-                + "Nom=Moitie,Libelle=Moitie,NomSQL=MOITIE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]/2,TypeChamp=ftmrNumerique,Calcul=cInterne\"\n"
+                + "Nom=Moitie,Libelle=Moitie,NomSQL=MOITIE,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=[Montant]/2,TypeChamp=ftmrNumerique,Calcul=cInterne\n"
+                + "Nom=Haut,Libelle=Haut,NomSQL=HAUT,Fonction=fIndicateur,Agregation=aSomme,TexteFormule=Max([Montant])//max,TypeChamp=ftmrNumerique,Calcul=cInterne\"\n"
                 + LigneRegion)[0];
             Assert.Equal(TCalculType.cBDD, report.mrChampIndicateurList[1].CalculType);
             Assert.Equal(TCalculType.cInterne, report.mrChampIndicateurList[2].CalculType);
             Assert.Equal(new[]
             {
-                "Est|70|140|35",
-                "Nord|350|700|175",
-                "Sud|725|1450|362.5",
-                "|1145|2290|572.5",
+                "Est|70|140|35|70",
+                "Nord|350|700|175|350",
+                "Sud|725|1450|362.5|725",
+                "|1145|2290|572.5|1145",
             }, Lignes(Executer(report)));
+            projet.Liberer();
+        }
+
+        protected void PercentageAndDateAlertCoverHiddenAndEmptyValues()
+        {
+            TmrProjetWeb projet;
+            // Each amount as a share of its year, the regions being a hidden column level.
+            TmrReport[] reports = Ouvrir(out projet, "Parts", "EtatType=etTableau\n"
+                + "ChampIndicateurList=Nom=Montant,Libelle=Montant,NomSQL=MONTANT,Fonction=fIndicateur,Agregation=aSomme,Affichage=aPourcentage,IsRefC=-1,RefChampC=Annee\n"
+                + "\"ChampColonneList=Nom=Annee,Libelle=Annee,NomSQL=ANNEE,Fonction=fColonne,Tri=tCroissant\n"
+                + "Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fColonne,Tri=tCroissant,IsVisible=0\"\n",
+                // An empty date with an alert whose lower bound is empty: both read as the zero date.
+                "Dates", "EtatType=etListing\n\"ChampListingList=Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fListing,Tri=tCroissant,Agregation=aAucune\n"
+                + "Nom=Jour,Libelle=Jour,NomSQL=JOUR,Fonction=fListing,Agregation=aAucune,TexteFormule=NULL,TypeChamp=ftmrDate,A1Operateur=opaComprisEntre,A1Valeur1=,A1Valeur2=01/01/2030\"\n");
+            Assert.Equal(new[]
+            {
+                "2021|2021|2022|2022|2022",
+                "0.333333333333333|0.666666666666667|0.100719424460432|0.287769784172662|0.611510791366906",
+            }, Lignes(Executer(reports[0])));
+            TmrTableauSimple tableau = Executer(reports[1]);
+            Assert.Equal("Est|", Lignes(tableau)[1]);
+            Assert.True(tableau.get_Cellule(1, 1).IsAlerte1Enabled);
             projet.Liberer();
         }
 
@@ -269,6 +311,60 @@ namespace Engine.Tests
             }, Lignes(Executer(detail)));
             projet.Liberer();
         }
+
+        protected void HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHead()
+        {
+            TmrProjetWeb projet;
+            // Regions without columns (each row's value cell is null), years without rows.
+            TmrReport[] reports = Ouvrir(out projet, "Regions", "EtatType=etTableau\nSparklinePositionColonne=ptTete\n" + LigneRegion,
+                "Annees", "EtatType=etTableau\nSparklinePositionLigne=ptTete\n" + ColonneAnnee);
+            foreach (TmrReport report in reports)
+            {
+                // The merges as Center makes them after building the report (MyReport_.CreerMyReport).
+                TmrTableurWeb tableur = new TmrTableurWeb(report);
+                tableur.SeConnecter(false, false, string.Empty);
+                report.IsVider = false;
+                TmrTableauSimple tableau = report.CreerReport(false)[0];
+                report.MergerLigne(tableur, new TmrIndexList(), new TmrIndexList(), tableau, 0, tableau.GetHauteurColonne(false), tableau.GetHauteur(true), 0, 0, true, false);
+                report.MergerColonne(tableur, new TmrIndexList(), new TmrIndexList(), tableau, 0, tableau.GetLargeurLigne(false), tableau.GetLargeur(true), 0, 0, report.GetIsDecalageLibelleColonne() ? 1 : 0, true, false);
+                tableur.SeDeconnecter();
+                tableur.Liberer();
+            }
+            projet.Liberer();
+        }
+
+        protected void ConditionListShowsTheEmptyChoiceWhenNoEmptyValueIsKept()
+        {
+            TmrProjetWeb projet;
+            // Only 2022 is kept: the 2021 sale without a region is left out, so the list gets
+            // its synthetic empty choice all the same.
+            TmrReport liste = Ouvrir(out projet, "Regions", "EtatType=etListe\nIsAllAAfficher=0\nIsEmptyAAfficher=-1\n"
+                + "ChampConditionList=Nom=Region,Libelle=Region,NomSQL=REGION,Fonction=fCondition\n"
+                + "ChampRuptureList=Nom=Annee,Libelle=Annee,NomSQL=ANNEE,Fonction=fRupture,Tri=tFixeSansAjout,Fixer=2022,Type=rLigne\n")[0];
+            Executer(projet.mrConnDW, "INSERT INTO " + liste.mrModele.NomTableSQL(false) + " (REGION, ANNEE, MONTANT) VALUES (NULL, 2021, 10)");
+            // The records as CreerReport reads them, through a web spreadsheet.
+            TmrTableurWeb tableur = new TmrTableurWeb(liste);
+            tableur.SeConnecter(false, false, string.Empty);
+            try
+            {
+                liste.RecupererValeur(tableur);
+                liste.IsVider = false;
+                liste.PreparerFixer();
+                TmrEnregistrementList enregistrements = liste.GenererEnregistrementList(true, null);
+                List<string> valeurs = new List<string>();
+                for (int i = 0; i < enregistrements.Count; i++)
+                {
+                    valeurs.Add(enregistrements[i][0]);
+                }
+                Assert.Equal(new[] { mrConstante.Units.mrConstante.cEmpty, "Est", "Nord", "Sud", "Sud" }, valeurs);
+            }
+            finally
+            {
+                tableur.SeDeconnecter();
+                tableur.Liberer();
+            }
+            projet.Liberer();
+        }
     }
 
     /// <summary>
@@ -299,15 +395,39 @@ namespace Engine.Tests
         }
 
         [Fact]
+        public void RangePromptWithNeitherListFallsBackToItsDefaultsOnSQLite()
+        {
+            RangePromptWithNeitherListFallsBackToItsDefaults();
+        }
+
+        [Fact]
         public void FormulaFieldsComputeOnSQLite()
         {
             FormulaFieldsCompute();
         }
 
         [Fact]
+        public void PercentageAndDateAlertCoverHiddenAndEmptyValuesOnSQLite()
+        {
+            PercentageAndDateAlertCoverHiddenAndEmptyValues();
+        }
+
+        [Fact]
         public void MasterDetailZoomGivesTheDetailRowsOfOneCellOnSQLite()
         {
             MasterDetailZoomGivesTheDetailRowsOfOneCell();
+        }
+
+        [Fact]
+        public void HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHeadOnSQLite()
+        {
+            HeaderMergesStopAtTheLastLevelWithSparklinesAtTheHead();
+        }
+
+        [Fact]
+        public void ConditionListShowsTheEmptyChoiceWhenNoEmptyValueIsKeptOnSQLite()
+        {
+            ConditionListShowsTheEmptyChoiceWhenNoEmptyValueIsKept();
         }
     }
 
