@@ -699,7 +699,6 @@ namespace raltaLia
             System.Int32 PP = 0;
             string Key = null, Value = null;
             MemIni.TMemIniFile IniFile = default(MemIni.TMemIniFile);
-            Elrevia.Vcl.TStringList Values = default(Elrevia.Vcl.TStringList);
             
             // Does nothing if the file is missing or no language name is given.
             if ((Elrevia.Vcl.Units.SysUtils.FileExists(AFileName) && !string.IsNullOrEmpty(LangName)))
@@ -709,7 +708,6 @@ namespace raltaLia
                 if (CurList != null)
                 {
                     PropList = CurList;
-                    Values = new Elrevia.Vcl.TStringList();
                     Temp = new Elrevia.Vcl.TStringList();
                     IniFile = new MemIni.TMemIniFile(AFileName);
                     try
@@ -759,7 +757,6 @@ namespace raltaLia
                         }
                         
                         IniFile.ReadSection(SectionName, Temp);
-                        IniFile.ReadSectionValues(SectionName, Values);
                         for (I = 0; I <= Temp.Count - 1; I++)
                         {
                             Key = Temp[I];
@@ -859,7 +856,6 @@ namespace raltaLia
                     {
                         IniFile.Free();
                         Temp.Free();
-                        Values.Free();
                     }
                 }
             }
@@ -881,12 +877,10 @@ namespace raltaLia
             TsiExtendedItem T = default(TsiExtendedItem);
             string Key = null, Value = null;
             MemIni.TMemIniFile IniFile = default(MemIni.TMemIniFile);
-            Elrevia.Vcl.TStringList Values = default(Elrevia.Vcl.TStringList);
             
             if ((Elrevia.Vcl.Units.SysUtils.FileExists(AFileName) && !string.IsNullOrEmpty(LangName)))
             {
                 SectionName = "Extended";
-                Values = new Elrevia.Vcl.TStringList();
                 Temp = new Elrevia.Vcl.TStringList();
                 IniFile = new MemIni.TMemIniFile(AFileName);
                 try
@@ -929,7 +923,6 @@ namespace raltaLia
                     }
                     
                     IniFile.ReadSection(SectionName, Temp);
-                    IniFile.ReadSectionValues(SectionName, Values);
                     for (I = 0; I <= Temp.Count - 1; I++)
                     {
                         Key = Temp[I];
@@ -1007,7 +1000,6 @@ namespace raltaLia
                 {
                     IniFile.Free();
                     Temp.Free();
-                    Values.Free();
                 }
             }
         }
