@@ -1,4 +1,4 @@
-// The constructor halves of the exception classes whose class references (factories) are in main.cs, and
+// The constructor halves of the exception classes whose class references (factories) are in IdExceptionCore.cs, and
 // EIdSocksError, the base of the SOCKS server errors.
 namespace IdExceptionCore {
     public partial class EIdAlreadyConnected : IdException.EIdException {

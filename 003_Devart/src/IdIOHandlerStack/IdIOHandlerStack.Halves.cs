@@ -1,4 +1,4 @@
-// The constructor halves of the classes whose class references (factories) are in main.cs.
+// The constructor halves of the classes whose class references (factories) are in IdIOHandlerStack.cs.
 namespace IdExceptionCore {
     public partial class EIdConnectException : IdException.EIdException {
         public EIdConnectException() : base() {
