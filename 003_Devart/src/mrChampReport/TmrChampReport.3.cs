@@ -230,7 +230,7 @@ namespace mrChampReport
 							// The separator is converted before FormaterValeur, so the database
 							// formatting receives the converted number text.
 							vValeurZone = mrReport.TmrReport.ClassChangerSeparateurDecimal(
-								mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance, vValeurZone, aCalcul, true);
+								mrReport.TmrReport.TmrReportFactory.reportFactoryInstance, vValeurZone, aCalcul, true);
 							if (aCalcul == mrConstante.TCalculType.cBDD)
 							{
 								vValeurZone = aConnexion.FormaterValeur(vValeurZone, mrConstante.TChampType.ftmrNumerique, mrConstante.TFiltreOperateurType.opEgal, mrConstante.TAgregationType.aAucune, true);
@@ -242,7 +242,7 @@ namespace mrChampReport
 							{
 								//Et la on remplace le separateur avec le bon
 								vValeurZone = mrReport.TmrReport.ClassChangerSeparateurDecimal(
-									mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance, vValeurZone, aCalcul, true);
+									mrReport.TmrReport.TmrReportFactory.reportFactoryInstance, vValeurZone, aCalcul, true);
 							}
 							else
 							{

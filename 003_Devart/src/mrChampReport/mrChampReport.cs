@@ -223,10 +223,10 @@ namespace mrChampReport
 				// model for the others, matching where the search began.
 				if ( ChampBuf == null ) {
 					if ( a.aChamp.CalculType == TCalculType.cInterne || a.aChamp.CalculType == TCalculType.cTableur ) {
-						TmrReport.ClassMessageErreur(TmrReport.MessageErreurOwner.reportFactoryInstance, SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansReport, new object[] {aNomChamp}), "", true);
+						TmrReport.ClassMessageErreur(TmrReport.TmrReportFactory.reportFactoryInstance, SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansReport, new object[] {aNomChamp}), "", true);
 					}
 					else {
-						TmrReport.ClassMessageErreur(TmrReport.MessageErreurOwner.reportFactoryInstance, SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansModele, new object[] {aNomChamp, a.Report.mrModele.Nom}), "", true);
+						TmrReport.ClassMessageErreur(TmrReport.TmrReportFactory.reportFactoryInstance, SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansModele, new object[] {aNomChamp, a.Report.mrModele.Nom}), "", true);
 					}
 					// The unresolved name is kept as written, so the formula text stays unchanged
 					// for that reference.

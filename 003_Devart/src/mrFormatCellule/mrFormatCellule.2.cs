@@ -104,7 +104,7 @@ namespace mrFormatCellule
       bool aIsPasAfficher;
 
       //Original: SupprimerSheetSauvegarde(aProjet: mrProjet.TmrProjet)
-      if((!mrReport.TmrReport.ClassGetIsSauvegarde(mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance)) && mrReport.TmrReport.ClassGetIsMajWorkbook(mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance) && (aProjet != null) && ((mrProjetBuilder.TmrProjetBuilder)(aProjet)).mrPreferenceBuilder.IsSauvegardeMessageAvertissement)
+      if((!mrReport.TmrReport.ClassGetIsSauvegarde(mrReport.TmrReport.TmrReportFactory.reportFactoryInstance)) && mrReport.TmrReport.ClassGetIsMajWorkbook(mrReport.TmrReport.TmrReportFactory.reportFactoryInstance) && (aProjet != null) && ((mrProjetBuilder.TmrProjetBuilder)(aProjet)).mrPreferenceBuilder.IsSauvegardeMessageAvertissement)
       {
         // Starts unticked, so the "do not show again" box is off when the dialog opens. Only an
         // explicit tick by the user turns the preference off.

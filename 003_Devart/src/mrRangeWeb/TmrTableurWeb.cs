@@ -608,13 +608,13 @@ namespace mrRangeWeb {
             for ( I = 0; I <= vTmrFiltreReportList_I.Count - 1; I ++) {
                 if ( vTmrFiltreReportList_I[I].mrTag == 1 || vTmrFiltreReportList_I[I].mrTag == 3) {
                     vMessage = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_InviteIntrouvable, new object [] { vTmrFiltreReportList_I[I].Invite1 }) ;
-                    mrReport.TmrReport.ClassMessageErreur( mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance, vMessage, "", true);
+                    mrReport.TmrReport.ClassMessageErreur( mrReport.TmrReport.TmrReportFactory.reportFactoryInstance, vMessage, "", true);
                     vTmrFiltreReportList_I[I].Valeur1.Clear();
                     vTmrFiltreReportList_I[I].Valeur1.Add(vTmrFiltreReportList_I[I].Valeur1ParDefaut);
                 }
                 if ( vTmrFiltreReportList_I[I].mrTag == 2 || vTmrFiltreReportList_I[I].mrTag == 3) {
                     vMessage = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_InviteIntrouvable, new object [] { vTmrFiltreReportList_I[I].Invite2 }) ;
-                    mrReport.TmrReport.ClassMessageErreur( mrReport.TmrReport.MessageErreurOwner.reportFactoryInstance, vMessage, "", true);
+                    mrReport.TmrReport.ClassMessageErreur( mrReport.TmrReport.TmrReportFactory.reportFactoryInstance, vMessage, "", true);
                     vTmrFiltreReportList_I[I].Valeur2 = vTmrFiltreReportList_I[I].Valeur2ParDefaut;
                 }
             }

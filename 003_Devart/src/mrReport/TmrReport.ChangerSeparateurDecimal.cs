@@ -21,7 +21,7 @@ namespace mrReport
 	{
 		///---ClassMethod/public
 		[TMethod(4)]
-		public static string ClassChangerSeparateurDecimal(MessageErreurOwner Self, string aTexte, TCalculType aCalculType, bool aIsFormule)
+		public static string ClassChangerSeparateurDecimal(TmrReportFactory Self, string aTexte, TCalculType aCalculType, bool aIsFormule)
 		{
 			string Result = aTexte;
 			int i, iDebut, iTo;
@@ -81,7 +81,7 @@ namespace mrReport
 
 		///---ClassMethod/public
 		[TMethod(4)]
-		public static string ClassRecupererNomZone(MessageErreurOwner Self, string aZone)
+		public static string ClassRecupererNomZone(TmrReportFactory Self, string aZone)
 		{
 			string Result;
 			int iDeb, iFin;
@@ -99,7 +99,7 @@ namespace mrReport
 
 		///---ClassMethod/public
 		[TMethod(4)]
-		public static bool ClassIsNomConditionValide(MessageErreurOwner Self, string aNom)
+		public static bool ClassIsNomConditionValide(TmrReportFactory Self, string aNom)
 		{
 			bool Result = false;
 			string aNomUpper;

@@ -1000,7 +1000,7 @@ namespace mrReport
                     }
                     else
                     {
-                        ClassMessageErreur(TObjectHelper.ClassType(this) as TmrReport.MessageErreurOwner, SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FonctionnaliteIncompatible + "\r" + "\n" + "\r" + "\n" + vEtat.incompatibiliteWeb, new Object[] {
+                        ClassMessageErreur(TObjectHelper.ClassType(this) as TmrReport.TmrReportFactory, SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FonctionnaliteIncompatible + "\r" + "\n" + "\r" + "\n" + vEtat.incompatibiliteWeb, new Object[] {
                             mrEditeur.Units.mrEditeur.GetNomPage()
                         }), Nom, false);
                     };

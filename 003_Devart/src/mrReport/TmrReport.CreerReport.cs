@@ -42,7 +42,7 @@ namespace mrReport {
                 FmrGlobaleEnregistrementList = GenererEnregistrementList(true, null);
                 // On cancellation null is returned, but the finally block still frees the formula
                 // list and the engines, and the global list when aIsSupprimerObjet is set.
-                if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReport.MessageErreurOwner))
+                if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReport.TmrReportFactory))
                 {
                     _Result = null;
                     return _Result;

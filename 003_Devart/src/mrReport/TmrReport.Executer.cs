@@ -82,8 +82,8 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
             if (Holder.aTableur.HasCelluleActive() == false)
                 switch (mrFormatCellule.Units.mrFormatCellule.QuelTableur())
                 {
-                    case TTableurType.tExcel: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as MessageErreurOwner, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveXL, "", true); break;
-                    case TTableurType.tOpenOffice: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as MessageErreurOwner, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveOOo, "", true); break;
+                    case TTableurType.tExcel: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as TmrReportFactory, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveXL, "", true); break;
+                    case TTableurType.tOpenOffice: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as TmrReportFactory, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveOOo, "", true); break;
                 }
             else
             {
@@ -108,8 +108,8 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
                 if (Holder.aCellule == null)
                     switch (mrFormatCellule.Units.mrFormatCellule.QuelTableur())
                     {
-                        case TTableurType.tExcel: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as MessageErreurOwner, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveXL, "", true); break;
-                        case TTableurType.tOpenOffice: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as MessageErreurOwner, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveOOo, "", true); break;
+                        case TTableurType.tExcel: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as TmrReportFactory, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveXL, "", true); break;
+                        case TTableurType.tOpenOffice: ClassMessageErreur(Elrevia.Delphi.Units.System.ClassTypeOf(this) as TmrReportFactory, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveOOo, "", true); break;
                     }
                 else
                 {
@@ -223,7 +223,7 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
                         aMAD = CreerReport(true);
                         // A cancel during creation returns at once. The finally block still frees
                         // the cells and blocks, and does not close the connection.
-                        if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.ClassTypeOf(this) as MessageErreurOwner))
+                        if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.ClassTypeOf(this) as TmrReportFactory))
                             return;
                     }
                     catch (ExceptionDetail E)
@@ -470,7 +470,7 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
 
             // Closing happens only on a full, uncancelled run. In update mode ClassMAJReportList
             // closes the connections once at the end.
-            if (!aIsMAJ && GetConnexion() != null && GetConnexion().IsDoitFermerConnexion() && ClassGetIsAnnuled(Elrevia.Delphi.Units.System.ClassTypeOf(this) as MessageErreurOwner) == false)
+            if (!aIsMAJ && GetConnexion() != null && GetConnexion().IsDoitFermerConnexion() && ClassGetIsAnnuled(Elrevia.Delphi.Units.System.ClassTypeOf(this) as TmrReportFactory) == false)
                 GetConnexion().FermerConnexion();
 
             // aMAD may be null, or may hold null entries after a cancel or a failure.
@@ -488,7 +488,7 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
     /// addresses are read from the sheet, or "sheet=addr1,addr2".
     /// </summary>
     [Elrevia.Delphi.TMethodAttribute(4)]
-    public static void ClassMAJReportList(MessageErreurOwner Self, TmrTableur aTableur, TmrProjet aProjetOwner, TStringList aslReportAMAJ, bool aIsVider, TLabel aLabelTempsRestant = null)
+    public static void ClassMAJReportList(TmrReportFactory Self, TmrTableur aTableur, TmrProjet aProjetOwner, TStringList aslReportAMAJ, bool aIsVider, TLabel aLabelTempsRestant = null)
     {
         SheetUpdateState aTB = new SheetUpdateState();
         aTB.aIsVider = aIsVider;
@@ -587,7 +587,7 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
     /// Refreshes every report found on one sheet, without clearing and without a time label.
     /// </summary>
     [Elrevia.Delphi.TMethodAttribute(4)]
-    public static void ClassMAJReportWorksheet(MessageErreurOwner Self, TmrTableur aTableur, TmrProjet aProjetOwner, string aNomFeuille)
+    public static void ClassMAJReportWorksheet(TmrReportFactory Self, TmrTableur aTableur, TmrProjet aProjetOwner, string aNomFeuille)
     {
         TStringList slAdresseReport = new TStringList();
         mrReport.Units.mrReport.InitialiserSLReportAMaj(slAdresseReport);

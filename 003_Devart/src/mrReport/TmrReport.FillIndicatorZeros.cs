@@ -484,7 +484,7 @@ namespace mrReport
 					}
 					else
 					{
-						ClassMessageErreur(Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as MessageErreurOwner, (!string.IsNullOrEmpty(mrFiltre.Units.mrFiltre.CelluleErreur) ? mrResourceString.Units.mrResourceString.rs_Cellule + " : " + mrFiltre.Units.mrFiltre.CelluleErreur + "\r" + "\n" : "") + Ex.Message, "", true);
+						ClassMessageErreur(Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as TmrReportFactory, (!string.IsNullOrEmpty(mrFiltre.Units.mrFiltre.CelluleErreur) ? mrResourceString.Units.mrResourceString.rs_Cellule + " : " + mrFiltre.Units.mrFiltre.CelluleErreur + "\r" + "\n" : "") + Ex.Message, "", true);
 					}
 				}
 			}

@@ -591,12 +591,12 @@ namespace mrReport
 				{
 					case TTableurType.tExcel:
 					{
-						ClassMessageErreur(TmrReport.MessageErreurOwner.reportFactoryInstance, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveXL);
+						ClassMessageErreur(TmrReport.TmrReportFactory.reportFactoryInstance, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveXL);
 						break;
 					}
 					case TTableurType.tOpenOffice:
 					{
-						ClassMessageErreur(TmrReport.MessageErreurOwner.reportFactoryInstance, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveOOo);
+						ClassMessageErreur(TmrReport.TmrReportFactory.reportFactoryInstance, mrResourceString.Units.mrResourceString.rs_ExecutionImpossiblePasCelluleActiveOOo);
 						break;
 					}
 				}
@@ -620,7 +620,7 @@ namespace mrReport
 				IsZoneAValider = Elrevia.Vcl.Units.SysUtils.SameText(Quoi, "Zoom") || Elrevia.Vcl.Units.SysUtils.SameText(Quoi, "Graphe");
 				bool IsForceWorksheet = default(bool);
 				
-				IsForceWorksheet = Elrevia.Vcl.Units.SysUtils.SameText(Quoi, "Maj") && ! mrCommun.Units.mrCommun.mrIsMajAuto && ClassGetIsMajWorksheet(TmrReport.MessageErreurOwner.reportFactoryInstance);
+				IsForceWorksheet = Elrevia.Vcl.Units.SysUtils.SameText(Quoi, "Maj") && ! mrCommun.Units.mrCommun.mrIsMajAuto && ClassGetIsMajWorksheet(TmrReport.TmrReportFactory.reportFactoryInstance);
 				LRange = new TmrRangeList();
 				try
 				{
@@ -665,7 +665,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsAfficherTableur(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsAfficherTableur(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -674,7 +674,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsConnecterTableur(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsConnecterTableur(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -683,7 +683,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsSauvegarde(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsSauvegarde(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -692,7 +692,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsMajEnCours(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsMajEnCours(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -701,7 +701,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsAnnuled(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsAnnuled(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -710,7 +710,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsMajWorkbook(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsMajWorkbook(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -720,7 +720,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsMajWorksheet(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsMajWorksheet(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -729,7 +729,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static bool ClassGetIsTableurTachePlanified(TmrReport.MessageErreurOwner Self)
+		public static bool ClassGetIsTableurTachePlanified(TmrReport.TmrReportFactory Self)
 		{
 			bool result = default(bool);
 			
@@ -793,37 +793,37 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static void ClassSetIsAfficherTableur(TmrReport.MessageErreurOwner Self, bool aIsAfficher)
+		public static void ClassSetIsAfficherTableur(TmrReport.TmrReportFactory Self, bool aIsAfficher)
 		{
 			mrReport.Units.mrReport.mrReport_IsAfficherTableur = aIsAfficher;
 		}
 		
 		[TMethodAttribute(4)]
-		public static void ClassSetIsConnecterTableur(TmrReport.MessageErreurOwner Self, bool aIsConnecter)
+		public static void ClassSetIsConnecterTableur(TmrReport.TmrReportFactory Self, bool aIsConnecter)
 		{
 			mrReport.Units.mrReport.mrReport_IsConnecterTableur = aIsConnecter;
 		}
 		
 		[TMethodAttribute(4)]
-		public static void ClassSetIsSauvegarde(TmrReport.MessageErreurOwner Self, bool aIsSauvegarde)
+		public static void ClassSetIsSauvegarde(TmrReport.TmrReportFactory Self, bool aIsSauvegarde)
 		{
 			mrReport.Units.mrReport.mrReport_IsSauvegarde = aIsSauvegarde;
 		}
 		
 		[TMethodAttribute(4)]
-		public static void ClassSetIsMajEnCours(TmrReport.MessageErreurOwner Self, bool aIsMajEnCours)
+		public static void ClassSetIsMajEnCours(TmrReport.TmrReportFactory Self, bool aIsMajEnCours)
 		{
 			mrReport.Units.mrReport.mrReport_IsMajEnCours = aIsMajEnCours;
 		}
 		
 		[TMethodAttribute(4)]
-		public static void ClassSetIsAnnuled(TmrReport.MessageErreurOwner Self, bool aIsAnnuled)
+		public static void ClassSetIsAnnuled(TmrReport.TmrReportFactory Self, bool aIsAnnuled)
 		{
 			mrReport.Units.mrReport.mrReport_IsAnnuled = aIsAnnuled;
 		}
 		
 		[TMethodAttribute(4)]
-		public static void ClassDefinirIsTableurTachePlanified(TmrReport.MessageErreurOwner Self)
+		public static void ClassDefinirIsTableurTachePlanified(TmrReport.TmrReportFactory Self)
 		{
 			// HKEY_LOCAL_MACHINE
 			TRegistry reg = TmrProjet.ClassOuvrirRegistreParametre(TmrProjet.ProjetFactoryBase.SharedPrototype, false, 0x80000002u);
@@ -850,7 +850,7 @@ namespace mrReport
 		}
 		
 		[TMethodAttribute(4)]
-		public static void ClassMessageErreur(TmrReport.MessageErreurOwner Self, string Msg, string aTexteDetail = "", bool aIsBug = true)
+		public static void ClassMessageErreur(TmrReport.TmrReportFactory Self, string Msg, string aTexteDetail = "", bool aIsBug = true)
 		{
 			TMsgDlgButtons Btn = default(TMsgDlgButtons);
 			int l = default(int);

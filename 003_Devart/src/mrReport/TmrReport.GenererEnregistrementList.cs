@@ -32,7 +32,7 @@ namespace mrReport
 			TmrEnregistrementList result;
 			int i;
 
-			ClassSetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MessageErreurOwner, false);
+			ClassSetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReportFactory, false);
 			state.aChpFixeSansAjoutListFinal = aChpFixeSansAjoutListFinal;
 			state.ChpSelectList = new TmrChampReportList();
 			state.ChpFixeSansAjoutList = new TmrChampReportList();
@@ -238,7 +238,7 @@ namespace mrReport
 						AjouterChampFiltreSource(chpListSource, aTableDisponibleList, FmrModele.mrFiltreHaving);
 						AjouterChampFiltreSource(chpListSource, aTableDisponibleList, projet.mrUtilisateur.mrFiltreWhere);
 						AjouterChampFiltreSource(chpListSource, aTableDisponibleList, projet.mrUtilisateur.mrFiltreHaving);
-						mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MessageErreurOwner, FmrModele, aTableDisponibleList, chpListSource, jointureList, tableListUsed);
+						mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReportFactory, FmrModele, aTableDisponibleList, chpListSource, jointureList, tableListUsed);
 						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, true, connexion, chpListSource, jointureList) + "\r\n";
 						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, tableListUsed, true, jointureList, FmrModele.mrFiltreWhere, FmrFiltreWhere, projet.mrUtilisateur.mrFiltreWhere, null);
 						result += groupBy + (groupBy != "" ? "\r\n\r\n" : "");
@@ -361,7 +361,7 @@ namespace mrReport
 					{
 						FmrModele.ReaffecterChampDansLienVirtuel(FmrModele.mrRequeteList[i].mrTableList, FmrChampBIList);
 						requeteList = LoadRecordsFromQuery(ref state, this, state.ChpSelectList, GenererTexteSQLReport(ref state, FmrModele.mrRequeteList[i].mrTableList, aIsTrier));
-						if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MessageErreurOwner))
+						if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReportFactory))
 						{
 							requeteList.Liberer();
 							break;
@@ -403,7 +403,7 @@ namespace mrReport
 			for (i = 0; i <= FmrSousReportList.Count - 1; i++)
 			{
 				sousList = FmrSousReportList[i].GenererEnregistrementList(aIsTrier, state.ChpFixeSansAjoutList);
-				if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MessageErreurOwner))
+				if (ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReportFactory))
 				{
 					sousList.Liberer();
 					if (result == null)

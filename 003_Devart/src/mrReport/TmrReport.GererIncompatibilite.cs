@@ -11,7 +11,7 @@ namespace mrReport
   {
     #region Methodes
     [TMethod(4)]
-    static public TStringList ClassChargerSousReport(TmrReport.MessageErreurOwner Self, TStringList aCommentaire)
+    static public TStringList ClassChargerSousReport(TmrReport.TmrReportFactory Self, TStringList aCommentaire)
     {
       TStringList result = null;
       TStringList l_slCommentaire = null;
@@ -209,7 +209,7 @@ namespace mrReport
             else
             {
               
-              TmrReport.ClassMessageErreur((object)TObjectHelper.ClassType(this) as TmrReport.MessageErreurOwner, FErreurChargement, "", true);
+              TmrReport.ClassMessageErreur((object)TObjectHelper.ClassType(this) as TmrReport.TmrReportFactory, FErreurChargement, "", true);
             }
             
             FEtatType = mrConstante.TReportType.etTableau;

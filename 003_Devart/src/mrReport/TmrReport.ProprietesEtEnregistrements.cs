@@ -757,7 +757,7 @@ namespace mrReport
                     // was built so far. That is at most the "all" row.
                     if (!TmrQuery.ClassPatienceOpenQuery(TmrQuery.QueryFactory.queryFactoryInstance, dataSet, false, false, (TDateTime) 0))
                     {
-                        ClassSetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as MessageErreurOwner, true);
+                        ClassSetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as TmrReportFactory, true);
                         return result;
                     }
                     else
@@ -952,7 +952,7 @@ namespace mrReport
                 dataSet.Close();
                 // The dataset is closed in every case, but the query object is freed only when the
                 // load was not cancelled.
-                if (!(ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as MessageErreurOwner)))
+                if (!(ClassGetIsAnnuled(Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as TmrReportFactory)))
                 {
                     query.Liberer();
                 }

@@ -151,7 +151,7 @@ namespace mrReport
 			// This must run after the join keys are added, because it builds tempJointureList and
 			// fills tempTableList from the final SelectChampList that the FROM and WHERE clauses
 			// rely on.
-			mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MessageErreurOwner, this.FmrModele, aTableDisponibleList, SelectChampList, tempJointureList, tempTableList);
+			mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReportFactory, this.FmrModele, aTableDisponibleList, SelectChampList, tempJointureList, tempTableList);
 			
 			// SELECT
 			string Result = "SELECT " + "\r" + "\n";

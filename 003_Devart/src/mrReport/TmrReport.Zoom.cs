@@ -20,9 +20,9 @@ namespace mrReport
 
   public partial class TmrReport : mrModele.TmrOwnerFormule
   {
-    private TmrReport.MessageErreurOwner Self
+    private TmrReport.TmrReportFactory Self
     {
-      get { return Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TmrReport.MessageErreurOwner; }
+      get { return Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TmrReport.TmrReportFactory; }
     }
 
     public void Zoom(TmrTableur aTableur, bool aIsChargerReport)
@@ -157,7 +157,7 @@ namespace mrReport
     
     public static void ClassZoom_MaitreDetail
     (
-      TmrReport.MessageErreurOwner Self, TmrTableur aTableur, TmrReport aReportMaitre, TmrTableauSimple[] aTableauSimpleArray, string aTexteCommentaireMaitre
+      TmrReport.TmrReportFactory Self, TmrTableur aTableur, TmrReport aReportMaitre, TmrTableauSimple[] aTableauSimpleArray, string aTexteCommentaireMaitre
     )
     {
       TmrReport lReportDetail = null;
@@ -255,7 +255,7 @@ namespace mrReport
     
     public static bool ClassZoom_RajouterFiltreZoom
     (
-      TmrReport.MessageErreurOwner Self, TmrTableur aTableur, TmrReport aReportMaitre, TmrReport aReportDetail, string aTexteCommentaire, TmrRange aSelection, TmrTableauSimple[] aTableauSimpleArray
+      TmrReport.TmrReportFactory Self, TmrTableur aTableur, TmrReport aReportMaitre, TmrReport aReportDetail, string aTexteCommentaire, TmrRange aSelection, TmrTableauSimple[] aTableauSimpleArray
     )
     {
       TmrRange lCellule;
@@ -304,7 +304,7 @@ namespace mrReport
     
     public static bool ClassZoom_RajouterFiltreZoom_Cellule
     (
-      TmrReport.MessageErreurOwner Self, TmrReport aReportMaitre, TmrReport aReportDetail, int posX, int posY, TmrFiltreReportGroupe aFiltreRacineWhere, TmrFiltreReportGroupe aFiltreRacineHaving, TmrTableauSimple[] aTableauSimpleArray, string aTexteCommentaire
+      TmrReport.TmrReportFactory Self, TmrReport aReportMaitre, TmrReport aReportDetail, int posX, int posY, TmrFiltreReportGroupe aFiltreRacineWhere, TmrFiltreReportGroupe aFiltreRacineHaving, TmrTableauSimple[] aTableauSimpleArray, string aTexteCommentaire
     )
     {
       TmrTableauSimple lTableauSimple;
@@ -349,7 +349,7 @@ namespace mrReport
     
     public static void ClassZoom_CreerFiltre
     (
-      TmrReport.MessageErreurOwner Self, TmrEnregistrement aEnregistrement, TmrReport aReportMaitre, TmrReport aReportDetail, TmrFiltreGroupe aGroupeParentWhere, TmrFiltreGroupe aGroupeParentHaving
+      TmrReport.TmrReportFactory Self, TmrEnregistrement aEnregistrement, TmrReport aReportMaitre, TmrReport aReportDetail, TmrFiltreGroupe aGroupeParentWhere, TmrFiltreGroupe aGroupeParentHaving
     )
     {
       // Carries the zoom target and parent groups through to AddDimensionFilter by reference.
@@ -472,7 +472,7 @@ namespace mrReport
       FValeurSelectionned.Add(((TmrProjetWeb) Elrevia.Vcl.TComponentHelper.get_Owner(this)).ConvertirToCultureCourante(aValeur, aType));
     }
     
-    public static void ClassInitialiserFiltreDetail(TmrReport.MessageErreurOwner Self, TmrReport aReportMaitre, TmrReport aReportDetail)
+    public static void ClassInitialiserFiltreDetail(TmrReport.TmrReportFactory Self, TmrReport aReportMaitre, TmrReport aReportDetail)
     {
       int vI;
       TmrFiltre lFiltre;
@@ -512,7 +512,7 @@ namespace mrReport
       lTmrFiltreList.Free();
     }
     
-    public static TmrFiltreReportGroupe ClassCreerNouveauFiltreRacine(TmrReport.MessageErreurOwner Self, TmrReport aReportDetail, bool aIsWhere)
+    public static TmrFiltreReportGroupe ClassCreerNouveauFiltreRacine(TmrReport.TmrReportFactory Self, TmrReport aReportDetail, bool aIsWhere)
     {
       TmrFiltreReportGroupe RET_VAL = default;
       TmrFiltreReportGroupe lFiltreRacine;

@@ -17,10 +17,10 @@ namespace mrReport
     {
         [System.CLSCompliantAttribute(false)]
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        public partial class MessageErreurOwner : TmrOwnerFormule.TmrOwnerFormuleFactory
+        public partial class TmrReportFactory : TmrOwnerFormule.TmrOwnerFormuleFactory
         {
-            public static MessageErreurOwner reportFactoryInstance;
-            public MessageErreurOwner()
+            public static TmrReportFactory reportFactoryInstance;
+            public TmrReportFactory()
             {
                 FInstanceTypeHandle = typeof(TmrReport).TypeHandle;
                 FClassParent = TmrOwnerFormule.TmrOwnerFormuleFactory.ele;
@@ -29,9 +29,9 @@ namespace mrReport
             /// Builds the single factory instance and makes sure TmrReport's static constructor has
             /// run.
             /// </summary>
-            static MessageErreurOwner()
+            static TmrReportFactory()
             {
-                reportFactoryInstance = new MessageErreurOwner();
+                reportFactoryInstance = new TmrReportFactory();
                 RuntimeHelpers.RunClassConstructor(typeof (TmrReport).TypeHandle);
             }
 
@@ -74,7 +74,7 @@ namespace mrReport
         /// names are turned into ranges before any report runs. Progress counts are 1-based: cell
         /// b+1 of aslReport.Count, and sheet a.i+1 of a.aslReportAMAJ.Count.
         /// </summary>
-        private static void RunReportsOnCells([System.Runtime.InteropServices.In] ref SheetUpdateState a, [System.Runtime.InteropServices.In] TmrReport.MessageErreurOwner Self, mrFormatCellule.TmrFeuille aFeuille, Elrevia.Vcl.TStringList aslReport)
+        private static void RunReportsOnCells([System.Runtime.InteropServices.In] ref SheetUpdateState a, [System.Runtime.InteropServices.In] TmrReport.TmrReportFactory Self, mrFormatCellule.TmrFeuille aFeuille, Elrevia.Vcl.TStringList aslReport)
         {
             int b;
             mrFormatCellule.TmrRange c;
