@@ -8,7 +8,7 @@ using OraCall = Devart.Odac.Units.OraCall;
 namespace Acme.Odac
 {
 	// The members of OraChangeNotifier and ChangeNotification2 that their callers use and
-	// ClassClasses.cs lacks, in the shape of their UniDac counterparts (TNotifyRowChange,
+	// OraClasses.cs lacks, in the shape of their UniDac counterparts (TNotifyRowChange,
 	// TNotifyChange).
 
 	public partial class OraChangeNotifier

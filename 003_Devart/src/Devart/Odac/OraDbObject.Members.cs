@@ -12,7 +12,7 @@ using DelphiSystem = Elrevia.Delphi.Units.System;
 
 namespace Devart.Odac
 {
-// The members of OraDbObject that its callers use and Oraobjects.cs lacks, as the UniDac
+// The members of OraDbObject that its callers use and OraDbObject.cs lacks, as the UniDac
 // provider's TOraObject has them.
 public partial class OraDbObject
 {

@@ -11,7 +11,7 @@ using Devart.Odac.Units;
 
 namespace Devart.Odac
 {
-    // The members of the UniDac provider's command (its class reference is in TOCICommand.cs),
+    // The members of the UniDac provider's command (its class reference is in TOCICommand.Factory.cs),
     // in the shape of the standalone components' OraCommand.
     public partial class TOCICommand
     {

@@ -10,7 +10,7 @@ using Devart.Odac.Units;
 
 namespace Devart.Odac
 {
-	// The members of the UniDac provider's cursor (its class reference is in Ora.cs), in the shape
+	// The members of the UniDac provider's cursor (its class reference is in Devart.Odac.OraClassesUni.Factories.cs), in the shape
 	// of the standalone components' OracleCursor.
 	public partial class TOraCursor
 	{

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Devart.Odac
 {
   // The UniDac provider's SQL parser is the standalone components' OraParser3 (its class
-  // reference is in Ora.cs); the two units' keyword tables hold the same words and codes.
+  // reference is in Devart.Odac.OraClassesUni.Factories.cs); the two units' keyword tables hold the same words and codes.
   public partial class TOraParser
   {
     static TOraParser()
