@@ -6,7 +6,7 @@ using Elrevia.Delphi;
 namespace Devart.Odac
 {
   // The change-notification classes of the UniDac Oracle provider (their class references are in
-  // Ora.cs), in the shape of the standalone components' ones (OraParser.cs).
+  // Devart.Odac.OraClassesUni.Factories.cs), in the shape of the standalone components' ones (OraParser.cs).
   public partial class TOCIChangeNotification
   {
     internal IntPtr FGCHandle;
