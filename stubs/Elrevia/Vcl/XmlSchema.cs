@@ -99,7 +99,7 @@ namespace Elrevia.Vcl
     {
     }
 
-    // Accessor methods behind the properties of the annotation interfaces (declared in Elrevia.Vcl.2.cs).
+    // Accessor methods behind the properties of the annotation interfaces (declared in Elrevia.Vcl.Interfaces.cs).
     public partial interface IXMLAnnotatedItem
     {
         IXMLAppInfoCollection GetAppInfoCollection();
@@ -124,7 +124,7 @@ namespace Elrevia.Vcl
         IXMLAppInfo GetAppInfo(Type AppInfoType, TXMLNode.XmlNodeFactory AppInfoClassType);
     }
 
-    // The missing part of TXMLSchemaDoc (XmlSchema.3.cs).
+    // The missing part of TXMLSchemaDoc (TXMLSchemaDoc.cs).
     public partial class TXMLSchemaDoc
     {
         internal bool FWasImported;
