@@ -135,7 +135,7 @@ namespace Elrevia.Vcl
         bool IXMLSchemaDoc.WasImported => GetWasImported();
     }
 
-    // The missing part of TXMLElementCompositor (XmlSchema.pas.cs).
+    // The missing part of TXMLElementCompositor (TXMLElementCompositor.cs).
     public partial class TXMLElementCompositor
     {
         TCompositorType IXMLElementCompositor.CompositorType => GetCompositorType();
