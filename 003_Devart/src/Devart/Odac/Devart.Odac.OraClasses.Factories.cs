@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-// Odac class references that stood in UniDac/DBF/DBFUniProvider.cs; moved here so Odac compiles without the ODBC families.
+// Odac class references that stood in UniDac/DBF/DBFAdvantageAccess.Factories.cs; moved here so Odac compiles without the ODBC families.
 namespace Devart.Odac
 {
 	

@@ -1,5 +1,0 @@
-using Elrevia.Delphi;
-using Elrevia.Vcl;
-namespace Devart.UniDac
-{
-}
