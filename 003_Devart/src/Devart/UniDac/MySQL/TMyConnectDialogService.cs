@@ -1,36 +1,62 @@
-namespace Devart.UniDac.MySQL {
-using System;
 using Elrevia.Delphi;
+
 using Elrevia.Vcl;
-using System.Runtime.InteropServices;
-using Devart.UniDac;
 
-[Elrevia.Delphi.TUnitName("Devart.UniDac.MySQL.MySQLUniProvider")]
-public partial class TMyConnectDialogService : Devart.UniDac.TConnectDialogService {
 
-	[ComVisible(false)]
-	[CLSCompliantAttribute(false)]
-	public new partial class ConnectDialogServiceFactory : Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory {
-		public static new ConnectDialogServiceFactory Instance;
-		public ConnectDialogServiceFactory() {
-			FInstanceTypeHandle = typeof(TMyConnectDialogService).TypeHandle;
-			// The full name is needed, since ConnectDialogServiceFactory inside this class names
-			// this nested class, which hides the UniDAC base one.
-			FClassParent = Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory.Instance;
+namespace Devart.UniDac.MySQL {
+
+	[TUnitNameAttribute("Devart.UniDac.MySQL.MySQLUniProvider")]
+	public partial class TMyConnectDialogService : TConnectDialogService {
+
+		internal bool FEmbedded;
+
+		/// <summary>
+		/// Property 1030 sets embedded mode and returns true. Any other id goes to the base class,
+		/// and its result is returned.
+		/// </summary>
+		public override bool SetProp(int Prop, [System.Runtime.InteropServices.InAttribute(), Variant()] object Value) {
+			bool SetPropRet = default;
+			SetPropRet = true;
+			switch (Prop) {
+			case 1030:
+				FEmbedded = System.Convert.ToBoolean(Value);
+				break;
+			default:
+				SetPropRet = base.SetProp(Prop, Value);
+				break;
+			}
+			return SetPropRet;
 		}
 
-		static ConnectDialogServiceFactory() {
-			Instance = new TMyConnectDialogService.ConnectDialogServiceFactory();
-			// Runs after Instance is assigned, so the service's static constructor already sees
-			// the factory.
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMyConnectDialogService).TypeHandle);
+		/// <summary>
+		/// Embedded mode disables the server, database and port fields.
+		/// </summary>
+		public override bool ServerEnabled() {
+			bool ServerEnabledRet = default;
+			ServerEnabledRet = !FEmbedded;
+			return ServerEnabledRet;
 		}
 
-		public override System.Object CreateInstance()
-		{
-			System.Object ret = new TMyConnectDialogService();
-			return ret;}
+		public override bool DatabaseEnabled() {
+			bool DatabaseEnabledRet = default;
+			DatabaseEnabledRet = !FEmbedded;
+			return DatabaseEnabledRet;
+		}
+
+		public override bool PortEnabled() {
+			bool PortEnabledRet = default;
+			PortEnabledRet = !FEmbedded;
+			return PortEnabledRet;
+		}
+
+		#region class TConnectDialogService
+		/// <summary>
+		/// Runs the unit's class constructor before first use.
+		/// </summary>
+		static TMyConnectDialogService() {
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.MySQL.Units.MySQLUniProvider).TypeHandle);
+		}
+		#endregion
+
 	}
-}
-
 }

@@ -1,34 +1,26 @@
-using System.Runtime.CompilerServices;
 using System.Data.Common;
-using Devart.Dac;
-
+using Elrevia.Delphi;
+using Elrevia.Delphi.Units;
+using Elrevia.Vcl;
 namespace Devart.UniDac.PostgreSQL
 {
-    public partial class TPgConnectDialogService: TConnectDialogService
-    {
-        public partial class PgConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
-        {
-            public static new PgConnectDialogServiceFactory Instance;
-            public static PgConnectDialogServiceFactory fgi => Instance;
-            /// <summary>
-            /// Binds this class reference to TPgConnectDialogService, with the general connect
-            /// dialog factory as its parent.
-            /// </summary>
-            public PgConnectDialogServiceFactory()
-            {
-                FInstanceTypeHandle = typeof(TPgConnectDialogService).TypeHandle;
-                FClassParent = TConnectDialogService.ConnectDialogServiceFactory.Instance;
-            }
-
-            static PgConnectDialogServiceFactory()
-            {
-                Instance = new PgConnectDialogServiceFactory();
-                // Runs the dialog service's static constructor once Instance is set, so the
-                // service type is initialized whenever this factory is.
-                RuntimeHelpers.RunClassConstructor(typeof(TPgConnectDialogService).TypeHandle);
-            }
-
-            public override object CreateInstance() { TPgConnectDialogService result = new TPgConnectDialogService(); return result; }
-        }
-    }
+	/* PostgreSQLUniProvider.pas' */
+	[Elrevia.Delphi.TUnitName("Devart.UniDac.PostgreSQL.PostgreSQLUniProvider")]
+	public  partial class TPgConnectDialogService : TConnectDialogService
+	{
+		/// <summary>
+		/// Suggests template1, which a standard PostgreSQL cluster creates, so the dialog offers a
+		/// database that normally exists.
+		/// </summary>
+		public override string GetDefaultDatabase()
+		{
+			string Result = default;
+			Result = "template1";
+			return Result;
+		}
+		static TPgConnectDialogService()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.PostgreSQL.Units.PostgreSQLUniProvider).TypeHandle);
+		}
+	}
 }

@@ -1,33 +1,21 @@
-using System.Runtime.CompilerServices;
-using Devart.Dac;
-
+using Elrevia.Delphi;
+using Elrevia.Delphi.Units;
 namespace Devart.UniDac.PostgreSQL
 {
-    public partial class TPgSqlFormatter: TUniSqlFormatter
-    {
-        public partial class PgSqlFormatterFactory : TUniSqlFormatter.FormatterClassType
-        {
-            public static new PgSqlFormatterFactory Instance;
-            public static PgSqlFormatterFactory fgk => Instance;
-            /// <summary>
-            /// Binds this class reference to TPgSqlFormatter, with the general formatter class
-            /// reference as its parent.
-            /// </summary>
-            public PgSqlFormatterFactory()
-            {
-                FInstanceTypeHandle = typeof(TPgSqlFormatter).TypeHandle;
-                FClassParent = TUniSqlFormatter.FormatterClassType.Instance;
-            }
-
-            static PgSqlFormatterFactory()
-            {
-                Instance = new PgSqlFormatterFactory();
-                // Forces the formatter's static constructor to run after Instance has been set.
-                RuntimeHelpers.RunClassConstructor(typeof(TPgSqlFormatter).TypeHandle);
-            }
-
-            public override object CreateInstance() { TPgSqlFormatter result = new TPgSqlFormatter(); return result; }
-        }
-    }
-
+	/* PostgreSQLUniProvider.pas' */
+	[Elrevia.Delphi.TUnitName("Devart.UniDac.PostgreSQL.PostgreSQLUniProvider")]
+	public  partial class TPgSqlFormatter : TUniSqlFormatter
+	{
+		public TPgSqlFormatter()
+		{
+			// Takes the PostgreSQL function and macro tables from the provider unit, whose static
+			// constructor runs first.
+			FFunctions = Devart.UniDac.PostgreSQL.Units.PostgreSQLUniProvider.PgFunctions;
+			FPredefinedMacros = Devart.UniDac.PostgreSQL.Units.PostgreSQLUniProvider.PgMacros;
+		}
+		static TPgSqlFormatter()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.PostgreSQL.Units.PostgreSQLUniProvider).TypeHandle);
+		}
+	}
 }
