@@ -408,11 +408,11 @@ public partial class TmrMasque
             string result;
             // Standard and text masks are tested before the digit check, so a mask equal to either
             // is never put through the separator rewriting.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueLocal, mrConstante.Units.mrConstante.cMasqueStandard) == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(aMasqueLocal, mrConstante.Units.mrConstante.cMasqueStandard) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueStandard;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueLocal, mrConstante.Units.mrConstante.cMasqueTexte) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(aMasqueLocal, mrConstante.Units.mrConstante.cMasqueTexte) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueTexte;
             }
@@ -426,7 +426,7 @@ public partial class TmrMasque
                 result = Elrevia.Vcl.Units.SysUtils.StringReplace(result, Elrevia.Vcl.Units.SysUtils.DecimalSeparator, TraduireLocalNatifConstantes.cSepDecimale, (Elrevia.Vcl.TReplaceFlags)1);
                 // With a non-breaking-space thousands separator, ordinary spaces also count as
                 // thousands separators, so a mask typed with a plain space converts the same way.
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.ThousandSeparator, "\u00A0") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.ThousandSeparator, "\u00A0") == 0)
                 {
                     result = Elrevia.Vcl.Units.SysUtils.StringReplace(result, " ", TraduireLocalNatifConstantes.cSepMillier, (Elrevia.Vcl.TReplaceFlags)1);
                 }
@@ -449,23 +449,23 @@ public partial class TmrMasque
                 result = Elrevia.Vcl.Units.SysUtils.StringReplace(result, TraduireLocalNatifConstantes.cSepDecimale, ".", (Elrevia.Vcl.TReplaceFlags)1);
                 result = Elrevia.Vcl.Units.SysUtils.StringReplace(result, TraduireLocalNatifConstantes.cCharCurrency, "$", (Elrevia.Vcl.TReplaceFlags)1);
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueDateHeure), aMasqueLocal) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueDateHeure), aMasqueLocal) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueDateHeure;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueDateCourte), aMasqueLocal) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueDateCourte), aMasqueLocal) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueDateCourte;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueDateLongue), aMasqueLocal) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueDateLongue), aMasqueLocal) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueDateLongue;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueHeureCourte), aMasqueLocal) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueHeureCourte), aMasqueLocal) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueHeureCourte;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueHeureLongue), aMasqueLocal) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(InterneClassTraduireNatifLocal(aTableur, mrConstante.Units.mrConstante.cMasqueHeureLongue), aMasqueLocal) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueHeureLongue;
             }
@@ -484,11 +484,11 @@ public partial class TmrMasque
         protected internal virtual string InterneClassTraduireNatifLocal(object aTableur, string aMasqueNatif)
         {
             string result;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueStandard) == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueStandard) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueStandard;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueTexte) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueTexte) == 0)
             {
                 result = mrConstante.Units.mrConstante.cMasqueTexte;
             }
@@ -506,23 +506,23 @@ public partial class TmrMasque
                 result = Elrevia.Vcl.Units.SysUtils.StringReplace(result, TraduireNatifLocalConstantes.cSepDecimale, Elrevia.Vcl.Units.SysUtils.DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)1);
                 result = Elrevia.Vcl.Units.SysUtils.StringReplace(result, TraduireNatifLocalConstantes.cCharCurrency, Elrevia.Vcl.Units.SysUtils.CurrencyString, (Elrevia.Vcl.TReplaceFlags)1);
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueDateCourte) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueDateCourte) == 0)
             {
                 result = Elrevia.Vcl.Units.SysUtils.ShortDateFormat;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueDateLongue) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueDateLongue) == 0)
             {
                 result = Elrevia.Vcl.Units.SysUtils.LongDateFormat;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueHeureCourte) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueHeureCourte) == 0)
             {
                 result = Elrevia.Vcl.Units.SysUtils.ShortTimeFormat;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueHeureLongue) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueHeureLongue) == 0)
             {
                 result = Elrevia.Vcl.Units.SysUtils.LongTimeFormat;
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueDateHeure) == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(aMasqueNatif, mrConstante.Units.mrConstante.cMasqueDateHeure) == 0)
             {
                 result = Elrevia.Vcl.Units.SysUtils.ShortDateFormat + " " + Elrevia.Vcl.Units.SysUtils.ShortTimeFormat;
             }

@@ -31,7 +31,7 @@ namespace OraNetUni
         protected internal void ParseDescriptor(Elrevia.Delphi.AnsiString Desc)
         {
             Elrevia.Delphi.AnsiString portValue = default(Elrevia.Delphi.AnsiString), sidValue = default(Elrevia.Delphi.AnsiString), serviceValue = default(Elrevia.Delphi.AnsiString);
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Desc.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Desc.Data), "") != 0)
             {
                 Host.Data = 
                      OraNetUni.Units.OraNetUni.N_587(
@@ -48,14 +48,14 @@ namespace OraNetUni
                 serviceValue.Data = 
                      OraNetUni.Units.OraNetUni.N_587(
                     Desc, ToAnsi(new byte[]{83, 69, 82, 86, 73, 67, 69, 95, 78, 65, 77, 69})/*'SERVICE_NAME'*/).Data;
-                if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sidValue.Data), "") != 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(serviceValue.Data), "") != 0)
+                if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sidValue.Data), "") != 0 || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(serviceValue.Data), "") != 0)
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sidValue.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sidValue.Data), "") != 0)
                     {
                         Sid.Data = sidValue.Data;
                         ServiceName.Data = null;
                     }
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data), "") != 0)
                     {
                         Sid.Data = null;
                         ServiceName.Data = serviceValue.Data;
@@ -73,7 +73,7 @@ namespace OraNetUni
                 System.Convert.ToString(Port) +
                 "))");
 
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Sid.Data), "") != 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data), "") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Sid.Data), "") != 0 || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data), "") == 0)
                 Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Result.Data) + "(CONNECT_DATA=(SID=" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Sid.Data) + ")");
             else
                 Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Result.Data) + "(CONNECT_DATA=(SERVICE_NAME=" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data) + ")");
@@ -139,20 +139,20 @@ namespace OraNetUni
                             return;
                         case 4:
                             message.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Text.Encoding.Default.GetString(ReadBuffer, 11, packetLength - 11));
-                            if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(message.Data), "") != 0)
+                            if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(message.Data), "") != 0)
                             {
                                 errorCode = 
                                     OraNetUni.Units.OraNetUni.N_587(
                                     message, ToAnsi(new byte[]{69, 82, 82})/*'ERR'*/);
-                                if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "12505") == 0)
+                                if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "12505") == 0)
                                 {
                                     OraNetUni.Units.OraNetUni.N_651(12505, ToAnsi(new byte[]{79, 82, 65, 45, 49, 50, 53, 48, 53, 58, 32, 84, 78, 83, 58, 108, 105, 115, 116, 101, 110, 101, 114, 32, 100, 111, 101, 115, 32, 110, 111, 116, 32, 99, 117, 114, 114, 101, 110, 116, 108, 121, 32, 107, 110, 111, 119, 32, 111, 102, 32, 83, 73, 68, 32, 103, 105, 118, 101, 110, 32, 105, 110, 32, 99, 111, 110, 110, 101, 99, 116, 32, 100, 101, 115, 99, 114, 105, 112, 116, 111, 114})/*'ORA-12505: TNS:listener does not currently know of SID given in connect descriptor'*/);
                                 }
-                                else if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "12514") == 0)
+                                else if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "12514") == 0)
                                 {
                                     OraNetUni.Units.OraNetUni.N_651(12514, ToAnsi(new byte[]{79, 82, 65, 45, 49, 50, 53, 49, 52, 58, 9, 84, 78, 83, 58, 108, 105, 115, 116, 101, 110, 101, 114, 32, 100, 111, 101, 115, 32, 110, 111, 116, 32, 99, 117, 114, 114, 101, 110, 116, 108, 121, 32, 107, 110, 111, 119, 32, 111, 102, 32, 115, 101, 114, 118, 105, 99, 101, 32, 114, 101, 113, 117, 101, 115, 116, 101, 100, 32, 105, 110, 32, 99, 111, 110, 110, 101, 99, 116, 32, 100, 101, 115, 99, 114, 105, 112, 116, 111, 114})/*'ORA-12514:      TNS:listener does not currently know of service requested in connect descriptor'*/);
                                 }
-                                else if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "") != 0)
+                                else if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "") != 0)
                                 {
                                     refusal.Data = 
                                         Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
@@ -542,7 +542,7 @@ namespace OraNetUni
         }
         public void WriteString([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), "") != 0)
             {
                 WriteByteArray(System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data)));
             }
@@ -558,7 +558,7 @@ namespace OraNetUni
         }
         public void WriteLengthPrefixedString([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), "") != 0)
             {
                 WriteLengthPrefixedBytes(System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data)));
             }

@@ -625,7 +625,7 @@ namespace OraNetUni
 
             s = ConnectInfo.AnsiBuffer;
 
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
             {
                 /* new TNS-string format "SERVER:PORT:INSTANCE"*/
                 separator.Data = new byte[] { 58 };
@@ -646,7 +646,7 @@ namespace OraNetUni
                         temp = s.Data;
                         s.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, colon_first + 1, temp != null ? temp.Length : 0);
 
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
                         {
                             instance = s;
                         }
@@ -656,7 +656,7 @@ namespace OraNetUni
                         Port_ = s;
                     }
 
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Port_.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Port_.Data), "") != 0)
                     {
                         try
                         {
@@ -674,7 +674,7 @@ namespace OraNetUni
                 }
                 else
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
                     {
                         server = s;
                     }
@@ -691,7 +691,7 @@ namespace OraNetUni
             {
                 var s23 = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 4));
                 string u;
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(s23, (string)null) != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(s23, (string)null) != 0)
                 {
                     u = s23.ToUpper();
                 }
@@ -700,7 +700,7 @@ namespace OraNetUni
                     u = "";
                 }
 
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(u, "SID=") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(u, "SID=") == 0)
                 {
                     temp = s.Data;
                     sid.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 5, (temp != null ? temp.Length : 0) - 4);
@@ -709,7 +709,7 @@ namespace OraNetUni
                 {
                     var E_ = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 3));
                     string M;
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(E_, (string)null) != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(E_, (string)null) != 0)
                     {
                         M = E_.ToUpper();
                     }
@@ -718,7 +718,7 @@ namespace OraNetUni
                         M = "";
                     }
 
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(M, "SN=") == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(M, "SN=") == 0)
                     {
                         temp = s.Data;
                         service_name.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 4, (temp != null ? temp.Length : 0) - 3);
@@ -2779,7 +2779,7 @@ namespace OraNetUni
         }
         private static void SetClientIdentifier([In] NetStreamChannel Self)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Self.AuthInfo.ValueThree.Data), "") != 0 && Self.ServerVersionNumber >= 9000)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Self.AuthInfo.ValueThree.Data), "") != 0 && Self.ServerVersionNumber >= 9000)
             {
                 NetChannelCompressed cs = new NetChannelCompressed(MemUtils.GetGCHandleTarget(OraCallUni.hOCIEnv) as NativeObject);
                 cs.Sql.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("begin   DBMS_SESSION.SET_IDENTIFIER('" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Self.AuthInfo.ValueThree.Data).Replace("'", "''") + "'); " + "end;");
@@ -2923,7 +2923,7 @@ namespace OraNetUni
                     Marshal.FreeHGlobal(temp);
                     version.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(param_name, len));
 
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(version.Data), "CHAR") == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(version.Data), "CHAR") == 0)
                     {
                         OraCallUni.DirectUnicodeFieldSizeInChars = true;
                     }

@@ -182,13 +182,13 @@ namespace mrChampConso
                 // nothing are skipped without error.
                 for (int num7 = num4; num7 <= num5; ++num7)
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].Alias, str1) == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].Alias, str1) == 0)
                     {
                         int num8 = 0;
                         int num9 = ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList.Count - 1;
                         for (int key = num8; key <= num9; ++key)
                         {
-                            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key].NomSQL, str2) == 0)
+                            if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key].NomSQL, str2) == 0)
                             {
                                 this.FmrChampSourceList.Add((object)((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key]);
                                 break;
@@ -337,7 +337,7 @@ namespace mrChampConso
             else if (this.Formule != null)
                 emptyValue = this.Formule.IsPrecedentNull(aNoLigne);
             else
-                emptyValue = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.FValuePrecedenteTexte, "") == 0;
+                emptyValue = Elrevia.Delphi.Units.System.CompareStr(this.FValuePrecedenteTexte, "") == 0;
             return emptyValue;
         }
 

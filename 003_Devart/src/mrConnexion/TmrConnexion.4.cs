@@ -23,14 +23,14 @@ namespace mrConnexion
 							// connection.
 							mrCommun.Units.mrCommun.DonnerListeMot('/',LModele.mrTableList[ii].Nom,ref L_a);
 							LNom=((Elrevia.Vcl.TStrings)L_a).get_Strings(0);
-							if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(LNom,"DW")==0)
+							if(Elrevia.Delphi.Units.System.CompareStr(LNom,"DW")==0)
 								{
 								for(i=0;i<=mrModeleList.Count-1;i++)
 									{
 									// i != i1 keeps a model from becoming its own source. The cast
 									// assumes every table of a non-light model is a TmrTableDW. If
 									// several models match, the last one wins.
-									if(i!=i1 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(mrModeleList[i].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
+									if(i!=i1 && Elrevia.Delphi.Units.System.CompareStr(mrModeleList[i].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
 										{
 										((mrTableDW.TmrTableDW)(LModele.mrTableList[ii])).mrModeleSource=mrModeleList[i];
 										}
@@ -42,11 +42,11 @@ namespace mrConnexion
 								// segment, and only that connection's models are searched.
 								for(j=0;j<=FList.Count-1;j++)
 									{
-									if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FList[j].Nom,LNom)==0)
+									if(Elrevia.Delphi.Units.System.CompareStr(FList[j].Nom,LNom)==0)
 										{
 										for(k=0;k<=((mrConnexion.TmrConnexion)(FList[j])).mrModeleList.Count-1;k++)
 											{
-											if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrConnexion.TmrConnexion)(FList[j])).mrModeleList[k].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
+											if(Elrevia.Delphi.Units.System.CompareStr(((mrConnexion.TmrConnexion)(FList[j])).mrModeleList[k].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
 												{
 												((mrTableDW.TmrTableDW)(LModele.mrTableList[ii])).mrModeleSource=((mrConnexion.TmrConnexion)(FList[j])).mrModeleList[k];
 												}
@@ -142,13 +142,13 @@ namespace mrConnexion
 					// Fallback when no known engine matched. Two ODBC layers are the same type
 					// only if their drivers match, and any other pair must have the same layer.
 					// LeftStr returns the whole string when it is shorter than 4 characters.
-					if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.StrUtils.LeftStr(aCoucheDBExpress,4),"ODBC")==0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.StrUtils.LeftStr(aConn.CoucheDBExpress,4),"ODBC")==0)
+					if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.StrUtils.LeftStr(aCoucheDBExpress,4),"ODBC")==0 && Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.StrUtils.LeftStr(aConn.CoucheDBExpress,4),"ODBC")==0)
 						{
-						LResult=Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aPilote,aConn.Pilote)==0;
+						LResult=Elrevia.Delphi.Units.System.CompareStr(aPilote,aConn.Pilote)==0;
 						}
 					else
 						{
-						LResult=Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aCoucheDBExpress,aConn.CoucheDBExpress)==0;
+						LResult=Elrevia.Delphi.Units.System.CompareStr(aCoucheDBExpress,aConn.CoucheDBExpress)==0;
 						}
 					}
 				return LResult;
@@ -471,7 +471,7 @@ namespace mrConnexion
 									// (field 3) and the row's table (field 2) occurs anywhere
 									// inside the owning table's name. Field 4 then becomes the
 									// description.
-									if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim(LChampList[i].Nom),Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[3].AsString))==0 && Elrevia.Delphi.Units.System.Pos(Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[2].AsString),((mrTable.TmrTable)(Elrevia.Vcl.TComponentHelper.get_Owner(LChampList[i]))).Nom)!=0)
+									if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim(LChampList[i].Nom),Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[3].AsString))==0 && Elrevia.Delphi.Units.System.Pos(Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[2].AsString),((mrTable.TmrTable)(Elrevia.Vcl.TComponentHelper.get_Owner(LChampList[i]))).Nom)!=0)
 										{
 										LChampList[i].DescriptionBDD=LQuery.Fields[4].AsString;
 										}

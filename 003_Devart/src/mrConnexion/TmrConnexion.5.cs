@@ -130,7 +130,7 @@ namespace mrConnexion
                                 // A matching table name is replaced in place by its display name
                                 // from the file, so after this pass the list holds display names
                                 // rather than table names.
-                                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StripTableQuotes(((TStrings)FNomTableList).get_Strings(iNomTable)), Fichier) == 0)
+                                if (Elrevia.Delphi.Units.System.CompareStr(StripTableQuotes(((TStrings)FNomTableList).get_Strings(iNomTable)), Fichier) == 0)
                                 {
                                     ((TStrings)FNomTableList).set_Strings(iNomTable, Nom);
                                 }
@@ -148,7 +148,7 @@ namespace mrConnexion
                                 // on its name, either as stored or trimmed. Every matching field
                                 // gets the description, not just the first. Each field's Owner
                                 // must be a TmrTable.
-                                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StripTableQuotes(((TmrTable)TComponentHelper.get_Owner(ListeChamp[iChamp])).Nom), Fichier) == 0 && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ListeChamp[iChamp].Nom, NomChamp) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(ListeChamp[iChamp].Nom), NomChamp) == 0))
+                                if (Elrevia.Delphi.Units.System.CompareStr(StripTableQuotes(((TmrTable)TComponentHelper.get_Owner(ListeChamp[iChamp])).Nom), Fichier) == 0 && (Elrevia.Delphi.Units.System.CompareStr(ListeChamp[iChamp].Nom, NomChamp) == 0 || Elrevia.Delphi.Units.System.CompareStr(SysUtils.Trim(ListeChamp[iChamp].Nom), NomChamp) == 0))
                                 {
                                     ListeChamp[iChamp].DescriptionBDD = DescriptionChamp;
                                 }
@@ -216,7 +216,7 @@ namespace mrConnexion
                         IXMLNode XMLDomTable = XMLDocument.DocumentElement.ChildNodes[OleVariantHelper.op_Implicit(iNoeud)];
                         string Fichier = OleVariantHelper.op_Implicit(XMLDomTable["fichier"]);
                         string Nom = OleVariantHelper.op_Implicit(XMLDomTable["nom"]);
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Nom, aAlias) == 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(Nom, aAlias) == 0)
                         {
                             _result = Fichier;
                             break;
@@ -266,7 +266,7 @@ namespace mrConnexion
                     IXMLNode XMLDomTable = XMLDocument.DocumentElement.ChildNodes[OleVariantHelper.op_Implicit(iNoeud)];
                     string Fichier = OleVariantHelper.op_Implicit(XMLDomTable["fichier"]);
                     string Nom = OleVariantHelper.op_Implicit(XMLDomTable["nom"]);
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fichier, aNom) == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Fichier, aNom) == 0)
                     {
                         _result = Nom;
                         break;
@@ -318,7 +318,7 @@ namespace mrConnexion
             {
                 if (mrModeleList[iModele].IsModified)
                 {
-                    if (((TmrProjet)TComponentHelper.get_Owner(this)).mrUtilisateur.IsAdmin || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TmrProjet)TComponentHelper.get_Owner(this)).mrUtilisateur.Nom, mrModeleList[iModele].Proprietaire) == 0))
+                    if (((TmrProjet)TComponentHelper.get_Owner(this)).mrUtilisateur.IsAdmin || (Elrevia.Delphi.Units.System.CompareStr(((TmrProjet)TComponentHelper.get_Owner(this)).mrUtilisateur.Nom, mrModeleList[iModele].Proprietaire) == 0))
                     {
                         mrModeleList[iModele].Sauver();
                     }
@@ -500,11 +500,11 @@ namespace mrConnexion
         {
             int PosSeparateur;
             string _result = aNomTable;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrUtils.LeftStr(_result, 1), FSyntaxeSQL.DelimTableG) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(StrUtils.LeftStr(_result, 1), FSyntaxeSQL.DelimTableG) != 0)
             {
                 _result = FSyntaxeSQL.DelimTableG + _result;
             }
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StrUtils.RightStr(_result, 1), FSyntaxeSQL.DelimTableD) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(StrUtils.RightStr(_result, 1), FSyntaxeSQL.DelimTableD) != 0)
             {
                 _result += FSyntaxeSQL.DelimTableD;
             }
@@ -515,14 +515,14 @@ namespace mrConnexion
                 {
                     // This checks the character just before the "/". The 1-based Pos result is
                     // shifted to a 0-based string index.
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(_result[(PosSeparateur - 1) - 1].ToString(), FSyntaxeSQL.DelimTableD) != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(_result[(PosSeparateur - 1) - 1].ToString(), FSyntaxeSQL.DelimTableD) != 0)
                     {
                         _result = StrUtils.LeftStr(_result, PosSeparateur - 1) + FSyntaxeSQL.DelimTableD + StrUtils.RightStr(_result, _result.Length - PosSeparateur + 1);
                     }
                     // The position is looked up again because inserting a delimiter before the "/"
                     // moved it one place right.
                     PosSeparateur = Elrevia.Delphi.Units.System.Pos("/", _result);
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(_result[(PosSeparateur + 1) - 1].ToString(), FSyntaxeSQL.DelimTableG) != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(_result[(PosSeparateur + 1) - 1].ToString(), FSyntaxeSQL.DelimTableG) != 0)
                     {
                         _result = StrUtils.LeftStr(_result, PosSeparateur) + FSyntaxeSQL.DelimTableG + StrUtils.RightStr(_result, _result.Length - PosSeparateur);
                     }

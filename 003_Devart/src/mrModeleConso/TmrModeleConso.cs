@@ -128,16 +128,16 @@ namespace mrModeleConso
         public override int ImageIndex(string aNomTV)
         {
             int result;
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTV, "tvSource") == 0)
+            if (DelphiSystem.CompareStr(aNomTV, "tvSource") == 0)
             {
                 result = 51;
             }
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTV, "tvDossier") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTV, "tvModele") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTV, "lvResultat") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTV, "tvModeleUtilisateur") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTV, "tvConn") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTV, "tvTable") == 0)
+            else if (DelphiSystem.CompareStr(aNomTV, "tvDossier") == 0
+                || DelphiSystem.CompareStr(aNomTV, "tvModele") == 0
+                || DelphiSystem.CompareStr(aNomTV, "lvResultat") == 0
+                || DelphiSystem.CompareStr(aNomTV, "tvModeleUtilisateur") == 0
+                || DelphiSystem.CompareStr(aNomTV, "tvConn") == 0
+                || DelphiSystem.CompareStr(aNomTV, "tvTable") == 0)
             {
                 result = 7;
             }
@@ -155,15 +155,15 @@ namespace mrModeleConso
         public override int SelectedIndex(string aNomTv)
         {
             int result;
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTv, "tvSource") == 0)
+            if (DelphiSystem.CompareStr(aNomTv, "tvSource") == 0)
             {
                 result = 51;
             }
-            else if (DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTv, "tvDossier") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTv, "tvModele") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTv, "tvModeleUtilisateur") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTv, "tvConn") == 0
-                || DelphiSystem.__n5c13c701d68c16d38d30a747(aNomTv, "tvTable") == 0)
+            else if (DelphiSystem.CompareStr(aNomTv, "tvDossier") == 0
+                || DelphiSystem.CompareStr(aNomTv, "tvModele") == 0
+                || DelphiSystem.CompareStr(aNomTv, "tvModeleUtilisateur") == 0
+                || DelphiSystem.CompareStr(aNomTv, "tvConn") == 0
+                || DelphiSystem.CompareStr(aNomTv, "tvTable") == 0)
             {
                 result = 8;
             }
@@ -264,7 +264,7 @@ namespace mrModeleConso
 
             result = result + "FROM " + StrUtils.IfThen(aIsAvecIndentation, "\r\n\t", " ") +
                 ((TmrConnexion)TComponentHelper.get_Owner(this)).AjouterDelimTable(mrTableList[FNoTable].NomSQL);
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(mrTableList[FNoTable].NomSQL, mrTableList[FNoTable].AliasSQL) != 0)
+            if (DelphiSystem.CompareStr(mrTableList[FNoTable].NomSQL, mrTableList[FNoTable].AliasSQL) != 0)
             {
                 result = result + " " + mrTableList[FNoTable].AliasSQL;
             }
@@ -316,7 +316,7 @@ namespace mrModeleConso
 
                     for (j = 0; j <= mrChampBIList.Count - 1; j += 1 + step_)
                     {
-                        if (!mrChampBIList[j].IsGroupe && DelphiSystem.__n5c13c701d68c16d38d30a747(aTable.mrChampList[i].Nom, mrChampBIList[j].Nom) == 0 && mrChampBIList[j] is TmrChampConso)
+                        if (!mrChampBIList[j].IsGroupe && DelphiSystem.CompareStr(aTable.mrChampList[i].Nom, mrChampBIList[j].Nom) == 0 && mrChampBIList[j] is TmrChampConso)
                         {
                             ((TmrChampConso)mrChampBIList[j]).mrChampSourceList.Add(aTable.mrChampList[i]);
                             ((TmrChampBI)aTable.mrChampList[i]).mrChampDestList.Add(mrChampBIList[j]);

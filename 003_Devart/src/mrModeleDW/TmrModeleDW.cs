@@ -39,7 +39,7 @@ namespace mrModeleDW
         public override string NomArbre([DefaultParameterValue("")] string aNouveauNom)
         {
             string result;
-            if (DelphiSystem.__n5c13c701d68c16d38d30a747(aNouveauNom, "") == 0)
+            if (DelphiSystem.CompareStr(aNouveauNom, "") == 0)
             {
                 result = "DW/" + NomDossierDW + "/" + Nom;
             }

@@ -145,7 +145,7 @@ namespace mrReport {
                     // native mask with the body mask (slot 18) gives a non-zero result. Unlike
                     // general formatting, this does not depend on FFormatage.
                     vIsFormaterMasque = (FIsAffecterMasque 
-                                && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque.MasqueNatif, FmrFormatReportArray[18].mrMasque.MasqueNatif) != 0));
+                                && (Elrevia.Delphi.Units.System.CompareStr(((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque.MasqueNatif, FmrFormatReportArray[18].mrMasque.MasqueNatif) != 0));
                     vIsFormater = (((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) 
                                 && ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.IsActif);
                     // Each column index is the field's position among checked fields, so unchecked

@@ -429,7 +429,7 @@ namespace mrReport
 			{
 				// g keeps the first break level whose values differ. When none differ, it stays 0.
 				// bTabSimple must hold at least as many break values as aTabSimple.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aTabSimple.get_ValeurRupture(a), bTabSimple.get_ValeurRupture(a)) != 0)
+				if (Elrevia.Delphi.Units.System.CompareStr(aTabSimple.get_ValeurRupture(a), bTabSimple.get_ValeurRupture(a)) != 0)
 				{
 					g = a;
 					break;
@@ -491,7 +491,7 @@ namespace mrReport
 					// read. A run of equal cells ends at a, and e marks where that run began.
 					if ((a == aLigneFin - 1 || aTableauSimple[a, aIndexChamp] == null) || aTableauSimple[a + 1, aIndexChamp] == null
 					                      || !aTableauSimple[a, aIndexChamp].Emplacement.Equals(aTableauSimple[a + 1, aIndexChamp].Emplacement)
-					                      || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aTableauSimple[a, aIndexChamp].Valeur, aTableauSimple[a + 1, aIndexChamp].Valeur) != 0)
+					                      || Elrevia.Delphi.Units.System.CompareStr(aTableauSimple[a, aIndexChamp].Valeur, aTableauSimple[a + 1, aIndexChamp].Valeur) != 0)
 					{
 						if (aTableauSimple[a, aIndexChamp] != null)
 						{

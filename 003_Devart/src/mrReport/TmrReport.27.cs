@@ -358,7 +358,7 @@ namespace mrReport
             ((Elrevia.Vcl.TStrings) b).DelimitedText = aCommentaire;
             // Both keys must hold a value. Only the first match is tagged, and a model missing
             // from the user's list tags nothing.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier), "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier), "") != 0 && Elrevia.Delphi.Units.System.CompareStr(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele), "") != 0)
             {
                 int h = 0;
                 f = ((mrModeleAutorise.TmrModeleAutoriseList) a.aUtilisateur.mrModeleAutoriseList).Count - 1;
@@ -369,7 +369,7 @@ namespace mrReport
                     do
                     {
                         i = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier);
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomDossierDiffuse, i) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomModele, ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele)) == 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomDossierDiffuse, i) == 0 && Elrevia.Delphi.Units.System.CompareStr(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomModele, ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele)) == 0)
                         {
                             ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).Tag = (object) Elrevia.Vcl.VariantHelper.op_Implicit((sbyte) 1);
                             break;
@@ -389,7 +389,7 @@ namespace mrReport
                 // store line feeds as the text "#10", which is turned back into a line feed before
                 // recursing.
                 e = 0;
-                for (; Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((Elrevia.Vcl.TStrings) b).get_Values(string.Concat(mrConstante.Units.mrConstante.cCleSousReport, SysUtils.IntToStr(e))), "") != 0; e = e + 1)
+                for (; Elrevia.Delphi.Units.System.CompareStr(((Elrevia.Vcl.TStrings) b).get_Values(string.Concat(mrConstante.Units.mrConstante.cCleSousReport, SysUtils.IntToStr(e))), "") != 0; e = e + 1)
                     LoadCommentMetadata(ref a, SysUtils.StringReplace(((Elrevia.Vcl.TStrings) b).get_Values(string.Concat(mrConstante.Units.mrConstante.cCleSousReport, SysUtils.IntToStr(e))), "#10", "\n", Elrevia.Vcl.TReplaceFlags.rfReplaceAll));
             }
 
@@ -418,7 +418,7 @@ namespace mrReport
             }
 
             // A record value equal to cAll means no restriction, so no filter is added.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(a.aEnregistrement[aDimension.PlaceDansRequete], mrConstante.Units.mrConstante.cAll) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(a.aEnregistrement[aDimension.PlaceDansRequete], mrConstante.Units.mrConstante.cAll) != 0)
             {
                 b = new mrFiltreReport.TmrFiltreReport((System.ComponentModel.Component) a.aReportDetail);
                 // A filter on an aggregated source field goes to the HAVING group and takes that
@@ -451,7 +451,7 @@ namespace mrReport
                     mrCommun.Units.mrCommun.mrShowMessageTest("PlaceDansRequete ne doit jamais être égal à -1");
                 }
                 // An empty value is stored as cEmpty rather than as an empty string.
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(a.aEnregistrement[aDimension.PlaceDansRequete], "") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(a.aEnregistrement[aDimension.PlaceDansRequete], "") == 0)
                 {
                     b.Valeur1.Add(mrConstante.Units.mrConstante.cEmpty);
                 }

@@ -120,7 +120,7 @@ namespace mrRequete
                 int num5 = count - 1;
                 for (int num6 = num4; num6 <= num5; ++num6)
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6].Alias, str) == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6].Alias, str) == 0)
                     {
                         this.FmrTableList.Add((object)((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6]);
                         break;

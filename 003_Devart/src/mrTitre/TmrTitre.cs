@@ -164,7 +164,7 @@ namespace mrTitre
             mi_t = SysUtils.StringReplace(mi_t, "&nbsp;", "", Elrevia.Vcl.TReplaceFlags.rfReplaceAll | Elrevia.Vcl.TReplaceFlags.rfIgnoreCase);
             mi_t = SysUtils.StringReplace(mi_t, "\r", "", Elrevia.Vcl.TReplaceFlags.rfReplaceAll);
             mi_t = SysUtils.StringReplace(mi_t, "\n", "", Elrevia.Vcl.TReplaceFlags.rfReplaceAll);
-            result = (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(mi_t), "") == 0);
+            result = (Elrevia.Delphi.Units.System.CompareStr(SysUtils.Trim(mi_t), "") == 0);
             return result;
         }
 

@@ -156,7 +156,7 @@ namespace raltaLia
 																					// p, or when its text is empty and the active
 																					// language is not 1. Otherwise the value for
 																					// FActLang is replaced with p.
-																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																					{
 																						break;
 																					}
@@ -170,7 +170,7 @@ namespace raltaLia
 																				// existing row holding the same value, so its
 																				// translations can be reused.
 																				localS0 = FindTmpStringByValue(Self, p);
-																				if (BSA.__n5c13c701d68c16d38d30a747(localS0, "") != 0)
+																				if (BSA.CompareStr(localS0, "") != 0)
 																				{
 																					// The found row keeps everything after its first
 																					// FLangDelim and gets the new key in front. With |
@@ -221,7 +221,7 @@ namespace raltaLia
 																								if (SysUtils.AnsiPos(s2, AStrings.get_Strings(sIdx)) == 1)
 																								{
 																									found = true;
-																									if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																									if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																									{
 																										break;
 																									}
@@ -232,7 +232,7 @@ namespace raltaLia
 																							if (!found)
 																							{
 																								localS0 = FindTmpStringByValue(Self, p);
-																								if (BSA.__n5c13c701d68c16d38d30a747(localS0, "") != 0)
+																								if (BSA.CompareStr(localS0, "") != 0)
 																								{
 																									localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																									AStrings.Add(localS0);
@@ -286,7 +286,7 @@ namespace raltaLia
 																												if (SysUtils.AnsiPos(s2, AStrings.get_Strings(sIdx)) == 1)
 																												{
 																													found = true;
-																													if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																													if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																													{
 																														break;
 																													}
@@ -297,7 +297,7 @@ namespace raltaLia
 																											if (!found)
 																											{
 																												localS0 = FindTmpStringByValue(Self, p);
-																												if (BSA.__n5c13c701d68c16d38d30a747(localS0, "") != 0)
+																												if (BSA.CompareStr(localS0, "") != 0)
 																												{
 																													localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																													AStrings.Add(localS0);
@@ -394,7 +394,7 @@ namespace raltaLia
 																				if (SysUtils.AnsiPos(s2, AStrings.get_Strings(sIdx)) == 1)
 																				{
 																					found = true;
-																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																					{
 																						break;
 																					}
@@ -405,7 +405,7 @@ namespace raltaLia
 																			if (!found)
 																			{
 																				localS0 = FindTmpStringByValue(Self, p);
-																				if (BSA.__n5c13c701d68c16d38d30a747(localS0, "") != 0)
+																				if (BSA.CompareStr(localS0, "") != 0)
 																				{
 																					localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																					AStrings.Add(localS0);
@@ -489,11 +489,11 @@ namespace raltaLia
 											// also matches when its type name equals that entry,
 											// when IsHandledTStrings accepts the type name, or
 											// when its value is a TStrings.
-											if (BSA.__n5c13c701d68c16d38d30a747(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name) || varValueToGet != null && varValueToGet is TStrings)))
+											if (BSA.CompareStr(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name) || varValueToGet != null && varValueToGet is TStrings)))
 											{
 												// Keys start with the component name, so unnamed
 												// components are not listed.
-												if (BSA.__n5c13c701d68c16d38d30a747(compName, "") != 0)
+												if (BSA.CompareStr(compName, "") != 0)
 												{
 													// A control that takes its font from its parent
 													// through a nonzero ParentFont has its font row
@@ -566,11 +566,11 @@ namespace raltaLia
 														// Skips a TMenuItem whose text is "-" when Propty
 														// has ordinal 0. In VCL that caption marks a menu
 														// separator, which has nothing to translate.
-														if (BSA.__n5c13c701d68c16d38d30a747(p, "-") != 0 || (byte)Propty != 0 || BSA.__n5c13c701d68c16d38d30a747(TObjectHelper.ClassName(BSA.__nef0726f7190bd53527b35cfc(comp)), "TMenuItem") != 0)
+														if (BSA.CompareStr(p, "-") != 0 || (byte)Propty != 0 || BSA.CompareStr(TObjectHelper.ClassName(BSA.__nef0726f7190bd53527b35cfc(comp)), "TMenuItem") != 0)
 														{
 															// Multi-line properties of TFormStorage are never
 															// listed.
-															if (Propty != TStringsType.stMultiLines || BSA.__n5c13c701d68c16d38d30a747(TObjectHelper.ClassName(BSA.__nef0726f7190bd53527b35cfc(comp)), "TFormStorage") != 0)
+															if (Propty != TStringsType.stMultiLines || BSA.CompareStr(TObjectHelper.ClassName(BSA.__nef0726f7190bd53527b35cfc(comp)), "TFormStorage") != 0)
 															{
 																idx = -1;
 																biStringsLoopEnd = (AStrings.Count - 1);
@@ -596,7 +596,7 @@ namespace raltaLia
 																	idx = sIdx;
 																	// Same rule for keeping an existing row as in the
 																	// collection pass.
-																	if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, idx, false), p) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, idx, false), "") == 0 && Self.FActLang != 1)
+																	if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, idx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, idx, false), "") == 0 && Self.FActLang != 1)
 																	{
 																		break;
 																	}
@@ -614,7 +614,7 @@ namespace raltaLia
 																if (idx == -1)
 																{
 																	localS0 = FindTmpStringByValue(Self, p);
-																	if (BSA.__n5c13c701d68c16d38d30a747(localS0, "") != 0)
+																	if (BSA.CompareStr(localS0, "") != 0)
 																	{
 																		if (Propty == TStringsType.stMultiLines)
 																		{
@@ -674,7 +674,7 @@ namespace raltaLia
 																		}
 																		// A charset row goes with a new font row only when a
 																		// charset text was found.
-																		if (BSA.__n5c13c701d68c16d38d30a747(s, "") != 0)
+																		if (BSA.CompareStr(s, "") != 0)
 																		{
 																			Self.FCharSets.Add(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + s + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
 																		}
@@ -694,7 +694,7 @@ namespace raltaLia
 																			break;
 																		}
 																	}
-																	if (idx == -1 && BSA.__n5c13c701d68c16d38d30a747(s, "") != 0)
+																	if (idx == -1 && BSA.CompareStr(s, "") != 0)
 																	{
 																		Self.FCharSets.Add(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + s + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
 																	}
@@ -749,7 +749,7 @@ namespace raltaLia
 								{
 									kind = TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I]));
 									// Name is skipped: it is the key of the row, not text.
-									if (((uint)(int)kind < 32u ? (int)(uint)raltaLia.Units.raltaLia.tkStrings & 1 << (int)kind : 0) != 0 && BSA.__n5c13c701d68c16d38d30a747(PropList[I].Name, "Name") != 0)
+									if (((uint)(int)kind < 32u ? (int)(uint)raltaLia.Units.raltaLia.tkStrings & 1 << (int)kind : 0) != 0 && BSA.CompareStr(PropList[I].Name, "Name") != 0)
 									{
 										found = false;
 										// HookedProps has 3 entries and is compared
@@ -771,7 +771,7 @@ namespace raltaLia
 											}
 											else if (PropList[I] != null)
 											{
-												if (BSA.__n5c13c701d68c16d38d30a747(S, "") != 0)
+												if (BSA.CompareStr(S, "") != 0)
 												{
 													try
 													{
@@ -793,7 +793,7 @@ namespace raltaLia
 														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
 														{
 															found = true;
-															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 															{
 																break;
 															}
@@ -805,7 +805,7 @@ namespace raltaLia
 													if (!found)
 													{
 														localS0 = FindTmpStringByValue(Self, p);
-														if (BSA.__n5c13c701d68c16d38d30a747(localS0, "") != 0)
+														if (BSA.CompareStr(localS0, "") != 0)
 														{
 															localS0 = S + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);
@@ -827,7 +827,7 @@ namespace raltaLia
 											}
 										}
 									}
-									else if (kind == TTypeKind.tkClass && BSA.__n5c13c701d68c16d38d30a747(PropList[I].Name, "Properties") == 0)
+									else if (kind == TTypeKind.tkClass && BSA.CompareStr(PropList[I].Name, "Properties") == 0)
 									{
 										PropList2 = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(oOwner, PropList[I]), (TTypeKinds)(int)(uint)BSA.__n6ffda8d2dab056e496fa4ef9((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
 										try
@@ -862,7 +862,7 @@ namespace raltaLia
 														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
 														{
 															found = true;
-															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 															{
 																break;
 															}
@@ -874,7 +874,7 @@ namespace raltaLia
 													if (!found)
 													{
 														localS0 = FindTmpStringByValue(Self, p);
-														if (BSA.__n5c13c701d68c16d38d30a747(localS0, "") != 0)
+														if (BSA.CompareStr(localS0, "") != 0)
 														{
 															localS0 = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);

@@ -113,7 +113,7 @@ namespace raltaLia
                                 // empty-string test. The stored entry is left alone outside design
                                 // time, when it already compares equal to the current text, or
                                 // when it is empty and language 1 is not active.
-                                if (((int)Elrevia.Vcl.TComponentHelper.get_ComponentState(Self) & (int)Elrevia.Vcl.TComponentState.csDesigning) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), commaText) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), "") == 0 && Self.FActLang != 1)
+                                if (((int)Elrevia.Vcl.TComponentHelper.get_ComponentState(Self) & (int)Elrevia.Vcl.TComponentState.csDesigning) == 0 || Elrevia.Delphi.Units.System.CompareStr(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), commaText) == 0 || Elrevia.Delphi.Units.System.CompareStr(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), "") == 0 && Self.FActLang != 1)
                                 {
                                   break;
                                 }
@@ -130,7 +130,7 @@ namespace raltaLia
                           if (foundIndex <= -1)
                           {
                             string tmpString = raltaLia.TsiCustomLang.FindTmpStringByValue(Self, commaText);
-                            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(tmpString, "") != 0)
+                            if (Elrevia.Delphi.Units.System.CompareStr(tmpString, "") != 0)
                             {
                               tmpString = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmpString, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), tmpString) + 1, 2147483647);
                               Self.FMultiLines.Add(tmpString);

@@ -188,7 +188,6 @@ namespace Elrevia.Delphi.Units
             return string.CompareOrdinal(S1 ?? "", S2 ?? "");
         }
 
-        public static int __n5c13c701d68c16d38d30a747(string S1, string S2) { return CompareStr(S1, S2); }
         public static int WStrCmp(string S1, string S2) { return CompareStr(S1, S2); }
         public static int CompareStrings(string S1, string S2) { return CompareStr(S1, S2); }
         public static int CompareString(string S1, string S2) { return CompareStr(S1, S2); }

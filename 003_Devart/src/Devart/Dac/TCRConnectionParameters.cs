@@ -112,7 +112,7 @@ namespace Devart.Dac
     {
       bool result = false;
       if (ConnectionParameters != null)
-        result = (MinPoolSize == ConnectionParameters.MinPoolSize && MaxPoolSize == ConnectionParameters.MaxPoolSize && ConnectionLifeTime == ConnectionParameters.ConnectionLifeTime && CRFunctions._SameText(Username, ConnectionParameters.Username) && CRFunctions._SameText(Server, ConnectionParameters.Server) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Password, ConnectionParameters.Password) == 0 && Validate == ConnectionParameters.Validate && object.Equals(IOHandler, ConnectionParameters.IOHandler) && HttpOptions.Equals(ConnectionParameters.HttpOptions));
+        result = (MinPoolSize == ConnectionParameters.MinPoolSize && MaxPoolSize == ConnectionParameters.MaxPoolSize && ConnectionLifeTime == ConnectionParameters.ConnectionLifeTime && CRFunctions._SameText(Username, ConnectionParameters.Username) && CRFunctions._SameText(Server, ConnectionParameters.Server) && Elrevia.Delphi.Units.System.CompareStr(Password, ConnectionParameters.Password) == 0 && Validate == ConnectionParameters.Validate && object.Equals(IOHandler, ConnectionParameters.IOHandler) && HttpOptions.Equals(ConnectionParameters.HttpOptions));
       return result;
     }
 

@@ -72,7 +72,7 @@ namespace Devart.Dac
           }
           // In the Visual case, loading also depends on a check of the connection's Username
           // against an empty string.
-          if (Exists && (!Visual || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Connection.Username, "") == 0))
+          if (Exists && (!Visual || Elrevia.Delphi.Units.System.CompareStr(Connection.Username, "") == 0))
             LoadInfoFromRegistry(Registry);
           // The password is cleared when neither SavePassword nor Visual holds, or when loading
           // from the registry replaced the user name captured before the call. A password typed
@@ -91,7 +91,7 @@ namespace Devart.Dac
           string ShortClassName = ClassName(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as DialogMetaclass);
           // UseFmx also requires ShowConnectFormProcFmx to be assigned, so the FMX branch never
           // calls a null procedure.
-          UseFmx = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.LowerCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FullClassName, ShortClassName.Length - 2, 3)), "fmx") == 0
+          UseFmx = Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.LowerCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FullClassName, ShortClassName.Length - 2, 3)), "fmx") == 0
             && Devart.Dac.Units.DBAccess.ShowConnectFormProcFmx != null;
         }
         // With neither show procedure assigned, Result stays false and the finally block restores
@@ -485,7 +485,7 @@ namespace Devart.Dac
     protected internal virtual void SaveServerListToRegistry()
     {
       // With an empty Server nothing is written, so the history never gains a blank entry.
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Connection.Server, "") != 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(Connection.Server, "") != 0)
       {
         TRegistry Registry = new TRegistry(131103u);
         try

@@ -56,7 +56,7 @@ namespace Devart.Dac
         /// </summary>
         internal void SetSQL(Elrevia.Vcl.TStrings Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FSQL.Text, Value.Text) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(FSQL.Text, Value.Text) != 0)
             {
                 FSQL.BeginUpdate();
                 try
@@ -218,7 +218,7 @@ namespace Devart.Dac
                 else
                     FICommand.Component = this;
                 FICommand.SetProp(11, FParamCheck);
-                FICommand.SetProp(45, Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FStoredProcName, "") != 0);
+                FICommand.SetProp(45, Elrevia.Delphi.Units.System.CompareStr(FStoredProcName, "") != 0);
                 FICommand.set_ReadParams(ReadParams);
                 SetICommandSQL();
             };
@@ -537,7 +537,7 @@ namespace Devart.Dac
         protected internal virtual void InternalCreateProcCall(string Name, bool NeedDescribe, [System.Runtime.InteropServices.DefaultParameterValue(false)]bool IsQuery)
         {
             string __temp3;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Name, "") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Name, "") == 0)
                 Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SStoredProcNotDefined"), null);
             BeginConnection(true);
             try
@@ -813,9 +813,9 @@ namespace Devart.Dac
             SQL__ = FICommand.SQL;
             StoredProcSQL__ = "";
             Prepared__ = Prepared;
-            if ((Iters == 1) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FStoredProcName, "") != 0) && NeedRecreateProcCall())
+            if ((Iters == 1) && (Elrevia.Delphi.Units.System.CompareStr(FStoredProcName, "") != 0) && NeedRecreateProcCall())
                 StoredProcSQL__ = FICommand.CreateProcCall(FStoredProcName, false, FStoredProcIsQuery);
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FICommand.SQL, SQL__) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(FICommand.SQL, SQL__) != 0)
             {
                 // If the statement was prepared, it is unprepared before the new text is applied
                 // and prepared again afterwards, so a prepared statement is kept prepared with the
@@ -827,7 +827,7 @@ namespace Devart.Dac
                     else
                         FDataSet.UnPrepare();
                 };
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StoredProcSQL__, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(StoredProcSQL__, "") != 0)
                 {
                     FLockAssembleSQL = true;
                     try
@@ -1122,7 +1122,7 @@ namespace Devart.Dac
                 // Parameters edited by the user (ctUsers) with a non-empty name are matched by
                 // name. All others are matched by position. A parameter with no matching
                 // descriptor gets a new one appended.
-                if ((Params.FParamsChangeType == TParamsChangeType.ctUsers) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Param__.Name, "") != 0))
+                if ((Params.FParamsChangeType == TParamsChangeType.ctUsers) && (Elrevia.Delphi.Units.System.CompareStr(Param__.Name, "") != 0))
                     ParamDesc__ = FICommand.FindParam(Param__.Name);
                 else if (I__ < FICommand.GetParamCount())
                     ParamDesc__ = FICommand.GetParam(I__);
@@ -1238,7 +1238,7 @@ namespace Devart.Dac
             Elrevia.Vcl.TComponentHelper.DefineProperties(this, Holder__.Filer);
             Holder__.Filer.DefineProperty("ParamData", ReadParamData, WriteParamData, IsParamDataStored(this, ref Holder__));
             Holder__.Filer.DefineProperty("MacroData", ReadMacroData, WriteMacroData, IsMacroDataStored(this, ref Holder__));
-            Holder__.Filer.DefineProperty("CommandStoredProcName", ReadStoredProcName, WriteStoredProcName, Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FStoredProcName, "") != 0);
+            Holder__.Filer.DefineProperty("CommandStoredProcName", ReadStoredProcName, WriteStoredProcName, Elrevia.Delphi.Units.System.CompareStr(FStoredProcName, "") != 0);
             Holder__.Filer.DefineProperty("StoredProcIsQuery", ReadStoredProcIsQuery, WriteStoredProcIsQuery, FStoredProcIsQuery);
         }
 
@@ -1294,7 +1294,7 @@ namespace Devart.Dac
         {
             FStoredProcName = StoredProcName;
             if (FICommand != null)
-                FICommand.SetProp(45, Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StoredProcName, "") != 0);
+                FICommand.SetProp(45, Elrevia.Delphi.Units.System.CompareStr(StoredProcName, "") != 0);
         }
 
         protected internal void ReadStoredProcIsQuery(Elrevia.Vcl.TReader Reader)

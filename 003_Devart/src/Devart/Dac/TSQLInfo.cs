@@ -218,7 +218,7 @@ namespace Devart.Dac
     {
       int I;
       bool result = false;
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0)
       {
         TIdentCase IdCase;
         IdCase = IdentCase();
@@ -261,7 +261,7 @@ namespace Devart.Dac
     {
       int I;
       string b_result;
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") == 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(Value, "") == 0)
       {
         b_result = "";
       }
@@ -464,32 +464,32 @@ namespace Devart.Dac
               string SQLFieldName = "";
               // Only lexem -103, codes of 100 or more other than 112, or "*" can start a column
               // name. Anything else goes straight to the expression loop with FieldAlias empty.
-              if (CodeLexem == (-103) || (CodeLexem >= 100 && CodeLexem != 112 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0))
+              if (CodeLexem == (-103) || (CodeLexem >= 100 && CodeLexem != 112 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0))
               {
                 // Up to four dotted parts are read. The last one stays in FieldAlias as the column
                 // name, and the ones before it are joined into TableName.
                 FieldAlias = StLex;
                 CodeLexem = Parser.GetNext(out StLex);
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
                 {
                   CodeLexem = Parser.GetNext(out StLex);
-                  if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0)
+                  if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0)
                   {
                     TableName = FieldAlias;
                     FieldAlias = StLex;
                     CodeLexem = Parser.GetNext(out StLex);
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
                     {
                       CodeLexem = Parser.GetNext(out StLex);
-                      if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0)
+                      if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0)
                       {
                         TableName = TableName + "." + FieldAlias;
                         FieldAlias = StLex;
                         CodeLexem = Parser.GetNext(out StLex);
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
                         {
                           CodeLexem = Parser.GetNext(out StLex);
-                          if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0)
+                          if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0)
                           {
                             TableName = TableName + "." + FieldAlias;
                             FieldAlias = StLex;
@@ -518,14 +518,14 @@ namespace Devart.Dac
               {
                 // A comma or lexem 112 ends the item only at bracket depth 0, so a comma inside a
                 // function's arguments does not split it. Code 0 ends the item at any depth.
-                if (CodeLexem == 0 || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ",") == 0 || CodeLexem == 112) && Braces == 0)
+                if (CodeLexem == 0 || (Elrevia.Delphi.Units.System.CompareStr(StLex, ",") == 0 || CodeLexem == 112) && Braces == 0)
                   break;
                 // The first extra token turns the item into an expression, seeded with the dotted
                 // name read so far. A held alias is appended to the text if another token follows
                 // it, so only the last such word stays the alias.
                 if (!Proceed)
                 {
-                  if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TableName, "") == 0)
+                  if (Elrevia.Delphi.Units.System.CompareStr(TableName, "") == 0)
                   {
                     SQLFieldName = FieldAlias;
                   }
@@ -538,18 +538,18 @@ namespace Devart.Dac
                 }
                 else
                 {
-                  if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FieldName, "") != 0)
+                  if (Elrevia.Delphi.Units.System.CompareStr(FieldName, "") != 0)
                   {
                     SQLFieldName = SQLFieldName + FieldName;
                     FieldName = "";
                   }
                 }
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
                 {
                   Braces++;
                 }
                 else
-                  if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+                  if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
                 {
                   Braces--;
                 }
@@ -564,7 +564,7 @@ namespace Devart.Dac
                   // -105/-106 is held as the alias. Any other token is appended to the expression
                   // text.
                   if ((CodeLexem == (-103) || CodeLexem >= 100) &&
-                    (CodePrev == (-103) || CodePrev == (-105) || CodePrev == (-106) || CodePrev >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StPrev, ")") == 0))
+                    (CodePrev == (-103) || CodePrev == (-105) || CodePrev == (-106) || CodePrev >= 100 || Elrevia.Delphi.Units.System.CompareStr(StPrev, ")") == 0))
                   {
                     FieldName = StLex;
                   }
@@ -579,7 +579,7 @@ namespace Devart.Dac
               }
               // A lone word with no table prefix, which the parser class reports as a function or
               // constant, is stored as an expression rather than a column.
-              if (!Proceed && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TableName, "") == 0)
+              if (!Proceed && Elrevia.Delphi.Units.System.CompareStr(TableName, "") == 0)
               {
                 if ((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Parser) as TSQLParser.SqlParserClass).IsFunctionOrConst(FieldAlias))
                 {
@@ -670,7 +670,7 @@ namespace Devart.Dac
           if (Value[I - 1] == (',') || Value[I - 1] == (';'))
           {
             S = SysUtils.Trim(S);
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(S, "") != 0)
             {
               List.Add(S);
             }
@@ -685,7 +685,7 @@ namespace Devart.Dac
         while (I != Limit);
       }
       S = SysUtils.Trim(S);
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(S, "") != 0)
       {
         List.Add(S);
       }
@@ -771,12 +771,12 @@ namespace Devart.Dac
       do
       {
         CodeLexem = Parser.GetNext(out StLex);
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
         {
           Braces++;
         }
         else
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
         {
           Braces--;
         }
@@ -796,7 +796,7 @@ namespace Devart.Dac
       string TableAlias;
       do
       {
-        if (Parser.IsClauseLexem(CodeLexem) && !InBrackets || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+        if (Parser.IsClauseLexem(CodeLexem) && !InBrackets || Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
           break;
         switch (CodeLexem)
         {
@@ -811,14 +811,14 @@ namespace Devart.Dac
           default:
             break;
         }
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ",") == 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(StLex, ",") == 0)
         {
           CodeLexem = Parser.GetNext(out StLex);
           continue;
         }
         // A bracket opened by lexem 138 is skipped whole. Any other bracket is read as a nested
         // list with InBrackets set, so clause lexems inside it do not end the outer list.
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
         {
           CodeLexem = Parser.GetNext(out StLex);
           if (CodeLexem != 138)
@@ -831,7 +831,7 @@ namespace Devart.Dac
           }
           if (CodeLexem == 0)
             break;
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
           {
             CodeLexem = Parser.GetNext(out StLex);
           }
@@ -846,19 +846,19 @@ namespace Devart.Dac
           // Joins dotted parts into TableName. A dot right after a dot is kept too, so the tokens
           // db . . t give "db..t". The loop leaves CodeLexem on the first token that is not part
           // of the name.
-          while (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+          while (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
           {
             TableName = TableName + StLex;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") != 0)
             {
               CodeLexem = Parser.GetNext(out StLex);
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") != 0)
+              if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") != 0)
                 break;
               TableName = TableName + StLex;
             }
             CodeLexem = Parser.GetNext(out StLex);
           }
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TableName, "") != 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(TableName, "") != 0)
           {
             if (CodeLexem == 102)
             {
@@ -876,7 +876,7 @@ namespace Devart.Dac
               TableAlias = "";
             }
             // A name followed by '(' adds no entry.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") != 0)
             {
               TblInfo = Holder.TablesInfo.Add();
               TblInfo.TableName = Self.NormalizeName(TableName, false, false);
@@ -890,7 +890,7 @@ namespace Devart.Dac
         // ',' starts the next entry. A ')', or a clause lexem outside brackets, ends the list.
         do
         {
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
           {
             SkipBrackets(Parser, ref CodeLexem, ref StLex);
             if (CodeLexem != 0)
@@ -903,12 +903,12 @@ namespace Devart.Dac
             CodeLexem = Parser.GetNext(out StLex);
             break;
           }
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ",") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ",") == 0)
           {
             CodeLexem = Parser.GetNext(out StLex);
             break;
           }
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0 || !InBrackets && Parser.IsClauseLexem(CodeLexem))
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0 || !InBrackets && Parser.IsClauseLexem(CodeLexem))
             return;
           CodeLexem = Parser.GetNext(out StLex);
         }

@@ -55,7 +55,7 @@ namespace Devart.IbDac
 		}
 		public void SetColumnName(string Value)
 		{
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0)
 			{
 				int length, maxLength, offset;
 				if ((byte) FArrayDescType == 0)
@@ -109,7 +109,7 @@ namespace Devart.IbDac
 		}
 		public void SetRelationName(string value)
 		{
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "") != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(value, "") != 0)
 			{
 				int length, maxLength, offset;
 				if ((byte) FArrayDescType == 0)

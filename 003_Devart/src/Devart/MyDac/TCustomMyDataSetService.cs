@@ -144,7 +144,7 @@ namespace Devart.MyDac
               // table. Auto-increment columns of joined tables are skipped.
               if (FUpdatingTableInfoIdx >= 0 && 
                 FieldDesc.TableInfo != null && 
-                DelphiSystem.__n5c13c701d68c16d38d30a747(FieldDesc.TableInfo.TableName, GetTablesInfo()[FUpdatingTableInfoIdx].TableName) == 0) 
+                DelphiSystem.CompareStr(FieldDesc.TableInfo.TableName, GetTablesInfo()[FUpdatingTableInfoIdx].TableName) == 0) 
               {
                 Result = FieldDesc;
                 break;
@@ -314,7 +314,7 @@ namespace Devart.MyDac
     {
       // Explicit KeyFields take precedence. The key fields are derived from field descriptors only
       // when KeyFields is empty.
-      if (DelphiSystem.__n5c13c701d68c16d38d30a747(GetKeyFields(), "") != 0) 
+      if (DelphiSystem.CompareStr(GetKeyFields(), "") != 0) 
       {
         base.FillKeyFieldDescs(out KeyFieldDescs, ForceUseAllKeyFields);
       }
@@ -418,7 +418,7 @@ namespace Devart.MyDac
                 {
                   case TFieldType.ftBoolean :
                     // Any default other than "0" maps to True.
-                    F.DefaultExpression = BoolToStr(DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "0") != 0, true);
+                    F.DefaultExpression = BoolToStr(DelphiSystem.CompareStr(Def, "0") != 0, true);
                     break;
                   case TFieldType.ftFloat :
                   case TFieldType.ftBCD :
@@ -429,7 +429,7 @@ namespace Devart.MyDac
                     break;
                   case TFieldType.ftDate :
                     // Empty or unparsable date defaults leave DefaultExpression unchanged.
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    if (DelphiSystem.CompareStr(Def, "") == 0 || 
                         !TryParseDefaultDate(Def, FieldDesc, ref P))
                     {
                       break;
@@ -437,7 +437,7 @@ namespace Devart.MyDac
                     F.DefaultExpression = DateToStr(P);
                     break;
                   case TFieldType.ftTime :
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    if (DelphiSystem.CompareStr(Def, "") == 0 || 
                         !TryParseDefaultDate(Def, FieldDesc, ref P))
                     {
                       break;
@@ -445,7 +445,7 @@ namespace Devart.MyDac
                     F.DefaultExpression = TimeToStr(P);
                     break;
                   case TFieldType.ftDateTime :
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    if (DelphiSystem.CompareStr(Def, "") == 0 || 
                         !TryParseDefaultDate(Def, FieldDesc, ref P))
                     {
                       break;
@@ -462,10 +462,10 @@ namespace Devart.MyDac
                 // CURRENT_TIMESTAMP is passed through unquoted. Other date defaults that fail to
                 // parse become empty, and everything else is quoted as a literal: it's becomes
                 // 'it''s'.
-                if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "CURRENT_TIMESTAMP") != 0) 
+                if (DelphiSystem.CompareStr(Def, "CURRENT_TIMESTAMP") != 0) 
                 {
                   if ((F.DataType == TFieldType.ftDate || F.DataType == TFieldType.ftTime || F.DataType == TFieldType.ftDateTime) &&
-                    (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    (DelphiSystem.CompareStr(Def, "") == 0 || 
                     !TryParseDefaultDate(Def, (TMySQLFieldDesc)FDataSet.GetFieldDesc(F), ref P)))
                   {
                     Def = "";
@@ -495,7 +495,7 @@ namespace Devart.MyDac
       if (FieldDesc.TableInfo != null) 
       {
         TableAlias = FieldDesc.TableInfo.TableAlias;
-        if (DelphiSystem.__n5c13c701d68c16d38d30a747(TableAlias, "") == 0) 
+        if (DelphiSystem.CompareStr(TableAlias, "") == 0) 
         {
           TableAlias = FieldDesc.TableInfo.TableName;
         }

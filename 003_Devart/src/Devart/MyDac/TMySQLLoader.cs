@@ -296,7 +296,7 @@ namespace Devart.MyDac
   {
     { 
       // An empty header marks the loader as unprepared, which Reset restores.
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FInsHeader, "") == 0) 
+      if (Elrevia.Delphi.Units.System.CompareStr(FInsHeader, "") == 0) 
         Prepare();
       // Values arrive column by column. A row number two past FLastRow means the previous row is
       // complete, so it is encoded and appended before this row's first value is stored. Any

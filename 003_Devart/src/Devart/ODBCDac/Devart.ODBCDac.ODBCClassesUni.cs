@@ -404,7 +404,7 @@ using System.Runtime.InteropServices;
 		
 		protected internal virtual void InternalPrepare() 
 		{
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim(FSQL), "") == 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim(FSQL), "") == 0)
 				throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SEmptySQLStatement"));
 			
 			string Stmt;
@@ -990,10 +990,10 @@ using System.Runtime.InteropServices;
 			TExtTableInfo Table = new TExtTableInfo(); SQLInfo.SplitObjectName(Name, ref Table);
 			Table.Table = SQLInfo.NormalizeName(Table.Table, false, true);
 			Table.Schema = SQLInfo.NormalizeName(Table.Schema, false, true);
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Table.Schema, "") == 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(Table.Schema, "") == 0)
 				Table.Schema = FConnection.GetCachedSchema();
 			Table.Catalog = SQLInfo.NormalizeName(Table.Catalog, false, true);
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Table.Catalog, "") == 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(Table.Catalog, "") == 0)
 				Table.Catalog = FConnection.GetCachedCatalog();
 			
 			DS = new TODBCMetaDataRecordSet();
@@ -1047,7 +1047,7 @@ using System.Runtime.InteropServices;
                         DS.GetFieldAsVariant(4, Buffer, ref TempVar);
                         LocalSchemaName = Devart.Dac.Units.CRFunctions._VarToStr(TempVar);
 						// A leading '@' is removed so the parameter name can be used without it.
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(LocalSchemaName, "") != 0 && LocalSchemaName[0] == '@')
+						if (Elrevia.Delphi.Units.System.CompareStr(LocalSchemaName, "") != 0 && LocalSchemaName[0] == '@')
 							Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref LocalSchemaName, 1, 1);
 						Param.SetName(LocalSchemaName);
 

@@ -271,7 +271,7 @@ namespace Devart.Odac
 				// SYSDATE, USER and UID are added to whatever the base parser already treats as a
 				// function or constant. A comparison result of 0 counts as a match. The literals
 				// are in upper case, which fits the UpperedName parameter.
-				bool result = base.IsFunctionOrConst(UpperedName) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "SYSDATE") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "USER") == 0) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "UID") == 0);
+				bool result = base.IsFunctionOrConst(UpperedName) || (Elrevia.Delphi.Units.System.CompareStr(UpperedName, "SYSDATE") == 0) || (Elrevia.Delphi.Units.System.CompareStr(UpperedName, "USER") == 0) || (Elrevia.Delphi.Units.System.CompareStr(UpperedName, "UID") == 0);
 				return result;
 			}
 			
@@ -280,7 +280,7 @@ namespace Devart.Odac
 				// The base answer is not consulted here. ROWID is the only name this parser
 				// reports as a quasi-column, and any quasi-columns known to the base parser are
 				// dropped.
-				bool result = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "ROWID") == 0;
+				bool result = Elrevia.Delphi.Units.System.CompareStr(UpperedName, "ROWID") == 0;
 				return result;
 			}
 			

@@ -529,7 +529,7 @@ namespace Devart.Odac
 					// An empty value is swapped for a single zero byte only to set the length. The
 					// marshalled buffer still comes from the original Value, so OCI gets length 1,
 					// covering just the string's terminating zero.
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(text.Data), "") == 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(text.Data), "") == 0)
 						text.Data = new byte[] { 0 };
 					// The buffer is freed before the result is checked, so it is released even
 					// when the text assignment fails.

@@ -282,7 +282,7 @@ namespace Devart.Odac {
             public override bool IsFunctionOrConst([In()] String UpperedName)
             {
                 bool Result;
-                if ((((base.IsFunctionOrConst(UpperedName) || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "SYSDATE") == 0)) || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "USER") == 0) || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "UID") == 0)
+                if ((((base.IsFunctionOrConst(UpperedName) || Elrevia.Delphi.Units.System.CompareStr(UpperedName, "SYSDATE") == 0)) || Elrevia.Delphi.Units.System.CompareStr(UpperedName, "USER") == 0) || Elrevia.Delphi.Units.System.CompareStr(UpperedName, "UID") == 0)
                 {
                     Result = true;
                 }
@@ -300,7 +300,7 @@ namespace Devart.Odac {
             public override bool IsQuasiColumn([In()] String UpperedName)
             {
                 bool Result;
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(UpperedName, "ROWID") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(UpperedName, "ROWID") == 0)
                 {
                     Result = true;
                 }

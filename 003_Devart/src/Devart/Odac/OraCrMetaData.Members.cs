@@ -20,7 +20,7 @@ namespace Devart.Odac
 			string typesForSQL;
 			// With SCOPE LOCAL the owner filter comes from the connection's cached schema, and
 			// TABLE_SCHEMA is ignored.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(scope, "LOCAL") != 0)
+			if (DelphiSystem.CompareStr(scope, "LOCAL") != 0)
 			{
 				this.AddWhere(ref text, "OWNER", session, false);
 			}
@@ -31,7 +31,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text, "OBJECT_NAME", objectName, false);
 			// The trailing AND is needed because the format places the filter directly before
 			// OBJECT_TYPE IN. An empty filter leaves just the type condition.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+			if (DelphiSystem.CompareStr(text, "") != 0)
 			{
 				text += " AND ";
 			}
@@ -59,7 +59,7 @@ namespace Devart.Odac
 			string filter = "";
 			string scope = CRFunctions._UpperCase(SysUtils.Trim(Restrictions.get_Values("SCOPE")));
 			string sql = "";
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(scope, "LOCAL") != 0)
+			if (DelphiSystem.CompareStr(scope, "LOCAL") != 0)
 			{
 				this.AddWhere(ref filter, "OWNER", session, false);
 			}
@@ -72,12 +72,12 @@ namespace Devart.Odac
 			// An empty package name lists standalone routines from ALL_OBJECTS plus packaged ones
 			// from ALL_ARGUMENTS. A literal "" lists standalone routines only. Any other name
 			// lists only routines of that package.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "") == 0 || DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "\"\"") == 0)
+			if (DelphiSystem.CompareStr(packageName, "") == 0 || DelphiSystem.CompareStr(packageName, "\"\"") == 0)
 			{
 				// The standalone branch gets its own copy of the filter, because the PACKAGE_NAME
 				// condition added below must not reach the ALL_OBJECTS query.
 				string objectsFilter = filter;
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(objectsFilter, "") != 0)
+				if (DelphiSystem.CompareStr(objectsFilter, "") != 0)
 				{
 					objectsFilter += " AND ";
 				}
@@ -93,21 +93,21 @@ namespace Devart.Odac
 				});
 			}
 			string positionFilter;
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "") == 0 || DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "\"\"") != 0)
+			if (DelphiSystem.CompareStr(packageName, "") == 0 || DelphiSystem.CompareStr(packageName, "\"\"") != 0)
 			{
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "") != 0)
+				if (DelphiSystem.CompareStr(packageName, "") != 0)
 				{
 					this.AddWhere(ref filter, "PACKAGE_NAME", packageName, false);
 				}
 				else
 				{
-					if (DelphiSystem.__n5c13c701d68c16d38d30a747(filter, "") != 0)
+					if (DelphiSystem.CompareStr(filter, "") != 0)
 					{
 						filter += " AND ";
 					}
 					filter += "PACKAGE_NAME is not NULL";
 				}
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(filter, "") != 0)
+				if (DelphiSystem.CompareStr(filter, "") != 0)
 				{
 					filter += " AND ";
 				}
@@ -145,7 +145,7 @@ namespace Devart.Odac
 				{
 					positionFilter = "WHERE 1 = 0";
 				}
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(sql, "") != 0)
+				if (DelphiSystem.CompareStr(sql, "") != 0)
 				{
 					sql = sql + "\r\n" + "UNION ALL" + "\r\n";
 				}
@@ -192,9 +192,9 @@ namespace Devart.Odac
 			string sQL;
 			// Only "0" or "1" in UNIQUE restricts by uniqueness, mapped to NONUNIQUE or UNIQUE.
 			// Any other value ignores it and skips the join with ALL_INDEXES.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "0") == 0 || DelphiSystem.__n5c13c701d68c16d38d30a747(text, "1") == 0)
+			if (DelphiSystem.CompareStr(text, "0") == 0 || DelphiSystem.CompareStr(text, "1") == 0)
 			{
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "0") == 0)
+				if (DelphiSystem.CompareStr(text, "0") == 0)
 				{
 					text = "NONUNIQUE";
 				}
@@ -203,7 +203,7 @@ namespace Devart.Odac
 					text = "UNIQUE";
 				}
 				this.AddWhere(ref text2, "I.UNIQUENESS", text, false);
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+				if (DelphiSystem.CompareStr(text2, "") != 0)
 				{
 					text2 += " AND ";
 				}
@@ -229,7 +229,7 @@ namespace Devart.Odac
 			}
 			else
 			{
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+				if (DelphiSystem.CompareStr(text2, "") != 0)
 				{
 					text2 = "WHERE " + text2;
 				}
@@ -254,7 +254,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text2, "OWNER", session, false);
 			this.AddWhere(ref text2, "TABLE_NAME", objectName, false);
 			this.AddWhere(ref text2, "CONSTRAINT_NAME", constraintName, false);
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+			if (DelphiSystem.CompareStr(text, "") != 0)
 			{
 				string objectTypes = text;
 				string[] allTypes = new string[]
@@ -281,7 +281,7 @@ namespace Devart.Odac
 						// becomes NOT CONSTRAINT_TYPE IN ('P', 'U', 'R').
 						if (array[i] ^ array[4])
 						{
-							if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+							if (DelphiSystem.CompareStr(text, "") != 0)
 							{
 								text += ", ";
 							}
@@ -302,7 +302,7 @@ namespace Devart.Odac
 							}
 						}
 					}
-					if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") == 0)
+					if (DelphiSystem.CompareStr(text, "") == 0)
 					{
 						// An empty list here means no type was chosen, and "0 = 1" makes the query
 						// return no rows instead of holding an empty IN ().
@@ -316,14 +316,14 @@ namespace Devart.Odac
 							text = "NOT " + text;
 						}
 					}
-					if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+					if (DelphiSystem.CompareStr(text2, "") != 0)
 					{
 						text2 += " AND ";
 					}
 					text2 += text;
 				}
 			}
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+			if (DelphiSystem.CompareStr(text2, "") != 0)
 			{
 				text2 = "WHERE " + text2;
 			}
@@ -356,7 +356,7 @@ namespace Devart.Odac
 			string text2 = "";
 			// The scope rule matches GetTables: LOCAL replaces SEQUENCE_SCHEMA with the
 			// connection's cached schema.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "LOCAL") != 0)
+			if (DelphiSystem.CompareStr(text, "LOCAL") != 0)
 			{
 				this.AddWhere(ref text2, "OWNER", session, false);
 			}
@@ -367,7 +367,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text2, "OBJECT_NAME", objectName, false);
 			// The AND joins the filter to the fixed OBJECT_TYPE condition that follows it in the
 			// query.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+			if (DelphiSystem.CompareStr(text2, "") != 0)
 			{
 				text2 += " AND ";
 			}

@@ -26,7 +26,7 @@ namespace Devart.Odac
 			// The row id of the statement just run on the update query is used as the identity
 			// value.
 			S = Command.GetRowId();
-			result = global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0;
+			result = global::Elrevia.Delphi.Units.System.CompareStr(S, "") != 0;
 			if (result)
 			{
 				Value = S;
@@ -89,7 +89,7 @@ namespace Devart.Odac
 			// Such columns start with an empty string instead of having the expression evaluated,
 			// and the method reports success.
 			DefExpr = global::Devart.Dac.Units.CRFunctions._UpperCase(global::Elrevia.Vcl.Units.SysUtils.Trim(DefExpr));
-			if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(DefExpr, "EMPTY_BLOB()") == 0 || global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(DefExpr, "EMPTY_CLOB()") == 0)
+			if (global::Elrevia.Delphi.Units.System.CompareStr(DefExpr, "EMPTY_BLOB()") == 0 || global::Elrevia.Delphi.Units.System.CompareStr(DefExpr, "EMPTY_CLOB()") == 0)
 			{
 				Value = "";
 			}

@@ -29,7 +29,7 @@ namespace Devart.Odac
 			{
 				if (array[num])
 				{
-					if (DelphiSystem.__n5c13c701d68c16d38d30a747(result, "") != 0)
+					if (DelphiSystem.CompareStr(result, "") != 0)
 					{
 						result += ", ";
 					}
@@ -38,7 +38,7 @@ namespace Devart.Odac
 			}
 			// When no type is selected this returns '', so the caller's IN ('') matches nothing
 			// instead of producing the invalid IN ().
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(result, "") == 0)
+			if (DelphiSystem.CompareStr(result, "") == 0)
 			{
 				result = "''";
 			}
@@ -58,7 +58,7 @@ namespace Devart.Odac
 			TData result;
 			// Only sequences are handled here. Every other kind goes to the base class, which
 			// dispatches to the overrides below.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(MetaDataKind, "sequences") == 0)
+			if (DelphiSystem.CompareStr(MetaDataKind, "sequences") == 0)
 			{
 				result = this.GetSequences(Restrictions);
 			}
@@ -87,7 +87,7 @@ namespace Devart.Odac
 			// The list is cleared first, so the base call for other kinds starts from an empty
 			// list too.
 			List.Clear();
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(MetaDataKind, "procedures") == 0)
+			if (DelphiSystem.CompareStr(MetaDataKind, "procedures") == 0)
 			{
 				List.Add("PROCEDURE_CATALOG");
 				List.Add("PROCEDURE_SCHEMA");
@@ -95,7 +95,7 @@ namespace Devart.Odac
 				List.Add("PROCEDURE_NAME");
 				List.Add("PROCEDURE_TYPE");
 			}
-			else if (DelphiSystem.__n5c13c701d68c16d38d30a747(MetaDataKind, "procedureparameters") == 0)
+			else if (DelphiSystem.CompareStr(MetaDataKind, "procedureparameters") == 0)
 			{
 				List.Add("PROCEDURE_CATALOG");
 				List.Add("PROCEDURE_SCHEMA");
@@ -103,23 +103,23 @@ namespace Devart.Odac
 				List.Add("PROCEDURE_NAME");
 				List.Add("PARAMETER_NAME");
 			}
-			else if (DelphiSystem.__n5c13c701d68c16d38d30a747(MetaDataKind, "packages") == 0)
+			else if (DelphiSystem.CompareStr(MetaDataKind, "packages") == 0)
 			{
 				List.Add("PACKAGE_CATALOG");
 				List.Add("PACKAGE_SCHEMA");
 				List.Add("PACKAGE_NAME");
 			}
-			else if (DelphiSystem.__n5c13c701d68c16d38d30a747(MetaDataKind, "users") == 0)
+			else if (DelphiSystem.CompareStr(MetaDataKind, "users") == 0)
 			{
 				List.Add("USER_NAME");
 			}
-			else if (DelphiSystem.__n5c13c701d68c16d38d30a747(MetaDataKind, "userdefinedtypes") == 0)
+			else if (DelphiSystem.CompareStr(MetaDataKind, "userdefinedtypes") == 0)
 			{
 				List.Add("TYPE_CATALOG");
 				List.Add("TYPE_SCHEMA");
 				List.Add("TYPE_NAME");
 			}
-			else if (DelphiSystem.__n5c13c701d68c16d38d30a747(MetaDataKind, "sequences") == 0)
+			else if (DelphiSystem.CompareStr(MetaDataKind, "sequences") == 0)
 			{
 				List.Add("SEQUENCE_CATALOG");
 				List.Add("SEQUENCE_SCHEMA");
@@ -141,7 +141,7 @@ namespace Devart.Odac
 			string typesForSQL;
 			// With SCOPE LOCAL the owner filter comes from the connection's cached schema, and
 			// TABLE_SCHEMA is ignored.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(scope, "LOCAL") != 0)
+			if (DelphiSystem.CompareStr(scope, "LOCAL") != 0)
 			{
 				this.AddWhere(ref text, "OWNER", session, false);
 			}
@@ -152,7 +152,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text, "OBJECT_NAME", objectName, false);
 			// The trailing AND is needed because the format places the filter directly before
 			// OBJECT_TYPE IN. An empty filter leaves just the type condition.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+			if (DelphiSystem.CompareStr(text, "") != 0)
 			{
 				text += " AND ";
 			}
@@ -180,7 +180,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text, "OWNER", session, false);
 			this.AddWhere(ref text, "TABLE_NAME", objectName, false);
 			this.AddWhere(ref text, "COLUMN_NAME", columnName, false);
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+			if (DelphiSystem.CompareStr(text, "") != 0)
 			{
 				// WHERE is prefixed only when some restriction was given. Otherwise the query
 				// lists every visible column.
@@ -203,7 +203,7 @@ namespace Devart.Odac
 			string filter = "";
 			string scope = CRFunctions._UpperCase(SysUtils.Trim(Restrictions.get_Values("SCOPE")));
 			string sql = "";
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(scope, "LOCAL") != 0)
+			if (DelphiSystem.CompareStr(scope, "LOCAL") != 0)
 			{
 				this.AddWhere(ref filter, "OWNER", session, false);
 			}
@@ -216,12 +216,12 @@ namespace Devart.Odac
 			// An empty package name lists standalone routines from ALL_OBJECTS plus packaged ones
 			// from ALL_ARGUMENTS. A literal "" lists standalone routines only. Any other name
 			// lists only routines of that package.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "") == 0 || DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "\"\"") == 0)
+			if (DelphiSystem.CompareStr(packageName, "") == 0 || DelphiSystem.CompareStr(packageName, "\"\"") == 0)
 			{
 				// The standalone branch gets its own copy of the filter, because the PACKAGE_NAME
 				// condition added below must not reach the ALL_OBJECTS query.
 				string objectsFilter = filter;
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(objectsFilter, "") != 0)
+				if (DelphiSystem.CompareStr(objectsFilter, "") != 0)
 				{
 					objectsFilter += " AND ";
 				}
@@ -237,21 +237,21 @@ namespace Devart.Odac
 				});
 			}
 			string positionFilter;
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "") == 0 || DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "\"\"") != 0)
+			if (DelphiSystem.CompareStr(packageName, "") == 0 || DelphiSystem.CompareStr(packageName, "\"\"") != 0)
 			{
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(packageName, "") != 0)
+				if (DelphiSystem.CompareStr(packageName, "") != 0)
 				{
 					this.AddWhere(ref filter, "PACKAGE_NAME", packageName, false);
 				}
 				else
 				{
-					if (DelphiSystem.__n5c13c701d68c16d38d30a747(filter, "") != 0)
+					if (DelphiSystem.CompareStr(filter, "") != 0)
 					{
 						filter += " AND ";
 					}
 					filter += "PACKAGE_NAME is not NULL";
 				}
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(filter, "") != 0)
+				if (DelphiSystem.CompareStr(filter, "") != 0)
 				{
 					filter += " AND ";
 				}
@@ -289,7 +289,7 @@ namespace Devart.Odac
 				{
 					positionFilter = "WHERE 1 = 0";
 				}
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(sql, "") != 0)
+				if (DelphiSystem.CompareStr(sql, "") != 0)
 				{
 					sql = sql + "\r\n" + "UNION ALL" + "\r\n";
 				}
@@ -341,7 +341,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text, "TABLE_OWNER", session, false);
 			this.AddWhere(ref text, "TABLE_NAME", objectName, false);
 			this.AddWhere(ref text, "INDEX_NAME", indexName, false);
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") == 0)
+			if (DelphiSystem.CompareStr(text, "") == 0)
 			{
 				text = "1 = 1";
 			}
@@ -380,9 +380,9 @@ namespace Devart.Odac
 			string sQL;
 			// Only "0" or "1" in UNIQUE restricts by uniqueness, mapped to NONUNIQUE or UNIQUE.
 			// Any other value ignores it and skips the join with ALL_INDEXES.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "0") == 0 || DelphiSystem.__n5c13c701d68c16d38d30a747(text, "1") == 0)
+			if (DelphiSystem.CompareStr(text, "0") == 0 || DelphiSystem.CompareStr(text, "1") == 0)
 			{
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "0") == 0)
+				if (DelphiSystem.CompareStr(text, "0") == 0)
 				{
 					text = "NONUNIQUE";
 				}
@@ -391,7 +391,7 @@ namespace Devart.Odac
 					text = "UNIQUE";
 				}
 				this.AddWhere(ref text2, "I.UNIQUENESS", text, false);
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+				if (DelphiSystem.CompareStr(text2, "") != 0)
 				{
 					text2 += " AND ";
 				}
@@ -417,7 +417,7 @@ namespace Devart.Odac
 			}
 			else
 			{
-				if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+				if (DelphiSystem.CompareStr(text2, "") != 0)
 				{
 					text2 = "WHERE " + text2;
 				}
@@ -442,7 +442,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text2, "OWNER", session, false);
 			this.AddWhere(ref text2, "TABLE_NAME", objectName, false);
 			this.AddWhere(ref text2, "CONSTRAINT_NAME", constraintName, false);
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+			if (DelphiSystem.CompareStr(text, "") != 0)
 			{
 				string objectTypes = text;
 				string[] allTypes = new string[]
@@ -469,7 +469,7 @@ namespace Devart.Odac
 						// becomes NOT CONSTRAINT_TYPE IN ('P', 'U', 'R').
 						if (array[i] ^ array[4])
 						{
-							if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+							if (DelphiSystem.CompareStr(text, "") != 0)
 							{
 								text += ", ";
 							}
@@ -490,7 +490,7 @@ namespace Devart.Odac
 							}
 						}
 					}
-					if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") == 0)
+					if (DelphiSystem.CompareStr(text, "") == 0)
 					{
 						// An empty list here means no type was chosen, and "0 = 1" makes the query
 						// return no rows instead of holding an empty IN ().
@@ -504,14 +504,14 @@ namespace Devart.Odac
 							text = "NOT " + text;
 						}
 					}
-					if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+					if (DelphiSystem.CompareStr(text2, "") != 0)
 					{
 						text2 += " AND ";
 					}
 					text2 += text;
 				}
 			}
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+			if (DelphiSystem.CompareStr(text2, "") != 0)
 			{
 				text2 = "WHERE " + text2;
 			}
@@ -549,7 +549,7 @@ namespace Devart.Odac
 			string text = SysUtils.Trim(Restrictions.get_Values("USER_NAME"));
 			string text2 = "";
 			this.AddWhere(ref text2, "USERNAME", text, false);
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+			if (DelphiSystem.CompareStr(text2, "") != 0)
 			{
 				text2 = "WHERE " + text2;
 			}
@@ -570,7 +570,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text, "OBJECT_NAME", objectName, false);
 			// The AND is needed because the filter is followed directly by the OBJECT_TYPE =
 			// 'TYPE' condition.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+			if (DelphiSystem.CompareStr(text, "") != 0)
 			{
 				text += " AND ";
 			}
@@ -589,7 +589,7 @@ namespace Devart.Odac
 			string text = "";
 			this.AddWhere(ref text, "OWNER", session, false);
 			this.AddWhere(ref text, "OBJECT_NAME", objectName, false);
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "") != 0)
+			if (DelphiSystem.CompareStr(text, "") != 0)
 			{
 				text += " AND ";
 			}
@@ -609,7 +609,7 @@ namespace Devart.Odac
 			string text2 = "";
 			// The scope rule matches GetTables: LOCAL replaces SEQUENCE_SCHEMA with the
 			// connection's cached schema.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text, "LOCAL") != 0)
+			if (DelphiSystem.CompareStr(text, "LOCAL") != 0)
 			{
 				this.AddWhere(ref text2, "OWNER", session, false);
 			}
@@ -620,7 +620,7 @@ namespace Devart.Odac
 			this.AddWhere(ref text2, "OBJECT_NAME", objectName, false);
 			// The AND joins the filter to the fixed OBJECT_TYPE condition that follows it in the
 			// query.
-			if (DelphiSystem.__n5c13c701d68c16d38d30a747(text2, "") != 0)
+			if (DelphiSystem.CompareStr(text2, "") != 0)
 			{
 				text2 += " AND ";
 			}

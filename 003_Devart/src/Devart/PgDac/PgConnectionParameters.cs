@@ -97,7 +97,7 @@ public partial class ConnectionParametersDescriptor : TCRConnectionParameters.Co
 			T = (TPgConnectionParameters)(Obj);
 			// The four SSL file and cipher fields count only when SSL is on. With SSL_Mode
 			// smDisable, two objects that differ only in those fields are equal.
-			Result = (SysUtils.SameText(Database, T.Database) && Port == T.Port && ProtocolVersion == T.ProtocolVersion && SysUtils.SameText(Charset, T.Charset) && UseUnicode == T.UseUnicode && CRFunctions._SameText(Schema, T.Schema) && ConnectionTimeout == T.ConnectionTimeout && CRFunctions._SameText(ApplicationName, T.ApplicationName) && SSL_Mode == T.SSL_Mode && ((SSL_Mode == TSSLMode.smDisable) || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SSL_CACert, T.SSL_CACert) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SSL_Cert, T.SSL_Cert) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SSL_Key, T.SSL_Key) == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SSL_CipherList, T.SSL_CipherList) == 0)));
+			Result = (SysUtils.SameText(Database, T.Database) && Port == T.Port && ProtocolVersion == T.ProtocolVersion && SysUtils.SameText(Charset, T.Charset) && UseUnicode == T.UseUnicode && CRFunctions._SameText(Schema, T.Schema) && ConnectionTimeout == T.ConnectionTimeout && CRFunctions._SameText(ApplicationName, T.ApplicationName) && SSL_Mode == T.SSL_Mode && ((SSL_Mode == TSSLMode.smDisable) || (Elrevia.Delphi.Units.System.CompareStr(SSL_CACert, T.SSL_CACert) == 0 && Elrevia.Delphi.Units.System.CompareStr(SSL_Cert, T.SSL_Cert) == 0 && Elrevia.Delphi.Units.System.CompareStr(SSL_Key, T.SSL_Key) == 0 && Elrevia.Delphi.Units.System.CompareStr(SSL_CipherList, T.SSL_CipherList) == 0)));
 		}
 		return Result;
 	}

@@ -81,7 +81,7 @@ namespace Devart.PgDac {
             }
             EnsureInNumericRange(ref holder);
             inFraction = false;
-            if (holder.Value[holder.Position - 1] == '.' || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) == 0) {
+            if (holder.Value[holder.Position - 1] == '.' || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) == 0) {
                 inFraction = true;
                 holder.Position = holder.Position + 1;
             }
@@ -109,7 +109,7 @@ namespace Devart.PgDac {
                         intDigits++;
                     }
                 } else {
-                    if (holder.Value[holder.Position - 1] != '.' && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) != 0) {
+                    if (holder.Value[holder.Position - 1] != '.' && Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) != 0) {
                         break;
                     }
                     if (inFraction) {

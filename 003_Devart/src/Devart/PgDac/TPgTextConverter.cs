@@ -559,7 +559,7 @@ namespace Devart.PgDac
 				S = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
 				// The server writes '.', but StrToBcd here takes no format settings and follows
 				// the process locale, so the separator is swapped first.
-				if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.DecimalSeparator, ".") != 0)
+				if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.DecimalSeparator, ".") != 0)
 					S = Elrevia.Vcl.Units.SysUtils.StringReplace(S, ".", Elrevia.Vcl.Units.SysUtils.DecimalSeparator, default(TReplaceFlags));
 				LBcd = Elrevia.Vcl.Units.FMTBcd.StrToBcd(S);
 				LBcd.cwm();
@@ -596,7 +596,7 @@ namespace Devart.PgDac
 				B = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
 				// The text is compared with "t", the server's text form for true. The result is
 				// stored as a 16-bit 1 or 0.
-				IsTrue = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(B, "t") == 0;
+				IsTrue = Elrevia.Delphi.Units.System.CompareStr(B, "t") == 0;
 				Marshal.WriteInt16(Dest, unchecked((short)(IsTrue ? 1 : 0)));
 			}
 		}

@@ -243,7 +243,7 @@ namespace Devart.SQLiteDac
 					result = this.FFunctionList[i] as Devart.SQLiteDac.TCustomLiteFunctionDesc;
 					// The name and parameter count must both match, so "F" with 2 parameters and
 					// "F" with 3 are separate entries. The first match is returned.
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(result.Name, Name) == 0 && result.ParamCount == ParamCount)
+					if (Elrevia.Delphi.Units.System.CompareStr(result.Name, Name) == 0 && result.ParamCount == ParamCount)
 						return result;
 					i++;
 				}

@@ -54,7 +54,7 @@ namespace Devart.UniDac
             }
             // The first test guards the read of Name[0]. A type whose name starts with '_' is
             // marked as internal.
-            FInternalType = (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FTypeInfo.Name, "") != 0) && (FTypeInfo.Name[0] == '_');
+            FInternalType = (Elrevia.Delphi.Units.System.CompareStr(FTypeInfo.Name, "") != 0) && (FTypeInfo.Name[0] == '_');
         }
         
         public override string GetAsString([System.Runtime.InteropServices.In] [Elrevia.Vcl.Variant] object Value)

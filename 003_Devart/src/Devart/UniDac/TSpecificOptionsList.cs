@@ -57,7 +57,7 @@ namespace Devart.UniDac {
     protected internal override void Put(int Index, [In] string S) {
       // Empty strings are stored unchanged. Unqualified entries get the provider name and "." as a
       // prefix, which requires a provider.
-      if ((global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") == 0)||IsProviderDefined(S)) {
+      if ((global::Elrevia.Delphi.Units.System.CompareStr(S, "") == 0)||IsProviderDefined(S)) {
         base.Put(Index, S);
       }
       else {
@@ -66,7 +66,7 @@ namespace Devart.UniDac {
     }
 
     protected internal override void InsertItem(int Index, [In] string S, global::System.Object AObject) {
-      if ((global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") == 0)||IsProviderDefined(S)) {
+      if ((global::Elrevia.Delphi.Units.System.CompareStr(S, "") == 0)||IsProviderDefined(S)) {
         base.InsertItem(Index, S, AObject);
       }
       else {
@@ -85,7 +85,7 @@ namespace Devart.UniDac {
       int @__result = base.IndexOfName(Name);
       // The retry runs only for non-empty names without ".". It prefixes the provider name, so
       // "Opt" also finds "P.Opt". It raises when no provider is defined.
-      if ((@__result == -1)&&(global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Name, "") != 0)&&(global::Elrevia.Delphi.Units.System.Pos(".", Name) == 0)) {
+      if ((@__result == -1)&&(global::Elrevia.Delphi.Units.System.CompareStr(Name, "") != 0)&&(global::Elrevia.Delphi.Units.System.Pos(".", Name) == 0)) {
         @__result = base.IndexOfName((global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + Name);
       }
       return @__result;

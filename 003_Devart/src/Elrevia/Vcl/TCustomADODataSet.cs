@@ -109,9 +109,9 @@ namespace Elrevia.Vcl
 
         internal string GetIndexFieldNames()
         {
-            if (Active && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FIndexName, "") == 0)
+            if (Active && Elrevia.Delphi.Units.System.CompareStr(FIndexName, "") == 0)
             {
-                if (Supports(TCursorOptions.coIndex) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Recordset.Index, "") != 0)
+                if (Supports(TCursorOptions.coIndex) && Elrevia.Delphi.Units.System.CompareStr(Recordset.Index, "") != 0)
                 {
                     // IndexDefs is refreshed first because the recordset's index name is looked up
                     // in it.
@@ -131,7 +131,7 @@ namespace Elrevia.Vcl
 
         internal string GetIndexName()
         {
-            if (Active && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FIndexName, Recordset.Index) != 0)
+            if (Active && Elrevia.Delphi.Units.System.CompareStr(FIndexName, Recordset.Index) != 0)
             {
                 FIndexName = Recordset.Index;
             }
@@ -286,7 +286,7 @@ namespace Elrevia.Vcl
         {
             TIndexDef indexDef;
             string fieldNames;
-            if (Active && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexName, "") != 0)
+            if (Active && Elrevia.Delphi.Units.System.CompareStr(IndexName, "") != 0)
             {
                 IndexDefs.Update();
                 indexDef = IndexDefs.Find(IndexName);
@@ -352,7 +352,7 @@ namespace Elrevia.Vcl
 
         internal void SetConnectionString([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ConnectionString, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(ConnectionString, Value) != 0)
             {
                 CheckInactive();
                 // Setting a connection string detaches any Connection component.
@@ -409,7 +409,7 @@ namespace Elrevia.Vcl
 
         internal void SetIndexFieldNames([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexFieldNames, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(IndexFieldNames, Value) != 0)
             {
                 if (Active)
                 {
@@ -471,7 +471,7 @@ namespace Elrevia.Vcl
 
         internal void SetMasterFields([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Filter, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(Filter, "") != 0)
             {
                 Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
             }
@@ -662,11 +662,11 @@ namespace Elrevia.Vcl
             IndexDefs.Update();
             try
             {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexName, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(IndexName, "") != 0)
                 {
                     defaultIndex = IndexDefs.Find(IndexName);
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexFieldNames, "") != 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(IndexFieldNames, "") != 0)
                 {
                     defaultIndex = IndexDefs.GetIndexForFields(IndexFieldNames, false);
                 }
@@ -710,7 +710,7 @@ namespace Elrevia.Vcl
         protected internal override string PSGetKeyFields()
         {
             string keyFields = base.PSGetKeyFields();
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(keyFields, "") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(keyFields, "") == 0)
             {
                 bool found = false;
                 IndexDefs.Update();
@@ -887,7 +887,7 @@ namespace Elrevia.Vcl
 
         protected internal override void PSSetCommandText([In] string CommandText)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CommandText, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(CommandText, "") != 0)
             {
                 this.CommandText = CommandText;
             }
@@ -1874,7 +1874,7 @@ namespace Elrevia.Vcl
                         // With no key fields sortText is empty and Substring throws. The outer
                         // catch turns that into a false result.
                         sortText = sortText.Substring(0, sortText.Length - 1);
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FLookupCursor.Sort, sortText) != 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(FLookupCursor.Sort, sortText) != 0)
                         {
                             FLookupCursor.Sort = sortText;
                         }
@@ -1908,7 +1908,7 @@ namespace Elrevia.Vcl
                                 // keys A;B and a partial request, A's condition is built exact and
                                 // only B's with partial set.
                                 string condition = Elrevia.Vcl.Units.ADODB.GetFilterStr(field, keyValue, partialKey && i == keyCount - 1);
-                                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(filterText, "") != 0)
+                                if (Elrevia.Delphi.Units.System.CompareStr(filterText, "") != 0)
                                 {
                                     filterText = string.Concat(filterText, " AND ", condition);
                                 }
@@ -2056,7 +2056,7 @@ namespace Elrevia.Vcl
         {
             // Order on open: the index field sort, then the master detail filter, then the text
             // filter. Last, the cursor is positioned before the first row when supported.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FIndexFieldNames, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(FIndexFieldNames, "") != 0)
             {
                 InternalSetSort(Elrevia.Vcl.Units.SysUtils.StringReplace(FIndexFieldNames, ";", ",", (TReplaceFlags)1));
             }
@@ -2066,7 +2066,7 @@ namespace Elrevia.Vcl
             {
                 SetDetailFilter();
             }
-            if (Filtered && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Filter, "") != 0)
+            if (Filtered && Elrevia.Delphi.Units.System.CompareStr(Filter, "") != 0)
             {
                 ActivateTextFilter(Filter);
             }
@@ -2135,7 +2135,7 @@ namespace Elrevia.Vcl
 
         protected internal void SetCommandText([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CommandText, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(CommandText, Value) != 0)
             {
                 CheckInactive();
                 Command.CommandText = Value;
@@ -2220,7 +2220,7 @@ namespace Elrevia.Vcl
                     field = masterField;
                 }
                 string condition = Elrevia.Vcl.Units.ADODB.GetFilterStr(field, masterField.Value, false);
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(filterText, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(filterText, "") != 0)
                 {
                     filterText = string.Concat(filterText, " AND ", condition);
                 }
@@ -2232,7 +2232,7 @@ namespace Elrevia.Vcl
             // Returns true only when the text differs from the last applied detail filter.
             // InternalClose resets that, so the first detail filter after an open is always
             // applied.
-            bool changed = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FDetailFilter, filterText) != 0;
+            bool changed = Elrevia.Delphi.Units.System.CompareStr(FDetailFilter, filterText) != 0;
             if (changed)
             {
                 FDetailFilter = filterText;
@@ -2348,19 +2348,19 @@ namespace Elrevia.Vcl
 
         protected internal override void SetFilterText([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Filter, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Filter, Value) != 0)
             {
                 // The text filter and the detail filter are both written to Recordset.Filter.
                 // SNoDetailFilter keeps Filter and MasterFields apart here, as SetMasterFields
                 // does, but only for datasets without parameters.
-                if (((TCollection)this.Parameters).Count == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(MasterFields, "") != 0)
+                if (((TCollection)this.Parameters).Count == 0 && Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(MasterFields, "") != 0)
                 {
                     Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
                 }
                 if (Active && Filtered)
                 {
                     CheckBrowseMode();
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0)
                     {
                         ActivateTextFilter(Value);
                     }
@@ -2411,7 +2411,7 @@ namespace Elrevia.Vcl
                 TCommandType commandType = CommandType;
                 if (commandType == TCommandType.cmdTable || commandType == TCommandType.cmdTableDirect)
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CommandText, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(CommandText, "") != 0)
                     {
                         // Connection flag 3 is held only for the schema query and is cleared even
                         // on failure.
@@ -3159,16 +3159,16 @@ namespace Elrevia.Vcl
                         }
                     }
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.MasterFields, "") != 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(this.MasterFields, "") != 0)
                 {
                     TIndexDef indexDef = null;
                     DataSource.DataSet.GetFieldList(MasterFields, this.MasterFields);
                     UpdateIndexDefs();
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexName, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(IndexName, "") != 0)
                     {
                         indexDef = IndexDefs.Find(IndexName);
                     }
-                    else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexFieldNames, "") != 0)
+                    else if (Elrevia.Delphi.Units.System.CompareStr(IndexFieldNames, "") != 0)
                     {
                         indexDef = IndexDefs.GetIndexForFields(IndexFieldNames, false);
                     }
@@ -3350,7 +3350,7 @@ namespace Elrevia.Vcl
             }
             string extension = System.IO.Path.GetExtension(FileName);
             string lowerExtension;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(extension, (string)null) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(extension, (string)null) != 0)
             {
                 lowerExtension = extension.ToLower();
             }
@@ -3359,7 +3359,7 @@ namespace Elrevia.Vcl
                 lowerExtension = "";
             }
             // A .xml extension, in any letter case, forces XML whatever Format was passed.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lowerExtension, ".xml") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(lowerExtension, ".xml") == 0)
             {
                 Format = TPersistFormat.pfXML;
             }
@@ -4835,7 +4835,7 @@ namespace Elrevia.Vcl
                     Self.Connection.Open();
                     source.ActiveConnection = Self.Connection.ConnectionObject;
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.ConnectionString, "") != 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(Self.ConnectionString, "") != 0)
                 {
                     source.ActiveConnection = Self.ConnectionString;
                 }
@@ -4851,7 +4851,7 @@ namespace Elrevia.Vcl
             Self.Recordset.CursorLocation = Elrevia.Vcl.Units.ADODB.CursorLocationValues[(int)(byte)Self.FCursorLocation];
             Self.Recordset.CacheSize = Self.FCacheSize;
             Self.Recordset.MaxRecords = Self.FMaxRecords;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.FIndexName, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Self.FIndexName, "") != 0)
             {
                 // A stored index name is applied before open, and the index field list is rebuilt.
                 Self.Recordset.Index = Self.FIndexName;
@@ -4948,11 +4948,11 @@ namespace Elrevia.Vcl
             bool result;
             if (carrier.Filer.Ancestor != null)
             {
-                result = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((object)carrier.Filer.Ancestor as TCustomADODataSet).DesignerData, Self.DesignerData) != 0;
+                result = Elrevia.Delphi.Units.System.CompareStr(((object)carrier.Filer.Ancestor as TCustomADODataSet).DesignerData, Self.DesignerData) != 0;
             }
             else
             {
-                result = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.DesignerData, "") != 0;
+                result = Elrevia.Delphi.Units.System.CompareStr(Self.DesignerData, "") != 0;
             }
             return result;
         }
@@ -5444,7 +5444,7 @@ namespace Elrevia.Vcl
             for (int i = 0; i < paramCount; i++)
             {
                 string condition = Elrevia.Vcl.Units.ADODB.GetFilterStr(Self.FieldByName(wrapper.AParams[i].Name), wrapper.AParams[i].Value, false);
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(filterText, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(filterText, "") != 0)
                 {
                     filterText = string.Concat(filterText, " AND ", condition);
                 }

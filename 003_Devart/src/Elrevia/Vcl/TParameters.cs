@@ -81,7 +81,7 @@ namespace Elrevia.Vcl
 				case 0:
 					GetItemAttrRet = get_Items(ItemIndex).Name;
 					// An unnamed parameter shows its index instead.
-					if (UnitSystem.__n5c13c701d68c16d38d30a747(GetItemAttrRet, "") == 0)
+					if (UnitSystem.CompareStr(GetItemAttrRet, "") == 0)
 					{
 						ItemNumber = ItemIndex;
 						GetItemAttrRet = Convert.ToString(ItemNumber);

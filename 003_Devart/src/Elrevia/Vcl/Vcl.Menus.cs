@@ -135,7 +135,7 @@ namespace Elrevia.Vcl
 		internal void SetWindowMenu([In] String Value) 
 		{
 			// The lookup runs again only when the value changes.
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FWindowMenu, Value) != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(FWindowMenu, Value) != 0)
 			{
 				FWindowMenu = Value;
 				SetupWindowMenu();
@@ -261,7 +261,7 @@ namespace Elrevia.Vcl
 			{
 				// If the removed button is the window menu, the link is dropped so no stale item
 				// is kept.
-				if (((TCustomButtonControl)AComponent).ActionClient != null && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TCustomButtonControl)AComponent).ActionClient.Caption, FWindowMenu) == 0)
+				if (((TCustomButtonControl)AComponent).ActionClient != null && Elrevia.Delphi.Units.System.CompareStr(((TCustomButtonControl)AComponent).ActionClient.Caption, FWindowMenu) == 0)
 				{
 					FWindowMenu = "";
 					FWindowMenuItem = null;

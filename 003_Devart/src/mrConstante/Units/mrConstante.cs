@@ -4017,17 +4017,17 @@ namespace mrConstante.Units
             // Starts from the text the static constructor built. If cVersion is reassigned or
             // BuildVersionString is called again, every later call starts from the new text.
             Result = cVersion;
-            // When __n5c13c701d68c16d38d30a747 gives 0 for _Labelsoft against "NaN", the shared
+            // When CompareStr gives 0 for _Labelsoft against "NaN", the shared
             // static field itself is cleared to an empty string, not a local copy. This branch
             // therefore runs at most once, unless "NaN" is written back into _Labelsoft.
-            if ( Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747( _Labelsoft, "NaN" ) == 0 )
+            if ( Elrevia.Delphi.Units.System.CompareStr( _Labelsoft, "NaN" ) == 0 )
             {
               _Labelsoft = "";
             }
-            // The label is joined on after a dot only when __n5c13c701d68c16d38d30a747 gives a
+            // The label is joined on after a dot only when CompareStr gives a
             // non-zero result for _Labelsoft against the empty string. Otherwise Result stays as
             // the plain cVersion text.
-            if ( Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747( _Labelsoft, "" ) != 0 )
+            if ( Elrevia.Delphi.Units.System.CompareStr( _Labelsoft, "" ) != 0 )
             {
               Result = cVersion + "." + _Labelsoft;
             }

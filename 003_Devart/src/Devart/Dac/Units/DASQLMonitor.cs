@@ -49,7 +49,7 @@ public sealed partial class DASQLMonitor {
         /// </summary>
         public static string GetObjectName(object Obj) {
 			 string Result;
-            if (Obj is System.ComponentModel.Component && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.TComponentHelper.get_Name( Obj as System.ComponentModel.Component), "") != 0) {
+            if (Obj is System.ComponentModel.Component && Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.TComponentHelper.get_Name( Obj as System.ComponentModel.Component), "") != 0) {
 				Result = Elrevia.Vcl.TComponentHelper.get_Name( Obj as System.ComponentModel.Component);
 			}
 			else {
@@ -70,10 +70,10 @@ public sealed partial class DASQLMonitor {
 				// Last becomes exclusive so the do-while stops after the final element.
 				Last++;
 				do {
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Args[I], "") != 0) {
+					if (Elrevia.Delphi.Units.System.CompareStr(Args[I], "") != 0) {
 						// The separator goes only between appended entries, never before the
 						// first, e.g. {"a","b"} with "; " gives "a; b".
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Result, "") != 0) {
+						if (Elrevia.Delphi.Units.System.CompareStr(Result, "") != 0) {
 							Result = Result + AConcatWith + Args[I];
 						}
 						else {

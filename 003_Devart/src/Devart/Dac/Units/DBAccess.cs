@@ -172,7 +172,7 @@ namespace Devart.Dac.Units
 			string result = SQL;
 			// A blank or whitespace-only Condition returns SQL unchanged without creating a
 			// parser.
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(Condition), "") != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(SysUtils.Trim(Condition), "") != 0)
 			{
 				parser = ParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
 				parser.OmitComment = OmitComment;
@@ -214,11 +214,11 @@ namespace Devart.Dac.Units
 							{
 								if (code == -102)
 								{
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 									{
 										depth++;
 									}
-									else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										depth--;
 									}
@@ -227,7 +227,7 @@ namespace Devart.Dac.Units
 							// True only right after a lexem equal to MacroChar whose code is not
 							// -106, so a keyword that directly follows the macro character is read
 							// as a macro name and not as a clause.
-							afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, macro) != 0);
+							afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.CompareStr(lexem, macro) != 0);
 							// Scanning stops at the first clause lexem outside parentheses other
 							// than code 144. Code 0 means the end of the text was reached.
 							if (depth == 0 && parser.IsClauseLexem(code) && code != 144)
@@ -382,7 +382,7 @@ namespace Devart.Dac.Units
 									// keyword included, from the start of any blank run before it.
 									// Otherwise only the text after the keyword and the lexem
 									// after it gets replaced.
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Condition, "") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(Condition, "") == 0)
 									{
 										if (prevCode == -107)
 										{
@@ -404,11 +404,11 @@ namespace Devart.Dac.Units
 							{
 								if (code == -102)
 								{
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 									{
 										depth++;
 									}
-									else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										depth--;
 									}
@@ -438,7 +438,7 @@ namespace Devart.Dac.Units
 						// wherePos + 1. For example, 20..30 spans 11 characters.
 						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref result, wherePos, endPos - wherePos + 1);
 					}
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Condition, "") != 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Condition, "") != 0)
 					{
 						// No clause at top level, so a new one is added after endPos. A line break
 						// is added in front only when the text up to that point already holds
@@ -491,16 +491,16 @@ namespace Devart.Dac.Units
 					}
 					else if (code == -102)
 					{
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+						if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 						{
 							depth++;
 						}
-						else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+						else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 						{
 							depth--;
 						}
 					}
-					afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, macro) != 0);
+					afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.CompareStr(lexem, macro) != 0);
 					if (depth == 0 && Parser.IsClauseLexem(code) && code != NeedCode)
 					{
 						// The clause lexem is stepped back over so that CurrPos() below marks the
@@ -596,7 +596,7 @@ namespace Devart.Dac.Units
 									// the keyword or the blank run before it, so the whole clause
 									// is cut. With Fields given, it moves past the lexem after 104
 									// so only the list gets replaced.
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(Fields, "") == 0)
 									{
 										if (prevCode == -107)
 										{
@@ -613,7 +613,7 @@ namespace Devart.Dac.Units
 									parser.GetNext(out lexem);
 									if (parser.GetNext(out lexem) == 104)
 									{
-										if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+										if (Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 										{
 											parser.GetNext(out lexem);
 											orderPos = (int)(parser.CurrPos() + 1L);
@@ -629,11 +629,11 @@ namespace Devart.Dac.Units
 							{
 								if (code == -102)
 								{
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 									{
 										depth++;
 									}
-									else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0 && depth > 0)
+									else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0 && depth > 0)
 									{
 										depth--;
 									}
@@ -661,7 +661,7 @@ namespace Devart.Dac.Units
 					{
 						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref result, orderPos, endPos - orderPos + 1);
 					}
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 					{
 						if (orderPos == 0)
 						{
@@ -717,11 +717,11 @@ namespace Devart.Dac.Units
 						{
 							if (code == -102)
 							{
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									depth++;
 								}
-								else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0 && depth > 0)
+								else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0 && depth > 0)
 								{
 									depth--;
 								}

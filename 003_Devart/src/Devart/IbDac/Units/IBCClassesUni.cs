@@ -458,7 +458,7 @@ namespace Devart.IbDac.Units {
         /// </summary>
         public static System.String GetFullDatabaseName([System.Runtime.InteropServices.In] System.String Host, _TIBCProtocol Protocol, [System.Runtime.InteropServices.In] System.String FileName) {
             System.String Result = "";
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Host, "") != 0) {
+            if (Elrevia.Delphi.Units.System.CompareStr(Host, "") != 0) {
                 switch (Protocol) {
                     case _TIBCProtocol._TCP:
                       {

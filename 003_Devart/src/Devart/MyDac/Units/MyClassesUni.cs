@@ -276,7 +276,7 @@ namespace Devart.MyDac.Units
 		{
 			// The catalog prefix is added only when both comparisons report a difference.
 			// Otherwise the bare, quoted-if-needed table name is returned.
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CatalogName, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CatalogName, DefaultCatalogName) != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(CatalogName, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(CatalogName, DefaultCatalogName) != 0)
 			{
 				object[] args = new object[2];
 				args[0] = MySQLInfo.QuoteIfNeed(CatalogName);
@@ -438,14 +438,14 @@ namespace Devart.MyDac.Units
 		public static string ChangeDecimalSeparator([In] [Variant] object Value)
 		{
 			string result = Variants.VarToStr(Value);
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.DecimalSeparator, ".") != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(SysUtils.DecimalSeparator, ".") != 0)
 			{
 				int length = result == null ? 0 : result.Length;
 				// Only the first matching separator is replaced. When DecimalSeparator is already
 				// ".", the text is returned unchanged.
 				for (int i = 1; i < length; i++)
 				{
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(result[i - 1]), SysUtils.DecimalSeparator) == 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(result[i - 1]), SysUtils.DecimalSeparator) == 0)
 					{
 						Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref result, i - 1, '.');
 						break;

@@ -347,12 +347,12 @@ namespace Devart.Odac.Units{
 							// ignored.
 							if (lextype == -102)
 							{
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									bracketCount++;
 								}
 								else 
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										bracketCount--;
 									}
@@ -362,7 +362,7 @@ namespace Devart.Odac.Units{
 								{
 									// With Fields empty, addPos starts earlier, from PrevPrevPos,
 									// so the span handed on below also covers lexem 114 itself.
-									if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") == 0)
+									if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") == 0)
 									{
 										addPos = (int)(scaner.PrevPrevPos() + 1);
 									}
@@ -372,7 +372,7 @@ namespace Devart.Odac.Units{
 									// the text after it is replaced.
 									if(scaner.GetNext(out lexem) == 104)
 									{
-										if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+										if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 										{
 											scaner.GetNext(out lexem);
 											addPos = (int)(scaner.CurrPos() + 1);
@@ -398,7 +398,7 @@ namespace Devart.Odac.Units{
 					// orderPos 45 give 16.
 					if(addPos > 0)
 						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, addPos, orderPos - addPos + 1);
-					if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+					if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 					{
 						// No existing clause was found, so the keyword is added and the text goes
 						// after orderPos.
@@ -481,12 +481,12 @@ namespace Devart.Odac.Units{
 							if (lextype == -102)
 							{
 								stopPos = 0;
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									bracketCount++;
 								}
 								else 
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										bracketCount--;
 									}
@@ -503,7 +503,7 @@ namespace Devart.Odac.Units{
 					// This span is always passed, even when Fields is empty. Its length is stopPos
 					// - startPos + 1.
 					Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, startPos, stopPos - startPos + 1);
-					if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+					if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Fields, ref tempSQL, startPos);
 				}
 			}
@@ -567,12 +567,12 @@ namespace Devart.Odac.Units{
 							stopPos = 0;
 							if (lextype == -102)
 							{
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									bracketCount++;
 								}
 								else 
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										bracketCount--;
 									}
@@ -596,7 +596,7 @@ namespace Devart.Odac.Units{
 						if(stopPos == 0)
 							stopPos = (tempSQL != null ? tempSQL.Length : 0);
 						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, startPos, stopPos - startPos + 1);
-						if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Tables, "") != 0)
+						if(Elrevia.Delphi.Units.System.CompareStr(Tables, "") != 0)
 							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Tables, ref tempSQL, startPos);
 					}
 				}

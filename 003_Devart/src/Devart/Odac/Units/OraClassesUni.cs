@@ -1133,11 +1133,11 @@ namespace Devart.Odac.Units
             break;
           case 3:
             value = CRFunctions._UpperCase(value);
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "SYSDBA") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(value, "SYSDBA") == 0)
               ConnectMode = TConnectMode.cmSysDBA;
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "SYSOPER") == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(value, "SYSOPER") == 0)
               ConnectMode = TConnectMode.cmSysOper;
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "SYSASM") == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(value, "SYSASM") == 0)
               ConnectMode = TConnectMode.cmSysASM;
             else
               OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof (OraConstsUni), "Devart.Odac.OraConstsUni:SInvalidConnectString"));
@@ -1154,7 +1154,7 @@ namespace Devart.Odac.Units
           part = 1;
         else if (part < 2 && ConnectString[position - 1] == '@')
           part = 2;
-        else if (part >= 3 || position <= start || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CRFunctions._UpperCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, position, 3)), "AS ") != 0)
+        else if (part >= 3 || position <= start || Elrevia.Delphi.Units.System.CompareStr(CRFunctions._UpperCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, position, 3)), "AS ") != 0)
           break;
         else
           part = 3;

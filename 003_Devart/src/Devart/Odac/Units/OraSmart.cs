@@ -83,7 +83,7 @@ namespace Devart.Odac.Units
                 // the separator the Events getter uses.
                 if (Elrevia.Delphi.Units.System.Pos(";" + temp + ";", ";" + Events + ";") == 0)
                 {
-                    if (Elrevia.Delphi.Units.System.@__n5c13c701d68c16d38d30a747(Events, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Events, "") != 0)
                         Events = Events + ";";
                     Events = Events + temp;
                 };
@@ -91,7 +91,7 @@ namespace Devart.Odac.Units
             OraSmart.RefreshAlerter.Events = Events;
             // A running alerter only gets its updated Events. Later sessions and intervals are
             // ignored until it is stopped.
-            if (!OraSmart.RefreshAlerter.Active && Elrevia.Delphi.Units.System.@__n5c13c701d68c16d38d30a747(Events, "") != 0)
+            if (!OraSmart.RefreshAlerter.Active && Elrevia.Delphi.Units.System.CompareStr(Events, "") != 0)
             {
                 OraSmart.RefreshAlerter.Session = DataSet.Session;
                 if (OraSmart.RefreshInterval == 0)

@@ -70,10 +70,10 @@ namespace Devart.SQLiteDac.Units {
       String S2;
       S1 = SysUtils.WideUpperCase(WStr1);
       S2 = SysUtils.WideUpperCase(WStr2);
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S1, S2) > 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(S1, S2) > 0)
         result = 1;
       else
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S1, S2) < 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(S1, S2) < 0)
           result = -1;
         else
           result = 0;

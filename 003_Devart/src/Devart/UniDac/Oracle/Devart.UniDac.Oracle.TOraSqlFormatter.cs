@@ -31,11 +31,11 @@ namespace Devart.UniDac.Oracle
             string result;
             // DATEADD and DATEDIFF are rewritten here. The FunctionName is uppercased first, so
             // any casing of these names works. Every other function goes to the base formatter.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Devart.Dac.Units.CRFunctions._UpperCase(FunctionName), "DATEADD") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Devart.Dac.Units.CRFunctions._UpperCase(FunctionName), "DATEADD") == 0)
             {
                 result = this.GetDateAdd(@Params);
             }
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Devart.Dac.Units.CRFunctions._UpperCase(FunctionName), "DATEDIFF") == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(Devart.Dac.Units.CRFunctions._UpperCase(FunctionName), "DATEDIFF") == 0)
             {
                 result = this.GetDateDiff(@Params);
             }
@@ -65,38 +65,38 @@ namespace Devart.UniDac.Oracle
                 date = Elrevia.Vcl.Units.SysUtils.LowerCase(@Params[0]);
                 count = @Params[1];
                 value = @Params[2];
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "year") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(date, "year") == 0)
                 {
                     // Years become months. With count 2, ADD_MONTHS moves the value by (2)*12 = 24
                     // months.
                     result = " ADD_MONTHS(" + value + ", (" + count + ")*12)";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "month") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "month") == 0)
                 {
                     result = " ADD_MONTHS(" + value + ", " + count + ")";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "day") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "day") == 0)
                 {
                     result = (value + " + ") + count;
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "hour") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "hour") == 0)
                 {
                     // Oracle date arithmetic works in days, so sub-day units are fractions of a
                     // day. The parentheses make an expression divide as a whole: count 1+5 gives
                     // (1+5)/24 = 0.25 day.
                     result = ((value + " + (") + count) + ")/24";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "minute") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "minute") == 0)
                 {
                     // 1440 is 24*60, the number of minutes in a day.
                     result = ((value + " + (") + count) + ")/1440";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "second") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "second") == 0)
                 {
                     // 86400 is 24*60*60, the number of seconds in a day.
                     result = ((value + " + (") + count) + ")/86400";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "millisecond") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "millisecond") == 0)
                 {
                     // 86400000 is the number of milliseconds in a day.
                     result = ((value + " + (") + count) + ")/86400000";
@@ -126,7 +126,7 @@ namespace Devart.UniDac.Oracle
                 date = Elrevia.Vcl.Units.SysUtils.LowerCase(@Params[0]);
                 startDate = @Params[1];
                 endDate = @Params[2];
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "year") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(date, "year") == 0)
                 {
                     // The format arguments are {startDate, endDate}, so %1:s is the end and %0:s
                     // is the start. The result is whole months divided by 12 and floored. Example:
@@ -134,33 +134,33 @@ namespace Devart.UniDac.Oracle
                     // = 15 months, which floors to 1 year.
                     result = Elrevia.Vcl.Units.SysUtils.Format("FLOOR(((EXTRACT(YEAR FROM %1:s) - EXTRACT(YEAR FROM %0:s))*12 + EXTRACT(MONTH FROM %1:s) - EXTRACT(MONTH FROM %0:s))/12)", new object[] {startDate, endDate});
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "month") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "month") == 0)
                 {
                     // Only year and month fields are compared, so days are ignored. The 31st of
                     // one month to the 1st of the next counts as 1 month.
                     result = Elrevia.Vcl.Units.SysUtils.Format("(EXTRACT(YEAR FROM %1:s) - EXTRACT(YEAR FROM %0:s))*12 + EXTRACT(MONTH FROM %1:s) - EXTRACT(MONTH FROM %0:s)", new object[] {startDate, endDate});
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "day") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "day") == 0)
                 {
                     // Subtracting two Oracle dates gives days with a fraction. FLOOR keeps whole
                     // days.
                     result = ("FLOOR(" + endDate + " - ") + startDate + ")";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "hour") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "hour") == 0)
                 {
                     // Hour and smaller units are not floored and can be fractional. For example, a
                     // 0.5 day gap times 24 gives 12.
                     result = ("(" + endDate + " - ") + startDate + ")*24";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "minute") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "minute") == 0)
                 {
                     result = ("(" + endDate + " - ") + startDate + ")*1440";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "second") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "second") == 0)
                 {
                     result = ("(" + endDate + " - ") + startDate + ")*86400";
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(date, "millisecond") == 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(date, "millisecond") == 0)
                 {
                     result = ("(" + endDate + " - ") + startDate + ")*86400000";
                 }
