@@ -665,10 +665,10 @@ namespace OraNetUni
                         catch (Exception e)
                         {
                             object E = e is RuntimeWrappedException ? ((RuntimeWrappedException)e).WrappedException : e;
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                            Elrevia.Delphi.Units.System.CurrentException = E;
                             ErrorMsg.Data = new byte[] { 73, 110, 118, 97, 108, 105, 100, 32, 112, 111, 114, 116 };
                             OraNetUni.Units.OraNetUni.RaiseConnectError(ErrorMsg);
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                            Elrevia.Delphi.Units.System.CurrentException = null;
                         }
                     }
                 }
@@ -830,7 +830,7 @@ namespace OraNetUni
                     {
                         if (Result != 1)
                         {
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                            Elrevia.Delphi.Units.System.CurrentException = null;
                             return Result;
                         }
                     }
@@ -842,7 +842,7 @@ namespace OraNetUni
                     {
                         if (Result != 1)
                         {
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                            Elrevia.Delphi.Units.System.CurrentException = null;
                             return Result;
                         }
                     }
@@ -859,10 +859,10 @@ namespace OraNetUni
             }
             catch (Exception e)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e;
+                Elrevia.Delphi.Units.System.CurrentException = e;
                 Exception E = e;
                 Result = HandleError(E, errorHandle);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
 
             return Result;
@@ -904,8 +904,8 @@ namespace OraNetUni
                     catch (Exception e)
                     {
                         object E = e is RuntimeWrappedException ? ((RuntimeWrappedException)e).WrappedException : e;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = E;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
 
                     Result = 0;
@@ -918,10 +918,10 @@ namespace OraNetUni
             }
             catch (Exception e1)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e1;
+                Elrevia.Delphi.Units.System.CurrentException = e1;
                 Exception e = e1;
                 Result = HandleError(e, errorHandle);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
 
             return Result;
@@ -970,7 +970,7 @@ namespace OraNetUni
                     {
                         if (Result != 1)
                         {
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                            Elrevia.Delphi.Units.System.CurrentException = null;
                             return Result;
                         }
                     }
@@ -989,7 +989,7 @@ namespace OraNetUni
                 {
                     if (Result != 1)
                     {
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                         return Result;
                     }
                 }
@@ -998,10 +998,10 @@ namespace OraNetUni
             }
             catch (Exception e2)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e2;
+                Elrevia.Delphi.Units.System.CurrentException = e2;
                 Exception e = e2;
                 Result = HandleError(e, errorHandle);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
 
             return Result;
@@ -1102,10 +1102,10 @@ namespace OraNetUni
             }
             catch (Exception e1)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e1;
+                Elrevia.Delphi.Units.System.CurrentException = e1;
                 Exception e = e1;
                 Result = HandleError(e, errorHandle);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
 
             return Result;
@@ -1122,10 +1122,10 @@ namespace OraNetUni
             }
             catch (Exception e1)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e1;
+                Elrevia.Delphi.Units.System.CurrentException = e1;
                 Exception e = e1;
                 Result = HandleError(e, errorHandle);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
 
             return Result;
@@ -1142,10 +1142,10 @@ namespace OraNetUni
             }
             catch (Exception e1)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = e1;
+                Elrevia.Delphi.Units.System.CurrentException = e1;
                 Exception e = e1;
                 Result = HandleError(e, errorHandle);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
 
             return Result;
@@ -2849,9 +2849,9 @@ namespace OraNetUni
                 catch (Exception e)
                 {
                     object E = e is RuntimeWrappedException ? ((RuntimeWrappedException)e).WrappedException : e;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                    Elrevia.Delphi.Units.System.CurrentException = E;
                     Temp.Data = new byte[] { 43, 48, 58, 48, 48 };
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
 
                 cs = new NetChannelCompressed(MemUtils.GetGCHandleTarget(OraCallUni.hOCIEnv) as NativeObject);

@@ -34,7 +34,7 @@ namespace mrFormule {
             try {
                 aTime.FElement = SysUtils.StrToTime(aTexte);
             } catch (EConvertError E) {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                Elrevia.Delphi.Units.System.CurrentException = E;
                 throw new System.Exception(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ValeurPasTime, new object[] { aTexte }));
             };
             return aTime;

@@ -153,7 +153,7 @@ namespace mrReport
                         // wrapped object is unwrapped so the stored value is what was actually
                         // thrown, not the wrapper.
                         object exception = (ex is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
-                        global::Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exception;
+                        global::Elrevia.Delphi.Units.System.CurrentException = exception;
                         // On failure the bound is reset to cAll before rethrowing, so the filter
                         // is not left with the list that was just cleared above.
                         vFiltre[i].Valeur1.CommaText = mrConstante.Units.mrConstante.cAll;
@@ -192,7 +192,7 @@ namespace mrReport
                         catch (System.Exception ex)
                         {
                             object exception1 = (ex is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)ex).WrappedException : ex;
-                            global::Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exception1;
+                            global::Elrevia.Delphi.Units.System.CurrentException = exception1;
                             vFiltre[i].Valeur2 = mrConstante.Units.mrConstante.cAll;
                             throw;
                         }

@@ -136,8 +136,8 @@ namespace raltaLia
 																				// is assigned to the BSA field, cleared at once, and
 																				// the scan goes on.
 																				object E = (_predef_ex is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex).WrappedException : _predef_ex;
-																				BSA.__n27183e02080b4dd4d85181a9 = E;
-																				BSA.__n27183e02080b4dd4d85181a9 = null;
+																				BSA.CurrentException = E;
+																				BSA.CurrentException = null;
 																			}
 																			found = false;
 																			// Key for a string property of a collection item,
@@ -275,8 +275,8 @@ namespace raltaLia
 																											catch (System.Exception _predef_ex2)
 																											{
 																												object E = (_predef_ex2 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex2).WrappedException : _predef_ex2;
-																												BSA.__n27183e02080b4dd4d85181a9 = E;
-																												BSA.__n27183e02080b4dd4d85181a9 = null;
+																												BSA.CurrentException = E;
+																												BSA.CurrentException = null;
 																											}
 																											s2 = compName + "." + PropList[I].Name + SysUtils.Format("[%d].", new System.Object[]{k}) + PropList2[I2].Name + "." + PropList3[I3].Name;
 																											found = false;
@@ -346,7 +346,7 @@ namespace raltaLia
 											varValueToGet = raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(TObjectHelper.ClassType(comp)), "Properties"));
 											if (varValueToGet == null)
 											{
-												BSA.__n27183e02080b4dd4d85181a9 = null;
+												BSA.CurrentException = null;
 												// The continue leaves the try block, so the finally
 												// below still frees PropList before the next
 												// component.
@@ -383,8 +383,8 @@ namespace raltaLia
 																			catch (System.Exception _predef_ex3)
 																			{
 																				object E = (_predef_ex3 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex3).WrappedException : _predef_ex3;
-																				BSA.__n27183e02080b4dd4d85181a9 = E;
-																				BSA.__n27183e02080b4dd4d85181a9 = null;
+																				BSA.CurrentException = E;
+																				BSA.CurrentException = null;
 																			}
 																			found = false;
 																			s2 = compName + "." + "Properties." + PropList3[I3].Name + SysUtils.Format("[%d].", new System.Object[]{k}) + PropList2[I2].Name;
@@ -449,7 +449,7 @@ namespace raltaLia
 					}
 					// Clears the BSA field before returning, as is done after each caught
 					// exception.
-					BSA.__n27183e02080b4dd4d85181a9 = null;
+					BSA.CurrentException = null;
 					return;
 				}
 				// Holds the charset text built for fonts. It is set only in the stFonts branch.
@@ -559,8 +559,8 @@ namespace raltaLia
 															catch (System.Exception _predef_ex4)
 															{
 																object E = (_predef_ex4 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex4).WrappedException : _predef_ex4;
-																BSA.__n27183e02080b4dd4d85181a9 = E;
-																BSA.__n27183e02080b4dd4d85181a9 = null;
+																BSA.CurrentException = E;
+																BSA.CurrentException = null;
 															}
 														}
 														// Skips a TMenuItem whose text is "-" when Propty
@@ -780,8 +780,8 @@ namespace raltaLia
 													catch (System.Exception _predef_ex5)
 													{
 														object E = (_predef_ex5 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex5).WrappedException : _predef_ex5;
-														BSA.__n27183e02080b4dd4d85181a9 = E;
-														BSA.__n27183e02080b4dd4d85181a9 = null;
+														BSA.CurrentException = E;
+														BSA.CurrentException = null;
 													}
 													found = false;
 													biStringsLoopEnd = (AStrings.Count - 1);
@@ -852,8 +852,8 @@ namespace raltaLia
 													catch (System.Exception _predef_ex6)
 													{
 														object E = (_predef_ex6 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex6).WrappedException : _predef_ex6;
-														BSA.__n27183e02080b4dd4d85181a9 = E;
-														BSA.__n27183e02080b4dd4d85181a9 = null;
+														BSA.CurrentException = E;
+														BSA.CurrentException = null;
 													}
 													found = false;
 													biStringsLoopEnd = (AStrings.Count - 1);
@@ -913,8 +913,8 @@ namespace raltaLia
 				// Any other failure ends the pass without raising. Rows added before the failure
 				// stay in AStrings.
 				object E = (_predef_ex7 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex7).WrappedException : _predef_ex7;
-				BSA.__n27183e02080b4dd4d85181a9 = E;
-				BSA.__n27183e02080b4dd4d85181a9 = null;
+				BSA.CurrentException = E;
+				BSA.CurrentException = null;
 			}
 		}
 	}

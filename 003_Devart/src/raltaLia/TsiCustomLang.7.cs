@@ -55,7 +55,7 @@ namespace raltaLia
               System.Reflection.MemberInfo propsInfo = siPropInfoList.Find("Properties");
               if (propsInfo == null)
               {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
                 continue;
               }
 
@@ -63,14 +63,14 @@ namespace raltaLia
               // component.
               if (Self.FExProps.IndexOf("Properties") > -1)
               {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
                 continue;
               }
 
               System.MarshalByRefObject propsObject = raltaLia.Units.raltaLia.siGetObjectProp(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i), propsInfo) as System.MarshalByRefObject;
               if (propsObject == null)
               {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
                 continue;
               }
 
@@ -235,7 +235,7 @@ namespace raltaLia
         // list.
         if (a.PP == null)
         {
-          Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+          Elrevia.Delphi.Units.System.CurrentException = null;
           return result;
         }
 

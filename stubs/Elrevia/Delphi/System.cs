@@ -542,7 +542,6 @@ namespace Elrevia.Delphi.Units
         private static object FCurrentException;
 
         /// <summary>The exception being handled on this thread (set at the start of a handler, cleared after).</summary>
-        public static object __n27183e02080b4dd4d85181a9 { get { return FCurrentException; } set { FCurrentException = value; } }
         public static object ExceptObject { get { return FCurrentException; } set { FCurrentException = value; } }
         public static object CurrentException { get { return FCurrentException; } set { FCurrentException = value; } }
         public static object RaiseObject { get { return FCurrentException; } set { FCurrentException = value; } }

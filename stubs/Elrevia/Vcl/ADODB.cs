@@ -872,7 +872,7 @@ namespace Elrevia.Vcl.Units
 			if (Classes.ApplicationHandleException != null)
 				Classes.ApplicationHandleException(Sender);
 			else
-				SysUtils.ShowException(Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9, IntPtr.Zero);
+				SysUtils.ShowException(Elrevia.Delphi.Units.System.CurrentException, IntPtr.Zero);
 		}
 
 		/// <summary>

@@ -447,7 +447,7 @@ namespace Elrevia.Vcl
 		protected internal override void SetBookmarkData(IntPtr Buffer, IntPtr Data) { Marshal.WriteInt32(Buffer, Marshal.ReadInt32(Data)); }
 		protected internal override TBookmarkFlag GetBookmarkFlag(IntPtr Buffer) { return (TBookmarkFlag)Marshal.ReadInt32(Buffer, 4); }
 		protected internal override void SetBookmarkFlag(IntPtr Buffer, TBookmarkFlag Value) { Marshal.WriteInt32(Buffer, 4, (int)Value); }
-		protected internal override void InternalHandleException() { throw Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 as Exception ?? new EIBError("ibxeUnknownError"); }
+		protected internal override void InternalHandleException() { throw Elrevia.Delphi.Units.System.CurrentException as Exception ?? new EIBError("ibxeUnknownError"); }
 		protected internal override int GetRecordCount() { return FRows.Count; }
 		protected internal override int GetRecNo() { IntPtr b = ActiveBuffer(); return b == IntPtr.Zero ? 0 : Marshal.ReadInt32(b) + 1; }
 		protected internal override void SetRecNo(int Value) { if (Value >= 1 && Value <= FRows.Count) { FCurrentRecord = Value - 1; Resync(new TResyncMode()); } }

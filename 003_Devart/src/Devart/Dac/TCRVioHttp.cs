@@ -48,16 +48,16 @@ namespace Devart.Dac {
                     this.StartNotificationTimer();
                 }
                 catch(HttpException __E) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E;
+                    Elrevia.Delphi.Units.System.CurrentException = __E;
                     E = __E;
                     this.FThreadException = new HttpException(E.Message);
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 catch(System.Exception __E_1) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E_1;
+                    Elrevia.Delphi.Units.System.CurrentException = __E_1;
                     E_1 = __E_1;
                     this.FThreadException = new System.Exception(E_1.Message);
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             finally {
@@ -125,7 +125,7 @@ namespace Devart.Dac {
             }
             catch(System.Exception E) {
                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                 Result.Free();
                 throw ;
             }
@@ -188,7 +188,7 @@ namespace Devart.Dac {
                 }
                 string Buf = System.Text.Encoding.Default.GetString(this.FErrorMessageBuffer, 0, RestSize);
                 if(Elrevia.Vcl.Units.SysUtils.AnsiCompareText(Buf, Devart.Dac.Units.CRVioHttp.SScriptResponseFlags[0]) == 0) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                     return;
                 }
                 string Msg;
@@ -210,14 +210,14 @@ namespace Devart.Dac {
             }
             catch(System.Exception E) {
                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                 try {
                     this.Close();
                 }
                 catch(System.Exception __E) {
                     object WrappedCloseException = __E is RuntimeWrappedException ? ((RuntimeWrappedException)__E).WrappedException : __E;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedCloseException;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = WrappedCloseException;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 throw ;
             }
@@ -263,7 +263,7 @@ namespace Devart.Dac {
             }
             catch(System.Exception E) {
                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                 Result.Free();
                 throw ;
             }
@@ -379,9 +379,9 @@ namespace Devart.Dac {
                             }
                             catch(System.Exception E) {
                                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                                 Finished = false;
-                                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                                Elrevia.Delphi.Units.System.CurrentException = null;
                             }
                             Timeout *= 2;
                         }
@@ -394,7 +394,7 @@ namespace Devart.Dac {
                 while(!Finished && (NumberOfAttempts < 3));
             }
             catch(System.Exception E_1) {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E_1;
+                Elrevia.Delphi.Units.System.CurrentException = E_1;
                 this.FLastError = E_1.Message;
                 throw ;
             }
@@ -423,8 +423,8 @@ namespace Devart.Dac {
                 }
                 catch(System.Exception E) {
                     object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = WrappedException;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 System.Object ExceptionObject = (System.Object)this.FThreadException;
                 Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref ExceptionObject);
@@ -485,10 +485,10 @@ namespace Devart.Dac {
                     }
                 }
                 catch(System.Exception __E) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E;
+                    Elrevia.Delphi.Units.System.CurrentException = __E;
                     E = __E;
                     this.FLastError = E.Message;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return Result;
@@ -517,10 +517,10 @@ namespace Devart.Dac {
                         count -= TempCount;
                     }
                     catch(System.Exception __E) {
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E;
+                        Elrevia.Delphi.Units.System.CurrentException = __E;
                         E = __E;
                         FLastError = E.Message;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                         break;
                     }
                 } while(!(count <= 0));

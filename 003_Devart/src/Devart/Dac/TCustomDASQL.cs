@@ -504,7 +504,7 @@ namespace Devart.Dac
                     catch (Devart.Dac.EFailOver exception_)
                     {
                         Devart.Dac.EFailOver E__;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exception_;
+                        Elrevia.Delphi.Units.System.CurrentException = exception_;
                         E__ = exception_;
                         // Only a failover whose cause is this execute is retried: the connection
                         // is restored and the loop runs the command again, as many times as
@@ -516,7 +516,7 @@ namespace Devart.Dac
                         }
                         else
                             throw;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
                 while (Repeat__);

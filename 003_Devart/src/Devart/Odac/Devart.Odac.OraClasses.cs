@@ -295,7 +295,7 @@ namespace Devart.Odac
           catch (Exception ex)
           {
             object E = (ex as System.Runtime.CompilerServices.RuntimeWrappedException) != null ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+            Elrevia.Delphi.Units.System.CurrentException = E;
             // The shared piece stays with the caller even on failure.
             if (Piece != SharedPiece)
               FreePiece(Piece);

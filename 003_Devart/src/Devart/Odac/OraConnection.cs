@@ -317,7 +317,7 @@ namespace Devart.Odac {
             }
             catch (OraError2 E)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                Elrevia.Delphi.Units.System.CurrentException = E;
                 OraError = E;
                 bool Fail;
                 // The exception is rethrown unless an error handler clears Fail. Even then, Abort
@@ -328,7 +328,7 @@ namespace Devart.Odac {
                 if (Fail)
                     throw;
                 Elrevia.Vcl.Units.SysUtils.Abort();
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
         }
         protected internal override void Enlist(Devart.Dac.TMTSTransaction Transaction)
@@ -536,7 +536,7 @@ namespace Devart.Odac {
                     // information-level exception, OnInfoMessage event is called if it assigned.
                     if (FOnInfoMessage != null)
                         FOnInfoMessage(OraError);
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                     return;
                 }
 
@@ -604,7 +604,7 @@ namespace Devart.Odac {
                             // On a failed logon both blocks are freed and zeroed, so the next
                             // Connect allocates fresh ones.
                             object E = Tmp0 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp0) . WrappedException : Tmp0;
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                            Elrevia.Delphi.Units.System.CurrentException = E;
                             Marshal.FreeHGlobal(HDA);
                             Marshal.FreeHGlobal((IntPtr) LDA);
                             LDA = (CdaHandle) IntPtr.Zero;
@@ -636,7 +636,7 @@ namespace Devart.Odac {
                     // A failure after SetupConnection counted this connection decrements
                     // ActiveConnectionsCount before rethrowing.
                     object E = Tmp1 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp1) . WrappedException : Tmp1;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                    Elrevia.Delphi.Units.System.CurrentException = E;
                     if (Counted)
                         Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.
                             ActiveConnectionsCount);
@@ -764,7 +764,7 @@ namespace Devart.Odac {
             }
             catch (OraError2 E)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                Elrevia.Delphi.Units.System.CurrentException = E;
                 OraError2 OraError = E;
                 // ORA-01435 is reported as a missing schema; other errors pass through unchanged.
                 if (OraError.ErrorCode == 1435)
@@ -1297,7 +1297,7 @@ namespace Devart.Odac {
                             catch (Exception Tmp3)
                             {
                                 object E = Tmp3 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp3) . WrappedException : Tmp3;
-                                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                                Elrevia.Delphi.Units.System.CurrentException = E;
                                 // On failure, the old charset and id are restored before
                                 // rethrowing, so the settings go back to what they were.
                                 FCharset = OldCharset;
@@ -1504,10 +1504,10 @@ namespace Devart.Odac {
                 catch (Exception Tmp4)
                 {
                     object E = Tmp4 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp4) . WrappedException : Tmp4;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                    Elrevia.Delphi.Units.System.CurrentException = E;
                     // Any failure of the probe is swallowed and only marks the connection invalid.
                     FIsValid = false;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
 
                 Result = FIsValid;
@@ -1772,7 +1772,7 @@ namespace Devart.Odac {
                 catch (Exception Tmp5)
                 {
                     object E = Tmp5 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp5) . WrappedException : Tmp5;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                    Elrevia.Delphi.Units.System.CurrentException = E;
                     // A failure after attach detaches the server before the outer handler frees
                     // the handles.
                     if (Self.hServer != ((IntPtr) 0))
@@ -1783,13 +1783,13 @@ namespace Devart.Odac {
             catch (Devart.Dac.EFailOver E)
             {
                 // An EFailOver is swallowed, so Connect goes on as if the session were open.
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = E;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             catch (Exception Tmp6)
             {
                 object E = Tmp6 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp6) . WrappedException : Tmp6;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                Elrevia.Delphi.Units.System.CurrentException = E;
                 // Any other failure frees the three handles and zeroes them together with the
                 // error and environment handles, so a later Connect allocates afresh.
                 if (Self.hSession != ((IntPtr) 0))

@@ -272,7 +272,7 @@ namespace Devart.Odac
 				}
 				catch (Exception E)
 				{
-					object ExceptionObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E; global::Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ExceptionObject; global::Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					object ExceptionObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E; global::Elrevia.Delphi.Units.System.CurrentException = ExceptionObject; global::Elrevia.Delphi.Units.System.CurrentException = null;
 				}
 			}
 		}

@@ -648,9 +648,9 @@ namespace Devart.PgDac
 				}
 				catch (Exception Ex)
 				{
-					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = Ex;
+					Elrevia.Delphi.Units.System.CurrentException = Ex;
 					Blob.FreePiece(P);
-					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					Elrevia.Delphi.Units.System.CurrentException = null;
 					throw;
 				}
 			}
@@ -680,9 +680,9 @@ namespace Devart.PgDac
 				}
 				catch (Exception Ex)
 				{
-					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = Ex;
+					Elrevia.Delphi.Units.System.CurrentException = Ex;
 					Blob.FreePiece(P);
-					Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					Elrevia.Delphi.Units.System.CurrentException = null;
 					throw;
 				}
 			}

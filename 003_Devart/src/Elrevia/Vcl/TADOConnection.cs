@@ -161,8 +161,8 @@ namespace Elrevia.Vcl
         catch (Exception E)
         {
           object E_ = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-          Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E_;
-          Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+          Elrevia.Delphi.Units.System.CurrentException = E_;
+          Elrevia.Delphi.Units.System.CurrentException = null;
         }
       }
       else
@@ -384,9 +384,9 @@ namespace Elrevia.Vcl
       catch (Exception E)
       {
         object E_ = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E_;
+        Elrevia.Delphi.Units.System.CurrentException = E_;
         ADODB.ApplicationHandleException(Self);
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+        Elrevia.Delphi.Units.System.CurrentException = null;
       }
     }
 
@@ -1869,9 +1869,9 @@ namespace Elrevia.Vcl
       catch (Exception E)
       {
         object E_ = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E_;
+        Elrevia.Delphi.Units.System.CurrentException = E_;
         ADODB.ApplicationHandleException(this);
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+        Elrevia.Delphi.Units.System.CurrentException = null;
       }
     }
 

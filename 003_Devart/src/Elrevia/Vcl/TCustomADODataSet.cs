@@ -517,7 +517,7 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // On failure the dataset is closed again before rethrowing.
                     Close();
                     throw;
@@ -617,9 +617,9 @@ namespace Elrevia.Vcl
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                         ((TCollection)statement.Parameters).Assign(AParams);
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                     // A non-null ResultSet on entry asks for rows. It is replaced by a new
                     // TADODataSet over the result, and the returned count stays 0. Otherwise the
@@ -681,9 +681,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 defaultIndex = null;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             if (defaultIndex == null)
             {
@@ -905,7 +905,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 SetConnectionFlag(5, false);
                 throw;
             }
@@ -926,7 +926,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 CursorPosChanged();
                 throw;
             }
@@ -1162,8 +1162,8 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             bool result = Found;
             if (result)
@@ -1324,13 +1324,13 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // Exceptions from the filter handler are reported through
                     // ApplicationHandleException, and the fetch returns grError. The state is
                     // restored afterwards in either case.
                     Elrevia.Vcl.Units.ADODB.ApplicationHandleException(this);
                     result = TGetResult.grError;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 RestoreState(savedState);
             }
@@ -1594,14 +1594,14 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // With DoCheck the exception propagates; without it the fetch reports grError.
                     if (DoCheck)
                     {
                         throw;
                     }
                     result = TGetResult.grError;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return result;
@@ -1724,7 +1724,7 @@ namespace Elrevia.Vcl
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                         // Filling the new row can fail while the recordset is at both BOF and EOF
                         // yet still has rows, with the dataset at Eof. In that case the cursor is
                         // put back on the last row before the error propagates.
@@ -1738,11 +1738,11 @@ namespace Elrevia.Vcl
             }
             catch (Exception ex)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ex;
+                Elrevia.Delphi.Units.System.CurrentException = ex;
                 // Any failure on the post path is raised again as a DatabaseError carrying the
                 // original message. SyncAfterPost runs only when no error occurs.
                 Elrevia.Vcl.Units.Db.DatabaseError(ex.Message, null);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             SyncAfterPost(this);
         }
@@ -1774,7 +1774,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 if (Recordset.State == 0)
                 {
                     // If a failed requery leaves the recordset closed (State 0), the dataset is
@@ -1821,9 +1821,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 Elrevia.Vcl.Units.ADODB.ApplicationHandleException(this);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
         }
 
@@ -1964,9 +1964,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 found = false;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             return found;
         }
@@ -2026,9 +2026,9 @@ namespace Elrevia.Vcl
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                         Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoResultSet"), this);
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
             }
@@ -2476,8 +2476,8 @@ namespace Elrevia.Vcl
             {
                 // Any failure is swallowed; IndexDefs keeps whatever was added before it.
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
         }
 
@@ -2977,8 +2977,8 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return result;
@@ -3018,7 +3018,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 // A failed open clears the cloned recordset, leaving the dataset without one.
                 FRecordsetObject = null;
                 throw;
@@ -3057,9 +3057,9 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     result = 0;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return result;
@@ -3128,7 +3128,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 base.SetFiltered(false);
                 throw;
             }
@@ -3384,9 +3384,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 result = false;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             if (result)
             {
@@ -5344,7 +5344,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 // The position is marked stale before the pending change is cancelled. The error
                 // is then rethrown to the post.
                 Self.CursorPosChanged();
@@ -5376,11 +5376,11 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // A failure here only marks the position stale; the post itself has already
                     // succeeded.
                     Self.CursorPosChanged();
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
         }
@@ -5399,14 +5399,14 @@ namespace Elrevia.Vcl
                     {
                         result = Self.IndexDefs[i];
                         Self.GetFieldList(null, result.Fields);
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                         result = null;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                         continue;
                     }
                     break;
@@ -5429,8 +5429,8 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             return result;
         }

@@ -159,7 +159,7 @@ namespace Elrevia.Vcl
 				// Non-exception objects thrown from other languages are unwrapped before being
 				// stored in the global exception slot.
 				object ExceptionObject = E is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException) E).WrappedException : E;
-				Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ExceptionObject;
+				Elrevia.Delphi.Units.System.CurrentException = ExceptionObject;
 				// On failure the handle is closed without raising, so the original exception is
 				// the one rethrown.
 				this.Call(this.FGDSLibrary.isc_close_blob(Elrevia.Vcl.Units.IB.StatusVector(), this.FHandle), false);

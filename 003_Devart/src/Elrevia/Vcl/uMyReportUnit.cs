@@ -191,8 +191,8 @@ namespace Elrevia.Vcl
                         // A non-Exception object thrown from unmanaged or non-CLS code arrives
                         // wrapped, so the original thrown object is unwrapped here.
                         object Etemp_ = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = Etemp_;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = Etemp_;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
                 // The list is unlocked before the TThreadList itself is freed and the field set to
@@ -221,8 +221,8 @@ namespace Elrevia.Vcl
                     catch (Exception E)
                     {
                         object Etemp_ = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = Etemp_;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = Etemp_;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
                 FConnections.UnlockList();
@@ -242,8 +242,8 @@ namespace Elrevia.Vcl
                     catch (Exception E)
                     {
                         object Etemp_ = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = Etemp_;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = Etemp_;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
                 FModules.UnlockList();

@@ -213,11 +213,11 @@ namespace Devart.IbDac.Units {
                 // global exception slot for ApplicationHandleException, and the slot is cleared
                 // afterwards.
                 System.Object ExceptionObject = (E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ExceptionObject;
+                Elrevia.Delphi.Units.System.CurrentException = ExceptionObject;
                 if (((System.Object)(Elrevia.Vcl.Units.Classes.ApplicationHandleException)) != null) {
                     Elrevia.Vcl.Units.Classes.ApplicationHandleException(null);
                 }
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             return result;
         }

@@ -191,8 +191,8 @@ namespace Devart.Odac.Units{
 									// in RuntimeWrappedException; the wrapped object is the one
 									// stored.
 									Object sessionErrorObject = sessionError is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)sessionError).WrappedException : sessionError;
-									Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = sessionErrorObject;
-									Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+									Elrevia.Delphi.Units.System.CurrentException = sessionErrorObject;
+									Elrevia.Delphi.Units.System.CurrentException = null;
 								}
 								i++;
 							}
@@ -214,8 +214,8 @@ namespace Devart.Odac.Units{
 			catch (Exception poolError)
 			{
 				Object poolErrorObject = poolError is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)poolError).WrappedException : poolError;
-				Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = poolErrorObject;
-				Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+				Elrevia.Delphi.Units.System.CurrentException = poolErrorObject;
+				Elrevia.Delphi.Units.System.CurrentException = null;
 			}
 		}
 		/// <summary>

@@ -136,10 +136,10 @@ namespace Devart.Odac.Units
         // Throwables that are not Exceptions arrive wrapped and are unwrapped, so the handler sees
         // the original object.
         object exception = !(ex is RuntimeWrappedException) ? ex : ((RuntimeWrappedException) ex).WrappedException;
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exception;
+        Elrevia.Delphi.Units.System.CurrentException = exception;
         if (Classes.ApplicationHandleException != null)
           Classes.ApplicationHandleException((object) null);
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+        Elrevia.Delphi.Units.System.CurrentException = null;
       }
       return Result;
     }
