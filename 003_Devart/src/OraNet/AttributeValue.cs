@@ -73,7 +73,7 @@ namespace OraNet {
 					} else {
 						if (AllocatedBuffer != IntPtr.Zero)
 							Marshal.FreeHGlobal(AllocatedBuffer);
-						AllocatedBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(AnsiValue.Data));
+						AllocatedBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(AnsiValue.Data));
 						Marshal.WriteIntPtr(buffer, AllocatedBuffer);
 						// In the non-Unicode branch the size is the length of AnsiValue.Data, or 0
 						// when it is null.

@@ -32,7 +32,7 @@ namespace OraNet {
             // characters written.
             uint sSize = ((uint)(s.Capacity));
             if ((Windows.GetComputerName(s, ref sSize) != (LongBool) 0)) {
-                tempResult.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(s.ToString());
+                tempResult.Data = Elrevia.Delphi.Units.System.StringToAnsi(s.ToString());
             }
             return tempResult;
         }
@@ -55,7 +55,7 @@ namespace OraNet {
                     return tempResult;
                 }
                 IntPtr pName = Marshal.ReadIntPtr(pWkstaInfo100, 2 * IntPtr.Size);
-                tempResult.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringUni(pName) + "\\");
+                tempResult.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringUni(pName) + "\\");
             }
             // Concatenating a null Data with the name yields just the name, which covers the case
             // where the library could not be loaded.
@@ -77,13 +77,13 @@ namespace OraNet {
             long Process;
             uint sSize = ((uint)(s.Capacity));
             Windows.GetUserName(s, ref sSize);
-            this.LoginName.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(s.ToString());
+            this.LoginName.Data = Elrevia.Delphi.Units.System.StringToAnsi(s.ToString());
             Process = Windows.GetCurrentProcessId();
             string S1 = Convert.ToString(Process);
             Thread = Windows.GetCurrentThreadId();
             string S2 = Convert.ToString(Thread);
             // Process 4120 and thread 5332 give "4120:5332".
-            this.ProcessThreadKey.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(S1 + (":" + S2));
+            this.ProcessThreadKey.Data = Elrevia.Delphi.Units.System.StringToAnsi(S1 + (":" + S2));
             // GetUserName overwrote sSize with the user name length, so it is reset to the full
             // capacity before the builder is reused.
             sSize = ((uint)(s.Capacity));
@@ -91,11 +91,11 @@ namespace OraNet {
             string buf = s.ToString();
             // Only the file name is kept: "C:\Apps\report.exe" gives "report.exe".
             string fn = Path.GetFileName(buf);
-            this.ModuleFile.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(fn);
+            this.ModuleFile.Data = Elrevia.Delphi.Units.System.StringToAnsi(fn);
             // Each parenthesis becomes a question mark, so "app(1).exe" is stored as "app?1?.exe".
             // The stored name never contains either bracket.
-            this.ModuleFile.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.StringReplace(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.ModuleFile.Data), "(", "?", (Elrevia.Vcl.TReplaceFlags.rfReplaceAll)));
-            this.ModuleFile.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.StringReplace(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.ModuleFile.Data), ")", "?", (Elrevia.Vcl.TReplaceFlags.rfReplaceAll)));
+            this.ModuleFile.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.StringReplace(Elrevia.Delphi.Units.System.AnsiToString(this.ModuleFile.Data), "(", "?", (Elrevia.Vcl.TReplaceFlags.rfReplaceAll)));
+            this.ModuleFile.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.StringReplace(Elrevia.Delphi.Units.System.AnsiToString(this.ModuleFile.Data), ")", "?", (Elrevia.Vcl.TReplaceFlags.rfReplaceAll)));
         }
         
         /// <summary>

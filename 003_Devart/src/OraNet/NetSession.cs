@@ -112,7 +112,7 @@ namespace OraNet
                         encoding = System.Text.Encoding.Default;
                     }
 
-                    self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(encoding.GetString(error_message_ptr));
+                    self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(encoding.GetString(error_message_ptr));
                 }
 
                 Result = -1;
@@ -174,7 +174,7 @@ namespace OraNet
                         encoding = System.Text.Encoding.Default;
                     }
 
-                    self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(encoding.GetString(error_message_ptr));
+                    self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(encoding.GetString(error_message_ptr));
                 }
 
                 Result = 1;
@@ -203,7 +203,7 @@ namespace OraNet
                 if (E is NetException)
                 {
                     self.ValueLength = (E as NetException).Code;
-                    self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message);
+                    self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(E.Message);
                 }
                 else if (E is SocketException)
                 {
@@ -211,7 +211,7 @@ namespace OraNet
                     switch (LastError)
                     {
                         case 0:
-                            self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("NET: Network error (" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message)) + ")");
+                            self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi("NET: Network error (" + Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(E.Message)) + ")");
                             break;
 
                         case 10049:
@@ -234,21 +234,21 @@ namespace OraNet
                         default:
                             var tLastError = LastError - 10000;
                             string VIntsStr = Convert.ToString(tLastError);
-                            self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                                "NET: Network error (" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                                    Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(VIntsStr)) + ")");
+                            self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                                "NET: Network error (" + Elrevia.Delphi.Units.System.AnsiToString(
+                                    Elrevia.Delphi.Units.System.StringToAnsi(VIntsStr)) + ")");
                             break;
                     }
 
                     var port = Buffer.Port;
                     string portStr = Convert.ToString(port);
-                    self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                        Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
+                    self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                        Elrevia.Delphi.Units.System.AnsiToString(
                             Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(
                                 self.ValueData.Data, new byte[] { 13 })) +
-                            "<Host = " + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Buffer.Host.Data) + ":" +
-                            Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                                Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(portStr)) + "> ");
+                            "<Host = " + Elrevia.Delphi.Units.System.AnsiToString(Buffer.Host.Data) + ":" +
+                            Elrevia.Delphi.Units.System.AnsiToString(
+                                Elrevia.Delphi.Units.System.StringToAnsi(portStr)) + "> ");
                 }
                 else if (E is NetProtocolException)
                 {
@@ -260,9 +260,9 @@ namespace OraNet
                     }
                     else
                     {
-                        self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                            "NET: " + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                                Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message)));
+                        self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                            "NET: " + Elrevia.Delphi.Units.System.AnsiToString(
+                                Elrevia.Delphi.Units.System.StringToAnsi(E.Message)));
                     }
                 }
                 else if (E is EInternalError)
@@ -276,9 +276,9 @@ namespace OraNet
                 }
                 else
                 {
-                    self.ValueData.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                        "NET: " + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                            Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message)));
+                    self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                        "NET: " + Elrevia.Delphi.Units.System.AnsiToString(
+                            Elrevia.Delphi.Units.System.StringToAnsi(E.Message)));
                 }
             }
             else

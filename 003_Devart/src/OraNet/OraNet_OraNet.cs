@@ -40,7 +40,7 @@ namespace OraNet {
 						this.FirstValue = Devart.Dac.Units.CRFunctions.Utf8Encode(System.Runtime.InteropServices.Marshal.PtrToStringUni(value));
 					}
 					else {
-						this.FirstValue.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(value));
+						this.FirstValue.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(value));
 					}
 					break;
 				case 23:
@@ -49,7 +49,7 @@ namespace OraNet {
 						this.SecondValue = Devart.Dac.Units.CRFunctions.Utf8Encode(System.Runtime.InteropServices.Marshal.PtrToStringUni(value));
 					}
 					else {
-						this.SecondValue.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(value));
+						this.SecondValue.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(value));
 					}
 					break;
 				case 278:
@@ -58,7 +58,7 @@ namespace OraNet {
 						this.ThirdValue = Devart.Dac.Units.CRFunctions.Utf8Encode(System.Runtime.InteropServices.Marshal.PtrToStringUni(value));
 					}
 					else {
-						this.ThirdValue.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(value));
+						this.ThirdValue.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(value));
 					}
 					break;
 				default:

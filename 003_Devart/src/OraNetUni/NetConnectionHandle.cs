@@ -31,7 +31,7 @@ namespace OraNetUni
         protected internal void ParseDescriptor(Elrevia.Delphi.AnsiString Desc)
         {
             Elrevia.Delphi.AnsiString portValue = default(Elrevia.Delphi.AnsiString), sidValue = default(Elrevia.Delphi.AnsiString), serviceValue = default(Elrevia.Delphi.AnsiString);
-            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Desc.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(Desc.Data), "") != 0)
             {
                 Host.Data = 
                      OraNetUni.Units.OraNetUni.N_587(
@@ -41,21 +41,21 @@ namespace OraNetUni
                     Desc, ToAnsi(new byte[]{80, 79, 82, 84})/*'PORT'*/).Data;
                 Port = 
                     Elrevia.Vcl.Units.SysUtils.StrToInt(
-                    Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(portValue.Data));
+                    Elrevia.Delphi.Units.System.AnsiToString(portValue.Data));
                 sidValue.Data = 
                      OraNetUni.Units.OraNetUni.N_587(
                     Desc, ToAnsi(new byte[]{83, 73, 68})/*'SID'*/).Data;
                 serviceValue.Data = 
                      OraNetUni.Units.OraNetUni.N_587(
                     Desc, ToAnsi(new byte[]{83, 69, 82, 86, 73, 67, 69, 95, 78, 65, 77, 69})/*'SERVICE_NAME'*/).Data;
-                if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sidValue.Data), "") != 0 || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(serviceValue.Data), "") != 0)
+                if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(sidValue.Data), "") != 0 || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(serviceValue.Data), "") != 0)
                 {
-                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sidValue.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(sidValue.Data), "") != 0)
                     {
                         Sid.Data = sidValue.Data;
                         ServiceName.Data = null;
                     }
-                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(ServiceName.Data), "") != 0)
                     {
                         Sid.Data = null;
                         ServiceName.Data = serviceValue.Data;
@@ -66,18 +66,18 @@ namespace OraNetUni
         protected internal Elrevia.Delphi.AnsiString BuildConnectDescriptor()
         {
             Elrevia.Delphi.AnsiString Result = default(Elrevia.Delphi.AnsiString);
-            Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
+            Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(
                 "(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)(HOST=" +
-                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Host.Data) +
+                Elrevia.Delphi.Units.System.AnsiToString(Host.Data) +
                 ")(PORT=" +
                 System.Convert.ToString(Port) +
                 "))");
 
-            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Sid.Data), "") != 0 || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data), "") == 0)
-                Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Result.Data) + "(CONNECT_DATA=(SID=" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Sid.Data) + ")");
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(Sid.Data), "") != 0 || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(ServiceName.Data), "") == 0)
+                Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Delphi.Units.System.AnsiToString(Result.Data) + "(CONNECT_DATA=(SID=" + Elrevia.Delphi.Units.System.AnsiToString(Sid.Data) + ")");
             else
-                Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Result.Data) + "(CONNECT_DATA=(SERVICE_NAME=" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ServiceName.Data) + ")");
-            Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Result.Data) + "(CID=(PROGRAM=" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ClientInfo.ModuleFileName.Data) + ")(HOST=" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ClientInfo.ComputerNameCache.Data) + ")(USER=" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(ClientInfo.UserNameCache.Data) + "))))");
+                Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Delphi.Units.System.AnsiToString(Result.Data) + "(CONNECT_DATA=(SERVICE_NAME=" + Elrevia.Delphi.Units.System.AnsiToString(ServiceName.Data) + ")");
+            Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Delphi.Units.System.AnsiToString(Result.Data) + "(CID=(PROGRAM=" + Elrevia.Delphi.Units.System.AnsiToString(ClientInfo.ModuleFileName.Data) + ")(HOST=" + Elrevia.Delphi.Units.System.AnsiToString(ClientInfo.ComputerNameCache.Data) + ")(USER=" + Elrevia.Delphi.Units.System.AnsiToString(ClientInfo.UserNameCache.Data) + "))))");
             return Result;
         }
         public NetConnectionHandle()
@@ -123,7 +123,7 @@ namespace OraNetUni
             }
             try
             {
-                Transport.Host = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.Host.Data);
+                Transport.Host = Elrevia.Delphi.Units.System.AnsiToString(this.Host.Data);
                 Transport.Port = this.Port;
                 Transport.ConnectionTimeOut = ConTimeout;
                 Transport.SendTimeout = ConTimeout;
@@ -138,26 +138,26 @@ namespace OraNetUni
                         case 2:
                             return;
                         case 4:
-                            message.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Text.Encoding.Default.GetString(ReadBuffer, 11, packetLength - 11));
-                            if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(message.Data), "") != 0)
+                            message.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Text.Encoding.Default.GetString(ReadBuffer, 11, packetLength - 11));
+                            if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(message.Data), "") != 0)
                             {
                                 errorCode = 
                                     OraNetUni.Units.OraNetUni.N_587(
                                     message, ToAnsi(new byte[]{69, 82, 82})/*'ERR'*/);
-                                if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "12505") == 0)
+                                if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(errorCode.Data), "12505") == 0)
                                 {
                                     OraNetUni.Units.OraNetUni.N_651(12505, ToAnsi(new byte[]{79, 82, 65, 45, 49, 50, 53, 48, 53, 58, 32, 84, 78, 83, 58, 108, 105, 115, 116, 101, 110, 101, 114, 32, 100, 111, 101, 115, 32, 110, 111, 116, 32, 99, 117, 114, 114, 101, 110, 116, 108, 121, 32, 107, 110, 111, 119, 32, 111, 102, 32, 83, 73, 68, 32, 103, 105, 118, 101, 110, 32, 105, 110, 32, 99, 111, 110, 110, 101, 99, 116, 32, 100, 101, 115, 99, 114, 105, 112, 116, 111, 114})/*'ORA-12505: TNS:listener does not currently know of SID given in connect descriptor'*/);
                                 }
-                                else if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "12514") == 0)
+                                else if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(errorCode.Data), "12514") == 0)
                                 {
                                     OraNetUni.Units.OraNetUni.N_651(12514, ToAnsi(new byte[]{79, 82, 65, 45, 49, 50, 53, 49, 52, 58, 9, 84, 78, 83, 58, 108, 105, 115, 116, 101, 110, 101, 114, 32, 100, 111, 101, 115, 32, 110, 111, 116, 32, 99, 117, 114, 114, 101, 110, 116, 108, 121, 32, 107, 110, 111, 119, 32, 111, 102, 32, 115, 101, 114, 118, 105, 99, 101, 32, 114, 101, 113, 117, 101, 115, 116, 101, 100, 32, 105, 110, 32, 99, 111, 110, 110, 101, 99, 116, 32, 100, 101, 115, 99, 114, 105, 112, 116, 111, 114})/*'ORA-12514:      TNS:listener does not currently know of service requested in connect descriptor'*/);
                                 }
-                                else if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data), "") != 0)
+                                else if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(errorCode.Data), "") != 0)
                                 {
                                     refusal.Data = 
-                                        Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
+                                        Elrevia.Delphi.Units.System.StringToAnsi(
                                             "Connection was refused with error: ORA-" + 
-                                            Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(errorCode.Data));
+                                            Elrevia.Delphi.Units.System.AnsiToString(errorCode.Data));
                                 }
                                 else
                                 {
@@ -173,9 +173,9 @@ namespace OraNetUni
                         case 5:
                             {
                                 Transport.Close();
-                                message.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Text.Encoding.Default.GetString(ReadBuffer, 10, packetLength - 10));
+                                message.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Text.Encoding.Default.GetString(ReadBuffer, 10, packetLength - 10));
                                 ParseDescriptor(message);
-                                Transport.Host = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.Host.Data);
+                                Transport.Host = Elrevia.Delphi.Units.System.AnsiToString(this.Host.Data);
                                 Transport.Port = this.Port;
                                 Transport.Connect();
                                 break;
@@ -542,9 +542,9 @@ namespace OraNetUni
         }
         public void WriteString([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString Value)
         {
-            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(Value.Data), "") != 0)
             {
-                WriteByteArray(System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data)));
+                WriteByteArray(System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(Value.Data)));
             }
         }
         public void WriteLengthPrefixedBytes([System.Runtime.InteropServices.In] byte[] Value)
@@ -558,9 +558,9 @@ namespace OraNetUni
         }
         public void WriteLengthPrefixedString([System.Runtime.InteropServices.In] Elrevia.Delphi.AnsiString Value)
         {
-            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(Value.Data), "") != 0)
             {
-                WriteLengthPrefixedBytes(System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data)));
+                WriteLengthPrefixedBytes(System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(Value.Data)));
             }
         }
         public void WriteChunked([System.Runtime.InteropServices.In] byte[] Value, int count)
@@ -754,7 +754,7 @@ namespace OraNetUni
             byte[] bytes = ReadPrefixedBytes(count);
             if (bytes != null)
             {
-                Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Text.Encoding.Default.GetString(bytes));
+                Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Text.Encoding.Default.GetString(bytes));
             }
             else
             {
@@ -782,7 +782,7 @@ namespace OraNetUni
             byte[] bytes = ReadLongBytes();
             if (bytes != null)
             {
-                Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Text.Encoding.Default.GetString(bytes));
+                Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Text.Encoding.Default.GetString(bytes));
             }
             else
             {
@@ -1033,8 +1033,8 @@ namespace OraNetUni
         {
             byte[] firstBytes = default(byte[]), secondBytes = default(byte[]);
             ReadTwoByteArrays(ref firstBytes, ref secondBytes);
-            first.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Text.Encoding.Default.GetString(firstBytes));
-            second.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Text.Encoding.Default.GetString(secondBytes));
+            first.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Text.Encoding.Default.GetString(firstBytes));
+            second.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Text.Encoding.Default.GetString(secondBytes));
         }
         public int ReadNumber(byte valueType)
         {
@@ -1162,7 +1162,7 @@ namespace OraNetUni
             WriteBuffer[27] = 34;
             WriteBuffer[32] = 4;
             WriteBuffer[33] = 4;
-            System.Buffer.BlockCopy((System.Array)System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(descriptor.Data)), 0, (System.Array)WriteBuffer, 34, descriptorLength);
+            System.Buffer.BlockCopy((System.Array)System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(descriptor.Data)), 0, (System.Array)WriteBuffer, 34, descriptorLength);
             SendPacket(WriteBuffer, length);
         }
         public void SendAttach()

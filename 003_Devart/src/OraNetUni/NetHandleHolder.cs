@@ -88,7 +88,7 @@ namespace OraNetUni
 			  MaxBuff = (uint) szBuff.Capacity;
 			  if (Windows.GetComputerName(szBuff, ref MaxBuff) != (LongBool) 0)
 			  {
-			    Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(szBuff.ToString());
+			    Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(szBuff.ToString());
 			  }
 			}
 			return Result;
@@ -114,7 +114,7 @@ namespace OraNetUni
 			  }
 			  // Reads the work-group name pointer, the third field of the returned structure.
 			  Data = Marshal.ReadIntPtr(Data, 2 * IntPtr.Size);
-			  Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringUni(Data) + "\\");
+			  Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringUni(Data) + "\\");
 			}
 			// Runs whether or not the library loaded. If it did not load, the first part is still
 			// null here.
@@ -135,14 +135,14 @@ namespace OraNetUni
 			  uint MaxBuf = (uint) s.Capacity;
 			  // GetUserName rewrites MaxBuf, and s is reused below for the module path.
 			  Windows.GetUserName(s, ref MaxBuf);
-			  this.UserNameCache.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(s.ToString());
+			  this.UserNameCache.Data = Elrevia.Delphi.Units.System.StringToAnsi(s.ToString());
 			  Win32PID = (long) Windows.GetCurrentProcessId();
 			  string sPID = Convert.ToString(Win32PID);
 			  Win32TID = (long) Windows.GetCurrentThreadId();
 			  string sTID = Convert.ToString(Win32TID);
 			  // Example: process 1234 on thread 5678 gives "1234:5678". The thread is the one
 			  // running this constructor.
-			  this.ProcessThreadKeyCache.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(sPID + ":" + sTID);
+			  this.ProcessThreadKeyCache.Data = Elrevia.Delphi.Units.System.StringToAnsi(sPID + ":" + sTID);
 			  // Reset to full capacity because GetUserName changed it.
 			  MaxBuf = (uint) s.Capacity;
 			  // Handle 0 gives the path of the running executable. Only the file part is kept
@@ -150,10 +150,10 @@ namespace OraNetUni
 			  Windows.GetModuleFileName(0, s, MaxBuf);
 			  string fn = s.ToString();
 			  string sEXE = Path.GetFileName(fn);
-			  this.ModuleFileNameCache.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(sEXE);
+			  this.ModuleFileNameCache.Data = Elrevia.Delphi.Units.System.StringToAnsi(sEXE);
 			  // Both parentheses become '?', so "Report(1).exe" is stored as "Report?1?.exe".
-			  this.ModuleFileNameCache.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.StringReplace(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.ModuleFileNameCache.Data), "(", "?", TReplaceFlags.rfReplaceAll));
-			  this.ModuleFileNameCache.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.StringReplace(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.ModuleFileNameCache.Data), ")", "?", TReplaceFlags.rfReplaceAll));
+			  this.ModuleFileNameCache.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.StringReplace(Elrevia.Delphi.Units.System.AnsiToString(this.ModuleFileNameCache.Data), "(", "?", TReplaceFlags.rfReplaceAll));
+			  this.ModuleFileNameCache.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.StringReplace(Elrevia.Delphi.Units.System.AnsiToString(this.ModuleFileNameCache.Data), ")", "?", TReplaceFlags.rfReplaceAll));
 			}
 		}
 		public void Free()

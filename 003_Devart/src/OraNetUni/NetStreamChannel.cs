@@ -46,7 +46,7 @@ namespace OraNetUni
             if (!Transport.Assigned)
             {
                 AnsiString message;
-                message.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("ORA-12571: TNS:packet writer failure");
+                message.Data = Elrevia.Delphi.Units.System.StringToAnsi("ORA-12571: TNS:packet writer failure");
                 OraNetUni.Units.OraNetUni.RaiseError(12571, message);
             }
 
@@ -526,7 +526,7 @@ namespace OraNetUni
                         encoding = System.Text.Encoding.Default;
                     }
 
-                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(encoding.GetString(error_message_ptr));
+                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(encoding.GetString(error_message_ptr));
                 }
 
                 Result = -1;
@@ -588,7 +588,7 @@ namespace OraNetUni
                         encoding = System.Text.Encoding.Default;
                     }
 
-                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(encoding.GetString(error_message_ptr));
+                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(encoding.GetString(error_message_ptr));
                 }
 
                 Result = 1;
@@ -617,15 +617,15 @@ namespace OraNetUni
             AnsiString ErrorMsg;
             byte[] temp;
 
-            server.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("local");
+            server.Data = Elrevia.Delphi.Units.System.StringToAnsi("local");
             port = 1521;
-            instance.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("orcl");
+            instance.Data = Elrevia.Delphi.Units.System.StringToAnsi("orcl");
             sid.Data = null;
             service_name.Data = null;
 
             s = ConnectInfo.AnsiBuffer;
 
-            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(s.Data), "") != 0)
             {
                 /* new TNS-string format "SERVER:PORT:INSTANCE"*/
                 separator.Data = new byte[] { 58 };
@@ -646,7 +646,7 @@ namespace OraNetUni
                         temp = s.Data;
                         s.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, colon_first + 1, temp != null ? temp.Length : 0);
 
-                        if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(s.Data), "") != 0)
                         {
                             instance = s;
                         }
@@ -656,11 +656,11 @@ namespace OraNetUni
                         Port_ = s;
                     }
 
-                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Port_.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(Port_.Data), "") != 0)
                     {
                         try
                         {
-                            port = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Port_.Data));
+                            port = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.AnsiToString(Port_.Data));
                         }
                         catch (Exception e)
                         {
@@ -674,7 +674,7 @@ namespace OraNetUni
                 }
                 else
                 {
-                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(s.Data), "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(s.Data), "") != 0)
                     {
                         server = s;
                     }
@@ -689,7 +689,7 @@ namespace OraNetUni
             }
             else
             {
-                var s23 = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 4));
+                var s23 = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 4));
                 string u;
                 if (Elrevia.Delphi.Units.System.CompareStr(s23, (string)null) != 0)
                 {
@@ -707,7 +707,7 @@ namespace OraNetUni
                 }
                 else
                 {
-                    var E_ = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 3));
+                    var E_ = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 3));
                     string M;
                     if (Elrevia.Delphi.Units.System.CompareStr(E_, (string)null) != 0)
                     {
@@ -941,9 +941,9 @@ namespace OraNetUni
             }
             else
             {
-                UserName.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(user_name));
-                PassWord.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(opasswd));
-                NewPass.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(npasswd));
+                UserName.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(user_name));
+                PassWord.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(opasswd));
+                NewPass.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(npasswd));
             }
 
             try
@@ -1023,7 +1023,7 @@ namespace OraNetUni
                 AnsiString verison_str;
                 AnsiString query;
 
-                query.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
+                query.Data = Elrevia.Delphi.Units.System.StringToAnsi(
                     "begin   SELECT Product, Version INTO :Product, :Version     FROM SYS.PRODUCT_COMPONENT_VERSION     WHERE Upper(Product) LIKE '%ORACLE%'; end;");
 
                 NetChannelCompressed user_query_l = new NetChannelCompressed(MemUtils.GetGCHandleTarget(OraCallUni.hOCIEnv) as NativeObject);
@@ -1057,9 +1057,9 @@ namespace OraNetUni
                     IntPtr temp3 = param_length2;
                     len2 = (ushort)Marshal.ReadInt32(temp3);
                     Marshal.FreeHGlobal(temp3);
-                    verison_str.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(param_len1, len1));
+                    verison_str.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(param_len1, len1));
                     AnsiString v3;
-                    v3.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(param_len2, len2));
+                    v3.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(param_len2, len2));
                     var iterator = 1;
                     verison_str.Data = null;
                     Result = 0;
@@ -1067,7 +1067,7 @@ namespace OraNetUni
                     {
                         if (v3.Data[iterator - 1] == 46)
                         {
-                            Result = Result * 10 + Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(verison_str.Data));
+                            Result = Result * 10 + Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.AnsiToString(verison_str.Data));
                             verison_str.Data = null;
                         }
                         else
@@ -1165,7 +1165,7 @@ namespace OraNetUni
                 version.Data = new byte[] { 79, 114, 97, 99, 108, 101, 55 };
             }
 
-            byte[] B = System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(version.Data));
+            byte[] B = System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(version.Data));
             length = (uint)(B != null ? B.Length : 0);
             if (length > bufferSize - 1)
             {
@@ -1218,9 +1218,9 @@ namespace OraNetUni
 
                 case 20:
                     AnsiString charsetname;
-                    charsetname.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.Trim(Marshal.PtrToStringAnsi(attributeValue)));
+                    charsetname.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.Trim(Marshal.PtrToStringAnsi(attributeValue)));
                     int CharIndex = 0;
-                    if (!OraNetUni.Units.OraNetUni.CharsetNames.Find(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(charsetname.Data), ref CharIndex))
+                    if (!OraNetUni.Units.OraNetUni.CharsetNames.Find(Elrevia.Delphi.Units.System.AnsiToString(charsetname.Data), ref CharIndex))
                     {
                         throw new Exception("Unknown charset");
                     }
@@ -1278,7 +1278,7 @@ namespace OraNetUni
                 if (E is DbCodeException)
                 {
                     self.TextLength = (E as DbCodeException).Code;
-                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message);
+                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(E.Message);
                 }
                 else if (E is SocketException)
                 {
@@ -1286,7 +1286,7 @@ namespace OraNetUni
                     switch (LastError)
                     {
                         case 0:
-                            self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("NET: Network error (" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message)) + ")");
+                            self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi("NET: Network error (" + Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(E.Message)) + ")");
                             break;
 
                         case 10049:
@@ -1309,21 +1309,21 @@ namespace OraNetUni
                         default:
                             var tLastError = LastError - 10000;
                             string VIntsStr = Convert.ToString(tLastError);
-                            self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                                "NET: Network error (" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                                    Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(VIntsStr)) + ")");
+                            self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                                "NET: Network error (" + Elrevia.Delphi.Units.System.AnsiToString(
+                                    Elrevia.Delphi.Units.System.StringToAnsi(VIntsStr)) + ")");
                             break;
                     }
 
                     var port = Packet.Port;
                     string portStr = Convert.ToString(port);
-                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                        Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
+                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                        Elrevia.Delphi.Units.System.AnsiToString(
                             Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(
                                 self.AnsiBuffer.Data, new byte[] { 13 })) +
-                            "<Host = " + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Packet.Host.Data) + ":" +
-                            Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                                Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(portStr)) + "> ");
+                            "<Host = " + Elrevia.Delphi.Units.System.AnsiToString(Packet.Host.Data) + ":" +
+                            Elrevia.Delphi.Units.System.AnsiToString(
+                                Elrevia.Delphi.Units.System.StringToAnsi(portStr)) + "> ");
                 }
                 else if (E is DbCodedException)
                 {
@@ -1335,9 +1335,9 @@ namespace OraNetUni
                     }
                     else
                     {
-                        self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                            "NET: " + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                                Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message)));
+                        self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                            "NET: " + Elrevia.Delphi.Units.System.AnsiToString(
+                                Elrevia.Delphi.Units.System.StringToAnsi(E.Message)));
                     }
                 }
                 else if (E is EInternalError)
@@ -1351,9 +1351,9 @@ namespace OraNetUni
                 }
                 else
                 {
-                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(
-                        "NET: " + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(
-                            Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(E.Message)));
+                    self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(
+                        "NET: " + Elrevia.Delphi.Units.System.AnsiToString(
+                            Elrevia.Delphi.Units.System.StringToAnsi(E.Message)));
                 }
             }
             else
@@ -2779,10 +2779,10 @@ namespace OraNetUni
         }
         private static void SetClientIdentifier([In] NetStreamChannel Self)
         {
-            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Self.AuthInfo.ValueThree.Data), "") != 0 && Self.ServerVersionNumber >= 9000)
+            if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(Self.AuthInfo.ValueThree.Data), "") != 0 && Self.ServerVersionNumber >= 9000)
             {
                 NetChannelCompressed cs = new NetChannelCompressed(MemUtils.GetGCHandleTarget(OraCallUni.hOCIEnv) as NativeObject);
-                cs.Sql.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("begin   DBMS_SESSION.SET_IDENTIFIER('" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Self.AuthInfo.ValueThree.Data).Replace("'", "''") + "'); " + "end;");
+                cs.Sql.Data = Elrevia.Delphi.Units.System.StringToAnsi("begin   DBMS_SESSION.SET_IDENTIFIER('" + Elrevia.Delphi.Units.System.AnsiToString(Self.AuthInfo.ValueThree.Data).Replace("'", "''") + "'); " + "end;");
                 cs.StatementType = ECallType.Statement;
                 try
                 {
@@ -2832,7 +2832,7 @@ namespace OraNetUni
                     tzM = tz % 60;
 
                     tz_str = Convert.ToString(Math.Abs(tzM));
-                    Temp.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(tz_str);
+                    Temp.Data = Elrevia.Delphi.Units.System.StringToAnsi(tz_str);
                     if ((Temp.Data?.Length ?? 0) == 1)
                     {
                         Temp.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(new byte[] { 48 }, Temp.Data);
@@ -2840,7 +2840,7 @@ namespace OraNetUni
 
                     tzH = tz / 60;
                     tzH_str = Convert.ToString(tzH);
-                    Temp.Data = Elrevia.Delphi.Units.System.__nc237ab66482d1d9a91f0be31(new byte[][] { Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(tzH_str), new byte[] { 58 }, Temp.Data });
+                    Temp.Data = Elrevia.Delphi.Units.System.__nc237ab66482d1d9a91f0be31(new byte[][] { Elrevia.Delphi.Units.System.StringToAnsi(tzH_str), new byte[] { 58 }, Temp.Data });
                     if (tz >= 0)
                     {
                         Temp.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(new byte[] { 43 }, Temp.Data);
@@ -2855,7 +2855,7 @@ namespace OraNetUni
                 }
 
                 cs = new NetChannelCompressed(MemUtils.GetGCHandleTarget(OraCallUni.hOCIEnv) as NativeObject);
-                cs.Sql.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499("alter session set time_zone = '" + Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Temp.Data) + "'");
+                cs.Sql.Data = Elrevia.Delphi.Units.System.StringToAnsi("alter session set time_zone = '" + Elrevia.Delphi.Units.System.AnsiToString(Temp.Data) + "'");
                 cs.StatementType = ECallType.Alter;
                 try
                 {
@@ -2921,9 +2921,9 @@ namespace OraNetUni
                     IntPtr temp = param_length;
                     len = (ushort)Marshal.ReadInt32(temp);
                     Marshal.FreeHGlobal(temp);
-                    version.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(param_name, len));
+                    version.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(param_name, len));
 
-                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(version.Data), "CHAR") == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(version.Data), "CHAR") == 0)
                     {
                         OraCallUni.DirectUnicodeFieldSizeInChars = true;
                     }

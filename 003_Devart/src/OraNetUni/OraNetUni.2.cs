@@ -49,7 +49,7 @@ namespace OraNetUni
 					}
 					else
 					{
-						ValueOne.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(N_304));
+						ValueOne.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(N_304));
 					}
 					break;
 				case 23:
@@ -59,7 +59,7 @@ namespace OraNetUni
 					}
 					else
 					{
-						ValueTwo.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(N_304));
+						ValueTwo.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(N_304));
 					}
 					break;
 				case 278:
@@ -69,7 +69,7 @@ namespace OraNetUni
 					}
 					else
 					{
-						ValueThree.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(N_304));
+						ValueThree.Data = Elrevia.Delphi.Units.System.StringToAnsi(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(N_304));
 					}
 					break;
 				default:

@@ -266,7 +266,7 @@ namespace OraNetUni
 							p2 = NativeStringBuffer;
 							Marshal.FreeHGlobal(p2);
 						}
-						NativeStringBuffer = (IntPtr)Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(AnsiValue.Data));
+						NativeStringBuffer = (IntPtr)Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(AnsiValue.Data));
 						Marshal.WriteIntPtr(value, (IntPtr)NativeStringBuffer);
 						// The length is the byte count of AnsiValue.Data, or 0 when Data is null.
 						Marshal.WriteInt32(valueLength, AnsiValue.Data != null ? AnsiValue.Data.Length : 0);

@@ -582,13 +582,13 @@ namespace raltaLia
 																	// can have several.
 																	if (Propty != TStringsType.stMultiLines)
 																	{
-																		keyA.Data = BSA.__nb13b4484d67b9c3774c37499(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
+																		keyA.Data = BSA.StringToAnsi(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
 																	}
 																	else
 																	{
-																		keyA.Data = BSA.__nb13b4484d67b9c3774c37499(compName + "." + PropList[I].Name);
+																		keyA.Data = BSA.StringToAnsi(compName + "." + PropList[I].Name);
 																	}
-																	lineA.Data = BSA.__nb13b4484d67b9c3774c37499(AStrings.get_Strings(sIdx));
+																	lineA.Data = BSA.StringToAnsi(AStrings.get_Strings(sIdx));
 																	if (SysUtils.AnsiPos(keyA, lineA) != 1)
 																	{
 																		continue;
@@ -686,8 +686,8 @@ namespace raltaLia
 																	biStringsLoopEnd = (Self.FCharSets.Count - 1);
 																	for (cIdx = 0; cIdx <= biStringsLoopEnd; cIdx++) 
 																	{
-																		keyA.Data = BSA.__nb13b4484d67b9c3774c37499(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
-																		lineA.Data = BSA.__nb13b4484d67b9c3774c37499(Self.FCharSets.get_Strings(cIdx));
+																		keyA.Data = BSA.StringToAnsi(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
+																		lineA.Data = BSA.StringToAnsi(Self.FCharSets.get_Strings(cIdx));
 																		if (SysUtils.AnsiPos(keyA, lineA) > 0)
 																		{
 																			idx = cIdx;

@@ -101,9 +101,9 @@ namespace raltaLia
                             for (int k = 0, lastLine = Self.FMultiLines.Count - 1; k <= lastLine; k++)
                             {
                               Elrevia.Delphi.AnsiString subPath = new Elrevia.Delphi.AnsiString();
-                              subPath.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name);
+                              subPath.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name);
                               Elrevia.Delphi.AnsiString line = new Elrevia.Delphi.AnsiString();
-                              line.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FMultiLines.get_Strings(k));
+                              line.Data = Elrevia.Delphi.Units.System.StringToAnsi(Self.FMultiLines.get_Strings(k));
                               // AnsiPos == 1 means the line begins with Name.Properties.SubName.
                               // Only the first such line in FMultiLines is used.
                               if (Elrevia.Vcl.Units.SysUtils.AnsiPos(subPath, line) == 1)

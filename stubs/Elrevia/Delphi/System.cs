@@ -212,7 +212,6 @@ namespace Elrevia.Delphi.Units
             return string.IsNullOrEmpty(S) ? new byte[0] : AnsiEncoding.GetBytes(S);
         }
 
-        public static byte[] __nb13b4484d67b9c3774c37499(string S) { return StringToAnsi(S); }
         public static byte[] StringToAnsiBytes(string S) { return StringToAnsi(S); }
         public static byte[] AnsiEncode(string S) { return StringToAnsi(S); }
         public static byte[] UnicodeToAnsi(string S) { return StringToAnsi(S); }
@@ -245,7 +244,6 @@ namespace Elrevia.Delphi.Units
             return B == null || B.Length == 0 ? "" : AnsiEncoding.GetString(B);
         }
 
-        public static string __n295aa26e710f203661a48328(byte[] B) { return AnsiToString(B); }
         public static string AnsiBytesToString(byte[] B) { return AnsiToString(B); }
         public static string AnsiDecode(byte[] B) { return AnsiToString(B); }
         public static string AnsiToUnicode(byte[] B) { return AnsiToString(B); }

@@ -895,7 +895,7 @@ namespace Devart.Dac
                                 LSize__ = Elrevia.Vcl.Units.Variants.VarArrayHighBound(Param.Value, 1) + 1;
                             else if (Elrevia.Vcl.Units.Variants.VarIsStr(Param.Value))
                             {
-                                byte[] __temp0 = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Param.Value));
+                                byte[] __temp0 = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Param.Value));
                                 int __temp2;
                                 if (__temp0 == null)
                                     __temp2 = 0;
@@ -1018,7 +1018,7 @@ namespace Devart.Dac
                             if (Elrevia.Vcl.Units.Variants.VarIsStr(LValue__))
                             {
                                 LAnsiValue__ = Elrevia.Vcl.VariantHelper.op_Implicit(LValue__);
-                                PreVar__ = System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(LAnsiValue__.Data));
+                                PreVar__ = System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(LAnsiValue__.Data));
                                 LValue__ = Elrevia.Vcl.Units.Variants.Unassigned();
                                 LValue__ = Elrevia.Vcl.VariantHelper.op_Implicit(PreVar__);
                             };

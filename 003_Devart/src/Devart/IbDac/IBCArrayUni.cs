@@ -77,7 +77,7 @@ namespace Devart.IbDac
 				}
 				if (length > 0)
 				{
-					nint buffer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value)));
+					nint buffer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Value)));
 					try
 					{
 						Devart.Dac.Units.MemUtils.CopyBuffer(buffer, Devart.Dac.Units.MemUtils.PtrOffset(FDesc, offset), length);
@@ -129,7 +129,7 @@ namespace Devart.IbDac
 				}
 				if (length > 0)
 				{
-					nint buffer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(value)));
+					nint buffer = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(value)));
 					try
 					{
 						Devart.Dac.Units.MemUtils.CopyBuffer(buffer, Devart.Dac.Units.MemUtils.PtrOffset(FDesc, offset), length);
@@ -675,8 +675,8 @@ namespace Devart.IbDac
 			// second set.
 			ClearAttributes();
 			int status;
-			nint tableNamePtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(tableColumn.TableName)));
-			nint columnNamePtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(tableColumn.ColumnName)));
+			nint tableNamePtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(tableColumn.TableName)));
+			nint columnNamePtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(tableColumn.ColumnName)));
 			try
 			{
 				GDS.Busy();

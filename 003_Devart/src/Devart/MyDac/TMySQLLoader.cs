@@ -24,7 +24,7 @@ namespace Devart.MyDac
 	  protected internal void Clear()
 	  {
 	    FBuffer.Length = 0;
-	    FBuffer.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FInsHeader)));
+	    FBuffer.Append(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FInsHeader)));
 	  }
 
 	
@@ -35,7 +35,7 @@ namespace Devart.MyDac
 	      if (FBuffer.Length != 0 && FBuffer.Length != ((FInsHeader)?.Length ?? 0)) 
 	      {
 	        AnsiString SqlStr;
-	        SqlStr.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FBuffer.ToString());
+	        SqlStr.Data = Elrevia.Delphi.Units.System.StringToAnsi(FBuffer.ToString());
 	        ExecSQL(SqlStr);
 	        Clear();
 	      } 
@@ -278,7 +278,7 @@ namespace Devart.MyDac
       if (FLock) 
       {
         AnsiString SQL1;
-        SQL1.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(("LOCK TABLES " + FTableName + " WRITE"));
+        SQL1.Data = Elrevia.Delphi.Units.System.StringToAnsi(("LOCK TABLES " + FTableName + " WRITE"));
         ExecSQL(SQL1);
       }
     } 

@@ -275,8 +275,8 @@ using System.Runtime.InteropServices;
 			{
 				// Non-blob values are sent as ANSI text, and the memory is freed even when
 				// SQLPutData fails.
-				Str.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Value));
-				P = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Str.Data));
+				Str.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Value));
+				P = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Str.Data));
 				try {
 					Check(Cli().SQLPutData(FStmt, P, ((Str.Data) != null?(Str.Data).Length:0)));
 				}

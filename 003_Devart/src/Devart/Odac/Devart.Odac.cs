@@ -493,10 +493,10 @@ namespace Devart.Odac
 				case 1:
 					// ItemType 1 is read as ANSI text and 25 as UTF-16 text, both through the
 					// handle stored in the slot.
-					result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
+					result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
 					return result;
 				case 25:
-					result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringUni(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
+					result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringUni(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
 					return result;
 				default:
 					throw new EConvertError("Cannot convert type to String");
@@ -529,11 +529,11 @@ namespace Devart.Odac
 					// An empty value is swapped for a single zero byte only to set the length. The
 					// marshalled buffer still comes from the original Value, so OCI gets length 1,
 					// covering just the string's terminating zero.
-					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(text.Data), "") == 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(text.Data), "") == 0)
 						text.Data = new byte[] { 0 };
 					// The buffer is freed before the result is checked, so it is released even
 					// when the text assignment fails.
-					buffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+					buffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 					result = OraCall.OCIStringAssignText.Invoke(FOCIEnv, FOCIError, buffer, (uint)(text.Data != null ? text.Data.Length : 0), elem);
 					Devart.Dac.Units.MemUtils.FreeString(buffer);
 					Check(result);
@@ -542,7 +542,7 @@ namespace Devart.Odac
 					// The AnsiString and WideString setters each handle one ItemType themselves
 					// and pass the other to each other. Because ItemType does not change between
 					// the calls, there is at most one hop.
-					set_ItemAsWideString(Index, Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+					set_ItemAsWideString(Index, Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 					return;
 				default:
 					throw new EConvertError("Cannot convert type to String");
@@ -598,7 +598,7 @@ namespace Devart.Odac
 				case 1:
 				{
 					AnsiString text = default(AnsiString);
-					text.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value);
+					text.Data = Elrevia.Delphi.Units.System.StringToAnsi(Value);
 					set_ItemAsAnsiString(Index, text);
 					return;
 				}

@@ -361,9 +361,9 @@ namespace Devart.Odac {
             else
             {
                 MTSCheck(Devart.Odac.Units.OraCall.OraMTSEnlCtxGet(
-                    Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FUsername)),
-                    Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FPassword)),
-                    Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FServer)),
+                    Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FUsername)),
+                    Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FPassword)),
+                    Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FServer)),
                     hSvcCtx, hOCIError, 0, ref hMTSSvcCtx));
                 MTSCheck(Devart.Odac.Units.OraCall.OraMTSJoinTxn(hMTSSvcCtx, Transaction.MTSTransaction));
             }
@@ -592,9 +592,9 @@ namespace Devart.Odac {
                         try
                         {
                             Check(Devart.Odac.Units.OraCall.olog((IntPtr) LDA, HDA,
-                                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FUsername)), -1,
-                                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FPassword)), -1,
-                                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FServer)), -1, 0));
+                                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FUsername)), -1,
+                                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FPassword)), -1,
+                                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FServer)), -1, 0));
                             // try to switch to thread mode, if it not activated
                             if (FThreadSafety && !Devart.Odac.Units.OraCall.GetThreadSafety())
                                 Devart.Odac.Units.OraCall.SetThreadSafety(true);
@@ -1812,9 +1812,9 @@ namespace Devart.Odac {
             // The pool returns both the service context and the environment; only the error handle
             // comes from the shared client.
             Self.MTSCheck(Devart.Odac.Units.OraCall.OraMTSSvcGet(
-                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FUsername)),
-                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FPassword)),
-                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FServer)),
+                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Self.FUsername)),
+                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Self.FPassword)),
+                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Self.FServer)),
                 ref Self.hSvcCtx, ref Self.hOCIEnv, 1));
             Self.hOCIError = Devart.Odac.Units.OraCall.hOCIError;
             Self.FUnicodeEnv = Devart.Odac.Units.OraCall.IsUnicodeEnv(Self.hOCIEnv, Self.hOCIError);

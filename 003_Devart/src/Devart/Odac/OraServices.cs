@@ -757,7 +757,7 @@ namespace Devart.Odac
 							FTable.set_ItemAsLargeInt(Index, Marshal.ReadInt64(RecBuf));
 							break;
 						case 1:
-							U.Data = global::Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(RecBuf));
+							U.Data = global::Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(RecBuf));
 							FTable.set_ItemAsAnsiString(Index, U);
 							break;
 						case 25:

@@ -533,9 +533,9 @@ namespace Devart.Odac
                             else
                             {
                                 AnsiString sValue = default(AnsiString);
-                                sValue.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Variants.VarToStr(Value));
+                                sValue.Data = Elrevia.Delphi.Units.System.StringToAnsi(Variants.VarToStr(Value));
                                 nSize = sValue.Data == null ? 0 : sValue.Data.Length;
-                                IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sValue.Data));
+                                IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(sValue.Data));
                                 try
                                 {
                                     pBuffer = Marshal.AllocHGlobal(nSize);
@@ -589,7 +589,7 @@ namespace Devart.Odac
                                         if (ConverToUnicode(LoaderColumn))
                                             sBuffer = SysUtils.IntToStr(Convert.ToInt64(Value));
                                         else
-                                            bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.IntToStr(Convert.ToInt64(Value)));
+                                            bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.IntToStr(Convert.ToInt64(Value)));
                                         break;
                                     case 4:
                                     case 5:
@@ -606,7 +606,7 @@ namespace Devart.Odac
                                             if (ConverToUnicode(LoaderColumn))
                                                 sBuffer = SysUtils.FloatToStr(Convert.ToDouble(Value));
                                             else
-                                                bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.FloatToStr(Convert.ToDouble(Value)));
+                                                bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.FloatToStr(Convert.ToDouble(Value)));
                                         }
                                         finally
                                         {
@@ -618,19 +618,19 @@ namespace Devart.Odac
                                             if (ConverToUnicode(LoaderColumn))
                                                 sBuffer = SysUtils.FormatDateTime(LoaderColumn.DateFormat, Variants.VarToDateTime(Value));
                                             else
-                                                bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.FormatDateTime(LoaderColumn.DateFormat, Variants.VarToDateTime(Value)));
+                                                bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.FormatDateTime(LoaderColumn.DateFormat, Variants.VarToDateTime(Value)));
                                         else
                                         if (ConverToUnicode(LoaderColumn))
                                             sBuffer = SysUtils.DateToStr(Variants.VarToDateTime(Value));
                                         else
-                                            bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.DateToStr(Variants.VarToDateTime(Value)));
+                                            bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.DateToStr(Variants.VarToDateTime(Value)));
                                         break;
                                     default:
                                         if (Variants.VarIsStr(Value))
                                             if (ConverToUnicode(LoaderColumn))
                                                 sBuffer = Variants.VarToStr(Value);
                                             else
-                                                bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Variants.VarToStr(Value));
+                                                bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(Variants.VarToStr(Value));
                                         else
                                             ConvertDataError(LoaderColumn);
                                         break;
@@ -661,7 +661,7 @@ namespace Devart.Odac
                                     nSize = bBuffer.Data == null ? 0 : bBuffer.Data.Length;
                                     if (nSize > LoaderColumn.Size)
                                         nSize = LoaderColumn.Size;
-                                    IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(bBuffer.Data));
+                                    IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(bBuffer.Data));
                                     try
                                     {
                                         MemUtils.CopyBuffer(hBuffer, pBuffer, nSize);

@@ -526,7 +526,7 @@ namespace Devart.PgDac {
                 } else if (UseUnicode) {
                     bytes = Devart.Dac.Units.CRFunctions.Utf8Encode(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 } else {
-                    bytes.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Value));
+                    bytes.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 }
                 Dest.WriteBytes(bytes.Data, 0, (bytes.Data?.Length ?? 0));
             }
@@ -579,7 +579,7 @@ namespace Devart.PgDac {
                 } else if (UseUnicode) {
                     bytes = Devart.Dac.Units.CRFunctions.Utf8Encode(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 } else {
-                    bytes.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Value));
+                    bytes.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 }
                 Dest.WriteBytes(bytes.Data, 0, (bytes.Data?.Length ?? 0));
             }

@@ -16,7 +16,7 @@ namespace Devart.PgDac
 		{
 			long Result; string S;
 
-			S = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+			S = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 			Result = Elrevia.Vcl.Units.SysUtils.StrToInt64(S);
 			return Result;
 		}
@@ -59,7 +59,7 @@ namespace Devart.PgDac
 								// i is the 1-based start of the pending unescaped run. Characters
 								// i to J-1 are copied before the escape, then i moves past the
 								// escaped character.
-								SB.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), i - 1, J - i);
+								SB.Append(Elrevia.Delphi.Units.System.AnsiToString(Value.Data), i - 1, J - i);
 								if (C == (AnsiChar)(92))
 								{
 									// A bytea value inside a string literal or a bulk load line is
@@ -93,10 +93,10 @@ namespace Devart.PgDac
 						}
 						// This copies the run after the last escape. When nothing was escaped it
 						// is the whole value.
-						SB.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data), i - 1, unchecked((Value.Data != null ? Value.Data.Length : 0) - i + 1));
+						SB.Append(Elrevia.Delphi.Units.System.AnsiToString(Value.Data), i - 1, unchecked((Value.Data != null ? Value.Data.Length : 0) - i + 1));
 						if (StringQuote)
 							SB.Append('\'');
-						Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SB.ToString());
+						Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(SB.ToString());
 					}
 					finally
 					{
@@ -126,38 +126,38 @@ namespace Devart.PgDac
 						if (UseUnicode)
 							R.Result = Devart.Dac.Units.CRFunctions.Utf8Encode(Convert.ToString(Value));
 						else
-							R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Convert.ToString(Value));
+							R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Convert.ToString(Value));
 						break;
 					case 3 :
-						R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.IntToStr(Convert.ToInt16(Value)));
+						R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.IntToStr(Convert.ToInt16(Value)));
 						// Integer, float, currency, numeric and large object OID text is emitted
 						// bare, without E'' quoting.
 						Quote = false;
 						break;
 					case 4 :
-						R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.IntToStr(Convert.ToInt32(Value)));
+						R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.IntToStr(Convert.ToInt32(Value)));
 						Quote = false;
 						break;
 					case 11 :
-						R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.IntToStr(Convert.ToInt64(Value)));
+						R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.IntToStr(Convert.ToInt64(Value)));
 						Quote = false;
 						break;
 					case 5 :
-						R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.FloatToStr(Convert.ToDouble(Value), LFS));
+						R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.FloatToStr(Convert.ToDouble(Value), LFS));
 						Quote = false;
 						break;
 					case 12 :
 						// The format keeps at most two fractional digits. This type stays quoted,
 						// unlike the other numeric types.
-						R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.FormatFloat("#################.##", Convert.ToDouble(Value), LFS));
+						R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.FormatFloat("#################.##", Convert.ToDouble(Value), LFS));
 						break;
 					case 27 :
-						R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.CurrToStr((Currency)Convert.ToDecimal(Value), LFS));
+						R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.CurrToStr((Currency)Convert.ToDecimal(Value), LFS));
 						Quote = false;
 						break;
 					case 28 :
 						TPgBufferConverter.VarToFmtBcd(Self, Value, ref LBcd);
-						R.Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.FMTBcd.BcdToStr(LBcd));
+						R.Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.FMTBcd.BcdToStr(LBcd));
 						ConvertBcdResult(ref R);
 						Quote = false;
 						break;
@@ -249,7 +249,7 @@ namespace Devart.PgDac
 						result = Devart.Dac.Units.CRFunctions.Utf8Encode(Convert.ToString(Value));
 					}
 					else
-						result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Convert.ToString(Value));
+						result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Convert.ToString(Value));
 				}
 				else
 					throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
@@ -265,7 +265,7 @@ namespace Devart.PgDac
 				try
 				{
 					D = (TmpObj as TCustomPgTimeStamp);
-					Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(TPgDate.ConvertToString(TPgDate.DateFactory.DateTypeInfo, D.Days, "YYYY-MM-DD"));
+					Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(TPgDate.ConvertToString(TPgDate.DateFactory.DateTypeInfo, D.Days, "YYYY-MM-DD"));
 				}
 				finally
 				{
@@ -286,7 +286,7 @@ namespace Devart.PgDac
 				try
 				{
 					T = (TmpObj as TCustomPgTimeStamp);
-					Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(TPgTime.ConvertToString(TPgTime.TimeFactory.TimeTypeInfo, T.Ticks, true, T.TimeZoneOffset, "HH:NN:SS.ZZZZZZ"));
+					Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(TPgTime.ConvertToString(TPgTime.TimeFactory.TimeTypeInfo, T.Ticks, true, T.TimeZoneOffset, "HH:NN:SS.ZZZZZZ"));
 				}
 				finally
 				{
@@ -316,7 +316,7 @@ namespace Devart.PgDac
 						// The UTC offset is looked up for the value's own date and time, not for
 						// the current moment.
 						Offset = PgObjectsUni.GetUTCOffset(TPgTimeStamp.ToDateTime(TPgTimeStamp.PgTimeStampFactory.TimeStampTypeInfo, T.Days, T.Ticks));
-						Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(TCustomPgTimeStamp.ConvertToString(TPgTimeStamp.PgTimeStampFactory.TimeStampTypeInfo, T.Days, T.Ticks, true, Offset, "YYYY-MM-DD HH:NN:SS.ZZZZZZ"));
+						Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(TCustomPgTimeStamp.ConvertToString(TPgTimeStamp.PgTimeStampFactory.TimeStampTypeInfo, T.Days, T.Ticks, true, Offset, "YYYY-MM-DD HH:NN:SS.ZZZZZZ"));
 					}
 				}
 				finally
@@ -336,7 +336,7 @@ namespace Devart.PgDac
 				try
 				{
 					T = (TmpObj as TPgInterval);
-					Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(TPgInterval.ConvertToString(TPgInterval.IntervalFactory.IntervalTypeInfo, T.MonthsFull, T.Days, T.SecondsFull));
+					Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(TPgInterval.ConvertToString(TPgInterval.IntervalFactory.IntervalTypeInfo, T.MonthsFull, T.Days, T.SecondsFull));
 				}
 				finally
 				{
@@ -352,7 +352,7 @@ namespace Devart.PgDac
 			AnsiString Result = default; int OID = default;
 			{
 				TPgBufferConverter.VarToOID(Self, Value, ref OID);
-				Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.SysUtils.IntToStr(OID));
+				Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.SysUtils.IntToStr(OID));
 			}
 			return Result;
 		}
@@ -360,7 +360,7 @@ namespace Devart.PgDac
         public static AnsiString GUIDToText(ConverterKind Self, [In] object Value)
 		{
 			AnsiString Result = default;
-			Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Convert.ToString(Value));
+			Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Convert.ToString(Value));
 			return Result;
 		}
 
@@ -370,7 +370,7 @@ namespace Devart.PgDac
 			{
 				TPgBufferConverter.VarToPgGeometric(Self, Value, DataType, ref T, ref BL);
 				G = (T as TPgGeometric);
-				Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(G.AsString);
+				Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(G.AsString);
 			}
 			return Result;
 		}
@@ -385,7 +385,7 @@ namespace Devart.PgDac
 				if (BL)
 					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\PgClasses.pas", 3806);
 				R = (Obj as TPgRow);
-				Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(R.AsString);
+				Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(R.AsString);
 			}
 			return Result;
 		}
@@ -398,7 +398,7 @@ namespace Devart.PgDac
 				if (UseUnicode)
 					Result = Devart.Dac.Units.CRFunctions.Utf8Encode(CursorName);
 				else
-					Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(CursorName);
+					Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(CursorName);
 			}
 			return Result;
 		}
@@ -527,7 +527,7 @@ namespace Devart.PgDac
 			double D; string S; TFormatSettings LFS;
 			{
 				LFS = new TFormatSettings();
-				S = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				S = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				LFS.DecimalSeparator = ".";
 				D = Elrevia.Vcl.Units.SysUtils.StrToFloat(S, LFS);
 				// The double is written through its raw 64-bit pattern into the 8-byte field
@@ -541,7 +541,7 @@ namespace Devart.PgDac
 			long Scaled; string S; TFormatSettings LFS; Currency CurValue;
 			{
 				LFS = new TFormatSettings();
-				S = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				S = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				LFS.DecimalSeparator = ".";
 				CurValue = (Elrevia.Vcl.Units.SysUtils.StrToCurr(S, LFS));
 				// The value is stored as the 64-bit currency integer scaled by 10000, so "12.5" is
@@ -556,7 +556,7 @@ namespace Devart.PgDac
 			string S; TBcd LBcd;
 			{
 				LBcd = new TBcd();
-				S = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				S = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				// The server writes '.', but StrToBcd here takes no format settings and follows
 				// the process locale, so the separator is swapped first.
 				if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.DecimalSeparator, ".") != 0)
@@ -593,7 +593,7 @@ namespace Devart.PgDac
 		{
 			bool IsTrue; string B;
 			{
-				B = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				B = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				// The text is compared with "t", the server's text form for true. The result is
 				// stored as a 16-bit 1 or 0.
 				IsTrue = Elrevia.Delphi.Units.System.CompareStr(B, "t") == 0;
@@ -703,7 +703,7 @@ namespace Devart.PgDac
 		{
 			string s; int I = default; TDateTime D;
 			{
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				TPgDate.FromString(TPgDate.DateFactory.DateTypeInfo, s, ref I, true);
 				D = TPgDate.ToDateTime(TPgDate.DateFactory.DateTypeInfo, I);
 				Marshal.WriteInt64(Dest, BitConverter.DoubleToInt64Bits((double)D));
@@ -714,7 +714,7 @@ namespace Devart.PgDac
 		{
 			string s; long I = default; int I2 = default; TDateTime D;
 			{
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				TPgTime.FromString(TPgTime.TimeFactory.TimeTypeInfo, s, ref I, ref I2, true);
 				D = TPgTime.ToDateTime(TPgTime.TimeFactory.TimeTypeInfo, I);
 				Marshal.WriteInt64(Dest, BitConverter.DoubleToInt64Bits((double)D));
@@ -725,7 +725,7 @@ namespace Devart.PgDac
 		{
 			string s; long I = default; int I2 = default; TDateTime D;
 			{
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				TPgTimeStamp.FromString(TPgTimeStamp.PgTimeStampFactory.TimeStampTypeInfo, s, ref I2, ref I, true);
 				D = TPgTimeStamp.ToDateTime(TPgTimeStamp.PgTimeStampFactory.TimeStampTypeInfo, I2, I);
 				Marshal.WriteInt64(Dest, BitConverter.DoubleToInt64Bits((double)D));
@@ -737,7 +737,7 @@ namespace Devart.PgDac
 			TPgDate D; string s; int Days = default;
 			{
 				D = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as TPgDate);
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				TPgDate.FromString(TPgDate.DateFactory.DateTypeInfo, s, ref Days, true);
 				D.Days = (Days);
 			}
@@ -748,7 +748,7 @@ namespace Devart.PgDac
 			TPgTime D; string s; long Ticks = default; int TimeZoneOffset = default;
 			{
 				D = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as TPgTime);
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				TPgTime.FromString(TPgTime.TimeFactory.TimeTypeInfo, s, ref Ticks, ref TimeZoneOffset, true);
 				D.Ticks = (Ticks);
 				// The offset is parsed for every value but stored, together with HasTimeZone, only
@@ -766,7 +766,7 @@ namespace Devart.PgDac
 			TPgTimeStamp D; string s; int Days = default; long Ticks = default;
 			{
 				D = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as TPgTimeStamp);
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				TPgTimeStamp.FromString(TPgTimeStamp.PgTimeStampFactory.TimeStampTypeInfo, s, ref Days, ref Ticks, true);
 				D.Days = (Days);
 				D.Ticks = (Ticks);
@@ -779,7 +779,7 @@ namespace Devart.PgDac
 		{
 			TPgInterval I; string s; int Months = default, Days = default; double Seconds = default;
 			{
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				I = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as TPgInterval);
 				TPgInterval.FromString(TPgInterval.IntervalFactory.IntervalTypeInfo, s, ref Months, ref Days, ref Seconds);
 				I.MonthsFull = (Months);
@@ -793,7 +793,7 @@ namespace Devart.PgDac
 			TPgGeometric G; string s;
 			{
 				G = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as TPgGeometric);
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				G.AsString = (s);
 			}
 		}
@@ -803,7 +803,7 @@ namespace Devart.PgDac
 			TPgRow R; string s;
 			{
 				R = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as TPgRow);
-				s = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Source.ReadString(Size).Data);
+				s = Elrevia.Delphi.Units.System.AnsiToString(Source.ReadString(Size).Data);
 				R.AsString = (s);
 			}
 		}

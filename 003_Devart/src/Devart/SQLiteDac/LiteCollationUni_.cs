@@ -64,7 +64,7 @@ namespace Devart.SQLiteDac
 			if ((this.FConnection as Devart.SQLiteDac.TSQLiteConnection).IsUnicodeDataBase())
 				result = this.FLiteWideCollation(this.GetWideStr(StrSize1, pStr1), this.GetWideStr(StrSize2, pStr2));
 			else
-				result = this.FLiteWideCollation(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.GetAnsiStr(StrSize1, pStr1).Data), Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(this.GetAnsiStr(StrSize2, pStr2).Data));
+				result = this.FLiteWideCollation(Elrevia.Delphi.Units.System.AnsiToString(this.GetAnsiStr(StrSize1, pStr1).Data), Elrevia.Delphi.Units.System.AnsiToString(this.GetAnsiStr(StrSize2, pStr2).Data));
 			return result;
 		}
 		/// <summary>

@@ -146,8 +146,8 @@ namespace OraNetUni.Units
 		internal static AnsiString N_587(AnsiString Desc, AnsiString Key)
 		{
 			AnsiString Result = default(AnsiString);
-			string S = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Desc.Data) ?? "";
-			string K = "(" + (Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Key.Data) ?? "");
+			string S = Elrevia.Delphi.Units.System.AnsiToString(Desc.Data) ?? "";
+			string K = "(" + (Elrevia.Delphi.Units.System.AnsiToString(Key.Data) ?? "");
 			string U = S.ToUpperInvariant();
 			int Start = 0;
 			while (true)
@@ -164,7 +164,7 @@ namespace OraNetUni.Units
 					int E = S.IndexOf(')', Q);
 					if (E < 0)
 						E = S.Length;
-					Result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(S.Substring(Q, E - Q).Trim());
+					Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(S.Substring(Q, E - Q).Trim());
 					return Result;
 				}
 				Start = P + 1;
@@ -232,7 +232,7 @@ namespace OraNetUni.Units
 
 		internal static void RaiseError(int Code, AnsiString Msg)
 		{
-			RaiseError(Code, Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Msg.Data));
+			RaiseError(Code, Elrevia.Delphi.Units.System.AnsiToString(Msg.Data));
 		}
 
 		internal static void RaiseError(int Code, string Msg)
@@ -256,7 +256,7 @@ namespace OraNetUni.Units
 
 		internal static void RaiseConnectError(AnsiString Msg)
 		{
-			throw new DbCodedException(-1, Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Msg.Data));
+			throw new DbCodedException(-1, Elrevia.Delphi.Units.System.AnsiToString(Msg.Data));
 		}
 
 		internal static void RaiseNotSupported()

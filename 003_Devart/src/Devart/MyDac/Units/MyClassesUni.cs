@@ -152,7 +152,7 @@ namespace Devart.MyDac.Units
 				if (UseUnicode)
 				{
 					AnsiString encoded = CRFunctions.Utf8Encode(EscapeAndQuoteStr(text, length, NeedBackslashes));
-					result = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(encoded.Data);
+					result = Elrevia.Delphi.Units.System.AnsiToString(encoded.Data);
 				}
 				else
 				{
@@ -168,7 +168,7 @@ namespace Devart.MyDac.Units
 				if (UseUnicode)
 				{
 					AnsiString encoded = CRFunctions.Utf8Encode(result);
-					result = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(encoded.Data);
+					result = Elrevia.Delphi.Units.System.AnsiToString(encoded.Data);
 				}
 			}
 			else
@@ -179,7 +179,7 @@ namespace Devart.MyDac.Units
 				if (UseUnicode)
 				{
 					AnsiString encoded = CRFunctions.Utf8Encode(result);
-					result = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(encoded.Data);
+					result = Elrevia.Delphi.Units.System.AnsiToString(encoded.Data);
 				}
 			}
 			return result;
@@ -463,7 +463,7 @@ namespace Devart.MyDac.Units
 		internal static void AppendRawText([In] ref SqlTextPair sql, [In] string Value)
 		{
 			if (sql.SQLA != null)
-				sql.SQLA.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value)));
+				sql.SQLA.Append(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Value)));
 			else
 				sql.SQLW.Append(Value);
 		}
@@ -471,9 +471,9 @@ namespace Devart.MyDac.Units
 		internal static void AppendAnsiText([In] ref SqlTextPair sql, [In] AnsiString Value)
 		{
 			if (sql.SQLA != null)
-				sql.SQLA.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+				sql.SQLA.Append(Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 			else
-				sql.SQLW.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+				sql.SQLW.Append(Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 		}
 
 		/// <summary>
@@ -517,7 +517,7 @@ namespace Devart.MyDac.Units
 				case 22:
 				case 23:
 					AnsiString binaryText;
-					binaryText.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(EscapeAndQuoteVar(Value, false, NeedBackslashes, Charset));
+					binaryText.Data = Elrevia.Delphi.Units.System.StringToAnsi(EscapeAndQuoteVar(Value, false, NeedBackslashes, Charset));
 					AppendAnsiText(ref sql, binaryText);
 					break;
 				case 1:
@@ -527,7 +527,7 @@ namespace Devart.MyDac.Units
 				case 26:
 				case 30:
 					AnsiString stringText;
-					stringText.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(EscapeAndQuoteVar(Value, UseUnicode, NeedBackslashes, Charset));
+					stringText.Data = Elrevia.Delphi.Units.System.StringToAnsi(EscapeAndQuoteVar(Value, UseUnicode, NeedBackslashes, Charset));
 					AppendAnsiText(ref sql, stringText);
 					break;
 				// The decimal separator is swapped to "." so the server parses the literal
@@ -634,7 +634,7 @@ namespace Devart.MyDac.Units
 				// NeedBackslashes is false here, so quotes are doubled rather than
 				// backslash-escaped.
 				AppendValueToSQL(builder, DataType, Value, IsNull, UseUnicode, false, ServerPrimaryVer, "");
-				result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(builder.ToString());
+				result.Data = Elrevia.Delphi.Units.System.StringToAnsi(builder.ToString());
 			}
 			finally
 			{
