@@ -481,7 +481,6 @@ namespace Elrevia.Delphi.Units
             return colon >= 0 ? Key.Substring(colon + 1) : Key;
         }
 
-        public static string __n1ed976cf218efd4876055e6d(Type UnitType, string Key) { return LoadResString(UnitType, Key); }
         public static string LoadResourceString(Type UnitType, string Key) { return LoadResString(UnitType, Key); }
         public static string ResString(Type UnitType, string Key) { return LoadResString(UnitType, Key); }
         public static string GetResourceString(Type UnitType, string Key) { return LoadResString(UnitType, Key); }

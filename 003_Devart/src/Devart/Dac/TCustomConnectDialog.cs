@@ -45,7 +45,7 @@ namespace Devart.Dac
       bool Result = false;
       // DatabaseError raises, so the code below never runs without a connection.
       if (Connection == null)
-        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
+        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
       // Captured before the try so the finally block can always restore them, even if the registry
       // or the form throws.
       string OldUsername = Connection.Username;

@@ -353,7 +353,7 @@ namespace Devart.Dac
             bool NeedRegistration__;
             __temp5 = UsedConnection();
             if (__temp5 == null)
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
             if (NoConnectCheck)
                 __temp5.InternalConnect();
             else if (!__temp5.Connected)
@@ -376,7 +376,7 @@ namespace Devart.Dac
                 // When multiple transactions are supported, a missing transaction raises
                 // STransactionNotAssigned.
                 if (Transaction__ == null)
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:STransactionNotAssigned"), null);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:STransactionNotAssigned"), null);
                 if (NoConnectCheck)
                     Transaction__.GainTransaction();
                 else if (!Transaction__.Active)
@@ -538,7 +538,7 @@ namespace Devart.Dac
         {
             string __temp3;
             if (Elrevia.Delphi.Units.System.CompareStr(Name, "") == 0)
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SStoredProcNotDefined"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SStoredProcNotDefined"), null);
             BeginConnection(true);
             try
             {

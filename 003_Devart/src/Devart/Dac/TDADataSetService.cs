@@ -188,7 +188,7 @@ namespace Devart.Dac
         }
         if (Idx == -1)
         {
-          string Msg = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SBadUpdatingTable");
+          string Msg = Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SBadUpdatingTable");
           Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Msg, new object[] {TableName}, null);
         }
         FUpdatingTableInfoIdx = Idx;
@@ -669,7 +669,7 @@ namespace Devart.Dac
             KeyFieldDescs = new TCRFieldDesc[0];
             if (CheckKeyFields)
             {
-              string Msg = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SKeyFieldNotFound");
+              string Msg = Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SKeyFieldNotFound");
               Elrevia.Vcl.Units.Db.DatabaseErrorFmt(Msg, new object[] {FDataSet.Name, FieldName}, null);
             }
             break;
@@ -1087,7 +1087,7 @@ namespace Devart.Dac
 
     public virtual bool OpenNext()
     {
-      throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SOperationNotSupported"));
+      throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SOperationNotSupported"));
     }
 
     public virtual bool NeedParamValuesOnPrepare()

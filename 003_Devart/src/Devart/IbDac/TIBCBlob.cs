@@ -135,7 +135,7 @@ public partial class TIBCBlob : TCompressedBlob
       // Stream mode can be switched on at any time, but it cannot be switched off while a handle
       // is open.
       if (!Value && this.GetHandle() != System.IntPtr.Zero) {
-        IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCannotChangeStreamed")) 
+        IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCannotChangeStreamed")) 
           ;
       }
       this.FStreamed = Value;
@@ -151,7 +151,7 @@ public partial class TIBCBlob : TCompressedBlob
         // The cache cannot be switched off once it holds data. Switching it on loads the blob
         // first.
         if ((nint)this.FirstPiece() != System.IntPtr.Zero)
-          IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCannotDisableBlobCache")) 
+          IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCannotDisableBlobCache")) 
             ;
       }
       else
@@ -302,19 +302,19 @@ public partial class TIBCBlob : TCompressedBlob
 
   protected internal unsafe void CheckAlloc() {
     if (Marshal.ReadIntPtr(FHandle) == System.IntPtr.Zero)
-      IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SBlobNotAllocatted")) 
+      IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SBlobNotAllocatted")) 
         ;
   }
   
   protected internal unsafe void CheckDatabase() {
     if (FDbHandle == System.IntPtr.Zero)
-      IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined")) 
+      IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined")) 
         ;
   }
   
   protected internal unsafe void CheckTransaction() {
     if (FTrHandle == System.IntPtr.Zero)
-      IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:STransactionNotAssigned")) 
+      IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:STransactionNotAssigned")) 
         ;
   }
 
@@ -443,7 +443,7 @@ public partial class TIBCBlob : TCompressedBlob
             Check(GDS.isc_open_blob2(FStatusVector, FDbHandle, FTrHandle, FHandle, FID, 
               (short)FBPBLength, FBPB));
           } else {
-            IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCantReadEmptyBlobID")) 
+            IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCantReadEmptyBlobID")) 
               ;
           }
         }
@@ -665,7 +665,7 @@ public partial class TIBCBlob : TCompressedBlob
             GDS.Release();
             Check(LibResult);
             if (Marshal.ReadInt32(SegmentLength) != (int)Position)
-              IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCantSetReadPosition")) 
+              IBCErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(IBCConstsUni), "Devart.IbDac.IBCConstsUni:SCantSetReadPosition")) 
                 ;
             GDS.Busy();
             try {

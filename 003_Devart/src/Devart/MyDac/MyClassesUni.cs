@@ -30,7 +30,7 @@ namespace Devart.MyDac
 
       // A transaction here needs exactly one connection; none or several both throw.
       if (FConnections.Count == 0)
-        throw new Exception(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SNoConnectionsInTransaction"));
+        throw new Exception(DelphiSystem.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SNoConnectionsInTransaction"));
 
       if (FConnections.Count > 1)
         throw new Exception("multiple transaction");
@@ -38,7 +38,7 @@ namespace Devart.MyDac
       Result = (TMySQLConnection)(object)FConnections[0];
       // The connection must exist and be connected before any statement is sent.
       if (Result == null || !Result.GetConnected())
-        throw new Exception(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SConnectionInTransactionNotActive"));
+        throw new Exception(DelphiSystem.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SConnectionInTransactionNotActive"));
 
       return Result;
     }
@@ -57,7 +57,7 @@ namespace Devart.MyDac
     {
       // Read-only mode is rejected before any state check or statement.
       if (FReadOnly)
-        throw new Exception(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SReadOnlyTransactionNotSupported"));
+        throw new Exception(DelphiSystem.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SReadOnlyTransactionNotSupported"));
 
       // Starting a transaction that is already active throws.
       CheckInactive();
@@ -81,7 +81,7 @@ namespace Devart.MyDac
           break;
         default:
           {
-            throw new Exception(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SUnsupportedIsolationLevel"));
+            throw new Exception(DelphiSystem.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SUnsupportedIsolationLevel"));
           }
       }
       // SET TRANSACTION must come before BEGIN because it applies to the next transaction started.

@@ -1025,11 +1025,11 @@ namespace Devart.MyDac
         {
           if (FDataSet.Prepared) 
           {
-            DatabaseError(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextPreparedSQL"), null);
+            DatabaseError(DelphiSystem.LoadResString(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextPreparedSQL"), null);
           }
           if (IsFetchAll()) 
           {
-            DatabaseError(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextVsFetchAll"), null);
+            DatabaseError(DelphiSystem.LoadResString(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextVsFetchAll"), null);
           }
           // The current result must be closed and unprepared before asking whether another result
           // set follows. Prepared statements and fetch-all are rejected before that.

@@ -185,7 +185,7 @@ using System.Runtime.InteropServices;
 						else
 						{
 							if (Blob == null)
-								throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+								throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                             // The output buffer is the declared size, or 8000 when the size is 0.
                             // Wide text doubles it, so size 0 with type 30 gives 16000 bytes.
                             if (Param.Size != 0)
@@ -262,7 +262,7 @@ using System.Runtime.InteropServices;
 			{
 				V = Value;
 				if (!(V is TBlob))
-					throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+					throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
 				Blob = V as TBlob;
 				// Each piece is sent with only its used bytes.
 				for (Piece = Blob.FirstPiece(); (IntPtr) Piece != IntPtr.Zero; Piece = Piece.Next)
@@ -405,7 +405,7 @@ using System.Runtime.InteropServices;
 		protected internal virtual void InternalPrepare() 
 		{
 			if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim(FSQL), "") == 0)
-				throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SEmptySQLStatement"));
+				throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SEmptySQLStatement"));
 			
 			string Stmt;
 			// When the connection does not accept comments, they are stripped before the statement
@@ -788,7 +788,7 @@ using System.Runtime.InteropServices;
 					DataType = 29; Length = 38; break;
 				
 				default: 
-					throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SDataTypeNotSupported"));
+					throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SDataTypeNotSupported"));
 			}
 			
 			// This step runs last, so every narrow string type chosen above becomes its wide
@@ -891,7 +891,7 @@ using System.Runtime.InteropServices;
 			if (FStmt == IntPtr.Zero)
 			{
 				if (FConnection == null)
-					throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"));
+					throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"));
 				
 				// Handle type 3 is an ODBC statement handle. The timeout is applied only here, so
 				// changing FCommandTimeout after Prepare has no effect until the next Prepare.

@@ -230,7 +230,7 @@ namespace Devart.Odac {
         /// </summary>
         protected internal void BeginConnection(TOraSession Session) {
             if ((UsedConnection(Session) == null)) {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SSessionNotDefined"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SSessionNotDefined"), null);
             }
             TDBAccessUtils.InternalConnect(TDBAccessUtils.DBAccessUtilsFactory.DefaultInstance, UsedConnection(Session));
         }

@@ -191,19 +191,19 @@ namespace Devart.Odac
     protected internal void CheckAlloc()
     {
       if (hLobLocator == IntPtr.Zero)
-        OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotAllocatted"));
+        OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotAllocatted"));
     }
     
     protected internal void CheckSession()
     {
       if (FSvcCtx == IntPtr.Zero)
-        OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SSvcCtxNotDefined"));
+        OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SSvcCtxNotDefined"));
     }
     
     protected internal void CheckInit()
     {
       if (!IsInit())
-        OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotInited"));
+        OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotInited"));
     }
     
     /// <summary>
@@ -585,7 +585,7 @@ namespace Devart.Odac
         {
           // Non-Unicode text cannot be written in a Unicode environment.
           if ((FLobType != LobKind.ltBlob) && FUnicodeEnv)
-            throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SClobMustBeUnicode"));
+            throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SClobMustBeUnicode"));
           CsId = 0;
           amt = Size;
         }

@@ -282,7 +282,7 @@ namespace Devart.Odac
         // OCI sets Valid to nonzero when the value fails its checks.
         Check(OCIDateTimeCheck(hOCIEnv, hOCIError, hOCIDateTime, ref Valid), IntPtr.Zero);
         if (Valid != 0)
-          throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni),
+          throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni),
             "Devart.Odac.OraConstsUni:SInvalidTimeStamp"));
       }
     }

@@ -444,7 +444,7 @@ namespace Devart.Odac
 			uint Result = default(uint);
 			OraCall.Check(OraCall.OCIIntervalCheck.Invoke(OraCall.hOCIEnv, OraCall.hOCIError, hOCIInterval, ref Result), IntPtr.Zero);
 			if (Result != 0)
-				throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SInvalidInterval"));
+				throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SInvalidInterval"));
 		}
 
 		internal string GetAsString()

@@ -192,14 +192,14 @@ namespace Devart.Odac {
                 if (Devart.Odac.Units.OraClasses.ActiveConnectionsCount > 0)
                 {
                     if ((!FDirect) && ((FHomeName ?? "") != (Devart.Odac.Units.OraCall.OracleHomeName ?? "")))
-                        RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                        RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                             OraConsts), "Devart.Odac.OraConsts:SHomeNameDiffers"));
                     if (FDirect != (Devart.Odac.Units.OraCall.PossibleOCICallStyles == CallStyleFlags.Oci80))
-                        RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                        RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                             OraConsts), "Devart.Odac.OraConsts:SDirectDiffers"));
                     if ((hOCIEnv != ((IntPtr) 0)) && (Devart.Odac.Units.OraCall.OCIUnicode !=
                         Devart.Odac.Units.OraCall.IsUnicodeEnv(hOCIEnv, hOCIError)))
-                        RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                        RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                             OraConsts), "Devart.Odac.OraConsts:SOCIUnicodeDiffers"));
                 }
 
@@ -338,11 +338,11 @@ namespace Devart.Odac {
             // before the distributed-transaction layer is touched.
             Transaction.GetProp(37, ref Value);
             if (Convert.ToBoolean(Value))
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SReadOnlyNotSupportedWithMTS"));
             Transaction.GetProp(35, ref Value);
             if ((Devart.Dac.TCRIsolationLevel) Value != Devart.Dac.TCRIsolationLevel.ilReadCommitted)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.
                     DAConsts), "Devart.Dac.DAConsts:SIsolationLevelNotSupportedWithMTS"));
             Devart.Odac.Units.OraCall.InitMTS();
             // A connection is enlisted in one transaction at a time. UnEnlist zeroes hMTSSvcCtx so
@@ -466,19 +466,19 @@ namespace Devart.Odac {
         public void CheckOCI()
         {
             if ((FOCICallStyle != CallStyleKind.OCI73) && (FOCICallStyle != CallStyleKind.OCI80))
-                RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts),
+                RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts),
                     "Devart.Odac.OraConsts:SCheckOCI"));
         }
         public void CheckOCI73()
         {
             if (FOCICallStyle != CallStyleKind.OCI73)
-                RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts),
+                RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts),
                     "Devart.Odac.OraConsts:SCheckOCI73"));
         }
         public void CheckOCI80()
         {
             if (FOCICallStyle != CallStyleKind.OCI80)
-                RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SCheckOCI80"));
+                RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SCheckOCI80"));
         }
         public void Check(int Status)
         {
@@ -743,10 +743,10 @@ namespace Devart.Odac {
         {
             OraCommand OraCommand;
             if (Devart.Odac.Units.OraCall.OCILite)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SOLiteSchemaNotSupported"));
             if (!FConnected)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts),
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts),
                     "Devart.Dac.DAConsts:SConnectionIsClosed"));
             // An empty name means the default schema: SYS for SYSOPER and SYSDBA logons, otherwise
             // the normalized user name.
@@ -791,7 +791,7 @@ namespace Devart.Odac {
             OraCommand OraCommand;
             Devart.Dac.TParamDesc ResultParam;
             if (!FConnected)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.
                     DAConsts), "Devart.Dac.DAConsts:SConnectionIsClosed"));
             // Servers below 8100 and the Lite client get the answer locally, from FSchema or the
             // default, with no round trip.
@@ -1643,7 +1643,7 @@ namespace Devart.Odac {
             Self.FUnicodeEnv = Devart.Odac.Units.OraCall.IsUnicodeEnv(Self.hOCIEnv, Self.hOCIError);
             // A Unicode environment can be used only when FUseUnicode is on.
             if (Self.FUnicodeEnv && (!Self.FUseUnicode))
-                Self.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                Self.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SUseUnicodeRequired"));
             // Handles are allocated only when zero, so a reconnect reuses those left from an
             // earlier attempt.
@@ -1819,7 +1819,7 @@ namespace Devart.Odac {
             Self.hOCIError = Devart.Odac.Units.OraCall.hOCIError;
             Self.FUnicodeEnv = Devart.Odac.Units.OraCall.IsUnicodeEnv(Self.hOCIEnv, Self.hOCIError);
             if (Self.FUnicodeEnv && (!Self.FUseUnicode))
-                Self.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                Self.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SUseUnicodeRequired"));
         }
         private static string ParseVersionNumber(string RawVersion)

@@ -82,7 +82,7 @@ public class TOraNumberField : TNumericField
         if (Elrevia.Vcl.Units.Variants.VarIsStr(Value))
           this.AsString = Convert.ToString(Value);
         else
-          throw new EConvertError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+          throw new EConvertError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
         break;
     }
   }
@@ -360,7 +360,7 @@ public class TOraXMLField : TField
     if (Elrevia.Vcl.Units.Variants.VarIsStr(Value))
       AsString = Convert.ToString(Value);
     else
-      throw new EConvertError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+      throw new EConvertError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
   }
 #endregion
 

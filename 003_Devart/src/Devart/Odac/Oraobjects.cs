@@ -253,13 +253,13 @@ namespace Devart.Odac
 		protected internal virtual void CheckType()
 		{
 			if (FObjectType == null)
-				Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SNoObjectType"));
+				Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SNoObjectType"));
 		}
 		
 		protected internal void CheckSession()
 		{
 			if (FSvcCtx == System.IntPtr.Zero)
-				Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SNoOCISvcCtx"));
+				Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SNoOCISvcCtx"));
 		}
 		
 		/// <summary>
@@ -273,14 +273,14 @@ namespace Devart.Odac
 				if (FAutoCreate)
 					AllocObject();
 				if (RaiseException && FInstance == System.IntPtr.Zero)
-					Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SObjectNotAllocated"));
+					Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SObjectNotAllocated"));
 			}
 		}
 		
 		protected internal void CheckNotCached()
 		{
 			if (FCached)
-				Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SObjectIsCached"));
+				Odac.Units.OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SObjectIsCached"));
 		}
 		/// <summary>
 		/// Any nonzero indicator counts as null.

@@ -186,7 +186,7 @@ namespace Devart.Odac
 			{
 				if (OraCallUni.PossibleOCICallStyles == TOCICallStyleSet.OCI80)
 				{
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SDirectPathLoadingNotSupportedWithDirect"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SDirectPathLoadingNotSupportedWithDirect"));
 				}
 				OraCallUni.CheckOCI81();
 				FConnection.CheckOCI80();

@@ -860,7 +860,7 @@ namespace Devart.Odac
 			if (FCommand.FNonBlocking)
 			{
 				if (!FConnection.FThreadSafety)
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
 				if (!DisableInitFields)
 				{
 					((TMemData)this).InitFields();
@@ -1063,7 +1063,7 @@ namespace Devart.Odac
 				if (!FDisableInitFields)
 					((TMemData)this).InitFields();
 				if (!RowsReturn())
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SNotRows"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SNotRows"));
 				// A scrollable cursor always uses piece fetch with a window of FFetchRows items.
 				if (CanFetchBack())
 				{
@@ -1355,7 +1355,7 @@ namespace Devart.Odac
 			else
 			{
 				if (FCommand.FSQLType == 0)
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SReopenNotAllowed"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SReopenNotAllowed"));
 				((TCRRecordSet)this).Close();
 				((TCRRecordSet)this).Open();
 			}
@@ -1435,7 +1435,7 @@ namespace Devart.Odac
 				if (FCommand.FNonBlocking)
 				{
 					if (!FConnection.FThreadSafety)
-						throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
+						throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
 					hEvent.ResetEvent();
 					hFetchAllThread = FConnection.RunThread(new TRunMethod(DoFetchAllPulse), new TEndMethod(EndFetchAll));
 				}
@@ -1742,7 +1742,7 @@ namespace Devart.Odac
 								if (Variants.VarIsStr(Value))
 									(MemUtils.GetGCHandleTarget(objHandle) as TOraNumber).AsString = Convert.ToString(Value);
 								else
-									throw new Elrevia.Delphi.EConvertError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+									throw new Elrevia.Delphi.EConvertError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
 								break;
 						}
 					}

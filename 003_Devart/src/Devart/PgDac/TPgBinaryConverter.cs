@@ -460,7 +460,7 @@ namespace Devart.PgDac {
                 } else if (Elrevia.Vcl.Units.Variants.VarType(Value) == Elrevia.Vcl.Units.FMTBcd.VarFMTBcd()) {
                     BcdToNumeric(Self, Elrevia.Vcl.Units.FMTBcd.VarToBcd(Value), ref numeric);
                 } else {
-                    throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+                    throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
             }
             StripNumeric(Self, ref numeric);
@@ -503,7 +503,7 @@ namespace Devart.PgDac {
                 object source;
                 source = Value;
                 if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
-                    throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+                    throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
                 if (blob.IsUnicode) {
@@ -542,7 +542,7 @@ namespace Devart.PgDac {
                 object source;
                 source = Value;
                 if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
-                    throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+                    throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
                 if (!blob.IsUnicode) {

@@ -232,7 +232,7 @@ namespace Devart.PgDac
 				{
 					Ptr = Value;
 					if (!Devart.Dac.Units.MemUtils.IsClass(Ptr, Devart.Dac.TBlob.BlobFactory.Instance))
-						throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+						throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
 					Blob = (Ptr as Devart.Dac.TBlob);
 					if (UseUnicode)
 					{
@@ -252,7 +252,7 @@ namespace Devart.PgDac
 						result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Convert.ToString(Value));
 				}
 				else
-					throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+					throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
 			}
 			return result;
 		}

@@ -119,7 +119,7 @@ namespace Devart.SQLiteDac
 						Result[I] = Variants.Null();
 						break;
 					default:
-						throw new Exception(__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+						throw new Exception(LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
 				}
 			}
 			return Result;
@@ -191,7 +191,7 @@ namespace Devart.SQLiteDac
 						LiteCallUni.sqlite3_result_null(Context);
 						break;
 					default:
-						throw new Exception(__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+						throw new Exception(LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
 				}
 			}
 		}

@@ -22,10 +22,10 @@ namespace Devart.SQLiteDac
 			// Every method here works only on the first connection; any others in FConnections are
 			// not touched.
 			if (this.FConnections.Count == 0)
-				throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SNoConnectionsInTransaction"));
+				throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SNoConnectionsInTransaction"));
 			Devart.SQLiteDac.TSQLiteConnection FirstConnection = this.FConnections[0] as Devart.SQLiteDac.TSQLiteConnection;
 			if (! FirstConnection.GetConnected())
-				throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionInTransactionNotActive"));
+				throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionInTransactionNotActive"));
 			string Sql = "BEGIN ";
 			// Read committed, read uncommitted and repeatable read give "BEGIN DEFERRED". Isolated
 			// and snapshot give "BEGIN IMMEDIATE". Any other level throws before any SQL runs.
@@ -41,7 +41,7 @@ namespace Devart.SQLiteDac
 				Sql = Sql + "IMMEDIATE";
 				break;
 				default:
-				throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnsupportedIsolationLevel"));
+				throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnsupportedIsolationLevel"));
 			}
 			FirstConnection.ExecCommand(Sql);
 			// Set only after BEGIN succeeds, so a failed BEGIN leaves the transaction inactive.

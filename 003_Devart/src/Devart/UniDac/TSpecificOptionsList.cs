@@ -15,7 +15,7 @@ namespace Devart.UniDac {
         @__result = FGetProviderFunc();
       }
       if (@__result == null) {
-        global::Elrevia.Vcl.Units.Db.DatabaseError(global::Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SProviderNotDefined"), null);
+        global::Elrevia.Vcl.Units.Db.DatabaseError(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SProviderNotDefined"), null);
       }
       return @__result;
     }

@@ -114,7 +114,7 @@ namespace Devart.UniDac
         break;
         case Elrevia.Vcl.TFieldType.ftMemo: Result = Devart.Dac.TBlob.BlobFactory.eqx; 
         break;
-        default: throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+        default: throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
       }
       return Result;
     }
@@ -130,7 +130,7 @@ namespace Devart.UniDac
         break;
         case Elrevia.Vcl.TFieldType.ftMemo: Result = new TBlob(false); 
         break;
-        default: throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+        default: throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
       }
       return Result;
     }

@@ -32,7 +32,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
     /// </summary>
     protected internal Devart.UniDac.TUniProvider GetProvider() {
       if ((System.Object)UsedConnection() == null)
-        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
+        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
       Devart.UniDac.TUniProvider Result = ((System.Object)UsedConnection() as Devart.UniDac.TUniConnection).GetProvider();
       return Result;
     }

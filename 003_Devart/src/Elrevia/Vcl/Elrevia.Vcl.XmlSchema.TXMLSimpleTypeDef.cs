@@ -181,7 +181,7 @@ namespace Elrevia.Vcl
 			{
 				// Reached only when Required is true and no facet holder was found: a schema
 				// validation error is raised, naming this type, instead of returning null.
-				Elrevia.Vcl.Units.XmlSchema.SchemaValidationError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.XmlConst), "Elrevia.Vcl.XmlConst:SNoFacetsAllowed"), new object[1]
+				Elrevia.Vcl.Units.XmlSchema.SchemaValidationError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.XmlConst), "Elrevia.Vcl.XmlConst:SNoFacetsAllowed"), new object[1]
 				{
 					this.GetName()
 				});

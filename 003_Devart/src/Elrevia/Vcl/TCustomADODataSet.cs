@@ -473,7 +473,7 @@ namespace Elrevia.Vcl
         {
             if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(Filter, "") != 0)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
             }
             MasterDataLink.FieldNames = Value;
         }
@@ -509,7 +509,7 @@ namespace Elrevia.Vcl
                 {
                     if ((Value.State & 1) == 0)
                     {
-                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SRecordsetNotOpen"), this);
+                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SRecordsetNotOpen"), this);
                     }
                     FRecordsetObject = Value;
                     Open();
@@ -1086,7 +1086,7 @@ namespace Elrevia.Vcl
                 // are wanted.
                 if (CommandType == TCommandType.cmdTableDirect && CursorLocation == TCursorLocation.clUseServer)
                 {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SEventsNotSupported"), null);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SEventsNotSupported"), null);
                 }
                 // FEventsID keeps the advise cookie that InternalClose uses to unadvise.
                 ConnectionPoint().Advise((object)this, out FEventsID);
@@ -1296,7 +1296,7 @@ namespace Elrevia.Vcl
             // is allowed.
             if (BookmarkSize == 0 && BufferCount > 1)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SBookmarksRequired"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SBookmarksRequired"), null);
             }
             TGetResult result;
             if (Filtered && get_OnFilterRecord() != null)
@@ -1765,7 +1765,7 @@ namespace Elrevia.Vcl
         {
             if (FConnectionChanged)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SCantRequery"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SCantRequery"), null);
             }
             try
             {
@@ -2027,7 +2027,7 @@ namespace Elrevia.Vcl
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
                         Elrevia.Delphi.Units.System.CurrentException = exceptObject;
-                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoResultSet"), this);
+                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoResultSet"), this);
                         Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
@@ -2196,7 +2196,7 @@ namespace Elrevia.Vcl
         {
             if (IsLinkedTo(Value))
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SCircularDataLink"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SCircularDataLink"), this);
             }
             MasterDataLink.DataSource = Value;
         }
@@ -2259,7 +2259,7 @@ namespace Elrevia.Vcl
             // state raises SNotEditing.
             if ((byte)state < 2 || (byte)state >= 8 && state != TDataSetState.dsInternalCalc)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SNotEditing"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SNotEditing"), this);
             }
             GetActiveRecBuf(ref recordBuffer);
             // Only fields with FieldNo above 0 are validated and tracked for posting; other fields
@@ -2269,7 +2269,7 @@ namespace Elrevia.Vcl
                 // Read-only fields can still be written in dsSetKey and dsFilter.
                 if (source.Field.ReadOnly && State != TDataSetState.dsSetKey && State != TDataSetState.dsFilter)
                 {
-                    string message = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SFieldReadOnly");
+                    string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SFieldReadOnly");
                     object[] args = new object[1];
                     args[0] = source.Field.DisplayName;
                     Elrevia.Vcl.Units.Db.DatabaseErrorFmt(message, args, null);
@@ -2342,7 +2342,7 @@ namespace Elrevia.Vcl
         {
             if (Value != (TFilterOptions)0)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoFilterOptions"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoFilterOptions"), null);
             }
         }
 
@@ -2355,7 +2355,7 @@ namespace Elrevia.Vcl
                 // does, but only for datasets without parameters.
                 if (((TCollection)this.Parameters).Count == 0 && Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(MasterFields, "") != 0)
                 {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
                 }
                 if (Active && Filtered)
                 {
@@ -4809,7 +4809,7 @@ namespace Elrevia.Vcl
             // raise SConnectionRequired.
             if (Self.Connection == null && ((byte)Self.ExecuteOptions & 7) != 0)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SConnectionRequired"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SConnectionRequired"), null);
             }
             // A fresh open clears FConnectionChanged, which allows requery again.
             Self.FConnectionChanged = false;
@@ -5132,7 +5132,7 @@ namespace Elrevia.Vcl
                     break;
                 default:
                     {
-                        string message = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
+                        string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
                         args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)target.Field.DataType];
                         args[1] = target.Field.DisplayName;
@@ -5301,7 +5301,7 @@ namespace Elrevia.Vcl
                     break;
                 default:
                     {
-                        string message = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
+                        string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
                         args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)source.Field.DataType];
                         args[1] = source.Field.DisplayName;

@@ -61,10 +61,10 @@ namespace Elrevia.Vcl
 			switch (Index)
 			{
 				case 0:
-					GetAttrRet = UnitSystem.__n1ed976cf218efd4876055e6d(typeof(ADOConst), "Elrevia.Vcl.ADOConst:sNameAttr");
+					GetAttrRet = UnitSystem.LoadResString(typeof(ADOConst), "Elrevia.Vcl.ADOConst:sNameAttr");
 					break;
 				case 1:
-					GetAttrRet = UnitSystem.__n1ed976cf218efd4876055e6d(typeof(ADOConst), "Elrevia.Vcl.ADOConst:sValueAttr");
+					GetAttrRet = UnitSystem.LoadResString(typeof(ADOConst), "Elrevia.Vcl.ADOConst:sValueAttr");
 					break;
 				default:
 					GetAttrRet = "";
@@ -316,7 +316,7 @@ namespace Elrevia.Vcl
 			if (ParamByNameRet == null)
 			{
 				// Raises a database error, so a caller never receives null.
-				Db.DatabaseErrorFmt(UnitSystem.__n1ed976cf218efd4876055e6d(typeof(DBConsts), "Elrevia.Vcl.DBConsts:SParameterNotFound"), new System.Object[] {Value}, GetErrorComponent(this));
+				Db.DatabaseErrorFmt(UnitSystem.LoadResString(typeof(DBConsts), "Elrevia.Vcl.DBConsts:SParameterNotFound"), new System.Object[] {Value}, GetErrorComponent(this));
 			}
 			return ParamByNameRet;
 		}

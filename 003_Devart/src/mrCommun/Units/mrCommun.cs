@@ -1973,7 +1973,7 @@ public sealed partial class mrCommun
 		int i, Compte;
 		int Resultat;
 
-		if (CompareChaine(aTexteDetail, Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Delphi.Units.System), "Elrevia.Delphi.System:SInvalidFilename")) == 0)
+		if (CompareChaine(aTexteDetail, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Delphi.Units.System), "Elrevia.Delphi.System:SInvalidFilename")) == 0)
 			Detail = Format(mrResourceString.Units.mrResourceString.rs_FichierIntrouvable, new System.Object[] { "" });
 		else
 			Detail = aTexteDetail;

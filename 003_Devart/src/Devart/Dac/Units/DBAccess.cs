@@ -807,7 +807,7 @@ namespace Devart.Dac.Units
 
 		internal static void ParamsError()
 		{
-			throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SInvalidParamsArray"));
+			throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SInvalidParamsArray"));
 		}
 
 		internal static void LoadNetManagerLib()

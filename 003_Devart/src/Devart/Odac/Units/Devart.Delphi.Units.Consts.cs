@@ -10,7 +10,7 @@ namespace Devart.Delphi.Units
 	{
 		public static string smsg(Type Unit, string Key)
 		{
-			return Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(Unit, Key);
+			return Elrevia.Delphi.Units.System.LoadResString(Unit, Key);
 		}
 	}
 }

@@ -108,7 +108,7 @@ namespace Devart.Odac.Units
 
 		private static string LoadStr(string Key)
 		{
-			return Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), Key);
+			return Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), Key);
 		}
 
 		/// <summary>

@@ -778,7 +778,7 @@ namespace Devart.Odac.Units
                         {
                             // Any mode other than SYSDBA, SYSOPER or SYSASM, in any letter case,
                             // raises the invalid connect string error.
-                            OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SInvalidConnectString"));
+                            OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SInvalidConnectString"));
                         }
                         break;
                 }

@@ -1140,7 +1140,7 @@ namespace Devart.Odac.Units
             else if (Elrevia.Delphi.Units.System.CompareStr(value, "SYSASM") == 0)
               ConnectMode = TConnectMode.cmSysASM;
             else
-              OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof (OraConstsUni), "Devart.Odac.OraConstsUni:SInvalidConnectString"));
+              OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof (OraConstsUni), "Devart.Odac.OraConstsUni:SInvalidConnectString"));
             break;
         }
         start = position;

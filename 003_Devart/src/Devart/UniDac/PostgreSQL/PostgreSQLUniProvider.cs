@@ -215,7 +215,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 				Result = Devart.PgDac.TPgSQLLargeObject.LargeObjectFactory.LargeObjectTypeInfo;
 				break;
 			default:
-				throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+				throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
 		}
 		return Result;
 	}
@@ -239,7 +239,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 				Result = new TPgSQLLargeObject(null);
 				break;
 			default:
-				throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+				throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
 		}
 		return Result;
 	}

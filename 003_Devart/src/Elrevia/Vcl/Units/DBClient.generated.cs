@@ -380,11 +380,11 @@ public sealed class DBClient
         {
             if ((ConstraintType == TConstraintType.ctField) && !string.IsNullOrEmpty(FieldName))
             {
-                ErrorStr = SysUtils.Format("%s %s: %s %s", new object[]{Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(MidConst), "Elrevia.Vcl.MidConst:SConstraintFailed"), Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(MidConst), "Elrevia.Vcl.MidConst:SField"), FieldName, ExprText});
+                ErrorStr = SysUtils.Format("%s %s: %s %s", new object[]{Elrevia.Delphi.Units.System.LoadResString(typeof(MidConst), "Elrevia.Vcl.MidConst:SConstraintFailed"), Elrevia.Delphi.Units.System.LoadResString(typeof(MidConst), "Elrevia.Vcl.MidConst:SField"), FieldName, ExprText});
             }
             else
             {
-                ErrorStr = SysUtils.Format("%s %s", new object[]{Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(MidConst), "Elrevia.Vcl.MidConst:SConstraintFailed"), ExprText});
+                ErrorStr = SysUtils.Format("%s %s", new object[]{Elrevia.Delphi.Units.System.LoadResString(typeof(MidConst), "Elrevia.Vcl.MidConst:SConstraintFailed"), ExprText});
             }
         }
         else
