@@ -229,7 +229,7 @@ namespace mrConnexion
 			vXml.Active = true;
 			vXml.Options = vXml.Options | Elrevia.Vcl.TXMLDocOptions.doNodeAutoIndent;
 			// The root element is named after the runtime class name of this instance.
-			vXml.DocumentElement = vXml.CreateElement(mrComponent.TmrComponent.ClassName(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TmrConnexion.ConnexionClass), @"");
+			vXml.DocumentElement = vXml.CreateElement(mrComponent.TmrComponent.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrConnexion.ConnexionClass), @"");
 			Elrevia.Vcl.IXMLNode vNodeC, vNodeSyntaxeSQL;
 			vNodeC = vXml.DocumentElement.AddChild(mrConstante.Units.mrConstante.cCleDescription, -1);vNodeC.Text = FDescription;
 			// BoolToStr with true writes "True"/"False" rather than "-1"/"0", which StrToBoolDef

@@ -156,7 +156,7 @@ namespace mrConnexion
 		public  bool IsMemeType(mrConnexion.TmrConnexion aConn)
 				{
 				bool LResult;
-				LResult=ClassIsMemeType(((mrConnexion.TmrConnexion.ConnexionClass)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this))),FCoucheDBExpress,FPilote,aConn);
+				LResult=ClassIsMemeType(((mrConnexion.TmrConnexion.ConnexionClass)(Elrevia.Delphi.Units.System.GetMetaFromObject(this))),FCoucheDBExpress,FPilote,aConn);
 				return LResult;
 				}
 		public  void SQLTableBeforeOpen(Elrevia.Vcl.TDataSet aDataSet)

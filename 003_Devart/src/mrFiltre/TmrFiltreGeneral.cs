@@ -140,7 +140,7 @@ namespace mrFiltre
         public virtual IXMLNode Sauver(
             IXMLNode aXMLNode)
         {
-            IXMLNode lNode = aXMLNode.AddChild(TmrFiltreGeneral.ClassName(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as ClassInfo2), -1);
+            IXMLNode lNode = aXMLNode.AddChild(TmrFiltreGeneral.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as ClassInfo2), -1);
             IXMLNode lNode1 = lNode.AddChild(mrConstante.Units.mrConstante.cCleGroupeParent, -1);
 
             if (FmrGroupeParent != null)
@@ -178,7 +178,7 @@ namespace mrFiltre
 
             lStringList = new TStringList();
             // The first entry is the class name on its own, without a key.
-            lStringList.Add(TmrFiltreGeneral.ClassName(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as ClassInfo2));
+            lStringList.Add(TmrFiltreGeneral.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as ClassInfo2));
 
             // In the comment text the parent key is left out when there is no parent, whereas
             // Sauver always writes an empty node.

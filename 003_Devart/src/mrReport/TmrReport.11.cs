@@ -382,7 +382,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                             if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsAfficher)) {
@@ -390,7 +390,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                             if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsAfficher)) {
@@ -398,7 +398,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                         }
@@ -416,7 +416,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                             if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsAfficher)) {
@@ -424,7 +424,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                             if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsAfficher)) {
@@ -432,7 +432,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                         }
@@ -449,7 +449,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                             if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsAfficher)) {
@@ -457,7 +457,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                             if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsAfficher)) {
@@ -465,7 +465,7 @@ namespace mrReport {
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
                                     FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                         }

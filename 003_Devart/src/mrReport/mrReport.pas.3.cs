@@ -22,7 +22,7 @@ namespace mrReport
   {
     private TmrReport.MessageErreurOwner Self
     {
-      get { return Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TmrReport.MessageErreurOwner; }
+      get { return Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReport.MessageErreurOwner; }
     }
 
     public void Zoom(TmrTableur aTableur, bool aIsChargerReport)

@@ -499,7 +499,7 @@ namespace raltaLia
 													// through a nonzero ParentFont has its font row
 													// removed, and its charset row is removed from
 													// FCharSets as well.
-													if (Self.NotHandledProperty(compName, PropList[I].Name) || Propty == TStringsType.stFonts && comp is TControl && TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.__nef0726f7190bd53527b35cfc(comp)), "ParentFont") != null && TypInfo.GetOrdProp((object)comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.__nef0726f7190bd53527b35cfc(comp)), "ParentFont")) != 0)
+													if (Self.NotHandledProperty(compName, PropList[I].Name) || Propty == TStringsType.stFonts && comp is TControl && TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "ParentFont") != null && TypInfo.GetOrdProp((object)comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "ParentFont")) != 0)
 													{
 														Self.RemoveSmartExcl(AStrings, compName, PropList[I].Name, Propty);
 														if (Propty == TStringsType.stFonts)
@@ -566,11 +566,11 @@ namespace raltaLia
 														// Skips a TMenuItem whose text is "-" when Propty
 														// has ordinal 0. In VCL that caption marks a menu
 														// separator, which has nothing to translate.
-														if (BSA.CompareStr(p, "-") != 0 || (byte)Propty != 0 || BSA.CompareStr(TObjectHelper.ClassName(BSA.__nef0726f7190bd53527b35cfc(comp)), "TMenuItem") != 0)
+														if (BSA.CompareStr(p, "-") != 0 || (byte)Propty != 0 || BSA.CompareStr(TObjectHelper.ClassName(BSA.GetMetaFromObject(comp)), "TMenuItem") != 0)
 														{
 															// Multi-line properties of TFormStorage are never
 															// listed.
-															if (Propty != TStringsType.stMultiLines || BSA.CompareStr(TObjectHelper.ClassName(BSA.__nef0726f7190bd53527b35cfc(comp)), "TFormStorage") != 0)
+															if (Propty != TStringsType.stMultiLines || BSA.CompareStr(TObjectHelper.ClassName(BSA.GetMetaFromObject(comp)), "TFormStorage") != 0)
 															{
 																idx = -1;
 																biStringsLoopEnd = (AStrings.Count - 1);
@@ -648,7 +648,7 @@ namespace raltaLia
 																		// component linked to an Action component is added
 																		// only when FOverrideActionsValues is set. In VCL
 																		// the linked action supplies such texts.
-																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.__nef0726f7190bd53527b35cfc(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.__nef0726f7190bd53527b35cfc(comp)), "Action")) is Component)))
+																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action")) is Component)))
 																		{
 																			AStrings.Add(localS0);
 																		}
@@ -668,7 +668,7 @@ namespace raltaLia
 																		{
 																			p = compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
 																		}
-																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.__nef0726f7190bd53527b35cfc(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.__nef0726f7190bd53527b35cfc(comp)), "Action")) is Component)))
+																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action")) is Component)))
 																		{
 																			AStrings.Add(p);
 																		}
@@ -728,7 +728,7 @@ namespace raltaLia
 						if (J == -1)
 						{
 							oOwner = TComponentHelper.get_Owner(Self);
-							S = TObjectHelper.ClassName(BSA.__nef0726f7190bd53527b35cfc(oOwner));
+							S = TObjectHelper.ClassName(BSA.GetMetaFromObject(oOwner));
 						}
 						else
 						{

@@ -571,7 +571,6 @@ namespace Elrevia.Delphi.Units
             return MetaOf(Type.GetTypeFromHandle(Handle));
         }
 
-        public static ClassReference __nd4cd7ea24a2e75b168225417(RuntimeTypeHandle Handle) { return GetMetaFromHandle(Handle); }
         public static ClassReference GetClassReference(RuntimeTypeHandle Handle) { return GetMetaFromHandle(Handle); }
 
         /// <summary>

@@ -87,8 +87,8 @@ namespace Devart.Dac
         bool UseFmx = false;
         if (Visual)
         {
-          string FullClassName = ClassName(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as DialogMetaclass);
-          string ShortClassName = ClassName(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as DialogMetaclass);
+          string FullClassName = ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as DialogMetaclass);
+          string ShortClassName = ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as DialogMetaclass);
           // UseFmx also requires ShowConnectFormProcFmx to be assigned, so the FMX branch never
           // calls a null procedure.
           UseFmx = Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.LowerCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FullClassName, ShortClassName.Length - 2, 3)), "fmx") == 0

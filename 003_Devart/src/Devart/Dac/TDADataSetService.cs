@@ -390,7 +390,7 @@ namespace Devart.Dac
         {
           TCRRecordSet IRecordSet = GetIRecordSet();
           TSQLInfo SqlInfo = FDataSet.SQLInfo;
-          TSQLParser.SqlParserClass Parser = (Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetICommand()) as TCRCommand.CommandFactory).GetParserClass();
+          TSQLParser.SqlParserClass Parser = (Elrevia.Delphi.Units.System.GetMetaFromObject(GetICommand()) as TCRCommand.CommandFactory).GetParserClass();
           ExtTables = new TExtTableInfo[TablesInfo.Count];
           stop__22 = ExtTables.Length - 1;
           I = 0;

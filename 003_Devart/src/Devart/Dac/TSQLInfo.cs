@@ -454,7 +454,7 @@ namespace Devart.Dac
             string StLex;
             int CodeLexem = Parser.GetNext(out StLex);
             // Select modifiers are skipped one token at a time before an item starts.
-            if (!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Parser) as TSQLParser.SqlParserClass).IsSelectModifier(CodeLexem))
+            if (!(Elrevia.Delphi.Units.System.GetMetaFromObject(Parser) as TSQLParser.SqlParserClass).IsSelectModifier(CodeLexem))
             {
               bool Proceed = false;
               string FieldAlias = "";
@@ -581,7 +581,7 @@ namespace Devart.Dac
               // constant, is stored as an expression rather than a column.
               if (!Proceed && Elrevia.Delphi.Units.System.CompareStr(TableName, "") == 0)
               {
-                if ((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Parser) as TSQLParser.SqlParserClass).IsFunctionOrConst(FieldAlias))
+                if ((Elrevia.Delphi.Units.System.GetMetaFromObject(Parser) as TSQLParser.SqlParserClass).IsFunctionOrConst(FieldAlias))
                 {
                   Proceed = true;
                   SQLFieldName = FieldAlias;

@@ -653,7 +653,7 @@ namespace Devart.IbDac
 		{
 			// The reported position is CurrPos() + 1 minus the lexem length. For example, CurrPos
 			// 10 and a 4-character lexem give 7.
-			throw Elrevia.Vcl.ExceptionHelper.CreateFmt(global::Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(global::System.Exception).TypeHandle), global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SInvalidLexem"), new object[] { Parser.StatementText, Parser.SQLParser.CurrPos() + 1L - (Parser.StatementText != null ? Parser.StatementText.Length : 0), SQL });
+			throw Elrevia.Vcl.ExceptionHelper.CreateFmt(global::Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(global::System.Exception).TypeHandle), global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SInvalidLexem"), new object[] { Parser.StatementText, Parser.SQLParser.CurrPos() + 1L - (Parser.StatementText != null ? Parser.StatementText.Length : 0), SQL });
 		}
 	}
 }

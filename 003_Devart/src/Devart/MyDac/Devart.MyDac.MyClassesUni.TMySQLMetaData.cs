@@ -151,7 +151,7 @@ namespace Devart.MyDac {
 			// exception.
 			if (FRecordSet.FCommand.FConnection.ServerPrimaryVer < 5) {
 				if (string.IsNullOrEmpty(Table)) {
-					throw ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(System.Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SRestrictionMustBeSet"), new object[] {"TABLE_NAME"});
+					throw ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(System.Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SRestrictionMustBeSet"), new object[] {"TABLE_NAME"});
 				}
 				sqlTmp = "SHOW COLUMNS FROM " + FRecordSet.FCommand.SQLInfo.NormalizeName(Table, false, false);
 				if (!string.IsNullOrEmpty(Schema)) {
@@ -285,7 +285,7 @@ namespace Devart.MyDac {
 				// Parameters are read from the routine's declaration, so PROCEDURE_NAME is
 				// required.
 				if (string.IsNullOrEmpty(Procedure)) {
-					throw ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(System.Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SRestrictionMustBeSet"), new object[] {"PROCEDURE_NAME"});
+					throw ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(System.Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SRestrictionMustBeSet"), new object[] {"PROCEDURE_NAME"});
 				}
 				FRecordSet.FCommand.GetSPParams(Procedure, out IsFunction, out CommandText, out DeclareText);
 				ParamInfos = null;
@@ -357,7 +357,7 @@ namespace Devart.MyDac {
 			Schema = SysUtils.Trim(Restrictions.get_Values("TABLE_SCHEMA"));
 			Table = SysUtils.Trim(Restrictions.get_Values("TABLE_NAME"));
 			if (string.IsNullOrEmpty(Table)) {
-				throw ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(System.Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SRestrictionMustBeSet"), new object[] {"TABLE_NAME"});
+				throw ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(System.Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SRestrictionMustBeSet"), new object[] {"TABLE_NAME"});
 			}
 			sqlTmp = "SHOW INDEX FROM " + FRecordSet.FCommand.SQLInfo.NormalizeName(Table, false, false);
 			if (!string.IsNullOrEmpty(Schema)) {

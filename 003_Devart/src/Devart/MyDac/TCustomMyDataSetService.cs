@@ -863,7 +863,7 @@ namespace Devart.MyDac
                 }
                 else
                 {
-                  DelphiSystem.__na9e2653a6652c9751c5e0669(TField.ClassName(DelphiSystem.__nef0726f7190bd53527b35cfc(F) as TField.FieldClass), @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1178);
+                  DelphiSystem.__na9e2653a6652c9751c5e0669(TField.ClassName(DelphiSystem.GetMetaFromObject(F) as TField.FieldClass), @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1178);
                 }
             break;
           case TMySqlFieldType.MySQL_TINY :

@@ -198,7 +198,7 @@ using System.Runtime.InteropServices;
 							Piece = Blob.FirstPiece();
 							if ((IntPtr) Piece == IntPtr.Zero)
 							{
-								TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Piece, BufferSize);
+								TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Piece, BufferSize);
 								Blob.AppendPiece(Piece);
 							}
 							else
@@ -307,7 +307,7 @@ using System.Runtime.InteropServices;
 			}
 			
 			if ((IntPtr) SharedPiece == IntPtr.Zero)
-				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Piece, Blob.PieceSize);
+				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Piece, Blob.PieceSize);
 			else
 				Piece = SharedPiece;
 			Result = true;
@@ -350,7 +350,7 @@ using System.Runtime.InteropServices;
 				if (Piece == SharedPiece)
 					if (Piece.Used < (Piece.Size / 2))
 					{
-						TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Unused, Piece.Used);
+						TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Unused, Piece.Used);
 						MemUtils.CopyBuffer(MemUtils.PtrOffset((IntPtr) Piece, sizeof(TPieceHeader)), MemUtils.PtrOffset((IntPtr) Unused, sizeof(TPieceHeader)), Piece.Used);
 						Unused.Used = Piece.Used;
 						Piece = Unused;
@@ -366,7 +366,7 @@ using System.Runtime.InteropServices;
 				// follows, so a fresh piece is allocated.
 				if (SQLResult == SQL_SUCCESS)
 					break;
-				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Piece, Blob.PieceSize);
+				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Piece, Blob.PieceSize);
 			}
 			
 			return Result;
@@ -375,7 +375,7 @@ using System.Runtime.InteropServices;
 		internal string RemoveComments(string Value) 
 		{
 			string Result = "";
-			TSQLParser Parser = (TSQLParser)((TODBCCommand.IParserProvider)Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this)).GetParserClass().CreateInstance(Value);
+			TSQLParser Parser = (TSQLParser)((TODBCCommand.IParserProvider)Elrevia.Delphi.Units.System.GetMetaFromObject(this)).GetParserClass().CreateInstance(Value);
 			string Token;
 			try {
 				// Blanks and quoted strings are kept as they are and the case is left unchanged.

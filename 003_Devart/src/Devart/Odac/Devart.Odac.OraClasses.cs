@@ -249,7 +249,7 @@ namespace Devart.Odac
         int rlen = 0;
         CheckCharSetForm();
         if (SharedPiece == (Devart.Dac.PPieceHeader) (IntPtr) 0)
-          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
+          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
         else
           Piece = SharedPiece;
         while (true)
@@ -316,7 +316,7 @@ namespace Devart.Odac
             // keeps its buffer. For example, 20 used bytes of 64 get a 20-byte piece.
             if (Piece.Used < Piece.Size/2)
             {
-              Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as OraCompressedBlobFactory, ref TempPiece, Piece.Used);
+              Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as OraCompressedBlobFactory, ref TempPiece, Piece.Used);
               MemUtils.CopyBuffer(MemUtils.PtrOffset(Piece, sizeof(Devart.Dac.TPieceHeader)), MemUtils.PtrOffset(TempPiece, sizeof(Devart.Dac.TPieceHeader)), Piece.Used);
               TempPiece . Used = Piece.Used;
               Piece = TempPiece;
@@ -333,7 +333,7 @@ namespace Devart.Odac
           AppendPiece(Piece);
           if (status == 0)
             break;
-          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
+          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
         }
 
       }

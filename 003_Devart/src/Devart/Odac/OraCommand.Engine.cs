@@ -1153,7 +1153,7 @@ namespace Devart.Odac
                     Last.Used = P.ActualLength;
             }
             PPieceHeader Piece = default(PPieceHeader);
-            TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob) as TBlob.BlobFactory, ref Piece, Blob.PieceSize);
+            TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(Blob) as TBlob.BlobFactory, ref Piece, Blob.PieceSize);
             Blob.AppendPiece(Piece);
             P.ActualLength = Blob.PieceSize;
             Buf = MemData.PieceData(Piece);

@@ -106,7 +106,7 @@ namespace Devart.Odac
 					Field = Fields[i];
 					if (Field.HasParent())
 						continue;
-					if ((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeClassifier).IsComplexFieldType(Field.DataType) || IsConvertedFieldType(Field.DataType))
+					if ((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeClassifier).IsComplexFieldType(Field.DataType) || IsConvertedFieldType(Field.DataType))
 					{
 						if (Field.DataType == 20 || Field.DataType == 14 && 
 							(Field.SubDataType == 1 || Field.SubDataType == 120))
@@ -312,7 +312,7 @@ namespace Devart.Odac
 			// 2 and Offset 8, the slot is at 2*116+16+8 = 256.
 			Blob = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(FFetchItems, (RecordSize + sizeof(TItemHeader)) * (int)(Iter) + sizeof(TItemHeader) + Fields[FieldOffset].Offset)) as TBlob;
 			VarDataSize = (uint)Blob.PieceSize;
-			TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob) as TBlob.BlobFactory, ref Piece, (int)VarDataSize);
+			TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(Blob) as TBlob.BlobFactory, ref Piece, (int)VarDataSize);
 			Blob.AppendPiece(Piece);
 			Buf = MemData.PieceData(Piece);
 			// Used is set to the full piece size before its address is handed back as the length,
@@ -382,7 +382,7 @@ namespace Devart.Odac
 
 					TBlob Blob;
 					// Setting a blob field to null also clears its data.
-					if (Value && (Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeClassifier).IsBlobFieldType(Field.DataType))
+					if (Value && (Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeClassifier).IsBlobFieldType(Field.DataType))
 					{
 						Blob = MemUtils.GetGCHandleTarget(*(IntPtr*)((byte*)RecBuf + Field.Offset)) as TBlob;
 						if (Blob != null)
@@ -577,7 +577,7 @@ namespace Devart.Odac
 				if (!Field.HasParent())
 				{
 					// Blob-type fields are freed only when WithBlob is set.
-					if (!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeClassifier).IsBlobFieldType(Field.DataType) || WithBlob)
+					if (!(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeClassifier).IsBlobFieldType(Field.DataType) || WithBlob)
 						switch (Field.DataType)
 						{
 							case 15:

@@ -834,7 +834,7 @@ namespace Devart.Odac
 				TempField = Fields[i];
 				// Here | binds tighter than &&. Only top-level fields are handled, and blob-typed
 				// ones only when WithBlob is true.
-				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
+				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
 				{
 					ItemBuf = Devart.Dac.Units.MemUtils.PtrOffset(RecBuf, TempField.Offset);
 					switch (TempField.DataType)
@@ -867,7 +867,7 @@ namespace Devart.Odac
 			for (i = 0; i <= FieldCount - 1; i++)
 			{
 				TempField = Fields[i];
-				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
+				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
 				{
 					switch (TempField.DataType)
 					{
@@ -892,7 +892,7 @@ namespace Devart.Odac
 			for (i = 0; i <= FieldCount - 1; i++)
 			{
 				TempField = Fields[i];
-				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
+				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
 				{
 					SourceBuf = Marshal.ReadIntPtr(Devart.Dac.Units.MemUtils.PtrOffset(Source, TempField.Offset));
 					DestBuf = Marshal.ReadIntPtr(Devart.Dac.Units.MemUtils.PtrOffset(Dest, TempField.Offset));

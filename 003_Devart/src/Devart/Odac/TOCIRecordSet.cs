@@ -247,7 +247,7 @@ namespace Devart.Odac
 												// Subtypes 1 and 120 are fetched in one piece of
 												// Length + 1 bytes, which leaves room for a
 												// terminator. Example: Length 4000 gives 4001.
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, field.Length + 1);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, field.Length + 1);
 												(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob).AppendPiece(pieceHeader);
 												valuePtr = MemUtils.PtrOffset((nint)pieceHeader, sizeof(TPieceHeader));
 											}
@@ -258,7 +258,7 @@ namespace Devart.Odac
 												// Wide subtypes take two bytes per character plus a
 												// two-byte terminator. Example: Length 2000 gives
 												// 4002.
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, (field.Length << 1) + 2);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, (field.Length << 1) + 2);
 												(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob).AppendPiece(pieceHeader);
 												valuePtr = MemUtils.PtrOffset((nint)pieceHeader, sizeof(TPieceHeader));
 											}
@@ -398,7 +398,7 @@ namespace Devart.Odac
 											do
 											{
 												pieceSize = (uint)blob.PieceSize;
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(blob) as TBlob.BlobFactory, ref pieceHeader, (int)pieceSize);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(blob) as TBlob.BlobFactory, ref pieceHeader, (int)pieceSize);
 												FCommand.SetPI(handle, 6u, piece, MemUtils.PtrOffset((nint)pieceHeader, sizeof(TPieceHeader)), ref pieceSize, MemUtils.PtrOffset(indicators, i << 1));
 												status = FCommand.InternalFetchPiece(2, 0);
 												if (pieceSize > 0u)
@@ -653,7 +653,7 @@ namespace Devart.Odac
 			{
 				field = Fields[i];
 				if (!field.HasParent() &&
-					((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsComplexFieldType(field.DataType) || IsConvertedFieldType(field.DataType)))
+					((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsComplexFieldType(field.DataType) || IsConvertedFieldType(field.DataType)))
 				{
 					if (field.DataType == 20 || field.DataType == 14 && (field.SubDataType == 1 || field.SubDataType == 120))
 					{
@@ -1248,7 +1248,7 @@ namespace Devart.Odac
 			TBlob blob = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(FFetchItems, (RecordSize + sizeof(TItemHeader)) * (int)Iter + sizeof(TItemHeader) + Fields[fieldIndex].Offset)) as TBlob;
 			uint pieceSize = (uint)blob.PieceSize;
 			PPieceHeader piece = default;
-			TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(blob) as TBlob.BlobFactory, ref piece, (int)pieceSize);
+			TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(blob) as TBlob.BlobFactory, ref piece, (int)pieceSize);
 			blob.AppendPiece(piece);
 			Buf = MemData.PieceData(piece);
 			// Used is preset to the full piece size and BufLen points at Used, so the length the
@@ -1475,7 +1475,7 @@ namespace Devart.Odac
 				else
 					indicator = 0;
 				Marshal.WriteInt16(RecBuf, DataSize + (FieldNo - 1 << 1), indicator);
-				if (Value && (Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType))
+				if (Value && (Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType))
 				{
 					TBlob blob = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(RecBuf, field.Offset)) as TBlob;
 					if (blob != null)
@@ -1778,7 +1778,7 @@ namespace Devart.Odac
 				for (int i = 0; i < FieldCount; i++)
 				{
 					field = Fields[i];
-					if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
+					if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
 					{
 						TOraObject obj;
 						nint fieldPtr = MemUtils.PtrOffset(RecBuf, field.Offset);
@@ -1908,7 +1908,7 @@ namespace Devart.Odac
 			for (int i = 0; i < FieldCount; i++)
 			{
 				field = Fields[i];
-				if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
+				if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
 				{
 					ushort dataType = field.DataType;
 					bool isShared;
@@ -1940,8 +1940,8 @@ namespace Devart.Odac
 			{
 				field = Fields[i];
 				if (!field.HasParent() &&
-					(!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob) &&
-					(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsComplexFieldType(field.DataType))
+					(!(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob) &&
+					(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsComplexFieldType(field.DataType))
 				{
 					nint sourceHandle = Marshal.ReadIntPtr(Source, field.Offset);
 					nint destHandle = Marshal.ReadIntPtr(Dest, field.Offset);
@@ -2487,7 +2487,7 @@ namespace Devart.Odac
 					{
 						field = Self.Fields[i];
 						if (!field.HasParent() &&
-							((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
+							((Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
 						{
 							nint objHandle = Marshal.ReadIntPtr(recBuf, field.Offset);
 							nint dest = MemUtils.PtrOffset(Self.FFetchBlock, state.ComplexFieldOffset);
@@ -2593,7 +2593,7 @@ namespace Devart.Odac
 						{
 							field = Self.Fields[i];
 							if (!field.HasParent() &&
-								((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
+								((Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
 							{
 								objHandle = Marshal.ReadIntPtr(recBuf, field.Offset);
 								source = MemUtils.PtrOffset(Self.FFetchBlock, state.ComplexFieldOffset);
@@ -2621,7 +2621,7 @@ namespace Devart.Odac
 											// empty value costs no allocation.
 											if (length > 0)
 											{
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
 												(MemUtils.GetGCHandleTarget(objHandle) as TBlob).AppendPiece(pieceHeader);
 												MemUtils.CopyBuffer(source, MemUtils.PtrOffset((nint)(MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece(), sizeof(TPieceHeader)), length);
 												PPieceHeader firstPiece = (MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece();
@@ -2635,7 +2635,7 @@ namespace Devart.Odac
 											length = MemUtils.StrLenW(MemUtils.PtrOffset(Self.FFetchBlock, state.ComplexFieldOffset)) << 1;
 											if (length > 0)
 											{
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
 												(MemUtils.GetGCHandleTarget(objHandle) as TBlob).AppendPiece(pieceHeader);
 												MemUtils.CopyBuffer(source, MemUtils.PtrOffset((nint)(MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece(), sizeof(TPieceHeader)), length);
 												PPieceHeader firstPiece = (MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece();

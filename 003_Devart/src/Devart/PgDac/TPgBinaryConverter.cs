@@ -1055,7 +1055,7 @@ namespace Devart.PgDac {
             Devart.Dac.PPieceHeader piece = default;
             if (Size != 0) {
                 blob = Devart.Dac.Units.MemUtils.GetGCHandleTarget(System.Runtime.InteropServices.Marshal.ReadIntPtr(Dest)) as Devart.Dac.TBlob;
-                Devart.Dac.TBlob.AllocPiece((object)Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(blob) as Devart.Dac.TBlob.BlobFactory, ref piece, Size);
+                Devart.Dac.TBlob.AllocPiece((object)Elrevia.Delphi.Units.System.GetMetaFromObject(blob) as Devart.Dac.TBlob.BlobFactory, ref piece, Size);
                 try {
                     pieceData = Devart.Dac.Units.MemUtils.PtrOffset((nint)piece, sizeof(Devart.Dac.TPieceHeader));
                     Source.ReadBytes(pieceData, 0, Size);

@@ -610,7 +610,7 @@ namespace Devart.PgDac
 				// Dest holds a GC handle whose target is the field's TBlob. The decoded bytes are
 				// appended to it as a new piece.
 				Blob = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as Devart.Dac.TBlob);
-				Devart.Dac.TBlob.AllocPiece((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob) as Devart.Dac.TBlob.BlobFactory), ref P, Size);
+				Devart.Dac.TBlob.AllocPiece((Elrevia.Delphi.Units.System.GetMetaFromObject(Blob) as Devart.Dac.TBlob.BlobFactory), ref P, Size);
 				try
 				{
 					CalcPtr = Devart.Dac.Units.MemUtils.PtrOffset((System.IntPtr)(P), sizeof(Devart.Dac.TPieceHeader));
@@ -662,7 +662,7 @@ namespace Devart.PgDac
 			if (Size != 0)
 			{
 				Blob = (Devart.Dac.Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(Dest)) as Devart.Dac.TBlob);
-				Devart.Dac.TBlob.AllocPiece((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob) as Devart.Dac.TBlob.BlobFactory), ref P, Size);
+				Devart.Dac.TBlob.AllocPiece((Elrevia.Delphi.Units.System.GetMetaFromObject(Blob) as Devart.Dac.TBlob.BlobFactory), ref P, Size);
 				try
 				{
 					CalcPtr = Devart.Dac.Units.MemUtils.PtrOffset((System.IntPtr)(P), sizeof(Devart.Dac.TPieceHeader));

@@ -61,7 +61,7 @@ namespace Devart.UniDac {
         base.Put(Index, S);
       }
       else {
-        base.Put(Index, (global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S);
+        base.Put(Index, (global::Elrevia.Delphi.Units.System.GetMetaFromObject(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S);
       }
     }
 
@@ -70,7 +70,7 @@ namespace Devart.UniDac {
         base.InsertItem(Index, S, AObject);
       }
       else {
-        base.InsertItem(Index, (global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S, AObject);
+        base.InsertItem(Index, (global::Elrevia.Delphi.Units.System.GetMetaFromObject(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S, AObject);
       }
     }
 
@@ -86,7 +86,7 @@ namespace Devart.UniDac {
       // The retry runs only for non-empty names without ".". It prefixes the provider name, so
       // "Opt" also finds "P.Opt". It raises when no provider is defined.
       if ((@__result == -1)&&(global::Elrevia.Delphi.Units.System.CompareStr(Name, "") != 0)&&(global::Elrevia.Delphi.Units.System.Pos(".", Name) == 0)) {
-        @__result = base.IndexOfName((global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + Name);
+        @__result = base.IndexOfName((global::Elrevia.Delphi.Units.System.GetMetaFromObject(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + Name);
       }
       return @__result;
     }

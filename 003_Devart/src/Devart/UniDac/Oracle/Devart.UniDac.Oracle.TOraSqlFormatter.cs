@@ -56,7 +56,7 @@ namespace Devart.UniDac.Oracle
             // as any count other than three.
             if ((@Params != null ? @Params.Length : 0) != 3)
             {
-                throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SWrongArgCnt"), new object[] {"DATEADD"});
+                throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SWrongArgCnt"), new object[] {"DATEADD"});
             }
             else
             {
@@ -105,7 +105,7 @@ namespace Devart.UniDac.Oracle
                 {
                     // Any date part outside the list above raises an error that names the
                     // lowercased part.
-                    throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SUnknownDatepart"), new object[] {date});
+                    throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SUnknownDatepart"), new object[] {date});
                 }
             }
             return result;
@@ -119,7 +119,7 @@ namespace Devart.UniDac.Oracle
             string endDate;
             if ((@Params != null ? @Params.Length : 0) != 3)
             {
-                throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SWrongArgCnt"), new object[] {"DATEDIFF"});
+                throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SWrongArgCnt"), new object[] {"DATEDIFF"});
             }
             else
             {
@@ -166,7 +166,7 @@ namespace Devart.UniDac.Oracle
                 }
                 else
                 {
-                    throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.__nd4cd7ea24a2e75b168225417(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SUnknownDatepart"), new object[] {date});
+                    throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.Units.System.GetMetaFromHandle(typeof(Exception).TypeHandle), Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SUnknownDatepart"), new object[] {date});
                 }
             }
             return result;

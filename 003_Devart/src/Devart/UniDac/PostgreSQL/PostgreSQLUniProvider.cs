@@ -270,7 +270,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		TOptionsList Result;
 		if (FConnectionOptions == null)
 		{
-			FConnectionOptions = new TOptionsList((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as PostgreSQLProviderDescriptor).GetProviderName());
+			FConnectionOptions = new TOptionsList((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as PostgreSQLProviderDescriptor).GetProviderName());
 			// Each connection option targets both the connection and TPgConnectionParameters. Its
 			// ID must match a case in TPgConnectionParameters.SetProp, e.g. 1029 for
 			// ApplicationName; otherwise the parameters object passes it to the base.
@@ -303,7 +303,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		TOptionsList Result;
 		if (FSQLOptions == null)
 		{
-			FSQLOptions = new TOptionsList((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as PostgreSQLProviderDescriptor).GetProviderName());
+			FSQLOptions = new TOptionsList((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as PostgreSQLProviderDescriptor).GetProviderName());
 			FSQLOptions.Add(new TIntegerOption("CommandTimeout", 1013 /* prCommandTimeout */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.fej}, 0));
 			FSQLOptions.Add(new TBooleanOption("UnpreparedExecute", 1009 /* prUnpreparedExecute */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.fej}, false));
 			FSQLOptions.Add(new TBooleanOption("UseParamTypes", 1027 /* prUseParamTypes */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.fej}, false));
@@ -322,7 +322,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		TOptionsList Result;
 		if (FDataSetOptions == null)
 		{
-			FDataSetOptions = new TOptionsList((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as PostgreSQLProviderDescriptor).GetProviderName());
+			FDataSetOptions = new TOptionsList((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as PostgreSQLProviderDescriptor).GetProviderName());
 			// AutoDeleteBlob, CacheBlobs, ExtendedFieldsInfo and FetchAll default to true.
 			// CommandTimeout defaults to 0, SequenceMode to _smPost, and the rest to false or
 			// empty.
@@ -353,7 +353,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		TOptionsList Result;
 		if (FScriptOptions == null)
 		{
-			FScriptOptions = new TOptionsList((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as PostgreSQLProviderDescriptor).GetProviderName());
+			FScriptOptions = new TOptionsList((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as PostgreSQLProviderDescriptor).GetProviderName());
 		}
 		Result = FScriptOptions;
 		return Result;
@@ -367,7 +367,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		TOptionsList Result;
 		if (FLoaderOptions == null)
 		{
-			FLoaderOptions = new TOptionsList((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as PostgreSQLProviderDescriptor).GetProviderName());
+			FLoaderOptions = new TOptionsList((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as PostgreSQLProviderDescriptor).GetProviderName());
 			FLoaderOptions.Add(new TBooleanOption("TextMode", 1026 /* prTextMode */ , new ClassReference[]{Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.fge}, false));
 			FLoaderOptions.Add(new TIntegerOption("BufferSize", 1025 /* prBufferSize */ , new ClassReference[]{Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.fge}, 8192));
 		}
