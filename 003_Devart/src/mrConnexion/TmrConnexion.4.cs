@@ -386,7 +386,7 @@ namespace mrConnexion
 						// wrongly. Replacement stops at the first unknown variable, which leaves
 						// it and all later markers in place. Example: "T_{var:An}" with An=X1
 						// gives "T_X1".
-						Ls=Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Lt,i + 5,Elrevia.Delphi.Units.System.Pos("}",Lt) - i - 5);
+						Ls=Elrevia.Delphi.Units.System.Copy(Lt,i + 5,Elrevia.Delphi.Units.System.Pos("}",Lt) - i - 5);
 						if(FVariableList.IndexOfName(Ls)==-1)
 							{
 							break;
@@ -409,7 +409,7 @@ namespace mrConnexion
 				LResult=false;
 				i=Elrevia.Delphi.Units.System.Pos("{var:",aNom);
 				// Only the first "{var:" marker in aNom is checked.
-				if(i!=0 && FVariableList.IndexOfName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(aNom,i + 5,Elrevia.Delphi.Units.System.Pos("}",aNom) - i - 5))!=-1)
+				if(i!=0 && FVariableList.IndexOfName(Elrevia.Delphi.Units.System.Copy(aNom,i + 5,Elrevia.Delphi.Units.System.Pos("}",aNom) - i - 5))!=-1)
 					{
 					LResult=true;
 					}

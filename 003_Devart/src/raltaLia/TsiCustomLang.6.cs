@@ -176,7 +176,7 @@ namespace raltaLia
 																					// FLangDelim and gets the new key in front. With |
 																					// for FLangDelim, "Old.Key|Hallo|Hello|" becomes s2
 																					// + "|Hallo|Hello|".
-																					localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																					localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																					AStrings.Add(localS0);
 																					// Moves on to the next property of the item, so no
 																					// empty row is added as well.
@@ -234,7 +234,7 @@ namespace raltaLia
 																								localS0 = FindTmpStringByValue(Self, p);
 																								if (BSA.CompareStr(localS0, "") != 0)
 																								{
-																									localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																									localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																									AStrings.Add(localS0);
 																								}
 																								else
@@ -299,7 +299,7 @@ namespace raltaLia
 																												localS0 = FindTmpStringByValue(Self, p);
 																												if (BSA.CompareStr(localS0, "") != 0)
 																												{
-																													localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																													localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																													AStrings.Add(localS0);
 																												}
 																												else
@@ -407,7 +407,7 @@ namespace raltaLia
 																				localS0 = FindTmpStringByValue(Self, p);
 																				if (BSA.CompareStr(localS0, "") != 0)
 																				{
-																					localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																					localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																					AStrings.Add(localS0);
 																				}
 																				else
@@ -618,7 +618,7 @@ namespace raltaLia
 																	{
 																		if (Propty == TStringsType.stMultiLines)
 																		{
-																			localS0 = compName + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																			localS0 = compName + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																		}
 																		else
 																		{
@@ -637,12 +637,12 @@ namespace raltaLia
 																				for (L = 1; L <= biLangLoopEnd; L++) 
 																				{
 																					Self.FActLang = L;
-																					p = p + Self.GetTextFrom(Self.FCharSets, BSA.__n96faef23f3f411bd0cf79c45(localS0, 1, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) - 1), false) + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																					p = p + Self.GetTextFrom(Self.FCharSets, BSA.Copy(localS0, 1, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) - 1), false) + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
 																				}
 																				Self.FActLang = somethingInt;
 																				Self.FCharSets.Add(p);
 																			}
-																			localS0 = compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																			localS0 = compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																		}
 																		// For types with ordinal 0 or 1, the text of a
 																		// component linked to an Action component is added
@@ -807,7 +807,7 @@ namespace raltaLia
 														localS0 = FindTmpStringByValue(Self, p);
 														if (BSA.CompareStr(localS0, "") != 0)
 														{
-															localS0 = S + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+															localS0 = S + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);
 														}
 														else
@@ -876,7 +876,7 @@ namespace raltaLia
 														localS0 = FindTmpStringByValue(Self, p);
 														if (BSA.CompareStr(localS0, "") != 0)
 														{
-															localS0 = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.__n96faef23f3f411bd0cf79c45(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+															localS0 = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);
 														}
 														else

@@ -132,7 +132,7 @@ namespace raltaLia
                             string tmpString = raltaLia.TsiCustomLang.FindTmpStringByValue(Self, commaText);
                             if (Elrevia.Delphi.Units.System.CompareStr(tmpString, "") != 0)
                             {
-                              tmpString = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmpString, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), tmpString) + 1, 2147483647);
+                              tmpString = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + Elrevia.Delphi.Units.System.Copy(tmpString, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), tmpString) + 1, 2147483647);
                               Self.FMultiLines.Add(tmpString);
                             }
                             else
@@ -171,7 +171,7 @@ namespace raltaLia
     {
       string result = "";
       // When FLangDelim is absent, AnsiPos gives 0 and the length argument becomes -1.
-      result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
+      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
       return result;
     }
 
@@ -228,9 +228,9 @@ namespace raltaLia
       {
         // Names the property by the text before "[" first, then by the text before ".". AnsiPos
         // returns 0 when the character is absent.
-        a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos("[", Path) - 1));
+        a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.Copy(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos("[", Path) - 1));
         if (a.PP == null)
-          a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(".", Path) - 1));
+          a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.Copy(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(".", Path) - 1));
         // On a miss, a.PP is left null and null is returned. The finally block still frees the
         // list.
         if (a.PP == null)
@@ -246,7 +246,7 @@ namespace raltaLia
           // read, giving index 2. StrToInt raises on text that is not an integer.
           int b = Elrevia.Vcl.Units.SysUtils.AnsiPos("[", Path);
           int c = Elrevia.Vcl.Units.SysUtils.AnsiPos("]", Path);
-          int d = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Path, b + 1, c - b - 1));
+          int d = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.Copy(Path, b + 1, c - b - 1));
           result = (result as Elrevia.Vcl.TCollection).get_Items(d);
         }
       }
@@ -296,7 +296,7 @@ namespace raltaLia
     private static string ExtractLangId([System.Runtime.InteropServices.In()]raltaLia.TsiCustomLang Self, string AString)
     {
       string result = "";
-      result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
+      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
       return result;
     }
 

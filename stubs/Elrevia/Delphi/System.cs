@@ -57,11 +57,6 @@ namespace Elrevia.Delphi.Units
             return S.Substring(start, Count);
         }
 
-        public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count)
-        {
-            return Copy(S, Index, Count);
-        }
-
         /// <summary>Removes Count characters from the 1-based Index; nothing when Index is out of range.</summary>
         public static void Delete(ref string S, int Index, int Count)
         {
@@ -71,11 +66,6 @@ namespace Elrevia.Delphi.Units
             if (Count > l - Index + 1)
                 Count = l - Index + 1;
             S = S.Remove(Index - 1, Count);
-        }
-
-        public static void __n69a0037439630d3c9fbaef53(ref string S, int Index, int Count)
-        {
-            Delete(ref S, Index, Count);
         }
 
         /// <summary>Inserts Source before the 1-based Index (clamped to the string's ends).</summary>
@@ -92,22 +82,12 @@ namespace Elrevia.Delphi.Units
             S = S.Insert(Index - 1, Source);
         }
 
-        public static void __n82cadd7a30a501b551c24b94(string Source, ref string S, int Index)
-        {
-            Insert(Source, ref S, Index);
-        }
-
         /// <summary>Replaces the character at the 0-based Index.</summary>
         public static void SetChar(ref string S, int Index, char C)
         {
             char[] chars = S.ToCharArray();
             chars[Index] = C;
             S = new string(chars);
-        }
-
-        public static void __ncafe2d68e7e29d260da0ace1(ref string S, int Index, char C)
-        {
-            SetChar(ref S, Index, C);
         }
 
         public static string StringOfChar(char C, int Count)

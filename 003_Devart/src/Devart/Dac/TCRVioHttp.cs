@@ -293,7 +293,7 @@ namespace Devart.Dac {
             string Arguments;
             // A trailing "/" is added when missing so the query string attaches to the script
             // path.
-            if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(this.FUrl, this.FUrl?.Length ?? 0, 1), "/") != 0) {
+            if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.Copy(this.FUrl, this.FUrl?.Length ?? 0, 1), "/") != 0) {
                 this.FUrl = this.FUrl + "/";
             }
             Arguments = Elrevia.Vcl.Units.SysUtils.Format(this.FUrl + "?a=c&s=%s&p=%d&id=%s", new System.Object[] {

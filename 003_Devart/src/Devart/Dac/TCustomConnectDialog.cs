@@ -91,7 +91,7 @@ namespace Devart.Dac
           string ShortClassName = ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as DialogMetaclass);
           // UseFmx also requires ShowConnectFormProcFmx to be assigned, so the FMX branch never
           // calls a null procedure.
-          UseFmx = Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.LowerCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FullClassName, ShortClassName.Length - 2, 3)), "fmx") == 0
+          UseFmx = Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.LowerCase(Elrevia.Delphi.Units.System.Copy(FullClassName, ShortClassName.Length - 2, 3)), "fmx") == 0
             && Devart.Dac.Units.DBAccess.ShowConnectFormProcFmx != null;
         }
         // With neither show procedure assigned, Result stays false and the finally block restores

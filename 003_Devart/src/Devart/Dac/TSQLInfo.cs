@@ -180,7 +180,7 @@ namespace Devart.Dac
       {
         // Reached only when IsQuoted holds, so the length is at least 2 and Value.Length - 2 is
         // never negative.
-        result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 2, Value.Length - 2);
+        result = Elrevia.Delphi.Units.System.Copy(Value, 2, Value.Length - 2);
       }
       else
       {
@@ -281,7 +281,7 @@ namespace Devart.Dac
         }
         if (I != 0)
         {
-          b_result = NormalizeName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, I - 1), LeftQ, RightQ, QuoteNames, UnQuoteNames) + "." + NormalizeName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, I + 1, Value.Length - I), LeftQ, RightQ, QuoteNames, UnQuoteNames);
+          b_result = NormalizeName(Elrevia.Delphi.Units.System.Copy(Value, 1, I - 1), LeftQ, RightQ, QuoteNames, UnQuoteNames) + "." + NormalizeName(Elrevia.Delphi.Units.System.Copy(Value, I + 1, Value.Length - I), LeftQ, RightQ, QuoteNames, UnQuoteNames);
         }
         else
         {
@@ -372,7 +372,7 @@ namespace Devart.Dac
           // quotes are not separators. I == 0 flushes the leftmost part.
           if (I == 0 || !WithinQuotes && Name[I - 1] == (ushort)'.')
           {
-            SubS = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, I + 1, j - I);
+            SubS = Elrevia.Delphi.Units.System.Copy(Name, I + 1, j - I);
             switch (FieldNum)
             {
               case 1:

@@ -389,8 +389,8 @@ namespace Devart.MyDac
         DotPos = DelphiSystem.Pos(".", TableName);
         if (DotPos > 0)
         {
-          SchemaName = DelphiSystem.__n96faef23f3f411bd0cf79c45(TableName, 1, DotPos - 1);
-          TableName = DelphiSystem.__n96faef23f3f411bd0cf79c45(TableName, DotPos + 1, (TableName == null) ? (0) : TableName.Length);
+          SchemaName = DelphiSystem.Copy(TableName, 1, DotPos - 1);
+          TableName = DelphiSystem.Copy(TableName, DotPos + 1, (TableName == null) ? (0) : TableName.Length);
         }
         else
         {
@@ -576,20 +576,20 @@ namespace Devart.MyDac
                 // so the whole statement is wrapped as a derived table named q and its rows are
                 // counted. When no end lexem is found, SelEnd is Int32.MaxValue and the wrap runs
                 // to the end of the text.
-                SQLText = DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (1), (SelPos)) + " COUNT(*) FROM (SELECT " + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (SelPos + 1), (SelEnd - 1 - SelPos)) + ") q" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (SelEnd), (Int32.MaxValue));
+                SQLText = DelphiSystem.Copy((SQLText), (1), (SelPos)) + " COUNT(*) FROM (SELECT " + DelphiSystem.Copy((SQLText), (SelPos + 1), (SelEnd - 1 - SelPos)) + ") q" + DelphiSystem.Copy((SQLText), (SelEnd), (Int32.MaxValue));
               }
               else if (Sel) 
               {
                 // Plain DISTINCT keeps the select list, DISTINCT keyword included, inside
                 // COUNT(...), so "SELECT DISTINCT a FROM t" becomes roughly "SELECT COUNT(DISTINCT
                 // a ) FROM t". FromPos - 4 steps back over the four letters of FROM.
-                SQLText = DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (1), (SelPos)) + " COUNT(" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (SelPos + 1), (FromPos - 4 - SelPos)) + ")" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (FromPos - 4), (Int32.MaxValue));
+                SQLText = DelphiSystem.Copy((SQLText), (1), (SelPos)) + " COUNT(" + DelphiSystem.Copy((SQLText), (SelPos + 1), (FromPos - 4 - SelPos)) + ")" + DelphiSystem.Copy((SQLText), (FromPos - 4), (Int32.MaxValue));
               }
               else 
               {
                 // Without DISTINCT or GROUP BY, the select list is replaced by COUNT(*) and
                 // everything from FROM on is kept.
-                SQLText = DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (1), (SelPos)) + " COUNT(*)" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (FromPos - 4), (Int32.MaxValue));
+                SQLText = DelphiSystem.Copy((SQLText), (1), (SelPos)) + " COUNT(*)" + DelphiSystem.Copy((SQLText), (FromPos - 4), (Int32.MaxValue));
               }
               Result = ExecuteRecCount(this, SQLText);
             }

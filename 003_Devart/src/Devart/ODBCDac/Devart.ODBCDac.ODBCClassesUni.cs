@@ -1048,7 +1048,7 @@ using System.Runtime.InteropServices;
                         LocalSchemaName = Devart.Dac.Units.CRFunctions._VarToStr(TempVar);
 						// A leading '@' is removed so the parameter name can be used without it.
 						if (Elrevia.Delphi.Units.System.CompareStr(LocalSchemaName, "") != 0 && LocalSchemaName[0] == '@')
-							Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref LocalSchemaName, 1, 1);
+							Elrevia.Delphi.Units.System.Delete(ref LocalSchemaName, 1, 1);
 						Param.SetName(LocalSchemaName);
 
                         DS.GetFieldAsVariant(6, Buffer, ref TempVar);

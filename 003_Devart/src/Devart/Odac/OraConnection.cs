@@ -1840,11 +1840,11 @@ namespace Devart.Odac {
                 // 9.
                 if ((Len > 1) && (RawVersion[Len - 1 - 1] >= '0') && (RawVersion[Len - 1 - 1] <= '9'))
                     Len--;
-                Pos = Elrevia.Delphi.Units.System.Pos(" ", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(RawVersion, Len, RawVersion.Length -
+                Pos = Elrevia.Delphi.Units.System.Pos(" ", Elrevia.Delphi.Units.System.Copy(RawVersion, Len, RawVersion.Length -
                                                                                                             (Len - 1)));
                 // If no space follows the version number, the result stays empty.
                 if (Pos > 0)
-                    Result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(RawVersion, Len, Pos - 1);
+                    Result = Elrevia.Delphi.Units.System.Copy(RawVersion, Len, Pos - 1);
             }
 
             return Result;

@@ -135,7 +135,7 @@ namespace Devart.PgDac {
                 if (position == holder.Position) {
                     ThrowInvalidNumeric(ref holder);
                 }
-                int exponent = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(holder.Value, holder.Position, position - holder.Position));
+                int exponent = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.Copy(holder.Value, holder.Position, position - holder.Position));
                 holder.Position = position;
                 intDigits += exponent;
                 scale -= exponent;

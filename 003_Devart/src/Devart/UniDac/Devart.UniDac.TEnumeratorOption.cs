@@ -30,7 +30,7 @@ namespace Devart.UniDac
             {
                 if (this.FInternalType)
                 {
-                    List.Add(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, i), 2, 2147483647));
+                    List.Add(Elrevia.Delphi.Units.System.Copy(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, i), 2, 2147483647));
                 }
                 else
                 {
@@ -64,7 +64,7 @@ namespace Devart.UniDac
             // names produced here and in the values list must therefore come without it.
             if (this.FInternalType)
             {
-                result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, Elrevia.Vcl.VariantHelper.op_Implicit(Value)), 2, 2147483647);
+                result = Elrevia.Delphi.Units.System.Copy(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, Elrevia.Vcl.VariantHelper.op_Implicit(Value)), 2, 2147483647);
             }
             else
             {

@@ -30,7 +30,7 @@ namespace Devart.UniDac {
         // name or an entry without a separator gives "".
         N = global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(NameValueSeparator), R);
         if (N > 0) {
-          @__result = global::Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(R, N + 1, int.MaxValue);
+          @__result = global::Elrevia.Delphi.Units.System.Copy(R, N + 1, int.MaxValue);
         }
         else {
           @__result = "";

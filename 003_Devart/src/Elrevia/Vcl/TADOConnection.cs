@@ -404,14 +404,14 @@ namespace Elrevia.Vcl
       vStart = Elrevia.Delphi.Units.System.Pos("USER ID=", vUpperConnStr) + 8;
       if (vStart > 8)
       {
-        vLength = Elrevia.Delphi.Units.System.Pos(";", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnStr, vStart, 255)) - 1;
+        vLength = Elrevia.Delphi.Units.System.Pos(";", Elrevia.Delphi.Units.System.Copy(ConnStr, vStart, 255)) - 1;
         // When no ';' follows the ID, the rest of the string is taken, capped at 255 characters.
         // The same cap limits how far the ';' is searched for.
         if (vLength < 0)
         {
           vLength = 255;
         }
-        vUserID = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnStr, vStart, vLength);
+        vUserID = Elrevia.Delphi.Units.System.Copy(ConnStr, vStart, vLength);
       }
       else
       {
@@ -429,10 +429,10 @@ namespace Elrevia.Vcl
       int vHResult;
       bool vSucceeded;
       string Result = default;
-      if (SysUtils.CompareText(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnStr, 1, 10), "FILE NAME=") == 0)
+      if (SysUtils.CompareText(Elrevia.Delphi.Units.System.Copy(ConnStr, 1, 10), "FILE NAME=") == 0)
       {
         IDataInitialize vDataInitialize = (IDataInitialize)ComObj.CreateComObject(new Guid("{2206CDB2-19C1-11D1-89E0-00C04FD7A829}"));
-        string vFileName = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnStr, 11, 260);
+        string vFileName = Elrevia.Delphi.Units.System.Copy(ConnStr, 11, 260);
         IntPtr vInitString;
         vHResult = vDataInitialize.LoadStringFromStorage(vFileName, out vInitString);
         // A COM HRESULT signals failure through its sign bit. If loading fails, Result stays at

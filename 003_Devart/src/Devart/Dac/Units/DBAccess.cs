@@ -287,7 +287,7 @@ namespace Devart.Dac.Units
 						{
 							if (wrapCondition)
 							{
-								Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94("(", ref result, wherePos);
+								Elrevia.Delphi.Units.System.Insert("(", ref result, wherePos);
 								result = string.Concat(new string[]
 								{
 									SysUtils.Trim(result),
@@ -305,7 +305,7 @@ namespace Devart.Dac.Units
 							}
 							else
 							{
-								Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(clause, ref result, (int)parser.PrevPos());
+								Elrevia.Delphi.Units.System.Insert(clause, ref result, (int)parser.PrevPos());
 							}
 						}
 						else if (wrapCondition)
@@ -313,16 +313,16 @@ namespace Devart.Dac.Units
 							// The text at the later position goes in before "(" at wherePos, which
 							// lies earlier. The other order would shift PrevPos()+1 by one
 							// character.
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(string.Concat(new string[]
+							Elrevia.Delphi.Units.System.Insert(string.Concat(new string[]
 							{
 								closing,
 								clause
 							}), ref result, (int)(parser.PrevPos() + 1L));
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94("(", ref result, wherePos);
+							Elrevia.Delphi.Units.System.Insert("(", ref result, wherePos);
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(clause, ref result, (int)(parser.PrevPos() + 1L));
+							Elrevia.Delphi.Units.System.Insert(clause, ref result, (int)(parser.PrevPos() + 1L));
 						}
 					}
 				}
@@ -436,7 +436,7 @@ namespace Devart.Dac.Units
 					{
 						// The range wherePos..endPos is inclusive, so its length is endPos -
 						// wherePos + 1. For example, 20..30 spans 11 characters.
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref result, wherePos, endPos - wherePos + 1);
+						Elrevia.Delphi.Units.System.Delete(ref result, wherePos, endPos - wherePos + 1);
 					}
 					if (Elrevia.Delphi.Units.System.CompareStr(Condition, "") != 0)
 					{
@@ -447,12 +447,12 @@ namespace Devart.Dac.Units
 						{
 							wherePos = endPos + 1;
 							Condition = string.Concat(" WHERE ", Condition);
-							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(result, 1, wherePos)) > 0)
+							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.Copy(result, 1, wherePos)) > 0)
 							{
 								Condition = string.Concat("\r\n ", Condition);
 							}
 						}
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Condition, ref result, wherePos);
+						Elrevia.Delphi.Units.System.Insert(Condition, ref result, wherePos);
 					}
 				}
 			}
@@ -512,7 +512,7 @@ namespace Devart.Dac.Units
 				while (code != 0);
 				if (found)
 				{
-					result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(SQL, startPos, (int)(Parser.CurrPos() - (long)startPos + 1L));
+					result = Elrevia.Delphi.Units.System.Copy(SQL, startPos, (int)(Parser.CurrPos() - (long)startPos + 1L));
 				}
 			}
 			return result;
@@ -560,7 +560,7 @@ namespace Devart.Dac.Units
 			{
 				if (Fields[i - 1] == ';')
 				{
-					Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Fields, i - 1, ',');
+					Elrevia.Delphi.Units.System.SetChar(ref Fields, i - 1, ',');
 				}
 			}
 			string result = SQL;
@@ -659,7 +659,7 @@ namespace Devart.Dac.Units
 					}
 					if (orderPos > 0)
 					{
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref result, orderPos, endPos - orderPos + 1);
+						Elrevia.Delphi.Units.System.Delete(ref result, orderPos, endPos - orderPos + 1);
 					}
 					if (Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 					{
@@ -667,12 +667,12 @@ namespace Devart.Dac.Units
 						{
 							orderPos = endPos + 1;
 							Fields = string.Concat(" ORDER BY ", Fields);
-							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(result, 1, orderPos)) > 0)
+							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.Copy(result, 1, orderPos)) > 0)
 							{
 								Fields = string.Concat("\r\n ", Fields);
 							}
 						}
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Fields, ref result, orderPos);
+						Elrevia.Delphi.Units.System.Insert(Fields, ref result, orderPos);
 					}
 				}
 			}
@@ -732,7 +732,7 @@ namespace Devart.Dac.Units
 					while (orderPos == 0 && code != 0);
 					if (orderPos != 0)
 					{
-						result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(SQL, orderPos, length - orderPos + 1);
+						result = Elrevia.Delphi.Units.System.Copy(SQL, orderPos, length - orderPos + 1);
 						// The parser is re-pointed at the tail text. Any clause lexem in it cuts
 						// the result at that lexem, so PrevPos() is relative to the tail and not
 						// to SQL.
@@ -742,7 +742,7 @@ namespace Devart.Dac.Units
 							code = parser.GetNextCode();
 							if (parser.IsClauseLexem(code))
 							{
-								result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(result, 0, (int)parser.PrevPos());
+								result = Elrevia.Delphi.Units.System.Copy(result, 0, (int)parser.PrevPos());
 							}
 						}
 						while (code != 0);

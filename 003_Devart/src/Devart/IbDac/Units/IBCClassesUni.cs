@@ -397,12 +397,12 @@ namespace Devart.IbDac.Units {
                 J = Scale + 2;
                 for (I = 1; I <= J; I++) {
                     if (I == 2) {
-                        Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Buf, I - 1, Elrevia.Vcl.Units.SysUtils.DecimalSeparator[0]);
+                        Elrevia.Delphi.Units.System.SetChar(ref Buf, I - 1, Elrevia.Vcl.Units.SysUtils.DecimalSeparator[0]);
                     } else { 
                         if (I > (Scale - Len + 2)) {
-                            Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Buf, I - 1, S[I - (Scale - Len + 2) - 1]);
+                            Elrevia.Delphi.Units.System.SetChar(ref Buf, I - 1, S[I - (Scale - Len + 2) - 1]);
                         } else { 
-                            Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Buf, I - 1, '0');
+                            Elrevia.Delphi.Units.System.SetChar(ref Buf, I - 1, '0');
                         }
                     }
                 }
@@ -437,7 +437,7 @@ namespace Devart.IbDac.Units {
             } else { 
                 Result = Elrevia.Delphi.Units.System.Pos("\\\\", Database);
                 if (Result == 1) {
-                    Result = Elrevia.Delphi.Units.System.Pos("\\", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 3, int.MaxValue)) + 3;
+                    Result = Elrevia.Delphi.Units.System.Pos("\\", Elrevia.Delphi.Units.System.Copy(Database, 3, int.MaxValue)) + 3;
                 } else { 
                     Result = Elrevia.Delphi.Units.System.Pos(":", Database);
                     // A colon followed by "\" is a local drive, so "c:\db.gdb" gives -1.
@@ -494,23 +494,23 @@ namespace Devart.IbDac.Units {
                     case '@':
                       {
                         Protocol = _TIBCProtocol._SPX;
-                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 1, Pos - 2);
+                        Host = Elrevia.Delphi.Units.System.Copy(Database, 1, Pos - 2);
                         break;
                       }
                     case ':':
                       {
                         Protocol = _TIBCProtocol._TCP;
-                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 1, Pos - 2);
+                        Host = Elrevia.Delphi.Units.System.Copy(Database, 1, Pos - 2);
                         break;
                       }
                     case '\\':
                       {
                         Protocol = _TIBCProtocol._NetBEUI;
-                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 3, Pos - 4);
+                        Host = Elrevia.Delphi.Units.System.Copy(Database, 3, Pos - 4);
                         break;
                       }
                 }
-                FileName = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, Pos, int.MaxValue);
+                FileName = Elrevia.Delphi.Units.System.Copy(Database, Pos, int.MaxValue);
             } else { 
                 Host = "";
                 Protocol = _TIBCProtocol._TCP;

@@ -63,7 +63,7 @@ namespace Devart.IbDac.Units
          string result = Str;
          if (Index > 0)
          {
-            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, 1, Index - 1));
+            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Str, 1, Index - 1));
          }
          return result;
       }
@@ -77,7 +77,7 @@ namespace Devart.IbDac.Units
          string result = Str;
          if (Index > 0)
          {
-            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Index + 1, (Str?.Length ?? 0) - Index));
+            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Str, Index + 1, (Str?.Length ?? 0) - Index));
          }
          return result;
       }

@@ -447,7 +447,7 @@ namespace Devart.MyDac.Units
 				{
 					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(result[i - 1]), SysUtils.DecimalSeparator) == 0)
 					{
-						Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref result, i - 1, '.');
+						Elrevia.Delphi.Units.System.SetChar(ref result, i - 1, '.');
 						break;
 					}
 				}

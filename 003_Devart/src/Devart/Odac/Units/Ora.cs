@@ -310,7 +310,7 @@ namespace Devart.Odac.Units{
 					{
 						if(Fields[i - 1] == ';')
 						{
-							Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Fields, i - 1, ',');
+							Elrevia.Delphi.Units.System.SetChar(ref Fields, i - 1, ',');
 						}
 						i++;
 					}
@@ -397,7 +397,7 @@ namespace Devart.Odac.Units{
 					// The span is orderPos - addPos + 1 characters. For example, addPos 30 and
 					// orderPos 45 give 16.
 					if(addPos > 0)
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, addPos, orderPos - addPos + 1);
+						Elrevia.Delphi.Units.System.Delete(ref tempSQL, addPos, orderPos - addPos + 1);
 					if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 					{
 						// No existing clause was found, so the keyword is added and the text goes
@@ -408,10 +408,10 @@ namespace Devart.Odac.Units{
 							Fields = " GROUP BY " + Fields;
 							// When the text before the insertion point contains a CR, the new
 							// clause starts on its own line to match.
-							if(Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tempSQL, 1, addPos)) > 0)
+							if(Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.Copy(tempSQL, 1, addPos)) > 0)
 								Fields = "\r\n " + Fields;
 						}
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Fields, ref tempSQL, addPos);
+						Elrevia.Delphi.Units.System.Insert(Fields, ref tempSQL, addPos);
 					}
 				}
 			}
@@ -445,7 +445,7 @@ namespace Devart.Odac.Units{
 					{
 						if(Fields[i - 1] == ';')
 						{
-							Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Fields, i - 1, ',');
+							Elrevia.Delphi.Units.System.SetChar(ref Fields, i - 1, ',');
 						}
 						i++;
 					}
@@ -502,9 +502,9 @@ namespace Devart.Odac.Units{
 						stopPos = (tempSQL != null ? tempSQL.Length : 0);
 					// This span is always passed, even when Fields is empty. Its length is stopPos
 					// - startPos + 1.
-					Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, startPos, stopPos - startPos + 1);
+					Elrevia.Delphi.Units.System.Delete(ref tempSQL, startPos, stopPos - startPos + 1);
 					if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Fields, ref tempSQL, startPos);
+						Elrevia.Delphi.Units.System.Insert(Fields, ref tempSQL, startPos);
 				}
 			}
 			finally
@@ -536,7 +536,7 @@ namespace Devart.Odac.Units{
 					{
 						if(Tables[i - 1] == ';')
 						{
-							Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Tables, i - 1, ',');
+							Elrevia.Delphi.Units.System.SetChar(ref Tables, i - 1, ',');
 						}
 						i++;
 					}
@@ -595,9 +595,9 @@ namespace Devart.Odac.Units{
 					{
 						if(stopPos == 0)
 							stopPos = (tempSQL != null ? tempSQL.Length : 0);
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, startPos, stopPos - startPos + 1);
+						Elrevia.Delphi.Units.System.Delete(ref tempSQL, startPos, stopPos - startPos + 1);
 						if(Elrevia.Delphi.Units.System.CompareStr(Tables, "") != 0)
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Tables, ref tempSQL, startPos);
+							Elrevia.Delphi.Units.System.Insert(Tables, ref tempSQL, startPos);
 					}
 				}
 			}

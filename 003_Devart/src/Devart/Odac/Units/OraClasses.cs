@@ -529,8 +529,8 @@ namespace Devart.Odac.Units
             int num = Elrevia.Delphi.Units.System.Pos(",", Value);
             if (num > 0)
             {
-                Precision = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, num - 1)));
-                Scale = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, num + 1, Value.Length - num)));
+                Precision = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, 1, num - 1)));
+                Scale = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, num + 1, Value.Length - num)));
                 return;
             }
             Precision = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Value));
@@ -634,8 +634,8 @@ namespace Devart.Odac.Units
             string result;
             if (num > 0)
             {
-                string text = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1);
-                result = "\"" + text + "\"." + OraClasses.QuotedOCIName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name.Length));
+                string text = Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1);
+                result = "\"" + text + "\"." + OraClasses.QuotedOCIName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name.Length));
             }
             else
             {
@@ -670,12 +670,12 @@ namespace Devart.Odac.Units
             string result;
             if (num > 0)
             {
-                string text = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1));
+                string text = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1));
                 if (!OraClasses.IsQuotedName(text))
                 {
                     text = "\"" + Devart.Dac.Units.CRFunctions._UpperCase(text) + "\"";
                 }
-                result = text + "." + OraClasses.QuotedSQLName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name.Length));
+                result = text + "." + OraClasses.QuotedSQLName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name.Length));
             }
             else
             {
@@ -746,7 +746,7 @@ namespace Devart.Odac.Units
                         num2++;
                     }
                 }
-                string text = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, num3, num2 - num3);
+                string text = Elrevia.Delphi.Units.System.Copy(ConnectString, num3, num2 - num3);
                 switch (num)
                 {
                     case 0:
@@ -805,7 +805,7 @@ namespace Devart.Odac.Units
                 {
                     // AS must follow at least one space and be followed by a space itself. Any
                     // other trailing text ends parsing silently and is ignored.
-                    if (num >= 3 || num2 <= num3 || Devart.Dac.Units.CRFunctions._UpperCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, num2, 3)) != "AS ")
+                    if (num >= 3 || num2 <= num3 || Devart.Dac.Units.CRFunctions._UpperCase(Elrevia.Delphi.Units.System.Copy(ConnectString, num2, 3)) != "AS ")
                     {
                         break;
                     }

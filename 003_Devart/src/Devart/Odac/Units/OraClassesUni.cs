@@ -755,8 +755,8 @@ namespace Devart.Odac.Units
       int num = Elrevia.Delphi.Units.System.Pos(",", Value);
       if (num > 0)
       {
-        Precision = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, num - 1)));
-        Scale = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, num + 1, (Value?.Length ?? 0) - num)));
+        Precision = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, 1, num - 1)));
+        Scale = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, num + 1, (Value?.Length ?? 0) - num)));
       }
       else
       {
@@ -1036,7 +1036,7 @@ namespace Devart.Odac.Units
     public static string QuotedOCIName(string Name)
     {
       int num = Elrevia.Delphi.Units.System.Pos(".", Name);
-      return num > 0 ? "\"" + Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1) + "\"." + OraClassesUni.QuotedOCIName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name?.Length ?? 0)) : "\"" + Name + "\"";
+      return num > 0 ? "\"" + Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1) + "\"." + OraClassesUni.QuotedOCIName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name?.Length ?? 0)) : "\"" + Name + "\"";
     }
 
     /// <summary>
@@ -1058,10 +1058,10 @@ namespace Devart.Odac.Units
       string Name1;
       if (num > 0)
       {
-        Name1 = SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1));
+        Name1 = SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1));
         if (!OraClassesUni.IsQuotedName(Name1))
           Name1 = "\"" + CRFunctions._UpperCase(Name1) + "\"";
-        return Name1 + "." + OraClassesUni.QuotedSQLName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name?.Length ?? 0));
+        return Name1 + "." + OraClassesUni.QuotedSQLName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name?.Length ?? 0));
       }
       Name1 = SysUtils.Trim(Name);
       if (!OraClassesUni.IsQuotedName(Name1))
@@ -1119,7 +1119,7 @@ namespace Devart.Odac.Units
             ++position;
           }
         }
-        string value = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, start, position - start);
+        string value = Elrevia.Delphi.Units.System.Copy(ConnectString, start, position - start);
         switch (part)
         {
           case 0:
@@ -1154,7 +1154,7 @@ namespace Devart.Odac.Units
           part = 1;
         else if (part < 2 && ConnectString[position - 1] == '@')
           part = 2;
-        else if (part >= 3 || position <= start || Elrevia.Delphi.Units.System.CompareStr(CRFunctions._UpperCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, position, 3)), "AS ") != 0)
+        else if (part >= 3 || position <= start || Elrevia.Delphi.Units.System.CompareStr(CRFunctions._UpperCase(Elrevia.Delphi.Units.System.Copy(ConnectString, position, 3)), "AS ") != 0)
           break;
         else
           part = 3;

@@ -74,8 +74,8 @@ namespace Devart.Odac.Units
                 string temp;
                 if (I > 0)
                 {
-                    temp = Elrevia.Delphi.Units.System.@__n96faef23f3f411bd0cf79c45(DependEvents, 1, I - 1);
-                    Elrevia.Delphi.Units.System.@__n69a0037439630d3c9fbaef53(ref DependEvents, 1, I);
+                    temp = Elrevia.Delphi.Units.System.Copy(DependEvents, 1, I - 1);
+                    Elrevia.Delphi.Units.System.Delete(ref DependEvents, 1, I);
                 }
                 else
                     temp = DependEvents;
