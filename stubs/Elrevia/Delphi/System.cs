@@ -494,7 +494,6 @@ namespace Elrevia.Delphi.Units
                 throw new Elrevia.Vcl.EAssertionFailed("Check failed");
         }
 
-        public static void __na9e2653a6652c9751c5e0669(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
         public static void AssertionFailed(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
         public static void _Assert(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
         public static void AssertFailed(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }

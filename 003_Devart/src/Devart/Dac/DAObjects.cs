@@ -99,7 +99,7 @@ namespace Devart.Dac {
             /// </summary>
             protected internal virtual TCRRecordSet.CRRecordSetFactory GetRecordSetClass()
             {
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 4453);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 4453);
                 TCRRecordSet.CRRecordSetFactory Result = Devart.Dac.TCRRecordSet.CRRecordSetFactory.Instance;
                 return Result;
             }

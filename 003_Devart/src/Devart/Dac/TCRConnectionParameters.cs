@@ -119,7 +119,7 @@ namespace Devart.Dac
     public virtual bool SetProp(int Prop, [In][Elrevia.Vcl.Variant] object Value)
     {
       bool result = false;
-      Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRConnectionPool.pas", 0xf4);
+      Elrevia.Delphi.Units.System.Assert(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRConnectionPool.pas", 0xf4);
       return result;
     }
 

@@ -177,7 +177,7 @@ namespace Devart.Dac {
 
         internal void CheckResponseSuccess(Devart.Dac.TCRHttp Request) {
             if(Request == null) {
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRVioHttp.pas", 423);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRVioHttp.pas", 423);
             }
             try {
                 // Exactly the length of the success flag is read; a shorter read counts as an

@@ -381,7 +381,7 @@ namespace Devart.Dac
 
     protected internal virtual TCRServerEnumerator.ServerEnumeratorFactory GetServerEnumeratorClass()
     {
-      Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Must be overrided", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 14219);
+      Elrevia.Delphi.Units.System.Assert("Must be overrided", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 14219);
       TCRServerEnumerator.ServerEnumeratorFactory Result = TCRServerEnumerator.ServerEnumeratorFactory.Instance;
       return Result;
     }

@@ -1157,7 +1157,7 @@ namespace Devart.Dac
             Devart.Dac.TParamDesc ParamDesc__ = default;
             Object __temp8 = default;
             if (FICommand == null)
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 12614);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 12614);
             FICommand.GetProp(43, ref __temp8);
             if (Elrevia.Vcl.VariantHelper.op_Implicit(__temp8))
             {

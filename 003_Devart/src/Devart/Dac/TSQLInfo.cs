@@ -405,7 +405,7 @@ namespace Devart.Dac
       Holder.TablesInfo.Clear();
       if (FParserClass == null)
       {
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2209);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2209);
       }
       TSQLParser Parser = FParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
       Holder.TablesInfo.BeginUpdate();
@@ -439,7 +439,7 @@ namespace Devart.Dac
       string StPrev = null;
       if (FParserClass == null)
       {
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2290);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2290);
       }
       int CodePrev;
       TSQLParser Parser = FParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;

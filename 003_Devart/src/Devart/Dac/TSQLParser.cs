@@ -102,7 +102,7 @@ namespace Devart.Dac
       int result;
       int[] Clauses = FClauses;
       if ((Clauses != null ? Clauses.Length : 0) <= 0)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRParser.pas", 1331);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRParser.pas", 1331);
       result = -1;
       int First = 0;
       int[] LoopClauses = FClauses;

@@ -293,7 +293,7 @@ public partial class TIBCBlob : TCompressedBlob
   
   protected internal override uint GetSizeAnsi() {
     // GetSizeAnsi is valid only for a Unicode blob.
-    if (!this.FIsUnicode) Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\InterBase\\Source\\IBCClasses.pas", 9239);
+    if (!this.FIsUnicode) Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\InterBase\\Source\\IBCClasses.pas", 9239);
     if (FNeedReadBlob)
       ReadBlob();
     uint Result = base.GetSizeAnsi();

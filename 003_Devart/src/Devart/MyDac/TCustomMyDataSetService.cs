@@ -71,7 +71,7 @@ namespace Devart.MyDac
 
       Result = TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as TMySQLConnection;
       if (Result == null)
-        DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1347);
+        DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1347);
       return Result;
     }
 
@@ -97,7 +97,7 @@ namespace Devart.MyDac
 
       if (GetIRecordSet() == null) 
       {
-        DelphiSystem.__na9e2653a6652c9751c5e0669("FIRecordSet must be setted to this time", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 674);
+        DelphiSystem.Assert("FIRecordSet must be setted to this time", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 674);
       }
       // Editable when the base allows it, or when the dataset is neither read-only nor
       // unidirectional and has either a modifiable field or custom insert, update or delete SQL.
@@ -138,7 +138,7 @@ namespace Devart.MyDac
               // then no identity field is returned.
               if (FUpdatingTableInfoIdx < -1 || FUpdatingTableInfoIdx >= GetTablesInfo().Count) 
               {
-                DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 801);
+                DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 801);
               }
               // Returns the first auto-increment data field whose table name matches the updating
               // table. Auto-increment columns of joined tables are skipped.
@@ -726,7 +726,7 @@ namespace Devart.MyDac
                 11, 2), (ushort)ParseDigits(ref Holder, 14, 2), (ushort)ParseDigits(ref Holder, 17, 2), (ushort)0, out Res);
               break;
             default :
-              DelphiSystem.__na9e2653a6652c9751c5e0669("Invalid FIELD_TYPE_TIMESTAMP FieldDesc.Length (" + IntToStr(FieldDesc.Length) + ")", 
+              DelphiSystem.Assert("Invalid FIELD_TYPE_TIMESTAMP FieldDesc.Length (" + IntToStr(FieldDesc.Length) + ")", 
               @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 907);
               break;
           }
@@ -863,7 +863,7 @@ namespace Devart.MyDac
                 }
                 else
                 {
-                  DelphiSystem.__na9e2653a6652c9751c5e0669(TField.ClassName(DelphiSystem.GetMetaFromObject(F) as TField.FieldClass), @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1178);
+                  DelphiSystem.Assert(TField.ClassName(DelphiSystem.GetMetaFromObject(F) as TField.FieldClass), @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1178);
                 }
             break;
           case TMySqlFieldType.MySQL_TINY :
@@ -919,7 +919,7 @@ namespace Devart.MyDac
           case TMySqlFieldType.MySQL_INT24 :
             if (!(F is TIntegerField)) 
             {
-              DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1223);
+              DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1223);
             }
             if (FieldDesc.IsUnsigned) 
             {
@@ -935,7 +935,7 @@ namespace Devart.MyDac
           case TMySqlFieldType.MySQL_YEAR :
             if (!(F is TIntegerField)) 
             {
-              DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1252);
+              DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1252);
             }
             switch (FieldDesc.Length)
             {
@@ -948,7 +948,7 @@ namespace Devart.MyDac
                 (F as TIntegerField).MaxValue = 2155;
                 break;
               default :
-                DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1263);
+                DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1263);
                 break;
             }
             break;

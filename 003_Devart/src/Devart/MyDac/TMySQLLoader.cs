@@ -164,7 +164,7 @@ namespace Devart.MyDac
 	        // Unknown property numbers report false instead of throwing.
 	        default:
 	        {
-	          Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8199);
+	          Elrevia.Delphi.Units.System.Assert(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8199);
 	          RESULT = false;
 	        }
 	        break;
@@ -195,7 +195,7 @@ namespace Devart.MyDac
 	          break;
 	        default:
 	        {
-	          Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8217);
+	          Elrevia.Delphi.Units.System.Assert(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8217);
           		RESULT = false;
         	}
         break;

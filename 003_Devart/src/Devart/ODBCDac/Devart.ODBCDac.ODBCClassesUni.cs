@@ -460,7 +460,7 @@ using System.Runtime.InteropServices;
 				case TParamDirection.pdResult:  Result = SQL_PARAM_OUTPUT; break;
 				
 				default: 
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1917); Result = 0; break;
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1917); Result = 0; break;
 			}
 			return Result;
 		}
@@ -525,7 +525,7 @@ using System.Runtime.InteropServices;
 					Result = SQL_C_CHAR; break;
 				
 				default: 
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1956); Result = 0; break;
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1956); Result = 0; break;
 			}
 			return Result;
 		}
@@ -595,7 +595,7 @@ using System.Runtime.InteropServices;
 					Result = SQL_GUID; break;
 				
 				default: 
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1999); Result = 0; break;
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1999); Result = 0; break;
 			}
 			return Result;
 		}

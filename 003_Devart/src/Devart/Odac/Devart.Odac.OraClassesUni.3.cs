@@ -275,7 +275,7 @@ namespace Devart.Odac
     internal void CheckValid()
     {
       if (hOCIDateTime == IntPtr.Zero)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(@"Assertion failure",
+        Elrevia.Delphi.Units.System.Assert(@"Assertion failure",
           @"D:\Projects\Delphi\Dac\Oracle\Source\OraClasses.pas", 15369);
       {
         uint Valid = 0;
@@ -952,7 +952,7 @@ namespace Devart.Odac
 
         default:
         {
-          Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(@"Assertion failure",
+          Elrevia.Delphi.Units.System.Assert(@"Assertion failure",
             @"D:\Projects\Delphi\Dac\Oracle\Source\OraClasses.pas", 15062);
           break;
         }

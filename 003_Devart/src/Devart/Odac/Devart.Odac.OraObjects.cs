@@ -440,7 +440,7 @@ namespace Devart.Odac
 		internal void CheckValid()
 		{
 			if (hOCIInterval == IntPtr.Zero)
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 15706);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 15706);
 			uint Result = default(uint);
 			OraCall.Check(OraCall.OCIIntervalCheck.Invoke(OraCall.hOCIEnv, OraCall.hOCIError, hOCIInterval, ref Result), IntPtr.Zero);
 			if (Result != 0)
@@ -584,7 +584,7 @@ namespace Devart.Odac
 				
 				default:
 				{
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 15585);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 15585);
 					break;
 				}
 			}

@@ -524,7 +524,7 @@ namespace Devart.Odac
 					// CheckIndex above has already grown the collection to cover Index, so the
 					// element is expected to exist here.
 					if (exists != 1)
-						Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4244);
+						Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4244);
 					text = Value;
 					// An empty value is swapped for a single zero byte only to set the length. The
 					// marshalled buffer still comes from the original Value, so OCI gets length 1,
@@ -607,7 +607,7 @@ namespace Devart.Odac
 					// CheckIndex above has already grown the collection to cover Index, so the
 					// element is expected to exist here.
 					if (exists != 1)
-						Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4307);
+						Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4307);
 					buffer = Marshal.StringToHGlobalUni(Value);
 					// OCI takes the length in bytes, two per UTF-16 char. For example, "abc"
 					// passes 6, and a null Value passes 0.

@@ -348,7 +348,7 @@ namespace Devart.Odac {
             // A connection is enlisted in one transaction at a time. UnEnlist zeroes hMTSSvcCtx so
             // the next Enlist passes this assertion.
             if (hMTSSvcCtx != ((IntPtr) 0))
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                Elrevia.Delphi.Units.System.Assert("Assertion failure",
                     "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2257);
             // A pooled-transaction connection already holds a pool context and is enlisted
             // directly. Any other type builds an enlisted context from its credentials and then
@@ -562,7 +562,7 @@ namespace Devart.Odac {
         {
             // The type may change only while disconnected.
             if (FConnected)
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                Elrevia.Delphi.Units.System.Assert("Assertion failure",
                     "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2200);
             FConnectionType = ConnectionType;
         }
@@ -876,7 +876,7 @@ namespace Devart.Odac {
                     case 0x102 /*WAIT_TIMEOUT*/:
                         throw new OraError2((-3127), "ORA-03127a", null);
                     default:
-                        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                        Elrevia.Delphi.Units.System.Assert("Assertion failure",
                             "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3646);
                         break;
                 }
@@ -896,7 +896,7 @@ namespace Devart.Odac {
                     case 0x102 /*WAIT_TIMEOUT*/:
                         throw new OraError2((-3127), "ORA-03127a", null);
                     default:
-                        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                        Elrevia.Delphi.Units.System.Assert("Assertion failure",
                             "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3667);
                         break;
                 }
@@ -1518,7 +1518,7 @@ namespace Devart.Odac {
         public override void ReturnToPool()
         {
             if (FPool == null)
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                Elrevia.Delphi.Units.System.Assert("Assertion failure",
                     "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 4226);
             // The failover handler is dropped so the next user of the pooled connection does not
             // receive the previous owner's callbacks.

@@ -302,7 +302,7 @@ namespace Devart.Odac
 			for (FieldOffset = 0; FieldOffset < FieldCount; FieldOffset++)
 				if (Fields[FieldOffset].Handle == Define) break;
 			if (FieldOffset >= FieldCount)
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12518);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12518);
 			TBlob Blob;
 			uint VarDataSize;
 			PPieceHeader Piece = default(PPieceHeader);
@@ -880,7 +880,7 @@ namespace Devart.Odac
 				int ItemSize = Self.RecordSize + sizeof(TItemHeader);
 				Self.CurrentItem = (PItemHeader)MemUtils.PtrOffset((IntPtr)Block, sizeof(TBlockHeader) + (FetchStart.AFetchStart - ABlockFetchStart) * ItemSize);
 				if (Self.CurrentItem.Flag != 238)
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 14706);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 14706);
 				return true;
 			}
 			return false;

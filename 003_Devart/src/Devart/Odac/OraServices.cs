@@ -20,7 +20,7 @@ namespace Devart.Odac
 			Command = TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.esx, FUpdateQuery as TCustomDADataSet) as OraCommand;
 			if (Command == null)
 			{
-				global::Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraServices.pas", 616);
+				global::Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraServices.pas", 616);
 			}
 			string S;
 			// The row id of the statement just run on the update query is used as the identity
@@ -656,7 +656,7 @@ namespace Devart.Odac
 							Marshal.WriteIntPtr(RecBuf, Marshal.ReadIntPtr((IntPtr)CurrentItem, Marshal.SizeOf(typeof(TItemHeader))));
 							break;
 						default:
-							global::Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5125);
+							global::Elrevia.Delphi.Units.System.Assert(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5125);
 							break;
 					}
 				}
@@ -767,7 +767,7 @@ namespace Devart.Odac
 							Marshal.WriteIntPtr((IntPtr)CurrentItem, Marshal.SizeOf(typeof(TItemHeader)), Marshal.ReadIntPtr(RecBuf));
 							break;
 						default:
-							global::Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5160);
+							global::Elrevia.Delphi.Units.System.Assert(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5160);
 							break;
 					}
 				}

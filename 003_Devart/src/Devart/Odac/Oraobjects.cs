@@ -1056,7 +1056,7 @@ namespace Devart.Odac
 		public void Pin()
 		{
 			if (FInstance != System.IntPtr.Zero)
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 3110);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 3110);
 			// IsNull is also true after a failed pin, so pinning again raises here until the ref
 			// is replaced or cleared.
 			if (IsNull)

@@ -153,7 +153,7 @@ namespace Devart.Odac
 					FIsDirectMode = Convert.ToBoolean(Value);
 					break;
 				default:
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17314);
+					Elrevia.Delphi.Units.System.Assert(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17314);
 					Result = false;
 					break;
 			}
@@ -168,7 +168,7 @@ namespace Devart.Odac
 					Value = FIsDirectMode;
 					break;
 				default:
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17326);
+					Elrevia.Delphi.Units.System.Assert(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17326);
 					Result = false;
 					break;
 			}
@@ -248,7 +248,7 @@ namespace Devart.Odac
 				OraCallUni.Check(OraCallUni.OCIAttrGet2(pParam, 53, ref attrptr, IntPtr.Zero, 123, OraCallUni.hOCIError), IntPtr.Zero);
 				if ((byte)attrptr != 11)
 				{
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17407);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17407);
 				}
 
 				// Column offsets are handed out in order as each column's byte width is set.
@@ -562,7 +562,7 @@ namespace Devart.Odac
                         if (Variants.VarType(Value) == 12)
                         {
                             if (!(Value is TSharedObject))
-                                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17691);
+                                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17691);
                             TSharedObject lob = Value as TSharedObject;
                             nSize = (int)(lob as TOraLob).Size;
                             pBuffer = Marshal.AllocHGlobal(nSize);
@@ -875,7 +875,7 @@ namespace Devart.Odac
 				while (!(FLoadedRows >= FLastRow + 1));
 				if (Action != _TDPErrorAction._dpAbort && FLoadedRows != FLastRow + 1)
 				{
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17918);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17918);
 				}
 				OraCallUni.Check(OraCallUni.OCIDirPathColArrayReset(hColumnArray, OraCallUni.hOCIError), IntPtr.Zero);
 

@@ -376,7 +376,7 @@ namespace Devart.Odac
 											field.DataType == 30 && field.SubDataType != 25 && field.SubDataType != 121)
 										{
 											if (status != needData)
-												Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13564);
+												Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13564);
 											FCommand.GetPI(ref handle, ref piece, ref buffer, ref iteration, ref index, ref direction);
 											blob = null;
 											// Piece codes other than 0 and 1 reach the assertion,
@@ -388,7 +388,7 @@ namespace Devart.Odac
 											}
 											else
 											{
-												Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13576);
+												Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13576);
 											}
 											// Each round gives the driver a new PieceSize piece
 											// and keeps it only if bytes arrived, shrunk to the
@@ -454,7 +454,7 @@ namespace Devart.Odac
 							}
 							else if (FCommand.FOCICallStyle == TOCICallStyle.OCI73 && status != noData)
 							{
-								Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13629);
+								Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13629);
 							}
 						}
 						finally
@@ -1241,7 +1241,7 @@ namespace Devart.Odac
 			while (fieldIndex < FieldCount && Fields[fieldIndex].Handle != Define)
 				fieldIndex++;
 			if (fieldIndex >= FieldCount)
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12518);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12518);
 			// FFetchItems points at the first item of the fetch, and items are contiguous. Row
 			// Iter starts at Iter * (RecordSize + header). Example: with RecordSize 100 and a
 			// 24-byte header, Iter 2 starts 248 bytes in.
@@ -2022,7 +2022,7 @@ namespace Devart.Odac
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12326);
+							Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12326);
 						}
 						break;
 					case 112:
@@ -2047,7 +2047,7 @@ namespace Devart.Odac
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12343);
+							Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12343);
 						}
 						break;
 					case 115:
@@ -2087,7 +2087,7 @@ namespace Devart.Odac
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12304);
+							Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12304);
 						}
 						break;
 					default:
@@ -2783,7 +2783,7 @@ namespace Devart.Odac
 				int itemSize = Self.RecordSize + sizeof(TItemHeader);
 				Self.CurrentItem = (PItemHeader)MemUtils.PtrOffset((nint)Block, sizeof(TBlockHeader) + (fetchStart.AFetchStart - ABlockFetchStart) * itemSize);
 				if (Self.CurrentItem.Flag != 238)
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 14706);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 14706);
 			}
 			return found;
 		}

@@ -211,7 +211,7 @@ namespace Devart.PgDac
 						break;
 					default :
 						// Type codes not listed above are reported as an assertion failure.
-						Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\PgClasses.pas", 3624);
+						Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\PgClasses.pas", 3624);
 						break;
 				}
 				// Every result passes through escaping, with bytea escaping turned on only for
@@ -383,7 +383,7 @@ namespace Devart.PgDac
 				// The conversion must hand back an existing row object. A temporary one is
 				// reported as an assertion failure, and nothing is freed here.
 				if (BL)
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\PgClasses.pas", 3806);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\PgClasses.pas", 3806);
 				R = (Obj as TPgRow);
 				Result.Data = Elrevia.Delphi.Units.System.StringToAnsi(R.AsString);
 			}

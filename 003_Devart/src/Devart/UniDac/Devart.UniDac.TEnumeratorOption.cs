@@ -81,7 +81,7 @@ namespace Devart.UniDac
             // An FMaxValue above 255 trips the assertion before the cast.
             if (this.FMaxValue > 255)
             {
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 828);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 828);
             }
             _val = Elrevia.Vcl.Units.SysUtils.Trim(Value);
             if (this.FInternalType)

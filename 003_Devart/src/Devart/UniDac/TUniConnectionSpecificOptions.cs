@@ -13,7 +13,7 @@ public partial class TUniConnectionSpecificOptions : Devart.UniDac.TSpecificOpti
     /// </summary>
     protected internal override void ValuesChanging(System.Object Sender) {
       if ((System.Object)FOwner == null)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\Uni.pas", 1258);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\Uni.pas", 1258);
       if (FOwner.Connected)
         FOwner.Disconnect();
     }

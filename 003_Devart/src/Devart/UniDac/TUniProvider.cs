@@ -462,7 +462,7 @@ namespace Devart.UniDac
       /// failure, and the option getters call it whenever a list is first created.
       /// </summary>
       public virtual string GetProviderName() {
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 317);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 317);
         string Result = "";
         return Result;
       }

@@ -775,7 +775,7 @@ namespace Devart.Dac.Units
 			// execution continues past that call.
 			default:
 				result = TStatementType.stCustom;
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2789);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2789);
 				break;
 			}
 			return result;
@@ -799,7 +799,7 @@ namespace Devart.Dac.Units
 			// left if execution continues past that call.
 			default:
 				result = TUpdateKind.ukInsert;
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2806);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2806);
 				break;
 			}
 			return result;

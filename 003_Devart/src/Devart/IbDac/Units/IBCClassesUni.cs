@@ -252,7 +252,7 @@ namespace Devart.IbDac.Units {
                 }
                 hIBDACWindow = Elrevia.Vcl.Units.Windows.CreateWindowEx(((System.UInt32)(128)), "IBDACUtilWnd", "", ((System.UInt32)(2147483648)), ((System.Int32)(0)), ((System.Int32)(0)), ((System.Int32)(0)), ((System.Int32)(0)), ((System.UInt32)(0)), ((System.UInt32)(0)), Elrevia.Vcl.Units.WinUtils.HInstance(), System.IntPtr.Zero);
                 if (hIBDACWindow == 0) {
-                    Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\InterBase\\Source\\IBCClasses.pas", 1257);
+                    Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\InterBase\\Source\\IBCClasses.pas", 1257);
                 }
                 // Sets ClassWndProc on the new window itself, so messages reach this WndProc even
                 // when a matching class was already registered.

@@ -261,14 +261,14 @@ namespace Devart.MyDac.Units
 					FetchBlockOffset = FetchBlockOffset + (4 + FieldDesc.Length + FieldDesc.Scale + 5);
 					break;
 				default:
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1181);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1181);
 					break;
 			}
 			// Any step that added 4 bytes or less, including zero, is reported with the field
 			// number and data type.
 			if (FetchBlockOffset - oldOffset <= 4)
 			{
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(string.Concat(SysUtils.IntToStr((int)FieldDesc.FieldNo), " ", SysUtils.IntToStr((int)FieldDesc.DataType)), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1184);
+				Elrevia.Delphi.Units.System.Assert(string.Concat(SysUtils.IntToStr((int)FieldDesc.FieldNo), " ", SysUtils.IntToStr((int)FieldDesc.DataType)), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1184);
 			}
 		}
 
@@ -430,7 +430,7 @@ namespace Devart.MyDac.Units
 			}
 			if (!known)
 			{
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(string.Concat("Unknown MySQL datatype (", SysUtils.IntToStr((int)MySQLType), ")"), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1354);
+				Elrevia.Delphi.Units.System.Assert(string.Concat("Unknown MySQL datatype (", SysUtils.IntToStr((int)MySQLType), ")"), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1354);
 			}
 			return known;
 		}

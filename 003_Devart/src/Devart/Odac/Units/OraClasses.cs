@@ -546,7 +546,7 @@ namespace Devart.Odac.Units
             OraConnection ociconnection = Devart.Dac.Units.MemUtils.GetGCHandleTarget(fo_ctx) as OraConnection;
             if (ociconnection == null)
             {
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
             }
             int result = 0;
             if (fo_event == 1U)
@@ -616,7 +616,7 @@ namespace Devart.Odac.Units
                 OraClasses.hODACWindow = Elrevia.Vcl.Units.Windows.CreateWindowEx(128U, "ODACUtilWnd", "", 2147483648U, 0, 0, 0, 0, 0U, 0U, Elrevia.Vcl.Units.WinUtils.HInstance(), IntPtr.Zero);
                 if (OraClasses.hODACWindow <= 0U)
                 {
-                    Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
+                    Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
                 }
                 // GWL_WNDPROC (-4) installs the same native pointer on the window, even when the
                 // class was already registered with it.

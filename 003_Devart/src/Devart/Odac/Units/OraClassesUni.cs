@@ -778,7 +778,7 @@ namespace Devart.Odac.Units
     {
       TOCIConnection gcHandleTarget = MemUtils.GetGCHandleTarget(fo_ctx) as TOCIConnection;
       if (gcHandleTarget == null)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
       int num = 0;
       if (fo_event == 1U)
       {
@@ -964,7 +964,7 @@ namespace Devart.Odac.Units
       }
       OraClassesUni.hODACWindow = Windows.CreateWindowEx(128U, "ODACUtilWnd", "", 2147483648U /*0x80000000*/, 0, 0, 0, 0, 0U, 0U, WinUtils.HInstance(), IntPtr.Zero);
       if (OraClassesUni.hODACWindow <= 0U)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
       // Installs that pointer as the new window's procedure.
       Windows.SetWindowLong(OraClassesUni.hODACWindow, -4, (int) ptr);
     }

@@ -383,7 +383,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		// Precondition: Connection must be connected before its socket is read.
 		if(!(Connection.Connected))
 		{
-			Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\UniProvider\\PostgreSQLUniProvider.pas", 315);
+			Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\UniProvider\\PostgreSQLUniProvider.pas", 315);
 		}
 		// Gets the underlying PostgreSQL connection object behind the access-layer component.
 		c = (TPgSQLConnection)(TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, Connection));
