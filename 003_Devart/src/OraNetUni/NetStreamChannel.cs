@@ -1072,7 +1072,7 @@ namespace OraNetUni
                         }
                         else
                         {
-                            verison_str.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(verison_str.Data, Elrevia.Delphi.Units.System.__naeb8773078c30654730cc638((AnsiChar)v3.Data[iterator - 1]));
+                            verison_str.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(verison_str.Data, Elrevia.Delphi.Units.System.AnsiCharToBytes((AnsiChar)v3.Data[iterator - 1]));
                         }
 
                         iterator += 1;

@@ -176,7 +176,7 @@ namespace raltaLia
 																					// FLangDelim and gets the new key in front. With |
 																					// for FLangDelim, "Old.Key|Hallo|Hello|" becomes s2
 																					// + "|Hallo|Hello|".
-																					localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																					localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																					AStrings.Add(localS0);
 																					// Moves on to the next property of the item, so no
 																					// empty row is added as well.
@@ -189,9 +189,9 @@ namespace raltaLia
 																				biLangLoopEnd = Self.FNumLang;
 																				for (L = 1; L <= biLangLoopEnd; L++) 
 																				{
-																					p = p + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																					p = p + BSA.CharToString((char)Self.FLangDelim);
 																				}
-																				p = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+																				p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
 																				AStrings.Add(p);
 																			}
 																		}
@@ -234,7 +234,7 @@ namespace raltaLia
 																								localS0 = FindTmpStringByValue(Self, p);
 																								if (BSA.CompareStr(localS0, "") != 0)
 																								{
-																									localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																									localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																									AStrings.Add(localS0);
 																								}
 																								else
@@ -242,9 +242,9 @@ namespace raltaLia
 																									biLangLoopEnd = Self.FNumLang;
 																									for (L = 1; L <= biLangLoopEnd; L++) 
 																									{
-																										p = p + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																										p = p + BSA.CharToString((char)Self.FLangDelim);
 																									}
-																									p = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+																									p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
 																									AStrings.Add(p);
 																								}
 																							}
@@ -299,7 +299,7 @@ namespace raltaLia
 																												localS0 = FindTmpStringByValue(Self, p);
 																												if (BSA.CompareStr(localS0, "") != 0)
 																												{
-																													localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																													localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																													AStrings.Add(localS0);
 																												}
 																												else
@@ -307,9 +307,9 @@ namespace raltaLia
 																													biLangLoopEnd = Self.FNumLang;
 																													for (L = 1; L <= biLangLoopEnd; L++) 
 																													{
-																														p = p + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																														p = p + BSA.CharToString((char)Self.FLangDelim);
 																													}
-																													p = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+																													p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
 																													AStrings.Add(p);
 																												}
 																											}
@@ -407,7 +407,7 @@ namespace raltaLia
 																				localS0 = FindTmpStringByValue(Self, p);
 																				if (BSA.CompareStr(localS0, "") != 0)
 																				{
-																					localS0 = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																					localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																					AStrings.Add(localS0);
 																				}
 																				else
@@ -415,9 +415,9 @@ namespace raltaLia
 																					biLangLoopEnd = Self.FNumLang;
 																					for (L = 1; L <= biLangLoopEnd; L++) 
 																					{
-																						p = p + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																						p = p + BSA.CharToString((char)Self.FLangDelim);
 																					}
-																					p = s2 + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+																					p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
 																					AStrings.Add(p);
 																				}
 																			}
@@ -530,7 +530,7 @@ namespace raltaLia
 															biLangLoopEnd = Self.FNumLang;
 															for (L = 1; L <= biLangLoopEnd; L++) 
 															{
-																s = s + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																s = s + BSA.CharToString((char)Self.FLangDelim);
 															}
 														}
 														if (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass)
@@ -582,7 +582,7 @@ namespace raltaLia
 																	// can have several.
 																	if (Propty != TStringsType.stMultiLines)
 																	{
-																		keyA.Data = BSA.StringToAnsi(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
+																		keyA.Data = BSA.StringToAnsi(compName + BSA.CharToString((char)Self.FLangDelim));
 																	}
 																	else
 																	{
@@ -618,7 +618,7 @@ namespace raltaLia
 																	{
 																		if (Propty == TStringsType.stMultiLines)
 																		{
-																			localS0 = compName + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																			localS0 = compName + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																		}
 																		else
 																		{
@@ -632,17 +632,17 @@ namespace raltaLia
 																				// GetTextFrom and restored after the loop, so the
 																				// caller's active language is unchanged.
 																				somethingInt = Self.FActLang;
-																				p = compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																				p = compName + BSA.CharToString((char)Self.FLangDelim);
 																				biLangLoopEnd = Self.FNumLang;
 																				for (L = 1; L <= biLangLoopEnd; L++) 
 																				{
 																					Self.FActLang = L;
-																					p = p + Self.GetTextFrom(Self.FCharSets, BSA.Copy(localS0, 1, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) - 1), false) + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																					p = p + Self.GetTextFrom(Self.FCharSets, BSA.Copy(localS0, 1, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) - 1), false) + BSA.CharToString((char)Self.FLangDelim);
 																				}
 																				Self.FActLang = somethingInt;
 																				Self.FCharSets.Add(p);
 																			}
-																			localS0 = compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																			localS0 = compName + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																		}
 																		// For types with ordinal 0 or 1, the text of a
 																		// component linked to an Action component is added
@@ -658,15 +658,15 @@ namespace raltaLia
 																		biLangLoopEnd = Self.FNumLang;
 																		for (L = 1; L <= biLangLoopEnd; L++) 
 																		{
-																			p = p + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																			p = p + BSA.CharToString((char)Self.FLangDelim);
 																		}
 																		if (Propty == TStringsType.stMultiLines)
 																		{
-																			p = compName + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+																			p = compName + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + p;
 																		}
 																		else
 																		{
-																			p = compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+																			p = compName + BSA.CharToString((char)Self.FLangDelim) + p;
 																		}
 																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action")) is Component)))
 																		{
@@ -676,7 +676,7 @@ namespace raltaLia
 																		// charset text was found.
 																		if (BSA.CompareStr(s, "") != 0)
 																		{
-																			Self.FCharSets.Add(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + s + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
+																			Self.FCharSets.Add(compName + BSA.CharToString((char)Self.FLangDelim) + s + BSA.CharToString((char)Self.FLangDelim));
 																		}
 																	}
 																}
@@ -686,7 +686,7 @@ namespace raltaLia
 																	biStringsLoopEnd = (Self.FCharSets.Count - 1);
 																	for (cIdx = 0; cIdx <= biStringsLoopEnd; cIdx++) 
 																	{
-																		keyA.Data = BSA.StringToAnsi(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
+																		keyA.Data = BSA.StringToAnsi(compName + BSA.CharToString((char)Self.FLangDelim));
 																		lineA.Data = BSA.StringToAnsi(Self.FCharSets.get_Strings(cIdx));
 																		if (SysUtils.AnsiPos(keyA, lineA) > 0)
 																		{
@@ -696,7 +696,7 @@ namespace raltaLia
 																	}
 																	if (idx == -1 && BSA.CompareStr(s, "") != 0)
 																	{
-																		Self.FCharSets.Add(compName + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + s + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim));
+																		Self.FCharSets.Add(compName + BSA.CharToString((char)Self.FLangDelim) + s + BSA.CharToString((char)Self.FLangDelim));
 																	}
 																}
 															}
@@ -790,7 +790,7 @@ namespace raltaLia
 														// The key includes the trailing FLangDelim, so
 														// "Form1.Caption" does not match a row keyed
 														// "Form1.CaptionX".
-														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
+														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
 														{
 															found = true;
 															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
@@ -807,18 +807,18 @@ namespace raltaLia
 														localS0 = FindTmpStringByValue(Self, p);
 														if (BSA.CompareStr(localS0, "") != 0)
 														{
-															localS0 = S + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+															localS0 = S + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);
 														}
 														else
 														{
 															// Same row layout as elsewhere: key, FLangDelim,
 															// value, then one FLangDelim per language.
-															p = S + "." + PropList[I].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+															p = S + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + p;
 															biLangLoopEnd = Self.FNumLang;
 															for (L = 1; L <= biLangLoopEnd; L++) 
 															{
-																p = p + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																p = p + BSA.CharToString((char)Self.FLangDelim);
 															}
 															AStrings.Add(p);
 														}
@@ -859,7 +859,7 @@ namespace raltaLia
 													biStringsLoopEnd = (AStrings.Count - 1);
 													for (sIdx = 0; sIdx <= biStringsLoopEnd; sIdx++) 
 													{
-														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
+														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.CharToString((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
 														{
 															found = true;
 															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
@@ -876,16 +876,16 @@ namespace raltaLia
 														localS0 = FindTmpStringByValue(Self, p);
 														if (BSA.CompareStr(localS0, "") != 0)
 														{
-															localS0 = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim), localS0) + 1, 2147483647);
+															localS0 = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);
 														}
 														else
 														{
-															p = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + p;
+															p = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.CharToString((char)Self.FLangDelim) + p;
 															biLangLoopEnd = Self.FNumLang;
 															for (L = 1; L <= biLangLoopEnd; L++) 
 															{
-																p = p + BSA.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+																p = p + BSA.CharToString((char)Self.FLangDelim);
 															}
 															AStrings.Add(p);
 														}

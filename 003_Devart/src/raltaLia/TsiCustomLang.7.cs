@@ -132,7 +132,7 @@ namespace raltaLia
                             string tmpString = raltaLia.TsiCustomLang.FindTmpStringByValue(Self, commaText);
                             if (Elrevia.Delphi.Units.System.CompareStr(tmpString, "") != 0)
                             {
-                              tmpString = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + Elrevia.Delphi.Units.System.Copy(tmpString, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), tmpString) + 1, 2147483647);
+                              tmpString = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim) + Elrevia.Delphi.Units.System.Copy(tmpString, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim), tmpString) + 1, 2147483647);
                               Self.FMultiLines.Add(tmpString);
                             }
                             else
@@ -141,9 +141,9 @@ namespace raltaLia
                               // one more delimiter then go in front of the current text.
                               for (int l = 1; l <= Self.FNumLang; l++)
                               {
-                                commaText += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+                                commaText += Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim);
                               }
-                              commaText = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + commaText;
+                              commaText = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim) + commaText;
                               Self.FMultiLines.Add(commaText);
                             }
                           }
@@ -171,7 +171,7 @@ namespace raltaLia
     {
       string result = "";
       // When FLangDelim is absent, AnsiPos gives 0 and the length argument becomes -1.
-      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
+      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim), AString) - 1);
       return result;
     }
 
@@ -207,7 +207,7 @@ namespace raltaLia
           // appended.
           for (int n = C; n <= Self.FNumLang; n++)
           {
-            s += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+            s += Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim);
           }
           AList.set_Strings(i, s);
         }
@@ -296,7 +296,7 @@ namespace raltaLia
     private static string ExtractLangId([System.Runtime.InteropServices.In()]raltaLia.TsiCustomLang Self, string AString)
     {
       string result = "";
-      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
+      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim), AString) - 1);
       return result;
     }
 

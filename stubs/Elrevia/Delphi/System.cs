@@ -102,11 +102,6 @@ namespace Elrevia.Delphi.Units
             return new string(C, 1);
         }
 
-        public static string __n52585a4b315c98648166f32b(char C)
-        {
-            return CharToString(C);
-        }
-
         public static string Chr(char C)
         {
             return CharToString(C);
@@ -127,19 +122,19 @@ namespace Elrevia.Delphi.Units
             return C;
         }
 
-        public static string __n1f1a044892f1dac4d398e4e0(char[] Chars)
+        public static string CharArrayToString(char[] Chars)
         {
             return Chars == null ? "" : new string(Chars);
         }
 
         /// <summary>The character an ANSI byte stands for.</summary>
-        public static char __n01099a39ceadec72a6323f3a(AnsiChar C)
+        public static char AnsiCharToChar(AnsiChar C)
         {
             string s = AnsiToString(new byte[] { (byte)C });
             return s.Length > 0 ? s[0] : '\0';
         }
 
-        public static byte[] __naeb8773078c30654730cc638(AnsiChar C)
+        public static byte[] AnsiCharToBytes(AnsiChar C)
         {
             return new byte[] { (byte)C };
         }

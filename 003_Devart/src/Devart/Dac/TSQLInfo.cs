@@ -164,7 +164,7 @@ namespace Devart.Dac
       // twice does not add a second pair.
       if (!IsQuoted(Value))
       {
-        result = Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(LeftQ) + Value + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(RightQ);
+        result = Elrevia.Delphi.Units.System.CharToString(LeftQ) + Value + Elrevia.Delphi.Units.System.CharToString(RightQ);
       }
       else
       {
@@ -269,7 +269,7 @@ namespace Devart.Dac
       {
         if (Value[0] == LeftQ)
         {
-          I = Elrevia.Delphi.Units.System.Pos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(RightQ) + ".", Value);
+          I = Elrevia.Delphi.Units.System.Pos(Elrevia.Delphi.Units.System.CharToString(RightQ) + ".", Value);
           if (I > 0)
           {
             I++;
@@ -678,7 +678,7 @@ namespace Devart.Dac
           }
           else
           {
-            S = S + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(Value[I - 1]);
+            S = S + Elrevia.Delphi.Units.System.CharToString(Value[I - 1]);
           }
           I++;
         }

@@ -600,7 +600,7 @@ namespace Devart.Odac
                                         var oldDecSep = SysUtils.DecimalSeparator;
                                         object decSep = null;
                                         FConnection.GetProp(1021, ref decSep);
-                                        SysUtils.DecimalSeparator = Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(Variants.VarToStr(decSep)[0]);
+                                        SysUtils.DecimalSeparator = Elrevia.Delphi.Units.System.CharToString(Variants.VarToStr(decSep)[0]);
                                         try
                                         {
                                             if (ConverToUnicode(LoaderColumn))

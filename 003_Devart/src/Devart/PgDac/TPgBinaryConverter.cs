@@ -81,7 +81,7 @@ namespace Devart.PgDac {
             }
             EnsureInNumericRange(ref holder);
             inFraction = false;
-            if (holder.Value[holder.Position - 1] == '.' || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) == 0) {
+            if (holder.Value[holder.Position - 1] == '.' || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.CharToString(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) == 0) {
                 inFraction = true;
                 holder.Position = holder.Position + 1;
             }
@@ -109,7 +109,7 @@ namespace Devart.PgDac {
                         intDigits++;
                     }
                 } else {
-                    if (holder.Value[holder.Position - 1] != '.' && Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) != 0) {
+                    if (holder.Value[holder.Position - 1] != '.' && Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.CharToString(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) != 0) {
                         break;
                     }
                     if (inFraction) {
@@ -562,7 +562,7 @@ namespace Devart.PgDac {
                         }
                         chars = resized;
                         System.Runtime.InteropServices.Marshal.Copy(pieceData, chars, 0, piece.Used / 2);
-                        byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(Elrevia.Delphi.Units.System.__n1f1a044892f1dac4d398e4e0(chars));
+                        byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(Elrevia.Delphi.Units.System.CharArrayToString(chars));
                         length = ((utf8?.Length ?? 0));
                         if (length > 0) {
                             Dest.WriteBytes(utf8, 0, length);

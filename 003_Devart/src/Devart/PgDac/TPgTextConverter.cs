@@ -84,9 +84,9 @@ namespace Devart.PgDac
 										SB.Append('\\');
 									// The three octal digits come from bits 7-6, 5-3 and 2-0. Byte
 									// 10 gives 012 and byte 200 gives 310.
-									SB.Append(Elrevia.Delphi.Units.System.__n01099a39ceadec72a6323f3a((AnsiChar)((byte)(((byte)(C)) >> 6 & 3) + 48)));
-									SB.Append(Elrevia.Delphi.Units.System.__n01099a39ceadec72a6323f3a((AnsiChar)((byte)(((byte)(C)) >> 3 & 7) + 48)));
-									SB.Append(Elrevia.Delphi.Units.System.__n01099a39ceadec72a6323f3a((AnsiChar)((byte)(((byte)(C)) & 7) + 48)));
+									SB.Append(Elrevia.Delphi.Units.System.AnsiCharToChar((AnsiChar)((byte)(((byte)(C)) >> 6 & 3) + 48)));
+									SB.Append(Elrevia.Delphi.Units.System.AnsiCharToChar((AnsiChar)((byte)(((byte)(C)) >> 3 & 7) + 48)));
+									SB.Append(Elrevia.Delphi.Units.System.AnsiCharToChar((AnsiChar)((byte)(((byte)(C)) & 7) + 48)));
 								}
 								i = J + 1;
 							}

@@ -28,7 +28,7 @@ namespace Devart.UniDac {
         string R = Get(I);
         // The value is everything after the first separator, so "P.Opt=A=B" gives "A=B". A missing
         // name or an entry without a separator gives "".
-        N = global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(NameValueSeparator), R);
+        N = global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.CharToString(NameValueSeparator), R);
         if (N > 0) {
           @__result = global::Elrevia.Delphi.Units.System.Copy(R, N + 1, int.MaxValue);
         }
@@ -50,7 +50,7 @@ namespace Devart.UniDac {
       int N = global::Elrevia.Delphi.Units.System.Pos(".", Value);
       // An entry is provider-qualified only when a "." comes before the first separator. "P.Opt=1"
       // qualifies; "Opt=a.b" and an entry without a separator do not.
-      bool @__result = (N > 0)&&(N < global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(NameValueSeparator), Value));
+      bool @__result = (N > 0)&&(N < global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.CharToString(NameValueSeparator), Value));
       return @__result;
     }
 

@@ -445,7 +445,7 @@ namespace Devart.MyDac.Units
 				// ".", the text is returned unchanged.
 				for (int i = 1; i < length; i++)
 				{
-					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(result[i - 1]), SysUtils.DecimalSeparator) == 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.CharToString(result[i - 1]), SysUtils.DecimalSeparator) == 0)
 					{
 						Elrevia.Delphi.Units.System.SetChar(ref result, i - 1, '.');
 						break;

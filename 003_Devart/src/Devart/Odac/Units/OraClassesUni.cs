@@ -535,11 +535,11 @@ namespace Devart.Odac.Units
         int index4 = (int) Bytes[index3] >> (int) num;
         if (index1 != (int) byte.MaxValue)
           index4 |= index1;
-        base64BaseString += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index4 + 1 - 1]);
+        base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index4 + 1 - 1]);
         index1 = ((int) Bytes[index3] & (int) byte.MaxValue >> 8 - (int) num) << 6 - (int) num;
         if (num == 6U)
         {
-          base64BaseString += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
+          base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
           index1 = (int) byte.MaxValue;
           num = 2U;
         }
@@ -548,7 +548,7 @@ namespace Devart.Odac.Units
       }
       // Flushes a trailing partial group without '=' padding.
       if (index1 != (int) byte.MaxValue)
-        base64BaseString += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
+        base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
       return base64BaseString;
     }
 
