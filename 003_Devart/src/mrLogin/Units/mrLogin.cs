@@ -29,7 +29,7 @@ public sealed class mrLogin {
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrUtilisateur.Units.mrUtilisateur).TypeHandle);
     // This registers Finalization as this unit's finalize handler, after all dependencies have
     // loaded. ClearLoginRelease then starts the callback at null.
-    Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+    Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
     ClearLoginRelease();
   }
   //

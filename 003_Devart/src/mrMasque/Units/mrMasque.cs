@@ -41,7 +41,7 @@ namespace mrMasque.Units
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrConstante.Units.mrConstante).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrProjet.Units.mrProjet).TypeHandle);
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrResourceString.Units.mrResourceString).TypeHandle);
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(Finalization);
+            Elrevia.Delphi.Units.System.AddFinalization(Finalization);
             // Created after the units above start, so it may use them. Any outside read of
             // mrMasqueList first runs this constructor, so the read never sees the list unset.
             CreateMasqueList();

@@ -104,7 +104,7 @@ namespace mrProjet.Units
             RuntimeHelpers.RunClassConstructor(typeof(mrTable.Units.mrTable).TypeHandle);
             // Finalization is handed to System as a _FinalizeHandler. That handler is the only
             // path here that invokes the release callback.
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
             // Starts with no release callback, so Finalization does nothing unless some unit
             // assigns one afterwards.
             ClearLibererProjetList();

@@ -31,7 +31,7 @@ namespace Devart.ADSDac.Units {
 			RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRFunctions).TypeHandle);
 			// Hands Finalization to System as a handler before the fields are set up, so that it
 			// frees the manager and the lock when the unit shuts down.
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 			InitializePoolFields();
 		}
 		

@@ -49,7 +49,7 @@ namespace Devart.ASEDac.Units
         RuntimeHelpers.RunClassConstructor(typeof(ASEClassesUni).TypeHandle);
         RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRFunctions).TypeHandle);
       // Finalization is passed on as a _FinalizeHandler before InitializePoolManager runs.
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+      Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
       InitializePoolManager();
     }
 

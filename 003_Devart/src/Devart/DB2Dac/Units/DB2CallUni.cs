@@ -21,7 +21,7 @@ namespace Devart.DB2Dac.Units
 
         static DB2CallUni()
         {
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
             InitializeState();
         }
 

@@ -48,7 +48,7 @@ namespace Devart.DB2Dac.Units
         RuntimeHelpers.RunClassConstructor(typeof(Devart.ODBCDac.Units.ODBCClassesUni).TypeHandle);
         RuntimeHelpers.RunClassConstructor(typeof(DB2ClassesUni).TypeHandle);
       // Finalization is passed on as a _FinalizeHandler before InitializePoolManager runs.
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+      Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
       InitializePoolManager();
     }
 

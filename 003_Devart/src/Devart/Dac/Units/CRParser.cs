@@ -83,7 +83,7 @@ RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle
 RuntimeHelpers.RunClassConstructor(typeof(CRFunctions).TypeHandle);
 RuntimeHelpers.RunClassConstructor(typeof(MemUtils).TypeHandle);
 // Finalization is handed over as a _FinalizeHandler before InitLexemLists runs.
-Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 InitLexemLists();
 }
 

@@ -122,7 +122,7 @@ namespace Devart.Dac.Units
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DAConsts).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DASQLMonitor).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CRConnectionPool).TypeHandle);
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(DBAccess.Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(DBAccess.Finalization));
 			DBAccess.InitializeDefaults();
 		}
 

@@ -502,7 +502,7 @@ namespace Devart.Dac.Units
 	System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CRFunctions).TypeHandle);
 	System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DAConsts).TypeHandle);
 	// Finalization is passed as a finalize handler, so it can later free both lexem lists.
-	Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+	Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 	MemData.InitializeLexems();
 	}
 

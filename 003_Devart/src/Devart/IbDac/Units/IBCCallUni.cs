@@ -27,7 +27,7 @@ namespace Devart.IbDac.Units
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Classes).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SyncObjs).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemUtils).TypeHandle);
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+      Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
       Initialize();
     }
 

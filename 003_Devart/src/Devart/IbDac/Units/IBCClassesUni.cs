@@ -179,7 +179,7 @@ namespace Devart.IbDac.Units {
             WndClass.hbrBackground = ((System.UInt32)(0));
             WndClass.lpszMenuName = "";
             WndClass.lpszClassName = "IBDACUtilWnd";
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
             // This runs last because InitializeCallbacks relies on nothing set above, while
             // Finalization expects both the window class data and the callback block to exist.
             InitializeCallbacks();

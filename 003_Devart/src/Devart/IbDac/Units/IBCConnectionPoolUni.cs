@@ -40,7 +40,7 @@ namespace Devart.IbDac.Units
          System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRFunctions).TypeHandle);
          System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemData).TypeHandle);
          System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IBCCallUni).TypeHandle);
-         Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+         Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
          InitPoolManager();
       }
 

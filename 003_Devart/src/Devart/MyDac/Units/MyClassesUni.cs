@@ -65,7 +65,7 @@ namespace Devart.MyDac.Units
 			__Strings65535ToMemo = true;
 			__UseNewBooleanParamType = false;
 			CurrentProjectOutputDir = "";
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 			InitializeDefaults();
 		}
 

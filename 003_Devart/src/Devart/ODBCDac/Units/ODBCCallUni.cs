@@ -2911,7 +2911,7 @@ namespace Devart.ODBCDac.Units
    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.ODBCDac.Units.ODBCCallCLRUni).TypeHandle);
    // Finalization is handed over as a _FinalizeHandler before InitializeState runs, so the step
    // that frees LockODBCCli is registered before the lock is created.
-   Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+   Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
    // This must follow the calls above. Until it runs, LockODBCCli is null and GetODBCCli would
    // fail on Enter.
    InitializeState();

@@ -89,7 +89,7 @@ namespace Devart.ODBCDac.Units {
         internal static Elrevia.Vcl.TCriticalSection LockPoolManagerCreate;
 
         static ODBCConnectionPoolUni() {
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
             InitializePoolManager();
         }
 

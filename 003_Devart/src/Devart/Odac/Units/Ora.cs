@@ -98,7 +98,7 @@ namespace Devart.Odac.Units{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraSQLMonitor).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraTransaction).TypeHandle);
 			// Finalization is passed as a _FinalizeHandler delegate.
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 			// Runs last so Sessions and the field-class registration depend only on types already
 			// initialized above.
 			InitializeSessions();

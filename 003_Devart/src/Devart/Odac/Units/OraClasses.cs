@@ -1150,7 +1150,7 @@ namespace Devart.Odac.Units
                 93,
                 195
             };
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(OraClasses.Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(OraClasses.Finalization));
             // This must run after the code arrays above are assigned, since it copies them into
             // native memory.
             InitializeCallbacks();

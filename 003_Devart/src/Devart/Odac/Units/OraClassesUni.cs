@@ -468,7 +468,7 @@ namespace Devart.Odac.Units
       RuntimeHelpers.RunClassConstructor(typeof (OraParserUni).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof (DBAccess).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof (Db).TypeHandle);
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(OraClassesUni.Finalization));
+      Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(OraClassesUni.Finalization));
       // Must come last: it copies the byte tables set above into unmanaged memory.
       OraClassesUni.InitializeCallbacks();
     }

@@ -34,7 +34,7 @@ namespace Devart.Odac.Units
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraError).TypeHandle);
 			// Finalization is handed over as a _FinalizeHandler before Initialize creates the lock
 			// and resets the manager.
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 			Initialize();
 		}
 		

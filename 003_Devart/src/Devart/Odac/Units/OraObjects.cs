@@ -51,7 +51,7 @@ namespace Devart.Odac.Units
 			RuntimeHelpers.RunClassConstructor(typeof(global::Devart.Odac.Units.OraError).TypeHandle);
 			// Finalization is handed over as a finalize handler before initialization allocates
 			// the buffers.
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
 			initialization();
 }
 		

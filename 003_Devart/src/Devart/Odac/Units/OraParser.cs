@@ -73,7 +73,7 @@ namespace Devart.Odac.Units
 			// CRParser is initialized before initialization runs, because initialization copies
 			// CRParser.SQLKeywordLexems.
 			RuntimeHelpers.RunClassConstructor(typeof(global::Devart.Dac.Units.CRParser).TypeHandle);
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
 			initialization();
 }
 		

@@ -56,7 +56,7 @@ namespace Devart.Odac.Units
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRParser).TypeHandle);
             // Registers Finalization as a _FinalizeHandler, so the list built on the next line can
             // be freed at shutdown.
-            Elrevia.Delphi.Units.System.@__na72c6c8fc57917a5275fac75(new _FinalizeHandler(OraParserUni.Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(OraParserUni.Finalization));
             OraParserUni.LoadKeywordLexems();
         }
 

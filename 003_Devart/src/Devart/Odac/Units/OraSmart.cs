@@ -40,7 +40,7 @@ namespace Devart.Odac.Units
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DAAlerter).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemUtils).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DASQLMonitor).TypeHandle);
-            Elrevia.Delphi.Units.System.@__na72c6c8fc57917a5275fac75(new _FinalizeHandler(OraSmart.Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(OraSmart.Finalization));
             // The list and the alerter start as null and are created on the first RegisterDataSet.
             OraSmart.ResetRefreshState();
         }

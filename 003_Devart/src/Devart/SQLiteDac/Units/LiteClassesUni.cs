@@ -88,7 +88,7 @@ namespace Devart.SQLiteDac.Units {
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LiteConstsUni).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Db).TypeHandle);
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(Finalization);
+      Elrevia.Delphi.Units.System.AddFinalization(Finalization);
       InitializeClasses();
     }
 

@@ -38,7 +38,7 @@ namespace Devart.SQLiteDac.Units {
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LiteErrorUni).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemUtils).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LiteClassesUni).TypeHandle);
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(Finalization);
+      Elrevia.Delphi.Units.System.AddFinalization(Finalization);
       InitializeFunctions();
     }
 

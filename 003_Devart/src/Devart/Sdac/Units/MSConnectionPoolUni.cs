@@ -12,7 +12,7 @@ namespace Devart.Sdac.Units
         {
             // Finalization is passed as a _FinalizeHandler before InitializePoolState creates the
             // lock.
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
             InitializePoolState();
         }
 

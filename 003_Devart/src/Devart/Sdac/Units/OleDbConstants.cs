@@ -31,10 +31,10 @@ namespace Devart.Sdac.Units {
             // ready before Finalization is handed out and before InitializeDefaults runs.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRTypes).TypeHandle);
             // Finalization is wrapped in a _FinalizeHandler and passed to
-            // __na72c6c8fc57917a5275fac75; nothing else in this class calls it. The call comes
+            // AddFinalization; nothing else in this class calls it. The call comes
             // after the units are initialized and before InitializeDefaults, so an exception from
             // InitializeDefaults leaves the handler already passed on.
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(OleDbConstants.Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(OleDbConstants.Finalization));
             // Runs last, so it can rely on every unit above. If it throws, the runtime wraps the
             // exception in TypeInitializationException, and every later access to a static field
             // of this class fails the same way. Const members still work, because their values sit

@@ -53,7 +53,7 @@ namespace Devart.UniDac.DB2.Units
             RuntimeHelpers.RunClassConstructor(typeof(Devart.DB2Dac.Units.DB2ClassesUni).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Devart.DB2Dac.Units.DB2ServicesUni).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Devart.DB2Dac.Units.DB2ConnectionPoolUni).TypeHandle);
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(Finalization);
+            Elrevia.Delphi.Units.System.AddFinalization(Finalization);
             InitializeMappings();
         }
 

@@ -81,7 +81,7 @@ namespace Devart.UniDac.Oracle.Units
             RuntimeHelpers.RunClassConstructor(typeof(OraServicesUni).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(OraCallUni).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(OraScriptProcessorUni).TypeHandle);
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(OracleUniProvider.Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(OracleUniProvider.Finalization));
             InitializeProvider();
         }
         public static void InitializeProvider()

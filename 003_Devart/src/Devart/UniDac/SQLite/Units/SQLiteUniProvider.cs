@@ -13,7 +13,7 @@ namespace Devart.UniDac.SQLite.Units {
         static SQLiteUniProvider() {
             // Finalization is registered before the lists exist, so the handler that frees them is
             // in place before they are allocated.
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
             InitializeSQLiteLists();
         }
 
