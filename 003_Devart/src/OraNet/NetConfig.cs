@@ -59,7 +59,7 @@ namespace OraNet {
             }
             // Concatenating a null Data with the name yields just the name, which covers the case
             // where the library could not be loaded.
-            tempResult.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(tempResult.Data, this.ReadComputerName().Data);
+            tempResult.Data = Elrevia.Delphi.Units.System.AnsiConcat(tempResult.Data, this.ReadComputerName().Data);
             this.DomainName = tempResult;
             return tempResult;
         }

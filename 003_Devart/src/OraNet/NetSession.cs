@@ -244,7 +244,7 @@ namespace OraNet
                     string portStr = Convert.ToString(port);
                     self.ValueData.Data = Elrevia.Delphi.Units.System.StringToAnsi(
                         Elrevia.Delphi.Units.System.AnsiToString(
-                            Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(
+                            Elrevia.Delphi.Units.System.AnsiConcat(
                                 self.ValueData.Data, new byte[] { 13 })) +
                             "<Host = " + Elrevia.Delphi.Units.System.AnsiToString(Buffer.Host.Data) + ":" +
                             Elrevia.Delphi.Units.System.AnsiToString(

@@ -118,7 +118,7 @@ namespace OraNetUni
 			}
 			// Runs whether or not the library loaded. If it did not load, the first part is still
 			// null here.
-			Result.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(Result.Data, this.ReadComputerName().Data);
+			Result.Data = Elrevia.Delphi.Units.System.AnsiConcat(Result.Data, this.ReadComputerName().Data);
 			this.DomainNameCache = Result;
 			return Result;
 		}

@@ -634,17 +634,17 @@ namespace OraNetUni
                 {
                     if (colon_first > 1)
                     {
-                        server.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, colon_first - 1);
+                        server.Data = Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 1, colon_first - 1);
                     }
 
                     temp = s.Data;
-                    s.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, colon_first + 1, temp != null ? temp.Length : 0);
+                    s.Data = Elrevia.Delphi.Units.System.AnsiCopy(s.Data, colon_first + 1, temp != null ? temp.Length : 0);
                     colon_first = Elrevia.Delphi.Units.System.Pos(separator, s);
                     if (colon_first > 0)
                     {
-                        Port_.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, colon_first - 1);
+                        Port_.Data = Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 1, colon_first - 1);
                         temp = s.Data;
-                        s.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, colon_first + 1, temp != null ? temp.Length : 0);
+                        s.Data = Elrevia.Delphi.Units.System.AnsiCopy(s.Data, colon_first + 1, temp != null ? temp.Length : 0);
 
                         if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(s.Data), "") != 0)
                         {
@@ -689,7 +689,7 @@ namespace OraNetUni
             }
             else
             {
-                var s23 = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 4));
+                var s23 = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 1, 4));
                 string u;
                 if (Elrevia.Delphi.Units.System.CompareStr(s23, (string)null) != 0)
                 {
@@ -703,11 +703,11 @@ namespace OraNetUni
                 if (Elrevia.Delphi.Units.System.CompareStr(u, "SID=") == 0)
                 {
                     temp = s.Data;
-                    sid.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 5, (temp != null ? temp.Length : 0) - 4);
+                    sid.Data = Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 5, (temp != null ? temp.Length : 0) - 4);
                 }
                 else
                 {
-                    var E_ = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 1, 3));
+                    var E_ = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 1, 3));
                     string M;
                     if (Elrevia.Delphi.Units.System.CompareStr(E_, (string)null) != 0)
                     {
@@ -721,7 +721,7 @@ namespace OraNetUni
                     if (Elrevia.Delphi.Units.System.CompareStr(M, "SN=") == 0)
                     {
                         temp = s.Data;
-                        service_name.Data = Elrevia.Delphi.Units.System.__n19561a7d10eabec033441077(s.Data, 4, (temp != null ? temp.Length : 0) - 3);
+                        service_name.Data = Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 4, (temp != null ? temp.Length : 0) - 3);
                     }
                     else
                     {
@@ -1072,7 +1072,7 @@ namespace OraNetUni
                         }
                         else
                         {
-                            verison_str.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(verison_str.Data, Elrevia.Delphi.Units.System.AnsiCharToBytes((AnsiChar)v3.Data[iterator - 1]));
+                            verison_str.Data = Elrevia.Delphi.Units.System.AnsiConcat(verison_str.Data, Elrevia.Delphi.Units.System.AnsiCharToBytes((AnsiChar)v3.Data[iterator - 1]));
                         }
 
                         iterator += 1;
@@ -1319,7 +1319,7 @@ namespace OraNetUni
                     string portStr = Convert.ToString(port);
                     self.AnsiBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(
                         Elrevia.Delphi.Units.System.AnsiToString(
-                            Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(
+                            Elrevia.Delphi.Units.System.AnsiConcat(
                                 self.AnsiBuffer.Data, new byte[] { 13 })) +
                             "<Host = " + Elrevia.Delphi.Units.System.AnsiToString(Packet.Host.Data) + ":" +
                             Elrevia.Delphi.Units.System.AnsiToString(
@@ -2835,15 +2835,15 @@ namespace OraNetUni
                     Temp.Data = Elrevia.Delphi.Units.System.StringToAnsi(tz_str);
                     if ((Temp.Data?.Length ?? 0) == 1)
                     {
-                        Temp.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(new byte[] { 48 }, Temp.Data);
+                        Temp.Data = Elrevia.Delphi.Units.System.AnsiConcat(new byte[] { 48 }, Temp.Data);
                     }
 
                     tzH = tz / 60;
                     tzH_str = Convert.ToString(tzH);
-                    Temp.Data = Elrevia.Delphi.Units.System.__nc237ab66482d1d9a91f0be31(new byte[][] { Elrevia.Delphi.Units.System.StringToAnsi(tzH_str), new byte[] { 58 }, Temp.Data });
+                    Temp.Data = Elrevia.Delphi.Units.System.AnsiConcat(new byte[][] { Elrevia.Delphi.Units.System.StringToAnsi(tzH_str), new byte[] { 58 }, Temp.Data });
                     if (tz >= 0)
                     {
-                        Temp.Data = Elrevia.Delphi.Units.System.__n041c275bdd7289061f5278dd(new byte[] { 43 }, Temp.Data);
+                        Temp.Data = Elrevia.Delphi.Units.System.AnsiConcat(new byte[] { 43 }, Temp.Data);
                     }
                 }
                 catch (Exception e)

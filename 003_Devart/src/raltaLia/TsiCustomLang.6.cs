@@ -757,7 +757,7 @@ namespace raltaLia
 										// other types.
 										for (cIdx = 1; cIdx <= 3; cIdx++) 
 										{
-											if (SysUtils.CompareText(PropList[I].Name, BSA.__n433a4fb8f6cf7cb9320e9275(raltaLia.Units.raltaLia.HookedProps[cIdx - 1])) == 0)
+											if (SysUtils.CompareText(PropList[I].Name, BSA.ShortStringToString(raltaLia.Units.raltaLia.HookedProps[cIdx - 1])) == 0)
 											{
 												found = true;
 												break;

@@ -228,7 +228,7 @@ namespace Elrevia.Delphi.Units
         public static string BytesToString(byte[] B) { return AnsiToString(B); }
 
         /// <summary>A short (ANSI) string value as a string.</summary>
-        public static string __n433a4fb8f6cf7cb9320e9275(object S)
+        public static string ShortStringToString(object S)
         {
             if (S is byte[])
                 return AnsiToString((byte[])S);
@@ -266,19 +266,14 @@ namespace Elrevia.Delphi.Units
             return result;
         }
 
-        public static byte[] __n19561a7d10eabec033441077(byte[] S, int Index, int Count)
-        {
-            return AnsiCopy(S, Index, Count);
-        }
-
         /// <summary>Concatenates two ANSI strings.</summary>
-        public static byte[] __n041c275bdd7289061f5278dd(byte[] S1, byte[] S2)
+        public static byte[] AnsiConcat(byte[] S1, byte[] S2)
         {
-            return __nc237ab66482d1d9a91f0be31(new byte[][] { S1, S2 });
+            return AnsiConcat(new byte[][] { S1, S2 });
         }
 
         /// <summary>Concatenates ANSI strings.</summary>
-        public static byte[] __nc237ab66482d1d9a91f0be31(byte[][] Parts)
+        public static byte[] AnsiConcat(byte[][] Parts)
         {
             int l = 0;
             foreach (byte[] p in Parts)
