@@ -127,7 +127,7 @@ namespace mrReport {
                         if ((FIsFormatZebre 
                                     && ((aTableau.GetHauteur(false) > 2) 
                                     && (aTableau.GetHauteur(false) <= FNbreLigneMaxFormatZebre)))) {
-                            for (vLoop = 1; (vLoop <= Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(((aTableau.GetHauteur(false) - vNaturalHaut) / 2d))); vLoop++) {
+                            for (vLoop = 1; (vLoop <= Elrevia.Delphi.Units.System.Round(((aTableau.GetHauteur(false) - vNaturalHaut) / 2d))); vLoop++) {
                                 FmrFormatReportArray[19].mrRange.SelectionnerRange(aTableur, ((aLigneHaut + vNaturalHaut) 
                                                 + ((vLoop * 2) - 1)), aColonneGauche, 1, vChampReportList.Count, (vLoop == 1));
                             }

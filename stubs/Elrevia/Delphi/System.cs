@@ -383,7 +383,6 @@ namespace Elrevia.Delphi.Units
             return (long)Math.Round(X, MidpointRounding.ToEven);
         }
 
-        public static long __nc995c433d07adee8dfab3c3e(double X) { return Round(X); }
 
         /// <summary>A double as a Comp (a whole 64-bit number), rounded.</summary>
         public static long ToComp(double X) { return Round(X); }

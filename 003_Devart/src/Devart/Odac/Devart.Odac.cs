@@ -311,10 +311,10 @@ namespace Devart.Odac
 				{
 					byte[] bytes = new byte[4];
 					Marshal.Copy(elem, bytes, 0, 4);
-					return (int)Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e((double)BitConverter.ToSingle(bytes, 0));
+					return (int)Elrevia.Delphi.Units.System.Round((double)BitConverter.ToSingle(bytes, 0));
 				}
 				case 119:
-					return (int)Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
+					return (int)Elrevia.Delphi.Units.System.Round(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
 				default:
 				{
 					long result = 0;
@@ -393,10 +393,10 @@ namespace Devart.Odac
 				{
 					byte[] bytes = new byte[4];
 					Marshal.Copy(elem, bytes, 0, 4);
-					return Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e((double)BitConverter.ToSingle(bytes, 0));
+					return Elrevia.Delphi.Units.System.Round((double)BitConverter.ToSingle(bytes, 0));
 				}
 				case 119:
-					return Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
+					return Elrevia.Delphi.Units.System.Round(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
 				default:
 				{
 					long result = 0;

@@ -473,7 +473,7 @@ namespace Devart.Odac.Units
 
         public static void MSecsToOraDate(double MSecs, IntPtr Buf)
         {
-            OraClasses.DateTimeToOraDate(Devart.Dac.Units.MemUtils.TimeStampToDateTime(Elrevia.Vcl.Units.SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(MSecs))), Buf);
+            OraClasses.DateTimeToOraDate(Devart.Dac.Units.MemUtils.TimeStampToDateTime(Elrevia.Vcl.Units.SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.Round(MSecs))), Buf);
         }
 
         public static void OraTimeStampToSQLTimeStamp(OciDateTime OraTimeStamp, ref Elrevia.Vcl.TSQLTimeStamp SQLTimeStamp)

@@ -697,7 +697,7 @@ namespace Devart.Odac.Units
     /// </summary>
     public static void MSecsToOraDate(double MSecs, IntPtr Buf)
     {
-      OraClassesUni.DateTimeToOraDate(MemUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(MSecs))), Buf);
+      OraClassesUni.DateTimeToOraDate(MemUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.Round(MSecs))), Buf);
     }
 
     public static void OraTimeStampToSQLTimeStamp(
