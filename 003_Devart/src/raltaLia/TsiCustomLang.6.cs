@@ -254,7 +254,7 @@ namespace raltaLia
 																							// Nested object that is not a list: its string
 																							// properties are listed one level deeper, keyed
 																							// compName.Collection[k].Prop.Sub.
-																							PropList3 = new TsiPropInfoList(varValueToGet, (TTypeKinds)(int)(uint)BSA.__n6ffda8d2dab056e496fa4ef9((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+																							PropList3 = new TsiPropInfoList(varValueToGet, (TTypeKinds)(int)(uint)BSA.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
 																							try
 																							{
 																								biPropListLoopEnd3 = (PropList3.Count - 1);
@@ -829,7 +829,7 @@ namespace raltaLia
 									}
 									else if (kind == TTypeKind.tkClass && BSA.CompareStr(PropList[I].Name, "Properties") == 0)
 									{
-										PropList2 = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(oOwner, PropList[I]), (TTypeKinds)(int)(uint)BSA.__n6ffda8d2dab056e496fa4ef9((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+										PropList2 = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(oOwner, PropList[I]), (TTypeKinds)(int)(uint)BSA.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
 										try
 										{
 											biPropListLoopEnd2 = (PropList2.Count - 1);

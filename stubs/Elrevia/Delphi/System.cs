@@ -755,7 +755,7 @@ namespace Elrevia.Delphi.Units
         }
 
         /// <summary>A set of Size bytes that holds Element only.</summary>
-        public static byte[] __n60146a5443088038c964edc9(int Element, int Size)
+        public static byte[] SetOfElement(int Element, int Size)
         {
             byte[] result = new byte[Size];
             if (Element >= 0 && Element < Size * 8)
@@ -767,7 +767,7 @@ namespace Elrevia.Delphi.Units
         /// Repacks a set of SrcSize bytes whose bit 0 is element SrcLow into a set of DstSize
         /// bytes whose bit 0 is element DstLow; elements outside the new range are dropped.
         /// </summary>
-        public static byte[] __ndd0bc984e99de013e47bfd4b(byte[] Set, int DstSize, int DstLow, int SrcSize, int SrcLow)
+        public static byte[] ConvertSet(byte[] Set, int DstSize, int DstLow, int SrcSize, int SrcLow)
         {
             byte[] result = new byte[DstSize];
             for (int bit = 0; bit < SrcSize * 8; bit++)
@@ -797,7 +797,6 @@ namespace Elrevia.Delphi.Units
         }
 
         public static ulong ShiftSet(ulong Set, int DstSize, int DstLow, int SrcSize, int SrcLow) { return ConvertSet(Set, DstSize, DstLow, SrcSize, SrcLow); }
-        public static ulong __n6ffda8d2dab056e496fa4ef9(ulong Set, int DstSize, int DstLow, int SrcSize, int SrcLow) { return ConvertSet(Set, DstSize, DstLow, SrcSize, SrcLow); }
     }
 }
 
