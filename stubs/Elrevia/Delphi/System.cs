@@ -495,7 +495,7 @@ namespace Elrevia.Delphi.Units
         public static void Abstract(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
 
         /// <summary>The exception for an object that is not of the expected class.</summary>
-        public static Exception __n385418a7c98d26b0c656b3d4(object Instance, Type Expected)
+        public static Exception CreateInvalidCast(object Instance, Type Expected)
         {
             return new InvalidCastException(string.Format("{0} is not {1}",
                 Instance != null ? Instance.GetType().Name : "nil", Expected != null ? Expected.Name : "?"));

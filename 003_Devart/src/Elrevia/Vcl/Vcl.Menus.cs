@@ -540,7 +540,7 @@ namespace Elrevia.Vcl
 			// Throws if the base result is not of the control class chosen for the item.
 			if (ControlType.IsInstanceOfType(Result) == false)
 			{
-				throw (Exception)Elrevia.Delphi.Units.System.__n385418a7c98d26b0c656b3d4(Result, ControlType);
+				throw (Exception)Elrevia.Delphi.Units.System.CreateInvalidCast(Result, ControlType);
 			}
 			Control = (TCustomActionControl)Result;
 			Control.Spacing = 2;
