@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Elrevia.Delphi;
-using BSA = Elrevia.Delphi.Units.System;
+using DelphiSystem = Elrevia.Delphi.Units.System;
 using Elrevia.Vcl;
 using Elrevia.Vcl.Units;
 
@@ -133,11 +133,11 @@ namespace raltaLia
 																			catch (System.Exception _predef_ex)
 																			{
 																				// A getter that throws is not fatal: the exception
-																				// is assigned to the BSA field, cleared at once, and
+																				// is assigned to CurrentException, cleared at once, and
 																				// the scan goes on.
 																				object E = (_predef_ex is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex).WrappedException : _predef_ex;
-																				BSA.CurrentException = E;
-																				BSA.CurrentException = null;
+																				DelphiSystem.CurrentException = E;
+																				DelphiSystem.CurrentException = null;
 																			}
 																			found = false;
 																			// Key for a string property of a collection item,
@@ -156,7 +156,7 @@ namespace raltaLia
 																					// p, or when its text is empty and the active
 																					// language is not 1. Otherwise the value for
 																					// FActLang is replaced with p.
-																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																					{
 																						break;
 																					}
@@ -170,13 +170,13 @@ namespace raltaLia
 																				// existing row holding the same value, so its
 																				// translations can be reused.
 																				localS0 = FindTmpStringByValue(Self, p);
-																				if (BSA.CompareStr(localS0, "") != 0)
+																				if (DelphiSystem.CompareStr(localS0, "") != 0)
 																				{
 																					// The found row keeps everything after its first
 																					// FLangDelim and gets the new key in front. With |
 																					// for FLangDelim, "Old.Key|Hallo|Hello|" becomes s2
 																					// + "|Hallo|Hello|".
-																					localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																					localS0 = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																					AStrings.Add(localS0);
 																					// Moves on to the next property of the item, so no
 																					// empty row is added as well.
@@ -189,9 +189,9 @@ namespace raltaLia
 																				biLangLoopEnd = Self.FNumLang;
 																				for (L = 1; L <= biLangLoopEnd; L++) 
 																				{
-																					p = p + BSA.CharToString((char)Self.FLangDelim);
+																					p = p + DelphiSystem.CharToString((char)Self.FLangDelim);
 																				}
-																				p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
+																				p = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 																				AStrings.Add(p);
 																			}
 																		}
@@ -221,7 +221,7 @@ namespace raltaLia
 																								if (SysUtils.AnsiPos(s2, AStrings.get_Strings(sIdx)) == 1)
 																								{
 																									found = true;
-																									if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																									if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																									{
 																										break;
 																									}
@@ -232,9 +232,9 @@ namespace raltaLia
 																							if (!found)
 																							{
 																								localS0 = FindTmpStringByValue(Self, p);
-																								if (BSA.CompareStr(localS0, "") != 0)
+																								if (DelphiSystem.CompareStr(localS0, "") != 0)
 																								{
-																									localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																									localS0 = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																									AStrings.Add(localS0);
 																								}
 																								else
@@ -242,9 +242,9 @@ namespace raltaLia
 																									biLangLoopEnd = Self.FNumLang;
 																									for (L = 1; L <= biLangLoopEnd; L++) 
 																									{
-																										p = p + BSA.CharToString((char)Self.FLangDelim);
+																										p = p + DelphiSystem.CharToString((char)Self.FLangDelim);
 																									}
-																									p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
+																									p = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 																									AStrings.Add(p);
 																								}
 																							}
@@ -254,7 +254,7 @@ namespace raltaLia
 																							// Nested object that is not a list: its string
 																							// properties are listed one level deeper, keyed
 																							// compName.Collection[k].Prop.Sub.
-																							PropList3 = new TsiPropInfoList(varValueToGet, (TTypeKinds)(int)(uint)BSA.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+																							PropList3 = new TsiPropInfoList(varValueToGet, (TTypeKinds)(int)(uint)DelphiSystem.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
 																							try
 																							{
 																								biPropListLoopEnd3 = (PropList3.Count - 1);
@@ -275,8 +275,8 @@ namespace raltaLia
 																											catch (System.Exception _predef_ex2)
 																											{
 																												object E = (_predef_ex2 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex2).WrappedException : _predef_ex2;
-																												BSA.CurrentException = E;
-																												BSA.CurrentException = null;
+																												DelphiSystem.CurrentException = E;
+																												DelphiSystem.CurrentException = null;
 																											}
 																											s2 = compName + "." + PropList[I].Name + SysUtils.Format("[%d].", new System.Object[]{k}) + PropList2[I2].Name + "." + PropList3[I3].Name;
 																											found = false;
@@ -286,7 +286,7 @@ namespace raltaLia
 																												if (SysUtils.AnsiPos(s2, AStrings.get_Strings(sIdx)) == 1)
 																												{
 																													found = true;
-																													if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																													if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																													{
 																														break;
 																													}
@@ -297,9 +297,9 @@ namespace raltaLia
 																											if (!found)
 																											{
 																												localS0 = FindTmpStringByValue(Self, p);
-																												if (BSA.CompareStr(localS0, "") != 0)
+																												if (DelphiSystem.CompareStr(localS0, "") != 0)
 																												{
-																													localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																													localS0 = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																													AStrings.Add(localS0);
 																												}
 																												else
@@ -307,9 +307,9 @@ namespace raltaLia
 																													biLangLoopEnd = Self.FNumLang;
 																													for (L = 1; L <= biLangLoopEnd; L++) 
 																													{
-																														p = p + BSA.CharToString((char)Self.FLangDelim);
+																														p = p + DelphiSystem.CharToString((char)Self.FLangDelim);
 																													}
-																													p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
+																													p = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 																													AStrings.Add(p);
 																												}
 																											}
@@ -346,7 +346,7 @@ namespace raltaLia
 											varValueToGet = raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(TObjectHelper.ClassType(comp)), "Properties"));
 											if (varValueToGet == null)
 											{
-												BSA.CurrentException = null;
+												DelphiSystem.CurrentException = null;
 												// The continue leaves the try block, so the finally
 												// below still frees PropList before the next
 												// component.
@@ -383,8 +383,8 @@ namespace raltaLia
 																			catch (System.Exception _predef_ex3)
 																			{
 																				object E = (_predef_ex3 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex3).WrappedException : _predef_ex3;
-																				BSA.CurrentException = E;
-																				BSA.CurrentException = null;
+																				DelphiSystem.CurrentException = E;
+																				DelphiSystem.CurrentException = null;
 																			}
 																			found = false;
 																			s2 = compName + "." + "Properties." + PropList3[I3].Name + SysUtils.Format("[%d].", new System.Object[]{k}) + PropList2[I2].Name;
@@ -394,7 +394,7 @@ namespace raltaLia
 																				if (SysUtils.AnsiPos(s2, AStrings.get_Strings(sIdx)) == 1)
 																				{
 																					found = true;
-																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+																					if (((int)TComponentHelper.get_ComponentState(oOwner) & DesigningState) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 																					{
 																						break;
 																					}
@@ -405,9 +405,9 @@ namespace raltaLia
 																			if (!found)
 																			{
 																				localS0 = FindTmpStringByValue(Self, p);
-																				if (BSA.CompareStr(localS0, "") != 0)
+																				if (DelphiSystem.CompareStr(localS0, "") != 0)
 																				{
-																					localS0 = s2 + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																					localS0 = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																					AStrings.Add(localS0);
 																				}
 																				else
@@ -415,9 +415,9 @@ namespace raltaLia
 																					biLangLoopEnd = Self.FNumLang;
 																					for (L = 1; L <= biLangLoopEnd; L++) 
 																					{
-																						p = p + BSA.CharToString((char)Self.FLangDelim);
+																						p = p + DelphiSystem.CharToString((char)Self.FLangDelim);
 																					}
-																					p = s2 + BSA.CharToString((char)Self.FLangDelim) + p;
+																					p = s2 + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 																					AStrings.Add(p);
 																				}
 																			}
@@ -447,9 +447,9 @@ namespace raltaLia
 							}
 						}
 					}
-					// Clears the BSA field before returning, as is done after each caught
+					// Clears CurrentException before returning, as is done after each caught
 					// exception.
-					BSA.CurrentException = null;
+					DelphiSystem.CurrentException = null;
 					return;
 				}
 				// Holds the charset text built for fonts. It is set only in the stFonts branch.
@@ -489,17 +489,17 @@ namespace raltaLia
 											// also matches when its type name equals that entry,
 											// when IsHandledTStrings accepts the type name, or
 											// when its value is a TStrings.
-											if (BSA.CompareStr(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name) || varValueToGet != null && varValueToGet is TStrings)))
+											if (DelphiSystem.CompareStr(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name) || varValueToGet != null && varValueToGet is TStrings)))
 											{
 												// Keys start with the component name, so unnamed
 												// components are not listed.
-												if (BSA.CompareStr(compName, "") != 0)
+												if (DelphiSystem.CompareStr(compName, "") != 0)
 												{
 													// A control that takes its font from its parent
 													// through a nonzero ParentFont has its font row
 													// removed, and its charset row is removed from
 													// FCharSets as well.
-													if (Self.NotHandledProperty(compName, PropList[I].Name) || Propty == TStringsType.stFonts && comp is TControl && TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "ParentFont") != null && TypInfo.GetOrdProp((object)comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "ParentFont")) != 0)
+													if (Self.NotHandledProperty(compName, PropList[I].Name) || Propty == TStringsType.stFonts && comp is TControl && TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "ParentFont") != null && TypInfo.GetOrdProp((object)comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "ParentFont")) != 0)
 													{
 														Self.RemoveSmartExcl(AStrings, compName, PropList[I].Name, Propty);
 														if (Propty == TStringsType.stFonts)
@@ -530,7 +530,7 @@ namespace raltaLia
 															biLangLoopEnd = Self.FNumLang;
 															for (L = 1; L <= biLangLoopEnd; L++) 
 															{
-																s = s + BSA.CharToString((char)Self.FLangDelim);
+																s = s + DelphiSystem.CharToString((char)Self.FLangDelim);
 															}
 														}
 														if (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass)
@@ -559,18 +559,18 @@ namespace raltaLia
 															catch (System.Exception _predef_ex4)
 															{
 																object E = (_predef_ex4 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex4).WrappedException : _predef_ex4;
-																BSA.CurrentException = E;
-																BSA.CurrentException = null;
+																DelphiSystem.CurrentException = E;
+																DelphiSystem.CurrentException = null;
 															}
 														}
 														// Skips a TMenuItem whose text is "-" when Propty
 														// has ordinal 0. In VCL that caption marks a menu
 														// separator, which has nothing to translate.
-														if (BSA.CompareStr(p, "-") != 0 || (byte)Propty != 0 || BSA.CompareStr(TObjectHelper.ClassName(BSA.GetMetaFromObject(comp)), "TMenuItem") != 0)
+														if (DelphiSystem.CompareStr(p, "-") != 0 || (byte)Propty != 0 || DelphiSystem.CompareStr(TObjectHelper.ClassName(DelphiSystem.GetMetaFromObject(comp)), "TMenuItem") != 0)
 														{
 															// Multi-line properties of TFormStorage are never
 															// listed.
-															if (Propty != TStringsType.stMultiLines || BSA.CompareStr(TObjectHelper.ClassName(BSA.GetMetaFromObject(comp)), "TFormStorage") != 0)
+															if (Propty != TStringsType.stMultiLines || DelphiSystem.CompareStr(TObjectHelper.ClassName(DelphiSystem.GetMetaFromObject(comp)), "TFormStorage") != 0)
 															{
 																idx = -1;
 																biStringsLoopEnd = (AStrings.Count - 1);
@@ -582,13 +582,13 @@ namespace raltaLia
 																	// can have several.
 																	if (Propty != TStringsType.stMultiLines)
 																	{
-																		keyA.Data = BSA.StringToAnsi(compName + BSA.CharToString((char)Self.FLangDelim));
+																		keyA.Data = DelphiSystem.StringToAnsi(compName + DelphiSystem.CharToString((char)Self.FLangDelim));
 																	}
 																	else
 																	{
-																		keyA.Data = BSA.StringToAnsi(compName + "." + PropList[I].Name);
+																		keyA.Data = DelphiSystem.StringToAnsi(compName + "." + PropList[I].Name);
 																	}
-																	lineA.Data = BSA.StringToAnsi(AStrings.get_Strings(sIdx));
+																	lineA.Data = DelphiSystem.StringToAnsi(AStrings.get_Strings(sIdx));
 																	if (SysUtils.AnsiPos(keyA, lineA) != 1)
 																	{
 																		continue;
@@ -596,7 +596,7 @@ namespace raltaLia
 																	idx = sIdx;
 																	// Same rule for keeping an existing row as in the
 																	// collection pass.
-																	if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, idx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, idx, false), "") == 0 && Self.FActLang != 1)
+																	if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, idx, false), p) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, idx, false), "") == 0 && Self.FActLang != 1)
 																	{
 																		break;
 																	}
@@ -614,11 +614,11 @@ namespace raltaLia
 																if (idx == -1)
 																{
 																	localS0 = FindTmpStringByValue(Self, p);
-																	if (BSA.CompareStr(localS0, "") != 0)
+																	if (DelphiSystem.CompareStr(localS0, "") != 0)
 																	{
 																		if (Propty == TStringsType.stMultiLines)
 																		{
-																			localS0 = compName + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																			localS0 = compName + "." + PropList[I].Name + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																		}
 																		else
 																		{
@@ -632,23 +632,23 @@ namespace raltaLia
 																				// GetTextFrom and restored after the loop, so the
 																				// caller's active language is unchanged.
 																				somethingInt = Self.FActLang;
-																				p = compName + BSA.CharToString((char)Self.FLangDelim);
+																				p = compName + DelphiSystem.CharToString((char)Self.FLangDelim);
 																				biLangLoopEnd = Self.FNumLang;
 																				for (L = 1; L <= biLangLoopEnd; L++) 
 																				{
 																					Self.FActLang = L;
-																					p = p + Self.GetTextFrom(Self.FCharSets, BSA.Copy(localS0, 1, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) - 1), false) + BSA.CharToString((char)Self.FLangDelim);
+																					p = p + Self.GetTextFrom(Self.FCharSets, DelphiSystem.Copy(localS0, 1, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) - 1), false) + DelphiSystem.CharToString((char)Self.FLangDelim);
 																				}
 																				Self.FActLang = somethingInt;
 																				Self.FCharSets.Add(p);
 																			}
-																			localS0 = compName + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+																			localS0 = compName + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 																		}
 																		// For types with ordinal 0 or 1, the text of a
 																		// component linked to an Action component is added
 																		// only when FOverrideActionsValues is set. In VCL
 																		// the linked action supplies such texts.
-																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action")) is Component)))
+																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "Action")) is Component)))
 																		{
 																			AStrings.Add(localS0);
 																		}
@@ -658,25 +658,25 @@ namespace raltaLia
 																		biLangLoopEnd = Self.FNumLang;
 																		for (L = 1; L <= biLangLoopEnd; L++) 
 																		{
-																			p = p + BSA.CharToString((char)Self.FLangDelim);
+																			p = p + DelphiSystem.CharToString((char)Self.FLangDelim);
 																		}
 																		if (Propty == TStringsType.stMultiLines)
 																		{
-																			p = compName + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + p;
+																			p = compName + "." + PropList[I].Name + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 																		}
 																		else
 																		{
-																			p = compName + BSA.CharToString((char)Self.FLangDelim) + p;
+																			p = compName + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 																		}
-																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(BSA.GetMetaFromObject(comp)), "Action")) is Component)))
+																		if ((byte)Propty >= 2u || Self.FOverrideActionsValues || (comp is TControl && ((comp as TControl).Action == null)) || (TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "Action") == null || !(raltaLia.Units.raltaLia.siGetObjectProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "Action")) is Component)))
 																		{
 																			AStrings.Add(p);
 																		}
 																		// A charset row goes with a new font row only when a
 																		// charset text was found.
-																		if (BSA.CompareStr(s, "") != 0)
+																		if (DelphiSystem.CompareStr(s, "") != 0)
 																		{
-																			Self.FCharSets.Add(compName + BSA.CharToString((char)Self.FLangDelim) + s + BSA.CharToString((char)Self.FLangDelim));
+																			Self.FCharSets.Add(compName + DelphiSystem.CharToString((char)Self.FLangDelim) + s + DelphiSystem.CharToString((char)Self.FLangDelim));
 																		}
 																	}
 																}
@@ -686,17 +686,17 @@ namespace raltaLia
 																	biStringsLoopEnd = (Self.FCharSets.Count - 1);
 																	for (cIdx = 0; cIdx <= biStringsLoopEnd; cIdx++) 
 																	{
-																		keyA.Data = BSA.StringToAnsi(compName + BSA.CharToString((char)Self.FLangDelim));
-																		lineA.Data = BSA.StringToAnsi(Self.FCharSets.get_Strings(cIdx));
+																		keyA.Data = DelphiSystem.StringToAnsi(compName + DelphiSystem.CharToString((char)Self.FLangDelim));
+																		lineA.Data = DelphiSystem.StringToAnsi(Self.FCharSets.get_Strings(cIdx));
 																		if (SysUtils.AnsiPos(keyA, lineA) > 0)
 																		{
 																			idx = cIdx;
 																			break;
 																		}
 																	}
-																	if (idx == -1 && BSA.CompareStr(s, "") != 0)
+																	if (idx == -1 && DelphiSystem.CompareStr(s, "") != 0)
 																	{
-																		Self.FCharSets.Add(compName + BSA.CharToString((char)Self.FLangDelim) + s + BSA.CharToString((char)Self.FLangDelim));
+																		Self.FCharSets.Add(compName + DelphiSystem.CharToString((char)Self.FLangDelim) + s + DelphiSystem.CharToString((char)Self.FLangDelim));
 																	}
 																}
 															}
@@ -728,7 +728,7 @@ namespace raltaLia
 						if (J == -1)
 						{
 							oOwner = TComponentHelper.get_Owner(Self);
-							S = TObjectHelper.ClassName(BSA.GetMetaFromObject(oOwner));
+							S = TObjectHelper.ClassName(DelphiSystem.GetMetaFromObject(oOwner));
 						}
 						else
 						{
@@ -749,7 +749,7 @@ namespace raltaLia
 								{
 									kind = TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I]));
 									// Name is skipped: it is the key of the row, not text.
-									if (((uint)(int)kind < 32u ? (int)(uint)raltaLia.Units.raltaLia.tkStrings & 1 << (int)kind : 0) != 0 && BSA.CompareStr(PropList[I].Name, "Name") != 0)
+									if (((uint)(int)kind < 32u ? (int)(uint)raltaLia.Units.raltaLia.tkStrings & 1 << (int)kind : 0) != 0 && DelphiSystem.CompareStr(PropList[I].Name, "Name") != 0)
 									{
 										found = false;
 										// HookedProps has 3 entries and is compared
@@ -757,7 +757,7 @@ namespace raltaLia
 										// other types.
 										for (cIdx = 1; cIdx <= 3; cIdx++) 
 										{
-											if (SysUtils.CompareText(PropList[I].Name, BSA.ShortStringToString(raltaLia.Units.raltaLia.HookedProps[cIdx - 1])) == 0)
+											if (SysUtils.CompareText(PropList[I].Name, DelphiSystem.ShortStringToString(raltaLia.Units.raltaLia.HookedProps[cIdx - 1])) == 0)
 											{
 												found = true;
 												break;
@@ -771,7 +771,7 @@ namespace raltaLia
 											}
 											else if (PropList[I] != null)
 											{
-												if (BSA.CompareStr(S, "") != 0)
+												if (DelphiSystem.CompareStr(S, "") != 0)
 												{
 													try
 													{
@@ -780,8 +780,8 @@ namespace raltaLia
 													catch (System.Exception _predef_ex5)
 													{
 														object E = (_predef_ex5 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex5).WrappedException : _predef_ex5;
-														BSA.CurrentException = E;
-														BSA.CurrentException = null;
+														DelphiSystem.CurrentException = E;
+														DelphiSystem.CurrentException = null;
 													}
 													found = false;
 													biStringsLoopEnd = (AStrings.Count - 1);
@@ -790,10 +790,10 @@ namespace raltaLia
 														// The key includes the trailing FLangDelim, so
 														// "Form1.Caption" does not match a row keyed
 														// "Form1.CaptionX".
-														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
+														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + DelphiSystem.CharToString((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
 														{
 															found = true;
-															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 															{
 																break;
 															}
@@ -805,20 +805,20 @@ namespace raltaLia
 													if (!found)
 													{
 														localS0 = FindTmpStringByValue(Self, p);
-														if (BSA.CompareStr(localS0, "") != 0)
+														if (DelphiSystem.CompareStr(localS0, "") != 0)
 														{
-															localS0 = S + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+															localS0 = S + "." + PropList[I].Name + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);
 														}
 														else
 														{
 															// Same row layout as elsewhere: key, FLangDelim,
 															// value, then one FLangDelim per language.
-															p = S + "." + PropList[I].Name + BSA.CharToString((char)Self.FLangDelim) + p;
+															p = S + "." + PropList[I].Name + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 															biLangLoopEnd = Self.FNumLang;
 															for (L = 1; L <= biLangLoopEnd; L++) 
 															{
-																p = p + BSA.CharToString((char)Self.FLangDelim);
+																p = p + DelphiSystem.CharToString((char)Self.FLangDelim);
 															}
 															AStrings.Add(p);
 														}
@@ -827,9 +827,9 @@ namespace raltaLia
 											}
 										}
 									}
-									else if (kind == TTypeKind.tkClass && BSA.CompareStr(PropList[I].Name, "Properties") == 0)
+									else if (kind == TTypeKind.tkClass && DelphiSystem.CompareStr(PropList[I].Name, "Properties") == 0)
 									{
-										PropList2 = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(oOwner, PropList[I]), (TTypeKinds)(int)(uint)BSA.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+										PropList2 = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(oOwner, PropList[I]), (TTypeKinds)(int)(uint)DelphiSystem.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
 										try
 										{
 											biPropListLoopEnd2 = (PropList2.Count - 1);
@@ -852,17 +852,17 @@ namespace raltaLia
 													catch (System.Exception _predef_ex6)
 													{
 														object E = (_predef_ex6 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex6).WrappedException : _predef_ex6;
-														BSA.CurrentException = E;
-														BSA.CurrentException = null;
+														DelphiSystem.CurrentException = E;
+														DelphiSystem.CurrentException = null;
 													}
 													found = false;
 													biStringsLoopEnd = (AStrings.Count - 1);
 													for (sIdx = 0; sIdx <= biStringsLoopEnd; sIdx++) 
 													{
-														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.CharToString((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
+														if (SysUtils.AnsiPos(S + "." + PropList[I].Name + "." + PropList2[I2].Name + DelphiSystem.CharToString((char)Self.FLangDelim), AStrings.get_Strings(sIdx)) == 1)
 														{
 															found = true;
-															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || BSA.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
+															if (((int)TComponentHelper.get_ComponentState(o) & DesigningState) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), p) == 0 || DelphiSystem.CompareStr(Self.GetTextFromByIndex(AStrings, sIdx, false), "") == 0 && Self.FActLang != 1)
 															{
 																break;
 															}
@@ -874,18 +874,18 @@ namespace raltaLia
 													if (!found)
 													{
 														localS0 = FindTmpStringByValue(Self, p);
-														if (BSA.CompareStr(localS0, "") != 0)
+														if (DelphiSystem.CompareStr(localS0, "") != 0)
 														{
-															localS0 = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.CharToString((char)Self.FLangDelim) + BSA.Copy(localS0, SysUtils.AnsiPos(BSA.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
+															localS0 = S + "." + PropList[I].Name + "." + PropList2[I2].Name + DelphiSystem.CharToString((char)Self.FLangDelim) + DelphiSystem.Copy(localS0, SysUtils.AnsiPos(DelphiSystem.CharToString((char)Self.FLangDelim), localS0) + 1, 2147483647);
 															AStrings.Add(localS0);
 														}
 														else
 														{
-															p = S + "." + PropList[I].Name + "." + PropList2[I2].Name + BSA.CharToString((char)Self.FLangDelim) + p;
+															p = S + "." + PropList[I].Name + "." + PropList2[I2].Name + DelphiSystem.CharToString((char)Self.FLangDelim) + p;
 															biLangLoopEnd = Self.FNumLang;
 															for (L = 1; L <= biLangLoopEnd; L++) 
 															{
-																p = p + BSA.CharToString((char)Self.FLangDelim);
+																p = p + DelphiSystem.CharToString((char)Self.FLangDelim);
 															}
 															AStrings.Add(p);
 														}
@@ -913,8 +913,8 @@ namespace raltaLia
 				// Any other failure ends the pass without raising. Rows added before the failure
 				// stay in AStrings.
 				object E = (_predef_ex7 is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException) _predef_ex7).WrappedException : _predef_ex7;
-				BSA.CurrentException = E;
-				BSA.CurrentException = null;
+				DelphiSystem.CurrentException = E;
+				DelphiSystem.CurrentException = null;
 			}
 		}
 	}
