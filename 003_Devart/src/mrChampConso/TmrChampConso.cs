@@ -182,13 +182,13 @@ namespace mrChampConso
                 // nothing are skipped without error.
                 for (int num7 = num4; num7 <= num5; ++num7)
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].Alias, str1) == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].Alias, str1) == 0)
                     {
                         int num8 = 0;
                         int num9 = ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList.Count - 1;
                         for (int key = num8; key <= num9; ++key)
                         {
-                            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key].NomSQL, str2) == 0)
+                            if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key].NomSQL, str2) == 0)
                             {
                                 this.FmrChampSourceList.Add((object)((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key]);
                                 break;
@@ -337,7 +337,7 @@ namespace mrChampConso
             else if (this.Formule != null)
                 emptyValue = this.Formule.IsPrecedentNull(aNoLigne);
             else
-                emptyValue = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.FValuePrecedenteTexte, "") == 0;
+                emptyValue = Elrevia.Delphi.Units.System.CompareStr(this.FValuePrecedenteTexte, "") == 0;
             return emptyValue;
         }
 
@@ -428,7 +428,7 @@ namespace mrChampConso
             // Turns each source's progress into one overall figure. Source FNoChamp adds 100
             // points, and the total is shared over the source count. With 4 sources, source index
             // 2 at position 50 gives (50 + 200) / 4 = 62.5 before it is converted to int.
-            this.FOnRafraichirValeurList((object)this, (int)Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e((double)(aPosition + 100 * this.FNoChamp) / (double)this.FmrChampSourceList.Count));
+            this.FOnRafraichirValeurList((object)this, (int)Elrevia.Delphi.Units.System.Round((double)(aPosition + 100 * this.FNoChamp) / (double)this.FmrChampSourceList.Count));
         }
 
         public void ViderFormule()

@@ -23,14 +23,14 @@ namespace mrConnexion
 							// connection.
 							mrCommun.Units.mrCommun.DonnerListeMot('/',LModele.mrTableList[ii].Nom,ref L_a);
 							LNom=((Elrevia.Vcl.TStrings)L_a).get_Strings(0);
-							if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(LNom,"DW")==0)
+							if(Elrevia.Delphi.Units.System.CompareStr(LNom,"DW")==0)
 								{
 								for(i=0;i<=mrModeleList.Count-1;i++)
 									{
 									// i != i1 keeps a model from becoming its own source. The cast
 									// assumes every table of a non-light model is a TmrTableDW. If
 									// several models match, the last one wins.
-									if(i!=i1 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(mrModeleList[i].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
+									if(i!=i1 && Elrevia.Delphi.Units.System.CompareStr(mrModeleList[i].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
 										{
 										((mrTableDW.TmrTableDW)(LModele.mrTableList[ii])).mrModeleSource=mrModeleList[i];
 										}
@@ -42,11 +42,11 @@ namespace mrConnexion
 								// segment, and only that connection's models are searched.
 								for(j=0;j<=FList.Count-1;j++)
 									{
-									if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FList[j].Nom,LNom)==0)
+									if(Elrevia.Delphi.Units.System.CompareStr(FList[j].Nom,LNom)==0)
 										{
 										for(k=0;k<=((mrConnexion.TmrConnexion)(FList[j])).mrModeleList.Count-1;k++)
 											{
-											if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((mrConnexion.TmrConnexion)(FList[j])).mrModeleList[k].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
+											if(Elrevia.Delphi.Units.System.CompareStr(((mrConnexion.TmrConnexion)(FList[j])).mrModeleList[k].NomArbre(""),LModele.mrTableList[ii].Nom)==0)
 												{
 												((mrTableDW.TmrTableDW)(LModele.mrTableList[ii])).mrModeleSource=((mrConnexion.TmrConnexion)(FList[j])).mrModeleList[k];
 												}
@@ -142,13 +142,13 @@ namespace mrConnexion
 					// Fallback when no known engine matched. Two ODBC layers are the same type
 					// only if their drivers match, and any other pair must have the same layer.
 					// LeftStr returns the whole string when it is shorter than 4 characters.
-					if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.StrUtils.LeftStr(aCoucheDBExpress,4),"ODBC")==0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.StrUtils.LeftStr(aConn.CoucheDBExpress,4),"ODBC")==0)
+					if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.StrUtils.LeftStr(aCoucheDBExpress,4),"ODBC")==0 && Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.StrUtils.LeftStr(aConn.CoucheDBExpress,4),"ODBC")==0)
 						{
-						LResult=Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aPilote,aConn.Pilote)==0;
+						LResult=Elrevia.Delphi.Units.System.CompareStr(aPilote,aConn.Pilote)==0;
 						}
 					else
 						{
-						LResult=Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(aCoucheDBExpress,aConn.CoucheDBExpress)==0;
+						LResult=Elrevia.Delphi.Units.System.CompareStr(aCoucheDBExpress,aConn.CoucheDBExpress)==0;
 						}
 					}
 				return LResult;
@@ -156,7 +156,7 @@ namespace mrConnexion
 		public  bool IsMemeType(mrConnexion.TmrConnexion aConn)
 				{
 				bool LResult;
-				LResult=ClassIsMemeType(((mrConnexion.TmrConnexion.ConnexionClass)(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this))),FCoucheDBExpress,FPilote,aConn);
+				LResult=ClassIsMemeType(((mrConnexion.TmrConnexion.ConnexionClass)(Elrevia.Delphi.Units.System.GetMetaFromObject(this))),FCoucheDBExpress,FPilote,aConn);
 				return LResult;
 				}
 		public  void SQLTableBeforeOpen(Elrevia.Vcl.TDataSet aDataSet)
@@ -386,7 +386,7 @@ namespace mrConnexion
 						// wrongly. Replacement stops at the first unknown variable, which leaves
 						// it and all later markers in place. Example: "T_{var:An}" with An=X1
 						// gives "T_X1".
-						Ls=Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Lt,i + 5,Elrevia.Delphi.Units.System.Pos("}",Lt) - i - 5);
+						Ls=Elrevia.Delphi.Units.System.Copy(Lt,i + 5,Elrevia.Delphi.Units.System.Pos("}",Lt) - i - 5);
 						if(FVariableList.IndexOfName(Ls)==-1)
 							{
 							break;
@@ -409,7 +409,7 @@ namespace mrConnexion
 				LResult=false;
 				i=Elrevia.Delphi.Units.System.Pos("{var:",aNom);
 				// Only the first "{var:" marker in aNom is checked.
-				if(i!=0 && FVariableList.IndexOfName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(aNom,i + 5,Elrevia.Delphi.Units.System.Pos("}",aNom) - i - 5))!=-1)
+				if(i!=0 && FVariableList.IndexOfName(Elrevia.Delphi.Units.System.Copy(aNom,i + 5,Elrevia.Delphi.Units.System.Pos("}",aNom) - i - 5))!=-1)
 					{
 					LResult=true;
 					}
@@ -471,7 +471,7 @@ namespace mrConnexion
 									// (field 3) and the row's table (field 2) occurs anywhere
 									// inside the owning table's name. Field 4 then becomes the
 									// description.
-									if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim(LChampList[i].Nom),Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[3].AsString))==0 && Elrevia.Delphi.Units.System.Pos(Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[2].AsString),((mrTable.TmrTable)(Elrevia.Vcl.TComponentHelper.get_Owner(LChampList[i]))).Nom)!=0)
+									if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim(LChampList[i].Nom),Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[3].AsString))==0 && Elrevia.Delphi.Units.System.Pos(Elrevia.Vcl.Units.SysUtils.Trim(LQuery.Fields[2].AsString),((mrTable.TmrTable)(Elrevia.Vcl.TComponentHelper.get_Owner(LChampList[i]))).Nom)!=0)
 										{
 										LChampList[i].DescriptionBDD=LQuery.Fields[4].AsString;
 										}

@@ -55,7 +55,7 @@ namespace raltaLia
               System.Reflection.MemberInfo propsInfo = siPropInfoList.Find("Properties");
               if (propsInfo == null)
               {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
                 continue;
               }
 
@@ -63,14 +63,14 @@ namespace raltaLia
               // component.
               if (Self.FExProps.IndexOf("Properties") > -1)
               {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
                 continue;
               }
 
               System.MarshalByRefObject propsObject = raltaLia.Units.raltaLia.siGetObjectProp(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i), propsInfo) as System.MarshalByRefObject;
               if (propsObject == null)
               {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
                 continue;
               }
 
@@ -101,9 +101,9 @@ namespace raltaLia
                             for (int k = 0, lastLine = Self.FMultiLines.Count - 1; k <= lastLine; k++)
                             {
                               Elrevia.Delphi.AnsiString subPath = new Elrevia.Delphi.AnsiString();
-                              subPath.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name);
+                              subPath.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name);
                               Elrevia.Delphi.AnsiString line = new Elrevia.Delphi.AnsiString();
-                              line.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FMultiLines.get_Strings(k));
+                              line.Data = Elrevia.Delphi.Units.System.StringToAnsi(Self.FMultiLines.get_Strings(k));
                               // AnsiPos == 1 means the line begins with Name.Properties.SubName.
                               // Only the first such line in FMultiLines is used.
                               if (Elrevia.Vcl.Units.SysUtils.AnsiPos(subPath, line) == 1)
@@ -113,7 +113,7 @@ namespace raltaLia
                                 // empty-string test. The stored entry is left alone outside design
                                 // time, when it already compares equal to the current text, or
                                 // when it is empty and language 1 is not active.
-                                if (((int)Elrevia.Vcl.TComponentHelper.get_ComponentState(Self) & (int)Elrevia.Vcl.TComponentState.csDesigning) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), commaText) == 0 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), "") == 0 && Self.FActLang != 1)
+                                if (((int)Elrevia.Vcl.TComponentHelper.get_ComponentState(Self) & (int)Elrevia.Vcl.TComponentState.csDesigning) == 0 || Elrevia.Delphi.Units.System.CompareStr(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), commaText) == 0 || Elrevia.Delphi.Units.System.CompareStr(Self.GetTextFromByIndex(Self.FMultiLines, foundIndex, false), "") == 0 && Self.FActLang != 1)
                                 {
                                   break;
                                 }
@@ -130,9 +130,9 @@ namespace raltaLia
                           if (foundIndex <= -1)
                           {
                             string tmpString = raltaLia.TsiCustomLang.FindTmpStringByValue(Self, commaText);
-                            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(tmpString, "") != 0)
+                            if (Elrevia.Delphi.Units.System.CompareStr(tmpString, "") != 0)
                             {
-                              tmpString = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tmpString, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), tmpString) + 1, 2147483647);
+                              tmpString = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim) + Elrevia.Delphi.Units.System.Copy(tmpString, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim), tmpString) + 1, 2147483647);
                               Self.FMultiLines.Add(tmpString);
                             }
                             else
@@ -141,9 +141,9 @@ namespace raltaLia
                               // one more delimiter then go in front of the current text.
                               for (int l = 1; l <= Self.FNumLang; l++)
                               {
-                                commaText += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+                                commaText += Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim);
                               }
-                              commaText = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim) + commaText;
+                              commaText = Elrevia.Vcl.TComponentHelper.get_Name(Elrevia.Vcl.TComponentHelper.get_Components(Elrevia.Vcl.TComponentHelper.get_Owner(Self), i)) + "." + propsInfo.Name + "." + subPropList[j].Name + Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim) + commaText;
                               Self.FMultiLines.Add(commaText);
                             }
                           }
@@ -171,7 +171,7 @@ namespace raltaLia
     {
       string result = "";
       // When FLangDelim is absent, AnsiPos gives 0 and the length argument becomes -1.
-      result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
+      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim), AString) - 1);
       return result;
     }
 
@@ -201,13 +201,13 @@ namespace raltaLia
         for (int i = 0; i <= cc; i++)
         {
           string s = AList.get_Strings(i);
-          int C = raltaLia.Units.raltaLia.CharCount(s, Elrevia.Delphi.Units.System.__ndd0bc984e99de013e47bfd4b(Elrevia.Delphi.Units.System.__n60146a5443088038c964edc9((int)Self.FLangDelim, 32), 32, 0, 32, 0));
+          int C = raltaLia.Units.raltaLia.CharCount(s, Elrevia.Delphi.Units.System.ConvertSet(Elrevia.Delphi.Units.System.SetOfElement((int)Self.FLangDelim, 32), 32, 0, 32, 0));
           // Runs from C up to FNumLang, so it appends FNumLang - C + 1 delimiters, or none when C
           // already exceeds FNumLang. For example, with C = 1 and FNumLang = 3, three are
           // appended.
           for (int n = C; n <= Self.FNumLang; n++)
           {
-            s += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim);
+            s += Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim);
           }
           AList.set_Strings(i, s);
         }
@@ -228,14 +228,14 @@ namespace raltaLia
       {
         // Names the property by the text before "[" first, then by the text before ".". AnsiPos
         // returns 0 when the character is absent.
-        a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos("[", Path) - 1));
+        a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.Copy(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos("[", Path) - 1));
         if (a.PP == null)
-          a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(".", Path) - 1));
+          a.PP = siPropInfoList.Find(Elrevia.Delphi.Units.System.Copy(Path, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(".", Path) - 1));
         // On a miss, a.PP is left null and null is returned. The finally block still frees the
         // list.
         if (a.PP == null)
         {
-          Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+          Elrevia.Delphi.Units.System.CurrentException = null;
           return result;
         }
 
@@ -246,7 +246,7 @@ namespace raltaLia
           // read, giving index 2. StrToInt raises on text that is not an integer.
           int b = Elrevia.Vcl.Units.SysUtils.AnsiPos("[", Path);
           int c = Elrevia.Vcl.Units.SysUtils.AnsiPos("]", Path);
-          int d = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Path, b + 1, c - b - 1));
+          int d = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.Copy(Path, b + 1, c - b - 1));
           result = (result as Elrevia.Vcl.TCollection).get_Items(d);
         }
       }
@@ -296,7 +296,7 @@ namespace raltaLia
     private static string ExtractLangId([System.Runtime.InteropServices.In()]raltaLia.TsiCustomLang Self, string AString)
     {
       string result = "";
-      result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b((char)Self.FLangDelim), AString) - 1);
+      result = Elrevia.Delphi.Units.System.Copy(AString, 1, Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.Units.System.CharToString((char)Self.FLangDelim), AString) - 1);
       return result;
     }
 

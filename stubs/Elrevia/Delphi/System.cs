@@ -57,11 +57,6 @@ namespace Elrevia.Delphi.Units
             return S.Substring(start, Count);
         }
 
-        public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count)
-        {
-            return Copy(S, Index, Count);
-        }
-
         /// <summary>Removes Count characters from the 1-based Index; nothing when Index is out of range.</summary>
         public static void Delete(ref string S, int Index, int Count)
         {
@@ -71,11 +66,6 @@ namespace Elrevia.Delphi.Units
             if (Count > l - Index + 1)
                 Count = l - Index + 1;
             S = S.Remove(Index - 1, Count);
-        }
-
-        public static void __n69a0037439630d3c9fbaef53(ref string S, int Index, int Count)
-        {
-            Delete(ref S, Index, Count);
         }
 
         /// <summary>Inserts Source before the 1-based Index (clamped to the string's ends).</summary>
@@ -92,22 +82,12 @@ namespace Elrevia.Delphi.Units
             S = S.Insert(Index - 1, Source);
         }
 
-        public static void __n82cadd7a30a501b551c24b94(string Source, ref string S, int Index)
-        {
-            Insert(Source, ref S, Index);
-        }
-
         /// <summary>Replaces the character at the 0-based Index.</summary>
         public static void SetChar(ref string S, int Index, char C)
         {
             char[] chars = S.ToCharArray();
             chars[Index] = C;
             S = new string(chars);
-        }
-
-        public static void __ncafe2d68e7e29d260da0ace1(ref string S, int Index, char C)
-        {
-            SetChar(ref S, Index, C);
         }
 
         public static string StringOfChar(char C, int Count)
@@ -120,11 +100,6 @@ namespace Elrevia.Delphi.Units
         public static string CharToString(char C)
         {
             return new string(C, 1);
-        }
-
-        public static string __n52585a4b315c98648166f32b(char C)
-        {
-            return CharToString(C);
         }
 
         public static string Chr(char C)
@@ -147,19 +122,19 @@ namespace Elrevia.Delphi.Units
             return C;
         }
 
-        public static string __n1f1a044892f1dac4d398e4e0(char[] Chars)
+        public static string CharArrayToString(char[] Chars)
         {
             return Chars == null ? "" : new string(Chars);
         }
 
         /// <summary>The character an ANSI byte stands for.</summary>
-        public static char __n01099a39ceadec72a6323f3a(AnsiChar C)
+        public static char AnsiCharToChar(AnsiChar C)
         {
             string s = AnsiToString(new byte[] { (byte)C });
             return s.Length > 0 ? s[0] : '\0';
         }
 
-        public static byte[] __naeb8773078c30654730cc638(AnsiChar C)
+        public static byte[] AnsiCharToBytes(AnsiChar C)
         {
             return new byte[] { (byte)C };
         }
@@ -188,7 +163,6 @@ namespace Elrevia.Delphi.Units
             return string.CompareOrdinal(S1 ?? "", S2 ?? "");
         }
 
-        public static int __n5c13c701d68c16d38d30a747(string S1, string S2) { return CompareStr(S1, S2); }
         public static int WStrCmp(string S1, string S2) { return CompareStr(S1, S2); }
         public static int CompareStrings(string S1, string S2) { return CompareStr(S1, S2); }
         public static int CompareString(string S1, string S2) { return CompareStr(S1, S2); }
@@ -213,7 +187,6 @@ namespace Elrevia.Delphi.Units
             return string.IsNullOrEmpty(S) ? new byte[0] : AnsiEncoding.GetBytes(S);
         }
 
-        public static byte[] __nb13b4484d67b9c3774c37499(string S) { return StringToAnsi(S); }
         public static byte[] StringToAnsiBytes(string S) { return StringToAnsi(S); }
         public static byte[] AnsiEncode(string S) { return StringToAnsi(S); }
         public static byte[] UnicodeToAnsi(string S) { return StringToAnsi(S); }
@@ -246,7 +219,6 @@ namespace Elrevia.Delphi.Units
             return B == null || B.Length == 0 ? "" : AnsiEncoding.GetString(B);
         }
 
-        public static string __n295aa26e710f203661a48328(byte[] B) { return AnsiToString(B); }
         public static string AnsiBytesToString(byte[] B) { return AnsiToString(B); }
         public static string AnsiDecode(byte[] B) { return AnsiToString(B); }
         public static string AnsiToUnicode(byte[] B) { return AnsiToString(B); }
@@ -256,7 +228,7 @@ namespace Elrevia.Delphi.Units
         public static string BytesToString(byte[] B) { return AnsiToString(B); }
 
         /// <summary>A short (ANSI) string value as a string.</summary>
-        public static string __n433a4fb8f6cf7cb9320e9275(object S)
+        public static string ShortStringToString(object S)
         {
             if (S is byte[])
                 return AnsiToString((byte[])S);
@@ -294,19 +266,14 @@ namespace Elrevia.Delphi.Units
             return result;
         }
 
-        public static byte[] __n19561a7d10eabec033441077(byte[] S, int Index, int Count)
-        {
-            return AnsiCopy(S, Index, Count);
-        }
-
         /// <summary>Concatenates two ANSI strings.</summary>
-        public static byte[] __n041c275bdd7289061f5278dd(byte[] S1, byte[] S2)
+        public static byte[] AnsiConcat(byte[] S1, byte[] S2)
         {
-            return __nc237ab66482d1d9a91f0be31(new byte[][] { S1, S2 });
+            return AnsiConcat(new byte[][] { S1, S2 });
         }
 
         /// <summary>Concatenates ANSI strings.</summary>
-        public static byte[] __nc237ab66482d1d9a91f0be31(byte[][] Parts)
+        public static byte[] AnsiConcat(byte[][] Parts)
         {
             int l = 0;
             foreach (byte[] p in Parts)
@@ -416,7 +383,6 @@ namespace Elrevia.Delphi.Units
             return (long)Math.Round(X, MidpointRounding.ToEven);
         }
 
-        public static long __nc995c433d07adee8dfab3c3e(double X) { return Round(X); }
 
         /// <summary>A double as a Comp (a whole 64-bit number), rounded.</summary>
         public static long ToComp(double X) { return Round(X); }
@@ -484,7 +450,6 @@ namespace Elrevia.Delphi.Units
             return colon >= 0 ? Key.Substring(colon + 1) : Key;
         }
 
-        public static string __n1ed976cf218efd4876055e6d(Type UnitType, string Key) { return LoadResString(UnitType, Key); }
         public static string LoadResourceString(Type UnitType, string Key) { return LoadResString(UnitType, Key); }
         public static string ResString(Type UnitType, string Key) { return LoadResString(UnitType, Key); }
         public static string GetResourceString(Type UnitType, string Key) { return LoadResString(UnitType, Key); }
@@ -518,7 +483,6 @@ namespace Elrevia.Delphi.Units
                 throw new Elrevia.Vcl.EAssertionFailed("Check failed");
         }
 
-        public static void __na9e2653a6652c9751c5e0669(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
         public static void AssertionFailed(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
         public static void _Assert(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
         public static void AssertFailed(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
@@ -531,7 +495,7 @@ namespace Elrevia.Delphi.Units
         public static void Abstract(string Message, string FileName, int LineNumber) { Assert(Message, FileName, LineNumber); }
 
         /// <summary>The exception for an object that is not of the expected class.</summary>
-        public static Exception __n385418a7c98d26b0c656b3d4(object Instance, Type Expected)
+        public static Exception CreateInvalidCast(object Instance, Type Expected)
         {
             return new InvalidCastException(string.Format("{0} is not {1}",
                 Instance != null ? Instance.GetType().Name : "nil", Expected != null ? Expected.Name : "?"));
@@ -543,7 +507,6 @@ namespace Elrevia.Delphi.Units
         private static object FCurrentException;
 
         /// <summary>The exception being handled on this thread (set at the start of a handler, cleared after).</summary>
-        public static object __n27183e02080b4dd4d85181a9 { get { return FCurrentException; } set { FCurrentException = value; } }
         public static object ExceptObject { get { return FCurrentException; } set { FCurrentException = value; } }
         public static object CurrentException { get { return FCurrentException; } set { FCurrentException = value; } }
         public static object RaiseObject { get { return FCurrentException; } set { FCurrentException = value; } }
@@ -576,7 +539,6 @@ namespace Elrevia.Delphi.Units
             return MetaOf(Type.GetTypeFromHandle(Handle));
         }
 
-        public static ClassReference __nd4cd7ea24a2e75b168225417(RuntimeTypeHandle Handle) { return GetMetaFromHandle(Handle); }
         public static ClassReference GetClassReference(RuntimeTypeHandle Handle) { return GetMetaFromHandle(Handle); }
 
         /// <summary>
@@ -793,7 +755,7 @@ namespace Elrevia.Delphi.Units
         }
 
         /// <summary>A set of Size bytes that holds Element only.</summary>
-        public static byte[] __n60146a5443088038c964edc9(int Element, int Size)
+        public static byte[] SetOfElement(int Element, int Size)
         {
             byte[] result = new byte[Size];
             if (Element >= 0 && Element < Size * 8)
@@ -805,7 +767,7 @@ namespace Elrevia.Delphi.Units
         /// Repacks a set of SrcSize bytes whose bit 0 is element SrcLow into a set of DstSize
         /// bytes whose bit 0 is element DstLow; elements outside the new range are dropped.
         /// </summary>
-        public static byte[] __ndd0bc984e99de013e47bfd4b(byte[] Set, int DstSize, int DstLow, int SrcSize, int SrcLow)
+        public static byte[] ConvertSet(byte[] Set, int DstSize, int DstLow, int SrcSize, int SrcLow)
         {
             byte[] result = new byte[DstSize];
             for (int bit = 0; bit < SrcSize * 8; bit++)
@@ -835,7 +797,6 @@ namespace Elrevia.Delphi.Units
         }
 
         public static ulong ShiftSet(ulong Set, int DstSize, int DstLow, int SrcSize, int SrcLow) { return ConvertSet(Set, DstSize, DstLow, SrcSize, SrcLow); }
-        public static ulong __n6ffda8d2dab056e496fa4ef9(ulong Set, int DstSize, int DstLow, int SrcSize, int SrcLow) { return ConvertSet(Set, DstSize, DstLow, SrcSize, SrcLow); }
     }
 }
 

@@ -112,14 +112,14 @@ namespace Devart.Dac
     {
       bool result = false;
       if (ConnectionParameters != null)
-        result = (MinPoolSize == ConnectionParameters.MinPoolSize && MaxPoolSize == ConnectionParameters.MaxPoolSize && ConnectionLifeTime == ConnectionParameters.ConnectionLifeTime && CRFunctions._SameText(Username, ConnectionParameters.Username) && CRFunctions._SameText(Server, ConnectionParameters.Server) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Password, ConnectionParameters.Password) == 0 && Validate == ConnectionParameters.Validate && object.Equals(IOHandler, ConnectionParameters.IOHandler) && HttpOptions.Equals(ConnectionParameters.HttpOptions));
+        result = (MinPoolSize == ConnectionParameters.MinPoolSize && MaxPoolSize == ConnectionParameters.MaxPoolSize && ConnectionLifeTime == ConnectionParameters.ConnectionLifeTime && CRFunctions._SameText(Username, ConnectionParameters.Username) && CRFunctions._SameText(Server, ConnectionParameters.Server) && Elrevia.Delphi.Units.System.CompareStr(Password, ConnectionParameters.Password) == 0 && Validate == ConnectionParameters.Validate && object.Equals(IOHandler, ConnectionParameters.IOHandler) && HttpOptions.Equals(ConnectionParameters.HttpOptions));
       return result;
     }
 
     public virtual bool SetProp(int Prop, [In][Elrevia.Vcl.Variant] object Value)
     {
       bool result = false;
-      Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRConnectionPool.pas", 0xf4);
+      Elrevia.Delphi.Units.System.Assert(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRConnectionPool.pas", 0xf4);
       return result;
     }
 

@@ -48,16 +48,16 @@ namespace Devart.Dac {
                     this.StartNotificationTimer();
                 }
                 catch(HttpException __E) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E;
+                    Elrevia.Delphi.Units.System.CurrentException = __E;
                     E = __E;
                     this.FThreadException = new HttpException(E.Message);
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 catch(System.Exception __E_1) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E_1;
+                    Elrevia.Delphi.Units.System.CurrentException = __E_1;
                     E_1 = __E_1;
                     this.FThreadException = new System.Exception(E_1.Message);
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             finally {
@@ -125,7 +125,7 @@ namespace Devart.Dac {
             }
             catch(System.Exception E) {
                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                 Result.Free();
                 throw ;
             }
@@ -177,7 +177,7 @@ namespace Devart.Dac {
 
         internal void CheckResponseSuccess(Devart.Dac.TCRHttp Request) {
             if(Request == null) {
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRVioHttp.pas", 423);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRVioHttp.pas", 423);
             }
             try {
                 // Exactly the length of the success flag is read; a shorter read counts as an
@@ -188,7 +188,7 @@ namespace Devart.Dac {
                 }
                 string Buf = System.Text.Encoding.Default.GetString(this.FErrorMessageBuffer, 0, RestSize);
                 if(Elrevia.Vcl.Units.SysUtils.AnsiCompareText(Buf, Devart.Dac.Units.CRVioHttp.SScriptResponseFlags[0]) == 0) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                     return;
                 }
                 string Msg;
@@ -210,14 +210,14 @@ namespace Devart.Dac {
             }
             catch(System.Exception E) {
                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                 try {
                     this.Close();
                 }
                 catch(System.Exception __E) {
                     object WrappedCloseException = __E is RuntimeWrappedException ? ((RuntimeWrappedException)__E).WrappedException : __E;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedCloseException;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = WrappedCloseException;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 throw ;
             }
@@ -263,7 +263,7 @@ namespace Devart.Dac {
             }
             catch(System.Exception E) {
                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                 Result.Free();
                 throw ;
             }
@@ -293,7 +293,7 @@ namespace Devart.Dac {
             string Arguments;
             // A trailing "/" is added when missing so the query string attaches to the script
             // path.
-            if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(this.FUrl, this.FUrl?.Length ?? 0, 1), "/") != 0) {
+            if(Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.Copy(this.FUrl, this.FUrl?.Length ?? 0, 1), "/") != 0) {
                 this.FUrl = this.FUrl + "/";
             }
             Arguments = Elrevia.Vcl.Units.SysUtils.Format(this.FUrl + "?a=c&s=%s&p=%d&id=%s", new System.Object[] {
@@ -379,9 +379,9 @@ namespace Devart.Dac {
                             }
                             catch(System.Exception E) {
                                 object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
+                                Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                                 Finished = false;
-                                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                                Elrevia.Delphi.Units.System.CurrentException = null;
                             }
                             Timeout *= 2;
                         }
@@ -394,7 +394,7 @@ namespace Devart.Dac {
                 while(!Finished && (NumberOfAttempts < 3));
             }
             catch(System.Exception E_1) {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E_1;
+                Elrevia.Delphi.Units.System.CurrentException = E_1;
                 this.FLastError = E_1.Message;
                 throw ;
             }
@@ -423,8 +423,8 @@ namespace Devart.Dac {
                 }
                 catch(System.Exception E) {
                     object WrappedException = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = WrappedException;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = WrappedException;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 System.Object ExceptionObject = (System.Object)this.FThreadException;
                 Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref ExceptionObject);
@@ -485,10 +485,10 @@ namespace Devart.Dac {
                     }
                 }
                 catch(System.Exception __E) {
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E;
+                    Elrevia.Delphi.Units.System.CurrentException = __E;
                     E = __E;
                     this.FLastError = E.Message;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return Result;
@@ -517,10 +517,10 @@ namespace Devart.Dac {
                         count -= TempCount;
                     }
                     catch(System.Exception __E) {
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = __E;
+                        Elrevia.Delphi.Units.System.CurrentException = __E;
                         E = __E;
                         FLastError = E.Message;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                         break;
                     }
                 } while(!(count <= 0));

@@ -56,7 +56,7 @@ namespace Devart.Dac
         /// </summary>
         internal void SetSQL(Elrevia.Vcl.TStrings Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FSQL.Text, Value.Text) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(FSQL.Text, Value.Text) != 0)
             {
                 FSQL.BeginUpdate();
                 try
@@ -218,7 +218,7 @@ namespace Devart.Dac
                 else
                     FICommand.Component = this;
                 FICommand.SetProp(11, FParamCheck);
-                FICommand.SetProp(45, Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FStoredProcName, "") != 0);
+                FICommand.SetProp(45, Elrevia.Delphi.Units.System.CompareStr(FStoredProcName, "") != 0);
                 FICommand.set_ReadParams(ReadParams);
                 SetICommandSQL();
             };
@@ -353,7 +353,7 @@ namespace Devart.Dac
             bool NeedRegistration__;
             __temp5 = UsedConnection();
             if (__temp5 == null)
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
             if (NoConnectCheck)
                 __temp5.InternalConnect();
             else if (!__temp5.Connected)
@@ -376,7 +376,7 @@ namespace Devart.Dac
                 // When multiple transactions are supported, a missing transaction raises
                 // STransactionNotAssigned.
                 if (Transaction__ == null)
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:STransactionNotAssigned"), null);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:STransactionNotAssigned"), null);
                 if (NoConnectCheck)
                     Transaction__.GainTransaction();
                 else if (!Transaction__.Active)
@@ -504,7 +504,7 @@ namespace Devart.Dac
                     catch (Devart.Dac.EFailOver exception_)
                     {
                         Devart.Dac.EFailOver E__;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exception_;
+                        Elrevia.Delphi.Units.System.CurrentException = exception_;
                         E__ = exception_;
                         // Only a failover whose cause is this execute is retried: the connection
                         // is restored and the loop runs the command again, as many times as
@@ -516,7 +516,7 @@ namespace Devart.Dac
                         }
                         else
                             throw;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
                 while (Repeat__);
@@ -537,8 +537,8 @@ namespace Devart.Dac
         protected internal virtual void InternalCreateProcCall(string Name, bool NeedDescribe, [System.Runtime.InteropServices.DefaultParameterValue(false)]bool IsQuery)
         {
             string __temp3;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Name, "") == 0)
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SStoredProcNotDefined"), null);
+            if (Elrevia.Delphi.Units.System.CompareStr(Name, "") == 0)
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SStoredProcNotDefined"), null);
             BeginConnection(true);
             try
             {
@@ -813,9 +813,9 @@ namespace Devart.Dac
             SQL__ = FICommand.SQL;
             StoredProcSQL__ = "";
             Prepared__ = Prepared;
-            if ((Iters == 1) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FStoredProcName, "") != 0) && NeedRecreateProcCall())
+            if ((Iters == 1) && (Elrevia.Delphi.Units.System.CompareStr(FStoredProcName, "") != 0) && NeedRecreateProcCall())
                 StoredProcSQL__ = FICommand.CreateProcCall(FStoredProcName, false, FStoredProcIsQuery);
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FICommand.SQL, SQL__) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(FICommand.SQL, SQL__) != 0)
             {
                 // If the statement was prepared, it is unprepared before the new text is applied
                 // and prepared again afterwards, so a prepared statement is kept prepared with the
@@ -827,7 +827,7 @@ namespace Devart.Dac
                     else
                         FDataSet.UnPrepare();
                 };
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StoredProcSQL__, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(StoredProcSQL__, "") != 0)
                 {
                     FLockAssembleSQL = true;
                     try
@@ -895,7 +895,7 @@ namespace Devart.Dac
                                 LSize__ = Elrevia.Vcl.Units.Variants.VarArrayHighBound(Param.Value, 1) + 1;
                             else if (Elrevia.Vcl.Units.Variants.VarIsStr(Param.Value))
                             {
-                                byte[] __temp0 = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Param.Value));
+                                byte[] __temp0 = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Param.Value));
                                 int __temp2;
                                 if (__temp0 == null)
                                     __temp2 = 0;
@@ -1018,7 +1018,7 @@ namespace Devart.Dac
                             if (Elrevia.Vcl.Units.Variants.VarIsStr(LValue__))
                             {
                                 LAnsiValue__ = Elrevia.Vcl.VariantHelper.op_Implicit(LValue__);
-                                PreVar__ = System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(LAnsiValue__.Data));
+                                PreVar__ = System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(LAnsiValue__.Data));
                                 LValue__ = Elrevia.Vcl.Units.Variants.Unassigned();
                                 LValue__ = Elrevia.Vcl.VariantHelper.op_Implicit(PreVar__);
                             };
@@ -1122,7 +1122,7 @@ namespace Devart.Dac
                 // Parameters edited by the user (ctUsers) with a non-empty name are matched by
                 // name. All others are matched by position. A parameter with no matching
                 // descriptor gets a new one appended.
-                if ((Params.FParamsChangeType == TParamsChangeType.ctUsers) && (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Param__.Name, "") != 0))
+                if ((Params.FParamsChangeType == TParamsChangeType.ctUsers) && (Elrevia.Delphi.Units.System.CompareStr(Param__.Name, "") != 0))
                     ParamDesc__ = FICommand.FindParam(Param__.Name);
                 else if (I__ < FICommand.GetParamCount())
                     ParamDesc__ = FICommand.GetParam(I__);
@@ -1157,7 +1157,7 @@ namespace Devart.Dac
             Devart.Dac.TParamDesc ParamDesc__ = default;
             Object __temp8 = default;
             if (FICommand == null)
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 12614);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 12614);
             FICommand.GetProp(43, ref __temp8);
             if (Elrevia.Vcl.VariantHelper.op_Implicit(__temp8))
             {
@@ -1238,7 +1238,7 @@ namespace Devart.Dac
             Elrevia.Vcl.TComponentHelper.DefineProperties(this, Holder__.Filer);
             Holder__.Filer.DefineProperty("ParamData", ReadParamData, WriteParamData, IsParamDataStored(this, ref Holder__));
             Holder__.Filer.DefineProperty("MacroData", ReadMacroData, WriteMacroData, IsMacroDataStored(this, ref Holder__));
-            Holder__.Filer.DefineProperty("CommandStoredProcName", ReadStoredProcName, WriteStoredProcName, Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FStoredProcName, "") != 0);
+            Holder__.Filer.DefineProperty("CommandStoredProcName", ReadStoredProcName, WriteStoredProcName, Elrevia.Delphi.Units.System.CompareStr(FStoredProcName, "") != 0);
             Holder__.Filer.DefineProperty("StoredProcIsQuery", ReadStoredProcIsQuery, WriteStoredProcIsQuery, FStoredProcIsQuery);
         }
 
@@ -1294,7 +1294,7 @@ namespace Devart.Dac
         {
             FStoredProcName = StoredProcName;
             if (FICommand != null)
-                FICommand.SetProp(45, Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StoredProcName, "") != 0);
+                FICommand.SetProp(45, Elrevia.Delphi.Units.System.CompareStr(StoredProcName, "") != 0);
         }
 
         protected internal void ReadStoredProcIsQuery(Elrevia.Vcl.TReader Reader)

@@ -164,7 +164,7 @@ namespace Devart.Dac
       // twice does not add a second pair.
       if (!IsQuoted(Value))
       {
-        result = Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(LeftQ) + Value + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(RightQ);
+        result = Elrevia.Delphi.Units.System.CharToString(LeftQ) + Value + Elrevia.Delphi.Units.System.CharToString(RightQ);
       }
       else
       {
@@ -180,7 +180,7 @@ namespace Devart.Dac
       {
         // Reached only when IsQuoted holds, so the length is at least 2 and Value.Length - 2 is
         // never negative.
-        result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 2, Value.Length - 2);
+        result = Elrevia.Delphi.Units.System.Copy(Value, 2, Value.Length - 2);
       }
       else
       {
@@ -218,7 +218,7 @@ namespace Devart.Dac
     {
       int I;
       bool result = false;
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0)
       {
         TIdentCase IdCase;
         IdCase = IdentCase();
@@ -261,7 +261,7 @@ namespace Devart.Dac
     {
       int I;
       string b_result;
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") == 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(Value, "") == 0)
       {
         b_result = "";
       }
@@ -269,7 +269,7 @@ namespace Devart.Dac
       {
         if (Value[0] == LeftQ)
         {
-          I = Elrevia.Delphi.Units.System.Pos(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(RightQ) + ".", Value);
+          I = Elrevia.Delphi.Units.System.Pos(Elrevia.Delphi.Units.System.CharToString(RightQ) + ".", Value);
           if (I > 0)
           {
             I++;
@@ -281,7 +281,7 @@ namespace Devart.Dac
         }
         if (I != 0)
         {
-          b_result = NormalizeName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, I - 1), LeftQ, RightQ, QuoteNames, UnQuoteNames) + "." + NormalizeName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, I + 1, Value.Length - I), LeftQ, RightQ, QuoteNames, UnQuoteNames);
+          b_result = NormalizeName(Elrevia.Delphi.Units.System.Copy(Value, 1, I - 1), LeftQ, RightQ, QuoteNames, UnQuoteNames) + "." + NormalizeName(Elrevia.Delphi.Units.System.Copy(Value, I + 1, Value.Length - I), LeftQ, RightQ, QuoteNames, UnQuoteNames);
         }
         else
         {
@@ -372,7 +372,7 @@ namespace Devart.Dac
           // quotes are not separators. I == 0 flushes the leftmost part.
           if (I == 0 || !WithinQuotes && Name[I - 1] == (ushort)'.')
           {
-            SubS = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, I + 1, j - I);
+            SubS = Elrevia.Delphi.Units.System.Copy(Name, I + 1, j - I);
             switch (FieldNum)
             {
               case 1:
@@ -405,7 +405,7 @@ namespace Devart.Dac
       Holder.TablesInfo.Clear();
       if (FParserClass == null)
       {
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2209);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2209);
       }
       TSQLParser Parser = FParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
       Holder.TablesInfo.BeginUpdate();
@@ -439,7 +439,7 @@ namespace Devart.Dac
       string StPrev = null;
       if (FParserClass == null)
       {
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2290);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2290);
       }
       int CodePrev;
       TSQLParser Parser = FParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
@@ -454,7 +454,7 @@ namespace Devart.Dac
             string StLex;
             int CodeLexem = Parser.GetNext(out StLex);
             // Select modifiers are skipped one token at a time before an item starts.
-            if (!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Parser) as TSQLParser.SqlParserClass).IsSelectModifier(CodeLexem))
+            if (!(Elrevia.Delphi.Units.System.GetMetaFromObject(Parser) as TSQLParser.SqlParserClass).IsSelectModifier(CodeLexem))
             {
               bool Proceed = false;
               string FieldAlias = "";
@@ -464,32 +464,32 @@ namespace Devart.Dac
               string SQLFieldName = "";
               // Only lexem -103, codes of 100 or more other than 112, or "*" can start a column
               // name. Anything else goes straight to the expression loop with FieldAlias empty.
-              if (CodeLexem == (-103) || (CodeLexem >= 100 && CodeLexem != 112 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0))
+              if (CodeLexem == (-103) || (CodeLexem >= 100 && CodeLexem != 112 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0))
               {
                 // Up to four dotted parts are read. The last one stays in FieldAlias as the column
                 // name, and the ones before it are joined into TableName.
                 FieldAlias = StLex;
                 CodeLexem = Parser.GetNext(out StLex);
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
                 {
                   CodeLexem = Parser.GetNext(out StLex);
-                  if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0)
+                  if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0)
                   {
                     TableName = FieldAlias;
                     FieldAlias = StLex;
                     CodeLexem = Parser.GetNext(out StLex);
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
                     {
                       CodeLexem = Parser.GetNext(out StLex);
-                      if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0)
+                      if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0)
                       {
                         TableName = TableName + "." + FieldAlias;
                         FieldAlias = StLex;
                         CodeLexem = Parser.GetNext(out StLex);
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
                         {
                           CodeLexem = Parser.GetNext(out StLex);
-                          if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "*") == 0)
+                          if (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, "*") == 0)
                           {
                             TableName = TableName + "." + FieldAlias;
                             FieldAlias = StLex;
@@ -518,14 +518,14 @@ namespace Devart.Dac
               {
                 // A comma or lexem 112 ends the item only at bracket depth 0, so a comma inside a
                 // function's arguments does not split it. Code 0 ends the item at any depth.
-                if (CodeLexem == 0 || (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ",") == 0 || CodeLexem == 112) && Braces == 0)
+                if (CodeLexem == 0 || (Elrevia.Delphi.Units.System.CompareStr(StLex, ",") == 0 || CodeLexem == 112) && Braces == 0)
                   break;
                 // The first extra token turns the item into an expression, seeded with the dotted
                 // name read so far. A held alias is appended to the text if another token follows
                 // it, so only the last such word stays the alias.
                 if (!Proceed)
                 {
-                  if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TableName, "") == 0)
+                  if (Elrevia.Delphi.Units.System.CompareStr(TableName, "") == 0)
                   {
                     SQLFieldName = FieldAlias;
                   }
@@ -538,18 +538,18 @@ namespace Devart.Dac
                 }
                 else
                 {
-                  if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FieldName, "") != 0)
+                  if (Elrevia.Delphi.Units.System.CompareStr(FieldName, "") != 0)
                   {
                     SQLFieldName = SQLFieldName + FieldName;
                     FieldName = "";
                   }
                 }
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
                 {
                   Braces++;
                 }
                 else
-                  if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+                  if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
                 {
                   Braces--;
                 }
@@ -564,7 +564,7 @@ namespace Devart.Dac
                   // -105/-106 is held as the alias. Any other token is appended to the expression
                   // text.
                   if ((CodeLexem == (-103) || CodeLexem >= 100) &&
-                    (CodePrev == (-103) || CodePrev == (-105) || CodePrev == (-106) || CodePrev >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StPrev, ")") == 0))
+                    (CodePrev == (-103) || CodePrev == (-105) || CodePrev == (-106) || CodePrev >= 100 || Elrevia.Delphi.Units.System.CompareStr(StPrev, ")") == 0))
                   {
                     FieldName = StLex;
                   }
@@ -579,9 +579,9 @@ namespace Devart.Dac
               }
               // A lone word with no table prefix, which the parser class reports as a function or
               // constant, is stored as an expression rather than a column.
-              if (!Proceed && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TableName, "") == 0)
+              if (!Proceed && Elrevia.Delphi.Units.System.CompareStr(TableName, "") == 0)
               {
-                if ((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Parser) as TSQLParser.SqlParserClass).IsFunctionOrConst(FieldAlias))
+                if ((Elrevia.Delphi.Units.System.GetMetaFromObject(Parser) as TSQLParser.SqlParserClass).IsFunctionOrConst(FieldAlias))
                 {
                   Proceed = true;
                   SQLFieldName = FieldAlias;
@@ -670,7 +670,7 @@ namespace Devart.Dac
           if (Value[I - 1] == (',') || Value[I - 1] == (';'))
           {
             S = SysUtils.Trim(S);
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(S, "") != 0)
             {
               List.Add(S);
             }
@@ -678,14 +678,14 @@ namespace Devart.Dac
           }
           else
           {
-            S = S + Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(Value[I - 1]);
+            S = S + Elrevia.Delphi.Units.System.CharToString(Value[I - 1]);
           }
           I++;
         }
         while (I != Limit);
       }
       S = SysUtils.Trim(S);
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(S, "") != 0)
       {
         List.Add(S);
       }
@@ -771,12 +771,12 @@ namespace Devart.Dac
       do
       {
         CodeLexem = Parser.GetNext(out StLex);
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
         {
           Braces++;
         }
         else
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
         {
           Braces--;
         }
@@ -796,7 +796,7 @@ namespace Devart.Dac
       string TableAlias;
       do
       {
-        if (Parser.IsClauseLexem(CodeLexem) && !InBrackets || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+        if (Parser.IsClauseLexem(CodeLexem) && !InBrackets || Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
           break;
         switch (CodeLexem)
         {
@@ -811,14 +811,14 @@ namespace Devart.Dac
           default:
             break;
         }
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ",") == 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(StLex, ",") == 0)
         {
           CodeLexem = Parser.GetNext(out StLex);
           continue;
         }
         // A bracket opened by lexem 138 is skipped whole. Any other bracket is read as a nested
         // list with InBrackets set, so clause lexems inside it do not end the outer list.
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
         {
           CodeLexem = Parser.GetNext(out StLex);
           if (CodeLexem != 138)
@@ -831,7 +831,7 @@ namespace Devart.Dac
           }
           if (CodeLexem == 0)
             break;
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0)
           {
             CodeLexem = Parser.GetNext(out StLex);
           }
@@ -846,19 +846,19 @@ namespace Devart.Dac
           // Joins dotted parts into TableName. A dot right after a dot is kept too, so the tokens
           // db . . t give "db..t". The loop leaves CodeLexem on the first token that is not part
           // of the name.
-          while (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") == 0)
+          while (CodeLexem == (-103) || CodeLexem >= 100 || Elrevia.Delphi.Units.System.CompareStr(StLex, ".") == 0)
           {
             TableName = TableName + StLex;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") != 0)
             {
               CodeLexem = Parser.GetNext(out StLex);
-              if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ".") != 0)
+              if (Elrevia.Delphi.Units.System.CompareStr(StLex, ".") != 0)
                 break;
               TableName = TableName + StLex;
             }
             CodeLexem = Parser.GetNext(out StLex);
           }
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(TableName, "") != 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(TableName, "") != 0)
           {
             if (CodeLexem == 102)
             {
@@ -876,7 +876,7 @@ namespace Devart.Dac
               TableAlias = "";
             }
             // A name followed by '(' adds no entry.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") != 0)
             {
               TblInfo = Holder.TablesInfo.Add();
               TblInfo.TableName = Self.NormalizeName(TableName, false, false);
@@ -890,7 +890,7 @@ namespace Devart.Dac
         // ',' starts the next entry. A ')', or a clause lexem outside brackets, ends the list.
         do
         {
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, "(") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, "(") == 0)
           {
             SkipBrackets(Parser, ref CodeLexem, ref StLex);
             if (CodeLexem != 0)
@@ -903,12 +903,12 @@ namespace Devart.Dac
             CodeLexem = Parser.GetNext(out StLex);
             break;
           }
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ",") == 0)
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ",") == 0)
           {
             CodeLexem = Parser.GetNext(out StLex);
             break;
           }
-          if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(StLex, ")") == 0 || !InBrackets && Parser.IsClauseLexem(CodeLexem))
+          if (Elrevia.Delphi.Units.System.CompareStr(StLex, ")") == 0 || !InBrackets && Parser.IsClauseLexem(CodeLexem))
             return;
           CodeLexem = Parser.GetNext(out StLex);
         }

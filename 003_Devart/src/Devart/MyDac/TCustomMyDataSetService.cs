@@ -71,7 +71,7 @@ namespace Devart.MyDac
 
       Result = TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as TMySQLConnection;
       if (Result == null)
-        DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1347);
+        DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1347);
       return Result;
     }
 
@@ -97,7 +97,7 @@ namespace Devart.MyDac
 
       if (GetIRecordSet() == null) 
       {
-        DelphiSystem.__na9e2653a6652c9751c5e0669("FIRecordSet must be setted to this time", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 674);
+        DelphiSystem.Assert("FIRecordSet must be setted to this time", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 674);
       }
       // Editable when the base allows it, or when the dataset is neither read-only nor
       // unidirectional and has either a modifiable field or custom insert, update or delete SQL.
@@ -138,13 +138,13 @@ namespace Devart.MyDac
               // then no identity field is returned.
               if (FUpdatingTableInfoIdx < -1 || FUpdatingTableInfoIdx >= GetTablesInfo().Count) 
               {
-                DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 801);
+                DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 801);
               }
               // Returns the first auto-increment data field whose table name matches the updating
               // table. Auto-increment columns of joined tables are skipped.
               if (FUpdatingTableInfoIdx >= 0 && 
                 FieldDesc.TableInfo != null && 
-                DelphiSystem.__n5c13c701d68c16d38d30a747(FieldDesc.TableInfo.TableName, GetTablesInfo()[FUpdatingTableInfoIdx].TableName) == 0) 
+                DelphiSystem.CompareStr(FieldDesc.TableInfo.TableName, GetTablesInfo()[FUpdatingTableInfoIdx].TableName) == 0) 
               {
                 Result = FieldDesc;
                 break;
@@ -314,7 +314,7 @@ namespace Devart.MyDac
     {
       // Explicit KeyFields take precedence. The key fields are derived from field descriptors only
       // when KeyFields is empty.
-      if (DelphiSystem.__n5c13c701d68c16d38d30a747(GetKeyFields(), "") != 0) 
+      if (DelphiSystem.CompareStr(GetKeyFields(), "") != 0) 
       {
         base.FillKeyFieldDescs(out KeyFieldDescs, ForceUseAllKeyFields);
       }
@@ -389,8 +389,8 @@ namespace Devart.MyDac
         DotPos = DelphiSystem.Pos(".", TableName);
         if (DotPos > 0)
         {
-          SchemaName = DelphiSystem.__n96faef23f3f411bd0cf79c45(TableName, 1, DotPos - 1);
-          TableName = DelphiSystem.__n96faef23f3f411bd0cf79c45(TableName, DotPos + 1, (TableName == null) ? (0) : TableName.Length);
+          SchemaName = DelphiSystem.Copy(TableName, 1, DotPos - 1);
+          TableName = DelphiSystem.Copy(TableName, DotPos + 1, (TableName == null) ? (0) : TableName.Length);
         }
         else
         {
@@ -418,7 +418,7 @@ namespace Devart.MyDac
                 {
                   case TFieldType.ftBoolean :
                     // Any default other than "0" maps to True.
-                    F.DefaultExpression = BoolToStr(DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "0") != 0, true);
+                    F.DefaultExpression = BoolToStr(DelphiSystem.CompareStr(Def, "0") != 0, true);
                     break;
                   case TFieldType.ftFloat :
                   case TFieldType.ftBCD :
@@ -429,7 +429,7 @@ namespace Devart.MyDac
                     break;
                   case TFieldType.ftDate :
                     // Empty or unparsable date defaults leave DefaultExpression unchanged.
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    if (DelphiSystem.CompareStr(Def, "") == 0 || 
                         !TryParseDefaultDate(Def, FieldDesc, ref P))
                     {
                       break;
@@ -437,7 +437,7 @@ namespace Devart.MyDac
                     F.DefaultExpression = DateToStr(P);
                     break;
                   case TFieldType.ftTime :
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    if (DelphiSystem.CompareStr(Def, "") == 0 || 
                         !TryParseDefaultDate(Def, FieldDesc, ref P))
                     {
                       break;
@@ -445,7 +445,7 @@ namespace Devart.MyDac
                     F.DefaultExpression = TimeToStr(P);
                     break;
                   case TFieldType.ftDateTime :
-                    if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    if (DelphiSystem.CompareStr(Def, "") == 0 || 
                         !TryParseDefaultDate(Def, FieldDesc, ref P))
                     {
                       break;
@@ -462,10 +462,10 @@ namespace Devart.MyDac
                 // CURRENT_TIMESTAMP is passed through unquoted. Other date defaults that fail to
                 // parse become empty, and everything else is quoted as a literal: it's becomes
                 // 'it''s'.
-                if (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "CURRENT_TIMESTAMP") != 0) 
+                if (DelphiSystem.CompareStr(Def, "CURRENT_TIMESTAMP") != 0) 
                 {
                   if ((F.DataType == TFieldType.ftDate || F.DataType == TFieldType.ftTime || F.DataType == TFieldType.ftDateTime) &&
-                    (DelphiSystem.__n5c13c701d68c16d38d30a747(Def, "") == 0 || 
+                    (DelphiSystem.CompareStr(Def, "") == 0 || 
                     !TryParseDefaultDate(Def, (TMySQLFieldDesc)FDataSet.GetFieldDesc(F), ref P)))
                   {
                     Def = "";
@@ -495,7 +495,7 @@ namespace Devart.MyDac
       if (FieldDesc.TableInfo != null) 
       {
         TableAlias = FieldDesc.TableInfo.TableAlias;
-        if (DelphiSystem.__n5c13c701d68c16d38d30a747(TableAlias, "") == 0) 
+        if (DelphiSystem.CompareStr(TableAlias, "") == 0) 
         {
           TableAlias = FieldDesc.TableInfo.TableName;
         }
@@ -576,20 +576,20 @@ namespace Devart.MyDac
                 // so the whole statement is wrapped as a derived table named q and its rows are
                 // counted. When no end lexem is found, SelEnd is Int32.MaxValue and the wrap runs
                 // to the end of the text.
-                SQLText = DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (1), (SelPos)) + " COUNT(*) FROM (SELECT " + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (SelPos + 1), (SelEnd - 1 - SelPos)) + ") q" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (SelEnd), (Int32.MaxValue));
+                SQLText = DelphiSystem.Copy((SQLText), (1), (SelPos)) + " COUNT(*) FROM (SELECT " + DelphiSystem.Copy((SQLText), (SelPos + 1), (SelEnd - 1 - SelPos)) + ") q" + DelphiSystem.Copy((SQLText), (SelEnd), (Int32.MaxValue));
               }
               else if (Sel) 
               {
                 // Plain DISTINCT keeps the select list, DISTINCT keyword included, inside
                 // COUNT(...), so "SELECT DISTINCT a FROM t" becomes roughly "SELECT COUNT(DISTINCT
                 // a ) FROM t". FromPos - 4 steps back over the four letters of FROM.
-                SQLText = DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (1), (SelPos)) + " COUNT(" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (SelPos + 1), (FromPos - 4 - SelPos)) + ")" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (FromPos - 4), (Int32.MaxValue));
+                SQLText = DelphiSystem.Copy((SQLText), (1), (SelPos)) + " COUNT(" + DelphiSystem.Copy((SQLText), (SelPos + 1), (FromPos - 4 - SelPos)) + ")" + DelphiSystem.Copy((SQLText), (FromPos - 4), (Int32.MaxValue));
               }
               else 
               {
                 // Without DISTINCT or GROUP BY, the select list is replaced by COUNT(*) and
                 // everything from FROM on is kept.
-                SQLText = DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (1), (SelPos)) + " COUNT(*)" + DelphiSystem.__n96faef23f3f411bd0cf79c45((SQLText), (FromPos - 4), (Int32.MaxValue));
+                SQLText = DelphiSystem.Copy((SQLText), (1), (SelPos)) + " COUNT(*)" + DelphiSystem.Copy((SQLText), (FromPos - 4), (Int32.MaxValue));
               }
               Result = ExecuteRecCount(this, SQLText);
             }
@@ -726,7 +726,7 @@ namespace Devart.MyDac
                 11, 2), (ushort)ParseDigits(ref Holder, 14, 2), (ushort)ParseDigits(ref Holder, 17, 2), (ushort)0, out Res);
               break;
             default :
-              DelphiSystem.__na9e2653a6652c9751c5e0669("Invalid FIELD_TYPE_TIMESTAMP FieldDesc.Length (" + IntToStr(FieldDesc.Length) + ")", 
+              DelphiSystem.Assert("Invalid FIELD_TYPE_TIMESTAMP FieldDesc.Length (" + IntToStr(FieldDesc.Length) + ")", 
               @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 907);
               break;
           }
@@ -863,7 +863,7 @@ namespace Devart.MyDac
                 }
                 else
                 {
-                  DelphiSystem.__na9e2653a6652c9751c5e0669(TField.ClassName(DelphiSystem.__nef0726f7190bd53527b35cfc(F) as TField.FieldClass), @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1178);
+                  DelphiSystem.Assert(TField.ClassName(DelphiSystem.GetMetaFromObject(F) as TField.FieldClass), @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1178);
                 }
             break;
           case TMySqlFieldType.MySQL_TINY :
@@ -919,7 +919,7 @@ namespace Devart.MyDac
           case TMySqlFieldType.MySQL_INT24 :
             if (!(F is TIntegerField)) 
             {
-              DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1223);
+              DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1223);
             }
             if (FieldDesc.IsUnsigned) 
             {
@@ -935,7 +935,7 @@ namespace Devart.MyDac
           case TMySqlFieldType.MySQL_YEAR :
             if (!(F is TIntegerField)) 
             {
-              DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1252);
+              DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1252);
             }
             switch (FieldDesc.Length)
             {
@@ -948,7 +948,7 @@ namespace Devart.MyDac
                 (F as TIntegerField).MaxValue = 2155;
                 break;
               default :
-                DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1263);
+                DelphiSystem.Assert("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1263);
                 break;
             }
             break;
@@ -1025,11 +1025,11 @@ namespace Devart.MyDac
         {
           if (FDataSet.Prepared) 
           {
-            DatabaseError(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextPreparedSQL"), null);
+            DatabaseError(DelphiSystem.LoadResString(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextPreparedSQL"), null);
           }
           if (IsFetchAll()) 
           {
-            DatabaseError(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextVsFetchAll"), null);
+            DatabaseError(DelphiSystem.LoadResString(typeof(Devart.MyDac.Units.MyConstsUni), @"Devart.MyDac.MyConstsUni:SOpenNextVsFetchAll"), null);
           }
           // The current result must be closed and unprepared before asking whether another result
           // set follows. Prepared statements and fetch-all are rejected before that.

@@ -24,7 +24,7 @@ namespace Devart.MyDac
 	  protected internal void Clear()
 	  {
 	    FBuffer.Length = 0;
-	    FBuffer.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FInsHeader)));
+	    FBuffer.Append(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FInsHeader)));
 	  }
 
 	
@@ -35,7 +35,7 @@ namespace Devart.MyDac
 	      if (FBuffer.Length != 0 && FBuffer.Length != ((FInsHeader)?.Length ?? 0)) 
 	      {
 	        AnsiString SqlStr;
-	        SqlStr.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FBuffer.ToString());
+	        SqlStr.Data = Elrevia.Delphi.Units.System.StringToAnsi(FBuffer.ToString());
 	        ExecSQL(SqlStr);
 	        Clear();
 	      } 
@@ -164,7 +164,7 @@ namespace Devart.MyDac
 	        // Unknown property numbers report false instead of throwing.
 	        default:
 	        {
-	          Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8199);
+	          Elrevia.Delphi.Units.System.Assert(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8199);
 	          RESULT = false;
 	        }
 	        break;
@@ -195,7 +195,7 @@ namespace Devart.MyDac
 	          break;
 	        default:
 	        {
-	          Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8217);
+	          Elrevia.Delphi.Units.System.Assert(Elrevia.Vcl.Units.SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 8217);
           		RESULT = false;
         	}
         break;
@@ -278,7 +278,7 @@ namespace Devart.MyDac
       if (FLock) 
       {
         AnsiString SQL1;
-        SQL1.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(("LOCK TABLES " + FTableName + " WRITE"));
+        SQL1.Data = Elrevia.Delphi.Units.System.StringToAnsi(("LOCK TABLES " + FTableName + " WRITE"));
         ExecSQL(SQL1);
       }
     } 
@@ -296,7 +296,7 @@ namespace Devart.MyDac
   {
     { 
       // An empty header marks the loader as unprepared, which Reset restores.
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FInsHeader, "") == 0) 
+      if (Elrevia.Delphi.Units.System.CompareStr(FInsHeader, "") == 0) 
         Prepare();
       // Values arrive column by column. A row number two past FLastRow means the previous row is
       // complete, so it is encoded and appended before this row's first value is stored. Any

@@ -185,7 +185,7 @@ using System.Runtime.InteropServices;
 						else
 						{
 							if (Blob == null)
-								throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+								throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                             // The output buffer is the declared size, or 8000 when the size is 0.
                             // Wide text doubles it, so size 0 with type 30 gives 16000 bytes.
                             if (Param.Size != 0)
@@ -198,7 +198,7 @@ using System.Runtime.InteropServices;
 							Piece = Blob.FirstPiece();
 							if ((IntPtr) Piece == IntPtr.Zero)
 							{
-								TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Piece, BufferSize);
+								TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Piece, BufferSize);
 								Blob.AppendPiece(Piece);
 							}
 							else
@@ -262,7 +262,7 @@ using System.Runtime.InteropServices;
 			{
 				V = Value;
 				if (!(V is TBlob))
-					throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+					throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
 				Blob = V as TBlob;
 				// Each piece is sent with only its used bytes.
 				for (Piece = Blob.FirstPiece(); (IntPtr) Piece != IntPtr.Zero; Piece = Piece.Next)
@@ -275,8 +275,8 @@ using System.Runtime.InteropServices;
 			{
 				// Non-blob values are sent as ANSI text, and the memory is freed even when
 				// SQLPutData fails.
-				Str.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Value));
-				P = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Str.Data));
+				Str.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Value));
+				P = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Str.Data));
 				try {
 					Check(Cli().SQLPutData(FStmt, P, ((Str.Data) != null?(Str.Data).Length:0)));
 				}
@@ -307,7 +307,7 @@ using System.Runtime.InteropServices;
 			}
 			
 			if ((IntPtr) SharedPiece == IntPtr.Zero)
-				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Piece, Blob.PieceSize);
+				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Piece, Blob.PieceSize);
 			else
 				Piece = SharedPiece;
 			Result = true;
@@ -350,7 +350,7 @@ using System.Runtime.InteropServices;
 				if (Piece == SharedPiece)
 					if (Piece.Used < (Piece.Size / 2))
 					{
-						TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Unused, Piece.Used);
+						TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Unused, Piece.Used);
 						MemUtils.CopyBuffer(MemUtils.PtrOffset((IntPtr) Piece, sizeof(TPieceHeader)), MemUtils.PtrOffset((IntPtr) Unused, sizeof(TPieceHeader)), Piece.Used);
 						Unused.Used = Piece.Used;
 						Piece = Unused;
@@ -366,7 +366,7 @@ using System.Runtime.InteropServices;
 				// follows, so a fresh piece is allocated.
 				if (SQLResult == SQL_SUCCESS)
 					break;
-				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Blob), ref Piece, Blob.PieceSize);
+				TBlob.AllocPiece((TBlob.BlobFactory) Elrevia.Delphi.Units.System.GetMetaFromObject(Blob), ref Piece, Blob.PieceSize);
 			}
 			
 			return Result;
@@ -375,7 +375,7 @@ using System.Runtime.InteropServices;
 		internal string RemoveComments(string Value) 
 		{
 			string Result = "";
-			TSQLParser Parser = (TSQLParser)((TODBCCommand.IParserProvider)Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this)).GetParserClass().CreateInstance(Value);
+			TSQLParser Parser = (TSQLParser)((TODBCCommand.IParserProvider)Elrevia.Delphi.Units.System.GetMetaFromObject(this)).GetParserClass().CreateInstance(Value);
 			string Token;
 			try {
 				// Blanks and quoted strings are kept as they are and the case is left unchanged.
@@ -404,8 +404,8 @@ using System.Runtime.InteropServices;
 		
 		protected internal virtual void InternalPrepare() 
 		{
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Vcl.Units.SysUtils.Trim(FSQL), "") == 0)
-				throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SEmptySQLStatement"));
+			if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.Trim(FSQL), "") == 0)
+				throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SEmptySQLStatement"));
 			
 			string Stmt;
 			// When the connection does not accept comments, they are stripped before the statement
@@ -460,7 +460,7 @@ using System.Runtime.InteropServices;
 				case TParamDirection.pdResult:  Result = SQL_PARAM_OUTPUT; break;
 				
 				default: 
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1917); Result = 0; break;
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1917); Result = 0; break;
 			}
 			return Result;
 		}
@@ -525,7 +525,7 @@ using System.Runtime.InteropServices;
 					Result = SQL_C_CHAR; break;
 				
 				default: 
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1956); Result = 0; break;
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1956); Result = 0; break;
 			}
 			return Result;
 		}
@@ -595,7 +595,7 @@ using System.Runtime.InteropServices;
 					Result = SQL_GUID; break;
 				
 				default: 
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1999); Result = 0; break;
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\ODBC\\Source\\ODBCClasses.pas", 1999); Result = 0; break;
 			}
 			return Result;
 		}
@@ -788,7 +788,7 @@ using System.Runtime.InteropServices;
 					DataType = 29; Length = 38; break;
 				
 				default: 
-					throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SDataTypeNotSupported"));
+					throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SDataTypeNotSupported"));
 			}
 			
 			// This step runs last, so every narrow string type chosen above becomes its wide
@@ -891,7 +891,7 @@ using System.Runtime.InteropServices;
 			if (FStmt == IntPtr.Zero)
 			{
 				if (FConnection == null)
-					throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"));
+					throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"));
 				
 				// Handle type 3 is an ODBC statement handle. The timeout is applied only here, so
 				// changing FCommandTimeout after Prepare has no effect until the next Prepare.
@@ -990,10 +990,10 @@ using System.Runtime.InteropServices;
 			TExtTableInfo Table = new TExtTableInfo(); SQLInfo.SplitObjectName(Name, ref Table);
 			Table.Table = SQLInfo.NormalizeName(Table.Table, false, true);
 			Table.Schema = SQLInfo.NormalizeName(Table.Schema, false, true);
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Table.Schema, "") == 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(Table.Schema, "") == 0)
 				Table.Schema = FConnection.GetCachedSchema();
 			Table.Catalog = SQLInfo.NormalizeName(Table.Catalog, false, true);
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Table.Catalog, "") == 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(Table.Catalog, "") == 0)
 				Table.Catalog = FConnection.GetCachedCatalog();
 			
 			DS = new TODBCMetaDataRecordSet();
@@ -1047,8 +1047,8 @@ using System.Runtime.InteropServices;
                         DS.GetFieldAsVariant(4, Buffer, ref TempVar);
                         LocalSchemaName = Devart.Dac.Units.CRFunctions._VarToStr(TempVar);
 						// A leading '@' is removed so the parameter name can be used without it.
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(LocalSchemaName, "") != 0 && LocalSchemaName[0] == '@')
-							Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref LocalSchemaName, 1, 1);
+						if (Elrevia.Delphi.Units.System.CompareStr(LocalSchemaName, "") != 0 && LocalSchemaName[0] == '@')
+							Elrevia.Delphi.Units.System.Delete(ref LocalSchemaName, 1, 1);
 						Param.SetName(LocalSchemaName);
 
                         DS.GetFieldAsVariant(6, Buffer, ref TempVar);

@@ -275,14 +275,14 @@ namespace Devart.Odac
     internal void CheckValid()
     {
       if (hOCIDateTime == IntPtr.Zero)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(@"Assertion failure",
+        Elrevia.Delphi.Units.System.Assert(@"Assertion failure",
           @"D:\Projects\Delphi\Dac\Oracle\Source\OraClasses.pas", 15369);
       {
         uint Valid = 0;
         // OCI sets Valid to nonzero when the value fails its checks.
         Check(OCIDateTimeCheck(hOCIEnv, hOCIError, hOCIDateTime, ref Valid), IntPtr.Zero);
         if (Valid != 0)
-          throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni),
+          throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni),
             "Devart.Odac.OraConstsUni:SInvalidTimeStamp"));
       }
     }
@@ -952,7 +952,7 @@ namespace Devart.Odac
 
         default:
         {
-          Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(@"Assertion failure",
+          Elrevia.Delphi.Units.System.Assert(@"Assertion failure",
             @"D:\Projects\Delphi\Dac\Oracle\Source\OraClasses.pas", 15062);
           break;
         }

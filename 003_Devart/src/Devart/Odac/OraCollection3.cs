@@ -311,10 +311,10 @@ namespace Devart.Odac
 				{
 					byte[] bytes = new byte[4];
 					Marshal.Copy(elem, bytes, 0, 4);
-					return (int)Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e((double)BitConverter.ToSingle(bytes, 0));
+					return (int)Elrevia.Delphi.Units.System.Round((double)BitConverter.ToSingle(bytes, 0));
 				}
 				case 119:
-					return (int)Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
+					return (int)Elrevia.Delphi.Units.System.Round(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
 				default:
 				{
 					long result = 0;
@@ -393,10 +393,10 @@ namespace Devart.Odac
 				{
 					byte[] bytes = new byte[4];
 					Marshal.Copy(elem, bytes, 0, 4);
-					return Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e((double)BitConverter.ToSingle(bytes, 0));
+					return Elrevia.Delphi.Units.System.Round((double)BitConverter.ToSingle(bytes, 0));
 				}
 				case 119:
-					return Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
+					return Elrevia.Delphi.Units.System.Round(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(elem)));
 				default:
 				{
 					long result = 0;
@@ -493,10 +493,10 @@ namespace Devart.Odac
 				case 1:
 					// ItemType 1 is read as ANSI text and 25 as UTF-16 text, both through the
 					// handle stored in the slot.
-					result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
+					result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
 					return result;
 				case 25:
-					result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringUni(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
+					result.Data = Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringUni(OraCall.OCIStringPtr.Invoke(FOCIEnv, Marshal.ReadIntPtr(elem))));
 					return result;
 				default:
 					throw new EConvertError("Cannot convert type to String");
@@ -524,16 +524,16 @@ namespace Devart.Odac
 					// CheckIndex above has already grown the collection to cover Index, so the
 					// element is expected to exist here.
 					if (exists != 1)
-						Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4244);
+						Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4244);
 					text = Value;
 					// An empty value is swapped for a single zero byte only to set the length. The
 					// marshalled buffer still comes from the original Value, so OCI gets length 1,
 					// covering just the string's terminating zero.
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(text.Data), "") == 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.AnsiToString(text.Data), "") == 0)
 						text.Data = new byte[] { 0 };
 					// The buffer is freed before the result is checked, so it is released even
 					// when the text assignment fails.
-					buffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+					buffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 					result = OraCall.OCIStringAssignText.Invoke(FOCIEnv, FOCIError, buffer, (uint)(text.Data != null ? text.Data.Length : 0), elem);
 					Devart.Dac.Units.MemUtils.FreeString(buffer);
 					Check(result);
@@ -542,7 +542,7 @@ namespace Devart.Odac
 					// The AnsiString and WideString setters each handle one ItemType themselves
 					// and pass the other to each other. Because ItemType does not change between
 					// the calls, there is at most one hop.
-					set_ItemAsWideString(Index, Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+					set_ItemAsWideString(Index, Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 					return;
 				default:
 					throw new EConvertError("Cannot convert type to String");
@@ -598,7 +598,7 @@ namespace Devart.Odac
 				case 1:
 				{
 					AnsiString text = default(AnsiString);
-					text.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value);
+					text.Data = Elrevia.Delphi.Units.System.StringToAnsi(Value);
 					set_ItemAsAnsiString(Index, text);
 					return;
 				}
@@ -607,7 +607,7 @@ namespace Devart.Odac
 					// CheckIndex above has already grown the collection to cover Index, so the
 					// element is expected to exist here.
 					if (exists != 1)
-						Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4307);
+						Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 4307);
 					buffer = Marshal.StringToHGlobalUni(Value);
 					// OCI takes the length in bytes, two per UTF-16 char. For example, "abc"
 					// passes 6, and a null Value passes 0.

@@ -191,19 +191,19 @@ namespace Devart.Odac
     protected internal void CheckAlloc()
     {
       if (hLobLocator == IntPtr.Zero)
-        OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotAllocatted"));
+        OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotAllocatted"));
     }
     
     protected internal void CheckSession()
     {
       if (FSvcCtx == IntPtr.Zero)
-        OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SSvcCtxNotDefined"));
+        OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SSvcCtxNotDefined"));
     }
     
     protected internal void CheckInit()
     {
       if (!IsInit())
-        OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotInited"));
+        OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SLobNotInited"));
     }
     
     /// <summary>
@@ -249,7 +249,7 @@ namespace Devart.Odac
         int rlen = 0;
         CheckCharSetForm();
         if (SharedPiece == (Devart.Dac.PPieceHeader) (IntPtr) 0)
-          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
+          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
         else
           Piece = SharedPiece;
         while (true)
@@ -295,7 +295,7 @@ namespace Devart.Odac
           catch (Exception ex)
           {
             object E = (ex as System.Runtime.CompilerServices.RuntimeWrappedException) != null ? ((System.Runtime.CompilerServices.RuntimeWrappedException) ex).WrappedException : ex;
-            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+            Elrevia.Delphi.Units.System.CurrentException = E;
             // The shared piece stays with the caller even on failure.
             if (Piece != SharedPiece)
               FreePiece(Piece);
@@ -316,7 +316,7 @@ namespace Devart.Odac
             // keeps its buffer. For example, 20 used bytes of 64 get a 20-byte piece.
             if (Piece.Used < Piece.Size/2)
             {
-              Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as OraCompressedBlobFactory, ref TempPiece, Piece.Used);
+              Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as OraCompressedBlobFactory, ref TempPiece, Piece.Used);
               MemUtils.CopyBuffer(MemUtils.PtrOffset(Piece, sizeof(Devart.Dac.TPieceHeader)), MemUtils.PtrOffset(TempPiece, sizeof(Devart.Dac.TPieceHeader)), Piece.Used);
               TempPiece . Used = Piece.Used;
               Piece = TempPiece;
@@ -333,7 +333,7 @@ namespace Devart.Odac
           AppendPiece(Piece);
           if (status == 0)
             break;
-          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
+          Devart.Dac.TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as OraCompressedBlobFactory, ref Piece, PieceSize);
         }
 
       }
@@ -585,7 +585,7 @@ namespace Devart.Odac
         {
           // Non-Unicode text cannot be written in a Unicode environment.
           if ((FLobType != LobKind.ltBlob) && FUnicodeEnv)
-            throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SClobMustBeUnicode"));
+            throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SClobMustBeUnicode"));
           CsId = 0;
           amt = Size;
         }

@@ -192,14 +192,14 @@ namespace Devart.Odac {
                 if (Devart.Odac.Units.OraClasses.ActiveConnectionsCount > 0)
                 {
                     if ((!FDirect) && ((FHomeName ?? "") != (Devart.Odac.Units.OraCall.OracleHomeName ?? "")))
-                        RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                        RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                             OraConsts), "Devart.Odac.OraConsts:SHomeNameDiffers"));
                     if (FDirect != (Devart.Odac.Units.OraCall.PossibleOCICallStyles == CallStyleFlags.Oci80))
-                        RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                        RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                             OraConsts), "Devart.Odac.OraConsts:SDirectDiffers"));
                     if ((hOCIEnv != ((IntPtr) 0)) && (Devart.Odac.Units.OraCall.OCIUnicode !=
                         Devart.Odac.Units.OraCall.IsUnicodeEnv(hOCIEnv, hOCIError)))
-                        RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                        RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                             OraConsts), "Devart.Odac.OraConsts:SOCIUnicodeDiffers"));
                 }
 
@@ -317,7 +317,7 @@ namespace Devart.Odac {
             }
             catch (OraError2 E)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                Elrevia.Delphi.Units.System.CurrentException = E;
                 OraError = E;
                 bool Fail;
                 // The exception is rethrown unless an error handler clears Fail. Even then, Abort
@@ -328,7 +328,7 @@ namespace Devart.Odac {
                 if (Fail)
                     throw;
                 Elrevia.Vcl.Units.SysUtils.Abort();
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
         }
         protected internal override void Enlist(Devart.Dac.TMTSTransaction Transaction)
@@ -338,17 +338,17 @@ namespace Devart.Odac {
             // before the distributed-transaction layer is touched.
             Transaction.GetProp(37, ref Value);
             if (Convert.ToBoolean(Value))
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SReadOnlyNotSupportedWithMTS"));
             Transaction.GetProp(35, ref Value);
             if ((Devart.Dac.TCRIsolationLevel) Value != Devart.Dac.TCRIsolationLevel.ilReadCommitted)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.
                     DAConsts), "Devart.Dac.DAConsts:SIsolationLevelNotSupportedWithMTS"));
             Devart.Odac.Units.OraCall.InitMTS();
             // A connection is enlisted in one transaction at a time. UnEnlist zeroes hMTSSvcCtx so
             // the next Enlist passes this assertion.
             if (hMTSSvcCtx != ((IntPtr) 0))
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                Elrevia.Delphi.Units.System.Assert("Assertion failure",
                     "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2257);
             // A pooled-transaction connection already holds a pool context and is enlisted
             // directly. Any other type builds an enlisted context from its credentials and then
@@ -361,9 +361,9 @@ namespace Devart.Odac {
             else
             {
                 MTSCheck(Devart.Odac.Units.OraCall.OraMTSEnlCtxGet(
-                    Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FUsername)),
-                    Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FPassword)),
-                    Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FServer)),
+                    Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FUsername)),
+                    Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FPassword)),
+                    Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FServer)),
                     hSvcCtx, hOCIError, 0, ref hMTSSvcCtx));
                 MTSCheck(Devart.Odac.Units.OraCall.OraMTSJoinTxn(hMTSSvcCtx, Transaction.MTSTransaction));
             }
@@ -466,19 +466,19 @@ namespace Devart.Odac {
         public void CheckOCI()
         {
             if ((FOCICallStyle != CallStyleKind.OCI73) && (FOCICallStyle != CallStyleKind.OCI80))
-                RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts),
+                RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts),
                     "Devart.Odac.OraConsts:SCheckOCI"));
         }
         public void CheckOCI73()
         {
             if (FOCICallStyle != CallStyleKind.OCI73)
-                RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts),
+                RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts),
                     "Devart.Odac.OraConsts:SCheckOCI73"));
         }
         public void CheckOCI80()
         {
             if (FOCICallStyle != CallStyleKind.OCI80)
-                RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SCheckOCI80"));
+                RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.OraConsts), "Devart.Odac.OraConsts:SCheckOCI80"));
         }
         public void Check(int Status)
         {
@@ -536,7 +536,7 @@ namespace Devart.Odac {
                     // information-level exception, OnInfoMessage event is called if it assigned.
                     if (FOnInfoMessage != null)
                         FOnInfoMessage(OraError);
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                     return;
                 }
 
@@ -562,7 +562,7 @@ namespace Devart.Odac {
         {
             // The type may change only while disconnected.
             if (FConnected)
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                Elrevia.Delphi.Units.System.Assert("Assertion failure",
                     "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2200);
             FConnectionType = ConnectionType;
         }
@@ -592,9 +592,9 @@ namespace Devart.Odac {
                         try
                         {
                             Check(Devart.Odac.Units.OraCall.olog((IntPtr) LDA, HDA,
-                                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FUsername)), -1,
-                                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FPassword)), -1,
-                                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(FServer)), -1, 0));
+                                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FUsername)), -1,
+                                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FPassword)), -1,
+                                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(FServer)), -1, 0));
                             // try to switch to thread mode, if it not activated
                             if (FThreadSafety && !Devart.Odac.Units.OraCall.GetThreadSafety())
                                 Devart.Odac.Units.OraCall.SetThreadSafety(true);
@@ -604,7 +604,7 @@ namespace Devart.Odac {
                             // On a failed logon both blocks are freed and zeroed, so the next
                             // Connect allocates fresh ones.
                             object E = Tmp0 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp0) . WrappedException : Tmp0;
-                            Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                            Elrevia.Delphi.Units.System.CurrentException = E;
                             Marshal.FreeHGlobal(HDA);
                             Marshal.FreeHGlobal((IntPtr) LDA);
                             LDA = (CdaHandle) IntPtr.Zero;
@@ -636,7 +636,7 @@ namespace Devart.Odac {
                     // A failure after SetupConnection counted this connection decrements
                     // ActiveConnectionsCount before rethrowing.
                     object E = Tmp1 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp1) . WrappedException : Tmp1;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                    Elrevia.Delphi.Units.System.CurrentException = E;
                     if (Counted)
                         Elrevia.Vcl.Units.SysUtils.InterlockedDecrement(ref Devart.Odac.Units.OraClasses.
                             ActiveConnectionsCount);
@@ -743,10 +743,10 @@ namespace Devart.Odac {
         {
             OraCommand OraCommand;
             if (Devart.Odac.Units.OraCall.OCILite)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SOLiteSchemaNotSupported"));
             if (!FConnected)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts),
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts),
                     "Devart.Dac.DAConsts:SConnectionIsClosed"));
             // An empty name means the default schema: SYS for SYSOPER and SYSDBA logons, otherwise
             // the normalized user name.
@@ -764,7 +764,7 @@ namespace Devart.Odac {
             }
             catch (OraError2 E)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                Elrevia.Delphi.Units.System.CurrentException = E;
                 OraError2 OraError = E;
                 // ORA-01435 is reported as a missing schema; other errors pass through unchanged.
                 if (OraError.ErrorCode == 1435)
@@ -791,7 +791,7 @@ namespace Devart.Odac {
             OraCommand OraCommand;
             Devart.Dac.TParamDesc ResultParam;
             if (!FConnected)
-                throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.
+                throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.
                     DAConsts), "Devart.Dac.DAConsts:SConnectionIsClosed"));
             // Servers below 8100 and the Lite client get the answer locally, from FSchema or the
             // default, with no round trip.
@@ -876,7 +876,7 @@ namespace Devart.Odac {
                     case 0x102 /*WAIT_TIMEOUT*/:
                         throw new OraError2((-3127), "ORA-03127a", null);
                     default:
-                        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                        Elrevia.Delphi.Units.System.Assert("Assertion failure",
                             "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3646);
                         break;
                 }
@@ -896,7 +896,7 @@ namespace Devart.Odac {
                     case 0x102 /*WAIT_TIMEOUT*/:
                         throw new OraError2((-3127), "ORA-03127a", null);
                     default:
-                        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                        Elrevia.Delphi.Units.System.Assert("Assertion failure",
                             "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3667);
                         break;
                 }
@@ -1297,7 +1297,7 @@ namespace Devart.Odac {
                             catch (Exception Tmp3)
                             {
                                 object E = Tmp3 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp3) . WrappedException : Tmp3;
-                                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                                Elrevia.Delphi.Units.System.CurrentException = E;
                                 // On failure, the old charset and id are restored before
                                 // rethrowing, so the settings go back to what they were.
                                 FCharset = OldCharset;
@@ -1504,10 +1504,10 @@ namespace Devart.Odac {
                 catch (Exception Tmp4)
                 {
                     object E = Tmp4 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp4) . WrappedException : Tmp4;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                    Elrevia.Delphi.Units.System.CurrentException = E;
                     // Any failure of the probe is swallowed and only marks the connection invalid.
                     FIsValid = false;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
 
                 Result = FIsValid;
@@ -1518,7 +1518,7 @@ namespace Devart.Odac {
         public override void ReturnToPool()
         {
             if (FPool == null)
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure",
+                Elrevia.Delphi.Units.System.Assert("Assertion failure",
                     "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 4226);
             // The failover handler is dropped so the next user of the pooled connection does not
             // receive the previous owner's callbacks.
@@ -1643,7 +1643,7 @@ namespace Devart.Odac {
             Self.FUnicodeEnv = Devart.Odac.Units.OraCall.IsUnicodeEnv(Self.hOCIEnv, Self.hOCIError);
             // A Unicode environment can be used only when FUseUnicode is on.
             if (Self.FUnicodeEnv && (!Self.FUseUnicode))
-                Self.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                Self.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SUseUnicodeRequired"));
             // Handles are allocated only when zero, so a reconnect reuses those left from an
             // earlier attempt.
@@ -1772,7 +1772,7 @@ namespace Devart.Odac {
                 catch (Exception Tmp5)
                 {
                     object E = Tmp5 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp5) . WrappedException : Tmp5;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                    Elrevia.Delphi.Units.System.CurrentException = E;
                     // A failure after attach detaches the server before the outer handler frees
                     // the handles.
                     if (Self.hServer != ((IntPtr) 0))
@@ -1783,13 +1783,13 @@ namespace Devart.Odac {
             catch (Devart.Dac.EFailOver E)
             {
                 // An EFailOver is swallowed, so Connect goes on as if the session were open.
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = E;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             catch (Exception Tmp6)
             {
                 object E = Tmp6 is RuntimeWrappedException ? (object) ((RuntimeWrappedException) Tmp6) . WrappedException : Tmp6;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+                Elrevia.Delphi.Units.System.CurrentException = E;
                 // Any other failure frees the three handles and zeroes them together with the
                 // error and environment handles, so a later Connect allocates afresh.
                 if (Self.hSession != ((IntPtr) 0))
@@ -1812,14 +1812,14 @@ namespace Devart.Odac {
             // The pool returns both the service context and the environment; only the error handle
             // comes from the shared client.
             Self.MTSCheck(Devart.Odac.Units.OraCall.OraMTSSvcGet(
-                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FUsername)),
-                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FPassword)),
-                Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Self.FServer)),
+                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Self.FUsername)),
+                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Self.FPassword)),
+                Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Self.FServer)),
                 ref Self.hSvcCtx, ref Self.hOCIEnv, 1));
             Self.hOCIError = Devart.Odac.Units.OraCall.hOCIError;
             Self.FUnicodeEnv = Devart.Odac.Units.OraCall.IsUnicodeEnv(Self.hOCIEnv, Self.hOCIError);
             if (Self.FUnicodeEnv && (!Self.FUseUnicode))
-                Self.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Odac.Units.
+                Self.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Odac.Units.
                     OraConsts), "Devart.Odac.OraConsts:SUseUnicodeRequired"));
         }
         private static string ParseVersionNumber(string RawVersion)
@@ -1840,11 +1840,11 @@ namespace Devart.Odac {
                 // 9.
                 if ((Len > 1) && (RawVersion[Len - 1 - 1] >= '0') && (RawVersion[Len - 1 - 1] <= '9'))
                     Len--;
-                Pos = Elrevia.Delphi.Units.System.Pos(" ", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(RawVersion, Len, RawVersion.Length -
+                Pos = Elrevia.Delphi.Units.System.Pos(" ", Elrevia.Delphi.Units.System.Copy(RawVersion, Len, RawVersion.Length -
                                                                                                             (Len - 1)));
                 // If no space follows the version number, the result stays empty.
                 if (Pos > 0)
-                    Result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(RawVersion, Len, Pos - 1);
+                    Result = Elrevia.Delphi.Units.System.Copy(RawVersion, Len, Pos - 1);
             }
 
             return Result;

@@ -20,13 +20,13 @@ namespace Devart.Odac
 			Command = TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.esx, FUpdateQuery as TCustomDADataSet) as OraCommand;
 			if (Command == null)
 			{
-				global::Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraServices.pas", 616);
+				global::Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraServices.pas", 616);
 			}
 			string S;
 			// The row id of the statement just run on the update query is used as the identity
 			// value.
 			S = Command.GetRowId();
-			result = global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") != 0;
+			result = global::Elrevia.Delphi.Units.System.CompareStr(S, "") != 0;
 			if (result)
 			{
 				Value = S;
@@ -89,7 +89,7 @@ namespace Devart.Odac
 			// Such columns start with an empty string instead of having the expression evaluated,
 			// and the method reports success.
 			DefExpr = global::Devart.Dac.Units.CRFunctions._UpperCase(global::Elrevia.Vcl.Units.SysUtils.Trim(DefExpr));
-			if (global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(DefExpr, "EMPTY_BLOB()") == 0 || global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(DefExpr, "EMPTY_CLOB()") == 0)
+			if (global::Elrevia.Delphi.Units.System.CompareStr(DefExpr, "EMPTY_BLOB()") == 0 || global::Elrevia.Delphi.Units.System.CompareStr(DefExpr, "EMPTY_CLOB()") == 0)
 			{
 				Value = "";
 			}
@@ -272,7 +272,7 @@ namespace Devart.Odac
 				}
 				catch (Exception E)
 				{
-					object ExceptionObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E; global::Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ExceptionObject; global::Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					object ExceptionObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E; global::Elrevia.Delphi.Units.System.CurrentException = ExceptionObject; global::Elrevia.Delphi.Units.System.CurrentException = null;
 				}
 			}
 		}
@@ -656,7 +656,7 @@ namespace Devart.Odac
 							Marshal.WriteIntPtr(RecBuf, Marshal.ReadIntPtr((IntPtr)CurrentItem, Marshal.SizeOf(typeof(TItemHeader))));
 							break;
 						default:
-							global::Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(global::Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5125);
+							global::Elrevia.Delphi.Units.System.Assert(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5125);
 							break;
 					}
 				}
@@ -757,7 +757,7 @@ namespace Devart.Odac
 							FTable.set_ItemAsLargeInt(Index, Marshal.ReadInt64(RecBuf));
 							break;
 						case 1:
-							U.Data = global::Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(RecBuf));
+							U.Data = global::Elrevia.Delphi.Units.System.StringToAnsi(Marshal.PtrToStringAnsi(RecBuf));
 							FTable.set_ItemAsAnsiString(Index, U);
 							break;
 						case 25:
@@ -767,7 +767,7 @@ namespace Devart.Odac
 							Marshal.WriteIntPtr((IntPtr)CurrentItem, Marshal.SizeOf(typeof(TItemHeader)), Marshal.ReadIntPtr(RecBuf));
 							break;
 						default:
-							global::Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(global::Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5160);
+							global::Elrevia.Delphi.Units.System.Assert(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraObjects.pas", 5160);
 							break;
 					}
 				}
@@ -834,7 +834,7 @@ namespace Devart.Odac
 				TempField = Fields[i];
 				// Here | binds tighter than &&. Only top-level fields are handled, and blob-typed
 				// ones only when WithBlob is true.
-				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
+				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
 				{
 					ItemBuf = Devart.Dac.Units.MemUtils.PtrOffset(RecBuf, TempField.Offset);
 					switch (TempField.DataType)
@@ -867,7 +867,7 @@ namespace Devart.Odac
 			for (i = 0; i <= FieldCount - 1; i++)
 			{
 				TempField = Fields[i];
-				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
+				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
 				{
 					switch (TempField.DataType)
 					{
@@ -892,7 +892,7 @@ namespace Devart.Odac
 			for (i = 0; i <= FieldCount - 1; i++)
 			{
 				TempField = Fields[i];
-				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
+				if (!TempField.HasParent() && !(global::Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TTableData.IBlobFieldTypes).IsBlobFieldType(TempField.DataType) | WithBlob)
 				{
 					SourceBuf = Marshal.ReadIntPtr(Devart.Dac.Units.MemUtils.PtrOffset(Source, TempField.Offset));
 					DestBuf = Marshal.ReadIntPtr(Devart.Dac.Units.MemUtils.PtrOffset(Dest, TempField.Offset));

@@ -153,7 +153,7 @@ namespace Devart.Odac
 					FIsDirectMode = Convert.ToBoolean(Value);
 					break;
 				default:
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17314);
+					Elrevia.Delphi.Units.System.Assert(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17314);
 					Result = false;
 					break;
 			}
@@ -168,7 +168,7 @@ namespace Devart.Odac
 					Value = FIsDirectMode;
 					break;
 				default:
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17326);
+					Elrevia.Delphi.Units.System.Assert(SysUtils.IntToStr(Prop), "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17326);
 					Result = false;
 					break;
 			}
@@ -186,7 +186,7 @@ namespace Devart.Odac
 			{
 				if (OraCallUni.PossibleOCICallStyles == TOCICallStyleSet.OCI80)
 				{
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SDirectPathLoadingNotSupportedWithDirect"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SDirectPathLoadingNotSupportedWithDirect"));
 				}
 				OraCallUni.CheckOCI81();
 				FConnection.CheckOCI80();
@@ -248,7 +248,7 @@ namespace Devart.Odac
 				OraCallUni.Check(OraCallUni.OCIAttrGet2(pParam, 53, ref attrptr, IntPtr.Zero, 123, OraCallUni.hOCIError), IntPtr.Zero);
 				if ((byte)attrptr != 11)
 				{
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17407);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17407);
 				}
 
 				// Column offsets are handed out in order as each column's byte width is set.
@@ -533,9 +533,9 @@ namespace Devart.Odac
                             else
                             {
                                 AnsiString sValue = default(AnsiString);
-                                sValue.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Variants.VarToStr(Value));
+                                sValue.Data = Elrevia.Delphi.Units.System.StringToAnsi(Variants.VarToStr(Value));
                                 nSize = sValue.Data == null ? 0 : sValue.Data.Length;
-                                IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(sValue.Data));
+                                IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(sValue.Data));
                                 try
                                 {
                                     pBuffer = Marshal.AllocHGlobal(nSize);
@@ -562,7 +562,7 @@ namespace Devart.Odac
                         if (Variants.VarType(Value) == 12)
                         {
                             if (!(Value is TSharedObject))
-                                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17691);
+                                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17691);
                             TSharedObject lob = Value as TSharedObject;
                             nSize = (int)(lob as TOraLob).Size;
                             pBuffer = Marshal.AllocHGlobal(nSize);
@@ -589,7 +589,7 @@ namespace Devart.Odac
                                         if (ConverToUnicode(LoaderColumn))
                                             sBuffer = SysUtils.IntToStr(Convert.ToInt64(Value));
                                         else
-                                            bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.IntToStr(Convert.ToInt64(Value)));
+                                            bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.IntToStr(Convert.ToInt64(Value)));
                                         break;
                                     case 4:
                                     case 5:
@@ -600,13 +600,13 @@ namespace Devart.Odac
                                         var oldDecSep = SysUtils.DecimalSeparator;
                                         object decSep = null;
                                         FConnection.GetProp(1021, ref decSep);
-                                        SysUtils.DecimalSeparator = Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(Variants.VarToStr(decSep)[0]);
+                                        SysUtils.DecimalSeparator = Elrevia.Delphi.Units.System.CharToString(Variants.VarToStr(decSep)[0]);
                                         try
                                         {
                                             if (ConverToUnicode(LoaderColumn))
                                                 sBuffer = SysUtils.FloatToStr(Convert.ToDouble(Value));
                                             else
-                                                bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.FloatToStr(Convert.ToDouble(Value)));
+                                                bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.FloatToStr(Convert.ToDouble(Value)));
                                         }
                                         finally
                                         {
@@ -618,19 +618,19 @@ namespace Devart.Odac
                                             if (ConverToUnicode(LoaderColumn))
                                                 sBuffer = SysUtils.FormatDateTime(LoaderColumn.DateFormat, Variants.VarToDateTime(Value));
                                             else
-                                                bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.FormatDateTime(LoaderColumn.DateFormat, Variants.VarToDateTime(Value)));
+                                                bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.FormatDateTime(LoaderColumn.DateFormat, Variants.VarToDateTime(Value)));
                                         else
                                         if (ConverToUnicode(LoaderColumn))
                                             sBuffer = SysUtils.DateToStr(Variants.VarToDateTime(Value));
                                         else
-                                            bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(SysUtils.DateToStr(Variants.VarToDateTime(Value)));
+                                            bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(SysUtils.DateToStr(Variants.VarToDateTime(Value)));
                                         break;
                                     default:
                                         if (Variants.VarIsStr(Value))
                                             if (ConverToUnicode(LoaderColumn))
                                                 sBuffer = Variants.VarToStr(Value);
                                             else
-                                                bBuffer.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Variants.VarToStr(Value));
+                                                bBuffer.Data = Elrevia.Delphi.Units.System.StringToAnsi(Variants.VarToStr(Value));
                                         else
                                             ConvertDataError(LoaderColumn);
                                         break;
@@ -661,7 +661,7 @@ namespace Devart.Odac
                                     nSize = bBuffer.Data == null ? 0 : bBuffer.Data.Length;
                                     if (nSize > LoaderColumn.Size)
                                         nSize = LoaderColumn.Size;
-                                    IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(bBuffer.Data));
+                                    IntPtr hBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(bBuffer.Data));
                                     try
                                     {
                                         MemUtils.CopyBuffer(hBuffer, pBuffer, nSize);
@@ -875,7 +875,7 @@ namespace Devart.Odac
 				while (!(FLoadedRows >= FLastRow + 1));
 				if (Action != _TDPErrorAction._dpAbort && FLoadedRows != FLastRow + 1)
 				{
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17918);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 17918);
 				}
 				OraCallUni.Check(OraCallUni.OCIDirPathColArrayReset(hColumnArray, OraCallUni.hOCIError), IntPtr.Zero);
 

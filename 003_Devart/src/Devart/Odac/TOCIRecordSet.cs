@@ -247,7 +247,7 @@ namespace Devart.Odac
 												// Subtypes 1 and 120 are fetched in one piece of
 												// Length + 1 bytes, which leaves room for a
 												// terminator. Example: Length 4000 gives 4001.
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, field.Length + 1);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, field.Length + 1);
 												(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob).AppendPiece(pieceHeader);
 												valuePtr = MemUtils.PtrOffset((nint)pieceHeader, sizeof(TPieceHeader));
 											}
@@ -258,7 +258,7 @@ namespace Devart.Odac
 												// Wide subtypes take two bytes per character plus a
 												// two-byte terminator. Example: Length 2000 gives
 												// 4002.
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, (field.Length << 1) + 2);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob) as TBlob.BlobFactory, ref pieceHeader, (field.Length << 1) + 2);
 												(MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(valuePtr)) as TBlob).AppendPiece(pieceHeader);
 												valuePtr = MemUtils.PtrOffset((nint)pieceHeader, sizeof(TPieceHeader));
 											}
@@ -376,7 +376,7 @@ namespace Devart.Odac
 											field.DataType == 30 && field.SubDataType != 25 && field.SubDataType != 121)
 										{
 											if (status != needData)
-												Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13564);
+												Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13564);
 											FCommand.GetPI(ref handle, ref piece, ref buffer, ref iteration, ref index, ref direction);
 											blob = null;
 											// Piece codes other than 0 and 1 reach the assertion,
@@ -388,7 +388,7 @@ namespace Devart.Odac
 											}
 											else
 											{
-												Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13576);
+												Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13576);
 											}
 											// Each round gives the driver a new PieceSize piece
 											// and keeps it only if bytes arrived, shrunk to the
@@ -398,7 +398,7 @@ namespace Devart.Odac
 											do
 											{
 												pieceSize = (uint)blob.PieceSize;
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(blob) as TBlob.BlobFactory, ref pieceHeader, (int)pieceSize);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(blob) as TBlob.BlobFactory, ref pieceHeader, (int)pieceSize);
 												FCommand.SetPI(handle, 6u, piece, MemUtils.PtrOffset((nint)pieceHeader, sizeof(TPieceHeader)), ref pieceSize, MemUtils.PtrOffset(indicators, i << 1));
 												status = FCommand.InternalFetchPiece(2, 0);
 												if (pieceSize > 0u)
@@ -454,7 +454,7 @@ namespace Devart.Odac
 							}
 							else if (FCommand.FOCICallStyle == TOCICallStyle.OCI73 && status != noData)
 							{
-								Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13629);
+								Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 13629);
 							}
 						}
 						finally
@@ -653,7 +653,7 @@ namespace Devart.Odac
 			{
 				field = Fields[i];
 				if (!field.HasParent() &&
-					((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsComplexFieldType(field.DataType) || IsConvertedFieldType(field.DataType)))
+					((Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsComplexFieldType(field.DataType) || IsConvertedFieldType(field.DataType)))
 				{
 					if (field.DataType == 20 || field.DataType == 14 && (field.SubDataType == 1 || field.SubDataType == 120))
 					{
@@ -860,7 +860,7 @@ namespace Devart.Odac
 			if (FCommand.FNonBlocking)
 			{
 				if (!FConnection.FThreadSafety)
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
 				if (!DisableInitFields)
 				{
 					((TMemData)this).InitFields();
@@ -1063,7 +1063,7 @@ namespace Devart.Odac
 				if (!FDisableInitFields)
 					((TMemData)this).InitFields();
 				if (!RowsReturn())
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SNotRows"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SNotRows"));
 				// A scrollable cursor always uses piece fetch with a window of FFetchRows items.
 				if (CanFetchBack())
 				{
@@ -1241,14 +1241,14 @@ namespace Devart.Odac
 			while (fieldIndex < FieldCount && Fields[fieldIndex].Handle != Define)
 				fieldIndex++;
 			if (fieldIndex >= FieldCount)
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12518);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12518);
 			// FFetchItems points at the first item of the fetch, and items are contiguous. Row
 			// Iter starts at Iter * (RecordSize + header). Example: with RecordSize 100 and a
 			// 24-byte header, Iter 2 starts 248 bytes in.
 			TBlob blob = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(FFetchItems, (RecordSize + sizeof(TItemHeader)) * (int)Iter + sizeof(TItemHeader) + Fields[fieldIndex].Offset)) as TBlob;
 			uint pieceSize = (uint)blob.PieceSize;
 			PPieceHeader piece = default;
-			TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(blob) as TBlob.BlobFactory, ref piece, (int)pieceSize);
+			TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(blob) as TBlob.BlobFactory, ref piece, (int)pieceSize);
 			blob.AppendPiece(piece);
 			Buf = MemData.PieceData(piece);
 			// Used is preset to the full piece size and BufLen points at Used, so the length the
@@ -1355,7 +1355,7 @@ namespace Devart.Odac
 			else
 			{
 				if (FCommand.FSQLType == 0)
-					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SReopenNotAllowed"));
+					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SReopenNotAllowed"));
 				((TCRRecordSet)this).Close();
 				((TCRRecordSet)this).Open();
 			}
@@ -1435,7 +1435,7 @@ namespace Devart.Odac
 				if (FCommand.FNonBlocking)
 				{
 					if (!FConnection.FThreadSafety)
-						throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
+						throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
 					hEvent.ResetEvent();
 					hFetchAllThread = FConnection.RunThread(new TRunMethod(DoFetchAllPulse), new TEndMethod(EndFetchAll));
 				}
@@ -1475,7 +1475,7 @@ namespace Devart.Odac
 				else
 					indicator = 0;
 				Marshal.WriteInt16(RecBuf, DataSize + (FieldNo - 1 << 1), indicator);
-				if (Value && (Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType))
+				if (Value && (Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType))
 				{
 					TBlob blob = MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(RecBuf, field.Offset)) as TBlob;
 					if (blob != null)
@@ -1742,7 +1742,7 @@ namespace Devart.Odac
 								if (Variants.VarIsStr(Value))
 									(MemUtils.GetGCHandleTarget(objHandle) as TOraNumber).AsString = Convert.ToString(Value);
 								else
-									throw new Elrevia.Delphi.EConvertError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+									throw new Elrevia.Delphi.EConvertError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
 								break;
 						}
 					}
@@ -1778,7 +1778,7 @@ namespace Devart.Odac
 				for (int i = 0; i < FieldCount; i++)
 				{
 					field = Fields[i];
-					if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
+					if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
 					{
 						TOraObject obj;
 						nint fieldPtr = MemUtils.PtrOffset(RecBuf, field.Offset);
@@ -1908,7 +1908,7 @@ namespace Devart.Odac
 			for (int i = 0; i < FieldCount; i++)
 			{
 				field = Fields[i];
-				if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
+				if (!field.HasParent() && (!(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob))
 				{
 					ushort dataType = field.DataType;
 					bool isShared;
@@ -1940,8 +1940,8 @@ namespace Devart.Odac
 			{
 				field = Fields[i];
 				if (!field.HasParent() &&
-					(!(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob) &&
-					(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as FieldTypeChecker).IsComplexFieldType(field.DataType))
+					(!(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsBlobFieldType(field.DataType) || WithBlob) &&
+					(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as FieldTypeChecker).IsComplexFieldType(field.DataType))
 				{
 					nint sourceHandle = Marshal.ReadIntPtr(Source, field.Offset);
 					nint destHandle = Marshal.ReadIntPtr(Dest, field.Offset);
@@ -2022,7 +2022,7 @@ namespace Devart.Odac
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12326);
+							Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12326);
 						}
 						break;
 					case 112:
@@ -2047,7 +2047,7 @@ namespace Devart.Odac
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12343);
+							Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12343);
 						}
 						break;
 					case 115:
@@ -2087,7 +2087,7 @@ namespace Devart.Odac
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12304);
+							Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 12304);
 						}
 						break;
 					default:
@@ -2487,7 +2487,7 @@ namespace Devart.Odac
 					{
 						field = Self.Fields[i];
 						if (!field.HasParent() &&
-							((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
+							((Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
 						{
 							nint objHandle = Marshal.ReadIntPtr(recBuf, field.Offset);
 							nint dest = MemUtils.PtrOffset(Self.FFetchBlock, state.ComplexFieldOffset);
@@ -2593,7 +2593,7 @@ namespace Devart.Odac
 						{
 							field = Self.Fields[i];
 							if (!field.HasParent() &&
-								((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
+								((Elrevia.Delphi.Units.System.GetMetaFromObject(Self) as FieldTypeChecker).IsComplexFieldType(field.DataType) || Self.IsConvertedFieldType(field.DataType)))
 							{
 								objHandle = Marshal.ReadIntPtr(recBuf, field.Offset);
 								source = MemUtils.PtrOffset(Self.FFetchBlock, state.ComplexFieldOffset);
@@ -2621,7 +2621,7 @@ namespace Devart.Odac
 											// empty value costs no allocation.
 											if (length > 0)
 											{
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
 												(MemUtils.GetGCHandleTarget(objHandle) as TBlob).AppendPiece(pieceHeader);
 												MemUtils.CopyBuffer(source, MemUtils.PtrOffset((nint)(MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece(), sizeof(TPieceHeader)), length);
 												PPieceHeader firstPiece = (MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece();
@@ -2635,7 +2635,7 @@ namespace Devart.Odac
 											length = MemUtils.StrLenW(MemUtils.PtrOffset(Self.FFetchBlock, state.ComplexFieldOffset)) << 1;
 											if (length > 0)
 											{
-												TBlob.AllocPiece(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
+												TBlob.AllocPiece(Elrevia.Delphi.Units.System.GetMetaFromObject(MemUtils.GetGCHandleTarget(objHandle) as TBlob) as TBlob.BlobFactory, ref pieceHeader, length);
 												(MemUtils.GetGCHandleTarget(objHandle) as TBlob).AppendPiece(pieceHeader);
 												MemUtils.CopyBuffer(source, MemUtils.PtrOffset((nint)(MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece(), sizeof(TPieceHeader)), length);
 												PPieceHeader firstPiece = (MemUtils.GetGCHandleTarget(objHandle) as TBlob).FirstPiece();
@@ -2783,7 +2783,7 @@ namespace Devart.Odac
 				int itemSize = Self.RecordSize + sizeof(TItemHeader);
 				Self.CurrentItem = (PItemHeader)MemUtils.PtrOffset((nint)Block, sizeof(TBlockHeader) + (fetchStart.AFetchStart - ABlockFetchStart) * itemSize);
 				if (Self.CurrentItem.Flag != 238)
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 14706);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 14706);
 			}
 			return found;
 		}

@@ -81,7 +81,7 @@ namespace Devart.PgDac {
             }
             EnsureInNumericRange(ref holder);
             inFraction = false;
-            if (holder.Value[holder.Position - 1] == '.' || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) == 0) {
+            if (holder.Value[holder.Position - 1] == '.' || Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.CharToString(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) == 0) {
                 inFraction = true;
                 holder.Position = holder.Position + 1;
             }
@@ -109,7 +109,7 @@ namespace Devart.PgDac {
                         intDigits++;
                     }
                 } else {
-                    if (holder.Value[holder.Position - 1] != '.' && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) != 0) {
+                    if (holder.Value[holder.Position - 1] != '.' && Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.CharToString(holder.Value[holder.Position - 1]), Elrevia.Vcl.Units.SysUtils.DecimalSeparator) != 0) {
                         break;
                     }
                     if (inFraction) {
@@ -135,7 +135,7 @@ namespace Devart.PgDac {
                 if (position == holder.Position) {
                     ThrowInvalidNumeric(ref holder);
                 }
-                int exponent = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(holder.Value, holder.Position, position - holder.Position));
+                int exponent = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Delphi.Units.System.Copy(holder.Value, holder.Position, position - holder.Position));
                 holder.Position = position;
                 intDigits += exponent;
                 scale -= exponent;
@@ -460,7 +460,7 @@ namespace Devart.PgDac {
                 } else if (Elrevia.Vcl.Units.Variants.VarType(Value) == Elrevia.Vcl.Units.FMTBcd.VarFMTBcd()) {
                     BcdToNumeric(Self, Elrevia.Vcl.Units.FMTBcd.VarToBcd(Value), ref numeric);
                 } else {
-                    throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+                    throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
             }
             StripNumeric(Self, ref numeric);
@@ -503,7 +503,7 @@ namespace Devart.PgDac {
                 object source;
                 source = Value;
                 if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
-                    throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+                    throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
                 if (blob.IsUnicode) {
@@ -526,7 +526,7 @@ namespace Devart.PgDac {
                 } else if (UseUnicode) {
                     bytes = Devart.Dac.Units.CRFunctions.Utf8Encode(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 } else {
-                    bytes.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Value));
+                    bytes.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 }
                 Dest.WriteBytes(bytes.Data, 0, (bytes.Data?.Length ?? 0));
             }
@@ -542,7 +542,7 @@ namespace Devart.PgDac {
                 object source;
                 source = Value;
                 if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
-                    throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
+                    throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
                 if (!blob.IsUnicode) {
@@ -562,7 +562,7 @@ namespace Devart.PgDac {
                         }
                         chars = resized;
                         System.Runtime.InteropServices.Marshal.Copy(pieceData, chars, 0, piece.Used / 2);
-                        byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(Elrevia.Delphi.Units.System.__n1f1a044892f1dac4d398e4e0(chars));
+                        byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(Elrevia.Delphi.Units.System.CharArrayToString(chars));
                         length = ((utf8?.Length ?? 0));
                         if (length > 0) {
                             Dest.WriteBytes(utf8, 0, length);
@@ -579,7 +579,7 @@ namespace Devart.PgDac {
                 } else if (UseUnicode) {
                     bytes = Devart.Dac.Units.CRFunctions.Utf8Encode(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 } else {
-                    bytes.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Elrevia.Vcl.Units.Variants.VarToStr(Value));
+                    bytes.Data = Elrevia.Delphi.Units.System.StringToAnsi(Elrevia.Vcl.Units.Variants.VarToStr(Value));
                 }
                 Dest.WriteBytes(bytes.Data, 0, (bytes.Data?.Length ?? 0));
             }
@@ -1055,7 +1055,7 @@ namespace Devart.PgDac {
             Devart.Dac.PPieceHeader piece = default;
             if (Size != 0) {
                 blob = Devart.Dac.Units.MemUtils.GetGCHandleTarget(System.Runtime.InteropServices.Marshal.ReadIntPtr(Dest)) as Devart.Dac.TBlob;
-                Devart.Dac.TBlob.AllocPiece((object)Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(blob) as Devart.Dac.TBlob.BlobFactory, ref piece, Size);
+                Devart.Dac.TBlob.AllocPiece((object)Elrevia.Delphi.Units.System.GetMetaFromObject(blob) as Devart.Dac.TBlob.BlobFactory, ref piece, Size);
                 try {
                     pieceData = Devart.Dac.Units.MemUtils.PtrOffset((nint)piece, sizeof(Devart.Dac.TPieceHeader));
                     Source.ReadBytes(pieceData, 0, Size);

@@ -30,7 +30,7 @@ namespace Devart.UniDac
             {
                 if (this.FInternalType)
                 {
-                    List.Add(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, i), 2, 2147483647));
+                    List.Add(Elrevia.Delphi.Units.System.Copy(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, i), 2, 2147483647));
                 }
                 else
                 {
@@ -54,7 +54,7 @@ namespace Devart.UniDac
             }
             // The first test guards the read of Name[0]. A type whose name starts with '_' is
             // marked as internal.
-            FInternalType = (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FTypeInfo.Name, "") != 0) && (FTypeInfo.Name[0] == '_');
+            FInternalType = (Elrevia.Delphi.Units.System.CompareStr(FTypeInfo.Name, "") != 0) && (FTypeInfo.Name[0] == '_');
         }
         
         public override string GetAsString([System.Runtime.InteropServices.In] [Elrevia.Vcl.Variant] object Value)
@@ -64,7 +64,7 @@ namespace Devart.UniDac
             // names produced here and in the values list must therefore come without it.
             if (this.FInternalType)
             {
-                result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, Elrevia.Vcl.VariantHelper.op_Implicit(Value)), 2, 2147483647);
+                result = Elrevia.Delphi.Units.System.Copy(Elrevia.Vcl.Units.TypInfo.GetEnumName(this.FTypeInfo, Elrevia.Vcl.VariantHelper.op_Implicit(Value)), 2, 2147483647);
             }
             else
             {
@@ -81,7 +81,7 @@ namespace Devart.UniDac
             // An FMaxValue above 255 trips the assertion before the cast.
             if (this.FMaxValue > 255)
             {
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 828);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 828);
             }
             _val = Elrevia.Vcl.Units.SysUtils.Trim(Value);
             if (this.FInternalType)

@@ -15,7 +15,7 @@ namespace Devart.UniDac {
         @__result = FGetProviderFunc();
       }
       if (@__result == null) {
-        global::Elrevia.Vcl.Units.Db.DatabaseError(global::Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(global::Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SProviderNotDefined"), null);
+        global::Elrevia.Vcl.Units.Db.DatabaseError(global::Elrevia.Delphi.Units.System.LoadResString(typeof(global::Devart.UniDac.Units.UniConsts), "Devart.UniDac.UniConsts:SProviderNotDefined"), null);
       }
       return @__result;
     }
@@ -28,9 +28,9 @@ namespace Devart.UniDac {
         string R = Get(I);
         // The value is everything after the first separator, so "P.Opt=A=B" gives "A=B". A missing
         // name or an entry without a separator gives "".
-        N = global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(NameValueSeparator), R);
+        N = global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.CharToString(NameValueSeparator), R);
         if (N > 0) {
-          @__result = global::Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(R, N + 1, int.MaxValue);
+          @__result = global::Elrevia.Delphi.Units.System.Copy(R, N + 1, int.MaxValue);
         }
         else {
           @__result = "";
@@ -50,27 +50,27 @@ namespace Devart.UniDac {
       int N = global::Elrevia.Delphi.Units.System.Pos(".", Value);
       // An entry is provider-qualified only when a "." comes before the first separator. "P.Opt=1"
       // qualifies; "Opt=a.b" and an entry without a separator do not.
-      bool @__result = (N > 0)&&(N < global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(NameValueSeparator), Value));
+      bool @__result = (N > 0)&&(N < global::Elrevia.Delphi.Units.System.Pos(global::Elrevia.Delphi.Units.System.CharToString(NameValueSeparator), Value));
       return @__result;
     }
 
     protected internal override void Put(int Index, [In] string S) {
       // Empty strings are stored unchanged. Unqualified entries get the provider name and "." as a
       // prefix, which requires a provider.
-      if ((global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") == 0)||IsProviderDefined(S)) {
+      if ((global::Elrevia.Delphi.Units.System.CompareStr(S, "") == 0)||IsProviderDefined(S)) {
         base.Put(Index, S);
       }
       else {
-        base.Put(Index, (global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S);
+        base.Put(Index, (global::Elrevia.Delphi.Units.System.GetMetaFromObject(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S);
       }
     }
 
     protected internal override void InsertItem(int Index, [In] string S, global::System.Object AObject) {
-      if ((global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S, "") == 0)||IsProviderDefined(S)) {
+      if ((global::Elrevia.Delphi.Units.System.CompareStr(S, "") == 0)||IsProviderDefined(S)) {
         base.InsertItem(Index, S, AObject);
       }
       else {
-        base.InsertItem(Index, (global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S, AObject);
+        base.InsertItem(Index, (global::Elrevia.Delphi.Units.System.GetMetaFromObject(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + S, AObject);
       }
     }
 
@@ -85,8 +85,8 @@ namespace Devart.UniDac {
       int @__result = base.IndexOfName(Name);
       // The retry runs only for non-empty names without ".". It prefixes the provider name, so
       // "Opt" also finds "P.Opt". It raises when no provider is defined.
-      if ((@__result == -1)&&(global::Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Name, "") != 0)&&(global::Elrevia.Delphi.Units.System.Pos(".", Name) == 0)) {
-        @__result = base.IndexOfName((global::Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + Name);
+      if ((@__result == -1)&&(global::Elrevia.Delphi.Units.System.CompareStr(Name, "") != 0)&&(global::Elrevia.Delphi.Units.System.Pos(".", Name) == 0)) {
+        @__result = base.IndexOfName((global::Elrevia.Delphi.Units.System.GetMetaFromObject(GetProvider()) as global::Devart.UniDac.TUniProvider.UniProviderClass).GetProviderName() + "." + Name);
       }
       return @__result;
     }

@@ -114,7 +114,7 @@ namespace Devart.UniDac
         break;
         case Elrevia.Vcl.TFieldType.ftMemo: Result = Devart.Dac.TBlob.BlobFactory.eqx; 
         break;
-        default: throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+        default: throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
       }
       return Result;
     }
@@ -130,7 +130,7 @@ namespace Devart.UniDac
         break;
         case Elrevia.Vcl.TFieldType.ftMemo: Result = new TBlob(false); 
         break;
-        default: throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+        default: throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
       }
       return Result;
     }
@@ -462,7 +462,7 @@ namespace Devart.UniDac
       /// failure, and the option getters call it whenever a list is first created.
       /// </summary>
       public virtual string GetProviderName() {
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 317);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\UniProvider.pas", 317);
         string Result = "";
         return Result;
       }

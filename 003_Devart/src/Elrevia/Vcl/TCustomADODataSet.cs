@@ -109,9 +109,9 @@ namespace Elrevia.Vcl
 
         internal string GetIndexFieldNames()
         {
-            if (Active && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FIndexName, "") == 0)
+            if (Active && Elrevia.Delphi.Units.System.CompareStr(FIndexName, "") == 0)
             {
-                if (Supports(TCursorOptions.coIndex) && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Recordset.Index, "") != 0)
+                if (Supports(TCursorOptions.coIndex) && Elrevia.Delphi.Units.System.CompareStr(Recordset.Index, "") != 0)
                 {
                     // IndexDefs is refreshed first because the recordset's index name is looked up
                     // in it.
@@ -131,7 +131,7 @@ namespace Elrevia.Vcl
 
         internal string GetIndexName()
         {
-            if (Active && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FIndexName, Recordset.Index) != 0)
+            if (Active && Elrevia.Delphi.Units.System.CompareStr(FIndexName, Recordset.Index) != 0)
             {
                 FIndexName = Recordset.Index;
             }
@@ -286,7 +286,7 @@ namespace Elrevia.Vcl
         {
             TIndexDef indexDef;
             string fieldNames;
-            if (Active && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexName, "") != 0)
+            if (Active && Elrevia.Delphi.Units.System.CompareStr(IndexName, "") != 0)
             {
                 IndexDefs.Update();
                 indexDef = IndexDefs.Find(IndexName);
@@ -352,7 +352,7 @@ namespace Elrevia.Vcl
 
         internal void SetConnectionString([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(ConnectionString, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(ConnectionString, Value) != 0)
             {
                 CheckInactive();
                 // Setting a connection string detaches any Connection component.
@@ -409,7 +409,7 @@ namespace Elrevia.Vcl
 
         internal void SetIndexFieldNames([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexFieldNames, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(IndexFieldNames, Value) != 0)
             {
                 if (Active)
                 {
@@ -471,9 +471,9 @@ namespace Elrevia.Vcl
 
         internal void SetMasterFields([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Filter, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(Filter, "") != 0)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
             }
             MasterDataLink.FieldNames = Value;
         }
@@ -509,7 +509,7 @@ namespace Elrevia.Vcl
                 {
                     if ((Value.State & 1) == 0)
                     {
-                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SRecordsetNotOpen"), this);
+                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SRecordsetNotOpen"), this);
                     }
                     FRecordsetObject = Value;
                     Open();
@@ -517,7 +517,7 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // On failure the dataset is closed again before rethrowing.
                     Close();
                     throw;
@@ -617,9 +617,9 @@ namespace Elrevia.Vcl
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                         ((TCollection)statement.Parameters).Assign(AParams);
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                     // A non-null ResultSet on entry asks for rows. It is replaced by a new
                     // TADODataSet over the result, and the returned count stays 0. Otherwise the
@@ -662,11 +662,11 @@ namespace Elrevia.Vcl
             IndexDefs.Update();
             try
             {
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexName, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(IndexName, "") != 0)
                 {
                     defaultIndex = IndexDefs.Find(IndexName);
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexFieldNames, "") != 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(IndexFieldNames, "") != 0)
                 {
                     defaultIndex = IndexDefs.GetIndexForFields(IndexFieldNames, false);
                 }
@@ -681,9 +681,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 defaultIndex = null;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             if (defaultIndex == null)
             {
@@ -710,7 +710,7 @@ namespace Elrevia.Vcl
         protected internal override string PSGetKeyFields()
         {
             string keyFields = base.PSGetKeyFields();
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(keyFields, "") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(keyFields, "") == 0)
             {
                 bool found = false;
                 IndexDefs.Update();
@@ -887,7 +887,7 @@ namespace Elrevia.Vcl
 
         protected internal override void PSSetCommandText([In] string CommandText)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CommandText, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(CommandText, "") != 0)
             {
                 this.CommandText = CommandText;
             }
@@ -905,7 +905,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 SetConnectionFlag(5, false);
                 throw;
             }
@@ -926,7 +926,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 CursorPosChanged();
                 throw;
             }
@@ -1086,7 +1086,7 @@ namespace Elrevia.Vcl
                 // are wanted.
                 if (CommandType == TCommandType.cmdTableDirect && CursorLocation == TCursorLocation.clUseServer)
                 {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SEventsNotSupported"), null);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SEventsNotSupported"), null);
                 }
                 // FEventsID keeps the advise cookie that InternalClose uses to unadvise.
                 ConnectionPoint().Advise((object)this, out FEventsID);
@@ -1162,8 +1162,8 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             bool result = Found;
             if (result)
@@ -1296,7 +1296,7 @@ namespace Elrevia.Vcl
             // is allowed.
             if (BookmarkSize == 0 && BufferCount > 1)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SBookmarksRequired"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SBookmarksRequired"), null);
             }
             TGetResult result;
             if (Filtered && get_OnFilterRecord() != null)
@@ -1324,13 +1324,13 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // Exceptions from the filter handler are reported through
                     // ApplicationHandleException, and the fetch returns grError. The state is
                     // restored afterwards in either case.
                     Elrevia.Vcl.Units.ADODB.ApplicationHandleException(this);
                     result = TGetResult.grError;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
                 RestoreState(savedState);
             }
@@ -1594,14 +1594,14 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // With DoCheck the exception propagates; without it the fetch reports grError.
                     if (DoCheck)
                     {
                         throw;
                     }
                     result = TGetResult.grError;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return result;
@@ -1724,7 +1724,7 @@ namespace Elrevia.Vcl
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                         // Filling the new row can fail while the recordset is at both BOF and EOF
                         // yet still has rows, with the dataset at Eof. In that case the cursor is
                         // put back on the last row before the error propagates.
@@ -1738,11 +1738,11 @@ namespace Elrevia.Vcl
             }
             catch (Exception ex)
             {
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ex;
+                Elrevia.Delphi.Units.System.CurrentException = ex;
                 // Any failure on the post path is raised again as a DatabaseError carrying the
                 // original message. SyncAfterPost runs only when no error occurs.
                 Elrevia.Vcl.Units.Db.DatabaseError(ex.Message, null);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             SyncAfterPost(this);
         }
@@ -1765,7 +1765,7 @@ namespace Elrevia.Vcl
         {
             if (FConnectionChanged)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SCantRequery"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SCantRequery"), null);
             }
             try
             {
@@ -1774,7 +1774,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 if (Recordset.State == 0)
                 {
                     // If a failed requery leaves the recordset closed (State 0), the dataset is
@@ -1821,9 +1821,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 Elrevia.Vcl.Units.ADODB.ApplicationHandleException(this);
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
         }
 
@@ -1874,7 +1874,7 @@ namespace Elrevia.Vcl
                         // With no key fields sortText is empty and Substring throws. The outer
                         // catch turns that into a false result.
                         sortText = sortText.Substring(0, sortText.Length - 1);
-                        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FLookupCursor.Sort, sortText) != 0)
+                        if (Elrevia.Delphi.Units.System.CompareStr(FLookupCursor.Sort, sortText) != 0)
                         {
                             FLookupCursor.Sort = sortText;
                         }
@@ -1908,7 +1908,7 @@ namespace Elrevia.Vcl
                                 // keys A;B and a partial request, A's condition is built exact and
                                 // only B's with partial set.
                                 string condition = Elrevia.Vcl.Units.ADODB.GetFilterStr(field, keyValue, partialKey && i == keyCount - 1);
-                                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(filterText, "") != 0)
+                                if (Elrevia.Delphi.Units.System.CompareStr(filterText, "") != 0)
                                 {
                                     filterText = string.Concat(filterText, " AND ", condition);
                                 }
@@ -1964,9 +1964,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 found = false;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             return found;
         }
@@ -2026,9 +2026,9 @@ namespace Elrevia.Vcl
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoResultSet"), this);
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                        Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoResultSet"), this);
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                 }
             }
@@ -2056,7 +2056,7 @@ namespace Elrevia.Vcl
         {
             // Order on open: the index field sort, then the master detail filter, then the text
             // filter. Last, the cursor is positioned before the first row when supported.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FIndexFieldNames, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(FIndexFieldNames, "") != 0)
             {
                 InternalSetSort(Elrevia.Vcl.Units.SysUtils.StringReplace(FIndexFieldNames, ";", ",", (TReplaceFlags)1));
             }
@@ -2066,7 +2066,7 @@ namespace Elrevia.Vcl
             {
                 SetDetailFilter();
             }
-            if (Filtered && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Filter, "") != 0)
+            if (Filtered && Elrevia.Delphi.Units.System.CompareStr(Filter, "") != 0)
             {
                 ActivateTextFilter(Filter);
             }
@@ -2135,7 +2135,7 @@ namespace Elrevia.Vcl
 
         protected internal void SetCommandText([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CommandText, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(CommandText, Value) != 0)
             {
                 CheckInactive();
                 Command.CommandText = Value;
@@ -2196,7 +2196,7 @@ namespace Elrevia.Vcl
         {
             if (IsLinkedTo(Value))
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SCircularDataLink"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SCircularDataLink"), this);
             }
             MasterDataLink.DataSource = Value;
         }
@@ -2220,7 +2220,7 @@ namespace Elrevia.Vcl
                     field = masterField;
                 }
                 string condition = Elrevia.Vcl.Units.ADODB.GetFilterStr(field, masterField.Value, false);
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(filterText, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(filterText, "") != 0)
                 {
                     filterText = string.Concat(filterText, " AND ", condition);
                 }
@@ -2232,7 +2232,7 @@ namespace Elrevia.Vcl
             // Returns true only when the text differs from the last applied detail filter.
             // InternalClose resets that, so the first detail filter after an open is always
             // applied.
-            bool changed = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(FDetailFilter, filterText) != 0;
+            bool changed = Elrevia.Delphi.Units.System.CompareStr(FDetailFilter, filterText) != 0;
             if (changed)
             {
                 FDetailFilter = filterText;
@@ -2259,7 +2259,7 @@ namespace Elrevia.Vcl
             // state raises SNotEditing.
             if ((byte)state < 2 || (byte)state >= 8 && state != TDataSetState.dsInternalCalc)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SNotEditing"), this);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SNotEditing"), this);
             }
             GetActiveRecBuf(ref recordBuffer);
             // Only fields with FieldNo above 0 are validated and tracked for posting; other fields
@@ -2269,7 +2269,7 @@ namespace Elrevia.Vcl
                 // Read-only fields can still be written in dsSetKey and dsFilter.
                 if (source.Field.ReadOnly && State != TDataSetState.dsSetKey && State != TDataSetState.dsFilter)
                 {
-                    string message = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SFieldReadOnly");
+                    string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.DBConsts), "Elrevia.Vcl.DBConsts:SFieldReadOnly");
                     object[] args = new object[1];
                     args[0] = source.Field.DisplayName;
                     Elrevia.Vcl.Units.Db.DatabaseErrorFmt(message, args, null);
@@ -2342,25 +2342,25 @@ namespace Elrevia.Vcl
         {
             if (Value != (TFilterOptions)0)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoFilterOptions"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoFilterOptions"), null);
             }
         }
 
         protected internal override void SetFilterText([In] string Value)
         {
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Filter, Value) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Filter, Value) != 0)
             {
                 // The text filter and the detail filter are both written to Recordset.Filter.
                 // SNoDetailFilter keeps Filter and MasterFields apart here, as SetMasterFields
                 // does, but only for datasets without parameters.
-                if (((TCollection)this.Parameters).Count == 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(MasterFields, "") != 0)
+                if (((TCollection)this.Parameters).Count == 0 && Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(MasterFields, "") != 0)
                 {
-                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
+                    Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
                 }
                 if (Active && Filtered)
                 {
                     CheckBrowseMode();
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0)
                     {
                         ActivateTextFilter(Value);
                     }
@@ -2411,7 +2411,7 @@ namespace Elrevia.Vcl
                 TCommandType commandType = CommandType;
                 if (commandType == TCommandType.cmdTable || commandType == TCommandType.cmdTableDirect)
                 {
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CommandText, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(CommandText, "") != 0)
                     {
                         // Connection flag 3 is held only for the schema query and is cleared even
                         // on failure.
@@ -2476,8 +2476,8 @@ namespace Elrevia.Vcl
             {
                 // Any failure is swallowed; IndexDefs keeps whatever was added before it.
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
         }
 
@@ -2977,8 +2977,8 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return result;
@@ -3018,7 +3018,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 // A failed open clears the cloned recordset, leaving the dataset without one.
                 FRecordsetObject = null;
                 throw;
@@ -3057,9 +3057,9 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     result = 0;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
             return result;
@@ -3128,7 +3128,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 base.SetFiltered(false);
                 throw;
             }
@@ -3159,16 +3159,16 @@ namespace Elrevia.Vcl
                         }
                     }
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(this.MasterFields, "") != 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(this.MasterFields, "") != 0)
                 {
                     TIndexDef indexDef = null;
                     DataSource.DataSet.GetFieldList(MasterFields, this.MasterFields);
                     UpdateIndexDefs();
-                    if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexName, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(IndexName, "") != 0)
                     {
                         indexDef = IndexDefs.Find(IndexName);
                     }
-                    else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(IndexFieldNames, "") != 0)
+                    else if (Elrevia.Delphi.Units.System.CompareStr(IndexFieldNames, "") != 0)
                     {
                         indexDef = IndexDefs.GetIndexForFields(IndexFieldNames, false);
                     }
@@ -3350,7 +3350,7 @@ namespace Elrevia.Vcl
             }
             string extension = System.IO.Path.GetExtension(FileName);
             string lowerExtension;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(extension, (string)null) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(extension, (string)null) != 0)
             {
                 lowerExtension = extension.ToLower();
             }
@@ -3359,7 +3359,7 @@ namespace Elrevia.Vcl
                 lowerExtension = "";
             }
             // A .xml extension, in any letter case, forces XML whatever Format was passed.
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lowerExtension, ".xml") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(lowerExtension, ".xml") == 0)
             {
                 Format = TPersistFormat.pfXML;
             }
@@ -3384,9 +3384,9 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 result = false;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             if (result)
             {
@@ -4809,7 +4809,7 @@ namespace Elrevia.Vcl
             // raise SConnectionRequired.
             if (Self.Connection == null && ((byte)Self.ExecuteOptions & 7) != 0)
             {
-                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SConnectionRequired"), null);
+                Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SConnectionRequired"), null);
             }
             // A fresh open clears FConnectionChanged, which allows requery again.
             Self.FConnectionChanged = false;
@@ -4835,7 +4835,7 @@ namespace Elrevia.Vcl
                     Self.Connection.Open();
                     source.ActiveConnection = Self.Connection.ConnectionObject;
                 }
-                else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.ConnectionString, "") != 0)
+                else if (Elrevia.Delphi.Units.System.CompareStr(Self.ConnectionString, "") != 0)
                 {
                     source.ActiveConnection = Self.ConnectionString;
                 }
@@ -4851,7 +4851,7 @@ namespace Elrevia.Vcl
             Self.Recordset.CursorLocation = Elrevia.Vcl.Units.ADODB.CursorLocationValues[(int)(byte)Self.FCursorLocation];
             Self.Recordset.CacheSize = Self.FCacheSize;
             Self.Recordset.MaxRecords = Self.FMaxRecords;
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.FIndexName, "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(Self.FIndexName, "") != 0)
             {
                 // A stored index name is applied before open, and the index field list is rebuilt.
                 Self.Recordset.Index = Self.FIndexName;
@@ -4948,11 +4948,11 @@ namespace Elrevia.Vcl
             bool result;
             if (carrier.Filer.Ancestor != null)
             {
-                result = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((object)carrier.Filer.Ancestor as TCustomADODataSet).DesignerData, Self.DesignerData) != 0;
+                result = Elrevia.Delphi.Units.System.CompareStr(((object)carrier.Filer.Ancestor as TCustomADODataSet).DesignerData, Self.DesignerData) != 0;
             }
             else
             {
-                result = Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Self.DesignerData, "") != 0;
+                result = Elrevia.Delphi.Units.System.CompareStr(Self.DesignerData, "") != 0;
             }
             return result;
         }
@@ -5132,7 +5132,7 @@ namespace Elrevia.Vcl
                     break;
                 default:
                     {
-                        string message = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
+                        string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
                         args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)target.Field.DataType];
                         args[1] = target.Field.DisplayName;
@@ -5301,7 +5301,7 @@ namespace Elrevia.Vcl
                     break;
                 default:
                     {
-                        string message = Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
+                        string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
                         args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)source.Field.DataType];
                         args[1] = source.Field.DisplayName;
@@ -5344,7 +5344,7 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                 // The position is marked stale before the pending change is cancelled. The error
                 // is then rethrown to the post.
                 Self.CursorPosChanged();
@@ -5376,11 +5376,11 @@ namespace Elrevia.Vcl
                 catch (Exception ex)
                 {
                     object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                    Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                     // A failure here only marks the position stale; the post itself has already
                     // succeeded.
                     Self.CursorPosChanged();
-                    Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                    Elrevia.Delphi.Units.System.CurrentException = null;
                 }
             }
         }
@@ -5399,14 +5399,14 @@ namespace Elrevia.Vcl
                     {
                         result = Self.IndexDefs[i];
                         Self.GetFieldList(null, result.Fields);
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+                        Elrevia.Delphi.Units.System.CurrentException = exceptObject;
                         result = null;
-                        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                        Elrevia.Delphi.Units.System.CurrentException = null;
                         continue;
                     }
                     break;
@@ -5429,8 +5429,8 @@ namespace Elrevia.Vcl
             catch (Exception ex)
             {
                 object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = exceptObject;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             return result;
         }
@@ -5444,7 +5444,7 @@ namespace Elrevia.Vcl
             for (int i = 0; i < paramCount; i++)
             {
                 string condition = Elrevia.Vcl.Units.ADODB.GetFilterStr(Self.FieldByName(wrapper.AParams[i].Name), wrapper.AParams[i].Value, false);
-                if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(filterText, "") != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(filterText, "") != 0)
                 {
                     filterText = string.Concat(filterText, " AND ", condition);
                 }

@@ -122,7 +122,7 @@ namespace Devart.Dac.Units
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DAConsts).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DASQLMonitor).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CRConnectionPool).TypeHandle);
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(DBAccess.Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(DBAccess.Finalization));
 			DBAccess.InitializeDefaults();
 		}
 
@@ -172,7 +172,7 @@ namespace Devart.Dac.Units
 			string result = SQL;
 			// A blank or whitespace-only Condition returns SQL unchanged without creating a
 			// parser.
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(Condition), "") != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(SysUtils.Trim(Condition), "") != 0)
 			{
 				parser = ParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
 				parser.OmitComment = OmitComment;
@@ -214,11 +214,11 @@ namespace Devart.Dac.Units
 							{
 								if (code == -102)
 								{
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 									{
 										depth++;
 									}
-									else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										depth--;
 									}
@@ -227,7 +227,7 @@ namespace Devart.Dac.Units
 							// True only right after a lexem equal to MacroChar whose code is not
 							// -106, so a keyword that directly follows the macro character is read
 							// as a macro name and not as a clause.
-							afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, macro) != 0);
+							afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.CompareStr(lexem, macro) != 0);
 							// Scanning stops at the first clause lexem outside parentheses other
 							// than code 144. Code 0 means the end of the text was reached.
 							if (depth == 0 && parser.IsClauseLexem(code) && code != 144)
@@ -287,7 +287,7 @@ namespace Devart.Dac.Units
 						{
 							if (wrapCondition)
 							{
-								Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94("(", ref result, wherePos);
+								Elrevia.Delphi.Units.System.Insert("(", ref result, wherePos);
 								result = string.Concat(new string[]
 								{
 									SysUtils.Trim(result),
@@ -305,7 +305,7 @@ namespace Devart.Dac.Units
 							}
 							else
 							{
-								Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(clause, ref result, (int)parser.PrevPos());
+								Elrevia.Delphi.Units.System.Insert(clause, ref result, (int)parser.PrevPos());
 							}
 						}
 						else if (wrapCondition)
@@ -313,16 +313,16 @@ namespace Devart.Dac.Units
 							// The text at the later position goes in before "(" at wherePos, which
 							// lies earlier. The other order would shift PrevPos()+1 by one
 							// character.
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(string.Concat(new string[]
+							Elrevia.Delphi.Units.System.Insert(string.Concat(new string[]
 							{
 								closing,
 								clause
 							}), ref result, (int)(parser.PrevPos() + 1L));
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94("(", ref result, wherePos);
+							Elrevia.Delphi.Units.System.Insert("(", ref result, wherePos);
 						}
 						else
 						{
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(clause, ref result, (int)(parser.PrevPos() + 1L));
+							Elrevia.Delphi.Units.System.Insert(clause, ref result, (int)(parser.PrevPos() + 1L));
 						}
 					}
 				}
@@ -382,7 +382,7 @@ namespace Devart.Dac.Units
 									// keyword included, from the start of any blank run before it.
 									// Otherwise only the text after the keyword and the lexem
 									// after it gets replaced.
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Condition, "") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(Condition, "") == 0)
 									{
 										if (prevCode == -107)
 										{
@@ -404,11 +404,11 @@ namespace Devart.Dac.Units
 							{
 								if (code == -102)
 								{
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 									{
 										depth++;
 									}
-									else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										depth--;
 									}
@@ -436,9 +436,9 @@ namespace Devart.Dac.Units
 					{
 						// The range wherePos..endPos is inclusive, so its length is endPos -
 						// wherePos + 1. For example, 20..30 spans 11 characters.
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref result, wherePos, endPos - wherePos + 1);
+						Elrevia.Delphi.Units.System.Delete(ref result, wherePos, endPos - wherePos + 1);
 					}
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Condition, "") != 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Condition, "") != 0)
 					{
 						// No clause at top level, so a new one is added after endPos. A line break
 						// is added in front only when the text up to that point already holds
@@ -447,12 +447,12 @@ namespace Devart.Dac.Units
 						{
 							wherePos = endPos + 1;
 							Condition = string.Concat(" WHERE ", Condition);
-							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(result, 1, wherePos)) > 0)
+							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.Copy(result, 1, wherePos)) > 0)
 							{
 								Condition = string.Concat("\r\n ", Condition);
 							}
 						}
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Condition, ref result, wherePos);
+						Elrevia.Delphi.Units.System.Insert(Condition, ref result, wherePos);
 					}
 				}
 			}
@@ -491,16 +491,16 @@ namespace Devart.Dac.Units
 					}
 					else if (code == -102)
 					{
-						if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+						if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 						{
 							depth++;
 						}
-						else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+						else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 						{
 							depth--;
 						}
 					}
-					afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, macro) != 0);
+					afterMacro = !(code == -106 || Elrevia.Delphi.Units.System.CompareStr(lexem, macro) != 0);
 					if (depth == 0 && Parser.IsClauseLexem(code) && code != NeedCode)
 					{
 						// The clause lexem is stepped back over so that CurrPos() below marks the
@@ -512,7 +512,7 @@ namespace Devart.Dac.Units
 				while (code != 0);
 				if (found)
 				{
-					result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(SQL, startPos, (int)(Parser.CurrPos() - (long)startPos + 1L));
+					result = Elrevia.Delphi.Units.System.Copy(SQL, startPos, (int)(Parser.CurrPos() - (long)startPos + 1L));
 				}
 			}
 			return result;
@@ -560,7 +560,7 @@ namespace Devart.Dac.Units
 			{
 				if (Fields[i - 1] == ';')
 				{
-					Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Fields, i - 1, ',');
+					Elrevia.Delphi.Units.System.SetChar(ref Fields, i - 1, ',');
 				}
 			}
 			string result = SQL;
@@ -596,7 +596,7 @@ namespace Devart.Dac.Units
 									// the keyword or the blank run before it, so the whole clause
 									// is cut. With Fields given, it moves past the lexem after 104
 									// so only the list gets replaced.
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(Fields, "") == 0)
 									{
 										if (prevCode == -107)
 										{
@@ -613,7 +613,7 @@ namespace Devart.Dac.Units
 									parser.GetNext(out lexem);
 									if (parser.GetNext(out lexem) == 104)
 									{
-										if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+										if (Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 										{
 											parser.GetNext(out lexem);
 											orderPos = (int)(parser.CurrPos() + 1L);
@@ -629,11 +629,11 @@ namespace Devart.Dac.Units
 							{
 								if (code == -102)
 								{
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 									{
 										depth++;
 									}
-									else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0 && depth > 0)
+									else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0 && depth > 0)
 									{
 										depth--;
 									}
@@ -659,20 +659,20 @@ namespace Devart.Dac.Units
 					}
 					if (orderPos > 0)
 					{
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref result, orderPos, endPos - orderPos + 1);
+						Elrevia.Delphi.Units.System.Delete(ref result, orderPos, endPos - orderPos + 1);
 					}
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 					{
 						if (orderPos == 0)
 						{
 							orderPos = endPos + 1;
 							Fields = string.Concat(" ORDER BY ", Fields);
-							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(result, 1, orderPos)) > 0)
+							if (Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.Copy(result, 1, orderPos)) > 0)
 							{
 								Fields = string.Concat("\r\n ", Fields);
 							}
 						}
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Fields, ref result, orderPos);
+						Elrevia.Delphi.Units.System.Insert(Fields, ref result, orderPos);
 					}
 				}
 			}
@@ -717,11 +717,11 @@ namespace Devart.Dac.Units
 						{
 							if (code == -102)
 							{
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									depth++;
 								}
-								else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0 && depth > 0)
+								else if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0 && depth > 0)
 								{
 									depth--;
 								}
@@ -732,7 +732,7 @@ namespace Devart.Dac.Units
 					while (orderPos == 0 && code != 0);
 					if (orderPos != 0)
 					{
-						result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(SQL, orderPos, length - orderPos + 1);
+						result = Elrevia.Delphi.Units.System.Copy(SQL, orderPos, length - orderPos + 1);
 						// The parser is re-pointed at the tail text. Any clause lexem in it cuts
 						// the result at that lexem, so PrevPos() is relative to the tail and not
 						// to SQL.
@@ -742,7 +742,7 @@ namespace Devart.Dac.Units
 							code = parser.GetNextCode();
 							if (parser.IsClauseLexem(code))
 							{
-								result = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(result, 0, (int)parser.PrevPos());
+								result = Elrevia.Delphi.Units.System.Copy(result, 0, (int)parser.PrevPos());
 							}
 						}
 						while (code != 0);
@@ -775,7 +775,7 @@ namespace Devart.Dac.Units
 			// execution continues past that call.
 			default:
 				result = TStatementType.stCustom;
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2789);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2789);
 				break;
 			}
 			return result;
@@ -799,7 +799,7 @@ namespace Devart.Dac.Units
 			// left if execution continues past that call.
 			default:
 				result = TUpdateKind.ukInsert;
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2806);
+				Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\DBAccess.pas", 2806);
 				break;
 			}
 			return result;
@@ -807,7 +807,7 @@ namespace Devart.Dac.Units
 
 		internal static void ParamsError()
 		{
-			throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(DAConsts), "Devart.Dac.DAConsts:SInvalidParamsArray"));
+			throw new Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SInvalidParamsArray"));
 		}
 
 		internal static void LoadNetManagerLib()

@@ -179,7 +179,7 @@ namespace Devart.IbDac.Units {
             WndClass.hbrBackground = ((System.UInt32)(0));
             WndClass.lpszMenuName = "";
             WndClass.lpszClassName = "IBDACUtilWnd";
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(Finalization));
             // This runs last because InitializeCallbacks relies on nothing set above, while
             // Finalization expects both the window class data and the callback block to exist.
             InitializeCallbacks();
@@ -213,11 +213,11 @@ namespace Devart.IbDac.Units {
                 // global exception slot for ApplicationHandleException, and the slot is cleared
                 // afterwards.
                 System.Object ExceptionObject = (E is System.Runtime.CompilerServices.RuntimeWrappedException) ? ((System.Runtime.CompilerServices.RuntimeWrappedException)E).WrappedException : E;
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ExceptionObject;
+                Elrevia.Delphi.Units.System.CurrentException = ExceptionObject;
                 if (((System.Object)(Elrevia.Vcl.Units.Classes.ApplicationHandleException)) != null) {
                     Elrevia.Vcl.Units.Classes.ApplicationHandleException(null);
                 }
-                Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+                Elrevia.Delphi.Units.System.CurrentException = null;
             }
             return result;
         }
@@ -252,7 +252,7 @@ namespace Devart.IbDac.Units {
                 }
                 hIBDACWindow = Elrevia.Vcl.Units.Windows.CreateWindowEx(((System.UInt32)(128)), "IBDACUtilWnd", "", ((System.UInt32)(2147483648)), ((System.Int32)(0)), ((System.Int32)(0)), ((System.Int32)(0)), ((System.Int32)(0)), ((System.UInt32)(0)), ((System.UInt32)(0)), Elrevia.Vcl.Units.WinUtils.HInstance(), System.IntPtr.Zero);
                 if (hIBDACWindow == 0) {
-                    Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\InterBase\\Source\\IBCClasses.pas", 1257);
+                    Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\InterBase\\Source\\IBCClasses.pas", 1257);
                 }
                 // Sets ClassWndProc on the new window itself, so messages reach this WndProc even
                 // when a matching class was already registered.
@@ -397,12 +397,12 @@ namespace Devart.IbDac.Units {
                 J = Scale + 2;
                 for (I = 1; I <= J; I++) {
                     if (I == 2) {
-                        Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Buf, I - 1, Elrevia.Vcl.Units.SysUtils.DecimalSeparator[0]);
+                        Elrevia.Delphi.Units.System.SetChar(ref Buf, I - 1, Elrevia.Vcl.Units.SysUtils.DecimalSeparator[0]);
                     } else { 
                         if (I > (Scale - Len + 2)) {
-                            Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Buf, I - 1, S[I - (Scale - Len + 2) - 1]);
+                            Elrevia.Delphi.Units.System.SetChar(ref Buf, I - 1, S[I - (Scale - Len + 2) - 1]);
                         } else { 
-                            Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Buf, I - 1, '0');
+                            Elrevia.Delphi.Units.System.SetChar(ref Buf, I - 1, '0');
                         }
                     }
                 }
@@ -437,7 +437,7 @@ namespace Devart.IbDac.Units {
             } else { 
                 Result = Elrevia.Delphi.Units.System.Pos("\\\\", Database);
                 if (Result == 1) {
-                    Result = Elrevia.Delphi.Units.System.Pos("\\", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 3, int.MaxValue)) + 3;
+                    Result = Elrevia.Delphi.Units.System.Pos("\\", Elrevia.Delphi.Units.System.Copy(Database, 3, int.MaxValue)) + 3;
                 } else { 
                     Result = Elrevia.Delphi.Units.System.Pos(":", Database);
                     // A colon followed by "\" is a local drive, so "c:\db.gdb" gives -1.
@@ -458,7 +458,7 @@ namespace Devart.IbDac.Units {
         /// </summary>
         public static System.String GetFullDatabaseName([System.Runtime.InteropServices.In] System.String Host, _TIBCProtocol Protocol, [System.Runtime.InteropServices.In] System.String FileName) {
             System.String Result = "";
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Host, "") != 0) {
+            if (Elrevia.Delphi.Units.System.CompareStr(Host, "") != 0) {
                 switch (Protocol) {
                     case _TIBCProtocol._TCP:
                       {
@@ -494,23 +494,23 @@ namespace Devart.IbDac.Units {
                     case '@':
                       {
                         Protocol = _TIBCProtocol._SPX;
-                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 1, Pos - 2);
+                        Host = Elrevia.Delphi.Units.System.Copy(Database, 1, Pos - 2);
                         break;
                       }
                     case ':':
                       {
                         Protocol = _TIBCProtocol._TCP;
-                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 1, Pos - 2);
+                        Host = Elrevia.Delphi.Units.System.Copy(Database, 1, Pos - 2);
                         break;
                       }
                     case '\\':
                       {
                         Protocol = _TIBCProtocol._NetBEUI;
-                        Host = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, 3, Pos - 4);
+                        Host = Elrevia.Delphi.Units.System.Copy(Database, 3, Pos - 4);
                         break;
                       }
                 }
-                FileName = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Database, Pos, int.MaxValue);
+                FileName = Elrevia.Delphi.Units.System.Copy(Database, Pos, int.MaxValue);
             } else { 
                 Host = "";
                 Protocol = _TIBCProtocol._TCP;

@@ -40,7 +40,7 @@ namespace Devart.IbDac.Units
          System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRFunctions).TypeHandle);
          System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemData).TypeHandle);
          System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(IBCCallUni).TypeHandle);
-         Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+         Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
          InitPoolManager();
       }
 
@@ -63,7 +63,7 @@ namespace Devart.IbDac.Units
          string result = Str;
          if (Index > 0)
          {
-            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, 1, Index - 1));
+            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Str, 1, Index - 1));
          }
          return result;
       }
@@ -77,7 +77,7 @@ namespace Devart.IbDac.Units
          string result = Str;
          if (Index > 0)
          {
-            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Str, Index + 1, (Str?.Length ?? 0) - Index));
+            result = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Str, Index + 1, (Str?.Length ?? 0) - Index));
          }
          return result;
       }

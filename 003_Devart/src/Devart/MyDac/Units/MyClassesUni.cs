@@ -65,7 +65,7 @@ namespace Devart.MyDac.Units
 			__Strings65535ToMemo = true;
 			__UseNewBooleanParamType = false;
 			CurrentProjectOutputDir = "";
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 			InitializeDefaults();
 		}
 
@@ -152,7 +152,7 @@ namespace Devart.MyDac.Units
 				if (UseUnicode)
 				{
 					AnsiString encoded = CRFunctions.Utf8Encode(EscapeAndQuoteStr(text, length, NeedBackslashes));
-					result = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(encoded.Data);
+					result = Elrevia.Delphi.Units.System.AnsiToString(encoded.Data);
 				}
 				else
 				{
@@ -168,7 +168,7 @@ namespace Devart.MyDac.Units
 				if (UseUnicode)
 				{
 					AnsiString encoded = CRFunctions.Utf8Encode(result);
-					result = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(encoded.Data);
+					result = Elrevia.Delphi.Units.System.AnsiToString(encoded.Data);
 				}
 			}
 			else
@@ -179,7 +179,7 @@ namespace Devart.MyDac.Units
 				if (UseUnicode)
 				{
 					AnsiString encoded = CRFunctions.Utf8Encode(result);
-					result = Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(encoded.Data);
+					result = Elrevia.Delphi.Units.System.AnsiToString(encoded.Data);
 				}
 			}
 			return result;
@@ -261,14 +261,14 @@ namespace Devart.MyDac.Units
 					FetchBlockOffset = FetchBlockOffset + (4 + FieldDesc.Length + FieldDesc.Scale + 5);
 					break;
 				default:
-					Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1181);
+					Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1181);
 					break;
 			}
 			// Any step that added 4 bytes or less, including zero, is reported with the field
 			// number and data type.
 			if (FetchBlockOffset - oldOffset <= 4)
 			{
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(string.Concat(SysUtils.IntToStr((int)FieldDesc.FieldNo), " ", SysUtils.IntToStr((int)FieldDesc.DataType)), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1184);
+				Elrevia.Delphi.Units.System.Assert(string.Concat(SysUtils.IntToStr((int)FieldDesc.FieldNo), " ", SysUtils.IntToStr((int)FieldDesc.DataType)), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1184);
 			}
 		}
 
@@ -276,7 +276,7 @@ namespace Devart.MyDac.Units
 		{
 			// The catalog prefix is added only when both comparisons report a difference.
 			// Otherwise the bare, quoted-if-needed table name is returned.
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CatalogName, "") != 0 && Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CatalogName, DefaultCatalogName) != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(CatalogName, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(CatalogName, DefaultCatalogName) != 0)
 			{
 				object[] args = new object[2];
 				args[0] = MySQLInfo.QuoteIfNeed(CatalogName);
@@ -430,7 +430,7 @@ namespace Devart.MyDac.Units
 			}
 			if (!known)
 			{
-				Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669(string.Concat("Unknown MySQL datatype (", SysUtils.IntToStr((int)MySQLType), ")"), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1354);
+				Elrevia.Delphi.Units.System.Assert(string.Concat("Unknown MySQL datatype (", SysUtils.IntToStr((int)MySQLType), ")"), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1354);
 			}
 			return known;
 		}
@@ -438,16 +438,16 @@ namespace Devart.MyDac.Units
 		public static string ChangeDecimalSeparator([In] [Variant] object Value)
 		{
 			string result = Variants.VarToStr(Value);
-			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.DecimalSeparator, ".") != 0)
+			if (Elrevia.Delphi.Units.System.CompareStr(SysUtils.DecimalSeparator, ".") != 0)
 			{
 				int length = result == null ? 0 : result.Length;
 				// Only the first matching separator is replaced. When DecimalSeparator is already
 				// ".", the text is returned unchanged.
 				for (int i = 1; i < length; i++)
 				{
-					if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b(result[i - 1]), SysUtils.DecimalSeparator) == 0)
+					if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Delphi.Units.System.CharToString(result[i - 1]), SysUtils.DecimalSeparator) == 0)
 					{
-						Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref result, i - 1, '.');
+						Elrevia.Delphi.Units.System.SetChar(ref result, i - 1, '.');
 						break;
 					}
 				}
@@ -463,7 +463,7 @@ namespace Devart.MyDac.Units
 		internal static void AppendRawText([In] ref SqlTextPair sql, [In] string Value)
 		{
 			if (sql.SQLA != null)
-				sql.SQLA.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(Value)));
+				sql.SQLA.Append(Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.StringToAnsi(Value)));
 			else
 				sql.SQLW.Append(Value);
 		}
@@ -471,9 +471,9 @@ namespace Devart.MyDac.Units
 		internal static void AppendAnsiText([In] ref SqlTextPair sql, [In] AnsiString Value)
 		{
 			if (sql.SQLA != null)
-				sql.SQLA.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+				sql.SQLA.Append(Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 			else
-				sql.SQLW.Append(Elrevia.Delphi.Units.System.__n295aa26e710f203661a48328(Value.Data));
+				sql.SQLW.Append(Elrevia.Delphi.Units.System.AnsiToString(Value.Data));
 		}
 
 		/// <summary>
@@ -517,7 +517,7 @@ namespace Devart.MyDac.Units
 				case 22:
 				case 23:
 					AnsiString binaryText;
-					binaryText.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(EscapeAndQuoteVar(Value, false, NeedBackslashes, Charset));
+					binaryText.Data = Elrevia.Delphi.Units.System.StringToAnsi(EscapeAndQuoteVar(Value, false, NeedBackslashes, Charset));
 					AppendAnsiText(ref sql, binaryText);
 					break;
 				case 1:
@@ -527,7 +527,7 @@ namespace Devart.MyDac.Units
 				case 26:
 				case 30:
 					AnsiString stringText;
-					stringText.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(EscapeAndQuoteVar(Value, UseUnicode, NeedBackslashes, Charset));
+					stringText.Data = Elrevia.Delphi.Units.System.StringToAnsi(EscapeAndQuoteVar(Value, UseUnicode, NeedBackslashes, Charset));
 					AppendAnsiText(ref sql, stringText);
 					break;
 				// The decimal separator is swapped to "." so the server parses the literal
@@ -634,7 +634,7 @@ namespace Devart.MyDac.Units
 				// NeedBackslashes is false here, so quotes are doubled rather than
 				// backslash-escaped.
 				AppendValueToSQL(builder, DataType, Value, IsNull, UseUnicode, false, ServerPrimaryVer, "");
-				result.Data = Elrevia.Delphi.Units.System.__nb13b4484d67b9c3774c37499(builder.ToString());
+				result.Data = Elrevia.Delphi.Units.System.StringToAnsi(builder.ToString());
 			}
 			finally
 			{

@@ -98,7 +98,7 @@ namespace Devart.Odac.Units{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraSQLMonitor).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(OraTransaction).TypeHandle);
 			// Finalization is passed as a _FinalizeHandler delegate.
-			Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(Finalization));
+			Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(Finalization));
 			// Runs last so Sessions and the field-class registration depend only on types already
 			// initialized above.
 			InitializeSessions();
@@ -191,8 +191,8 @@ namespace Devart.Odac.Units{
 									// in RuntimeWrappedException; the wrapped object is the one
 									// stored.
 									Object sessionErrorObject = sessionError is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)sessionError).WrappedException : sessionError;
-									Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = sessionErrorObject;
-									Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+									Elrevia.Delphi.Units.System.CurrentException = sessionErrorObject;
+									Elrevia.Delphi.Units.System.CurrentException = null;
 								}
 								i++;
 							}
@@ -214,8 +214,8 @@ namespace Devart.Odac.Units{
 			catch (Exception poolError)
 			{
 				Object poolErrorObject = poolError is System.Runtime.CompilerServices.RuntimeWrappedException ? ((System.Runtime.CompilerServices.RuntimeWrappedException)poolError).WrappedException : poolError;
-				Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = poolErrorObject;
-				Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+				Elrevia.Delphi.Units.System.CurrentException = poolErrorObject;
+				Elrevia.Delphi.Units.System.CurrentException = null;
 			}
 		}
 		/// <summary>
@@ -310,7 +310,7 @@ namespace Devart.Odac.Units{
 					{
 						if(Fields[i - 1] == ';')
 						{
-							Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Fields, i - 1, ',');
+							Elrevia.Delphi.Units.System.SetChar(ref Fields, i - 1, ',');
 						}
 						i++;
 					}
@@ -347,12 +347,12 @@ namespace Devart.Odac.Units{
 							// ignored.
 							if (lextype == -102)
 							{
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									bracketCount++;
 								}
 								else 
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										bracketCount--;
 									}
@@ -362,7 +362,7 @@ namespace Devart.Odac.Units{
 								{
 									// With Fields empty, addPos starts earlier, from PrevPrevPos,
 									// so the span handed on below also covers lexem 114 itself.
-									if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") == 0)
+									if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") == 0)
 									{
 										addPos = (int)(scaner.PrevPrevPos() + 1);
 									}
@@ -372,7 +372,7 @@ namespace Devart.Odac.Units{
 									// the text after it is replaced.
 									if(scaner.GetNext(out lexem) == 104)
 									{
-										if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+										if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 										{
 											scaner.GetNext(out lexem);
 											addPos = (int)(scaner.CurrPos() + 1);
@@ -397,8 +397,8 @@ namespace Devart.Odac.Units{
 					// The span is orderPos - addPos + 1 characters. For example, addPos 30 and
 					// orderPos 45 give 16.
 					if(addPos > 0)
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, addPos, orderPos - addPos + 1);
-					if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
+						Elrevia.Delphi.Units.System.Delete(ref tempSQL, addPos, orderPos - addPos + 1);
+					if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
 					{
 						// No existing clause was found, so the keyword is added and the text goes
 						// after orderPos.
@@ -408,10 +408,10 @@ namespace Devart.Odac.Units{
 							Fields = " GROUP BY " + Fields;
 							// When the text before the insertion point contains a CR, the new
 							// clause starts on its own line to match.
-							if(Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(tempSQL, 1, addPos)) > 0)
+							if(Elrevia.Delphi.Units.System.Pos("\r", Elrevia.Delphi.Units.System.Copy(tempSQL, 1, addPos)) > 0)
 								Fields = "\r\n " + Fields;
 						}
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Fields, ref tempSQL, addPos);
+						Elrevia.Delphi.Units.System.Insert(Fields, ref tempSQL, addPos);
 					}
 				}
 			}
@@ -445,7 +445,7 @@ namespace Devart.Odac.Units{
 					{
 						if(Fields[i - 1] == ';')
 						{
-							Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Fields, i - 1, ',');
+							Elrevia.Delphi.Units.System.SetChar(ref Fields, i - 1, ',');
 						}
 						i++;
 					}
@@ -481,12 +481,12 @@ namespace Devart.Odac.Units{
 							if (lextype == -102)
 							{
 								stopPos = 0;
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									bracketCount++;
 								}
 								else 
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										bracketCount--;
 									}
@@ -502,9 +502,9 @@ namespace Devart.Odac.Units{
 						stopPos = (tempSQL != null ? tempSQL.Length : 0);
 					// This span is always passed, even when Fields is empty. Its length is stopPos
 					// - startPos + 1.
-					Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, startPos, stopPos - startPos + 1);
-					if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Fields, "") != 0)
-						Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Fields, ref tempSQL, startPos);
+					Elrevia.Delphi.Units.System.Delete(ref tempSQL, startPos, stopPos - startPos + 1);
+					if(Elrevia.Delphi.Units.System.CompareStr(Fields, "") != 0)
+						Elrevia.Delphi.Units.System.Insert(Fields, ref tempSQL, startPos);
 				}
 			}
 			finally
@@ -536,7 +536,7 @@ namespace Devart.Odac.Units{
 					{
 						if(Tables[i - 1] == ';')
 						{
-							Elrevia.Delphi.Units.System.__ncafe2d68e7e29d260da0ace1(ref Tables, i - 1, ',');
+							Elrevia.Delphi.Units.System.SetChar(ref Tables, i - 1, ',');
 						}
 						i++;
 					}
@@ -567,12 +567,12 @@ namespace Devart.Odac.Units{
 							stopPos = 0;
 							if (lextype == -102)
 							{
-								if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, "(") == 0)
+								if (Elrevia.Delphi.Units.System.CompareStr(lexem, "(") == 0)
 								{
 									bracketCount++;
 								}
 								else 
-									if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(lexem, ")") == 0)
+									if (Elrevia.Delphi.Units.System.CompareStr(lexem, ")") == 0)
 									{
 										bracketCount--;
 									}
@@ -595,9 +595,9 @@ namespace Devart.Odac.Units{
 					{
 						if(stopPos == 0)
 							stopPos = (tempSQL != null ? tempSQL.Length : 0);
-						Elrevia.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref tempSQL, startPos, stopPos - startPos + 1);
-						if(Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Tables, "") != 0)
-							Elrevia.Delphi.Units.System.__n82cadd7a30a501b551c24b94(Tables, ref tempSQL, startPos);
+						Elrevia.Delphi.Units.System.Delete(ref tempSQL, startPos, stopPos - startPos + 1);
+						if(Elrevia.Delphi.Units.System.CompareStr(Tables, "") != 0)
+							Elrevia.Delphi.Units.System.Insert(Tables, ref tempSQL, startPos);
 					}
 				}
 			}

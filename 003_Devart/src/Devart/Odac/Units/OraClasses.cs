@@ -473,7 +473,7 @@ namespace Devart.Odac.Units
 
         public static void MSecsToOraDate(double MSecs, IntPtr Buf)
         {
-            OraClasses.DateTimeToOraDate(Devart.Dac.Units.MemUtils.TimeStampToDateTime(Elrevia.Vcl.Units.SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(MSecs))), Buf);
+            OraClasses.DateTimeToOraDate(Devart.Dac.Units.MemUtils.TimeStampToDateTime(Elrevia.Vcl.Units.SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.Round(MSecs))), Buf);
         }
 
         public static void OraTimeStampToSQLTimeStamp(OciDateTime OraTimeStamp, ref Elrevia.Vcl.TSQLTimeStamp SQLTimeStamp)
@@ -529,8 +529,8 @@ namespace Devart.Odac.Units
             int num = Elrevia.Delphi.Units.System.Pos(",", Value);
             if (num > 0)
             {
-                Precision = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, num - 1)));
-                Scale = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, num + 1, Value.Length - num)));
+                Precision = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, 1, num - 1)));
+                Scale = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, num + 1, Value.Length - num)));
                 return;
             }
             Precision = Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Value));
@@ -546,7 +546,7 @@ namespace Devart.Odac.Units
             OraConnection ociconnection = Devart.Dac.Units.MemUtils.GetGCHandleTarget(fo_ctx) as OraConnection;
             if (ociconnection == null)
             {
-                Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
+                Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
             }
             int result = 0;
             if (fo_event == 1U)
@@ -616,7 +616,7 @@ namespace Devart.Odac.Units
                 OraClasses.hODACWindow = Elrevia.Vcl.Units.Windows.CreateWindowEx(128U, "ODACUtilWnd", "", 2147483648U, 0, 0, 0, 0, 0U, 0U, Elrevia.Vcl.Units.WinUtils.HInstance(), IntPtr.Zero);
                 if (OraClasses.hODACWindow <= 0U)
                 {
-                    Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
+                    Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
                 }
                 // GWL_WNDPROC (-4) installs the same native pointer on the window, even when the
                 // class was already registered with it.
@@ -634,8 +634,8 @@ namespace Devart.Odac.Units
             string result;
             if (num > 0)
             {
-                string text = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1);
-                result = "\"" + text + "\"." + OraClasses.QuotedOCIName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name.Length));
+                string text = Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1);
+                result = "\"" + text + "\"." + OraClasses.QuotedOCIName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name.Length));
             }
             else
             {
@@ -670,12 +670,12 @@ namespace Devart.Odac.Units
             string result;
             if (num > 0)
             {
-                string text = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1));
+                string text = Elrevia.Vcl.Units.SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1));
                 if (!OraClasses.IsQuotedName(text))
                 {
                     text = "\"" + Devart.Dac.Units.CRFunctions._UpperCase(text) + "\"";
                 }
-                result = text + "." + OraClasses.QuotedSQLName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name.Length));
+                result = text + "." + OraClasses.QuotedSQLName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name.Length));
             }
             else
             {
@@ -746,7 +746,7 @@ namespace Devart.Odac.Units
                         num2++;
                     }
                 }
-                string text = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, num3, num2 - num3);
+                string text = Elrevia.Delphi.Units.System.Copy(ConnectString, num3, num2 - num3);
                 switch (num)
                 {
                     case 0:
@@ -778,7 +778,7 @@ namespace Devart.Odac.Units
                         {
                             // Any mode other than SYSDBA, SYSOPER or SYSASM, in any letter case,
                             // raises the invalid connect string error.
-                            OraError.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(OraConsts), "Devart.Odac.OraConsts:SInvalidConnectString"));
+                            OraError.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SInvalidConnectString"));
                         }
                         break;
                 }
@@ -805,7 +805,7 @@ namespace Devart.Odac.Units
                 {
                     // AS must follow at least one space and be followed by a space itself. Any
                     // other trailing text ends parsing silently and is ignored.
-                    if (num >= 3 || num2 <= num3 || Devart.Dac.Units.CRFunctions._UpperCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, num2, 3)) != "AS ")
+                    if (num >= 3 || num2 <= num3 || Devart.Dac.Units.CRFunctions._UpperCase(Elrevia.Delphi.Units.System.Copy(ConnectString, num2, 3)) != "AS ")
                     {
                         break;
                     }
@@ -1150,7 +1150,7 @@ namespace Devart.Odac.Units
                 93,
                 195
             };
-            Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Elrevia.Delphi._FinalizeHandler(OraClasses.Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new Elrevia.Delphi._FinalizeHandler(OraClasses.Finalization));
             // This must run after the code arrays above are assigned, since it copies them into
             // native memory.
             InitializeCallbacks();

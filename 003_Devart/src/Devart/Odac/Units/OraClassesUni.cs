@@ -468,7 +468,7 @@ namespace Devart.Odac.Units
       RuntimeHelpers.RunClassConstructor(typeof (OraParserUni).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof (DBAccess).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof (Db).TypeHandle);
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new _FinalizeHandler(OraClassesUni.Finalization));
+      Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(OraClassesUni.Finalization));
       // Must come last: it copies the byte tables set above into unmanaged memory.
       OraClassesUni.InitializeCallbacks();
     }
@@ -535,11 +535,11 @@ namespace Devart.Odac.Units
         int index4 = (int) Bytes[index3] >> (int) num;
         if (index1 != (int) byte.MaxValue)
           index4 |= index1;
-        base64BaseString += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index4 + 1 - 1]);
+        base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index4 + 1 - 1]);
         index1 = ((int) Bytes[index3] & (int) byte.MaxValue >> 8 - (int) num) << 6 - (int) num;
         if (num == 6U)
         {
-          base64BaseString += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
+          base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
           index1 = (int) byte.MaxValue;
           num = 2U;
         }
@@ -548,7 +548,7 @@ namespace Devart.Odac.Units
       }
       // Flushes a trailing partial group without '=' padding.
       if (index1 != (int) byte.MaxValue)
-        base64BaseString += Elrevia.Delphi.Units.System.__n52585a4b315c98648166f32b("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
+        base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
       return base64BaseString;
     }
 
@@ -697,7 +697,7 @@ namespace Devart.Odac.Units
     /// </summary>
     public static void MSecsToOraDate(double MSecs, IntPtr Buf)
     {
-      OraClassesUni.DateTimeToOraDate(MemUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(MSecs))), Buf);
+      OraClassesUni.DateTimeToOraDate(MemUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp(Elrevia.Delphi.Units.System.Round(MSecs))), Buf);
     }
 
     public static void OraTimeStampToSQLTimeStamp(
@@ -755,8 +755,8 @@ namespace Devart.Odac.Units
       int num = Elrevia.Delphi.Units.System.Pos(",", Value);
       if (num > 0)
       {
-        Precision = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, num - 1)));
-        Scale = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, num + 1, (Value?.Length ?? 0) - num)));
+        Precision = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, 1, num - 1)));
+        Scale = SysUtils.StrToInt(SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Value, num + 1, (Value?.Length ?? 0) - num)));
       }
       else
       {
@@ -778,7 +778,7 @@ namespace Devart.Odac.Units
     {
       TOCIConnection gcHandleTarget = MemUtils.GetGCHandleTarget(fo_ctx) as TOCIConnection;
       if (gcHandleTarget == null)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 2179);
       int num = 0;
       if (fo_event == 1U)
       {
@@ -923,10 +923,10 @@ namespace Devart.Odac.Units
         // Throwables that are not Exceptions arrive wrapped and are unwrapped, so the handler sees
         // the original object.
         object exception = !(ex is RuntimeWrappedException) ? ex : ((RuntimeWrappedException) ex).WrappedException;
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exception;
+        Elrevia.Delphi.Units.System.CurrentException = exception;
         if (Classes.ApplicationHandleException != null)
           Classes.ApplicationHandleException((object) null);
-        Elrevia.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+        Elrevia.Delphi.Units.System.CurrentException = null;
       }
       return Result;
     }
@@ -964,7 +964,7 @@ namespace Devart.Odac.Units
       }
       OraClassesUni.hODACWindow = Windows.CreateWindowEx(128U, "ODACUtilWnd", "", 2147483648U /*0x80000000*/, 0, 0, 0, 0, 0U, 0U, WinUtils.HInstance(), IntPtr.Zero);
       if (OraClassesUni.hODACWindow <= 0U)
-        Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
+        Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraClasses.pas", 3835);
       // Installs that pointer as the new window's procedure.
       Windows.SetWindowLong(OraClassesUni.hODACWindow, -4, (int) ptr);
     }
@@ -1036,7 +1036,7 @@ namespace Devart.Odac.Units
     public static string QuotedOCIName(string Name)
     {
       int num = Elrevia.Delphi.Units.System.Pos(".", Name);
-      return num > 0 ? "\"" + Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1) + "\"." + OraClassesUni.QuotedOCIName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name?.Length ?? 0)) : "\"" + Name + "\"";
+      return num > 0 ? "\"" + Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1) + "\"." + OraClassesUni.QuotedOCIName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name?.Length ?? 0)) : "\"" + Name + "\"";
     }
 
     /// <summary>
@@ -1058,10 +1058,10 @@ namespace Devart.Odac.Units
       string Name1;
       if (num > 0)
       {
-        Name1 = SysUtils.Trim(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, 1, num - 1));
+        Name1 = SysUtils.Trim(Elrevia.Delphi.Units.System.Copy(Name, 1, num - 1));
         if (!OraClassesUni.IsQuotedName(Name1))
           Name1 = "\"" + CRFunctions._UpperCase(Name1) + "\"";
-        return Name1 + "." + OraClassesUni.QuotedSQLName(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Name, num + 1, Name?.Length ?? 0));
+        return Name1 + "." + OraClassesUni.QuotedSQLName(Elrevia.Delphi.Units.System.Copy(Name, num + 1, Name?.Length ?? 0));
       }
       Name1 = SysUtils.Trim(Name);
       if (!OraClassesUni.IsQuotedName(Name1))
@@ -1119,7 +1119,7 @@ namespace Devart.Odac.Units
             ++position;
           }
         }
-        string value = Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, start, position - start);
+        string value = Elrevia.Delphi.Units.System.Copy(ConnectString, start, position - start);
         switch (part)
         {
           case 0:
@@ -1133,14 +1133,14 @@ namespace Devart.Odac.Units
             break;
           case 3:
             value = CRFunctions._UpperCase(value);
-            if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "SYSDBA") == 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(value, "SYSDBA") == 0)
               ConnectMode = TConnectMode.cmSysDBA;
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "SYSOPER") == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(value, "SYSOPER") == 0)
               ConnectMode = TConnectMode.cmSysOper;
-            else if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(value, "SYSASM") == 0)
+            else if (Elrevia.Delphi.Units.System.CompareStr(value, "SYSASM") == 0)
               ConnectMode = TConnectMode.cmSysASM;
             else
-              OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof (OraConstsUni), "Devart.Odac.OraConstsUni:SInvalidConnectString"));
+              OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof (OraConstsUni), "Devart.Odac.OraConstsUni:SInvalidConnectString"));
             break;
         }
         start = position;
@@ -1154,7 +1154,7 @@ namespace Devart.Odac.Units
           part = 1;
         else if (part < 2 && ConnectString[position - 1] == '@')
           part = 2;
-        else if (part >= 3 || position <= start || Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(CRFunctions._UpperCase(Elrevia.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(ConnectString, position, 3)), "AS ") != 0)
+        else if (part >= 3 || position <= start || Elrevia.Delphi.Units.System.CompareStr(CRFunctions._UpperCase(Elrevia.Delphi.Units.System.Copy(ConnectString, position, 3)), "AS ") != 0)
           break;
         else
           part = 3;

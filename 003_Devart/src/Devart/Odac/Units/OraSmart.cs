@@ -40,7 +40,7 @@ namespace Devart.Odac.Units
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DAAlerter).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.MemUtils).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DASQLMonitor).TypeHandle);
-            Elrevia.Delphi.Units.System.@__na72c6c8fc57917a5275fac75(new _FinalizeHandler(OraSmart.Finalization));
+            Elrevia.Delphi.Units.System.AddFinalization(new _FinalizeHandler(OraSmart.Finalization));
             // The list and the alerter start as null and are created on the first RegisterDataSet.
             OraSmart.ResetRefreshState();
         }
@@ -74,8 +74,8 @@ namespace Devart.Odac.Units
                 string temp;
                 if (I > 0)
                 {
-                    temp = Elrevia.Delphi.Units.System.@__n96faef23f3f411bd0cf79c45(DependEvents, 1, I - 1);
-                    Elrevia.Delphi.Units.System.@__n69a0037439630d3c9fbaef53(ref DependEvents, 1, I);
+                    temp = Elrevia.Delphi.Units.System.Copy(DependEvents, 1, I - 1);
+                    Elrevia.Delphi.Units.System.Delete(ref DependEvents, 1, I);
                 }
                 else
                     temp = DependEvents;
@@ -83,7 +83,7 @@ namespace Devart.Odac.Units
                 // the separator the Events getter uses.
                 if (Elrevia.Delphi.Units.System.Pos(";" + temp + ";", ";" + Events + ";") == 0)
                 {
-                    if (Elrevia.Delphi.Units.System.@__n5c13c701d68c16d38d30a747(Events, "") != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(Events, "") != 0)
                         Events = Events + ";";
                     Events = Events + temp;
                 };
@@ -91,7 +91,7 @@ namespace Devart.Odac.Units
             OraSmart.RefreshAlerter.Events = Events;
             // A running alerter only gets its updated Events. Later sessions and intervals are
             // ignored until it is stopped.
-            if (!OraSmart.RefreshAlerter.Active && Elrevia.Delphi.Units.System.@__n5c13c701d68c16d38d30a747(Events, "") != 0)
+            if (!OraSmart.RefreshAlerter.Active && Elrevia.Delphi.Units.System.CompareStr(Events, "") != 0)
             {
                 OraSmart.RefreshAlerter.Session = DataSet.Session;
                 if (OraSmart.RefreshInterval == 0)

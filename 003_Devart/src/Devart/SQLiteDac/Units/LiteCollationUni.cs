@@ -39,7 +39,7 @@ namespace Devart.SQLiteDac.Units {
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LiteCallUni).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LiteErrorUni).TypeHandle);
       System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LiteClassesUni).TypeHandle);
-      Elrevia.Delphi.Units.System.__na72c6c8fc57917a5275fac75(Finalization);
+      Elrevia.Delphi.Units.System.AddFinalization(Finalization);
       InitializeCollations();
     }
 
@@ -70,10 +70,10 @@ namespace Devart.SQLiteDac.Units {
       String S2;
       S1 = SysUtils.WideUpperCase(WStr1);
       S2 = SysUtils.WideUpperCase(WStr2);
-      if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S1, S2) > 0)
+      if (Elrevia.Delphi.Units.System.CompareStr(S1, S2) > 0)
         result = 1;
       else
-        if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(S1, S2) < 0)
+        if (Elrevia.Delphi.Units.System.CompareStr(S1, S2) < 0)
           result = -1;
         else
           result = 0;
