@@ -1017,7 +1017,7 @@ namespace mrChamp
 							listeJointure = new mrJointure.TmrJointureList();
 							ltableDisponibleList = new mrTable.TmrTableList();
 							mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(
-								Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(modele) as 
+								Elrevia.Delphi.Units.System.GetMetaFromObject(modele) as 
 								mrModele.TmrModele.ModeleClassInfo, 
 								modele, tableOcuureeList, listeUtilise, listeJointure, 
 								ltableDisponibleList);

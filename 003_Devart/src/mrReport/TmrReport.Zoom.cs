@@ -22,7 +22,7 @@ namespace mrReport
   {
     private TmrReport.TmrReportFactory Self
     {
-      get { return Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as TmrReport.TmrReportFactory; }
+      get { return Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReport.TmrReportFactory; }
     }
 
     public void Zoom(TmrTableur aTableur, bool aIsChargerReport)

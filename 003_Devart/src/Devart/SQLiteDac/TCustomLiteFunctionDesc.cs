@@ -41,7 +41,7 @@ namespace Devart.SQLiteDac
 		{
 			string AFunctionName;
 			IntPtr FuncPtr;
-			AFunctionName = __n295aa26e710f203661a48328(__nb13b4484d67b9c3774c37499(this.Name));
+			AFunctionName = AnsiToString(StringToAnsi(this.Name));
 			FuncPtr = GCHandle.ToIntPtr(GCHandle.Alloc(this, GCHandleType.Normal));
 			LiteCallUni.sqlite3_create_function((this.FConnection as TSQLiteConnection).SQLite, AFunctionName, this.ParamCount, this.TextRepresentation, FuncPtr, Devart.SQLiteDac.Units.LiteFunctionUni.CallBackLiteFunctionPtr, IntPtr.Zero, IntPtr.Zero);
 		}
@@ -53,7 +53,7 @@ namespace Devart.SQLiteDac
 		{
 			string AFunctionName;
 			if (this.FConnection.GetConnected()) {
-				AFunctionName = __n295aa26e710f203661a48328(__nb13b4484d67b9c3774c37499(this.Name));
+				AFunctionName = AnsiToString(StringToAnsi(this.Name));
 				LiteCallUni.sqlite3_create_function((this.FConnection as TSQLiteConnection).SQLite, AFunctionName, this.ParamCount, this.TextRepresentation, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
 			}
 		}
@@ -96,12 +96,12 @@ namespace Devart.SQLiteDac
 							if (Connection.UseUnicode) {
 								Result[I] = VariantHelper.op_Implicit(UStr);
 							} else {
-								TmpStr.Data = __nb13b4484d67b9c3774c37499(UStr);
+								TmpStr.Data = StringToAnsi(UStr);
 								Result[I] = VariantHelper.op_Implicit(TmpStr);
 							}
 						} else {
 							ParamLen = LiteCallUni.sqlite3_value_bytes(value);
-							ParamStr.Data = __nb13b4484d67b9c3774c37499(Marshal.PtrToStringAnsi(LiteCallUni.sqlite3_value_text(value), ParamLen));
+							ParamStr.Data = StringToAnsi(Marshal.PtrToStringAnsi(LiteCallUni.sqlite3_value_text(value), ParamLen));
 							Result[I] = VariantHelper.op_Implicit(ParamStr);
 						}
 						break;
@@ -119,7 +119,7 @@ namespace Devart.SQLiteDac
 						Result[I] = Variants.Null();
 						break;
 					default:
-						throw new Exception(__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+						throw new Exception(LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
 				}
 			}
 			return Result;
@@ -163,7 +163,7 @@ namespace Devart.SQLiteDac
 						} else {
 							AnsiStr = Connection.GetTypes().ConvertMemo(Value);
 						}
-						TmpCharPtr = Marshal.StringToHGlobalAnsi(__n295aa26e710f203661a48328(AnsiStr.Data));
+						TmpCharPtr = Marshal.StringToHGlobalAnsi(AnsiToString(AnsiStr.Data));
 						try {
 							// SQLITE_TRANSIENT makes SQLite copy the text during the call, so the
 							// buffer can be released right after. The length is the AnsiString
@@ -191,7 +191,7 @@ namespace Devart.SQLiteDac
 						LiteCallUni.sqlite3_result_null(Context);
 						break;
 					default:
-						throw new Exception(__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
+						throw new Exception(LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
 				}
 			}
 		}

@@ -810,7 +810,7 @@ namespace mrMoteurDimension.Units
 			mrTable.TmrTableList tableListUsed = new mrTable.TmrTableList();
 			// Fills jointureList and tableListUsed, which the FROM and WHERE generation below both
 			// depend on.
-			mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(aContexte.Report) as mrReport.TmrReport.TmrReportFactory, aContexte.Report.mrModele, tableList, chpListSource, jointureList, tableListUsed);
+			mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.GetMetaFromObject(aContexte.Report) as mrReport.TmrReport.TmrReportFactory, aContexte.Report.mrModele, tableList, chpListSource, jointureList, tableListUsed);
 			
 			mrConnexion.TmrConnexion connexionModele = (mrConnexion.TmrConnexion) Elrevia.Vcl.TComponentHelper.get_Owner(aContexte.Report.mrModele);
 			string result = "SELECT " + aContexte.aChampIndic.FormuleSQL(true, false, 1, (mrChamp.TCompterCachedEntre) null, 0);
