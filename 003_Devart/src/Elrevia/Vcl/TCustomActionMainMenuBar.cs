@@ -540,7 +540,7 @@ namespace Elrevia.Vcl
 			// Throws if the base result is not of the control class chosen for the item.
 			if (ControlType.IsInstanceOfType(Result) == false)
 			{
-				throw (Exception)Elrevia.Delphi.Units.System.CreateInvalidCast(Result, ControlType);
+				throw Elrevia.Delphi.Units.System.CreateInvalidCast(Result, ControlType);
 			}
 			Control = (TCustomActionControl)Result;
 			Control.Spacing = 2;
