@@ -218,7 +218,7 @@ namespace Elrevia.Vcl
                 // parent's bar.
                 if (Control != null)
                 {
-                    object ControlObj = (object)FControl;
+                    object ControlObj = FControl;
                     SysUtils.FreeAndNil(ref ControlObj);
                     FControl = (ControlObj as TCustomActionControl);
                 }
@@ -304,10 +304,10 @@ namespace Elrevia.Vcl
             // base teardown.
             if (!Disposed_)
             {
-                object LinkObj = (object)FActionLink;
+                object LinkObj = FActionLink;
                 SysUtils.FreeAndNil(ref LinkObj);
                 FActionLink = (LinkObj as TActionClientLink);
-                object ControlObj = (object)FControl;
+                object ControlObj = FControl;
                 SysUtils.FreeAndNil(ref ControlObj);
                 FControl = (ControlObj as TCustomActionControl);
                 base.Destroy();
@@ -567,7 +567,7 @@ namespace Elrevia.Vcl
             // control before taking the new one, so it owns whatever control it holds.
             if (!Object.Equals(FControl, Value))
             {
-                object ControlObj = (object)FControl;
+                object ControlObj = FControl;
                 SysUtils.FreeAndNil(ref ControlObj);
                 FControl = (ControlObj as TCustomActionControl);
                 FControl = Value;
@@ -869,7 +869,7 @@ namespace Elrevia.Vcl
             // resized before the item moves.
             if (FControl != null)
             {
-                object ControlObj = (object)FControl;
+                object ControlObj = FControl;
                 SysUtils.FreeAndNil(ref ControlObj);
                 FControl = (ControlObj as TCustomActionControl);
                 if (ActionBar != null)

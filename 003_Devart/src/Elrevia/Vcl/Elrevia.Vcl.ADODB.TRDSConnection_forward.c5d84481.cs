@@ -30,7 +30,7 @@ namespace Elrevia.Vcl {
         protected internal override void DoDisconnect() {
             {
                 // Setting the server to Unassigned is what makes GetConnected report false.
-                FAppServer = (object)OleVariantHelper.op_Implicit((object)VariantHelper.Unassigned());
+                FAppServer = (object)OleVariantHelper.op_Implicit(VariantHelper.Unassigned());
                 // Dispatch IDs belong to one server object, so the cached Query ID is dropped and
                 // looked up again after the next connect.
                 FQueryDispID = -1;
@@ -337,7 +337,7 @@ namespace Elrevia.Vcl {
             Object INullDispParam_pResult;
             // IDispatch reads rgvarg from last to first, so this array lists the Query arguments
             // in reverse order.
-            System.Object[] args = new System.Object[] {(object)0, cp.CommandText, cp.ConnectionString};
+            System.Object[] args = new System.Object[] {0, cp.CommandText, cp.ConnectionString};
             InvokeParams.rgvarg = Elrevia.Vcl.Units.WinUtils.GetNativeVariantsForObjects(args);
             // The finally frees the native variants even when Invoke or DispatchInvokeError
             // throws.

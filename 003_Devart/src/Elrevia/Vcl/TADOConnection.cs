@@ -630,7 +630,7 @@ namespace Elrevia.Vcl
       vRestrictions[0] = Variants.Null();
       vRestrictions[1] = Variants.Null();
       vRestrictions[2] = TableName;
-      vFields = ConnectionObject.OpenSchema(4, (object)Variants.VarArrayOf(vRestrictions), ADODB.EmptyParam);
+      vFields = ConnectionObject.OpenSchema(4, Variants.VarArrayOf(vRestrictions), ADODB.EmptyParam);
       List.BeginUpdate();
       try
       {

@@ -1499,7 +1499,7 @@ namespace Elrevia.Vcl
 					int Index = Items.Add(RecreateItems.get_Strings(i));
 					if (RecreateItems.get_Objects(i) != null)
 					{
-						InternalSetItemData(Index, (object)RecreateItems.get_Objects(i));
+						InternalSetItemData(Index, RecreateItems.get_Objects(i));
 					}
 				}
 			}

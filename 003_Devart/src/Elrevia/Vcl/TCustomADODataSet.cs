@@ -1089,7 +1089,7 @@ namespace Elrevia.Vcl
                     Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SEventsNotSupported"), null);
                 }
                 // FEventsID keeps the advise cookie that InternalClose uses to unadvise.
-                ConnectionPoint().Advise((object)this, out FEventsID);
+                ConnectionPoint().Advise(this, out FEventsID);
             }
         }
 
@@ -1472,9 +1472,9 @@ namespace Elrevia.Vcl
                 int fieldCount = FLockCursor.Fields.Count;
                 for (int i = 0; i < fieldCount; i++)
                 {
-                    if ((12 & Recordset.Fields[(object)i].Attributes) != 0)
+                    if ((12 & Recordset.Fields[i].Attributes) != 0)
                     {
-                        FLockCursor.Fields[(object)i].Value = FLockCursor.Fields[(object)i].Value;
+                        FLockCursor.Fields[i].Value = FLockCursor.Fields[i].Value;
                         break;
                     }
                 }
@@ -1635,7 +1635,7 @@ namespace Elrevia.Vcl
             }
             for (int i = 0; i < fieldCount; i++)
             {
-                AddFieldDef(ref autoIncState, this, Recordset.Fields[(object)i], FieldDefs);
+                AddFieldDef(ref autoIncState, this, Recordset.Fields[i], FieldDefs);
             }
         }
 
@@ -1690,7 +1690,7 @@ namespace Elrevia.Vcl
             }
             // Reserved holds a checksum of the field list taken at open. DataEvent clears it on a
             // layout change, and GetFieldData recomputes it when it finds it cleared.
-            Reserved = (object)Elrevia.Vcl.Units.ADODB.FieldListCheckSum(this);
+            Reserved = Elrevia.Vcl.Units.ADODB.FieldListCheckSum(this);
             BindFields(true);
             // Record buffer layout used throughout the class: a RecordHeader, then one TOleVarData
             // slot per field. A field's slot starts at sizeof(RecordHeader) + Field.Index *
@@ -1953,7 +1953,7 @@ namespace Elrevia.Vcl
                             TField field = this.Fields[i];
                             if (field.FieldKind == TFieldKind.fkData)
                             {
-                                byte[] valueBytes = Elrevia.Vcl.Units.WinUtils.StructureToBytes((object)FLookupCursor.Fields[(object)(field.FieldNo - 1)].Value);
+                                byte[] valueBytes = Elrevia.Vcl.Units.WinUtils.StructureToBytes(FLookupCursor.Fields[(object)(field.FieldNo - 1)].Value);
                                 IntPtr target = new IntPtr(buffer.ToInt32() + sizeof(RecordHeader) + field.Index * sizeof(TOleVarData));
                                 Marshal.Copy(valueBytes, 0, target, valueBytes == null ? 0 : valueBytes.Length);
                             }
@@ -2145,7 +2145,7 @@ namespace Elrevia.Vcl
 
         protected internal virtual void SetConnection([In] TADOConnection Value)
         {
-            if (!object.Equals((object)Connection, (object)Value))
+            if (!object.Equals(Connection, Value))
             {
                 // While ComponentState has bit value 16, the dataset must be closed before the
                 // connection can change.
@@ -2164,7 +2164,7 @@ namespace Elrevia.Vcl
                 }
                 if (Connection != null)
                 {
-                    Connection.UnRegisterClient((object)this);
+                    Connection.UnRegisterClient(this);
                 }
                 if (Command != null)
                 {
@@ -2172,7 +2172,7 @@ namespace Elrevia.Vcl
                 }
                 if (Value != null)
                 {
-                    Value.RegisterClient((object)this, (TConnectChangeEvent)null);
+                    Value.RegisterClient(this, (TConnectChangeEvent)null);
                     if (Active && Value.ConnectionObject != null)
                     {
                         Recordset.set_ActiveConnection(Value.ConnectionObject);
@@ -2277,9 +2277,9 @@ namespace Elrevia.Vcl
                 source.Field.Validate(source.Buffer);
                 // Each field is listed once; UpdateModifiedFields writes back exactly this list at
                 // post time.
-                if (FModifiedFields.IndexOf((object)source.Field) == -1)
+                if (FModifiedFields.IndexOf(source.Field) == -1)
                 {
-                    FModifiedFields.Add((object)source.Field);
+                    FModifiedFields.Add(source.Field);
                 }
             }
             // A zero Buffer stores the null variant in the slot.
@@ -2298,7 +2298,7 @@ namespace Elrevia.Vcl
             // and dsInternalCalc store the value without notifying.
             if ((byte)currentState < 5 || (byte)currentState >= 8 && currentState != TDataSetState.dsInternalCalc)
             {
-                DataEvent(TDataEvent.deFieldChange, (object)source.Field);
+                DataEvent(TDataEvent.deFieldChange, source.Field);
             }
         }
 
@@ -2427,7 +2427,7 @@ namespace Elrevia.Vcl
                             // Only the fifth restriction is set, to CommandText; the first four
                             // stay unassigned.
                             restrictions[4] = CommandText;
-                            _Recordset schema = connection.OpenSchema(12u, (object)Elrevia.Vcl.Units.Variants.VarArrayOf(restrictions), Elrevia.Vcl.Units.ADODB.EmptyParam);
+                            _Recordset schema = connection.OpenSchema(12u, Elrevia.Vcl.Units.Variants.VarArrayOf(restrictions), Elrevia.Vcl.Units.ADODB.EmptyParam);
                             while (schema.EOF == (Elrevia.Delphi.WordBool)0)
                             {
                                 TOleVarData ordinal = schema.Fields["ORDINAL_POSITION"].Value;
@@ -2441,7 +2441,7 @@ namespace Elrevia.Vcl
                                     TIndexDef existingIndex = IndexDefs.Find(Elrevia.Vcl.Units.ADODB.OleVarToStr(schema.Fields["INDEX_NAME"].Value));
                                     object[] args = new object[2];
                                     args[0] = existingIndex.Fields;
-                                    args[1] = (object)schema.Fields["COLUMN_NAME"].Value;
+                                    args[1] = schema.Fields["COLUMN_NAME"].Value;
                                     existingIndex.Fields = Elrevia.Vcl.Units.SysUtils.Format("%s;%s", args);
                                 }
                                 else
@@ -3105,7 +3105,7 @@ namespace Elrevia.Vcl
             bounds[1] = bookmarkCount - 1;
             // The bookmarks are packed into a variant array with element type 12 and bounds
             // 0..count-1. With no bookmarks the bounds are 0..-1.
-            object filter = (object)Elrevia.Vcl.Units.Variants.VarArrayCreate(bounds, 12);
+            object filter = Elrevia.Vcl.Units.Variants.VarArrayCreate(bounds, 12);
             for (int i = 0; i < bookmarkCount; i++)
             {
                 int[] indices = new int[1];
@@ -5146,7 +5146,7 @@ namespace Elrevia.Vcl
         {
             // The field list checksum is recomputed, and the buffers are rebuilt from the current
             // row.
-            Self.Reserved = (object)Elrevia.Vcl.Units.ADODB.FieldListCheckSum(Self);
+            Self.Reserved = Elrevia.Vcl.Units.ADODB.FieldListCheckSum(Self);
             Self.UpdateCursorPos();
             Self.Resync((TResyncMode)0);
         }
@@ -5464,7 +5464,7 @@ namespace Elrevia.Vcl
             TField field = DataSet.FindField(FieldName);
             if (field != null)
             {
-                List.Add((object)field);
+                List.Add(field);
             }
             bool result = field != null;
             return result;

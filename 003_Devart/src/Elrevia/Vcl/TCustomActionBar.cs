@@ -124,7 +124,7 @@ namespace Elrevia.Vcl
 		public virtual void CMEnabledchanged(ref TMessage Message)
 		{
 			base.CMEnabledChanged(ref Message);
-			object MessageObject = (object)Message;
+			object MessageObject = Message;
 			Broadcast(ref MessageObject);
 			Message = MessageObject as TMessage;
 		}
@@ -135,7 +135,7 @@ namespace Elrevia.Vcl
 			if (DesignMode)
 			{
 				TMessage HitTestMessage = new TMessage(46097u, 0, 0);
-				object MessageObject = (object)HitTestMessage;
+				object MessageObject = HitTestMessage;
 				Broadcast(ref MessageObject);
 				HitTestMessage = MessageObject as TMessage;
 			}

@@ -47,7 +47,7 @@ namespace Elrevia.Vcl
 					{
 						if (!(PrevItem != null && PrevItem.Unused()))
 						{
-							if (!object.Equals((object)AnItem.ActionClient, (object)FindFirst()))
+							if (!object.Equals(AnItem.ActionClient, FindFirst()))
 							{
 								Edges = Edges | TMenuEdges.ebTop;
 							}
@@ -57,7 +57,7 @@ namespace Elrevia.Vcl
 					{
 						if (!(NextItem != null && NextItem.Unused()))
 						{
-							if (!object.Equals((object)AnItem.ActionClient, (object)FindLast()))
+							if (!object.Equals(AnItem.ActionClient, FindLast()))
 							{
 								Edges = Edges | TMenuEdges.ebBottom;
 							}
@@ -193,7 +193,7 @@ namespace Elrevia.Vcl
 		{
 			// Submenus opened above this one are popped off the stack before expanding, so this
 			// menu is on top.
-			while (!object.Equals((object)RootMenu.PopupStack.Peek(), (object)this))
+			while (!object.Equals(RootMenu.PopupStack.Peek(), this))
 			{
 				RootMenu.PopupStack.Pop();
 			}
@@ -449,7 +449,7 @@ namespace Elrevia.Vcl
 							Message = new TWMKey(TempMsg);
 						}
 					}
-					else if (!object.Equals((object)RootMenu, (object)this))
+					else if (!object.Equals(RootMenu, this))
 					{
 						TempMsg = Message.OriginalMessage;
 						Dispatched = TempMsg;
@@ -463,7 +463,7 @@ namespace Elrevia.Vcl
 					{
 						// Down on the last visible item, or Ctrl+Down, expands the menu and
 						// selects the first item. The early return skips the base handler.
-						if ((object.Equals((object)Selected, (object)FindLastVisibleItem())) || ((Elrevia.Vcl.Units.Forms.KeyboardStateToShiftState() & Elrevia.Vcl.TShiftState.ssCtrl) != 0))
+						if ((object.Equals(Selected, FindLastVisibleItem())) || ((Elrevia.Vcl.Units.Forms.KeyboardStateToShiftState() & Elrevia.Vcl.TShiftState.ssCtrl) != 0))
 						{
 							FExpandBtn.Click();
 							SelectItem(FindFirstVisibleItem().Control);
@@ -845,7 +845,7 @@ namespace Elrevia.Vcl
 		{
 			base.Notification(AComponent, Operation);
 			// The shadow is dropped and hidden when its control is freed.
-			if (Operation == Elrevia.Vcl.TOperation.opRemove && object.Equals((object)AComponent, (object)FControl))
+			if (Operation == Elrevia.Vcl.TOperation.opRemove && object.Equals(AComponent, FControl))
 			{
 				FControl = null;
 				Visible = false;

@@ -24,7 +24,7 @@ namespace Elrevia.Vcl
             // Index is boxed to object before it reaches the List indexer. The cast throws
             // InvalidCastException if the stored item does not implement IXMLSchemaDocRef, and
             // yields null if the slot holds null.
-            IXMLSchemaDocRef Result  = (IXMLSchemaDocRef)List[(object)Index];
+            IXMLSchemaDocRef Result  = (IXMLSchemaDocRef)List[Index];
             return Result;
         }
         /// <summary>

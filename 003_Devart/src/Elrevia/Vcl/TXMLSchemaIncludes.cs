@@ -52,7 +52,7 @@ namespace Elrevia.Vcl
         /// </summary>
         protected internal virtual IXMLSchemaInclude GetItem(int Index)
         {
-            IXMLSchemaInclude Result  = (IXMLSchemaInclude)List[(object)Index];
+            IXMLSchemaInclude Result  = (IXMLSchemaInclude)List[Index];
             return Result;
         }
         IXMLSchemaInclude IXMLSchemaIncludes.GetItem(int Index)

@@ -44,7 +44,7 @@ namespace Elrevia.Vcl
         {
             // Written through this class's SetAttribute, so it follows the same path as any other
             // attribute write and adds no check of its own.
-            this.SetAttribute("base", (object)OleVariantHelper.op_Implicit(SchemaDef.PrefixedTypeName(Value)));
+            this.SetAttribute("base", OleVariantHelper.op_Implicit(SchemaDef.PrefixedTypeName(Value)));
         }
         
         /// <summary>

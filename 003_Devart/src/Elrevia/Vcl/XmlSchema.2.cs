@@ -687,7 +687,7 @@ namespace Elrevia.Vcl
     protected internal virtual object GetSource()
     {
       object RESULT;
-      RESULT = (object)OleVariantHelper.op_Implicit(base.GetAttribute("source"));
+      RESULT = OleVariantHelper.op_Implicit(base.GetAttribute("source"));
       return RESULT;
     }
     

@@ -189,7 +189,7 @@ namespace Elrevia.Vcl
 
         object IXMLNode.GetChildValue([In, OleVariant] object IndexOrName)
         {
-            return GetChildValue((object)IndexOrName);
+            return GetChildValue(IndexOrName);
         }
 
         protected internal new IXMLNodeCollection GetCollection()
@@ -365,7 +365,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttribute([In] string AttrName, [In, OleVariant] object Value)
         {
-            SetAttribute((string)AttrName, (object)Value);
+            SetAttribute((string)AttrName, Value);
         }
 
         protected internal new void SetChildValue([In, OleVariant] object IndexOrName, [In, OleVariant] object Value)
@@ -375,7 +375,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetChildValue([In, OleVariant] object IndexOrName, [In, OleVariant] object Value)
         {
-            SetChildValue((object)IndexOrName, (object)Value);
+            SetChildValue(IndexOrName, Value);
         }
 
         protected internal new void SetNodeValue([In, OleVariant] object Value)
@@ -385,7 +385,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetNodeValue([In, OleVariant] object Value)
         {
-            SetNodeValue((object)Value);
+            SetNodeValue(Value);
         }
 
         protected internal new void SetReadOnly([In] bool Value)
@@ -556,7 +556,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttributeNS([In] string AttrName, [In] string NamespaceURI, [In, OleVariant] object Value)
         {
-            SetAttributeNS((string)AttrName, (string)NamespaceURI, (object)Value);
+            SetAttributeNS((string)AttrName, (string)NamespaceURI, Value);
         }
 
         /// <summary>
@@ -688,7 +688,7 @@ namespace Elrevia.Vcl
                     object Found;
                     // Supports reports whether Node implements IXMLSchemaDef and hands back that
                     // interface in Found.
-                    var Supported = Elrevia.Vcl.Units.SysUtils.Supports((object)Node, typeof(IXMLSchemaDef).TypeHandle, out Found);
+                    var Supported = Elrevia.Vcl.Units.SysUtils.Supports(Node, typeof(IXMLSchemaDef).TypeHandle, out Found);
                     FoundDef = Found as IXMLSchemaDef;
                     // Stops at the nearest enclosing schema definition, so an inner definition
                     // wins over any outer one.
@@ -979,7 +979,7 @@ namespace Elrevia.Vcl
 
         object IXMLNode.GetChildValue([In, OleVariant] object IndexOrName)
         {
-            return GetChildValue((object)IndexOrName);
+            return GetChildValue(IndexOrName);
         }
 
         protected internal new IXMLNodeCollection GetCollection()
@@ -1155,7 +1155,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttribute([In] string AttrName, [In, OleVariant] object Value)
         {
-            SetAttribute((string)AttrName, (object)Value);
+            SetAttribute((string)AttrName, Value);
         }
 
         protected internal new void SetChildValue([In, OleVariant] object IndexOrName, [In, OleVariant] object Value)
@@ -1165,7 +1165,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetChildValue([In, OleVariant] object IndexOrName, [In, OleVariant] object Value)
         {
-            SetChildValue((object)IndexOrName, (object)Value);
+            SetChildValue(IndexOrName, Value);
         }
 
         protected internal new void SetNodeValue([In, OleVariant] object Value)
@@ -1175,7 +1175,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetNodeValue([In, OleVariant] object Value)
         {
-            SetNodeValue((object)Value);
+            SetNodeValue(Value);
         }
 
         protected internal new void SetReadOnly([In] bool Value)
@@ -1346,7 +1346,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttributeNS([In] string AttrName, [In] string NamespaceURI, [In, OleVariant] object Value)
         {
-            SetAttributeNS((string)AttrName, (string)NamespaceURI, (object)Value);
+            SetAttributeNS((string)AttrName, (string)NamespaceURI, Value);
         }
 
         /// <summary>

@@ -147,8 +147,8 @@ namespace Elrevia.Vcl.Units
         {
             if ((object)MenuList == null)
                 MenuList = new ItemList();
-            if ((object)Menu != null && !(MenuList.IndexOf((object) Menu) != -1))
-                MenuList.Add((object) Menu);
+            if ((object)Menu != null && !(MenuList.IndexOf(Menu) != -1))
+                MenuList.Add(Menu);
         }  //AddMenuToList
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Elrevia.Vcl.Units
         internal static void RemoveMenuFromList(TCustomActionMenuBar Menu)
         {
             if ((object)MenuList != null) {
-                MenuList.Remove((object) Menu);
+                MenuList.Remove(Menu);
                 if (MenuList.Count == 0) 
                 {
                     // FreeAndNil takes an object by reference, so the list is copied to an object
