@@ -433,7 +433,7 @@ namespace Elrevia.Vcl
 		
 		public void set_Caption([In] [TCaption] string Value)
 		{
-			base.Caption = (string) Value;
+			base.Caption = Value;
 		}
 		
 		public bool stored_Caption()

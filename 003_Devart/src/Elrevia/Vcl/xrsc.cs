@@ -38,7 +38,7 @@ namespace Elrevia.Vcl
 
         IXMLSimpleTypeDef IXMLSimpleTypeDefs.Add([In] string Name, [In, DefaultParameterValue("")] string BaseTypeName)
         {
-            return Add(Name, (string)BaseTypeName);
+            return Add(Name, BaseTypeName);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace Elrevia.Vcl
 
         IXMLSimpleTypeDef IXMLSimpleTypeDefs.Find([In] string Name)
         {
-            return Find((string)Name);
+            return Find(Name);
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace Elrevia.Vcl
 
         IXMLSchemaItem IXMLSchemaItems.FindItem([In] string Name)
         {
-            return FindItem((string)Name);
+            return FindItem(Name);
         }
 
         protected internal new int IndexOfItem([In] string Name)
@@ -143,7 +143,7 @@ namespace Elrevia.Vcl
 
         int IXMLSchemaItems.IndexOfItem([In] string Name)
         {
-            return IndexOfItem((string)Name);
+            return IndexOfItem(Name);
         }
 
         [return: OleVariant]
@@ -155,7 +155,7 @@ namespace Elrevia.Vcl
 
         object IXMLNode.GetAttribute([In] string AttrName)
         {
-            return GetAttribute((string)AttrName);
+            return GetAttribute(AttrName);
         }
 
         protected internal new IXMLNodeList GetAttributeNodes()
@@ -365,7 +365,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttribute([In] string AttrName, [In, OleVariant] object Value)
         {
-            SetAttribute((string)AttrName, Value);
+            SetAttribute(AttrName, Value);
         }
 
         protected internal new void SetChildValue([In, OleVariant] object IndexOrName, [In, OleVariant] object Value)
@@ -405,7 +405,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetText([In] string Value)
         {
-            SetText((string)Value);
+            SetText(Value);
         }
 
         protected internal new IXMLNode AddChild([In] string TagName, [In, DefaultParameterValue(-1)] int Index)
@@ -416,7 +416,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild((string)TagName, (int)Index);
+            return AddChild(TagName, (int)Index);
         }
 
         protected internal new IXMLNode AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
@@ -427,7 +427,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild((string)TagName, (string)NamespaceURI, (bool)GenPrefix, (int)Index);
+            return AddChild(TagName, NamespaceURI, (bool)GenPrefix, (int)Index);
         }
 
         protected internal new IXMLNode CloneNode([In] bool Deep)
@@ -448,7 +448,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.DeclareNamespace([In] string Prefix, [In] string URI)
         {
-            DeclareNamespace((string)Prefix, (string)URI);
+            DeclareNamespace(Prefix, URI);
         }
 
         protected internal new string FindNamespaceURI([In] string TagOrPrefix)
@@ -459,7 +459,7 @@ namespace Elrevia.Vcl
 
         string IXMLNode.FindNamespaceURI([In] string TagOrPrefix)
         {
-            return FindNamespaceURI((string)TagOrPrefix);
+            return FindNamespaceURI(TagOrPrefix);
         }
 
         protected internal new IXMLNode FindNamespaceDecl([In] string NamespaceURI)
@@ -470,7 +470,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.FindNamespaceDecl([In] string NamespaceURI)
         {
-            return FindNamespaceDecl((string)NamespaceURI);
+            return FindNamespaceDecl(NamespaceURI);
         }
 
         [return: OleVariant]
@@ -482,7 +482,7 @@ namespace Elrevia.Vcl
 
         object IXMLNode.GetAttributeNS([In] string AttrName, [In] string NamespaceURI)
         {
-            return GetAttributeNS((string)AttrName, (string)NamespaceURI);
+            return GetAttributeNS(AttrName, NamespaceURI);
         }
 
         protected internal new bool HasAttribute([In] string Name)
@@ -493,7 +493,7 @@ namespace Elrevia.Vcl
 
         bool IXMLNode.HasAttribute([In] string Name)
         {
-            return HasAttribute((string)Name);
+            return HasAttribute(Name);
         }
 
         protected internal new bool HasAttribute([In] string Name, [In] string NamespaceURI)
@@ -504,7 +504,7 @@ namespace Elrevia.Vcl
 
         bool IXMLNode.HasAttribute([In] string Name, [In] string NamespaceURI)
         {
-            return HasAttribute((string)Name, (string)NamespaceURI);
+            return HasAttribute(Name, NamespaceURI);
         }
 
         protected internal new IXMLNode NextSibling()
@@ -556,7 +556,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttributeNS([In] string AttrName, [In] string NamespaceURI, [In, OleVariant] object Value)
         {
-            SetAttributeNS((string)AttrName, (string)NamespaceURI, Value);
+            SetAttributeNS(AttrName, NamespaceURI, Value);
         }
 
         /// <summary>
@@ -732,7 +732,7 @@ namespace Elrevia.Vcl
 
         IXMLSchemaItem IXMLSchemaItems.FindItem([In] string Name)
         {
-            return FindItem((string)Name);
+            return FindItem(Name);
         }
 
         /// <summary>
@@ -786,7 +786,7 @@ namespace Elrevia.Vcl
 
         int IXMLSchemaItems.IndexOfItem([In] string Name)
         {
-            return IndexOfItem((string)Name);
+            return IndexOfItem(Name);
         }
 
         protected internal new void SetSchemaDef([In] IXMLSchemaDef Value)
@@ -945,7 +945,7 @@ namespace Elrevia.Vcl
 
         object IXMLNode.GetAttribute([In] string AttrName)
         {
-            return GetAttribute((string)AttrName);
+            return GetAttribute(AttrName);
         }
 
         protected internal new IXMLNodeList GetAttributeNodes()
@@ -1155,7 +1155,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttribute([In] string AttrName, [In, OleVariant] object Value)
         {
-            SetAttribute((string)AttrName, Value);
+            SetAttribute(AttrName, Value);
         }
 
         protected internal new void SetChildValue([In, OleVariant] object IndexOrName, [In, OleVariant] object Value)
@@ -1195,7 +1195,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetText([In] string Value)
         {
-            SetText((string)Value);
+            SetText(Value);
         }
 
         protected internal new IXMLNode AddChild([In] string TagName, [In, DefaultParameterValue(-1)] int Index)
@@ -1206,7 +1206,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild((string)TagName, (int)Index);
+            return AddChild(TagName, (int)Index);
         }
 
         protected internal new IXMLNode AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
@@ -1217,7 +1217,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild((string)TagName, (string)NamespaceURI, (bool)GenPrefix, (int)Index);
+            return AddChild(TagName, NamespaceURI, (bool)GenPrefix, (int)Index);
         }
 
         protected internal new IXMLNode CloneNode([In] bool Deep)
@@ -1238,7 +1238,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.DeclareNamespace([In] string Prefix, [In] string URI)
         {
-            DeclareNamespace((string)Prefix, (string)URI);
+            DeclareNamespace(Prefix, URI);
         }
 
         protected internal new string FindNamespaceURI([In] string TagOrPrefix)
@@ -1249,7 +1249,7 @@ namespace Elrevia.Vcl
 
         string IXMLNode.FindNamespaceURI([In] string TagOrPrefix)
         {
-            return FindNamespaceURI((string)TagOrPrefix);
+            return FindNamespaceURI(TagOrPrefix);
         }
 
         protected internal new IXMLNode FindNamespaceDecl([In] string NamespaceURI)
@@ -1260,7 +1260,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.FindNamespaceDecl([In] string NamespaceURI)
         {
-            return FindNamespaceDecl((string)NamespaceURI);
+            return FindNamespaceDecl(NamespaceURI);
         }
 
         [return: OleVariant]
@@ -1272,7 +1272,7 @@ namespace Elrevia.Vcl
 
         object IXMLNode.GetAttributeNS([In] string AttrName, [In] string NamespaceURI)
         {
-            return GetAttributeNS((string)AttrName, (string)NamespaceURI);
+            return GetAttributeNS(AttrName, NamespaceURI);
         }
 
         protected internal new bool HasAttribute([In] string Name)
@@ -1283,7 +1283,7 @@ namespace Elrevia.Vcl
 
         bool IXMLNode.HasAttribute([In] string Name)
         {
-            return HasAttribute((string)Name);
+            return HasAttribute(Name);
         }
 
         protected internal new bool HasAttribute([In] string Name, [In] string NamespaceURI)
@@ -1294,7 +1294,7 @@ namespace Elrevia.Vcl
 
         bool IXMLNode.HasAttribute([In] string Name, [In] string NamespaceURI)
         {
-            return HasAttribute((string)Name, (string)NamespaceURI);
+            return HasAttribute(Name, NamespaceURI);
         }
 
         protected internal new IXMLNode NextSibling()
@@ -1346,7 +1346,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetAttributeNS([In] string AttrName, [In] string NamespaceURI, [In, OleVariant] object Value)
         {
-            SetAttributeNS((string)AttrName, (string)NamespaceURI, Value);
+            SetAttributeNS(AttrName, NamespaceURI, Value);
         }
 
         /// <summary>
