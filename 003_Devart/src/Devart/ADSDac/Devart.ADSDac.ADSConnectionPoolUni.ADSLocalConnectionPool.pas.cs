@@ -25,8 +25,8 @@ namespace Devart.ADSDac
                     // ConnectionParameters must be TADSConnectionParameters.
                     // TADSConnection.SetProp takes 38 as the database and 2001 as the server
                     // types, and 1002 goes to the base class.
-                    Result.SetProp(38, (object)Convert.ToString((ConnectionParameters as TADSConnectionParameters).Database));
-                    Result.SetProp(1002, (object)Convert.ToInt32((ConnectionParameters as TADSConnectionParameters).ConnectionTimeout));
+                    Result.SetProp(38, Convert.ToString((ConnectionParameters as TADSConnectionParameters).Database));
+                    Result.SetProp(1002, Convert.ToInt32((ConnectionParameters as TADSConnectionParameters).ConnectionTimeout));
                     Result.SetProp(2001, (object)((ConnectionParameters as TADSConnectionParameters).ServerTypes));
                     Result.set_OnError(ConnectionParameters.OnError);
                     Result.SetUsername(ConnectionParameters.Username);

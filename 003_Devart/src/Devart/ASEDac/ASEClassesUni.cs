@@ -61,7 +61,7 @@ protected internal override string GetConnectionString()
 	// been built.
 	if (IsDriverPresent("Adaptive Server Enterprise")) {
 		vStrTemp = "DRIVER={Adaptive Server Enterprise};UID=%s;PWD=%s;server=%s;port=%d";
-		result = CRFunctions._Format(vStrTemp, new object[] { FUsername, FPassword, S, (object)i });
+		result = CRFunctions._Format(vStrTemp, new object[] { FUsername, FPassword, S, i });
 		if (DelphiSystem.CompareStrings(database, "") != 0)
 			result = result + ";database= " + database;
 		if (DelphiSystem.CompareStrings(application, "") != 0)
@@ -71,7 +71,7 @@ protected internal override string GetConnectionString()
 		// The older driver takes host and port as one comma-joined value. For example,
 		// "NA=localhost,5000".
 		vStrTemp = "DRIVER={Sybase ASE ODBC Driver};UID=%s;PWD=%s;NA=%s,%d";
-		result = CRFunctions._Format(vStrTemp, new object[] { FUsername, FPassword, S, (object)i });
+		result = CRFunctions._Format(vStrTemp, new object[] { FUsername, FPassword, S, i });
 		if (DelphiSystem.CompareStrings(database, "") != 0)
 			result = result + ";DB= " + database;
 		if (DelphiSystem.CompareStrings(application, "") != 0)

@@ -56,7 +56,7 @@ public override void GetServerList(TStrings List)
 							_values.Delimiter = ',';
 							string val3 = SQLIni.ReadString(_section[i], val2, "");
 							_values.DelimitedText = val3;
-							servers.AddObject(_values[1], (object)SysUtils.StrToInt(_values[2]));
+							servers.AddObject(_values[1], SysUtils.StrToInt(_values[2]));
 						}
 						finally
 						{

@@ -29,10 +29,10 @@ namespace Devart.AccessDac
             String Db;
             Db = SysUtils.ExtractFilePath(FDatabase);
             if (IsDriverPresent("Microsoft Access Driver (*.mdb, *.accdb)")) {
-                Result = CRFunctions._Format("DRIVER={Microsoft Access Driver (*.mdb, *.accdb)};DefaultDir=%s;DBQ=%s;UID=%s;PWD=%s", new object[] {(object)Db, (object)FDatabase, (object)FUsername, (object)FPassword});
+                Result = CRFunctions._Format("DRIVER={Microsoft Access Driver (*.mdb, *.accdb)};DefaultDir=%s;DBQ=%s;UID=%s;PWD=%s", new object[] {Db, FDatabase, FUsername, FPassword});
             }
             else {
-                Result = CRFunctions._Format("DRIVER={Microsoft Access Driver (*.mdb)};DefaultDir=%s;DBQ=%s;UID=%s;PWD=%s", new object[] {(object)Db, (object)FDatabase, (object)FUsername, (object)FPassword});
+                Result = CRFunctions._Format("DRIVER={Microsoft Access Driver (*.mdb)};DefaultDir=%s;DBQ=%s;UID=%s;PWD=%s", new object[] {Db, FDatabase, FUsername, FPassword});
             }
             // Optional keys are appended only when set, always in this order: exclusive lock,
             // system database, extended ANSI SQL.

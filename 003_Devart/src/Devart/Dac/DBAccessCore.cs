@@ -116,12 +116,12 @@ using Elrevia.Delphi;
     public bool Highlighted;
 
     public void Free() {
-      TObjectHelper.Free((object)this);
+      TObjectHelper.Free(this);
     }
 
     [return: TAliasType(typeof(ClassReference))]
     public ClassReference ClassType() {
-      return TObjectHelper.ClassType((object)this);
+      return TObjectHelper.ClassType(this);
     }
 
     [TMethod(4u)]
@@ -303,12 +303,12 @@ using Elrevia.Delphi;
     }
 
     public void Free() {
-      TObjectHelper.Free((object)this);
+      TObjectHelper.Free(this);
     }
 
     [return: TAliasType(typeof(ClassReference))]
     public ClassReference ClassType() {
-      return TObjectHelper.ClassType((object)this);
+      return TObjectHelper.ClassType(this);
     }
 
     [TMethod(4u)]

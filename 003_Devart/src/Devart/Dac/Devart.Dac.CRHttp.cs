@@ -1063,13 +1063,13 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 
 	public void Free()
 	{
-		Elrevia.Delphi.TObjectHelper.Free((object)this);
+		Elrevia.Delphi.TObjectHelper.Free(this);
 	}
 
 	[return: TAliasType(typeof(ClassReference))]
 	public ClassReference ClassType()
 	{
-		return Elrevia.Delphi.TObjectHelper.ClassType((object)this);
+		return Elrevia.Delphi.TObjectHelper.ClassType(this);
 	}
 
 	[TMethod(4)]
@@ -1117,12 +1117,12 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 
 	public object FieldAddress([In] string AName)
 	{
-		return Elrevia.Delphi.TObjectHelper.FieldAddress((object)this, AName);
+		return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
 	}
 
 	public void Dispatch(ref object Message)
 	{
-		Elrevia.Delphi.TObjectHelper.Dispatch((object)this, ref Message);
+		Elrevia.Delphi.TObjectHelper.Dispatch(this, ref Message);
 	}
 
 	[CLSCompliant(false)]

@@ -1821,7 +1821,7 @@ namespace Devart.Dac
         case 4 :
         case 9 :
         {
-          CopyFieldValue((object)Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
+          CopyFieldValue(Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
         }
         break;
         
@@ -1830,38 +1830,38 @@ namespace Devart.Dac
         case 27 :
         case 28 :
         {
-          CopyFieldValue((object)Elrevia.Vcl.Units.SysUtils.StrToFloat(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
+          CopyFieldValue(Elrevia.Vcl.Units.SysUtils.StrToFloat(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
         }
         break;
         
         case 6 :
         {
-          CopyFieldValue((object)Elrevia.Vcl.Units.SysUtils.StrToDate(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
+          CopyFieldValue(Elrevia.Vcl.Units.SysUtils.StrToDate(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
         }
         break;
         
         case 7 :
         {
-          CopyFieldValue((object)Elrevia.Vcl.Units.SysUtils.StrToTime(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
+          CopyFieldValue(Elrevia.Vcl.Units.SysUtils.StrToTime(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
         }
         break;
         
         case 8 :
         {
-          CopyFieldValue((object)Elrevia.Vcl.Units.SysUtils.StrToDateTime(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
+          CopyFieldValue(Elrevia.Vcl.Units.SysUtils.StrToDateTime(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
         }
         break;
         
         case 10 :
         {
-          CopyFieldValue((object)Convert.ToBoolean(Value), out ValuePtr, out ValueType, FieldDesc, true);
+          CopyFieldValue(Convert.ToBoolean(Value), out ValuePtr, out ValueType, FieldDesc, true);
         }
         break;
         
         case 11 :
         case 24 :
         {
-          CopyFieldValue((object)Elrevia.Vcl.Units.SysUtils.StrToInt64(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
+          CopyFieldValue(Elrevia.Vcl.Units.SysUtils.StrToInt64(Elrevia.Vcl.Units.Variants.VarToStr(Value)), out ValuePtr, out ValueType, FieldDesc, true);
         }
         break;
         
@@ -2384,9 +2384,9 @@ namespace Devart.Dac
 		protected internal override void InternalHandleException()
 {
   if (Elrevia.Vcl.Units.Classes.ApplicationHandleException != null)
-    Elrevia.Vcl.Units.Classes.ApplicationHandleException.Invoke((object)Elrevia.Delphi.Units.System.ExceptObject);
+    Elrevia.Vcl.Units.Classes.ApplicationHandleException.Invoke(Elrevia.Delphi.Units.System.ExceptObject);
   else
-    Elrevia.Vcl.Units.SysUtils.ShowException((object)Elrevia.Delphi.Units.System.ExceptObject, IntPtr.Zero);
+    Elrevia.Vcl.Units.SysUtils.ShowException(Elrevia.Delphi.Units.System.ExceptObject, IntPtr.Zero);
 }
 
 		protected internal override void AssignTo(MarshalByRefObject Dest)

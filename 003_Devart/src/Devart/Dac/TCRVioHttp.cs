@@ -136,7 +136,7 @@ namespace Devart.Dac {
         /// Frees the request and leaves the caller's variable null.
         /// </summary>
         internal void CloseRequest(ref Devart.Dac.TCRHttp Request, [DefaultParameterValue(false)] bool IsConnect) {
-            System.Object RequestObject = (System.Object)Request;
+            System.Object RequestObject = Request;
             Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref RequestObject);
             Request = RequestObject as Devart.Dac.TCRHttp;
         }
@@ -429,10 +429,10 @@ namespace Devart.Dac {
                 System.Object ExceptionObject = (System.Object)this.FThreadException;
                 Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref ExceptionObject);
                 this.FThreadException = ExceptionObject as System.Exception;
-                System.Object TimerObject = (System.Object)this.FNotificationTimer;
+                System.Object TimerObject = this.FNotificationTimer;
                 Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref TimerObject);
                 this.FNotificationTimer = TimerObject as Elrevia.Vcl.TTimer;
-                System.Object RequestObject = (System.Object)this.FLastReadRequest;
+                System.Object RequestObject = this.FLastReadRequest;
                 Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref RequestObject);
                 this.FLastReadRequest = RequestObject as Devart.Dac.TCRHttp;
             }

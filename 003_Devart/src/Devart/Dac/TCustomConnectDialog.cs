@@ -506,13 +506,13 @@ namespace Devart.Dac
               // The current server is always stored at index 1. Other entries follow from 2 in
               // their old order, skipping the current server. Example: stored A, B, C and current
               // B give 1=B, 2=A, 3=C. A new server D gives 1=D, 2=A, 3=B, 4=C.
-              Registry.WriteString(Elrevia.Vcl.Units.SysUtils.Format(strFormat, new object[2]{(object)serverStoreName, (object) 1}), this.Connection.Server);
+              Registry.WriteString(Elrevia.Vcl.Units.SysUtils.Format(strFormat, new object[2]{serverStoreName, 1}), this.Connection.Server);
               int j = 2;
               for (I = 0; I <= ServerList.Count - 1; I++)
               {
                 if (!Devart.Dac.Units.CRFunctions._SameText(ServerList[I], this.Connection.Server))
                 {
-                  Registry.WriteString(Elrevia.Vcl.Units.SysUtils.Format(strFormat, new object[2]{(object)serverStoreName, (object)j}), ServerList[I]);
+                  Registry.WriteString(Elrevia.Vcl.Units.SysUtils.Format(strFormat, new object[2]{serverStoreName, j}), ServerList[I]);
                   ++j;
                 }
               }
@@ -552,8 +552,8 @@ namespace Devart.Dac
           string strKeyFormat = "%s %d";
           // Values "Server 1", "Server 2", and so on are read until the first index that has no
           // value. A gap in the numbering ends the list there.
-          for (int I = 1; Registry.ValueExists(Elrevia.Vcl.Units.SysUtils.Format(strKeyFormat, new object[2]{(object)ServerStoreName, (object)I})); ++I)
-            List.Add(Registry.ReadString(Elrevia.Vcl.Units.SysUtils.Format(strKeyFormat, new object[2]{(object)ServerStoreName, (object)I})));
+          for (int I = 1; Registry.ValueExists(Elrevia.Vcl.Units.SysUtils.Format(strKeyFormat, new object[2]{ServerStoreName, I})); ++I)
+            List.Add(Registry.ReadString(Elrevia.Vcl.Units.SysUtils.Format(strKeyFormat, new object[2]{ServerStoreName, I})));
           Registry.CloseKey();
         }
       }

@@ -22,7 +22,7 @@ namespace Devart.Dac
 		{
 			get
 			{
-				object result = (object) this.FParamObject;
+				object result = this.FParamObject;
 				return (TSharedObject) result;
 			}
 			set
@@ -101,7 +101,7 @@ namespace Devart.Dac
 		internal bool IsValueStored()
 		{
 			bool result;
-			if (!this.Bound || Variants.VarIsArray((object) this.Value))
+			if (!this.Bound || Variants.VarIsArray(this.Value))
 			{
 				result = false;
 			}
@@ -129,7 +129,7 @@ namespace Devart.Dac
 				this.FParamObject.AddRef();
 				// Puts a non-null placeholder in the base value, because the real data lives in
 				// the object, not in the variant.
-				base.Value = (object) "Object";
+				base.Value = "Object";
 			}
 			return;
 		}
@@ -319,7 +319,7 @@ namespace Devart.Dac
 			}
 			else
 			{
-				base.Value = (object) Value;
+				base.Value = Value;
 			}
 			return;
 		}
@@ -381,7 +381,7 @@ namespace Devart.Dac
 		{
 			// Setting the type first frees any blob object left over from a previous type.
 			this.DataType = TFieldType.ftLargeint;
-			this.Value = (object) Value;
+			this.Value = Value;
 			return;
 		}
 		
@@ -474,13 +474,13 @@ namespace Devart.Dac
 			if (this.IsBlobDataType())
 			{
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				result = (object) Blob.AsString;
+				result = Blob.AsString;
 			}
 			else
 			{
-				result = (object) base.Value;
+				result = base.Value;
 			}
-			return (object) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsVariant([In] [Variant] object Value)
@@ -489,7 +489,7 @@ namespace Devart.Dac
 			{
 				// A byte array is stored as raw bytes. Any other variant is turned into text
 				// first.
-				if (Variants.VarType((object) Value) == VarByteArray)
+				if (Variants.VarType(Value) == VarByteArray)
 				{
 					TBlob Blob = (object) this.FParamObject as TBlob;
 					Blob.AsBytes = (byte[]) Value;
@@ -497,12 +497,12 @@ namespace Devart.Dac
 				else
 				{
 					TBlob Blob = (object) this.FParamObject as TBlob;
-					Blob.AsString = (string) Variants.VarToStr((object) Value);
+					Blob.AsString = (string) Variants.VarToStr(Value);
 				}
 			}
 			else
 			{
-				base.Value = (object) Value;
+				base.Value = Value;
 			}
 			// Assigning a value always marks the parameter as bound, even when the value is null.
 			this.Bound = (bool) true;
@@ -589,7 +589,7 @@ namespace Devart.Dac
 			else
 			{
 				// Clearing null leaves an empty string, not an unassigned value.
-				base.Value = (object) "";
+				base.Value = "";
 			}
 			return;
 		}
@@ -763,7 +763,7 @@ namespace Devart.Dac
 				// Everything else goes to the base class.
 				MarshalByRefObject AInterfaced = (MarshalByRefObject) Source as MarshalByRefObject;
 				object Intf;
-				bool Supported = SysUtils.Supports((object) AInterfaced, typeof(IStreamPersist).TypeHandle, out Intf);
+				bool Supported = SysUtils.Supports(AInterfaced, typeof(IStreamPersist).TypeHandle, out Intf);
 				IStreamPersist StreamPersist = Intf as IStreamPersist;
 				if (Supported)
 				{
@@ -781,7 +781,7 @@ namespace Devart.Dac
 		{
 			if (Field != null)
 			{
-				this.AssignFieldValue(Field, (object) Field.Value);
+				this.AssignFieldValue(Field, Field.Value);
 				this.Name = (string) Field.FieldName;
 			}
 			return;
@@ -811,13 +811,13 @@ namespace Devart.Dac
 				}
 				// A null variant, or a bytes field that reports null, clears the parameter instead
 				// of storing the variant.
-				if (Variants.VarIsNull((object) Value) || (object) Field is TBytesField && Field.IsNull)
+				if (Variants.VarIsNull(Value) || (object) Field is TBytesField && Field.IsNull)
 				{
 					this.Clear();
 				}
 				else
 				{
-					this.Value = (object) Value;
+					this.Value = Value;
 				}
 			}
 			return;
@@ -1169,14 +1169,14 @@ namespace Devart.Dac
 			[return: Variant]
 			get
 			{
-				object result = (object) this.GetAsVariant();
+				object result = this.GetAsVariant();
 				return result;
 			}
 			[param: In]
 			[param: Variant]
 			set
 			{
-				this.SetAsVariant((object) value);
+				this.SetAsVariant(value);
 				return;
 			}
 		}

@@ -1679,13 +1679,13 @@ namespace Devart.Dac
 
 		public void Free()
 		{
-			Elrevia.Delphi.TObjectHelper.Free((object)this);
+			Elrevia.Delphi.TObjectHelper.Free(this);
 		}
 
 		[return: TAliasType(typeof(ClassReference))]
 		public ClassReference ClassType()
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassType((object)this);
+			return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
 
 		[TMethod(4u)]
@@ -1738,7 +1738,7 @@ namespace Devart.Dac
 
 		public void Dispatch(ref object Message)
 		{
-			Elrevia.Delphi.TObjectHelper.Dispatch((object)this, ref Message);
+			Elrevia.Delphi.TObjectHelper.Dispatch(this, ref Message);
 		}
 
 		static TDATransaction()

@@ -182,11 +182,11 @@ namespace Devart.Dac {
         }
 
         public void Free() {
-            Elrevia.Delphi.TObjectHelper.Free((object)this);
+            Elrevia.Delphi.TObjectHelper.Free(this);
         }
         [return: TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
         public Elrevia.Delphi.ClassReference ClassType() {
-            return Elrevia.Delphi.TObjectHelper.ClassType((object)this);
+            return Elrevia.Delphi.TObjectHelper.ClassType(this);
         }
         [TMethodAttribute(4)]
         public static string ClassName(TDataBuffer.DataBufferFactory Self) {
@@ -218,10 +218,10 @@ namespace Devart.Dac {
             return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
         }
         public object FieldAddress([In] string AName) {
-            return Elrevia.Delphi.TObjectHelper.FieldAddress((object)this, AName);
+            return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
         }
         public void Dispatch(ref object Message) {
-            Elrevia.Delphi.TObjectHelper.Dispatch((object)this, ref Message);
+            Elrevia.Delphi.TObjectHelper.Dispatch(this, ref Message);
         }
         static TDataBuffer() {
             RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.CRDataBuffer).TypeHandle);

@@ -107,7 +107,7 @@ namespace Devart.Dac
       set
       {
         // Goes through SetValue so FIsNull follows the value.
-        SetValue((object) value);
+        SetValue(value);
       }
     }
 

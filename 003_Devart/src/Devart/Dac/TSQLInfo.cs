@@ -693,13 +693,13 @@ namespace Devart.Dac
 
     public void Free()
     {
-      TObjectHelper.Free((object)this);
+      TObjectHelper.Free(this);
     }
 
     [return: TAliasType(typeof(ClassReference))]
     public ClassReference ClassType()
     {
-      return TObjectHelper.ClassType((object)this);
+      return TObjectHelper.ClassType(this);
     }
 
     [TMethod(4u)]

@@ -95,7 +95,7 @@ namespace Devart.IbDac
                 if (result == null)
                 {
                     result = new TGDS(LibFile);
-                    List.Add((object)result);
+                    List.Add(result);
                 }
             }
             finally

@@ -344,7 +344,7 @@ public partial class TSQLDA : System.IDisposable
 
   public void Dispatch(ref object Message)
   {
-    TObjectHelper.Dispatch((object)this, ref Message);
+    TObjectHelper.Dispatch(this, ref Message);
   }
 
   static TSQLDA()

@@ -746,7 +746,7 @@ namespace Devart.MyDac
             {
               if (HoursEndPos >= 4) 
               {
-                DatabaseErrorFmt("Wrong time format. FieldDesc %s, value %s", new object[]{(object)FieldDesc.Name, (object)Holder.Def}, null);
+                DatabaseErrorFmt("Wrong time format. FieldDesc %s, value %s", new object[]{FieldDesc.Name, Holder.Def}, null);
               }
               HoursEndPos = HoursEndPos + 1;
             }

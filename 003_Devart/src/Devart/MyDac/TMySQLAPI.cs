@@ -739,7 +739,7 @@ namespace Devart.MyDac
 		
 		public void Free()
 		{
-			Elrevia.Delphi.TObjectHelper.Free((object) this);
+			Elrevia.Delphi.TObjectHelper.Free(this);
 		}
 		/// <summary>
 		/// Return the class type of an object instance.
@@ -748,7 +748,7 @@ namespace Devart.MyDac
 		[return: TAliasType(typeof(ClassReference))]
 		public ClassReference ClassType()
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassType((object) this);
+			return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
 		/// <summary>
 		/// Returns the unqualified name of the class. 

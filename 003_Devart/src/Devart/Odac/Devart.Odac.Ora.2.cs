@@ -409,7 +409,7 @@ namespace Devart.Odac {
             if (IsNull) {
                 GetAsVariant = Variants.Null();
             } else {
-                GetAsVariant = (object)AsInterval.AsString;
+                GetAsVariant = AsInterval.AsString;
             }
             return GetAsVariant;
         }

@@ -575,7 +575,7 @@ namespace Devart.Odac {
 		Devart.Odac.TOCICommand Command = new Devart.Odac.TOCICommand();
 			try {
 				Command.SetConnection((Devart.Dac.TCRConnection)Self.FConnection);
-				Command.SetProp(5, (object)false);
+				Command.SetProp(5, false);
 				Command.SetSQL("begin dbms_lob.createtemporary(:TempClob, False); end;");
 			TOraLob TempLob;
 			Devart.Odac.TOraParamDesc Param = (Devart.Odac.TOraParamDesc)(object)Command.Params[0];

@@ -37,12 +37,12 @@ namespace Devart.Odac {
             this.FPersistent = Value;
             // Unlike the dataset setters below, there is no null check here; the value is always
             // forwarded at once.
-            this.FOwner.FIChangeNotification.SetProp(0x40d, (object) Value);
+            this.FOwner.FIChangeNotification.SetProp(0x40d, Value);
         }
 
         internal void SetQueryResultOnly(bool Value) {
             this.FQueryResultOnly = Value;
-            this.FOwner.FIChangeNotification.SetProp(0x42a, (object) Value);
+            this.FOwner.FIChangeNotification.SetProp(0x42a, Value);
         }
 
         /// <summary>
@@ -220,14 +220,14 @@ namespace Devart.Odac {
             // The cast runs on every call, so the owner must be a TOraDataSet even when no command
             // exists.
             if ((this.FOwner as TOraDataSet).FICommand != null) {
-                (this.FOwner as TOraDataSet).FICommand.SetProp(0x402, (object) Value);
+                (this.FOwner as TOraDataSet).FICommand.SetProp(0x402, Value);
             }
         }
 
         internal void SetStatementCache(bool Value) {
             this.FStatementCache = Value;
             if ((this.FOwner as TOraDataSet).FICommand != null) {
-                (this.FOwner as TOraDataSet).FICommand.SetProp(0x409, (object) this.FStatementCache);
+                (this.FOwner as TOraDataSet).FICommand.SetProp(0x409, this.FStatementCache);
             }
         }
 
@@ -238,7 +238,7 @@ namespace Devart.Odac {
         internal void SetPrefetchRows(int Value) {
             this.FPrefetchRows = Value;
             if ((this.FOwner as TOraDataSet).FICommand != null) {
-                (this.FOwner as TOraDataSet).FICommand.SetProp(0x40f, (object) this.FPrefetchRows);
+                (this.FOwner as TOraDataSet).FICommand.SetProp(0x40f, this.FPrefetchRows);
             }
         }
 

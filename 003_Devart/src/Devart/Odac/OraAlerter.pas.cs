@@ -59,7 +59,7 @@ namespace Devart.Odac
 				FEventType = Value;
 				if (FIAlerter != null)
 				{
-					FIAlerter.SetProp(1063, (object)Value);
+					FIAlerter.SetProp(1063, Value);
 				}
 			}
 		}

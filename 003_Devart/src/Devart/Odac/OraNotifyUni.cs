@@ -272,7 +272,7 @@ namespace Devart.Odac
     }
     public void Free()
     {
-      TObjectHelper.Free( (object)this);
+      TObjectHelper.Free( this);
     }
     static TOCIChangeNotification()
     {
@@ -395,7 +395,7 @@ namespace Devart.Odac
     }
     public void Free()
     {
-      TObjectHelper.Free( (object)this);
+      TObjectHelper.Free( this);
     }
     static TCustomNotifyChanges()
     {
@@ -440,7 +440,7 @@ namespace Devart.Odac
     }
     public void Free()
     {
-      TObjectHelper.Free( (object)this);
+      TObjectHelper.Free( this);
     }
     static TNotifyTableChange()
     {

@@ -363,12 +363,12 @@ namespace Devart.Odac
     }
     public void Free()
     {
-      TObjectHelper.Free( (object)this);
+      TObjectHelper.Free( this);
     }
     [return: TAliasType(typeof(ClassReference))]
     public ClassReference ClassType()
     {
-      return TObjectHelper.ClassType( (object)this);
+      return TObjectHelper.ClassType( this);
     }
     [TMethod(4u)]
     public static string ClassName(ChangeSubscriptionClassRef Self)
@@ -408,11 +408,11 @@ namespace Devart.Odac
     }
     public object FieldAddress([In]string AName)
     {
-      return TObjectHelper.FieldAddress( (object)this, AName);
+      return TObjectHelper.FieldAddress( this, AName);
     }
     public void Dispatch(ref object Message)
     {
-      TObjectHelper.Dispatch( (object)this, ref Message);
+      TObjectHelper.Dispatch( this, ref Message);
     }
     static ChangeSubscription()
     {
@@ -535,12 +535,12 @@ namespace Devart.Odac
     }
     public void Free()
     {
-      TObjectHelper.Free( (object)this);
+      TObjectHelper.Free( this);
     }
     [return: TAliasType(typeof(ClassReference))]
     public ClassReference ClassType()
     {
-      return TObjectHelper.ClassType( (object)this);
+      return TObjectHelper.ClassType( this);
     }
     [TMethod(4u)]
     public static string ClassName(OciCollectionClassRef Self)
@@ -580,11 +580,11 @@ namespace Devart.Odac
     }
     public object FieldAddress([In]string AName)
     {
-      return TObjectHelper.FieldAddress( (object)this, AName);
+      return TObjectHelper.FieldAddress( this, AName);
     }
     public void Dispatch(ref object Message)
     {
-      TObjectHelper.Dispatch( (object)this, ref Message);
+      TObjectHelper.Dispatch( this, ref Message);
     }
     static OciCollection()
     {
@@ -679,12 +679,12 @@ namespace Devart.Odac
     }
     public void Free()
     {
-      TObjectHelper.Free( (object)this);
+      TObjectHelper.Free( this);
     }
     [return: TAliasType(typeof(ClassReference))]
     public ClassReference ClassType()
     {
-      return TObjectHelper.ClassType( (object)this);
+      return TObjectHelper.ClassType( this);
     }
     [TMethod(4u)]
     public static string ClassName(OraChangeDescriptorFactory Self)
@@ -724,11 +724,11 @@ namespace Devart.Odac
     }
     public object FieldAddress([In]string AName)
     {
-      return TObjectHelper.FieldAddress( (object)this, AName);
+      return TObjectHelper.FieldAddress( this, AName);
     }
     public void Dispatch(ref object Message)
     {
-      TObjectHelper.Dispatch( (object)this, ref Message);
+      TObjectHelper.Dispatch( this, ref Message);
     }
     static OraChangeDescriptor()
     {

@@ -504,7 +504,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 		FExpand = false;
 		FRecordData = new OraRecordSet();
 		int TmpDeletedFlagValue = 1;
-		FRecordData.SetProp(21, (object)TmpDeletedFlagValue);
+		FRecordData.SetProp(21, TmpDeletedFlagValue);
 		FExpandRecBuf = IntPtr.Zero;
 		FOldExpandRecBuf = IntPtr.Zero;
 		FExpanded = false;

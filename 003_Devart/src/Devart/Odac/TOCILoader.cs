@@ -120,8 +120,8 @@ namespace Devart.Odac
 		{
 			// The insert command is created once per loader and freed in Dispose.
 			FDML = new TOCICommand();
-			FDML.SetProp(5, (object)true);
-			FDML.SetProp(1026, (object)true);
+			FDML.SetProp(5, true);
+			FDML.SetProp(1026, true);
 			hDirPathCtx = IntPtr.Zero;
 			hColumnArray = IntPtr.Zero;
 			hStream = IntPtr.Zero;

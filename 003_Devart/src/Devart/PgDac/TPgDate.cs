@@ -13,24 +13,24 @@ namespace Devart.PgDac
     {
       // Formats with the system short date format; ticks are passed as 0 with no time zone, so
       // only the date is written.
-      string result = TPgDate.ConvertToString(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgDate.DateFactory, FDays, Elrevia.Vcl.Units.SysUtils.ShortDateFormat);
+      string result = TPgDate.ConvertToString(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgDate.DateFactory, FDays, Elrevia.Vcl.Units.SysUtils.ShortDateFormat);
       return result;
     }
 
     internal override void SetAsString([In] string Value)
     {
-      TPgDate.FromString(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgDate.DateFactory, Value, ref FDays, false);
+      TPgDate.FromString(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgDate.DateFactory, Value, ref FDays, false);
     }
 
     internal override TDateTime GetAsDateTime()
     {
-      TDateTime result = TPgDate.ToDateTime(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgDate.DateFactory, FDays);
+      TDateTime result = TPgDate.ToDateTime(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgDate.DateFactory, FDays);
       return result;
     }
 
     internal override void SetAsDateTime(TDateTime Value)
     {
-      TPgDate.FromDateTime(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgDate.DateFactory, Value, ref FDays);
+      TPgDate.FromDateTime(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgDate.DateFactory, Value, ref FDays);
     }
 
     internal override TSQLTimeStamp GetAsSQLTimeStamp()
@@ -78,7 +78,7 @@ namespace Devart.PgDac
 
     internal override void SetAsSQLTimeStamp([In] TSQLTimeStamp Value)
     {
-      TPgDate.FromSQLTimeStamp(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgDate.DateFactory, Value, ref FDays);
+      TPgDate.FromSQLTimeStamp(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgDate.DateFactory, Value, ref FDays);
     }
 
     [TMethod(TMethodKind.mkClassProcedure)]

@@ -19,24 +19,24 @@ namespace Devart.PgDac
 
     internal override string GetAsString()
     {
-      string result = TPgTime.ConvertToString(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTime.TimeFactory, FTicks, FHasTimeZone, GetTimeZoneOffset(), Elrevia.Vcl.Units.SysUtils.LongTimeFormat);
+      string result = TPgTime.ConvertToString(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTime.TimeFactory, FTicks, FHasTimeZone, GetTimeZoneOffset(), Elrevia.Vcl.Units.SysUtils.LongTimeFormat);
       return result;
     }
 
     internal override void SetAsString([In] string Value)
     {
-      TPgTime.FromString(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTime.TimeFactory, Value, ref FTicks, ref FTimeZoneOffset, false);
+      TPgTime.FromString(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTime.TimeFactory, Value, ref FTicks, ref FTimeZoneOffset, false);
     }
 
     internal override TDateTime GetAsDateTime()
     {
-      TDateTime result = TPgTime.ToDateTime(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTime.TimeFactory, FTicks);
+      TDateTime result = TPgTime.ToDateTime(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTime.TimeFactory, FTicks);
       return result;
     }
 
     internal override void SetAsDateTime(TDateTime Value)
     {
-      TPgTime.FromDateTime(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTime.TimeFactory, Value, ref FTicks);
+      TPgTime.FromDateTime(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTime.TimeFactory, Value, ref FTicks);
     }
 
     internal override TSQLTimeStamp GetAsSQLTimeStamp()
@@ -63,7 +63,7 @@ namespace Devart.PgDac
 
     internal override void SetAsSQLTimeStamp([In] TSQLTimeStamp Value)
     {
-      TPgTime.FromSQLTimeStamp(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTime.TimeFactory, Value, ref FTicks);
+      TPgTime.FromSQLTimeStamp(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTime.TimeFactory, Value, ref FTicks);
     }
 
     internal override int GetTimeZoneOffset()

@@ -13,24 +13,24 @@ namespace Devart.PgDac
     internal override string GetAsString()
     {
       // An empty format is passed, whereas the date and time types pass the system formats.
-      string result = TCustomPgTimeStamp.ConvertToString(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTimeStamp.PgTimeStampFactory, FDays, FTicks, FHasTimeZone, GetTimeZoneOffset(), "");
+      string result = TCustomPgTimeStamp.ConvertToString(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTimeStamp.PgTimeStampFactory, FDays, FTicks, FHasTimeZone, GetTimeZoneOffset(), "");
       return result;
     }
 
     internal override void SetAsString([In] string Value)
     {
-      TPgTimeStamp.FromString(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTimeStamp.PgTimeStampFactory, Value, ref FDays, ref FTicks, false);
+      TPgTimeStamp.FromString(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTimeStamp.PgTimeStampFactory, Value, ref FDays, ref FTicks, false);
     }
 
     internal override TDateTime GetAsDateTime()
     {
-      TDateTime result = TPgTimeStamp.ToDateTime(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTimeStamp.PgTimeStampFactory, FDays, FTicks);
+      TDateTime result = TPgTimeStamp.ToDateTime(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTimeStamp.PgTimeStampFactory, FDays, FTicks);
       return result;
     }
 
     internal override void SetAsDateTime(TDateTime Value)
     {
-      TPgTimeStamp.FromDateTime(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTimeStamp.PgTimeStampFactory, Value, ref FDays, ref FTicks);
+      TPgTimeStamp.FromDateTime(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTimeStamp.PgTimeStampFactory, Value, ref FDays, ref FTicks);
     }
 
     internal override TSQLTimeStamp GetAsSQLTimeStamp()
@@ -94,7 +94,7 @@ namespace Devart.PgDac
 
     internal override void SetAsSQLTimeStamp([In] TSQLTimeStamp Value)
     {
-      TPgTimeStamp.FromSQLTimeStamp(Elrevia.Delphi.Units.System.GetClassReference((object) this) as TPgTimeStamp.PgTimeStampFactory, Value, ref FDays, ref FTicks);
+      TPgTimeStamp.FromSQLTimeStamp(Elrevia.Delphi.Units.System.GetClassReference(this) as TPgTimeStamp.PgTimeStampFactory, Value, ref FDays, ref FTicks);
     }
 
     [TMethod(TMethodKind.mkClassProcedure)]

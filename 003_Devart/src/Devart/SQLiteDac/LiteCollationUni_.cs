@@ -391,7 +391,7 @@ namespace Devart.SQLiteDac
 		}
 		public void Free()
 		{
-			Elrevia.Delphi.TObjectHelper.Free((object)this);
+			Elrevia.Delphi.TObjectHelper.Free(this);
 		}
 		static TSQLiteFunctionManager()
 		{

@@ -293,7 +293,7 @@ TCRFieldDesc FieldDesc, [In] TStatementType StatementType, [In] bool ModifiedFie
                 System.Diagnostics.Debug.Assert(FieldDesc != null);
             }
             if (ModifiedFieldsOnly) {
-                _IdentityCondition = object.Equals((object)FieldDesc, (object)FDataSetService.IdentityField);
+                _IdentityCondition = object.Equals(FieldDesc, FDataSetService.IdentityField);
                 if ((StatementType == TStatementType.stInsert) & _IdentityCondition) {
                     FCondSB.Append(FieldDesc.ActualNameQuoted(SQLInfo(),
 FDataSet.Options.QuoteNames));

@@ -685,7 +685,7 @@ namespace Devart.UniDac
         {
             object Result;
 
-            Result = (object)Elrevia.Vcl.VariantHelper.op_Implicit(Value);
+            Result = Elrevia.Vcl.VariantHelper.op_Implicit(Value);
             return Result;
         }
 

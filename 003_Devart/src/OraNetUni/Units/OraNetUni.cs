@@ -97,7 +97,7 @@ namespace OraNetUni.Units
 
 		private static void AddCharset(string Name, int Id)
 		{
-			CharsetNames.AddObject(Name, (object)Id);
+			CharsetNames.AddObject(Name, Id);
 		}
 
 		/// <summary>True for the two UTF-8 character sets (UTF8 and AL32UTF8).</summary>

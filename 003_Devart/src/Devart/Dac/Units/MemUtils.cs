@@ -738,7 +738,7 @@ namespace Devart.Dac.Units // file MemUtils.pas
         /// Writes an Unassigned variant over the native variant at pValue.
         /// </summary>
         public static void OleVarClear(IntPtr pValue) {
-            MemUtils.SetOleVariant(pValue, (object)Elrevia.Vcl.OleVariantHelper.op_Implicit((object)Elrevia.Vcl.Units.Variants.Unassigned()));
+            MemUtils.SetOleVariant(pValue, (object)Elrevia.Vcl.OleVariantHelper.op_Implicit(Elrevia.Vcl.Units.Variants.Unassigned()));
         }
 
         [return: OleVariant]

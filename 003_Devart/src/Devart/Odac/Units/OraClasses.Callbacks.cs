@@ -121,7 +121,7 @@ namespace Devart.Odac.Units
               }
               finally
               {
-                TObjectHelper.Free((object) gcHandleTarget9);
+                TObjectHelper.Free(gcHandleTarget9);
               }
             }
             else

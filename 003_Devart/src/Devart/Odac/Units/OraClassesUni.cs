@@ -908,7 +908,7 @@ namespace Devart.Odac.Units
               }
               finally
               {
-                TObjectHelper.Free((object) gcHandleTarget9);
+                TObjectHelper.Free(gcHandleTarget9);
               }
             }
             else
@@ -1225,31 +1225,31 @@ namespace Devart.Odac.Units
         // The Normal GCHandle keeps the delegate alive for as long as the stub may be called; if
         // it were collected, the pointer written into the stub would dangle. Freed in
         // Finalization.
-        OraClassesUni.HOCICallbackDefine = GCHandle.Alloc((object) defineHolder.Ptr, GCHandleType.Normal);
+        OraClassesUni.HOCICallbackDefine = GCHandle.Alloc(defineHolder.Ptr, GCHandleType.Normal);
         Marshal.StructureToPtr((object) defineHolder, buffer, false);
         // Writes the delegate's native entry point into the copied stub at offset 37. The offsets
         // 37, 37, 41, 25 and 29 are tied to the byte tables set in the static constructor and must
         // move with them.
         Marshal.WriteIntPtr(OraClassesUni.OCICallbackDefinePtr, 37, Marshal.ReadIntPtr(buffer));
         inBindHolder.Ptr = new TOCICallbackInBind(OraClassesUni.OCICallbackInBind);
-        OraClassesUni.HOCICallbackInBind = GCHandle.Alloc((object) inBindHolder.Ptr, GCHandleType.Normal);
+        OraClassesUni.HOCICallbackInBind = GCHandle.Alloc(inBindHolder.Ptr, GCHandleType.Normal);
         Marshal.StructureToPtr((object) inBindHolder, buffer, false);
         Marshal.WriteIntPtr(OraClassesUni.OCICallbackInBindPtr, 37, Marshal.ReadIntPtr(buffer));
         outBindHolder.Ptr = new TOCICallbackOutBind(OraClassesUni.OCICallbackOutBind);
-        OraClassesUni.HOCICallbackOutBind = GCHandle.Alloc((object) outBindHolder.Ptr, GCHandleType.Normal);
+        OraClassesUni.HOCICallbackOutBind = GCHandle.Alloc(outBindHolder.Ptr, GCHandleType.Normal);
         Marshal.StructureToPtr((object) outBindHolder, buffer, false);
         Marshal.WriteIntPtr(OraClassesUni.OCICallbackOutBindPtr, 41, Marshal.ReadIntPtr(buffer));
         failoverHolder.Ptr = new TOCICallbackFailover(OraClassesUni.OCICallbackFailover);
-        OraClassesUni.HOCICallbackFailover = GCHandle.Alloc((object) failoverHolder.Ptr, GCHandleType.Normal);
+        OraClassesUni.HOCICallbackFailover = GCHandle.Alloc(failoverHolder.Ptr, GCHandleType.Normal);
         Marshal.StructureToPtr((object) failoverHolder, buffer, false);
         Marshal.WriteIntPtr(OraClassesUni.OCICallbackFailoverPtr, 25, Marshal.ReadIntPtr(buffer));
         changeNotifyHolder.Ptr = new TOCISubscriptionNotify(OraClassesUni.OCICallbackChangeNotify);
-        OraClassesUni.HOCICallbackChangeNotify = GCHandle.Alloc((object) changeNotifyHolder.Ptr, GCHandleType.Normal);
+        OraClassesUni.HOCICallbackChangeNotify = GCHandle.Alloc(changeNotifyHolder.Ptr, GCHandleType.Normal);
         Marshal.StructureToPtr((object) changeNotifyHolder, buffer, false);
         Marshal.WriteIntPtr(OraClassesUni.OCICallbackChangeNotifyPtr, 29, Marshal.ReadIntPtr(buffer));
         // Keeps the WndProc delegate alive, because AllocODACWnd installs its marshalled pointer
         // as the window procedure.
-        OraClassesUni.HWndProc = GCHandle.Alloc((object) OraClassesUni.WndClass.lpfnWndProc, GCHandleType.Normal);
+        OraClassesUni.HWndProc = GCHandle.Alloc(OraClassesUni.WndClass.lpfnWndProc, GCHandleType.Normal);
       }
       finally
       {

@@ -90,33 +90,33 @@ namespace Devart.Odac.Units
 			OraParser.OraKeywordLexems.Assign(Devart.Dac.Units.CRParser.SQLKeywordLexems);
 			// Codes are boxed as Int32, not ushort, so readers must unbox them as int; unboxing as
 			// ushort throws InvalidCastException.
-			OraParser.OraKeywordLexems.AddObject("ALTER", (object) 1000);
-			OraParser.OraKeywordLexems.AddObject("BODY", (object) 1001);
-			OraParser.OraKeywordLexems.AddObject("CONNECT", (object) 1002);
-			OraParser.OraKeywordLexems.AddObject("CREATE", (object) 1003);
-			OraParser.OraKeywordLexems.AddObject("DECLARE", (object) 1004);
-			OraParser.OraKeywordLexems.AddObject("DEFINE", (object) 1005);
-			OraParser.OraKeywordLexems.AddObject("DISCONNECT", (object) 1006);
-			OraParser.OraKeywordLexems.AddObject("END", (object) 1007);
-			OraParser.OraKeywordLexems.AddObject("EXIT", (object) 1008);
-			OraParser.OraKeywordLexems.AddObject("EXPLAIN", (object) 1009);
-			OraParser.OraKeywordLexems.AddObject("FUNCTION", (object) 1010);
-			OraParser.OraKeywordLexems.AddObject("JAVA", (object) 1011);
-			OraParser.OraKeywordLexems.AddObject("PACKAGE", (object) 1012);
+			OraParser.OraKeywordLexems.AddObject("ALTER", 1000);
+			OraParser.OraKeywordLexems.AddObject("BODY", 1001);
+			OraParser.OraKeywordLexems.AddObject("CONNECT", 1002);
+			OraParser.OraKeywordLexems.AddObject("CREATE", 1003);
+			OraParser.OraKeywordLexems.AddObject("DECLARE", 1004);
+			OraParser.OraKeywordLexems.AddObject("DEFINE", 1005);
+			OraParser.OraKeywordLexems.AddObject("DISCONNECT", 1006);
+			OraParser.OraKeywordLexems.AddObject("END", 1007);
+			OraParser.OraKeywordLexems.AddObject("EXIT", 1008);
+			OraParser.OraKeywordLexems.AddObject("EXPLAIN", 1009);
+			OraParser.OraKeywordLexems.AddObject("FUNCTION", 1010);
+			OraParser.OraKeywordLexems.AddObject("JAVA", 1011);
+			OraParser.OraKeywordLexems.AddObject("PACKAGE", 1012);
 			// Add order does not matter here, since CustomSort below reorders the whole list.
-			OraParser.OraKeywordLexems.AddObject("PAUSE", (object) 1014);
-			OraParser.OraKeywordLexems.AddObject("PARTITION", (object) 1013);
-			OraParser.OraKeywordLexems.AddObject("PROCEDURE", (object) 1015);
-			OraParser.OraKeywordLexems.AddObject("PROMPT", (object) 1016);
-			OraParser.OraKeywordLexems.AddObject("QUIT", (object) 1017);
-			OraParser.OraKeywordLexems.AddObject("REM", (object) 1018);
-			OraParser.OraKeywordLexems.AddObject("REMARK", (object) 1019);
-			OraParser.OraKeywordLexems.AddObject("REPLACE", (object) 1020);
-			OraParser.OraKeywordLexems.AddObject("START", (object) 1021);
-			OraParser.OraKeywordLexems.AddObject("TRIGGER", (object) 1022);
-			OraParser.OraKeywordLexems.AddObject("TYPE", (object) 1023);
-			OraParser.OraKeywordLexems.AddObject("UNDEFINE", (object) 1024);
-			OraParser.OraKeywordLexems.AddObject("WRAPPED", (object) 1026);
+			OraParser.OraKeywordLexems.AddObject("PAUSE", 1014);
+			OraParser.OraKeywordLexems.AddObject("PARTITION", 1013);
+			OraParser.OraKeywordLexems.AddObject("PROCEDURE", 1015);
+			OraParser.OraKeywordLexems.AddObject("PROMPT", 1016);
+			OraParser.OraKeywordLexems.AddObject("QUIT", 1017);
+			OraParser.OraKeywordLexems.AddObject("REM", 1018);
+			OraParser.OraKeywordLexems.AddObject("REMARK", 1019);
+			OraParser.OraKeywordLexems.AddObject("REPLACE", 1020);
+			OraParser.OraKeywordLexems.AddObject("START", 1021);
+			OraParser.OraKeywordLexems.AddObject("TRIGGER", 1022);
+			OraParser.OraKeywordLexems.AddObject("TYPE", 1023);
+			OraParser.OraKeywordLexems.AddObject("UNDEFINE", 1024);
+			OraParser.OraKeywordLexems.AddObject("WRAPPED", 1026);
 			// Sorting runs once, after every add, with CRCmpStrings, so the final order follows
 			// that comparer rather than insertion order.
 			OraParser.OraKeywordLexems.CustomSort(new TStringListSortCompare(Devart.Dac.Units.CRParser.CRCmpStrings));

@@ -127,11 +127,11 @@ namespace Devart.UniDac.SQLServer
             // applies Options. A record set gets the flag through its command, not on itself.
             // Objects of any other type reach the base call unchanged.
             if (Obj is TOLEDBConnection)
-                (Obj as TOLEDBConnection).SetProp(1058, (object)true);
+                (Obj as TOLEDBConnection).SetProp(1058, true);
             else if (Obj is TOLEDBCommand)
-                (Obj as TOLEDBCommand).SetProp(1057, (object)true);
+                (Obj as TOLEDBCommand).SetProp(1057, true);
             else if (Obj is TOLEDBRecordSet)
-                (Obj as TOLEDBRecordSet).GetCommand().SetProp(1057, (object)true);
+                (Obj as TOLEDBRecordSet).GetCommand().SetProp(1057, true);
             // The base call runs for every object, whether or not one of the branches above
             // matched.
             base.SetObjectProps(Obj, Options, SetAllProps);
