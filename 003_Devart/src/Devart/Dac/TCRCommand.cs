@@ -64,7 +64,7 @@ namespace Devart.Dac
       [param: In]
       set
       {
-        SetSQL((string) value);
+        SetSQL(value);
       }
     }
 
@@ -573,7 +573,7 @@ namespace Devart.Dac
     [TMethod((uint) 3 + 1)]
     public static bool ClassNameIs(CommandFactory Self, [In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, (string) Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
     }
 
     [TMethod((uint) 3 + 1)]
@@ -598,7 +598,7 @@ namespace Devart.Dac
     [TMethod((uint) 3 + 1)]
     public static System.Reflection.MemberInfo MethodAddress(CommandFactory Self, [In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, (string) AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
     }
 
     [TMethod((uint) 3 + 1)]
@@ -609,7 +609,7 @@ namespace Devart.Dac
 
     public object FieldAddress([In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, (string) AName);
+      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
     }
 
     public void Dispatch(ref object Message)

@@ -219,8 +219,8 @@ namespace Devart.Dac
 		
 		protected internal virtual string GetAsString()
 		{
-			string result = (string) this.AsWideString;
-			return (string) result;
+			string result = this.AsWideString;
+			return result;
 		}
 		
 		protected internal virtual void SetAsString([In] string Value)
@@ -235,7 +235,7 @@ namespace Devart.Dac
 			}
 			else
 			{
-				this.AsWideString = (string) Value;
+				this.AsWideString = Value;
 			}
 			return;
 		}
@@ -275,24 +275,24 @@ namespace Devart.Dac
 			else if (this.DataType == TFieldType.ftWideString || this.DataType == ftFixedWideChar)
 			{
 				string ValueWide = System.Text.Encoding.Default.GetString(Value.Data);
-				this.AsWideString = (string) ValueWide;
+				this.AsWideString = ValueWide;
 			}
 			else
 			{
 				string ValueString = System.Text.Encoding.Default.GetString(Value.Data);
-				base.AsString = (string) ValueString;
+				base.AsString = ValueString;
 			}
 			return;
 		}
 		
 		protected internal virtual string GetAsWideString()
 		{
-			string result = (string) "";
+			string result = "";
 			
 			// Null reads as an empty string, so null and empty text cannot be told apart here.
 			if (this.IsNull)
 			{
-				result = (string) "";
+				result = "";
 			}
 			else if (this.IsBlobDataType())
 			{
@@ -301,13 +301,13 @@ namespace Devart.Dac
 					AssertionFailure("Assertion failure", 4876);
 				}
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				result = (string) Blob.AsWideString;
+				result = Blob.AsWideString;
 			}
 			else
 			{
-				result = (string) Variants.VarToWideStr(base.Value);
+				result = Variants.VarToWideStr(base.Value);
 			}
-			return (string) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsWideString([In] string Value)
@@ -315,7 +315,7 @@ namespace Devart.Dac
 			if (this.IsBlobDataType())
 			{
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				Blob.AsWideString = (string) Value;
+				Blob.AsWideString = Value;
 			}
 			else
 			{
@@ -389,7 +389,7 @@ namespace Devart.Dac
 		{
 			this.DataType = TFieldType.ftBlob;
 			TBlob Blob = (object) this.FParamObject as TBlob;
-			Blob.AsString = (string) Value;
+			Blob.AsString = Value;
 			return;
 		}
 		
@@ -403,7 +403,7 @@ namespace Devart.Dac
 				AssertionFailure("Assertion failure", 4994);
 			}
 			TBlob Blob = (object) this.FParamObject as TBlob;
-			Blob.AsString = (string) Value;
+			Blob.AsString = Value;
 			return;
 		}
 		
@@ -497,7 +497,7 @@ namespace Devart.Dac
 				else
 				{
 					TBlob Blob = (object) this.FParamObject as TBlob;
-					Blob.AsString = (string) Variants.VarToStr(Value);
+					Blob.AsString = Variants.VarToStr(Value);
 				}
 			}
 			else
@@ -553,11 +553,11 @@ namespace Devart.Dac
 			if (this.IsBlobDataType())
 			{
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				Blob.AsString = (string) Value;
+				Blob.AsString = Value;
 			}
 			else
 			{
-				base.SetText((string) Value);
+				base.SetText(Value);
 			}
 			return;
 		}
@@ -611,7 +611,7 @@ namespace Devart.Dac
 			base.DefineProperties((TFiler) Filer);
 			// ExtDataType is written only when the standard DataType property is not, that is, for
 			// types after ftFMTBcd, so each type is saved exactly once.
-			Filer.DefineProperty((string) "ExtDataType", new TReaderProc(this.ReadExtDataType), new TWriterProc(this.WriteExtDataType), IsExtDataTypeStored(this));
+			Filer.DefineProperty("ExtDataType", new TReaderProc(this.ReadExtDataType), new TWriterProc(this.WriteExtDataType), IsExtDataTypeStored(this));
 			return;
 		}
 		
@@ -782,7 +782,7 @@ namespace Devart.Dac
 			if (Field != null)
 			{
 				this.AssignFieldValue(Field, Field.Value);
-				this.Name = (string) Field.FieldName;
+				this.Name = Field.FieldName;
 			}
 			return;
 		}
@@ -825,7 +825,7 @@ namespace Devart.Dac
 		
 		public void LoadFromFile([In] string FileName, TBlobType BlobType)
 		{
-			TStream Stream = new TFileStream((string) FileName, (ushort) 0);
+			TStream Stream = new TFileStream(FileName, (ushort) 0);
 			
 			try
 			{
@@ -864,7 +864,7 @@ namespace Devart.Dac
 		{
 			// Only the first Size bytes are decoded with the default code page. A Size larger than
 			// the buffer makes the decoder throw.
-			this.AsBlob = (string) System.Text.Encoding.Default.GetString((byte[]) Buffer, 0, Size);
+			this.AsBlob = System.Text.Encoding.Default.GetString((byte[]) Buffer, 0, Size);
 			return;
 		}
 		
@@ -883,13 +883,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsString((string) value);
+				this.SetAsString(value);
 				return;
 			}
 		}
@@ -915,13 +915,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsWideString();
-				return (string) result;
+				string result = this.GetAsWideString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsWideString((string) value);
+				this.SetAsWideString(value);
 				return;
 			}
 		}
@@ -1010,13 +1010,13 @@ namespace Devart.Dac
 			{
 				// Blob, memo and Text all read through AsWideString, so null reads as an empty
 				// string.
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsBlob((string) value);
+				this.SetAsBlob(value);
 				return;
 			}
 		}
@@ -1026,13 +1026,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsMemo((string) value);
+				this.SetAsMemo(value);
 				return;
 			}
 		}
@@ -1100,13 +1100,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetText((string) value);
+				this.SetText(value);
 				return;
 			}
 		}

@@ -297,7 +297,7 @@ namespace Devart.Dac
     [TMethod((uint) 3 + 1)]
     public static bool ClassNameIs(TParamDesc.ParamDescFactory Self, [In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, (string) Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
     }
 
     [TMethod((uint) 3 + 1)]
@@ -322,7 +322,7 @@ namespace Devart.Dac
     [TMethod((uint) 3 + 1)]
     public static System.Reflection.MemberInfo MethodAddress(TParamDesc.ParamDescFactory Self, [In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, (string) AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
     }
 
     [TMethod((uint) 3 + 1)]
@@ -333,7 +333,7 @@ namespace Devart.Dac
 
     public object FieldAddress([In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, (string) AName);
+      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
     }
 
     public void Dispatch(ref object Message)

@@ -121,7 +121,7 @@ namespace Devart.Dac
     [TMethod((uint) 3 + 1)]
     public static bool ClassNameIs(TSharedObject.SharedObjectFactory Self, [In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, (string) Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
     }
 
     [TMethod((uint) 3 + 1)]
@@ -146,7 +146,7 @@ namespace Devart.Dac
     [TMethod((uint) 3 + 1)]
     public static System.Reflection.MemberInfo MethodAddress(TSharedObject.SharedObjectFactory Self, [In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, (string) AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
     }
 
     [TMethod((uint) 3 + 1)]
@@ -157,7 +157,7 @@ namespace Devart.Dac
 
     public object FieldAddress([In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, (string) AName);
+      return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);
     }
 
     public void Dispatch(ref object Message)

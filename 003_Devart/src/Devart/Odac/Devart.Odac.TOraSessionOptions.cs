@@ -85,7 +85,7 @@ namespace Devart.Odac
 				// setting.
 				try
 				{
-					((TOraSession) FOwner).FIConnection.SetProp(1015, (string) FCharset);
+					((TOraSession) FOwner).FIConnection.SetProp(1015, FCharset);
 				}
 				catch (System.Exception)
 				{
@@ -115,7 +115,7 @@ namespace Devart.Odac
 			FIsDateLanguageStored = !string.IsNullOrEmpty(Value);
 			if (((TOraSession) FOwner).FIConnection != null)
 			{
-				((TOraSession) FOwner).FIConnection.SetProp(1016, (string) Value);
+				((TOraSession) FOwner).FIConnection.SetProp(1016, Value);
 			}
 		}
 		
@@ -129,7 +129,7 @@ namespace Devart.Odac
 			FIsDateFormatStored = !string.IsNullOrEmpty(Value);
 			if (((TOraSession) FOwner).FIConnection != null)
 			{
-				((TOraSession) FOwner).FIConnection.SetProp(1006, (string) Value);
+				((TOraSession) FOwner).FIConnection.SetProp(1006, Value);
 			}
 		}
 		
@@ -374,7 +374,7 @@ namespace Devart.Odac
 				}
 				else
 				{
-					((TOraSessionOptions) Dest).DateFormat = (string) "";
+					((TOraSessionOptions) Dest).DateFormat = "";
 				}
 				if (FIsDateLanguageStored)
 				{
@@ -382,7 +382,7 @@ namespace Devart.Odac
 				}
 				else
 				{
-					((TOraSessionOptions) Dest).DateLanguage = (string) "";
+					((TOraSessionOptions) Dest).DateLanguage = "";
 				}
 				((TOraSessionOptions) Dest).EnableIntegers = EnableIntegers;
 				((TOraSessionOptions) Dest).EnableLargeint = EnableLargeint;
