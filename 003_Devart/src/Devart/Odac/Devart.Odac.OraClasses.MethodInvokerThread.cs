@@ -47,7 +47,7 @@ namespace Devart.Odac
 			try {
 				FMethodDesc.RunMethod();
 				FException = null;
-				Windows.PostMessage(FMethodDesc.hWindow, 0x400, (int)FGCHandle, (int)0); //hardcast
+				Windows.PostMessage(FMethodDesc.hWindow, 0x400, (int)FGCHandle, 0); //hardcast
 			}
 			catch (System.Exception E) {
 				Elrevia.Delphi.Units.System.CurrentException = E;
@@ -55,7 +55,7 @@ namespace Devart.Odac
 				// reported with the same message.
 				if ((E.GetType().Name) != ("ThreadAbortException")) {
 					FException = E;
-					Windows.PostMessage(FMethodDesc.hWindow, 0x400, (int)FGCHandle, (int)0); //hardcast
+					Windows.PostMessage(FMethodDesc.hWindow, 0x400, (int)FGCHandle, 0); //hardcast
 				}
 				Elrevia.Delphi.Units.System.CurrentException = null;
 			}

@@ -163,7 +163,7 @@ namespace Devart.Odac
 	            // slot with its own object. Other object types get a single ParamObject.
 	            CreateObject();
 	            if (TempStore != null)
-	              set_ItemValue((int)1, TempStore);
+	              set_ItemValue(1, TempStore);
 	          }
 	        }
 	        finally
@@ -1129,7 +1129,7 @@ namespace Devart.Odac
 	      string str;
 
 	      Temp = new byte[Math.Max(Size, 0)];
-	      Marshal.Copy(Buffer, Temp, (int)0, Size);
+	      Marshal.Copy(Buffer, Temp, 0, Size);
 	      str = Encoding.Default.GetString(Temp);
 	      AsBlob = str;
 	    }

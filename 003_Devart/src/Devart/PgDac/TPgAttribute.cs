@@ -71,7 +71,7 @@ namespace Devart.PgDac
 		[TMethod(4u)]
 		public static bool GetLargeObjectOIDChanged(TPgObjectsUtils.ObjectHandle Self, TPgSQLLargeObject Obj) {
 			// Obj must not be null. The assertion runs before either OID is read.
-			if (Obj == null) Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\PgObjects.pas", (int)3975);
+			if (Obj == null) Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\PgObjects.pas", 3975);
 			// Reports a change whenever the current OID differs from the stored old one.
 			// LargeObjectResetOldOID is the paired call for clearing that state.
 			bool Result = Obj.FOID != Obj.FOldOID;

@@ -259,7 +259,7 @@ namespace Devart.Dac.Units
             {
                 FOR2_LAST = hostname.Length;
                 // Loops over 1-based positions, so the character index is I-1.
-                for (I = (int)1; I <= (int)FOR2_LAST; I++)
+                for (I = 1; I <= (int)FOR2_LAST; I++)
                 {
                     c = hostname[I-1];
                     // Only the characters are checked: digits and dots are accepted, and anything
