@@ -566,7 +566,7 @@ public partial class TmrMasque
                                 // is computed now from the current locale settings and stored
                                 // beside it, in the order GetValueNames returned.
                                 System.String lMasqueNatif = lRegistry.ReadString(((Elrevia.Vcl.TStrings)lListeValeurs)[i]);
-                                mrMasque.Units.mrMasque.mrMasqueList.Add((object)mrMasque.TmrMasque.ClassCreerMasque(this, lMasqueNatif, InterneClassTraduireNatifLocal(aTableur, lMasqueNatif)));
+                                mrMasque.Units.mrMasque.mrMasqueList.Add(mrMasque.TmrMasque.ClassCreerMasque(this, lMasqueNatif, InterneClassTraduireNatifLocal(aTableur, lMasqueNatif)));
                             }
                         }
                     }

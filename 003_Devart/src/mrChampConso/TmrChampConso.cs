@@ -48,31 +48,31 @@ namespace mrChampConso
             /// </summary>
             public override object CreateInstance(Component aOwner)
             {
-                object instance = (object)new TmrChampConso(aOwner);
+                object instance = new TmrChampConso(aOwner);
                 return instance;
             }
             
             public override object CreateInstance(Component aOwner, TmrList aList)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList);
+                object instance = new TmrChampConso(aOwner, aList);
                 return instance;
             }
             
             public override object CreateInstance(Component aOwner, TmrChampList aList)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList);
+                object instance = new TmrChampConso(aOwner, aList);
                 return instance;
             }
             
             public override object CreateInstance(Component aOwner, TmrChampList aList, TmrChamp aChampSource, [DefaultParameterValueAttribute(null), OptionalAttribute()] TmrChampBI aGroupeParent)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList, aChampSource, aGroupeParent);
+                object instance = new TmrChampConso(aOwner, aList, aChampSource, aGroupeParent);
                 return instance;
             }
             
             public override object CreateInstance(Component aOwner, TmrChampList aList, [In] TmrChampBI aChampBI)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList, aChampBI);
+                object instance = new TmrChampConso(aOwner, aList, aChampBI);
                 return instance;
             }
             
@@ -83,7 +83,7 @@ namespace mrChampConso
             byte aTaille, 
             TCalculType aCalculType)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList, aNom, aTypeChamp, aTexteFormule, aTaille, aCalculType);
+                object instance = new TmrChampConso(aOwner, aList, aNom, aTypeChamp, aTexteFormule, aTaille, aCalculType);
                 return instance;
             }
             
@@ -91,7 +91,7 @@ namespace mrChampConso
             string aNom, [DefaultParameterValueAttribute(null), OptionalAttribute()] 
             TmrChampBI aGroupeParent)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList, aNom, aGroupeParent);
+                object instance = new TmrChampConso(aOwner, aList, aNom, aGroupeParent);
                 return instance;
             }
             
@@ -100,25 +100,25 @@ namespace mrChampConso
             TChampType aTypeChamp, 
             int aTaille)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList, aNom, aTypeChamp, aTaille);
+                object instance = new TmrChampConso(aOwner, aList, aNom, aTypeChamp, aTaille);
                 return instance;
             }
 
             public override object CreateInstance(Component aOwner, TmrList aList, string aNom)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList, aNom);
+                object instance = new TmrChampConso(aOwner, aList, aNom);
                 return instance;
             }
             
             public override object CreateInstance(Component aOwner, TmrList aList, string aNom, string aTraductionListCommaText)
             {
-                object instance = (object)new TmrChampConso(aOwner, aList, aNom, aTraductionListCommaText);
+                object instance = new TmrChampConso(aOwner, aList, aNom, aTraductionListCommaText);
                 return instance;
             }
 
             public override object CreateInstance()
             {
-                object instance = (object)new TmrChampConso();
+                object instance = new TmrChampConso();
                 return instance;
             }
         }
@@ -167,14 +167,14 @@ namespace mrChampConso
             if (((TmrModele)(object)TComponentHelper.get_Owner(this)).IsLight)
                 return;
             int num1 = 0;
-            int num2 = aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit("mrChampSourceList")].ChildNodes.Count - 1;
+            int num2 = aXMLNode.ChildNodes[OleVariantHelper.op_Implicit("mrChampSourceList")].ChildNodes.Count - 1;
             for (int num3 = num1; num3 <= num2; ++num3)
             {
                 // Each entry names its table by the mrTableSource attribute and its field by the
                 // node text. These are compared with the table Alias and the field NomSQL, and a
                 // zero comparison result counts as a match.
-                string str1 = OleVariantHelper.op_Implicit(aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit("mrChampSourceList")].ChildNodes[(object)OleVariantHelper.op_Implicit(num3)]["mrTableSource"]);
-                string str2 = aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit("mrChampSourceList")].ChildNodes[(object)OleVariantHelper.op_Implicit(num3)].Text;
+                string str1 = OleVariantHelper.op_Implicit(aXMLNode.ChildNodes[OleVariantHelper.op_Implicit("mrChampSourceList")].ChildNodes[OleVariantHelper.op_Implicit(num3)]["mrTableSource"]);
+                string str2 = aXMLNode.ChildNodes[OleVariantHelper.op_Implicit("mrChampSourceList")].ChildNodes[OleVariantHelper.op_Implicit(num3)].Text;
                 int num4 = 0;
                 int num5 = ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList.Count - 1;
                 // Every table with a matching alias is searched, not just the first one. Within a
@@ -358,8 +358,8 @@ namespace mrChampConso
                     // In a consolidated model, only sources owned by the model's current table
                     // (mrTableList[NoTable]) are collected; in any other model all sources are.
                     // Fields already in aChampList are not added twice.
-                    if ((!((object)TComponentHelper.get_Owner(this) is TmrModeleConso) || object.Equals((object)TComponentHelper.get_Owner(this.FmrChampSourceList[num3]), (object)((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).mrTableList[((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).NoTable])) && aChampList.IndexOf((object)this.FmrChampSourceList[num3]) == -1)
-                        aChampList.Add((object)this.FmrChampSourceList[num3]);
+                    if ((!((object)TComponentHelper.get_Owner(this) is TmrModeleConso) || object.Equals(TComponentHelper.get_Owner(this.FmrChampSourceList[num3]), (object)((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).mrTableList[((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).NoTable])) && aChampList.IndexOf(this.FmrChampSourceList[num3]) == -1)
+                        aChampList.Add(this.FmrChampSourceList[num3]);
                 }
             }
         }

@@ -57,7 +57,7 @@ namespace mrDossierDW
                     // visibility are not.
                     throw new mrCommun.ExceptionDetail(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ProblemeLectureFichier, new object[] { aChargementInfo.Fichier }), E.Message);
                 }
-                object cleProprietaire = (object)OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleProprietaire);
+                object cleProprietaire = OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleProprietaire);
                 // An empty owner node falls back to cAdmin, so a folder with no recorded owner
                 // belongs to the admin.
                 if (Elrevia.Delphi.Units.System.CompareStrings(xMLDocument.DocumentElement.ChildNodes[cleProprietaire].Text, "") == 0)

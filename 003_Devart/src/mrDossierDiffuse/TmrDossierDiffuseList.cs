@@ -23,8 +23,8 @@ namespace mrDossierDiffuse
       int J;
       int K;
       global::mrProjet.TmrProjet vMrProjet = (global::mrProjet.TmrProjet)(object) global::Elrevia.Vcl.TComponentHelper.get_Owner(global::Elrevia.Vcl.TComponentHelper.get_Owner(aModeleDeplace));
-      aAncienDossier.mrModeleList.Remove((object)aModeleDeplace);
-      aNouveauDossier.mrModeleList.Add((object)aModeleDeplace);
+      aAncienDossier.mrModeleList.Remove(aModeleDeplace);
+      aNouveauDossier.mrModeleList.Add(aModeleDeplace);
       int StopVar0;
       StopVar0 = vMrProjet.mrUtilisateurList.Count - 1;
       if (StopVar0 >= (int)0)
@@ -41,7 +41,7 @@ namespace mrDossierDiffuse
             StopVar1++;
             do
             {
-              if (object.Equals((object)vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrDossierDiffuse, (object)aAncienDossier) && object.Equals((object)vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrModele, (object)aModeleDeplace))
+              if (object.Equals(vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrDossierDiffuse, aAncienDossier) && object.Equals(vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrModele, aModeleDeplace))
                 vMrProjet.mrUtilisateurList[K].mrModeleAutoriseList[J].mrDossierDiffuse = aNouveauDossier;
               J += 1;
             } while (J != StopVar1);
@@ -54,7 +54,7 @@ namespace mrDossierDiffuse
     public void RetirerDossier(TmrDossierDiffuse aDossier)
     {
       int I;
-      base.Remove((object)aDossier);
+      base.Remove(aDossier);
       int StopVar0;
       StopVar0 = aDossier.FmrModeleList.Count - 1;
       if (StopVar0 >= (int)0)
@@ -86,7 +86,7 @@ namespace mrDossierDiffuse
         StopVar0++;
         do
         {
-          if (this[(int)I].mrModeleList.IndexOf((object)aModele) != -1)
+          if (this[(int)I].mrModeleList.IndexOf(aModele) != -1)
           {
             result = true;
             break;

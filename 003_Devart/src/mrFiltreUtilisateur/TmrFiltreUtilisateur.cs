@@ -123,11 +123,11 @@ namespace mrFiltreUtilisateur
 			base.Charger(aXMLNode);
 			// Model and field names are read without a presence check. The destination names below
 			// are optional and fall back to empty, which makes ChargerDecale skip them.
-			this.FNomModele = aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cClemrModele)].Text;
-			this.FNomChamp = aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleChamp)].Text;
+			this.FNomModele = aXMLNode.ChildNodes[OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cClemrModele)].Text;
+			this.FNomChamp = aXMLNode.ChildNodes[OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleChamp)].Text;
 			if (aXMLNode.ChildNodes.IndexOf(mrConstante.Units.mrConstante.cCleChampDest1) != -1)
 			{
-				this.FNomChampDest1 = aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleChampDest1)].Text;
+				this.FNomChampDest1 = aXMLNode.ChildNodes[OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleChampDest1)].Text;
 			}
 			else
 			{
@@ -135,7 +135,7 @@ namespace mrFiltreUtilisateur
 			}
 			if (aXMLNode.ChildNodes.IndexOf(mrConstante.Units.mrConstante.cCleChampDest2) != -1)
 			{
-				this.FNomChampDest2 = aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleChampDest2)].Text;
+				this.FNomChampDest2 = aXMLNode.ChildNodes[OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleChampDest2)].Text;
 			}
 			else
 			{

@@ -142,13 +142,13 @@ namespace mrModele {
         /// </summary>
         private void SauverFiltre(Elrevia.Vcl.IXMLNode aRacine) {
             mrFiltre.TmrFiltreList liste = new mrFiltre.TmrFiltreList();
-            liste.Add((object)FmrFiltreWhere);
+            liste.Add(FmrFiltreWhere);
             FmrFiltreWhere.GetmrFiltreRecursifList(liste, false, false);
             liste.Sauver(aRacine);
             liste.Free();
             Elrevia.Vcl.IXMLNode noeud = aRacine.AddChild(mrConstante.Units.mrConstante.cCleTmrFiltreHaving, -1);
             liste = new mrFiltre.TmrFiltreList();
-            liste.Add((object)FmrFiltreHaving);
+            liste.Add(FmrFiltreHaving);
             FmrFiltreHaving.GetmrFiltreRecursifList(liste, false, false);
             for (int i = 0, n = liste.Count; i < n; i++) {
                 liste[i].Sauver(noeud);
@@ -197,7 +197,7 @@ namespace mrModele {
                         resultat += ", ";
                     }
                     resultat += finLigne;
-                    champsFrom.Add((object)champ);
+                    champsFrom.Add(champ);
                 }
                 resultat += finLigne;
                 // The tables the where-filters read must be in the FROM clause too.
@@ -205,8 +205,8 @@ namespace mrModele {
                     FmrFiltreWhere.GetChampSourceUtiliseList(aTableDisponibleList, champsFrom);
                 }
                 for (int i = 0, n = FmrJointureList.Count; i < n; i++) {
-                    if ((object)aTableDisponibleList == null || aTableDisponibleList.IndexOf((object)FmrJointureList[i].RetrouverTable1()) != -1 && aTableDisponibleList.IndexOf((object)FmrJointureList[i].RetrouverTable2()) != -1) {
-                        jointures.Add((object)FmrJointureList[i]);
+                    if ((object)aTableDisponibleList == null || aTableDisponibleList.IndexOf(FmrJointureList[i].RetrouverTable1()) != -1 && aTableDisponibleList.IndexOf(FmrJointureList[i].RetrouverTable2()) != -1) {
+                        jointures.Add(FmrJointureList[i]);
                     }
                 }
                 resultat += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, aIsAvecIndentation, connexion, champsFrom, jointures);
@@ -242,7 +242,7 @@ namespace mrModele {
         [Elrevia.Delphi.TMethodAttribute(4)]
         public static mrTable.TmrTable ClassChoixTablePrincipale(TmrModele.ModeleClassInfo Self, mrJointure.TmrJointureList aJointureList, mrTable.TmrTableList aTableExtList, mrTable.TmrTableList aTableSimpleList) {
             for (int i = 0, n = aJointureList.Count; i < n; i++) {
-                if (aTableSimpleList.IndexOf((object)aJointureList[i].RetrouverTable1()) != -1) {
+                if (aTableSimpleList.IndexOf(aJointureList[i].RetrouverTable1()) != -1) {
                     return aJointureList[i].RetrouverTable1();
                 }
             }

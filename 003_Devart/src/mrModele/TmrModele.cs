@@ -206,7 +206,7 @@ namespace mrModele {
                 var tables = modeles[i].mrTableList;
                 for (int j = 0, nt = tables.Count; j < nt; j++) {
                     mrTableDW.TmrTableDW table = (mrTableDW.TmrTableDW)(object)tables[j];
-                    if (object.Equals((object)table.mrModeleSource, (object)this)) {
+                    if (object.Equals(table.mrModeleSource, this)) {
                         table.DateDernierETL = aDate;
                     }
                 }
@@ -250,7 +250,7 @@ namespace mrModele {
         }
 
         internal void SetChampDeleteInsert(mrChampBI.TmrChampBI Value) {
-            if (!object.Equals((object)FmrChampDeleteInsert, (object)Value)) {
+            if (!object.Equals(FmrChampDeleteInsert, Value)) {
                 FmrChampDeleteInsert = Value;
                 SetIsModified(false);
             }
@@ -513,7 +513,7 @@ namespace mrModele {
             mrProjet.TmrProjet projet = ProjetProprietaire();
             if ((object)projet != null && (object)projet.mrDossierDiffuseList != null) {
                 for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
-                    projet.mrDossierDiffuseList[i].mrModeleList.Remove((object)this);
+                    projet.mrDossierDiffuseList[i].mrModeleList.Remove(this);
                 }
             }
             if ((object)projet != null && (object)projet.mrUtilisateurList != null) {
@@ -521,7 +521,7 @@ namespace mrModele {
                     var autorises = projet.mrUtilisateurList[i].mrModeleAutoriseList;
                     // Searching backwards, because Supprimer removes the entry from the list.
                     for (int j = autorises.Count - 1; j >= 0; j--) {
-                        if (object.Equals((object)autorises[j].mrModele, (object)this)) {
+                        if (object.Equals(autorises[j].mrModele, this)) {
                             autorises[j].Supprimer();
                         }
                     }
@@ -555,7 +555,7 @@ namespace mrModele {
         }
 
         private static string TexteNoeud(Elrevia.Vcl.IXMLNode aRacine, string aCle) {
-            return aRacine.ChildNodes[(object)Elrevia.Vcl.OleVariantHelper.op_Implicit(aCle)].Text;
+            return aRacine.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(aCle)].Text;
         }
 
         private void SignalerErreurLecture(string aMessage, ref bool aIsModifie) {
@@ -795,7 +795,7 @@ namespace mrModele {
 
             int nbNoeuds = racine.ChildNodes.Count;
             for (int i = 0; i < nbNoeuds; i++) {
-                Elrevia.Vcl.IXMLNode noeud = racine.ChildNodes[(object)Elrevia.Vcl.OleVariantHelper.op_Implicit(i)];
+                Elrevia.Vcl.IXMLNode noeud = racine.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(i)];
                 string nomNoeud = noeud.NodeName;
                 // The table list and the visual table list both load into mrTableList. Only the
                 // join list reports that something was corrected while loading.
@@ -851,7 +851,7 @@ namespace mrModele {
                     // one of its sources instead.
                     for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
                         if ((object)FmrChampBIList[i].mrChampSource != null) {
-                            FmrChampBIList[i].mrChampSource.mrChampDestList.Add((object)FmrChampBIList[i]);
+                            FmrChampBIList[i].mrChampSource.mrChampDestList.Add(FmrChampBIList[i]);
                         }
                     }
                 } else {
@@ -859,7 +859,7 @@ namespace mrModele {
                         if (!FmrChampBIList[i].IsGroupe && (object)FmrChampBIList[i] is mrChampConso.TmrChampConso) {
                             mrChampConso.TmrChampConso champConso = (mrChampConso.TmrChampConso)(object)FmrChampBIList[i];
                             for (int j = 0, ns = champConso.mrChampSourceList.Count; j < ns; j++) {
-                                champConso.mrChampSourceList[j].mrChampDestList.Add((object)FmrChampBIList[i]);
+                                champConso.mrChampSourceList[j].mrChampDestList.Add(FmrChampBIList[i]);
                             }
                         }
                     }
@@ -959,9 +959,9 @@ namespace mrModele {
             FmrTraductionList.Clear();
             // Translations are rebuilt from scratch. Each child node holds an id attribute and a
             // value attribute.
-            Elrevia.Vcl.IXMLNode noeudTraduction = racine.ChildNodes[(object)Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleTraduction)];
+            Elrevia.Vcl.IXMLNode noeudTraduction = racine.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleTraduction)];
             for (int i = 0, n = noeudTraduction.ChildNodes.Count; i < n; i++) {
-                Elrevia.Vcl.IXMLNode traduction = noeudTraduction.ChildNodes[(object)Elrevia.Vcl.OleVariantHelper.op_Implicit(i)];
+                Elrevia.Vcl.IXMLNode traduction = noeudTraduction.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(i)];
                 ((Elrevia.Vcl.TStrings)FmrTraductionList).set_Values(Elrevia.Vcl.OleVariantHelper.op_Implicit(traduction[mrConstante.Units.mrConstante.cCleId]), Elrevia.Vcl.OleVariantHelper.op_Implicit(traduction[mrConstante.Units.mrConstante.cCleValeur]));
             }
             document.Free();
@@ -1024,9 +1024,9 @@ namespace mrModele {
                     if ((champ.IsGroupe || aIsAfficherInvisible || champ.IsVisible) && (champ.IsGroupe || !champ.IsUtilisePreviousRecord)) {
                         Elrevia.Vcl.TTreeNode noeud;
                         if ((object)champ.GroupeParent == null) {
-                            noeud = atv.Items.AddChildObject(atn, champ.Nom, (object)champ);
+                            noeud = atv.Items.AddChildObject(atn, champ.Nom, champ);
                         } else {
-                            noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)FmrChampBIList[i].GroupeParent.MyTag, champ.Nom, (object)champ);
+                            noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)FmrChampBIList[i].GroupeParent.MyTag, champ.Nom, champ);
                         }
                         FmrChampBIList[i].MyTag = noeud;
                         noeud.ImageIndex = champ.ImageIndex();
@@ -1044,7 +1044,7 @@ namespace mrModele {
             atv.Items.Clear();
             for (int i = 0, n = mrTableList.Count; i < n; i++) {
                 mrTable.TmrTable table = mrTableList[i];
-                Elrevia.Vcl.TTreeNode noeudTable = atv.Items.AddObject((Elrevia.Vcl.TTreeNode)null, table.Alias, (object)table);
+                Elrevia.Vcl.TTreeNode noeudTable = atv.Items.AddObject((Elrevia.Vcl.TTreeNode)null, table.Alias, table);
                 noeudTable.ImageIndex = table.ImageIndex();
                 noeudTable.SelectedIndex = table.ImageIndex();
                 for (int j = 0, nc = table.mrChampList.Count; j < nc; j++) {
@@ -1055,9 +1055,9 @@ namespace mrModele {
                     if (champ.IsVisible) {
                         Elrevia.Vcl.TTreeNode noeud;
                         if (!((object)champ is mrChampBI.TmrChampBI) || (object)((mrChampBI.TmrChampBI)(object)champ).GroupeParent == null) {
-                            noeud = atv.Items.AddChildObject(noeudTable, champ.NomAvecDescriptionBDD(""), (object)champ);
+                            noeud = atv.Items.AddChildObject(noeudTable, champ.NomAvecDescriptionBDD(""), champ);
                         } else {
-                            noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)((mrChampBI.TmrChampBI)(object)champ).GroupeParent.MyTag, champ.NomAvecDescriptionBDD(""), (object)champ);
+                            noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)((mrChampBI.TmrChampBI)(object)champ).GroupeParent.MyTag, champ.NomAvecDescriptionBDD(""), champ);
                         }
                         champ.MyTag = noeud;
                         noeud.ImageIndex = champ.ImageIndex();
@@ -1120,10 +1120,10 @@ namespace mrModele {
                 for (int i = champsBase.Count - 1; i >= 0; i--) {
                     int index = aTable.mrChampList.IndexOfNom(champsBase[i].Nom, false);
                     if (index == -1) {
-                        aTable.mrChampList.Add((object)champsBase[i]);
+                        aTable.mrChampList.Add(champsBase[i]);
                         champsBase[i].List = aTable.mrChampList;
                         if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
-                            lbChamp.Items.AddObject(champsBase[i].Nom, (object)champsBase[i]);
+                            lbChamp.Items.AddObject(champsBase[i].Nom, champsBase[i]);
                             lbChamp.Constraints.MaxHeight = (Elrevia.Vcl.TConstraintSize)((int)lbChamp.Constraints.MaxHeight + lbChamp.ItemHeight);
                             ((Elrevia.Vcl.TControl)panTable).Height = ((Elrevia.Vcl.TControl)panTable).Height + lbChamp.ItemHeight;
                         }
@@ -1148,7 +1148,7 @@ namespace mrModele {
                             for (int j = FmrChampBIList.Count - 1; j >= 0; j--) {
                                 mrChamp.TmrChampList sources = new mrChamp.TmrChampList();
                                 FmrChampBIList[j].RemplirChampSourceUtilise(sources, true, false);
-                                if (sources.IndexOf((object)champ) != -1) {
+                                if (sources.IndexOf(champ) != -1) {
                                     // Every BI field whose formula or mapping uses the missing
                                     // column is deleted with it, searching backwards because
                                     // Supprimer removes entries from the list.
@@ -1158,7 +1158,7 @@ namespace mrModele {
                             }
                             if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
                                 for (int j = lbChamp.Items.Count - 1; j >= 0; j--) {
-                                    if (object.Equals((object)lbChamp.Items.get_Objects(j), (object)champ)) {
+                                    if (object.Equals(lbChamp.Items.get_Objects(j), champ)) {
                                         lbChamp.Items.Delete(j);
                                         lbChamp.Constraints.MaxHeight = (Elrevia.Vcl.TConstraintSize)((int)lbChamp.Constraints.MaxHeight - lbChamp.ItemHeight);
                                         // Switching AutoSize on and back off makes the panel fit
@@ -1197,7 +1197,7 @@ namespace mrModele {
                     // Fields moved into the table are detached from the temporary list before it
                     // is freed.
                     for (int i = champsBase.Count - 1; i >= 0; i--) {
-                        if (aTable.mrChampList.IndexOf((object)champsBase[i]) != -1) {
+                        if (aTable.mrChampList.IndexOf(champsBase[i]) != -1) {
                             champsBase.Delete(i);
                         }
                     }
@@ -1212,15 +1212,15 @@ namespace mrModele {
         public Elrevia.Vcl.TTreeNode CreerNoeud(Elrevia.Vcl.TTreeView atv, Elrevia.Vcl.TTreeNode aNodeParent, bool aIsVisible) {
             Elrevia.Vcl.TTreeNode noeud;
             if ((object)aNodeParent == null) {
-                noeud = atv.Items.AddChildObject(aNodeParent, Nom, (object)this);
+                noeud = atv.Items.AddChildObject(aNodeParent, Nom, this);
             } else {
                 object donnee = aNodeParent.Data;
                 // Under a node that holds a model, the new node is added at the same level as that
                 // node; under any other node it is added as a child.
                 if (donnee != null && donnee is TmrModele) {
-                    noeud = atv.Items.AddObject(aNodeParent, Nom, (object)this);
+                    noeud = atv.Items.AddObject(aNodeParent, Nom, this);
                 } else {
-                    noeud = atv.Items.AddChildObject(aNodeParent, Nom, (object)this);
+                    noeud = atv.Items.AddChildObject(aNodeParent, Nom, this);
                 }
             }
             noeud.ImageIndex = ImageIndex(((Elrevia.Vcl.TControl)atv).Name);
@@ -1240,8 +1240,8 @@ namespace mrModele {
             for (int i = 0, n = modeles.Count; i < n; i++) {
                 var tables = modeles[i].mrTableList;
                 for (int j = 0, nt = tables.Count; j < nt; j++) {
-                    if (object.Equals((object)((mrTableDW.TmrTableDW)(object)tables[j]).mrModeleSource, (object)this)) {
-                        aModeleList.Add((object)modeles[i]);
+                    if (object.Equals((object)((mrTableDW.TmrTableDW)(object)tables[j]).mrModeleSource, this)) {
+                        aModeleList.Add(modeles[i]);
                         break;
                     }
                 }
@@ -1418,7 +1418,7 @@ namespace mrModele {
         }
 
         public void RetirerRequete(System.ComponentModel.Component aRequete) {
-            FmrRequeteList.Remove((object)aRequete);
+            FmrRequeteList.Remove(aRequete);
         }
 
         public virtual string CheminModele() {
@@ -1536,7 +1536,7 @@ namespace mrModele {
             mrProjet.TmrProjet projet = ProjetProprietaire();
             if ((object)projet.mrDossierDiffuseList != null) {
                 for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
-                    if (projet.mrDossierDiffuseList[i].mrModeleList.IndexOf((object)this) != -1) {
+                    if (projet.mrDossierDiffuseList[i].mrModeleList.IndexOf(this) != -1) {
                         return true;
                     }
                 }
@@ -1555,7 +1555,7 @@ namespace mrModele {
         public void RemplirChampDestinationList(mrChampBI.TmrChampBIList aListe, bool aIsInclureGroupe, bool aIsInclureInvisible) {
             for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
                 if ((aIsInclureGroupe || !FmrChampBIList[i].IsGroupe) && (aIsInclureInvisible || FmrChampBIList[i].IsVisible)) {
-                    aListe.Add((object)FmrChampBIList[i]);
+                    aListe.Add(FmrChampBIList[i]);
                 }
             }
         }
@@ -1609,13 +1609,13 @@ namespace mrModele {
             try {
                 for (int i = 0, n = FmrJointureList.Count; i < n; i++) {
                     if (FmrJointureList[i].IsSelected) {
-                        if (champs.IndexOf((object)FmrJointureList[i].mrChamp1) == -1) {
-                            champs.Add((object)FmrJointureList[i].mrChamp1);
+                        if (champs.IndexOf(FmrJointureList[i].mrChamp1) == -1) {
+                            champs.Add(FmrJointureList[i].mrChamp1);
                         }
-                        if (champs.IndexOf((object)FmrJointureList[i].mrChamp2) == -1) {
-                            champs.Add((object)FmrJointureList[i].mrChamp2);
+                        if (champs.IndexOf(FmrJointureList[i].mrChamp2) == -1) {
+                            champs.Add(FmrJointureList[i].mrChamp2);
                         }
-                        jointures.Add((object)FmrJointureList[i]);
+                        jointures.Add(FmrJointureList[i]);
                     }
                 }
                 string texteSQL = "SELECT COUNT(*) \r\n"
@@ -1651,7 +1651,7 @@ namespace mrModele {
                 for (int i = 0, n = aChampList.Count; i < n; i++) {
                     mrChamp.TmrChamp champLie;
                     if ((object)aChampList[i].mrChampSource != null) {
-                        if (mrLienVirtuelList.HasChampLied(aChampList[i].mrChampSource) && aTableDisponibleList.IndexOf((object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChampList[i].mrChampSource)) == -1) {
+                        if (mrLienVirtuelList.HasChampLied(aChampList[i].mrChampSource) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChampList[i].mrChampSource)) == -1) {
                             champLie = ChercherChampLieDisponible(this, aTableDisponibleList, aChampList[i].mrChampSource);
                             if ((object)champLie != null) {
                                 aChampList[i].mrChampSource = champLie;
@@ -1669,11 +1669,11 @@ namespace mrModele {
                         for (int j = 0, nc = correspondances.Count; j < nc; j++) {
                             references.Add(correspondances[j].Value);
                         }
-                        Elrevia.Delphi.TObjectHelper.Free((object)expression);
+                        Elrevia.Delphi.TObjectHelper.Free(expression);
                         for (int j = 0, nr = ((Elrevia.Vcl.TStrings)references).Count; j < nr; j++) {
                             string reference = ((Elrevia.Vcl.TStrings)references).get_Strings(j);
                             mrChamp.TmrChamp champ = GetChampByNomTableNomChamp(reference);
-                            if ((object)champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf((object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champ)) == -1) {
+                            if ((object)champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champ)) == -1) {
                                 champLie = ChercherChampLieDisponible(this, aTableDisponibleList, champ);
                                 if ((object)champLie != null) {
                                     aChampList[i].TexteFormule = Elrevia.Vcl.Units.SysUtils.StringReplace(aChampList[i].TexteFormule, reference, champLie.GetNomChampComplet(), RemplacerTout);
@@ -1737,7 +1737,7 @@ namespace mrModele {
             if (aIsInclureCoupleDestSource) {
                 for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
                     if ((object)FmrChampBIList[i].mrChampSource != null) {
-                        instantane.mrUppletList.Add((object)new mrInstantane.TmrUpplet(FmrChampBIList[i], FmrChampBIList[i].mrChampSource));
+                        instantane.mrUppletList.Add(new mrInstantane.TmrUpplet(FmrChampBIList[i], FmrChampBIList[i].mrChampSource));
                     }
                 }
             }
@@ -1886,12 +1886,12 @@ namespace mrModele {
             if (FmrFiltreWhere.OperateurLogique == mrConstante.TOperateurLogique.opOu) {
                 FmrAncienRacine = FmrFiltreWhere;
                 FmrFiltreWhere = new mrFiltre.TmrFiltreGroupe((System.ComponentModel.Component)this, (mrFiltre.TmrFiltreGroupe)null, FmrFiltreWhere.NouveauNomGroupe());
-                FmrFiltreWhere.mrFiltreList.Add((object)FmrAncienRacine);
+                FmrFiltreWhere.mrFiltreList.Add(FmrAncienRacine);
                 FmrAncienRacine.mrGroupeParent = FmrFiltreWhere;
             } else {
                 FmrAncienRacine = null;
             }
-            FmrFiltreWhere.mrFiltreList.Add((object)FmrFiltreDeleteInsert);
+            FmrFiltreWhere.mrFiltreList.Add(FmrFiltreDeleteInsert);
             FmrFiltreDeleteInsert.mrGroupeParent = FmrFiltreWhere;
         }
 
@@ -1906,7 +1906,7 @@ namespace mrModele {
             }
             FmrFiltreDeleteInsert = null;
             if ((object)FmrAncienRacine != null) {
-                FmrFiltreWhere.mrFiltreList.Remove((object)FmrAncienRacine);
+                FmrFiltreWhere.mrFiltreList.Remove(FmrAncienRacine);
                 FmrFiltreWhere.Liberer();
                 FmrFiltreWhere = FmrAncienRacine;
                 FmrFiltreWhere.mrGroupeParent = null;
@@ -1921,7 +1921,7 @@ namespace mrModele {
         /// </summary>
         public bool IsCritereDeleteInsertUtiliseChamp(mrChampBI.TmrChampBI aChamp) {
             if (IsChargement && FModeInsertion == mrConstante.TModeInsertionType.iSupprLigneInsert) {
-                if (object.Equals((object)FmrChampDeleteInsert, (object)aChamp) || !FIsTexteAutomatiqueDeleteInsert && Elrevia.Delphi.Units.System.Pos("[" + Elrevia.Vcl.Units.SysUtils.LowerCase(aChamp.Nom) + "]", Elrevia.Vcl.Units.SysUtils.LowerCase(FTexteDeleteInsert)) != 0) {
+                if (object.Equals(FmrChampDeleteInsert, aChamp) || !FIsTexteAutomatiqueDeleteInsert && Elrevia.Delphi.Units.System.Pos("[" + Elrevia.Vcl.Units.SysUtils.LowerCase(aChamp.Nom) + "]", Elrevia.Vcl.Units.SysUtils.LowerCase(FTexteDeleteInsert)) != 0) {
                     return true;
                 }
             }
@@ -2006,7 +2006,7 @@ namespace mrModele {
                     if ((object)champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansModele, new object[] { nomChamp, NomArbre("") }));
                     }
-                    aListe.Add((object)champ);
+                    aListe.Add(champ);
                 } else {
                     string alias = Elrevia.Vcl.Units.StrUtils.MidStr(aFormule, debut + 2, separateur - debut - 3);
                     mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
@@ -2021,7 +2021,7 @@ namespace mrModele {
                     if ((object)champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansTable, new object[] { nomChamp, table.Alias }));
                     }
-                    aListe.Add((object)champ);
+                    aListe.Add(champ);
                 }
                 aFormule = Elrevia.Vcl.Units.StrUtils.LeftStr(aFormule, debut - 1) + Elrevia.Vcl.Units.StrUtils.RightStr(aFormule, (aFormule?.Length ?? 0) - fin);
                 debut = Elrevia.Delphi.Units.System.Pos("[", aFormule);
@@ -2034,7 +2034,7 @@ namespace mrModele {
 
         public override void GetChampBIList(mrChampBI.TmrChampBIList aListe) {
             for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
-                aListe.Add((object)FmrChampBIList[i]);
+                aListe.Add(FmrChampBIList[i]);
             }
         }
 
@@ -2346,11 +2346,11 @@ namespace mrModele {
         private static bool IsChampDisponible(mrTable.TmrTableList aTableDisponibleList, mrChamp.TmrChamp aChamp) {
             bool resultat = true;
             if (aChamp.IsChampSource()) {
-                if (aTableDisponibleList.IndexOf((object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChamp)) == -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChamp)) == -1) {
                     resultat = false;
                 }
             } else if ((object)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource != null) {
-                if (aTableDisponibleList.IndexOf((object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource)) == -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource)) == -1) {
                     resultat = false;
                 }
             } else {
@@ -2368,8 +2368,8 @@ namespace mrModele {
         }
 
         private static void AjouterChampSiAbsent(mrChamp.TmrChampList aListe, mrChamp.TmrChamp aChamp) {
-            if (aListe.IndexOf((object)aChamp) == -1) {
-                aListe.Add((object)aChamp);
+            if (aListe.IndexOf(aChamp) == -1) {
+                aListe.Add(aChamp);
             }
         }
 
@@ -2381,7 +2381,7 @@ namespace mrModele {
             mrChamp.TmrChampList champsLies = new mrChamp.TmrChampList();
             aModele.mrLienVirtuelList.GetChampLiedList(champsLies, aChamp);
             for (int i = 0, n = champsLies.Count; i < n; i++) {
-                if (aTableDisponibleList.IndexOf((object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champsLies[i])) != -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champsLies[i])) != -1) {
                     resultat = champsLies[i];
                     break;
                 }

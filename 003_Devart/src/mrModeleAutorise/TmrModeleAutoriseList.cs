@@ -23,7 +23,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          if (object.Equals((object)this[(int)I].mrDossierDiffuse, (object)aDossierDiffuse) && object.Equals((object)this[(int)I].mrModele, (object)aModele))
+          if (object.Equals(this[(int)I].mrDossierDiffuse, aDossierDiffuse) && object.Equals(this[(int)I].mrModele, aModele))
           {
             result = this[(int)I];
             break;
@@ -46,7 +46,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          base.Add((object)new TmrModeleAutorise(aOwner));
+          base.Add(new TmrModeleAutorise(aOwner));
           this[base.Count - 1].Charger(aXMLNode.ChildNodes[(object)(I)], aIsJusteLesNoms);
           I = I + 1;
         } while (I != StopVar0);
@@ -164,7 +164,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          if (object.Equals((object)this[(int)I].mrDossierDiffuse, (object)aDossierDiffuse))
+          if (object.Equals(this[(int)I].mrDossierDiffuse, aDossierDiffuse))
           {
             result = true;
             break;

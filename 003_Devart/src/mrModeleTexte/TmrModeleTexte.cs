@@ -24,7 +24,7 @@ namespace mrModeleTexte {
 			base.InterneCharger(aXMLNode, aGererErreurChargement);
 			// Reverses InterneSauver: a stored "#9" becomes a tab again, and only the first
 			// character is kept as the separator.
-			FSeparateur = Elrevia.Vcl.Units.SysUtils.StringReplace(aXMLNode.ChildNodes[(object)Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleSeparateur)].Text, "#9", "\t", Elrevia.Vcl.TReplaceFlags.rfReplaceAll)[0];
+			FSeparateur = Elrevia.Vcl.Units.SysUtils.StringReplace(aXMLNode.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleSeparateur)].Text, "#9", "\t", Elrevia.Vcl.TReplaceFlags.rfReplaceAll)[0];
 		}
 		
 		protected internal override void InterneSauver(Elrevia.Vcl.IXMLNode aXMLNode) {

@@ -407,12 +407,12 @@ namespace mrReport
             // field, belongs to a.aReportDetail.
             if ((object) aDimension.mrChampSource == null)
             {
-                if ((object) aDimension != null && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) aDimension), (object) a.aReportDetail))
+                if ((object) aDimension != null && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) aDimension), a.aReportDetail))
                 {
                     return;
                 }
             }
-            else if ((object) aDimension.mrChampSource is mrChampReport.TmrChampReport && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource)), (object) a.aReportDetail))
+            else if ((object) aDimension.mrChampSource is mrChampReport.TmrChampReport && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource)), a.aReportDetail))
             {
                 return;
             }
@@ -425,13 +425,13 @@ namespace mrReport
                 // aggregation. All other filters go to the WHERE group.
                 if ((object) aDimension.mrChampSource != null && (object) aDimension.mrChampSource is mrChampReport.TmrChampReport && ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource).Agregation != 0)
                 {
-                    a.aGroupeParentHaving.mrFiltreList.Add((object) b);
+                    a.aGroupeParentHaving.mrFiltreList.Add(b);
                     b.mrGroupeParent = a.aGroupeParentHaving;
                     b.Agregation = ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource).Agregation;
                 }
                 else
                 {
-                    a.aGroupeParentWhere.mrFiltreList.Add((object) b);
+                    a.aGroupeParentWhere.mrFiltreList.Add(b);
                     b.mrGroupeParent = a.aGroupeParentWhere;
                 }
 

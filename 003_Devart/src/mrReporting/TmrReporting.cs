@@ -347,11 +347,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// have, as needed when renaming.
 		if (Elrevia.Delphi.Units.System.WStrCmp(aNouveauNom, "") == 0)
 		{
-			Result = (System.String)ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject((object)this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), FNom);
+			Result = (System.String)ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), FNom);
 		}
 		else
 		{
-			Result = (System.String)ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject((object)this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), aNouveauNom);
+			Result = (System.String)ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), aNouveauNom);
 		}
 		return Result;
 	}
@@ -518,7 +518,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				}
 				// In Center mode the logged user must be among the recipients that resolved, or
 				// loading stops here.
-				if (mrCommun.Units.mrCommun.GetIsCenter() && FmrDestinataireList.IndexOf((object)aUtilisateurLoggued) == -1)
+				if (mrCommun.Units.mrCommun.GetIsCenter() && FmrDestinataireList.IndexOf(aUtilisateurLoggued) == -1)
 				{
 					return ;
 				}
@@ -970,19 +970,19 @@ public partial class TmrReporting : mrComponent.TmrComponent
 							case mrConstante.TChoixType.cListe: 
 								if (Elrevia.Delphi.Units.System.WStrCmp(leFiltreList[l].Liste1, aNomCondition) == 0)
 								{
-									aListe.Add((object)leFiltreList[l]);
+									aListe.Add(leFiltreList[l]);
 								}
 								break;
 							case mrConstante.TChoixType.cZone: 
 								if (Elrevia.Delphi.Units.System.WStrCmp(leFiltreList[l].Zone1, aNomCondition) == 0)
 								{
-									aListe.Add((object)leFiltreList[l]);
+									aListe.Add(leFiltreList[l]);
 								}
 								break;
 							case mrConstante.TChoixType.cInvite: 
 								if (Elrevia.Delphi.Units.System.WStrCmp(leFiltreList[l].Invite1, aNomCondition) == 0)
 								{
-									aListe.Add((object)leFiltreList[l]);
+									aListe.Add(leFiltreList[l]);
 								}
 								break;
 						}
@@ -993,19 +993,19 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								case mrConstante.TChoixType.cListe: 
 									if (Elrevia.Delphi.Units.System.WStrCmp(leFiltreList[l].Liste2, aNomCondition) == 0)
 									{
-										aListe.Add((object)leFiltreList[l]);
+										aListe.Add(leFiltreList[l]);
 									}
 									break;
 								case mrConstante.TChoixType.cZone: 
 									if (Elrevia.Delphi.Units.System.WStrCmp(leFiltreList[l].Zone2, aNomCondition) == 0)
 									{
-										aListe.Add((object)leFiltreList[l]);
+										aListe.Add(leFiltreList[l]);
 									}
 									break;
 								case mrConstante.TChoixType.cInvite: 
 									if (Elrevia.Delphi.Units.System.WStrCmp(leFiltreList[l].Invite2, aNomCondition) == 0)
 									{
-										aListe.Add((object)leFiltreList[l]);
+										aListe.Add(leFiltreList[l]);
 									}
 									break;
 							}
@@ -1125,11 +1125,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								leListeChamp = new mrChampReport.TmrChampReportList();
 								for (int j = 0; j <= leReportList[c].mrChampIndicateurList.Count - 1; j++)
 								{
-									leListeChamp.Add((object)leReportList[c].mrChampIndicateurList[j]);
+									leListeChamp.Add(leReportList[c].mrChampIndicateurList[j]);
 								}
 								for (int j = 0; j <= leReportList[c].mrChampSeuilCouleurList.Count - 1; j++)
 								{
-									leListeChamp.Add((object)leReportList[c].mrChampSeuilCouleurList[j]);
+									leListeChamp.Add(leReportList[c].mrChampSeuilCouleurList[j]);
 								}
 								break;
 						}

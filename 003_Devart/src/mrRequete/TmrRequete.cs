@@ -41,31 +41,31 @@ namespace mrRequete
 
             public override object CreateInstance(Component aOwner)
             {
-                object instance = (object)new TmrRequete(aOwner);
+                object instance = new TmrRequete(aOwner);
                 return instance;
             }
 
             public override object CreateInstance(Component aOwner, TmrList aList)
             {
-                object instance = (object)new TmrRequete(aOwner, aList);
+                object instance = new TmrRequete(aOwner, aList);
                 return instance;
             }
 
             public override object CreateInstance(Component aOwner, TmrList aList, string aNom)
             {
-                object instance = (object)new TmrRequete(aOwner, aList, aNom);
+                object instance = new TmrRequete(aOwner, aList, aNom);
                 return instance;
             }
 
             public override object CreateInstance(Component aOwner, TmrList aList, string aNom, string aTraductionListCommaText)
             {
-                object instance = (object)new TmrRequete(aOwner, aList, aNom, aTraductionListCommaText);
+                object instance = new TmrRequete(aOwner, aList, aNom, aTraductionListCommaText);
                 return instance;
             }
 
             public override object CreateInstance()
             {
-                object instance = (object)new TmrRequete();
+                object instance = new TmrRequete();
                 return instance;
             }
         }
@@ -115,7 +115,7 @@ namespace mrRequete
                 // skipped. If the same alias is listed twice, its table is added twice. The owner
                 // must be a TmrModele.
                 int count = ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList.Count;
-                string str = OleVariantHelper.op_Implicit(aXMLNode.ChildNodes[(object)OleVariantHelper.op_Implicit(num3)][mrConstante.Units.mrConstante.cCleAlias]);
+                string str = OleVariantHelper.op_Implicit(aXMLNode.ChildNodes[OleVariantHelper.op_Implicit(num3)][mrConstante.Units.mrConstante.cCleAlias]);
                 int num4 = 0;
                 int num5 = count - 1;
                 for (int num6 = num4; num6 <= num5; ++num6)
@@ -137,7 +137,7 @@ namespace mrRequete
                 // Fields not owned by a TmrTable are not checked and never make the result false.
                 // An empty list returns true. The loop stops at the first field whose table is not
                 // in the query.
-                if ((object)TComponentHelper.get_Owner(aChampList[index2]) is TmrTable && this.FmrTableList.IndexOf((object)TComponentHelper.get_Owner(aChampList[index2])) == -1)
+                if ((object)TComponentHelper.get_Owner(aChampList[index2]) is TmrTable && this.FmrTableList.IndexOf(TComponentHelper.get_Owner(aChampList[index2])) == -1)
                 {
                     flag = false;
                     break;

@@ -39,7 +39,7 @@ namespace mrTitre
       TmrTitre LTitre = new TmrTitre(aOwner, this);
       LTitre.IdLangue = aId;
       LTitre.Titre = aTitre;
-      Add((object)LTitre);
+      Add(LTitre);
     }
     
     [global::System.Runtime.CompilerServices.IndexerName("Items")]

@@ -95,7 +95,7 @@ namespace mrUtilisateur {
                 aXMLNode.AddChild(aCle, -1).Text = aTexte;
             }
             else {
-                aXMLNode.ChildNodes[(object)aCle].Text = aTexte;
+                aXMLNode.ChildNodes[aCle].Text = aTexte;
             }
         }
     }

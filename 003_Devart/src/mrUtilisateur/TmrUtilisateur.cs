@@ -576,13 +576,13 @@ namespace mrUtilisateur {
             FMotDePasseCrypte = aXMLNode.ChildNodes[(object)mrConstante.Units.mrConstante.cCleMotDePasse].Text;
             FmrMotDePasseHistoriqueClair.Clear();
             FmrMotDePasseHistoriqueCrypte.Clear();
-            Node = aXMLNode.ChildNodes[(object)mrConstante.Units.mrConstante.cCleHistoriqueMotDePasse];
+            Node = aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cCleHistoriqueMotDePasse];
             {
                 int _stop = Node.ChildNodes.Count - 1;
                 J = 0;
                 if (J <= _stop)
                     do {
-                        FmrMotDePasseHistoriqueCrypte.Add(Node.ChildNodes[(object)J].Text);
+                        FmrMotDePasseHistoriqueCrypte.Add(Node.ChildNodes[J].Text);
                         FmrMotDePasseHistoriqueClair.Add(ClassDecrypter(TmrUtilisateurClass.Instance2, FmrMotDePasseHistoriqueCrypte[FmrMotDePasseHistoriqueCrypte.Count - 1]));
                     } while (J++ != _stop);
             };
@@ -743,7 +743,7 @@ namespace mrUtilisateur {
                 if (aXMLNode.ChildNodes.IndexOf(mrConstante.Units.mrConstante.cCleTmrFiltreHaving) != -1) {
                     mrFiltreHaving.Liberer();
                     mrFiltreHaving = null;
-                    Node = aXMLNode.ChildNodes[(object)mrConstante.Units.mrConstante.cCleTmrFiltreHaving];
+                    Node = aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cCleTmrFiltreHaving];
                     mrFiltreHaving = mrFiltre.TmrFiltreList.ClassCharger(mrFiltre.TmrFiltreList.FiltreListFactory.Instance, this, Node);
                     aXMLNode.ChildNodes.Remove(Node);
                 }
@@ -827,8 +827,8 @@ namespace mrUtilisateur {
                 }
                 if (FichierDeSecuriteXML.DocumentElement.HasChildNodes) {
                     for (I = 0; I <= FichierDeSecuriteXML.DocumentElement.ChildNodes.Count - 1; I++) {
-                        if (ComparerChaine((string)FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I][mrConstante.Units.mrConstante.cCleNom], FNom) == 0) {
-                            FmrModeleAutoriseList.Charger(this, FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I].ChildNodes[(object)mrConstante.Units.mrConstante.cCleTmrModeleAutoriseList], false);
+                        if (ComparerChaine((string)FichierDeSecuriteXML.DocumentElement.ChildNodes[I][mrConstante.Units.mrConstante.cCleNom], FNom) == 0) {
+                            FmrModeleAutoriseList.Charger(this, FichierDeSecuriteXML.DocumentElement.ChildNodes[I].ChildNodes[mrConstante.Units.mrConstante.cCleTmrModeleAutoriseList], false);
                             break;
                         }
                     }
@@ -866,9 +866,9 @@ namespace mrUtilisateur {
                 FmrLangueParDefaut = null;
                 if (FichierDeSecuriteXML.DocumentElement.HasChildNodes) {
                     for (I = 0; I <= FichierDeSecuriteXML.DocumentElement.ChildNodes.Count - 1; I++) {
-                        if (ComparerChaine((string)FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I][mrConstante.Units.mrConstante.cCleNom], FNom) == 0) {
-                            if (ComparerChaine(FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I].ChildNodes[(object)mrConstante.Units.mrConstante.cCleLangueParDefaut].Text, "") != 0 || ComparerChaine(FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I].ChildNodes[(object)mrConstante.Units.mrConstante.cCleLangueParDefaut].Text, mrConstante.Units.mrConstante.cAucune) != 0) {
-                                FmrLangueParDefaut = ((mrProjet.TmrProjet)TComponentHelper.get_Owner(this)).mrLangueList.GetById(FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I].ChildNodes[(object)mrConstante.Units.mrConstante.cCleLangueParDefaut].Text, null);
+                        if (ComparerChaine((string)FichierDeSecuriteXML.DocumentElement.ChildNodes[I][mrConstante.Units.mrConstante.cCleNom], FNom) == 0) {
+                            if (ComparerChaine(FichierDeSecuriteXML.DocumentElement.ChildNodes[I].ChildNodes[mrConstante.Units.mrConstante.cCleLangueParDefaut].Text, "") != 0 || ComparerChaine(FichierDeSecuriteXML.DocumentElement.ChildNodes[I].ChildNodes[mrConstante.Units.mrConstante.cCleLangueParDefaut].Text, mrConstante.Units.mrConstante.cAucune) != 0) {
+                                FmrLangueParDefaut = ((mrProjet.TmrProjet)TComponentHelper.get_Owner(this)).mrLangueList.GetById(FichierDeSecuriteXML.DocumentElement.ChildNodes[I].ChildNodes[mrConstante.Units.mrConstante.cCleLangueParDefaut].Text, null);
                             }
                         }
                     }
@@ -908,11 +908,11 @@ namespace mrUtilisateur {
                 mrFiltreHaving.Vider();
                 if (FichierDeSecuriteXML.DocumentElement.HasChildNodes) {
                     for (I = 0; I <= FichierDeSecuriteXML.DocumentElement.ChildNodes.Count - 1; I++) {
-                        if (ComparerChaine((string)FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I][mrConstante.Units.mrConstante.cCleNom], FNom) == 0) {
+                        if (ComparerChaine((string)FichierDeSecuriteXML.DocumentElement.ChildNodes[I][mrConstante.Units.mrConstante.cCleNom], FNom) == 0) {
                             mrFiltreWhere.Liberer();
-                            mrFiltreWhere = mrFiltre.TmrFiltreList.ClassCharger(mrFiltre.TmrFiltreList.FiltreListFactory.Instance, this, FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I].ChildNodes[(object)mrConstante.Units.mrConstante.cCleTmrFiltreList]);
+                            mrFiltreWhere = mrFiltre.TmrFiltreList.ClassCharger(mrFiltre.TmrFiltreList.FiltreListFactory.Instance, this, FichierDeSecuriteXML.DocumentElement.ChildNodes[I].ChildNodes[mrConstante.Units.mrConstante.cCleTmrFiltreList]);
                             mrFiltreHaving.Liberer();
-                            mrFiltreHaving = mrFiltre.TmrFiltreList.ClassCharger(mrFiltre.TmrFiltreList.FiltreListFactory.Instance, this, FichierDeSecuriteXML.DocumentElement.ChildNodes[(object)I].ChildNodes[(object)mrConstante.Units.mrConstante.cCleTmrFiltreHaving]);
+                            mrFiltreHaving = mrFiltre.TmrFiltreList.ClassCharger(mrFiltre.TmrFiltreList.FiltreListFactory.Instance, this, FichierDeSecuriteXML.DocumentElement.ChildNodes[I].ChildNodes[mrConstante.Units.mrConstante.cCleTmrFiltreHaving]);
                             break;
                         }
                     }

@@ -39,7 +39,7 @@ namespace mrUtilisateur
         StopVar0++;
         do
         {
-          Result.Add((object)this[(int)I]);
+          Result.Add(this[(int)I]);
           I += 1;
         } while (I != StopVar0);
       }

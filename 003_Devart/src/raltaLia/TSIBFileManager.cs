@@ -175,7 +175,7 @@ namespace raltaLia
 
                         NewComp = TempStream.ReadComponent(null) as TsiCustomLang;
 
-                        Sib.siList.Add((object) NewComp);
+                        Sib.siList.Add(NewComp);
                         TempStream.Clear();
                     }
                 }

@@ -196,7 +196,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 							}
 							if (!string.IsNullOrEmpty(Str))
 							{
-								((Elrevia.Vcl.TFont)raltaLia.Units.raltaLia.siGetObjectProp(this.Owner, TypInfo.GetPropInfo((object)this.Owner, "Font", default(Elrevia.Vcl.TTypeKinds)))).Name = Str;
+								((Elrevia.Vcl.TFont)raltaLia.Units.raltaLia.siGetObjectProp(this.Owner, TypInfo.GetPropInfo(this.Owner, "Font", default(Elrevia.Vcl.TTypeKinds)))).Name = Str;
 							}
 							// Looks up the charset name for the owner in the active language. The
 							// loop checks entries 1 to 19 and leaves Charset unchanged when none
@@ -207,7 +207,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 							{
 								if ((raltaLia.Units.raltaLia.CHARSETSTR[I - 1] ?? "") == (Str ?? ""))
 								{
-									((Elrevia.Vcl.TFont)raltaLia.Units.raltaLia.siGetObjectProp(this.Owner, TypInfo.GetPropInfo((object)this.Owner, "Font", default(Elrevia.Vcl.TTypeKinds)))).Charset = (Elrevia.Vcl.TFontCharset)(int)raltaLia.Units.raltaLia.CHARSETVALS[I - 1];
+									((Elrevia.Vcl.TFont)raltaLia.Units.raltaLia.siGetObjectProp(this.Owner, TypInfo.GetPropInfo(this.Owner, "Font", default(Elrevia.Vcl.TTypeKinds)))).Charset = (Elrevia.Vcl.TFontCharset)(int)raltaLia.Units.raltaLia.CHARSETVALS[I - 1];
 									break;
 								}
 								++I;

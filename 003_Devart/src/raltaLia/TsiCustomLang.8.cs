@@ -860,7 +860,7 @@ namespace raltaLia
 							{
 								break;
 							}
-							TFont Font = raltaLia.Units.raltaLia.siGetObjectProp(Comp, Elrevia.Vcl.Units.TypInfo.GetPropInfo((object)Comp, "Font")) as TFont;
+							TFont Font = raltaLia.Units.raltaLia.siGetObjectProp(Comp, Elrevia.Vcl.Units.TypInfo.GetPropInfo(Comp, "Font")) as TFont;
 							if (Font == null)
 							{
 								break;

@@ -20,7 +20,7 @@ namespace raltaLia
 		internal void SetLangDispatcher([In()] TsiLangDispatcher Value)
 		{
 			// The old dispatcher drops its reference only when the dispatcher really changes.
-			if (!object.Equals((object)FLangDispatcher, (object)Value) && (object)FLangDispatcher != null) 
+			if (!object.Equals(FLangDispatcher, Value) && (object)FLangDispatcher != null) 
 				FLangDispatcher.RemovePossibleReference(this);
 			FLangDispatcher = Value;
 			// While loading, only the language count is copied. Registration with the dispatcher

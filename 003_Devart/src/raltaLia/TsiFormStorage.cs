@@ -673,14 +673,14 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	public void Free()
 	{
-		TObjectHelper.Free((object)this);
+		TObjectHelper.Free(this);
 	}
 
 	[return : TAliasType(typeof(ClassReference))]
 	public ClassReference ClassType()
 	{
 		ClassReference result;
-		result = TObjectHelper.ClassType((object)this);
+		result = TObjectHelper.ClassType(this);
 		return result;
 	}
 
@@ -744,13 +744,13 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	public object FieldAddress([In] string AName)
 	{
 		object result;
-		result = TObjectHelper.FieldAddress((object)this, AName);
+		result = TObjectHelper.FieldAddress(this, AName);
 		return result;
 	}
 
 	public void Dispatch(ref object Message)
 	{
-		TObjectHelper.Dispatch((object)this, ref Message);
+		TObjectHelper.Dispatch(this, ref Message);
 	}
 }
 }

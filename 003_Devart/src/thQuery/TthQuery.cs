@@ -33,7 +33,7 @@ namespace thQuery
             
             public virtual object CreateInstance(bool Suspended, TDataSet asqlq)
             {
-                object instance = (object)new TthQuery(Suspended, asqlq);
+                object instance = new TthQuery(Suspended, asqlq);
                 return instance;
             }
         }
