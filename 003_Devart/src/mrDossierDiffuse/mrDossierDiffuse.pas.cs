@@ -105,7 +105,7 @@ public class TmrDossierDiffuse : mrComponent.TmrComponent
     int vVar1;
     // Cleared first so that reloading replaces the earlier translations instead of adding to them.
     FmrTraductionList.Clear();
-    mcTraduction = aXMLNode.ChildNodes[(string) mrConstante.Units.mrConstante.cCleTraduction];
+    mcTraduction = aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cCleTraduction];
     vVar2 = 0;
     vVar1 = mcTraduction.ChildNodes.Count - 1;
     i = vVar2;

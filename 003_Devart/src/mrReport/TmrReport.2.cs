@@ -131,7 +131,7 @@ namespace mrReport
 				afc.AlignementVertical = (global::mrConstante.TAlignementVertType)mrConstante.TAlignementVertType.avCentre;
 				afc.Orientation = (global::mrConstante.TOrientationType)mrConstante.TOrientationType.oHorizontale;
 				afc.DegreOrientation = 0;
-				afc.Police.Name = (string)"Arial";
+				afc.Police.Name = "Arial";
 				// Font colour goes with the background set further down. Every disposition whose
 				// background is 6043158 or 4072463 gets clWhite text, and the others get clBlack.
 				// The exceptions are the two filter-break dispositions, which use those two

@@ -328,7 +328,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 	public override void  Supprimer() 
 	{
 		// The file is removed under the current name before the base deletion runs.
-		mrCommun.Units.mrCommun.SupprimerFichier((System.String)GetFichierReporting(""), true);
+		mrCommun.Units.mrCommun.SupprimerFichier(GetFichierReporting(""), true);
 		base.Supprimer();
 	}
 	[Elrevia.Delphi.TMethodAttribute(4U)]
@@ -347,11 +347,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// have, as needed when renaming.
 		if (Elrevia.Delphi.Units.System.WStrCmp(aNouveauNom, "") == 0)
 		{
-			Result = (System.String)ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), FNom);
+			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), FNom);
 		}
 		else
 		{
-			Result = (System.String)ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), aNouveauNom);
+			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), aNouveauNom);
 		}
 		return Result;
 	}
@@ -441,7 +441,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			}
 			else
 			{
-				if (!Elrevia.Vcl.Units.SysUtils.FileExists((System.String)aChargementInfo.Fichier))
+				if (!Elrevia.Vcl.Units.SysUtils.FileExists(aChargementInfo.Fichier))
 				{
 					// A missing file is not an error. The reporting keeps its constructor defaults
 					// and IsModified stays false.
@@ -455,7 +455,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				{
 					// Any parse or read failure is rethrown with the file name in the message and
 					// the original text as detail.
-					throw new mrCommun.ExceptionDetail((System.String)Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ProblemeLectureFichier, new System.Object[]{aChargementInfo.Fichier}), (System.String)E.Message);
+					throw new mrCommun.ExceptionDetail(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ProblemeLectureFichier, new System.Object[]{aChargementInfo.Fichier}), E.Message);
 				}
 			}
 			try
@@ -484,7 +484,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				// Outside Center mode, only an admin or the owner gets past this point. Anyone
 				// else keeps the freshly read owner and nothing more: recipients, dates, language
 				// and pages stay as they were. The finally block still frees the document.
-				if (!mrCommun.Units.mrCommun.GetIsCenter() && !aUtilisateurLoggued.IsAdmin && Elrevia.Delphi.Units.System.WStrCmp(aUtilisateurLoggued.Nom, (System.String)this.Proprietaire) != 0)
+				if (!mrCommun.Units.mrCommun.GetIsCenter() && !aUtilisateurLoggued.IsAdmin && Elrevia.Delphi.Units.System.WStrCmp(aUtilisateurLoggued.Nom, this.Proprietaire) != 0)
 				{
 					return ;
 				}
@@ -531,17 +531,17 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				{
 					FDescriptionList.set_Values(mrResourceString.Units.mrResourceString.rs_Aucune, lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleDescriptionReporting)].Text);
 				}
-				FIsDebutPublication = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((System.String)lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsDebutPublication)].Text, mrConstante.Units.mrConstante.cDefautIsDebutPublication, false);
-				FIsFinPublication = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((System.String)lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsFinPublication)].Text, mrConstante.Units.mrConstante.cDefautIsFinPublication, false);
+				FIsDebutPublication = Elrevia.Vcl.Units.SysUtils.StrToBoolDef(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsDebutPublication)].Text, mrConstante.Units.mrConstante.cDefautIsDebutPublication, false);
+				FIsFinPublication = Elrevia.Vcl.Units.SysUtils.StrToBoolDef(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsFinPublication)].Text, mrConstante.Units.mrConstante.cDefautIsFinPublication, false);
 				// An empty date node keeps the constructor's value of today. A non-empty one must
 				// match MyFormatSettings, or StrToDate raises.
 				if (Elrevia.Delphi.Units.System.WStrCmp(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleDateDebutPublication)].Text, "") != 0)
 				{
-					FDateDebutPublication = Elrevia.Vcl.Units.SysUtils.StrToDate((System.String)lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleDateDebutPublication)].Text, mrCommun.Units.mrCommun.MyFormatSettings);
+					FDateDebutPublication = Elrevia.Vcl.Units.SysUtils.StrToDate(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleDateDebutPublication)].Text, mrCommun.Units.mrCommun.MyFormatSettings);
 				}
 				if (Elrevia.Delphi.Units.System.WStrCmp(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleDateFinPublication)].Text, "") != 0)
 				{
-					FDateFinPublication = Elrevia.Vcl.Units.SysUtils.StrToDate((System.String)lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleDateFinPublication)].Text, mrCommun.Units.mrCommun.MyFormatSettings);
+					FDateFinPublication = Elrevia.Vcl.Units.SysUtils.StrToDate(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleDateFinPublication)].Text, mrCommun.Units.mrCommun.MyFormatSettings);
 				}
 				// With languages inactive in the project, both language settings are cleared
 				// whatever the file says.
@@ -558,7 +558,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 					}
 					else
 					{
-						FIsLangueUtilisateur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((System.String)lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsLangueUtilisateur)].Text, mrConstante.Units.mrConstante.cDefautIsLangueUtilisateur, false);
+						FIsLangueUtilisateur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsLangueUtilisateur)].Text, mrConstante.Units.mrConstante.cDefautIsLangueUtilisateur, false);
 					}
 					// A reporting that follows the user's language stores no language of its own;
 					// GetmrLangue resolves it through the project.
@@ -599,7 +599,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 					// duplicate pages.
 					FmrPageList.Vider(false);
 					FmrPageList.Charger(this, lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cClePageList)], aGererErreurChargement);
-					FIsSansEntete = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((System.String)lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsSansEntete)].Text, mrConstante.Units.mrConstante.cDefautIsSansEntete, false);
+					FIsSansEntete = Elrevia.Vcl.Units.SysUtils.StrToBoolDef(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleIsSansEntete)].Text, mrConstante.Units.mrConstante.cDefautIsSansEntete, false);
 					leReportList = new TmrReportList();
 					RemplirReportList(leReportList);
 					{

@@ -202,8 +202,8 @@ namespace mrTitre
             Elrevia.Vcl.TStringList b;
             b = new Elrevia.Vcl.TStringList();
             ((Elrevia.Vcl.TStrings) b).CommaText = aCommentaire;
-            this.FIdLangue = ((Elrevia.Vcl.TStrings) b).get_Values((string)mrConstante.Units.mrConstante.cCleId);
-            this.FTitre = ((Elrevia.Vcl.TStrings) b).get_Values((string)mrConstante.Units.mrConstante.cCleTitre);
+            this.FIdLangue = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleId);
+            this.FTitre = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleTitre);
             ((Elrevia.Vcl.TStrings) b).Free();
         }
 
@@ -216,8 +216,8 @@ namespace mrTitre
             string result;
             Elrevia.Vcl.TStringList mi_h;
             mi_h = new Elrevia.Vcl.TStringList();
-            ((Elrevia.Vcl.TStrings) mi_h).set_Values((string)mrConstante.Units.mrConstante.cCleId, this.FIdLangue);
-            ((Elrevia.Vcl.TStrings) mi_h).set_Values((string)mrConstante.Units.mrConstante.cCleTitre, this.FTitre);
+            ((Elrevia.Vcl.TStrings) mi_h).set_Values(mrConstante.Units.mrConstante.cCleId, this.FIdLangue);
+            ((Elrevia.Vcl.TStrings) mi_h).set_Values(mrConstante.Units.mrConstante.cCleTitre, this.FTitre);
             result = ((Elrevia.Vcl.TStrings) mi_h).CommaText;
             ((Elrevia.Vcl.TStrings) mi_h).Free();
             return result;
