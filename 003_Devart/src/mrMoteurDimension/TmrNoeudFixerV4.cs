@@ -142,7 +142,7 @@ namespace mrMoteurDimension
         /// (level 1) gives "1_A,2_B,1_C". Levels are absolute, so reload into a node with the same
         /// level as this one. aNbreIndentation is not read.
         /// </summary>
-        public string Commentaire([DefaultParameterValue((int)(0))]int aNbreIndentation)
+        public string Commentaire([DefaultParameterValue(0)]int aNbreIndentation)
         {
             string Result;            TmrNoeudFixerV4List zNoeudList = new TmrNoeudFixerV4List();
             int _tmp5 = FmrNoeudFixerV4List.Count - 1;

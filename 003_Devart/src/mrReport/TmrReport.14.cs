@@ -44,8 +44,8 @@ namespace mrReport
 			// One value slot per checked field. For example, 2 line, 1 column, 0 break and 3
 			// indicator fields give 6 slots.
 			xEtat.CountChpTotal = xEtat.CountChpLigne + xCountChpColonne + xEtat.CountChpRupture + FmrChampIndicateurList.CountChecked();
-			xCountLigne = FmrMoteurLigne.CountValeur((int)1);
-			xCountColonne = FmrMoteurColonne.CountValeur((int)1);
+			xCountLigne = FmrMoteurLigne.CountValeur(1);
+			xCountColonne = FmrMoteurColonne.CountValeur(1);
 
 			// Tableau ligne x colonne des enregistrements existants
 			xEnregistrementArray = new TmrEnregistrement[xCountLigne > 0 ? xCountLigne : 0][];
