@@ -141,7 +141,7 @@ namespace Elrevia.Vcl
 				case TFieldType.ftInteger:
 					if (State.HasAutoIncProp)
 					{
-						object autoInc = Field.Properties[(object)AdoPropertyNames.SIsAutoInc].Value;
+						object autoInc = Field.Properties[AdoPropertyNames.SIsAutoInc].Value;
 						if (autoInc is bool && (bool)autoInc)
 							dataType = TFieldType.ftAutoInc;
 					}

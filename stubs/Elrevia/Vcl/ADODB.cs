@@ -918,7 +918,7 @@ namespace Elrevia.Vcl.Units
 		public static bool PropertyExists(Properties Props, [In] string Name)
 		{
 			for (int i = 0; i < Props.Count; i++)
-				if (string.Equals(Props[(object)i].Name, Name, StringComparison.OrdinalIgnoreCase))
+				if (string.Equals(Props[i].Name, Name, StringComparison.OrdinalIgnoreCase))
 					return true;
 			return false;
 		}

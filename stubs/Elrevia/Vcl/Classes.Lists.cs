@@ -41,7 +41,7 @@ namespace Elrevia.Vcl
 
         public static string ClassName(ListFactory Self)
         {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         /// <summary>Raises EListError with Msg formatted with Data.</summary>

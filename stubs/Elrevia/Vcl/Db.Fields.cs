@@ -130,7 +130,7 @@ namespace Elrevia.Vcl
 
 		public static string ClassName(FieldClass Self)
 		{
-			return TObjectHelper.ClassName((ClassReference)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		// ---- properties ----

@@ -118,7 +118,7 @@ namespace Elrevia.Vcl
 						return FSQL.Encoding.GetString(bytes);
 					}
 				case (short)IBHeader.SQL_SHORT:
-					return Scaled(Marshal.ReadInt16(data), scale, (short)Marshal.ReadInt16(data));
+					return Scaled(Marshal.ReadInt16(data), scale, Marshal.ReadInt16(data));
 				case (short)IBHeader.SQL_LONG:
 					return Scaled(Marshal.ReadInt32(data), scale, Marshal.ReadInt32(data));
 				case (short)IBHeader.SQL_INT64:

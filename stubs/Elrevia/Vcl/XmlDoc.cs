@@ -1571,7 +1571,7 @@ namespace Elrevia.Vcl
                     node = doc.CreateComment(NameOrData);
                     break;
                 case TNodeType.ntProcessingInstr:
-                    node = ClrXmlDom.GetCLRNode(((IDOMDocument)FDOMDocument).createProcessingInstruction(NameOrData, AddlData ?? ""));
+                    node = ClrXmlDom.GetCLRNode(FDOMDocument.createProcessingInstruction(NameOrData, AddlData ?? ""));
                     break;
                 case TNodeType.ntEntityRef:
                     node = doc.CreateEntityReference(NameOrData);

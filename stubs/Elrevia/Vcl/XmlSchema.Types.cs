@@ -99,7 +99,7 @@ namespace Elrevia.Vcl
 
         protected internal IXMLEnumerationCollection GetEnumerations()
         {
-            TXMLNode parent = (TXMLNode)((IXMLNodeAccess)GetFacetParentNode(true)).GetNodeObject();
+            TXMLNode parent = ((IXMLNodeAccess)GetFacetParentNode(true)).GetNodeObject();
             return (IXMLEnumerationCollection)parent.CreateCollection(TXMLNodeCollection.XmlNodeCollectionFactory.ForType(typeof(TXMLEnumerationCollection)), typeof(IXMLEnumeration), "enumeration", "");
         }
 

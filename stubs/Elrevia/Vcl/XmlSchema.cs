@@ -247,7 +247,7 @@ namespace Elrevia.Vcl
         {
             if (string.IsNullOrEmpty(TypeName) || XmlDom.IsPrefixed(TypeName))
                 return TypeName;
-            bool builtIn = GetBuiltInTypes().Find(TypeName) != null && ((IXMLSchemaItems)GetSimpleTypes()).FindItem(TypeName) == null && ((IXMLSchemaItems)GetComplexTypes()).FindItem(TypeName) == null;
+            bool builtIn = GetBuiltInTypes().Find(TypeName) != null && GetSimpleTypes().FindItem(TypeName) == null && GetComplexTypes().FindItem(TypeName) == null;
             return XmlDom.MakeNodeName(builtIn ? GetPrefix() : TargetNSPrefix, TypeName);
         }
 
