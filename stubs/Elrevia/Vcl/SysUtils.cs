@@ -674,8 +674,7 @@ namespace Elrevia.Vcl.Units
             S = Nz(S);
             if (S.Length == 0 || S[0] != AQuote) return S;
             int index = 1;
-            string result = DequotedStr(S, AQuote, ref index);
-            return result;
+            return DequotedStr(S, AQuote, ref index);
         }
 
         // ------------------------------------------------------------------ booleans
