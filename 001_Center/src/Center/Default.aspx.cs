@@ -149,7 +149,7 @@ namespace Center
             this.lkbMonProfil.Visible = this._project.IsUserLocal();
 
             this.tabReporting.HeaderText = Resources2.qn() + StringResources.GetString(-38108441) +
-                MyGlobal.Annexe.Editeur.NomProduits[(MyGlobal.Annexe.EnumProduit)10];
+                MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Page];
             this.tabDiffusion.HeaderText = Resources2.mx() + StringResources.GetString(-38108441) +
                 MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center];
             base.OnLoad(e);
