@@ -73,7 +73,7 @@ namespace Elrevia.Vcl
 
         IXMLSimpleTypeDef IXMLSimpleTypeDefs.GetItem([In] int Index)
         {
-            return GetItem((int)Index);
+            return GetItem(Index);
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace Elrevia.Vcl
 
         IXMLSimpleTypeDef IXMLSimpleTypeDefs.Insert([In] int Index)
         {
-            return Insert((int)Index);
+            return Insert(Index);
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace Elrevia.Vcl
 
         IXMLSchemaItem IXMLSchemaItems.GetSchemaItem([In] int Index)
         {
-            return GetSchemaItem((int)Index);
+            return GetSchemaItem(Index);
         }
 
         protected internal new IXMLSchemaItem FindItem([In] string Name)
@@ -597,7 +597,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNodeCollection.GetNode([In] int Index)
         {
-            return GetNode((int)Index);
+            return GetNode(Index);
         }
 
         protected internal new void Clear()
@@ -617,7 +617,7 @@ namespace Elrevia.Vcl
 
         void IXMLNodeCollection.Delete([In] int Index)
         {
-            Delete((int)Index);
+            Delete(Index);
         }
 
         protected internal new int Remove([In] IXMLNode AItem)
@@ -717,7 +717,7 @@ namespace Elrevia.Vcl
 
         IXMLSchemaItem IXMLSchemaItems.GetSchemaItem([In] int Index)
         {
-            return GetSchemaItem((int)Index);
+            return GetSchemaItem(Index);
         }
 
         /// <summary>
@@ -902,7 +902,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNodeCollection.GetNode([In] int Index)
         {
-            return GetNode((int)Index);
+            return GetNode(Index);
         }
 
         protected internal new void Clear()
@@ -922,7 +922,7 @@ namespace Elrevia.Vcl
 
         void IXMLNodeCollection.Delete([In] int Index)
         {
-            Delete((int)Index);
+            Delete(Index);
         }
 
         protected internal new int Remove([In] IXMLNode AItem)
