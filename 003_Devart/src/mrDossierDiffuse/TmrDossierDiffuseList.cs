@@ -9,7 +9,7 @@ namespace mrDossierDiffuse
 
     protected internal TmrDossierDiffuse GetItem(int Index)
     {
-      TmrDossierDiffuse result =  (TmrDossierDiffuse)(object) base[(int)Index];
+      TmrDossierDiffuse result =  (TmrDossierDiffuse)(object) base[Index];
       return result;
     }
 
@@ -62,7 +62,7 @@ namespace mrDossierDiffuse
         I = StopVar0;
         do
         {
-          aDossier.RetirerModele(aDossier.FmrModeleList[(int)I]);
+          aDossier.RetirerModele(aDossier.FmrModeleList[I]);
           I -= 1;
         } while (I != -1);
       }
@@ -86,7 +86,7 @@ namespace mrDossierDiffuse
         StopVar0++;
         do
         {
-          if (this[(int)I].mrModeleList.IndexOf(aModele) != -1)
+          if (this[I].mrModeleList.IndexOf(aModele) != -1)
           {
             result = true;
             break;

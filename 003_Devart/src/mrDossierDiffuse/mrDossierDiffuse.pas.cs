@@ -55,9 +55,9 @@ public class TmrDossierDiffuse : mrComponent.TmrComponent
       vVar1 = vVar1 + 1;
       do
       {
-        if (aXMLNode.ChildNodes[(int) i].NodeName == "TmrModele")
+        if (aXMLNode.ChildNodes[i].NodeName == "TmrModele")
         {
-          vNomArbre = Convert.ToString(aXMLNode.ChildNodes[(int) i][mrConstante.Units.mrConstante.cCleNom]);
+          vNomArbre = Convert.ToString(aXMLNode.ChildNodes[i][mrConstante.Units.mrConstante.cCleNom]);
           vVar3 = 0;
           vVar2 = mrConnexionList.Count - 1;
           j = vVar3;
@@ -114,7 +114,7 @@ public class TmrDossierDiffuse : mrComponent.TmrComponent
       vVar1 = vVar1 + 1;
       do
       {
-        FmrTraductionList.set_Values(Convert.ToString(mcTraduction.ChildNodes[(int) i][mrConstante.Units.mrConstante.cCleId]), Convert.ToString(mcTraduction.ChildNodes[(int) i][mrConstante.Units.mrConstante.cCleValeur]));
+        FmrTraductionList.set_Values(Convert.ToString(mcTraduction.ChildNodes[i][mrConstante.Units.mrConstante.cCleId]), Convert.ToString(mcTraduction.ChildNodes[i][mrConstante.Units.mrConstante.cCleValeur]));
         i++;
       } while (!(i == vVar1));
     }

@@ -25,7 +25,7 @@ namespace mrModeleAutorise
         {
           if (object.Equals(this[(int)I].mrDossierDiffuse, aDossierDiffuse) && object.Equals(this[(int)I].mrModele, aModele))
           {
-            result = this[(int)I];
+            result = this[I];
             break;
           }
           I += 1;
@@ -60,8 +60,8 @@ namespace mrModeleAutorise
           I = StopVar1;
           do
           {
-            if (this[(int)I].FmrModele == null || this[(int)I].FmrDossierDiffuse == null)
-              this[(int)I].Supprimer();
+            if (this[I].FmrModele == null || this[I].FmrDossierDiffuse == null)
+              this[I].Supprimer();
             I -= 1;
           } while (I != -1);
         }
@@ -80,7 +80,7 @@ namespace mrModeleAutorise
           I = StopVar0;
           do
           {
-            this[(int)I].Liberer();
+            this[I].Liberer();
             I -= 1;
           } while (I != -1);
         }
@@ -106,7 +106,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          this[(int)I].Sauver(LNoeud);
+          this[I].Sauver(LNoeud);
           I += 1;
         } while (I != StopVar0);
       }
@@ -124,7 +124,7 @@ namespace mrModeleAutorise
           I = StopVar0;
           do
           {
-            this[(int)I].Supprimer();
+            this[I].Supprimer();
             I -= 1;
           } while (I != -1);
         }
@@ -144,7 +144,7 @@ namespace mrModeleAutorise
           I = StopVar0;
           do
           {
-            this[(int)I].Liberer();
+            this[I].Liberer();
             I -= 1;
           } while (I != -1);
         }

@@ -7,7 +7,7 @@ namespace mrTitre
 
     protected internal TmrTitre GetItem(int Index)
     {
-      TmrTitre result =  (TmrTitre)(object) base[(int)Index];
+      TmrTitre result =  (TmrTitre)(object) base[Index];
       return result;
     }
 
@@ -23,9 +23,9 @@ namespace mrTitre
         StopVar0++;
         do
         {
-          if (global::Elrevia.Delphi.Units.System.CompareStrings(this[(int)I].IdLangue, aId) == 0)
+          if (global::Elrevia.Delphi.Units.System.CompareStrings(this[I].IdLangue, aId) == 0)
           {
-            first = this[(int)I];
+            first = this[I];
             break;
           }
           I += 1;

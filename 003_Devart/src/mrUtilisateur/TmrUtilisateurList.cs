@@ -10,7 +10,7 @@ namespace mrUtilisateur
     internal bool FIsImporterEmail;
     internal TmrUtilisateur GetItem(int Index)
     {
-      TmrUtilisateur result =  (TmrUtilisateur)(object) base[(int)Index];
+      TmrUtilisateur result =  (TmrUtilisateur)(object) base[Index];
       return result;
     }
 
@@ -57,7 +57,7 @@ namespace mrUtilisateur
         StopVar0++;
         do
         {
-          this[(int)I].NettoyerModeleAutoriseList();
+          this[I].NettoyerModeleAutoriseList();
           I += 1;
         } while (I != StopVar0);
       }
@@ -72,7 +72,7 @@ namespace mrUtilisateur
       if (CurrIndex < NewIndex)
       {
         int StopVar0;
-        StopVar0 = this[(int)NewIndex].Count - 1;
+        StopVar0 = this[NewIndex].Count - 1;
         if (StopVar0 >= (int)0)
         {
           I = 0;
@@ -88,7 +88,7 @@ namespace mrUtilisateur
       {
         J = 0;
         int StopVar1;
-        StopVar1 = this[(int)NewIndex].Count - 1;
+        StopVar1 = this[NewIndex].Count - 1;
         if (StopVar1 >= (int)0)
         {
           I = 0;
@@ -99,7 +99,7 @@ namespace mrUtilisateur
             I += 1;
           } while (I != StopVar1);
         }
-        result += J + this[(int)NewIndex].Count;
+        result += J + this[NewIndex].Count;
       }
       return result;
     }
