@@ -22,7 +22,7 @@ namespace Devart.Dac
 		{
 			get
 			{
-				object result = (object) this.FParamObject;
+				object result = this.FParamObject;
 				return (TSharedObject) result;
 			}
 			set
@@ -101,7 +101,7 @@ namespace Devart.Dac
 		internal bool IsValueStored()
 		{
 			bool result;
-			if (!this.Bound || Variants.VarIsArray((object) this.Value))
+			if (!this.Bound || Variants.VarIsArray(this.Value))
 			{
 				result = false;
 			}
@@ -129,7 +129,7 @@ namespace Devart.Dac
 				this.FParamObject.AddRef();
 				// Puts a non-null placeholder in the base value, because the real data lives in
 				// the object, not in the variant.
-				base.Value = (object) "Object";
+				base.Value = "Object";
 			}
 			return;
 		}
@@ -219,8 +219,8 @@ namespace Devart.Dac
 		
 		protected internal virtual string GetAsString()
 		{
-			string result = (string) this.AsWideString;
-			return (string) result;
+			string result = this.AsWideString;
+			return result;
 		}
 		
 		protected internal virtual void SetAsString([In] string Value)
@@ -235,7 +235,7 @@ namespace Devart.Dac
 			}
 			else
 			{
-				this.AsWideString = (string) Value;
+				this.AsWideString = Value;
 			}
 			return;
 		}
@@ -275,24 +275,24 @@ namespace Devart.Dac
 			else if (this.DataType == TFieldType.ftWideString || this.DataType == ftFixedWideChar)
 			{
 				string ValueWide = System.Text.Encoding.Default.GetString(Value.Data);
-				this.AsWideString = (string) ValueWide;
+				this.AsWideString = ValueWide;
 			}
 			else
 			{
 				string ValueString = System.Text.Encoding.Default.GetString(Value.Data);
-				base.AsString = (string) ValueString;
+				base.AsString = ValueString;
 			}
 			return;
 		}
 		
 		protected internal virtual string GetAsWideString()
 		{
-			string result = (string) "";
+			string result = "";
 			
 			// Null reads as an empty string, so null and empty text cannot be told apart here.
 			if (this.IsNull)
 			{
-				result = (string) "";
+				result = "";
 			}
 			else if (this.IsBlobDataType())
 			{
@@ -301,13 +301,13 @@ namespace Devart.Dac
 					AssertionFailure("Assertion failure", 4876);
 				}
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				result = (string) Blob.AsWideString;
+				result = Blob.AsWideString;
 			}
 			else
 			{
-				result = (string) Variants.VarToWideStr(base.Value);
+				result = Variants.VarToWideStr(base.Value);
 			}
-			return (string) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsWideString([In] string Value)
@@ -315,11 +315,11 @@ namespace Devart.Dac
 			if (this.IsBlobDataType())
 			{
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				Blob.AsWideString = (string) Value;
+				Blob.AsWideString = Value;
 			}
 			else
 			{
-				base.Value = (object) Value;
+				base.Value = Value;
 			}
 			return;
 		}
@@ -381,7 +381,7 @@ namespace Devart.Dac
 		{
 			// Setting the type first frees any blob object left over from a previous type.
 			this.DataType = TFieldType.ftLargeint;
-			this.Value = (object) Value;
+			this.Value = Value;
 			return;
 		}
 		
@@ -389,7 +389,7 @@ namespace Devart.Dac
 		{
 			this.DataType = TFieldType.ftBlob;
 			TBlob Blob = (object) this.FParamObject as TBlob;
-			Blob.AsString = (string) Value;
+			Blob.AsString = Value;
 			return;
 		}
 		
@@ -403,7 +403,7 @@ namespace Devart.Dac
 				AssertionFailure("Assertion failure", 4994);
 			}
 			TBlob Blob = (object) this.FParamObject as TBlob;
-			Blob.AsString = (string) Value;
+			Blob.AsString = Value;
 			return;
 		}
 		
@@ -474,13 +474,13 @@ namespace Devart.Dac
 			if (this.IsBlobDataType())
 			{
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				result = (object) Blob.AsString;
+				result = Blob.AsString;
 			}
 			else
 			{
-				result = (object) base.Value;
+				result = base.Value;
 			}
-			return (object) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsVariant([In] [Variant] object Value)
@@ -489,7 +489,7 @@ namespace Devart.Dac
 			{
 				// A byte array is stored as raw bytes. Any other variant is turned into text
 				// first.
-				if (Variants.VarType((object) Value) == VarByteArray)
+				if (Variants.VarType(Value) == VarByteArray)
 				{
 					TBlob Blob = (object) this.FParamObject as TBlob;
 					Blob.AsBytes = (byte[]) Value;
@@ -497,12 +497,12 @@ namespace Devart.Dac
 				else
 				{
 					TBlob Blob = (object) this.FParamObject as TBlob;
-					Blob.AsString = (string) Variants.VarToStr((object) Value);
+					Blob.AsString = Variants.VarToStr(Value);
 				}
 			}
 			else
 			{
-				base.Value = (object) Value;
+				base.Value = Value;
 			}
 			// Assigning a value always marks the parameter as bound, even when the value is null.
 			this.Bound = (bool) true;
@@ -553,11 +553,11 @@ namespace Devart.Dac
 			if (this.IsBlobDataType())
 			{
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				Blob.AsString = (string) Value;
+				Blob.AsString = Value;
 			}
 			else
 			{
-				base.SetText((string) Value);
+				base.SetText(Value);
 			}
 			return;
 		}
@@ -589,7 +589,7 @@ namespace Devart.Dac
 			else
 			{
 				// Clearing null leaves an empty string, not an unassigned value.
-				base.Value = (object) "";
+				base.Value = "";
 			}
 			return;
 		}
@@ -611,7 +611,7 @@ namespace Devart.Dac
 			base.DefineProperties((TFiler) Filer);
 			// ExtDataType is written only when the standard DataType property is not, that is, for
 			// types after ftFMTBcd, so each type is saved exactly once.
-			Filer.DefineProperty((string) "ExtDataType", new TReaderProc(this.ReadExtDataType), new TWriterProc(this.WriteExtDataType), IsExtDataTypeStored(this));
+			Filer.DefineProperty("ExtDataType", new TReaderProc(this.ReadExtDataType), new TWriterProc(this.WriteExtDataType), IsExtDataTypeStored(this));
 			return;
 		}
 		
@@ -763,7 +763,7 @@ namespace Devart.Dac
 				// Everything else goes to the base class.
 				MarshalByRefObject AInterfaced = (MarshalByRefObject) Source as MarshalByRefObject;
 				object Intf;
-				bool Supported = SysUtils.Supports((object) AInterfaced, typeof(IStreamPersist).TypeHandle, out Intf);
+				bool Supported = SysUtils.Supports(AInterfaced, typeof(IStreamPersist).TypeHandle, out Intf);
 				IStreamPersist StreamPersist = Intf as IStreamPersist;
 				if (Supported)
 				{
@@ -781,8 +781,8 @@ namespace Devart.Dac
 		{
 			if (Field != null)
 			{
-				this.AssignFieldValue(Field, (object) Field.Value);
-				this.Name = (string) Field.FieldName;
+				this.AssignFieldValue(Field, Field.Value);
+				this.Name = Field.FieldName;
 			}
 			return;
 		}
@@ -811,13 +811,13 @@ namespace Devart.Dac
 				}
 				// A null variant, or a bytes field that reports null, clears the parameter instead
 				// of storing the variant.
-				if (Variants.VarIsNull((object) Value) || (object) Field is TBytesField && Field.IsNull)
+				if (Variants.VarIsNull(Value) || (object) Field is TBytesField && Field.IsNull)
 				{
 					this.Clear();
 				}
 				else
 				{
-					this.Value = (object) Value;
+					this.Value = Value;
 				}
 			}
 			return;
@@ -825,7 +825,7 @@ namespace Devart.Dac
 		
 		public void LoadFromFile([In] string FileName, TBlobType BlobType)
 		{
-			TStream Stream = new TFileStream((string) FileName, (ushort) 0);
+			TStream Stream = new TFileStream(FileName, (ushort) 0);
 			
 			try
 			{
@@ -864,7 +864,7 @@ namespace Devart.Dac
 		{
 			// Only the first Size bytes are decoded with the default code page. A Size larger than
 			// the buffer makes the decoder throw.
-			this.AsBlob = (string) System.Text.Encoding.Default.GetString((byte[]) Buffer, 0, Size);
+			this.AsBlob = System.Text.Encoding.Default.GetString((byte[]) Buffer, 0, Size);
 			return;
 		}
 		
@@ -883,13 +883,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsString((string) value);
+				this.SetAsString(value);
 				return;
 			}
 		}
@@ -915,13 +915,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsWideString();
-				return (string) result;
+				string result = this.GetAsWideString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsWideString((string) value);
+				this.SetAsWideString(value);
 				return;
 			}
 		}
@@ -1010,13 +1010,13 @@ namespace Devart.Dac
 			{
 				// Blob, memo and Text all read through AsWideString, so null reads as an empty
 				// string.
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsBlob((string) value);
+				this.SetAsBlob(value);
 				return;
 			}
 		}
@@ -1026,13 +1026,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsMemo((string) value);
+				this.SetAsMemo(value);
 				return;
 			}
 		}
@@ -1100,13 +1100,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				string result = (string) this.GetAsString();
-				return (string) result;
+				string result = this.GetAsString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetText((string) value);
+				this.SetText(value);
 				return;
 			}
 		}
@@ -1169,14 +1169,14 @@ namespace Devart.Dac
 			[return: Variant]
 			get
 			{
-				object result = (object) this.GetAsVariant();
+				object result = this.GetAsVariant();
 				return result;
 			}
 			[param: In]
 			[param: Variant]
 			set
 			{
-				this.SetAsVariant((object) value);
+				this.SetAsVariant(value);
 				return;
 			}
 		}
