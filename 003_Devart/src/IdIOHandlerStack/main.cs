@@ -5,7 +5,7 @@ internal partial class TIdConnectThread : Elrevia.Vcl.TThread
     #pragma warning restore 1591
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
-    protected internal new partial class TIdConnectThreadFactory : Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a
+    protected internal new partial class TIdConnectThreadFactory : Elrevia.Vcl.TThread.ThreadFactory
     {
         public static new TIdConnectThreadFactory Instance;
         static TIdConnectThreadFactory()
@@ -20,7 +20,7 @@ internal partial class TIdConnectThread : Elrevia.Vcl.TThread
         {
             FInstanceTypeHandle = typeof(TIdConnectThread).TypeHandle;
             // The parent link is a static member of the base factory type nested in TThread.
-            FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+            FClassParent = Elrevia.Vcl.TThread.ThreadFactory.Instance;
         }
         
         /// <summary>
@@ -341,7 +341,7 @@ public partial class TmrMasqueList : Elrevia.Vcl.TList
     #pragma warning restore 1591
     [System.CLSCompliantAttribute(false)]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    public new partial class TmrMasqueListFactory : Elrevia.Vcl.TList.__n0e4d4525bb9617f3d90c531d
+    public new partial class TmrMasqueListFactory : Elrevia.Vcl.TList.ListFactory
     {
         public static new TmrMasqueListFactory Instance;
         static TmrMasqueListFactory()
@@ -354,7 +354,7 @@ public partial class TmrMasqueList : Elrevia.Vcl.TList
         {
             FInstanceTypeHandle = typeof(TmrMasqueList).TypeHandle;
             // The parent link is a static member of the base factory type nested in TList.
-            FClassParent = Elrevia.Vcl.TList.__n0e4d4525bb9617f3d90c531d.__nb235c1e93c71e7796b98d39c;
+            FClassParent = Elrevia.Vcl.TList.ListFactory.Instance;
         }
         
         /// <summary>

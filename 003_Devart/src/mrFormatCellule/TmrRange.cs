@@ -117,7 +117,7 @@ namespace mrFormatCellule
 
         [CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        public new class TmrRangeListFactory : TList.__n0e4d4525bb9617f3d90c531d
+        public new class TmrRangeListFactory : TList.ListFactory
         {
             public static new TmrRangeListFactory Instance;
 
@@ -129,7 +129,7 @@ namespace mrFormatCellule
             public TmrRangeListFactory()
             {
                 FInstanceTypeHandle = typeof(TmrRangeList).TypeHandle;
-                FClassParent = TList.__n0e4d4525bb9617f3d90c531d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TList.ListFactory.Instance;
             }
         }
     }

@@ -26,7 +26,7 @@ namespace mrMoteurDimension
 
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        public new class EnregistrementListListFactory : TList.__n0e4d4525bb9617f3d90c531d
+        public new class EnregistrementListListFactory : TList.ListFactory
         {
             public static new EnregistrementListListFactory Instance;
 
@@ -38,7 +38,7 @@ namespace mrMoteurDimension
             public EnregistrementListListFactory()
             {
                 FInstanceTypeHandle = typeof(TmrEnregistrementListList).TypeHandle;
-                FClassParent = TList.__n0e4d4525bb9617f3d90c531d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TList.ListFactory.Instance;
             }
         }
     }

@@ -15,14 +15,14 @@ namespace thQuery
         public string MessageErreur;
 
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class TthQueryFactory : __n91075248e8f09c5a3bfe1d5a
+        public partial class TthQueryFactory : ThreadFactory
         {
             public static TthQueryFactory emk;
             public TthQueryFactory()
                 : base()
             {
                 this.FInstanceTypeHandle = typeof(TthQuery).TypeHandle;
-                this.FClassParent = __n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+                this.FClassParent = ThreadFactory.Instance;
             }
             
             static TthQueryFactory()

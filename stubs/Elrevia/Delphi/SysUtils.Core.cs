@@ -34,17 +34,5 @@ namespace Elrevia.Delphi
                 return new EConvertError(Msg);
             }
         }
-
-        /// <summary>The same metaclass under the other name callers give it.</summary>
-        [CLSCompliant(false), ComVisible(false)]
-        public class __ne2be693c2a35bd4f75b4e06a : MetaClass
-        {
-            public static __ne2be693c2a35bd4f75b4e06a __nb235c1e93c71e7796b98d39c;
-
-            static __ne2be693c2a35bd4f75b4e06a()
-            {
-                __nb235c1e93c71e7796b98d39c = new __ne2be693c2a35bd4f75b4e06a();
-            }
-        }
     }
 }

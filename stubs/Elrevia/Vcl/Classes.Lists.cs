@@ -411,23 +411,6 @@ namespace Elrevia.Vcl
                 RuntimeHelpers.RunClassConstructor(typeof(TList).TypeHandle);
             }
         }
-
-        [CLSCompliant(false), ComVisible(false)]
-        public class __n0e4d4525bb9617f3d90c531d : ListFactory
-        {
-            public static __n0e4d4525bb9617f3d90c531d __nb235c1e93c71e7796b98d39c;
-
-            public __n0e4d4525bb9617f3d90c531d()
-            {
-                FInstanceTypeHandle = typeof(TList).TypeHandle;
-            }
-
-            static __n0e4d4525bb9617f3d90c531d()
-            {
-                __nb235c1e93c71e7796b98d39c = new __n0e4d4525bb9617f3d90c531d();
-                RuntimeHelpers.RunClassConstructor(typeof(TList).TypeHandle);
-            }
-        }
     }
 
     /// <summary>A TList behind a lock: LockList enters it, UnlockList leaves it.</summary>

@@ -1203,22 +1203,5 @@ namespace Elrevia.Vcl
                 return new TStringList();
             }
         }
-
-        [CLSCompliant(false), ComVisible(false)]
-        public class __nc06299aa81f37dc9f40982cd : StringListClass
-        {
-            public static __nc06299aa81f37dc9f40982cd __nb235c1e93c71e7796b98d39c;
-
-            public __nc06299aa81f37dc9f40982cd()
-            {
-                FInstanceTypeHandle = typeof(TStringList).TypeHandle;
-            }
-
-            static __nc06299aa81f37dc9f40982cd()
-            {
-                __nb235c1e93c71e7796b98d39c = new __nc06299aa81f37dc9f40982cd();
-                RuntimeHelpers.RunClassConstructor(typeof(TStringList).TypeHandle);
-            }
-        }
     }
 }

@@ -322,22 +322,5 @@ namespace Elrevia.Vcl
                 RuntimeHelpers.RunClassConstructor(typeof(TThread).TypeHandle);
             }
         }
-
-        [CLSCompliant(false), ComVisible(false)]
-        public class __n91075248e8f09c5a3bfe1d5a : ThreadFactory
-        {
-            public static __n91075248e8f09c5a3bfe1d5a __nb235c1e93c71e7796b98d39c;
-
-            public __n91075248e8f09c5a3bfe1d5a()
-            {
-                FInstanceTypeHandle = typeof(TThread).TypeHandle;
-            }
-
-            static __n91075248e8f09c5a3bfe1d5a()
-            {
-                __nb235c1e93c71e7796b98d39c = new __n91075248e8f09c5a3bfe1d5a();
-                RuntimeHelpers.RunClassConstructor(typeof(TThread).TypeHandle);
-            }
-        }
     }
 }

@@ -157,7 +157,7 @@ namespace Devart.Dac {
     public partial class TCRLoaderColumns : TList
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class LoaderColumnsFactory : TList.__n0e4d4525bb9617f3d90c531d
+        public partial class LoaderColumnsFactory : TList.ListFactory
         {
             public static new LoaderColumnsFactory Instance;
             /// <summary>
@@ -166,7 +166,7 @@ namespace Devart.Dac {
             public LoaderColumnsFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.Dac.TCRLoaderColumns).TypeHandle;
-                FClassParent = Elrevia.Vcl.TList.__n0e4d4525bb9617f3d90c531d.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TList.ListFactory.Instance;
             }
             static  LoaderColumnsFactory()
             {

@@ -118,7 +118,7 @@ namespace Devart.Dac {
     public partial class TValidateThread : TThread
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class ValidateThreadFactory : TThread.__n91075248e8f09c5a3bfe1d5a
+        public partial class ValidateThreadFactory : TThread.ThreadFactory
         {
             public static new ValidateThreadFactory Instance;
             /// <summary>
@@ -127,7 +127,7 @@ namespace Devart.Dac {
             public ValidateThreadFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.Dac.TValidateThread).TypeHandle;
-                FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TThread.ThreadFactory.Instance;
             }
             static  ValidateThreadFactory()
             {

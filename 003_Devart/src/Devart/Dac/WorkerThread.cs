@@ -7,7 +7,7 @@ namespace Devart.Dac
 	internal partial class WorkerThread : Elrevia.Vcl.TThread
 	{
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		protected internal partial class WorkerThreadFactory : Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a
+		protected internal partial class WorkerThreadFactory : Elrevia.Vcl.TThread.ThreadFactory
 		{
 			public static new WorkerThreadFactory Instance;
 			public WorkerThreadFactory() : base()
@@ -15,7 +15,7 @@ namespace Devart.Dac
 				this.FInstanceTypeHandle = typeof(Devart.Dac.WorkerThread).TypeHandle;
 				// The parent is taken from the base class-reference type this factory derives
 				// from, keeping the chain in step with WorkerThread's base.
-				this.FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+				this.FClassParent = Elrevia.Vcl.TThread.ThreadFactory.Instance;
 			}
 			
 			static WorkerThreadFactory()

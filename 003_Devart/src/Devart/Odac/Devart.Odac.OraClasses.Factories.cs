@@ -9,14 +9,14 @@ namespace Devart.Odac
 	{
 		
 		[global::System.CLSCompliantAttribute(false)][global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		new protected internal partial class OraMethodThreadFactory : Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a //Class
+		new protected internal partial class OraMethodThreadFactory : Elrevia.Vcl.TThread.ThreadFactory //Class
 		{
 			public static new OraMethodThreadFactory Instance;
 			
 			public OraMethodThreadFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.Odac.MethodInvokerThread).TypeHandle;
-				FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Elrevia.Vcl.TThread.ThreadFactory.Instance;
 			}
 			
 			static OraMethodThreadFactory()

@@ -8,7 +8,7 @@ namespace Devart.Odac {
     internal partial class MethodThread : TThread
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        protected internal partial class MethodThreadFactory : TThread.__n91075248e8f09c5a3bfe1d5a
+        protected internal partial class MethodThreadFactory : TThread.ThreadFactory
         {
             public static new MethodThreadFactory Instance;
             /// <summary>
@@ -17,7 +17,7 @@ namespace Devart.Odac {
             public MethodThreadFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.Odac.MethodThread).TypeHandle;
-                FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TThread.ThreadFactory.Instance;
             }
             static  MethodThreadFactory()
             {

@@ -1328,10 +1328,10 @@ namespace Devart.PgDac {
             return value;
         }
         private static void ThrowInvalidNumeric([System.Runtime.InteropServices.In] ref PgStringValueHolder holder) {
-            Elrevia.Delphi.EConvertError.__ne2be693c2a35bd4f75b4e06a errorClass;
+            Elrevia.Delphi.EConvertError.MetaClass errorClass;
             string format;
             object[] args;
-            errorClass = Elrevia.Delphi.EConvertError.__ne2be693c2a35bd4f75b4e06a.__nb235c1e93c71e7796b98d39c;
+            errorClass = Elrevia.Delphi.EConvertError.MetaClass.Instance;
             format = "Invalid NUMERIC string: '%s'";
             args = new object[1];
             args[0] = holder.Value;

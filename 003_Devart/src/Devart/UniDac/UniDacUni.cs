@@ -71,7 +71,7 @@ namespace Devart.UniDac {
     public partial class TOptionsList : TStringList, IDisposable
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class OptionsListFactory : TStringList.__nc06299aa81f37dc9f40982cd
+        public partial class OptionsListFactory : TStringList.StringListClass
         {
             public static new OptionsListFactory Instance;
             /// <summary>
@@ -80,7 +80,7 @@ namespace Devart.UniDac {
             public OptionsListFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.UniDac.TOptionsList).TypeHandle;
-                FClassParent = Elrevia.Vcl.TStringList.__nc06299aa81f37dc9f40982cd.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TStringList.StringListClass.Instance;
             }
             static  OptionsListFactory()
             {
