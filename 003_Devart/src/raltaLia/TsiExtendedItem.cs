@@ -46,7 +46,7 @@ namespace raltaLia
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class ExtendedItemFactory : TCollectionItem.__n60825413b35711fca7359582
+        public partial class ExtendedItemFactory : TCollectionItem.TCollectionItemFactory
         {
             public static new ExtendedItemFactory Instance;
 

@@ -88,20 +88,20 @@ namespace raltaLia
         }
 
         public TsiSortCollection(
-            [TAliasType(typeof(TCollectionItem.__n60825413b35711fca7359582))]
-            TCollectionItem.__n60825413b35711fca7359582 ItemClass) : base(ItemClass)
+            [TAliasType(typeof(TCollectionItem.TCollectionItemFactory))]
+            TCollectionItem.TCollectionItemFactory ItemClass) : base(ItemClass)
         {
         }
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class SortCollectionFactory : TCollection.__n9b6f30f05d18bef4c68d63d9
+        public partial class SortCollectionFactory : TCollection.TCollectionFactory
         {
             public static SortCollectionFactory ekc;
             public SortCollectionFactory()
             {
                 FInstanceTypeHandle = typeof(TsiSortCollection).TypeHandle;
-                FClassParent = TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TCollection.TCollectionFactory.Instance;
             }
 
             static SortCollectionFactory()
@@ -112,8 +112,8 @@ namespace raltaLia
             }
 
             public override object CreateInstance(
-                [TAliasType(typeof(TCollectionItem.__n60825413b35711fca7359582))]
-                TCollectionItem.__n60825413b35711fca7359582 ItemClass)
+                [TAliasType(typeof(TCollectionItem.TCollectionItemFactory))]
+                TCollectionItem.TCollectionItemFactory ItemClass)
             {
                 var Result = new TsiSortCollection(
                     ItemClass);

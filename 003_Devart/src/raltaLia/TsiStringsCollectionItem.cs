@@ -48,7 +48,7 @@ namespace raltaLia
 
         [CLSCompliant(false)]
         [ComVisible(false)]
-        public partial class StringsCollectionItemFactory : TCollectionItem.__n60825413b35711fca7359582
+        public partial class StringsCollectionItemFactory : TCollectionItem.TCollectionItemFactory
         {
             public static new StringsCollectionItemFactory Instance;
 

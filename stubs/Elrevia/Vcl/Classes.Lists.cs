@@ -519,11 +519,6 @@ namespace Elrevia.Vcl
         {
             public static ThreadListFactory Instance;
 
-            public static ThreadListFactory __nb235c1e93c71e7796b98d39c
-            {
-                get { return Instance; }
-            }
-
             public ThreadListFactory()
             {
                 FInstanceTypeHandle = typeof(TThreadList).TypeHandle;
@@ -960,11 +955,6 @@ namespace Elrevia.Vcl
         {
             public static CollectionItemClass Instance;
 
-            public static CollectionItemClass __nb235c1e93c71e7796b98d39c
-            {
-                get { return Instance; }
-            }
-
             public CollectionItemClass()
             {
                 FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle;
@@ -984,18 +974,18 @@ namespace Elrevia.Vcl
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class __n60825413b35711fca7359582 : CollectionItemClass
+        public class TCollectionItemFactory : CollectionItemClass
         {
-            public static new __n60825413b35711fca7359582 __nb235c1e93c71e7796b98d39c;
+            public static new TCollectionItemFactory Instance;
 
-            public __n60825413b35711fca7359582()
+            public TCollectionItemFactory()
             {
                 FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle;
             }
 
-            static __n60825413b35711fca7359582()
+            static TCollectionItemFactory()
             {
-                __nb235c1e93c71e7796b98d39c = new __n60825413b35711fca7359582();
+                Instance = new TCollectionItemFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TCollectionItem).TypeHandle);
             }
         }
@@ -1333,22 +1323,22 @@ namespace Elrevia.Vcl
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class __n9b6f30f05d18bef4c68d63d9 : CollectionClass
+        public class TCollectionFactory : CollectionClass
         {
-            public static __n9b6f30f05d18bef4c68d63d9 __nb235c1e93c71e7796b98d39c;
+            public static new TCollectionFactory Instance;
 
-            public __n9b6f30f05d18bef4c68d63d9()
+            public TCollectionFactory()
             {
                 FInstanceTypeHandle = typeof(TCollection).TypeHandle;
             }
 
-            static __n9b6f30f05d18bef4c68d63d9()
+            static TCollectionFactory()
             {
-                __nb235c1e93c71e7796b98d39c = new __n9b6f30f05d18bef4c68d63d9();
+                Instance = new TCollectionFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TCollection).TypeHandle);
             }
 
-            public virtual object CreateInstance(TCollectionItem.__n60825413b35711fca7359582 ItemClass)
+            public virtual object CreateInstance(TCollectionItem.TCollectionItemFactory ItemClass)
             {
                 return CreateInstance((TCollectionItem.CollectionItemClass)ItemClass);
             }
@@ -1408,7 +1398,7 @@ namespace Elrevia.Vcl
         [CLSCompliant(false), ComVisible(false)]
         public class OwnedCollectionBase : OwnedCollectionClass
         {
-            public static OwnedCollectionBase __nb235c1e93c71e7796b98d39c;
+            public static new OwnedCollectionBase Instance;
 
             public OwnedCollectionBase()
             {
@@ -1418,7 +1408,7 @@ namespace Elrevia.Vcl
 
             static OwnedCollectionBase()
             {
-                __nb235c1e93c71e7796b98d39c = new OwnedCollectionBase();
+                Instance = new OwnedCollectionBase();
                 RuntimeHelpers.RunClassConstructor(typeof(TOwnedCollection).TypeHandle);
             }
         }

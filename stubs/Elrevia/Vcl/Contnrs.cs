@@ -42,19 +42,19 @@ namespace Elrevia.Vcl
         }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class __nbc038c68219c841419d8eb42 : TList.ListFactory
+        public class ObjectListFactory : TList.ListFactory
         {
-            public static __nbc038c68219c841419d8eb42 __nb235c1e93c71e7796b98d39c;
+            public static new ObjectListFactory Instance;
 
-            public __nbc038c68219c841419d8eb42()
+            public ObjectListFactory()
             {
                 FInstanceTypeHandle = typeof(TObjectList).TypeHandle;
                 FClassParent = TList.ListFactory.Instance;
             }
 
-            static __nbc038c68219c841419d8eb42()
+            static ObjectListFactory()
             {
-                __nb235c1e93c71e7796b98d39c = new __nbc038c68219c841419d8eb42();
+                Instance = new ObjectListFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TObjectList).TypeHandle);
             }
 

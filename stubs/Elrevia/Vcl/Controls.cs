@@ -1102,20 +1102,20 @@ namespace Elrevia.Vcl
         }
         #endregion
 
-        /// <summary>Class reference of TControl (the singleton is __nb235c1e93c71e7796b98d39c).</summary>
+        /// <summary>Class reference of TControl.</summary>
         [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        public class __n4ca8c4fc9c8d6b046098b255 : ClassReference
+        public class TControlFactory : ClassReference
         {
-            public static __n4ca8c4fc9c8d6b046098b255 __nb235c1e93c71e7796b98d39c;
+            public static TControlFactory Instance;
 
-            public __n4ca8c4fc9c8d6b046098b255()
+            public TControlFactory()
             {
                 FInstanceTypeHandle = typeof(TControl).TypeHandle;
             }
 
-            static __n4ca8c4fc9c8d6b046098b255()
+            static TControlFactory()
             {
-                __nb235c1e93c71e7796b98d39c = new __n4ca8c4fc9c8d6b046098b255();
+                Instance = new TControlFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TControl).TypeHandle);
             }
 
@@ -1426,14 +1426,14 @@ namespace Elrevia.Vcl
 
         /// <summary>Class reference of TWinControl.</summary>
         [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        public class FloatingDockSiteType : TControl.__n4ca8c4fc9c8d6b046098b255
+        public class FloatingDockSiteType : TControl.TControlFactory
         {
             public static FloatingDockSiteType Instance;
 
             public FloatingDockSiteType()
             {
                 FInstanceTypeHandle = typeof(TWinControl).TypeHandle;
-                FClassParent = TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TControl.TControlFactory.Instance;
             }
 
             static FloatingDockSiteType()
@@ -1525,14 +1525,14 @@ namespace Elrevia.Vcl
         }
 
         [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        public class TGraphicControlFactory : TControl.__n4ca8c4fc9c8d6b046098b255
+        public class TGraphicControlFactory : TControl.TControlFactory
         {
             public static TGraphicControlFactory Instance;
 
             public TGraphicControlFactory()
             {
                 FInstanceTypeHandle = typeof(TGraphicControl).TypeHandle;
-                FClassParent = TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TControl.TControlFactory.Instance;
             }
 
             static TGraphicControlFactory()

@@ -921,7 +921,7 @@ namespace Elrevia.Vcl
 			public TParamFactory()
 			{
 				FInstanceTypeHandle = typeof(TParam).TypeHandle;
-				FClassParent = TCollectionItem.CollectionItemClass.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TCollectionItem.CollectionItemClass.Instance;
 			}
 
 			static TParamFactory()
@@ -1028,7 +1028,7 @@ namespace Elrevia.Vcl
 	{
 		internal MarshalByRefObject FOwner;
 
-		public TCheckConstraints(MarshalByRefObject Owner) : base(TCollectionItem.CollectionItemClass.__nb235c1e93c71e7796b98d39c)
+		public TCheckConstraints(MarshalByRefObject Owner) : base(TCollectionItem.CollectionItemClass.Instance)
 		{
 			FOwner = Owner;
 		}

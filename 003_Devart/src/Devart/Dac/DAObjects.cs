@@ -41,7 +41,7 @@ namespace Devart.Dac {
     public partial class TDAStatement : TCollectionItem
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class StatementFactory : TCollectionItem.__n60825413b35711fca7359582
+        public partial class StatementFactory : TCollectionItem.TCollectionItemFactory
         {
             public static new StatementFactory Instance;
             /// <summary>
@@ -51,7 +51,7 @@ namespace Devart.Dac {
             public StatementFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.Dac.TDAStatement).TypeHandle;
-                FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TCollectionItem.TCollectionItemFactory.Instance;
             }
             static  StatementFactory()
             {

@@ -8,7 +8,7 @@ namespace Devart.Dac {
     public partial class TDAParamInfo : TCollectionItem
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class ParamInfoFactory : TCollectionItem.__n60825413b35711fca7359582
+        public partial class ParamInfoFactory : TCollectionItem.TCollectionItemFactory
         {
             public static new ParamInfoFactory Instance;
             public static ParamInfoFactory ParamInfoTypeInfo => Instance;
@@ -22,7 +22,7 @@ namespace Devart.Dac {
                 // the base class's factory, so the factory chain follows the same order as
                 // inheritance.
                 FInstanceTypeHandle = typeof(Devart.Dac.TDAParamInfo).TypeHandle;
-                FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TCollectionItem.TCollectionItemFactory.Instance;
             }
             /// <summary>
             /// Instance is assigned before the target type's class constructor is forced to run.

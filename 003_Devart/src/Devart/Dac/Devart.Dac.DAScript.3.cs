@@ -40,13 +40,13 @@ System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart
 
 		[System.CLSCompliantAttribute(false)]
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class CollectionFactory : Elrevia.Vcl.TCollection.__n9b6f30f05d18bef4c68d63d9
+		public class CollectionFactory : Elrevia.Vcl.TCollection.TCollectionFactory
 		{
 			public static CollectionFactory etu;
 			public CollectionFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TDAStatements).TypeHandle;
-				this.FClassParent = Elrevia.Vcl.TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
+				this.FClassParent = Elrevia.Vcl.TCollection.TCollectionFactory.Instance;
 			}
 
 
@@ -56,14 +56,14 @@ etu = new TDAStatements.CollectionFactory();
 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDAStatements).TypeHandle);
 }
 
-			public virtual object CreateInstance([Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582))] Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582 ItemClass, TDAScript Script)
+			public virtual object CreateInstance([Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Vcl.TCollectionItem.TCollectionItemFactory))] Elrevia.Vcl.TCollectionItem.TCollectionItemFactory ItemClass, TDAScript Script)
 			{
 				object result = new TDAStatements(ItemClass, Script);
 				return result;
 			}
 		}
 
-		public TDAStatements([Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582))] Elrevia.Vcl.TCollectionItem.__n60825413b35711fca7359582 ItemClass, TDAScript Script) : base(ItemClass)
+		public TDAStatements([Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Vcl.TCollectionItem.TCollectionItemFactory))] Elrevia.Vcl.TCollectionItem.TCollectionItemFactory ItemClass, TDAScript Script) : base(ItemClass)
 		{
 			FScript = Script;
 		}

@@ -18,7 +18,7 @@ namespace Devart.UniDac {
             public UniProvidersFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.UniDac.TUniProviders).TypeHandle;
-                FClassParent = Elrevia.Vcl.TThreadList.ThreadListFactory.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TThreadList.ThreadListFactory.Instance;
             }
             static  UniProvidersFactory()
             {

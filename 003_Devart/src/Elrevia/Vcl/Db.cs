@@ -88,7 +88,7 @@ namespace Elrevia.Vcl
 		public partial class NamedItemFactory : TCollectionItem.CollectionItemClass
 		{
 			public static NamedItemFactory sharedInstance;
-			public NamedItemFactory()                                                                             { FInstanceTypeHandle = typeof(TNamedItem).TypeHandle; FClassParent = TCollectionItem.CollectionItemClass.__nb235c1e93c71e7796b98d39c; }
+			public NamedItemFactory()                                                                             { FInstanceTypeHandle = typeof(TNamedItem).TypeHandle; FClassParent = TCollectionItem.CollectionItemClass.Instance; }
             static NamedItemFactory() {
 				sharedInstance = new TNamedItem.NamedItemFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TNamedItem).TypeHandle);
@@ -162,10 +162,10 @@ namespace Elrevia.Vcl
 		/// </summary>
 		[System.CLSCompliantAttribute(false)] 
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
-		public class LookupListFactory : TObjectList.__nbc038c68219c841419d8eb42
+		public class LookupListFactory : TObjectList.ObjectListFactory
 		{
 			public static LookupListFactory sharedInstance;
-			public LookupListFactory()                                                                            { FInstanceTypeHandle = typeof(TLookupList).TypeHandle; FClassParent = TObjectList.__nbc038c68219c841419d8eb42.__nb235c1e93c71e7796b98d39c; }
+			public LookupListFactory()                                                                            { FInstanceTypeHandle = typeof(TLookupList).TypeHandle; FClassParent = TObjectList.ObjectListFactory.Instance; }
             static LookupListFactory() {
 				sharedInstance = new TLookupList.LookupListFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TLookupList).TypeHandle);

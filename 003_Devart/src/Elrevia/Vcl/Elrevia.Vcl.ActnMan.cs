@@ -762,7 +762,7 @@ public partial class TActionClientsCollection : TOwnedCollection
 		public CollectionFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionClientsCollection).TypeHandle;
-			FClassParent = TOwnedCollection.OwnedCollectionBase.__nb235c1e93c71e7796b98d39c;
+			FClassParent = TOwnedCollection.OwnedCollectionBase.Instance;
 		}
 		
 		static CollectionFactory()
@@ -1096,7 +1096,7 @@ public partial class TActionListCollection : TOwnedCollection
 		public ListCollectionFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionListCollection).TypeHandle;
-			FClassParent = TOwnedCollection.OwnedCollectionBase.__nb235c1e93c71e7796b98d39c;
+			FClassParent = TOwnedCollection.OwnedCollectionBase.Instance;
 		}
 		
 		static ListCollectionFactory()

@@ -592,7 +592,7 @@ namespace Elrevia.Vcl
 			public ParametersFactory()
 			{
 				FInstanceTypeHandle = typeof(TParameters).TypeHandle;
-				FClassParent = TOwnedCollection.OwnedCollectionBase.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TOwnedCollection.OwnedCollectionBase.Instance;
 			}
 			public override object CreateInstance(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItem.CollectionItemClass))] TCollectionItem.CollectionItemClass ItemClass)
 			{

@@ -208,8 +208,8 @@ namespace Elrevia.Vcl.Units
         public static void RegisterDescendantGroups()
         {
             ActionBarStyles = null;
-            Classes.GroupDescendentsWith((ClassReference) TCustomActionBarColorMap.ColorMapClass.eft, (ClassReference) TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
-            Classes.GroupDescendentsWith((ClassReference) TActionClient.TActionClientFactory.efa, (ClassReference) TControl.__n4ca8c4fc9c8d6b046098b255.__nb235c1e93c71e7796b98d39c);
+            Classes.GroupDescendentsWith((ClassReference) TCustomActionBarColorMap.ColorMapClass.eft, (ClassReference) TControl.TControlFactory.Instance);
+            Classes.GroupDescendentsWith((ClassReference) TActionClient.TActionClientFactory.efa, (ClassReference) TControl.TControlFactory.Instance);
         }  /*UNIT initialization*/
 
         static class ActionTypeAnchors
