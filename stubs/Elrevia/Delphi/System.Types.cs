@@ -5,9 +5,8 @@ using System.Runtime.InteropServices;
 namespace Elrevia.Delphi
 {
     /// <summary>
-    /// Root of the class references. Callers use TClass, __na21253d601aa31a4612b438b and
-    /// ClassReference as one type, so ClassReference derives from both and is accepted wherever
-    /// either is named.
+    /// Root of the class references. Callers use TClass and ClassReference as one type, so
+    /// ClassReference derives from it and is accepted wherever either is named.
     /// </summary>
     [CLSCompliant(false), ComVisible(false)]
     public class TClass
@@ -24,18 +23,13 @@ namespace Elrevia.Delphi
         }
     }
 
-    [CLSCompliant(false), ComVisible(false)]
-    public class __na21253d601aa31a4612b438b : TClass
-    {
-    }
-
     /// <summary>
     /// The metaclass ("class of") of a translated class. Each class X carries a nested factory
     /// deriving from its parent's factory; a class without one is represented by a plain
     /// ClassReference made on demand (see Units.System.GetMetaFromHandle).
     /// </summary>
     [CLSCompliant(false), ComVisible(false)]
-    public class ClassReference : __na21253d601aa31a4612b438b
+    public class ClassReference : TClass
     {
     }
 

@@ -319,8 +319,8 @@ namespace Elrevia.Vcl
 			Elrevia.Delphi.TObjectHelper.Free(this);
 		}
 
-		[return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.__na21253d601aa31a4612b438b))]
-		public Elrevia.Delphi.__na21253d601aa31a4612b438b ClassType()
+		[return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
+		public Elrevia.Delphi.ClassReference ClassType()
 		{
             return Elrevia.Delphi.TObjectHelper.ClassType(this);
 		}
@@ -328,44 +328,44 @@ namespace Elrevia.Vcl
 		[Elrevia.Delphi.TMethodAttribute(4u)]
 		public static string ClassName(TSQLVARClass Self)
 		{
-            return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self);
 		}
 
 		[Elrevia.Delphi.TMethodAttribute(4u)]
 		public static bool ClassNameIs(TSQLVARClass Self, [System.Runtime.InteropServices.In] string Name)
 		{
-            return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, Name);
+            return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name);
 		}
 
 		[Elrevia.Delphi.TMethodAttribute(4u)]
-		[return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.__na21253d601aa31a4612b438b))]
-		public static Elrevia.Delphi.__na21253d601aa31a4612b438b ClassParent(TSQLVARClass Self)
+		[return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
+		public static Elrevia.Delphi.ClassReference ClassParent(TSQLVARClass Self)
 		{
-            return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self);
 		}
 
 		[Elrevia.Delphi.TMethodAttribute(4u)]
 		public static System.Type ClassInfo(TSQLVARClass Self)
 		{
-            return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self);
 		}
 
 		[Elrevia.Delphi.TMethodAttribute(4u)]
-		public static bool InheritsFrom(TSQLVARClass Self, Elrevia.Delphi.__na21253d601aa31a4612b438b AClass)
+		public static bool InheritsFrom(TSQLVARClass Self, Elrevia.Delphi.ClassReference AClass)
 		{
-            return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, AClass);
+            return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
 		}
 
 		[Elrevia.Delphi.TMethodAttribute(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(TSQLVARClass Self, [System.Runtime.InteropServices.In] string AName)
 		{
-            return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, AName);
+            return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName);
 		}
 
 		[Elrevia.Delphi.TMethodAttribute(4u)]
 		public static string MethodName(TSQLVARClass Self, System.Reflection.MemberInfo ACode)
 		{
-            return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.__na21253d601aa31a4612b438b)Self, ACode);
+            return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
 		}
 
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName)
