@@ -302,7 +302,7 @@ namespace Elrevia.Vcl
 			TField.FieldClass fieldClass = FieldClass;
 			if (fieldClass == null)
 				Db.DatabaseErrorFmt(DBConsts.SUnknownFieldType, new object[] { FName }, null);
-			TField result = fieldClass.__n44d8890f883820620ec58307(Owner) as TField;
+			TField result = fieldClass.NewInstance(Owner) as TField;
 			try
 			{
 				result.Size = FSize;

@@ -690,7 +690,7 @@ namespace Elrevia.Vcl
 			/// <summary>
 			/// Creates a field of this class; factories override either this or CreateInstance.
 			/// </summary>
-			public virtual object __n44d8890f883820620ec58307(Component Owner)
+			public virtual object NewInstance(Component Owner)
 			{
 				return CreateInstance(Owner);
 			}

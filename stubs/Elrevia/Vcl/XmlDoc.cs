@@ -117,7 +117,7 @@ namespace Elrevia.Vcl
 
         /// <summary>A hosted node shares the DOM node, the parent and the children of its host.</summary>
         [TIdentifier("CreateHosted")]
-        public TXMLNode(TXMLNode HostNode, [In, DefaultParameterValue(default(cgh))] cgh HostKind)
+        public TXMLNode(TXMLNode HostNode, [In, DefaultParameterValue(default(HostedMarker))] HostedMarker HostKind)
         {
             InitHosted(HostNode);
             AfterConstruction();
@@ -640,7 +640,7 @@ namespace Elrevia.Vcl
         /// <summary>A collection hosted on this node, holding the children with the item tag.</summary>
         protected internal TXMLNodeCollection CreateCollection(TXMLNodeCollection.XmlNodeCollectionFactory CollectionClass, Type ItemInterface, [In] string ItemTag, [In, DefaultParameterValue("")] string ItemNS)
         {
-            TXMLNodeCollection collection = (TXMLNodeCollection)CollectionClass.__nf13772e5a09d564c03722dfc(this, default(cgh));
+            TXMLNodeCollection collection = (TXMLNodeCollection)CollectionClass.NewHostedInstance(this, default(HostedMarker));
             collection.FItemInterface = ItemInterface;
             collection.FItemTag = ItemTag;
             collection.FItemNS = ItemNS ?? "";
@@ -790,17 +790,17 @@ namespace Elrevia.Vcl
 
             public virtual object CreateInstance([In] IDOMNode ADOMNode, [In] TXMLNode AParentNode, [In] TXMLDocument OwnerDoc)
             {
-                return __n44d8890f883820620ec58307(ADOMNode, AParentNode, OwnerDoc);
+                return NewInstance(ADOMNode, AParentNode, OwnerDoc);
             }
 
             /// <summary>Creates an instance of this class around a DOM node.</summary>
-            public virtual object __n44d8890f883820620ec58307([In] IDOMNode ADOMNode, [In] TXMLNode AParentNode, [In] TXMLDocument OwnerDoc)
+            public virtual object NewInstance([In] IDOMNode ADOMNode, [In] TXMLNode AParentNode, [In] TXMLDocument OwnerDoc)
             {
                 return Activator.CreateInstance(InstanceType(), ADOMNode, AParentNode, OwnerDoc);
             }
 
             /// <summary>Creates an instance of this class hosted on another node (its CreateHosted constructor).</summary>
-            public virtual object __nf13772e5a09d564c03722dfc(TXMLNode HostNode, [In, DefaultParameterValue(((cgh)0))] cgh Marker)
+            public virtual object NewHostedInstance(TXMLNode HostNode, [In, DefaultParameterValue(((HostedMarker)0))] HostedMarker Marker)
             {
                 foreach (ConstructorInfo ctor in InstanceType().GetConstructors())
                 {
@@ -1128,7 +1128,7 @@ namespace Elrevia.Vcl
         }
 
         [TIdentifier("CreateHosted")]
-        public TXMLNodeCollection(TXMLNode HostNode, [In, DefaultParameterValue(default(cgh))] cgh HostKind) : base(HostNode, HostKind)
+        public TXMLNodeCollection(TXMLNode HostNode, [In, DefaultParameterValue(default(HostedMarker))] HostedMarker HostKind) : base(HostNode, HostKind)
         {
         }
 

@@ -21,7 +21,7 @@ namespace Elrevia.Vcl
         }
 
         [TIdentifier("CreateHosted")]
-        public TXMLTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(default(cgh))] cgh Marker) : base(HostNode, default(SearchKind))
+        public TXMLTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(default(HostedMarker))] HostedMarker Marker) : base(HostNode, default(SearchKind))
         {
         }
 
@@ -222,7 +222,7 @@ namespace Elrevia.Vcl
         }
 
         [TIdentifier("CreateHosted")]
-        public TXMLComplexTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(default(cgh))] cgh Marker) : base(HostNode, Marker)
+        public TXMLComplexTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(default(HostedMarker))] HostedMarker Marker) : base(HostNode, Marker)
         {
         }
 
@@ -447,7 +447,7 @@ namespace Elrevia.Vcl
         }
 
         [TIdentifier("CreateHosted")]
-        public TXMLComplexContent(TXMLNode HostNode, [In, DefaultParameterValue(default(cgh))] cgh Marker) : base(HostNode, Marker)
+        public TXMLComplexContent(TXMLNode HostNode, [In, DefaultParameterValue(default(HostedMarker))] HostedMarker Marker) : base(HostNode, Marker)
         {
         }
 

@@ -82,7 +82,7 @@ namespace Elrevia.Vcl
     using Elrevia.Vcl.Units;
 
     /// <summary>Marker of the constructors that build a node hosted on another node.</summary>
-    public enum cgh : byte
+    public enum HostedMarker : byte
     {
         Hosted = 0
     }
@@ -188,7 +188,7 @@ namespace Elrevia.Vcl
         }
 
         [TIdentifier("CreateHosted")]
-        public TXMLSchemaDef(TXMLNode HostNode, [In, DefaultParameterValue(default(cgh))] cgh HostKind) : base(HostNode, HostKind)
+        public TXMLSchemaDef(TXMLNode HostNode, [In, DefaultParameterValue(default(HostedMarker))] HostedMarker HostKind) : base(HostNode, HostKind)
         {
         }
 

@@ -407,7 +407,7 @@ namespace Devart.Dac
       {
         Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2209);
       }
-      TSQLParser Parser = FParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
+      TSQLParser Parser = FParserClass.NewInstance(SQL) as TSQLParser;
       Holder.TablesInfo.BeginUpdate();
       // Blanks and comments are skipped, so name parts and aliases arrive as adjacent tokens.
       Parser.OmitBlank = true;
@@ -442,7 +442,7 @@ namespace Devart.Dac
         Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRAccess.pas", 2290);
       }
       int CodePrev;
-      TSQLParser Parser = FParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
+      TSQLParser Parser = FParserClass.NewInstance(SQL) as TSQLParser;
       try
       {
         Parser.OmitComment = true;

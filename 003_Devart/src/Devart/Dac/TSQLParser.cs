@@ -198,7 +198,7 @@ namespace Devart.Dac
       public virtual object CreateInstance(string Text) { return new TSQLParser(Text); }
       public virtual object CreateInstance(Elrevia.Vcl.TStream Stream, global::System.Text.Encoding AEncoding) { return new TSQLParser(Stream, AEncoding); }
       // Creates a parser of this class over the SQL text.
-      public virtual object __n44d8890f883820620ec58307(string SQL) { return CreateInstance(SQL); }
+      public virtual object NewInstance(string SQL) { return CreateInstance(SQL); }
       // Numbers after the macro character are macro names only where a subclass allows them.
       public virtual bool IsNumericMacroNameAllowed() { return false; }
       // ALL and DISTINCT may stand between SELECT and the first column.

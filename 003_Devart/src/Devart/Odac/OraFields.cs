@@ -293,7 +293,7 @@ public class TOraNumberField : TNumericField
 		/// Creates the single factory instance and makes sure the field class is initialised first.
 		/// </summary>
 		static NumberFieldFactory() { fpy = new NumberFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraNumberField)).TypeHandle); }
-		public override object __n44d8890f883820620ec58307(System.ComponentModel.Component Owner) { return new TOraNumberField(Owner) as object; }
+		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraNumberField(Owner) as object; }
 	}
 	/// <summary>
 	/// Runs the Ora unit's static constructor before this class is first used.
@@ -467,7 +467,7 @@ public class TOraXMLField : TField
 		public static XmlFieldFactory fpz;
 		public XmlFieldFactory() { FInstanceTypeHandle = (typeof(TOraXMLField)).TypeHandle; FClassParent = TField.FieldClass.ebr; }
 		static XmlFieldFactory() { fpz = new XmlFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraXMLField)).TypeHandle); }
-		public override object __n44d8890f883820620ec58307(System.ComponentModel.Component Owner) { return new TOraXMLField(Owner) as object; }
+		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraXMLField(Owner) as object; }
 		/// <summary>
 		/// Reports the XML field class as a blob field.
 		/// </summary>

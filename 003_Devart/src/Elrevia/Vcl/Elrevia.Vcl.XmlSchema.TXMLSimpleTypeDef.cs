@@ -235,7 +235,7 @@ namespace Elrevia.Vcl
 		{
 		}
 		[TIdentifier("CreateHosted")]
-		public TXMLSimpleTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(((cgh) 0))] cgh Marker) : 
+		public TXMLSimpleTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(((HostedMarker) 0))] HostedMarker Marker) : 
 				base(HostNode, Marker)
 		{
 		}
@@ -985,7 +985,7 @@ namespace Elrevia.Vcl
 			/// <summary>
 			/// Factory used to create a node that wraps an existing DOM node.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307([In] IDOMNode ADOMNode, [In] TXMLNode AParentNode, [In] TXMLDocument OwnerDoc)
+			public override object NewInstance([In] IDOMNode ADOMNode, [In] TXMLNode AParentNode, [In] TXMLDocument OwnerDoc)
 			{
 				object Result = new TXMLSimpleTypeDef(ADOMNode, AParentNode, OwnerDoc);
 				return Result;
@@ -993,7 +993,7 @@ namespace Elrevia.Vcl
 			/// <summary>
 			/// Factory for the hosted constructor; Marker defaults to zero.
 			/// </summary>
-			public override object __nf13772e5a09d564c03722dfc(TXMLNode HostNode, [In, DefaultParameterValue(((cgh) 0))] cgh Marker)
+			public override object NewHostedInstance(TXMLNode HostNode, [In, DefaultParameterValue(((HostedMarker) 0))] HostedMarker Marker)
 			{
 				object Result = new TXMLSimpleTypeDef(HostNode, Marker);
 				return Result;

@@ -487,10 +487,10 @@ namespace Elrevia.Vcl
         /// <summary>
         /// Exposed under the identifier CreateHosted. It builds a node hosted by another node and
         /// passes HostKind straight to the base; when no value is given, HostKind takes the default
-        /// value of cgh.
+        /// value of HostedMarker.
         /// </summary>
         [TIdentifier("CreateHosted")]
-        public TXMLSchemaNode(TXMLNode HostNode, [DefaultParameterValue(default(cgh))] [In] cgh HostKind)
+        public TXMLSchemaNode(TXMLNode HostNode, [DefaultParameterValue(default(HostedMarker))] [In] HostedMarker HostKind)
             : base(HostNode, HostKind)
         {
         }

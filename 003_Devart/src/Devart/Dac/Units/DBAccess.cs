@@ -174,7 +174,7 @@ namespace Devart.Dac.Units
 			// parser.
 			if (Elrevia.Delphi.Units.System.__n5c13c701d68c16d38d30a747(SysUtils.Trim(Condition), "") != 0)
 			{
-				parser = ParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
+				parser = ParserClass.NewInstance(SQL) as TSQLParser;
 				parser.OmitComment = OmitComment;
 				int wherePos = 0;
 				afterMacro = false;
@@ -338,7 +338,7 @@ namespace Devart.Dac.Units
 		{
 			int code;
 			string result = SQL;
-			TSQLParser parser = ParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
+			TSQLParser parser = ParserClass.NewInstance(SQL) as TSQLParser;
 			// Blank lexems must come through for blankPos and for the PrevPrevPos() choice below.
 			parser.OmitBlank = false;
 			parser.OmitComment = true;
@@ -520,7 +520,7 @@ namespace Devart.Dac.Units
 
 		public static string _GetFrom([In] string SQL, TSQLParser.SqlParserClass ParserClass, bool OmitComment)
 		{
-			TSQLParser parser = ParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
+			TSQLParser parser = ParserClass.NewInstance(SQL) as TSQLParser;
 			parser.OmitComment = OmitComment;
 			string result;
 			try
@@ -536,7 +536,7 @@ namespace Devart.Dac.Units
 
 		public static string _GetWhere([In] string SQL, TSQLParser.SqlParserClass ParserClass, bool OmitComment)
 		{
-			TSQLParser parser = ParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
+			TSQLParser parser = ParserClass.NewInstance(SQL) as TSQLParser;
 			parser.OmitComment = OmitComment;
 			string result;
 			try
@@ -564,7 +564,7 @@ namespace Devart.Dac.Units
 				}
 			}
 			string result = SQL;
-			TSQLParser parser = ParserClass.__n44d8890f883820620ec58307(result) as TSQLParser;
+			TSQLParser parser = ParserClass.NewInstance(result) as TSQLParser;
 			parser.OmitBlank = false;
 			parser.OmitComment = true;
 			try
@@ -687,7 +687,7 @@ namespace Devart.Dac.Units
 		{
 			int code;
 			string result = "";
-			TSQLParser parser = ParserClass.__n44d8890f883820620ec58307(SQL) as TSQLParser;
+			TSQLParser parser = ParserClass.NewInstance(SQL) as TSQLParser;
 			parser.OmitBlank = false;
 			parser.OmitComment = true;
 			try
