@@ -21,10 +21,10 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ClientDataSetFactory : TDataSet.afa
+		public class ClientDataSetFactory : TDataSet.DataSetFactory
 		{
 			public static ClientDataSetFactory Instance;
-			public ClientDataSetFactory() { FInstanceTypeHandle = typeof(TClientDataSet).TypeHandle; FClassParent = TDataSet.afa.ebt; }
+			public ClientDataSetFactory() { FInstanceTypeHandle = typeof(TClientDataSet).TypeHandle; FClassParent = TDataSet.DataSetFactory.Instance; }
 			static ClientDataSetFactory() { Instance = new TClientDataSet.ClientDataSetFactory(); RuntimeHelpers.RunClassConstructor(typeof(TClientDataSet).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TClientDataSet(AOwner); }
 		}

@@ -58,7 +58,7 @@ namespace Elrevia.Vcl
 		internal bool FIsUniDirectional;
 		internal TDataSetField FDataSetField;
 		internal TList FNestedDataSets;
-		internal afa FNestedDataSetClass;
+		internal DataSetFactory FNestedDataSetClass;
 		internal TCheckConstraints FConstraints;
 		internal readonly Stack<TDataSetState> FTempStates = new Stack<TDataSetState>();
 
@@ -165,7 +165,7 @@ namespace Elrevia.Vcl
 		public void Free() { TObjectHelper.Free(this); }
 		[return: TAliasType(typeof(ClassReference))] public ClassReference ClassType() { return TObjectHelper.ClassType(this); }
 
-		public static string ClassName(afa Self)
+		public static string ClassName(DataSetFactory Self)
 		{
 			return TObjectHelper.ClassName((ClassReference)Self);
 		}
@@ -386,7 +386,7 @@ namespace Elrevia.Vcl
 		/// <summary>
 		/// Class of the datasets that show this dataset's nested dataset fields.
 		/// </summary>
-		public afa NestedDataSetClass { get { return FNestedDataSetClass; } set { FNestedDataSetClass = value; } }
+		public DataSetFactory NestedDataSetClass { get { return FNestedDataSetClass; } set { FNestedDataSetClass = value; } }
 
 		/// <summary>
 		/// Opens the dataset whose nested field this one shows, unless its cursor is already open.
@@ -2236,30 +2236,7 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class afa : ClassReference
-		{
-			public static afa ebt;
-
-			public afa()
-			{
-				FInstanceTypeHandle = typeof(TDataSet).TypeHandle;
-			}
-
-			static afa()
-			{
-				ebt = new TDataSet.afa();
-				RuntimeHelpers.RunClassConstructor(typeof(TDataSet).TypeHandle);
-			}
-
-			public virtual object CreateInstance(Component AOwner)
-			{
-				return Activator.CreateInstance(InstanceType(), new object[] { AOwner });
-			}
-		}
-
-		[CLSCompliant(false)]
-		[ComVisible(false)]
-		public class DataSetFactory : afa
+		public class DataSetFactory : ClassReference
 		{
 			public static DataSetFactory Instance;
 
@@ -2272,6 +2249,11 @@ namespace Elrevia.Vcl
 			{
 				Instance = new TDataSet.DataSetFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TDataSet).TypeHandle);
+			}
+
+			public virtual object CreateInstance(Component AOwner)
+			{
+				return Activator.CreateInstance(InstanceType(), new object[] { AOwner });
 			}
 		}
 	}

@@ -235,7 +235,7 @@ namespace Elrevia.Vcl
 
 		protected internal virtual void CheckTypeSize(int Value)
 		{
-			(TObjectHelper.ClassType(this) as FieldClass ?? FieldClass.ebr).CheckTypeSize(Value);
+			(TObjectHelper.ClassType(this) as FieldClass ?? FieldClass.Instance).CheckTypeSize(Value);
 		}
 
 		public int DataSize { get { return GetDataSize(); } }
@@ -667,9 +667,8 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public class FieldClass : ClassReference
 		{
-			public static FieldClass ebr;
-			public static FieldClass Instance { get { return ebr; } }
-			public static FieldClass Prototype { get { return ebr; } }
+			public static FieldClass Instance;
+			public static FieldClass Prototype { get { return Instance; } }
 
 			public FieldClass()
 			{
@@ -678,7 +677,7 @@ namespace Elrevia.Vcl
 
 			static FieldClass()
 			{
-				ebr = new TField.FieldClass();
+				Instance = new TField.FieldClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TField).TypeHandle);
 			}
 
@@ -880,11 +879,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class afl : TField.FieldClass
+		public class StringFieldClass : TField.FieldClass
 		{
-			public static afl ece;
-			public afl() { FInstanceTypeHandle = typeof(TStringField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
-			static afl() { ece = new TStringField.afl(); RuntimeHelpers.RunClassConstructor(typeof(TStringField).TypeHandle); }
+			public static StringFieldClass stringFieldClass;
+			public StringFieldClass() { FInstanceTypeHandle = typeof(TStringField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
+			static StringFieldClass() { stringFieldClass = new TStringField.StringFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TStringField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TStringField(AOwner); }
 
 			protected internal override void CheckTypeSize(int Value)
@@ -892,15 +891,6 @@ namespace Elrevia.Vcl
 				if (Value < 0)
 					Db.DatabaseError(DBConsts.SInvalidFieldSize, null);
 			}
-		}
-
-		[CLSCompliant(false)]
-		[ComVisible(false)]
-		public class StringFieldClass : afl
-		{
-			public static StringFieldClass stringFieldClass;
-			public StringFieldClass() { FInstanceTypeHandle = typeof(TStringField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
-			static StringFieldClass() { stringFieldClass = new TStringField.StringFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TStringField).TypeHandle); }
 		}
 	}
 
@@ -944,11 +934,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agy : TStringField.afl
+		public class WideStringFieldClass : TStringField.StringFieldClass
 		{
-			public static agy eds;
-			public agy() { FInstanceTypeHandle = typeof(TWideStringField).TypeHandle; FClassParent = TStringField.afl.ece; }
-			static agy() { eds = new TWideStringField.agy(); RuntimeHelpers.RunClassConstructor(typeof(TWideStringField).TypeHandle); }
+			public static WideStringFieldClass Instance;
+			public WideStringFieldClass() { FInstanceTypeHandle = typeof(TWideStringField).TypeHandle; FClassParent = TStringField.StringFieldClass.stringFieldClass; }
+			static WideStringFieldClass() { Instance = new TWideStringField.WideStringFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TWideStringField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TWideStringField(AOwner); }
 		}
 	}
@@ -976,11 +966,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ahd : TStringField.afl
+		public class GuidFieldClass : TStringField.StringFieldClass
 		{
-			public static ahd edx;
-			public ahd() { FInstanceTypeHandle = typeof(TGuidField).TypeHandle; FClassParent = TStringField.afl.ece; }
-			static ahd() { edx = new TGuidField.ahd(); RuntimeHelpers.RunClassConstructor(typeof(TGuidField).TypeHandle); }
+			public static GuidFieldClass Instance;
+			public GuidFieldClass() { FInstanceTypeHandle = typeof(TGuidField).TypeHandle; FClassParent = TStringField.StringFieldClass.stringFieldClass; }
+			static GuidFieldClass() { Instance = new TGuidField.GuidFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TGuidField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TGuidField(AOwner); }
 
 			protected internal override void CheckTypeSize(int Value)
@@ -1019,11 +1009,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agh : TField.FieldClass
+		public class NumericFieldClass : TField.FieldClass
 		{
-			public static agh eda;
-			public agh() { FInstanceTypeHandle = typeof(TNumericField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
-			static agh() { eda = new TNumericField.agh(); RuntimeHelpers.RunClassConstructor(typeof(TNumericField).TypeHandle); }
+			public static NumericFieldClass Instance;
+			public NumericFieldClass() { FInstanceTypeHandle = typeof(TNumericField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
+			static NumericFieldClass() { Instance = new TNumericField.NumericFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TNumericField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TNumericField(AOwner); }
 		}
 	}
@@ -1129,11 +1119,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agn : TNumericField.agh
+		public class IntegerFieldClass : TNumericField.NumericFieldClass
 		{
-			public static agn edh;
-			public agn() { FInstanceTypeHandle = typeof(TIntegerField).TypeHandle; FClassParent = TNumericField.agh.eda; }
-			static agn() { edh = new TIntegerField.agn(); RuntimeHelpers.RunClassConstructor(typeof(TIntegerField).TypeHandle); }
+			public static IntegerFieldClass Instance;
+			public IntegerFieldClass() { FInstanceTypeHandle = typeof(TIntegerField).TypeHandle; FClassParent = TNumericField.NumericFieldClass.Instance; }
+			static IntegerFieldClass() { Instance = new TIntegerField.IntegerFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TIntegerField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TIntegerField(AOwner); }
 		}
 	}
@@ -1154,11 +1144,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agm : TIntegerField.agn
+		public class SmallintFieldClass : TIntegerField.IntegerFieldClass
 		{
-			public static agm edg;
-			public agm() { FInstanceTypeHandle = typeof(TSmallintField).TypeHandle; FClassParent = TIntegerField.agn.edh; }
-			static agm() { edg = new TSmallintField.agm(); RuntimeHelpers.RunClassConstructor(typeof(TSmallintField).TypeHandle); }
+			public static SmallintFieldClass Instance;
+			public SmallintFieldClass() { FInstanceTypeHandle = typeof(TSmallintField).TypeHandle; FClassParent = TIntegerField.IntegerFieldClass.Instance; }
+			static SmallintFieldClass() { Instance = new TSmallintField.SmallintFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TSmallintField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TSmallintField(AOwner); }
 		}
 	}
@@ -1179,11 +1169,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ago : TIntegerField.agn
+		public class WordFieldClass : TIntegerField.IntegerFieldClass
 		{
-			public static ago edi;
-			public ago() { FInstanceTypeHandle = typeof(TWordField).TypeHandle; FClassParent = TIntegerField.agn.edh; }
-			static ago() { edi = new TWordField.ago(); RuntimeHelpers.RunClassConstructor(typeof(TWordField).TypeHandle); }
+			public static WordFieldClass Instance;
+			public WordFieldClass() { FInstanceTypeHandle = typeof(TWordField).TypeHandle; FClassParent = TIntegerField.IntegerFieldClass.Instance; }
+			static WordFieldClass() { Instance = new TWordField.WordFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TWordField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TWordField(AOwner); }
 		}
 	}
@@ -1198,11 +1188,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agv : TIntegerField.agn
+		public class AutoIncFieldClass : TIntegerField.IntegerFieldClass
 		{
-			public static agv edp;
-			public agv() { FInstanceTypeHandle = typeof(TAutoIncField).TypeHandle; FClassParent = TIntegerField.agn.edh; }
-			static agv() { edp = new TAutoIncField.agv(); RuntimeHelpers.RunClassConstructor(typeof(TAutoIncField).TypeHandle); }
+			public static AutoIncFieldClass Instance;
+			public AutoIncFieldClass() { FInstanceTypeHandle = typeof(TAutoIncField).TypeHandle; FClassParent = TIntegerField.IntegerFieldClass.Instance; }
+			static AutoIncFieldClass() { Instance = new TAutoIncField.AutoIncFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TAutoIncField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TAutoIncField(AOwner); }
 		}
 	}
@@ -1284,11 +1274,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agz : TNumericField.agh
+		public class LargeintFieldClass : TNumericField.NumericFieldClass
 		{
-			public static agz edt;
-			public agz() { FInstanceTypeHandle = typeof(TLargeintField).TypeHandle; FClassParent = TNumericField.agh.eda; }
-			static agz() { edt = new TLargeintField.agz(); RuntimeHelpers.RunClassConstructor(typeof(TLargeintField).TypeHandle); }
+			public static LargeintFieldClass Instance;
+			public LargeintFieldClass() { FInstanceTypeHandle = typeof(TLargeintField).TypeHandle; FClassParent = TNumericField.NumericFieldClass.Instance; }
+			static LargeintFieldClass() { Instance = new TLargeintField.LargeintFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TLargeintField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TLargeintField(AOwner); }
 		}
 	}
@@ -1375,11 +1365,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agq : TNumericField.agh
+		public class FloatFieldClass : TNumericField.NumericFieldClass
 		{
-			public static agq edk;
-			public agq() { FInstanceTypeHandle = typeof(TFloatField).TypeHandle; FClassParent = TNumericField.agh.eda; }
-			static agq() { edk = new TFloatField.agq(); RuntimeHelpers.RunClassConstructor(typeof(TFloatField).TypeHandle); }
+			public static FloatFieldClass Instance;
+			public FloatFieldClass() { FInstanceTypeHandle = typeof(TFloatField).TypeHandle; FClassParent = TNumericField.NumericFieldClass.Instance; }
+			static FloatFieldClass() { Instance = new TFloatField.FloatFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TFloatField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TFloatField(AOwner); }
 		}
 	}
@@ -1395,11 +1385,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agr : TFloatField.agq
+		public class CurrencyFieldClass : TFloatField.FloatFieldClass
 		{
-			public static agr edl;
-			public agr() { FInstanceTypeHandle = typeof(TCurrencyField).TypeHandle; FClassParent = TFloatField.agq.edk; }
-			static agr() { edl = new TCurrencyField.agr(); RuntimeHelpers.RunClassConstructor(typeof(TCurrencyField).TypeHandle); }
+			public static CurrencyFieldClass Instance;
+			public CurrencyFieldClass() { FInstanceTypeHandle = typeof(TCurrencyField).TypeHandle; FClassParent = TFloatField.FloatFieldClass.Instance; }
+			static CurrencyFieldClass() { Instance = new TCurrencyField.CurrencyFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TCurrencyField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TCurrencyField(AOwner); }
 		}
 	}
@@ -1494,11 +1484,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agg : TNumericField.agh
+		public class BcdFieldClass : TNumericField.NumericFieldClass
 		{
-			public static agg ecz;
-			public agg() { FInstanceTypeHandle = typeof(TBCDField).TypeHandle; FClassParent = TNumericField.agh.eda; }
-			static agg() { ecz = new TBCDField.agg(); RuntimeHelpers.RunClassConstructor(typeof(TBCDField).TypeHandle); }
+			public static BcdFieldClass bcdFieldClass;
+			public BcdFieldClass() { FInstanceTypeHandle = typeof(TBCDField).TypeHandle; FClassParent = TNumericField.NumericFieldClass.Instance; }
+			static BcdFieldClass() { bcdFieldClass = new TBCDField.BcdFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TBCDField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TBCDField(AOwner); }
 
 			protected internal override void CheckTypeSize(int Value)
@@ -1506,15 +1496,6 @@ namespace Elrevia.Vcl
 				if (Value < 0 || Value > 32)
 					Db.DatabaseError(DBConsts.SInvalidFieldSize, null);
 			}
-		}
-
-		[CLSCompliant(false)]
-		[ComVisible(false)]
-		public class BcdFieldClass : agg
-		{
-			public static BcdFieldClass bcdFieldClass;
-			public BcdFieldClass() { FInstanceTypeHandle = typeof(TBCDField).TypeHandle; FClassParent = TNumericField.agh.eda; }
-			static BcdFieldClass() { bcdFieldClass = new TBCDField.BcdFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TBCDField).TypeHandle); }
 		}
 	}
 
@@ -1602,11 +1583,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agi : TNumericField.agh
+		public class FMTBCDFieldClass : TNumericField.NumericFieldClass
 		{
-			public static agi edb;
-			public agi() { FInstanceTypeHandle = typeof(TFMTBCDField).TypeHandle; FClassParent = TNumericField.agh.eda; }
-			static agi() { edb = new TFMTBCDField.agi(); RuntimeHelpers.RunClassConstructor(typeof(TFMTBCDField).TypeHandle); }
+			public static FMTBCDFieldClass Instance;
+			public FMTBCDFieldClass() { FInstanceTypeHandle = typeof(TFMTBCDField).TypeHandle; FClassParent = TNumericField.NumericFieldClass.Instance; }
+			static FMTBCDFieldClass() { Instance = new TFMTBCDField.FMTBCDFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TFMTBCDField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TFMTBCDField(AOwner); }
 
 			protected internal override void CheckTypeSize(int Value)
@@ -1683,11 +1664,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agp : TField.FieldClass
+		public class BooleanFieldClass : TField.FieldClass
 		{
-			public static agp edj;
-			public agp() { FInstanceTypeHandle = typeof(TBooleanField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
-			static agp() { edj = new TBooleanField.agp(); RuntimeHelpers.RunClassConstructor(typeof(TBooleanField).TypeHandle); }
+			public static BooleanFieldClass Instance;
+			public BooleanFieldClass() { FInstanceTypeHandle = typeof(TBooleanField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
+			static BooleanFieldClass() { Instance = new TBooleanField.BooleanFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TBooleanField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TBooleanField(AOwner); }
 		}
 	}
@@ -1778,11 +1759,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agt : TField.FieldClass
+		public class DateTimeFieldClass : TField.FieldClass
 		{
-			public static agt edn;
-			public agt() { FInstanceTypeHandle = typeof(TDateTimeField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
-			static agt() { edn = new TDateTimeField.agt(); RuntimeHelpers.RunClassConstructor(typeof(TDateTimeField).TypeHandle); }
+			public static DateTimeFieldClass Instance;
+			public DateTimeFieldClass() { FInstanceTypeHandle = typeof(TDateTimeField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
+			static DateTimeFieldClass() { Instance = new TDateTimeField.DateTimeFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TDateTimeField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TDateTimeField(AOwner); }
 		}
 	}
@@ -1811,11 +1792,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ags : TDateTimeField.agt
+		public class DateFieldClass : TDateTimeField.DateTimeFieldClass
 		{
-			public static ags edm;
-			public ags() { FInstanceTypeHandle = typeof(TDateField).TypeHandle; FClassParent = TDateTimeField.agt.edn; }
-			static ags() { edm = new TDateField.ags(); RuntimeHelpers.RunClassConstructor(typeof(TDateField).TypeHandle); }
+			public static DateFieldClass Instance;
+			public DateFieldClass() { FInstanceTypeHandle = typeof(TDateField).TypeHandle; FClassParent = TDateTimeField.DateTimeFieldClass.Instance; }
+			static DateFieldClass() { Instance = new TDateField.DateFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TDateField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TDateField(AOwner); }
 		}
 	}
@@ -1844,11 +1825,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agu : TDateTimeField.agt
+		public class TimeFieldClass : TDateTimeField.DateTimeFieldClass
 		{
-			public static agu edo;
-			public agu() { FInstanceTypeHandle = typeof(TTimeField).TypeHandle; FClassParent = TDateTimeField.agt.edn; }
-			static agu() { edo = new TTimeField.agu(); RuntimeHelpers.RunClassConstructor(typeof(TTimeField).TypeHandle); }
+			public static TimeFieldClass Instance;
+			public TimeFieldClass() { FInstanceTypeHandle = typeof(TTimeField).TypeHandle; FClassParent = TDateTimeField.DateTimeFieldClass.Instance; }
+			static TimeFieldClass() { Instance = new TTimeField.TimeFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TTimeField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TTimeField(AOwner); }
 		}
 	}
@@ -1924,7 +1905,7 @@ namespace Elrevia.Vcl
 		public class SQLTimeStampFieldClass : TField.FieldClass
 		{
 			public static SQLTimeStampFieldClass Instance;
-			public SQLTimeStampFieldClass() { FInstanceTypeHandle = typeof(TSQLTimeStampField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
+			public SQLTimeStampFieldClass() { FInstanceTypeHandle = typeof(TSQLTimeStampField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
 			static SQLTimeStampFieldClass() { Instance = new TSQLTimeStampField.SQLTimeStampFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TSQLTimeStampField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TSQLTimeStampField(AOwner); }
 		}
@@ -2000,11 +1981,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class age : TField.FieldClass
+		public class BytesFieldClass : TField.FieldClass
 		{
-			public static age ecx;
-			public age() { FInstanceTypeHandle = typeof(TBytesField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
-			static age() { ecx = new TBytesField.age(); RuntimeHelpers.RunClassConstructor(typeof(TBytesField).TypeHandle); }
+			public static BytesFieldClass Instance;
+			public BytesFieldClass() { FInstanceTypeHandle = typeof(TBytesField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
+			static BytesFieldClass() { Instance = new TBytesField.BytesFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TBytesField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TBytesField(AOwner); }
 
 			protected internal override void CheckTypeSize(int Value)
@@ -2045,11 +2026,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agd : TBytesField.age
+		public class VarBytesFieldClass : TBytesField.BytesFieldClass
 		{
-			public static agd ecw;
-			public agd() { FInstanceTypeHandle = typeof(TVarBytesField).TypeHandle; FClassParent = TBytesField.age.ecx; }
-			static agd() { ecw = new TVarBytesField.agd(); RuntimeHelpers.RunClassConstructor(typeof(TVarBytesField).TypeHandle); }
+			public static VarBytesFieldClass Instance;
+			public VarBytesFieldClass() { FInstanceTypeHandle = typeof(TVarBytesField).TypeHandle; FClassParent = TBytesField.BytesFieldClass.Instance; }
+			static VarBytesFieldClass() { Instance = new TVarBytesField.VarBytesFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TVarBytesField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TVarBytesField(AOwner); }
 		}
 	}
@@ -2167,10 +2148,9 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public class BlobFieldClassInfo : TField.FieldClass
 		{
-			public static BlobFieldClassInfo ede;
-			public static BlobFieldClassInfo Instance { get { return ede; } }
-			public BlobFieldClassInfo() { FInstanceTypeHandle = typeof(TBlobField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
-			static BlobFieldClassInfo() { ede = new TBlobField.BlobFieldClassInfo(); RuntimeHelpers.RunClassConstructor(typeof(TBlobField).TypeHandle); }
+			public static BlobFieldClassInfo Instance;
+			public BlobFieldClassInfo() { FInstanceTypeHandle = typeof(TBlobField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
+			static BlobFieldClassInfo() { Instance = new TBlobField.BlobFieldClassInfo(); RuntimeHelpers.RunClassConstructor(typeof(TBlobField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TBlobField(AOwner); }
 
 			protected internal override void CheckTypeSize(int Value)
@@ -2197,11 +2177,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agw : TBlobField.BlobFieldClassInfo
+		public class MemoFieldClass : TBlobField.BlobFieldClassInfo
 		{
-			public static agw edq;
-			public agw() { FInstanceTypeHandle = typeof(TMemoField).TypeHandle; FClassParent = TBlobField.BlobFieldClassInfo.ede; }
-			static agw() { edq = new TMemoField.agw(); RuntimeHelpers.RunClassConstructor(typeof(TMemoField).TypeHandle); }
+			public static MemoFieldClass Instance;
+			public MemoFieldClass() { FInstanceTypeHandle = typeof(TMemoField).TypeHandle; FClassParent = TBlobField.BlobFieldClassInfo.Instance; }
+			static MemoFieldClass() { Instance = new TMemoField.MemoFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TMemoField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TMemoField(AOwner); }
 		}
 	}
@@ -2217,11 +2197,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class agx : TBlobField.BlobFieldClassInfo
+		public class GraphicFieldClass : TBlobField.BlobFieldClassInfo
 		{
-			public static agx edr;
-			public agx() { FInstanceTypeHandle = typeof(TGraphicField).TypeHandle; FClassParent = TBlobField.BlobFieldClassInfo.ede; }
-			static agx() { edr = new TGraphicField.agx(); RuntimeHelpers.RunClassConstructor(typeof(TGraphicField).TypeHandle); }
+			public static GraphicFieldClass Instance;
+			public GraphicFieldClass() { FInstanceTypeHandle = typeof(TGraphicField).TypeHandle; FClassParent = TBlobField.BlobFieldClassInfo.Instance; }
+			static GraphicFieldClass() { Instance = new TGraphicField.GraphicFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TGraphicField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TGraphicField(AOwner); }
 		}
 	}
@@ -2289,7 +2269,7 @@ namespace Elrevia.Vcl
 		public class ObjectFieldClass : TField.FieldClass
 		{
 			public static ObjectFieldClass Instance;
-			public ObjectFieldClass() { FInstanceTypeHandle = typeof(TObjectField).TypeHandle; FClassParent = TField.FieldClass.ebr; }
+			public ObjectFieldClass() { FInstanceTypeHandle = typeof(TObjectField).TypeHandle; FClassParent = TField.FieldClass.Instance; }
 			static ObjectFieldClass() { Instance = new TObjectField.ObjectFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TObjectField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TObjectField(AOwner); }
 		}
@@ -2305,11 +2285,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class aha : TObjectField.ObjectFieldClass
+		public class ADTFieldClass : TObjectField.ObjectFieldClass
 		{
-			public static aha edu;
-			public aha() { FInstanceTypeHandle = typeof(TADTField).TypeHandle; FClassParent = TObjectField.ObjectFieldClass.Instance; }
-			static aha() { edu = new TADTField.aha(); RuntimeHelpers.RunClassConstructor(typeof(TADTField).TypeHandle); }
+			public static ADTFieldClass Instance;
+			public ADTFieldClass() { FInstanceTypeHandle = typeof(TADTField).TypeHandle; FClassParent = TObjectField.ObjectFieldClass.Instance; }
+			static ADTFieldClass() { Instance = new TADTField.ADTFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TADTField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TADTField(AOwner); }
 		}
 	}
@@ -2325,11 +2305,11 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ahb : TObjectField.ObjectFieldClass
+		public class ArrayFieldClass : TObjectField.ObjectFieldClass
 		{
-			public static ahb edv;
-			public ahb() { FInstanceTypeHandle = typeof(TArrayField).TypeHandle; FClassParent = TObjectField.ObjectFieldClass.Instance; }
-			static ahb() { edv = new TArrayField.ahb(); RuntimeHelpers.RunClassConstructor(typeof(TArrayField).TypeHandle); }
+			public static ArrayFieldClass Instance;
+			public ArrayFieldClass() { FInstanceTypeHandle = typeof(TArrayField).TypeHandle; FClassParent = TObjectField.ObjectFieldClass.Instance; }
+			static ArrayFieldClass() { Instance = new TArrayField.ArrayFieldClass(); RuntimeHelpers.RunClassConstructor(typeof(TArrayField).TypeHandle); }
 			public override object CreateInstance(Component AOwner) { return new TArrayField(AOwner); }
 
 			protected internal override void CheckTypeSize(int Value)

@@ -568,14 +568,14 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ComponentFactory : TDataSet.afa
+		public class ComponentFactory : TDataSet.DataSetFactory
 		{
 			public static ComponentFactory emx;
 
 			public ComponentFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCustomDataSet).TypeHandle;
-				FClassParent = TDataSet.afa.ebt;
+				FClassParent = TDataSet.DataSetFactory.Instance;
 			}
 
 			static ComponentFactory()

@@ -788,14 +788,14 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class CustomSQLDataSetFactory : TDataSet.afa
+		public class CustomSQLDataSetFactory : TDataSet.DataSetFactory
 		{
 			public static CustomSQLDataSetFactory Instance;
 
 			public CustomSQLDataSetFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomSQLDataSet).TypeHandle;
-				FClassParent = TDataSet.afa.ebt;
+				FClassParent = TDataSet.DataSetFactory.Instance;
 			}
 
 			static CustomSQLDataSetFactory()
@@ -819,7 +819,7 @@ namespace Elrevia.Vcl
 			public MetaTCustomSQLDataSet()
 			{
 				FInstanceTypeHandle = typeof(TCustomSQLDataSet).TypeHandle;
-				FClassParent = TDataSet.afa.ebt;
+				FClassParent = TDataSet.DataSetFactory.Instance;
 			}
 
 			static MetaTCustomSQLDataSet()

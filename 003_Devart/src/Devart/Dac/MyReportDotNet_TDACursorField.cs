@@ -73,7 +73,7 @@ public class DACursorFieldClassInfo : TField.FieldClass
 
     public DACursorFieldClassInfo() {
         FInstanceTypeHandle = typeof(TDACursorField).TypeHandle;
-FClassParent = TField.FieldClass.ebr;
+FClassParent = TField.FieldClass.Instance;
     }
 
     public override object CreateInstance(System.ComponentModel.Component Owner)

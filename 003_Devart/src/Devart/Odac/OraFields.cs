@@ -285,10 +285,10 @@ public class TOraNumberField : TNumericField
   public long AsLargeInt { get { return GetAsLargeInt(); } set { SetAsLargeInt(value); } }
 	[System.CLSCompliant(false)]
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class NumberFieldFactory: TNumericField.agh
+	public class NumberFieldFactory: TNumericField.NumericFieldClass
 	{
 		public static NumberFieldFactory fpy;
-		public NumberFieldFactory() { FInstanceTypeHandle = (typeof(TOraNumberField)).TypeHandle; FClassParent = TNumericField.agh.eda; }
+		public NumberFieldFactory() { FInstanceTypeHandle = (typeof(TOraNumberField)).TypeHandle; FClassParent = TNumericField.NumericFieldClass.Instance; }
 		/// <summary>
 		/// Creates the single factory instance and makes sure the field class is initialised first.
 		/// </summary>
@@ -465,7 +465,7 @@ public class TOraXMLField : TField
 	public class XmlFieldFactory: TField.FieldClass
 	{
 		public static XmlFieldFactory fpz;
-		public XmlFieldFactory() { FInstanceTypeHandle = (typeof(TOraXMLField)).TypeHandle; FClassParent = TField.FieldClass.ebr; }
+		public XmlFieldFactory() { FInstanceTypeHandle = (typeof(TOraXMLField)).TypeHandle; FClassParent = TField.FieldClass.Instance; }
 		static XmlFieldFactory() { fpz = new XmlFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraXMLField)).TypeHandle); }
 		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraXMLField(Owner) as object; }
 		/// <summary>

@@ -5472,12 +5472,12 @@ namespace Elrevia.Vcl
 
         [ComVisible(false)]
         [CLSCompliant(false)]
-        public partial class DataSetFactory : TDataSet.afa
+        public partial class DataSetFactory : TDataSet.DataSetFactory
         {
             public DataSetFactory()
             {
                 FInstanceTypeHandle = typeof(TCustomADODataSet).TypeHandle;
-                FClassParent = TDataSet.afa.ebt;
+                FClassParent = TDataSet.DataSetFactory.Instance;
             }
 
             static DataSetFactory()

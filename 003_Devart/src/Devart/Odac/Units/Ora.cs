@@ -61,7 +61,7 @@ namespace Devart.Odac.Units{
 			// or 32 to 34, makes GetODACFieldClass return null for that type. Keep it in step with
 			// OraSQLMonitor.FieldTypeNames and OraServices.OraDataTypeMap, which use the same
 			// indexing and length.
-			ODACFieldClasses = new TField.FieldClass[] { null, TStringField.afl.ece, TSmallintField.agm.edg, TIntegerField.agn.edh, TWordField.ago.edi, TBooleanField.agp.edj, TFloatField.agq.edk, TCurrencyField.agr.edl, TBCDField.agg.ecz, TDateField.ags.edm, TTimeField.agu.edo, TDateTimeField.agt.edn, TBytesField.age.ecx, TVarBytesField.agd.ecw, TAutoIncField.agv.edp, TBlobField.BlobFieldClassInfo.ede, TMemoField.agw.edq, TGraphicField.agx.edr, TBlobField.BlobFieldClassInfo.ede, TBlobField.BlobFieldClassInfo.ede, TBlobField.BlobFieldClassInfo.ede, TBlobField.BlobFieldClassInfo.ede, TCursorField.CursorFieldFactory.flm, TStringField.afl.ece, TWideStringField.agy.eds, TLargeintField.agz.edt, TADTField.aha.edu, TArrayField.ahb.edv, TOraReferenceField.OraReferenceFieldFactory.fon, TOraDataSetField.OraDataSetFieldFactory.foo, TBlobField.BlobFieldClassInfo.ede, TMemoField.agw.edq, null, null, null, TGuidField.ahd.edx, TOraTimeStampField.OraTimeStampFieldFactory.fop, TFMTBCDField.agi.edb };
+			ODACFieldClasses = new TField.FieldClass[] { null, TStringField.StringFieldClass.stringFieldClass, TSmallintField.SmallintFieldClass.Instance, TIntegerField.IntegerFieldClass.Instance, TWordField.WordFieldClass.Instance, TBooleanField.BooleanFieldClass.Instance, TFloatField.FloatFieldClass.Instance, TCurrencyField.CurrencyFieldClass.Instance, TBCDField.BcdFieldClass.bcdFieldClass, TDateField.DateFieldClass.Instance, TTimeField.TimeFieldClass.Instance, TDateTimeField.DateTimeFieldClass.Instance, TBytesField.BytesFieldClass.Instance, TVarBytesField.VarBytesFieldClass.Instance, TAutoIncField.AutoIncFieldClass.Instance, TBlobField.BlobFieldClassInfo.Instance, TMemoField.MemoFieldClass.Instance, TGraphicField.GraphicFieldClass.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TCursorField.CursorFieldFactory.flm, TStringField.StringFieldClass.stringFieldClass, TWideStringField.WideStringFieldClass.Instance, TLargeintField.LargeintFieldClass.Instance, TADTField.ADTFieldClass.Instance, TArrayField.ArrayFieldClass.Instance, TOraReferenceField.OraReferenceFieldFactory.fon, TOraDataSetField.OraDataSetFieldFactory.foo, TBlobField.BlobFieldClassInfo.Instance, TMemoField.MemoFieldClass.Instance, null, null, null, TGuidField.GuidFieldClass.Instance, TOraTimeStampField.OraTimeStampFieldFactory.fop, TFMTBCDField.FMTBCDFieldClass.Instance };
 			// RunClassConstructor forces each listed type's static initialization to finish before
 			// this constructor continues, so their static state is ready before InitializeSessions
 			// runs.
@@ -242,7 +242,7 @@ namespace Devart.Odac.Units{
 								result = TOraNumberField.NumberFieldFactory.fpy;
 							else 
 								if ((byte)FieldType == 52)
-									result = TWideStringField.agy.eds;
+									result = TWideStringField.WideStringFieldClass.Instance;
 								else 
 									if ((byte)FieldType == ftXML)
 										result = TOraXMLField.XmlFieldFactory.fpz;
