@@ -188,17 +188,17 @@ namespace Elrevia.Vcl
         object IXMLTypeDef.Whitespace { get => GetWhitespace(); set => SetWhitespace(value); }
 
         [CLSCompliant(false), ComVisible(false)]
-        public class bzh : TXMLNode.XmlNodeFactory
+        public class TypeDefFactory : TXMLNode.XmlNodeFactory
         {
-            public static bzh fvz;
+            public static TypeDefFactory Instance;
 
-            static bzh()
+            static TypeDefFactory()
             {
-                fvz = new bzh();
+                Instance = new TypeDefFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TXMLTypeDef).TypeHandle);
             }
 
-            public bzh()
+            public TypeDefFactory()
             {
                 FInstanceTypeHandle = typeof(TXMLTypeDef).TypeHandle;
                 FClassParent = TXMLNode.XmlNodeFactory.Instance;
@@ -415,7 +415,7 @@ namespace Elrevia.Vcl
         IXMLElementGroup IXMLComplexTypeDef.GroupRef => GetGroupRef();
 
         [CLSCompliant(false), ComVisible(false)]
-        public class ComplexTypeDefFactory : TXMLTypeDef.bzh
+        public class ComplexTypeDefFactory : TXMLTypeDef.TypeDefFactory
         {
             public static ComplexTypeDefFactory Instance;
 
@@ -428,7 +428,7 @@ namespace Elrevia.Vcl
             public ComplexTypeDefFactory()
             {
                 FInstanceTypeHandle = typeof(TXMLComplexTypeDef).TypeHandle;
-                FClassParent = TXMLTypeDef.bzh.fvz;
+                FClassParent = TXMLTypeDef.TypeDefFactory.Instance;
             }
         }
     }
@@ -778,7 +778,7 @@ namespace Elrevia.Vcl
 
         public override void AfterConstruction()
         {
-            RegisterChildNode("simpleType", TXMLSimpleTypeDef.bzg.fvy, "");
+            RegisterChildNode("simpleType", TXMLSimpleTypeDef.SimpleTypeDefFactory.Instance, "");
             base.AfterConstruction();
         }
 

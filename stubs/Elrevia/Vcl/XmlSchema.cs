@@ -196,7 +196,7 @@ namespace Elrevia.Vcl
         {
             RegisterChildNodes(
                 new string[] { "simpleType", "complexType", "element", "group", "annotation", "include", "import" },
-                new TXMLNode.XmlNodeFactory[] { TXMLSimpleTypeDef.bzg.fvy, TXMLComplexTypeDef.ComplexTypeDefFactory.Instance, TXMLElementDef.ElementDefFactory.Instance, TXMLElementGroup.ElementGroupFactory.Instance, TXMLAnnotation.AnnotationFactory.Instance, TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaInclude)), TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaImport)) });
+                new TXMLNode.XmlNodeFactory[] { TXMLSimpleTypeDef.SimpleTypeDefFactory.Instance, TXMLComplexTypeDef.ComplexTypeDefFactory.Instance, TXMLElementDef.ElementDefFactory.Instance, TXMLElementGroup.ElementGroupFactory.Instance, TXMLAnnotation.AnnotationFactory.Instance, TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaInclude)), TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaImport)) });
             FSimpleTypes = (IXMLSimpleTypeDefs)CreateCollection(TXMLSimpleTypeDefs.SimpleTypeDefsFactory.Instance, typeof(IXMLSimpleTypeDef), "simpleType", "");
             FComplexTypes = (IXMLComplexTypeDefs)CreateCollection(TXMLNodeCollection.XmlNodeCollectionFactory.ForType(typeof(TXMLComplexTypeDefs)), typeof(IXMLComplexTypeDef), "complexType", "");
             FElementDefs = (IXMLElementDefs)CreateCollection(TXMLElementDefs.ElementDefsFactory.Instance, typeof(IXMLElementDef), "element", "");

@@ -197,7 +197,7 @@ namespace Devart.Odac
 
         protected internal override TDataTypesMap.DataTypesMapFactory GetDataTypesMap()
         {
-            TDataTypesMap.DataTypesMapFactory Result = TOraDataTypesMap.bsl.fpe;
+            TDataTypesMap.DataTypesMapFactory Result = TOraDataTypesMap.OraDataTypesMapClassInfo.Instance;
             return Result;
         }
 

@@ -14,10 +14,6 @@ namespace Devart.Odac
 			// Runs the Ora unit's static initialization before this map is first used.
 			RuntimeHelpers.RunClassConstructor(typeof(Units.Ora).TypeHandle);
 		}
-		public class bsl : OraDataTypesMapClassInfo
-		{
-			public static OraDataTypesMapClassInfo fpe => Instance;
-		}
 		[global::System.CLSCompliant(false), global::System.Runtime.InteropServices.ComVisible(false)]
 		public class OraDataTypesMapClassInfo : TDataTypesMap.DataTypesMapFactory
 		{

@@ -216,10 +216,10 @@ namespace Elrevia.Vcl
 		/// </summary>
 		public override void AfterConstruction()
 		{
-			this.RegisterChildNode("restriction", TXMLSimpleTypeRestriction.cac.fwu, "");
-			this.RegisterChildNode("list", TXMLSimpleTypeList.caf.fwx, "");
-			this.RegisterChildNode("union", TXMLSimpleTypeUnion.cag.fwy, "");
-			this.RegisterChildNode("enumeration", TXMLEnumeration.cae.fww, "");
+			this.RegisterChildNode("restriction", TXMLSimpleTypeRestriction.SimpleTypeRestrictionFactory.Instance, "");
+			this.RegisterChildNode("list", TXMLSimpleTypeList.SimpleTypeListFactory.Instance, "");
+			this.RegisterChildNode("union", TXMLSimpleTypeUnion.SimpleTypeUnionFactory.Instance, "");
+			this.RegisterChildNode("enumeration", TXMLEnumeration.EnumerationFactory.Instance, "");
 			base.AfterConstruction();
 		}
 		/// <summary>
@@ -962,25 +962,25 @@ namespace Elrevia.Vcl
 		}
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class bzg : TXMLTypeDef.bzh
+		public class SimpleTypeDefFactory : TXMLTypeDef.TypeDefFactory
 		{
 			/// <summary>
 			/// Creates the single class-reference instance and then triggers TXMLSimpleTypeDef's
 			/// own static setup.
 			/// </summary>
-			static bzg()
+			static SimpleTypeDefFactory()
 			{
-				TXMLSimpleTypeDef.bzg.fvy = new TXMLSimpleTypeDef.bzg();
+				TXMLSimpleTypeDef.SimpleTypeDefFactory.Instance = new TXMLSimpleTypeDef.SimpleTypeDefFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeDef).TypeHandle);
 			}
 			/// <summary>
 			/// Links this class reference to the created type and to the TXMLTypeDef class
 			/// reference as its parent.
 			/// </summary>
-			public bzg()
+			public SimpleTypeDefFactory()
 			{
 				base.FInstanceTypeHandle = typeof(TXMLSimpleTypeDef).TypeHandle;
-				base.FClassParent = TXMLTypeDef.bzh.fvz;
+				base.FClassParent = TXMLTypeDef.TypeDefFactory.Instance;
 			}
 			/// <summary>
 			/// Factory used to create a node that wraps an existing DOM node.
@@ -999,17 +999,17 @@ namespace Elrevia.Vcl
 				return Result;
 			}
 			// The singleton of this metaclass, set by the static constructor above.
-			public static bzg fvy;
+			public static SimpleTypeDefFactory Instance;
 		}
 		// // Interface properties over the accessor methods above.
 		IXMLSimpleContent IXMLSimpleTypeDef.ContentNode => GetContentNode();
 		TSimpleDerivationMethod IXMLSimpleTypeDef.DerivationMethod => GetDerivationMethod();
 		string IXMLSimpleTypeDef.Final { get => GetFinal(); set => SetFinal(value); }
 		IXMLSimpleTypeRestriction IXMLSimpleTypeDef.RestrictionNode => GetRestrictionNode();
-		// Another name that callers use for the metaclass singleton bzg.fvy.
+		// Another name that callers use for the metaclass singleton SimpleTypeDefFactory.Instance.
 		public static class NodeKinds
 		{
-		    public static bzg SimpleTypeKind => bzg.fvy;
+		    public static SimpleTypeDefFactory SimpleTypeKind => SimpleTypeDefFactory.Instance;
 		}
 	}
 }

@@ -568,22 +568,5 @@ namespace Elrevia.Vcl
                 FClassParent = TXMLNode.XmlNodeFactory.Instance;
             }
         }
-        [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        public class cae : EnumerationFactory
-        {
-            public static new cae fww;
-
-            static cae()
-            {
-                fww = new cae();
-                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLEnumeration).TypeHandle);
-            }
-
-            public cae()
-            {
-                FInstanceTypeHandle = typeof(TXMLEnumeration).TypeHandle;
-                FClassParent = EnumerationFactory.Instance;
-            }
-        }
     }
 }

@@ -579,17 +579,17 @@ namespace Elrevia.Vcl
         IXMLSimpleTypeDef IXMLSimpleTypeList.SimpleTypeNode => GetSimpleTypeNode();
         // // Metaclass of this class under the name its callers use.
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        public class caf : TXMLNode.XmlNodeFactory
+        public class SimpleTypeListFactory : TXMLNode.XmlNodeFactory
         {
-            public static new caf fwx;
+            public static new SimpleTypeListFactory Instance;
 
-            static caf()
+            static SimpleTypeListFactory()
             {
-                fwx = new caf();
+                Instance = new SimpleTypeListFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeList).TypeHandle);
             }
 
-            public caf()
+            public SimpleTypeListFactory()
             {
                 FInstanceTypeHandle = typeof(TXMLSimpleTypeList).TypeHandle;
                 FClassParent = TXMLNode.XmlNodeFactory.Instance;

@@ -579,17 +579,17 @@ namespace Elrevia.Vcl
         string global::Elrevia.Vcl.IXMLSimpleTypeRestriction.BaseName { get => GetBaseName(); set => SetBaseName(value); }
         // // Metaclass of this class under the name its callers use.
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-        public class cac : TXMLNode.XmlNodeFactory
+        public class SimpleTypeRestrictionFactory : TXMLNode.XmlNodeFactory
         {
-            public static new cac fwu;
+            public static new SimpleTypeRestrictionFactory Instance;
 
-            static cac()
+            static SimpleTypeRestrictionFactory()
             {
-                fwu = new cac();
+                Instance = new SimpleTypeRestrictionFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeRestriction).TypeHandle);
             }
 
-            public cac()
+            public SimpleTypeRestrictionFactory()
             {
                 FInstanceTypeHandle = typeof(TXMLSimpleTypeRestriction).TypeHandle;
                 FClassParent = TXMLNode.XmlNodeFactory.Instance;

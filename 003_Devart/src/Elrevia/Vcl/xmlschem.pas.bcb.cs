@@ -583,17 +583,17 @@ public class TXMLSimpleTypeUnion : TXMLSimpleTypeContent, IXMLSimpleTypeUnion, I
     IXMLSimpleTypeDefs IXMLSimpleTypeUnion.SimpleTypes => GetSimpleTypes();
     // // Metaclass of this class under the name its callers use.
     [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-    public class cag : TXMLNode.XmlNodeFactory
+    public class SimpleTypeUnionFactory : TXMLNode.XmlNodeFactory
     {
-        public static new cag fwy;
+        public static new SimpleTypeUnionFactory Instance;
 
-        static cag()
+        static SimpleTypeUnionFactory()
         {
-            fwy = new cag();
+            Instance = new SimpleTypeUnionFactory();
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeUnion).TypeHandle);
         }
 
-        public cag()
+        public SimpleTypeUnionFactory()
         {
             FInstanceTypeHandle = typeof(TXMLSimpleTypeUnion).TypeHandle;
             FClassParent = TXMLNode.XmlNodeFactory.Instance;
