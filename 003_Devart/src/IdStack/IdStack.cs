@@ -43,7 +43,6 @@ namespace IdException {
         [System.CLSCompliantAttribute(false)]
         public partial class EIdExceptionFactory : EIdExceptionBase.EIdExceptionBaseFactory {
             public static new EIdExceptionFactory Instance;
-            public static EIdExceptionFactory egq => Instance;
             /// <summary>
             /// Links to EIdExceptionBaseFactory.Instance, so that factory's static constructor must
             /// have run for the link to be non-null.

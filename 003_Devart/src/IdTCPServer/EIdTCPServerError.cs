@@ -26,7 +26,7 @@ namespace IdTCPServer
 				// Ties this factory to EIdTCPServerError, so instances it describes and creates
 				// are of that type rather than the base exception type.
 				FInstanceTypeHandle = typeof(EIdTCPServerError).TypeHandle;
-				FClassParent = IdException.EIdException.EIdExceptionFactory.egq;
+				FClassParent = IdException.EIdException.EIdExceptionFactory.Instance;
 			}
 			//--------------------------------------------------------------
 			//=== Static Constructor =======================

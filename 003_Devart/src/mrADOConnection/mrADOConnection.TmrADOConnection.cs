@@ -114,7 +114,7 @@ namespace mrADOConnection
                     {
                         // The generated name is added to aIndexList, the same list passed to the
                         // name generator for the next field.
-                        vListeNouveauIndex[vIndex].NomIndex = TmrChampBI.ClassNouveauNomIndex(TmrChampBI.ChampBIFactoryBase.elb, aModele.GetNomTableSQLPourIndex(), aIndexList);
+                        vListeNouveauIndex[vIndex].NomIndex = TmrChampBI.ClassNouveauNomIndex(TmrChampBI.ChampBIFactoryBase.champBIFactoryBase, aModele.GetNomTableSQLPourIndex(), aIndexList);
                         aIndexList.Add(vListeNouveauIndex[vIndex].NomIndex);
                     }
 
@@ -602,7 +602,7 @@ namespace mrADOConnection
             public ADOConnectionFactory() : base()
             {
                 FInstanceTypeHandle = typeof(TmrADOConnection).TypeHandle;
-                FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.emb;
+                FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.connectionMetaclass;
             }
             static ADOConnectionFactory()
             {

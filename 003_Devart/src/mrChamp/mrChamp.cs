@@ -1031,7 +1031,7 @@ namespace mrChamp
 								sql = sql + " AS " + GetAliasSQL();
 							sql = sql + "\r" + "\n" + "\r" + "\n";
 							sql = sql + mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(
-								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, true, connexion, 
+								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, true, connexion, 
 								listeUtilise, listeJointure);
 							// WHERE sources depend on the caller. Without a report, the model
 							// filter is used only when the model honours previous filters. With a
@@ -1044,13 +1044,13 @@ namespace mrChamp
 								if (modele.IsTenirComptePrecedent)
 									sql = sql + 
 										mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
-										mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, 
+										mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, 
 										ltableDisponibleList, true, listeJointure, 
 										modele.mrFiltreWhere, null, null, filtreSupplentaire);
 								else
 									sql = sql + 
 										mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
-										mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, 
+										mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, 
 										ltableDisponibleList, true, listeJointure, null, null, 
 										null, filtreSupplentaire);
 							}
@@ -1058,14 +1058,14 @@ namespace mrChamp
 								if (ownerFiltre.IsTenirComptePrecedent)
 								sql = sql + 
 									mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
-									mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, 
+									mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, 
 									ltableDisponibleList, true, listeJointure, 
 									modele.mrFiltreWhere, ownerFiltre.mrFiltreWhere, 
 									Projet.mrUtilisateur.mrFiltreWhere, filtreSupplentaire);
 							else
 								sql = sql + 
 									mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
-									mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, 
+									mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, 
 									ltableDisponibleList, true, listeJointure, 
 									modele.mrFiltreWhere, null, Projet.mrUtilisateur.mrFiltreWhere, 
 									filtreSupplentaire);
@@ -1116,13 +1116,13 @@ namespace mrChamp
 						if (ownerFiltre?.IsTenirComptePrecedent == true)
 							sql = sql + 
 								mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
-								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, 
+								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, null, true, null, 
 								modele.mrFiltreWhere, ownerFiltre.mrFiltreWhere, 
 								Projet.mrUtilisateur?.mrFiltreWhere, filtreSupplentaire);
 						else
 							sql = sql + 
 								mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(
-								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, 
+								mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, null, true, null, 
 								modele.mrFiltreWhere, null, Projet.mrUtilisateur?.mrFiltreWhere, 
 								filtreSupplentaire);
 						if (connexion.IsOrderByUtiliseIndex())

@@ -1005,7 +1005,6 @@ namespace mrChampBI
 		public partial class ChampBIFactoryBase : TmrChamp.QueryFieldFactory
 		{
 			public static ChampBIFactoryBase champBIFactoryBase;
-			public static ChampBIFactoryBase elb => champBIFactoryBase;
 			public static ChampBIFactoryBase SharedInstance => champBIFactoryBase;
 
 			public ChampBIFactoryBase()

@@ -31,7 +31,7 @@ namespace mrChampConso
                 : base()
             {
                 this.FInstanceTypeHandle = typeof(TmrChampConso).TypeHandle;
-                this.FClassParent = ChampBIFactoryBase.elb;
+                this.FClassParent = ChampBIFactoryBase.champBIFactoryBase;
             }
             
             static TmrChampConsoFactory()

@@ -299,7 +299,7 @@ namespace mrChampReport
 			public static ChampReportClass frj;
 			public ChampReportClass() {
 				FInstanceTypeHandle = typeof(mrChampReport.TmrChampReport).TypeHandle;
-				FClassParent = mrChampBI.TmrChampBI.ChampBIFactoryBase.elb;
+				FClassParent = mrChampBI.TmrChampBI.ChampBIFactoryBase.champBIFactoryBase;
 			}
 			/// <summary>
 			/// Creates the shared factory instance and forces TmrChampReport's static

@@ -405,7 +405,6 @@ namespace mrConnection
     {
       public static TmrConnectionMetaclass connectionMetaclass;
       public static TmrConnectionMetaclass SharedInstance => connectionMetaclass;
-      public static TmrConnectionMetaclass emb => connectionMetaclass;
       /// <summary>
       /// Class reference for TmrConnection, used where the framework works with classes rather than
       /// instances.

@@ -1134,7 +1134,6 @@ namespace mrGenerateurSQL
         [ComVisibleAttribute(false)]
         public class GeneratorMetaclass : Elrevia.Delphi.ClassReference
         {
-            public static GeneratorMetaclass emq => Instance;
             public static GeneratorMetaclass sharedInstance => Instance;
             public static GeneratorMetaclass Instance;
 

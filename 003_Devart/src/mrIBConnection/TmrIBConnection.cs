@@ -125,7 +125,7 @@ namespace mrIBConnection
           {
             // The generated name avoids those in aIndexList. Adding it at once keeps the next name
             // generated in this loop distinct.
-            tmrChampBIList[num].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.elb, aModele.GetNomTableSQLPourIndex(), aIndexList);
+            tmrChampBIList[num].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.champBIFactoryBase, aModele.GetNomTableSQLPourIndex(), aIndexList);
             aIndexList.Add(tmrChampBIList[num].NomIndex);
           }
           if (aMajLabelIndex != null)
@@ -512,7 +512,7 @@ namespace mrIBConnection
       public ConnectionFactory()
       {
         this.FInstanceTypeHandle = typeof(mrIBConnection.TmrIBConnection).TypeHandle;
-        this.FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.emb;
+        this.FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.connectionMetaclass;
       }
 
       /// <summary>

@@ -209,8 +209,8 @@ namespace mrModele {
                         jointures.Add((object)FmrJointureList[i]);
                     }
                 }
-                resultat += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, aIsAvecIndentation, connexion, champsFrom, jointures);
-                resultat += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, aTableDisponibleList, aIsAvecIndentation, jointures, FmrFiltreWhere, null, null, null);
+                resultat += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, aIsAvecIndentation, connexion, champsFrom, jointures);
+                resultat += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, aTableDisponibleList, aIsAvecIndentation, jointures, FmrFiltreWhere, null, null, null);
                 if (isAgrege && ((Elrevia.Vcl.TStrings)groupBy).Count > 0) {
                     resultat += "GROUP BY " + finLigne;
                     for (int i = 0, n = ((Elrevia.Vcl.TStrings)groupBy).Count; i < n; i++) {
@@ -222,7 +222,7 @@ namespace mrModele {
                     }
                     resultat += finLigne;
                 }
-                string having = mrGenerateurSQL.TmrGenerateurSQL.ClassGenererHAVING(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, aTableDisponibleList, aIsAvecIndentation, FmrFiltreHaving, null, null, null);
+                string having = mrGenerateurSQL.TmrGenerateurSQL.ClassGenererHAVING(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, aTableDisponibleList, aIsAvecIndentation, FmrFiltreHaving, null, null, null);
                 if (!string.IsNullOrEmpty(having)) {
                     resultat += having + finLigne;
                 }

@@ -2395,7 +2395,6 @@ namespace mrModele {
         public partial class ModeleClassInfo : TmrOwnerFormule.TmrOwnerFormuleFactory {
             public static new ModeleClassInfo sharedInstance;
             public static ModeleClassInfo Prototype => sharedInstance;
-            public static ModeleClassInfo eld => sharedInstance;
             public ModeleClassInfo() {
                 FInstanceTypeHandle = typeof(TmrModele).TypeHandle;
                 FClassParent = TmrOwnerFormule.TmrOwnerFormuleFactory.sharedInstance;

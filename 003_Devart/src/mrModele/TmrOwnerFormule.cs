@@ -23,7 +23,7 @@ namespace mrModele
             public TmrOwnerFormuleFactory()
             {
                 FInstanceTypeHandle = typeof(TmrOwnerFormule).TypeHandle;
-                FClassParent = OwnerFilterFactory.eku;
+                FClassParent = OwnerFilterFactory.Instance;
             }
 
             /// <summary>

@@ -340,7 +340,7 @@ namespace mrModeleDW
             public TmrModeleDWFactory()
             {
                 FInstanceTypeHandle = typeof(TmrModeleDW).TypeHandle;
-                FClassParent = TmrModele.ModeleClassInfo.eld;
+                FClassParent = TmrModele.ModeleClassInfo.sharedInstance;
             }
 
             /// <summary>

@@ -31,7 +31,7 @@ namespace mrORAConnection
 			public ConnectionFactory()
 			{
 				FInstanceTypeHandle = typeof(TmrOraConnection).TypeHandle;
-				FClassParent	= TmrConnection.TmrConnectionMetaclass.emb;
+				FClassParent	= TmrConnection.TmrConnectionMetaclass.connectionMetaclass;
 			}
 
 			static ConnectionFactory()
@@ -502,7 +502,7 @@ namespace mrORAConnection
 				{
 					if (System.String.CompareOrdinal(IndexColumns[Cpt].NomIndex, "") == 0)
 					{
-                        IndexColumns[Cpt].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.elb, aModele.GetNomTableSQLPourIndex(), aIndexList);
+                        IndexColumns[Cpt].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.champBIFactoryBase, aModele.GetNomTableSQLPourIndex(), aIndexList);
 						// Adding the new name to aIndexList keeps the next generated name from
 						// clashing with it.
 						aIndexList.Add(IndexColumns[Cpt].NomIndex);

@@ -138,11 +138,6 @@ namespace mrOwnerFiltre
         {
             public static OwnerFilterFactory Instance;
 
-            public static OwnerFilterFactory eku
-            {
-                get { return Instance; }
-            }
-
             public OwnerFilterFactory()
             {
                 this.FInstanceTypeHandle = typeof(TmrOwnerFiltre).TypeHandle;

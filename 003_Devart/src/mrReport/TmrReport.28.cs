@@ -212,9 +212,9 @@ namespace mrReport
 						result += " " + FmrModele.GetAliasSQL();
 					}
 					result += "\r\n\r\n";
-					result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, null, FmrFiltreWhere, projet.mrUtilisateur.mrFiltreWhere, null);
+					result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, null, true, null, null, FmrFiltreWhere, projet.mrUtilisateur.mrFiltreWhere, null);
 					result += groupBy + (groupBy != "" ? "\r\n\r\n" : "");
-					result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererHAVING(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, FmrFiltreHaving, projet.mrUtilisateur.mrFiltreHaving, null);
+					result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererHAVING(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, null, true, null, FmrFiltreHaving, projet.mrUtilisateur.mrFiltreHaving, null);
 				}
 				else
 				{
@@ -239,10 +239,10 @@ namespace mrReport
 						AjouterChampFiltreSource(chpListSource, aTableDisponibleList, projet.mrUtilisateur.mrFiltreWhere);
 						AjouterChampFiltreSource(chpListSource, aTableDisponibleList, projet.mrUtilisateur.mrFiltreHaving);
 						mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as MessageErreurOwner, FmrModele, aTableDisponibleList, chpListSource, jointureList, tableListUsed);
-						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, true, connexion, chpListSource, jointureList) + "\r\n";
-						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, tableListUsed, true, jointureList, FmrModele.mrFiltreWhere, FmrFiltreWhere, projet.mrUtilisateur.mrFiltreWhere, null);
+						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, true, connexion, chpListSource, jointureList) + "\r\n";
+						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, tableListUsed, true, jointureList, FmrModele.mrFiltreWhere, FmrFiltreWhere, projet.mrUtilisateur.mrFiltreWhere, null);
 						result += groupBy + (groupBy != "" ? "\r\n\r\n" : "");
-						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererHAVING(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, tableListUsed, true, FmrModele.mrFiltreHaving, FmrFiltreHaving, projet.mrUtilisateur.mrFiltreHaving, null);
+						result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererHAVING(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, tableListUsed, true, FmrModele.mrFiltreHaving, FmrFiltreHaving, projet.mrUtilisateur.mrFiltreHaving, null);
 					}
 					finally
 					{

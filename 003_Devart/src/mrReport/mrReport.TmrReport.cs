@@ -65,7 +65,7 @@ namespace mrReport
 			
 			// WHERE
 			
-			Result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, null, this.mrFiltreWhere, ((mrProjet.TmrProjet) TComponentHelper.get_Owner(this)).mrUtilisateur.mrFiltreWhere, null);
+			Result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, null, true, null, null, this.mrFiltreWhere, ((mrProjet.TmrProjet) TComponentHelper.get_Owner(this)).mrUtilisateur.mrFiltreWhere, null);
 					
 			((mrProjet.TmrProjet) TComponentHelper.get_Owner(this)).mrUtilisateur.mrModeleEC = null;
 
@@ -176,10 +176,10 @@ namespace mrReport
 			Result += "\r" + "\n";
 			
 			// FROM
-			Result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, true, (mrConnexion.TmrConnexion) TComponentHelper.get_Owner(this.FmrModele), SelectChampList, tempJointureList);
+			Result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, true, (mrConnexion.TmrConnexion) TComponentHelper.get_Owner(this.FmrModele), SelectChampList, tempJointureList);
 			
 			// WHERE
-			Result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, tempTableList, true, tempJointureList, this.FmrModele.mrFiltreWhere, this.mrFiltreWhere, ((mrProjet.TmrProjet) TComponentHelper.get_Owner(this)).mrUtilisateur.mrFiltreWhere, null);
+			Result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, tempTableList, true, tempJointureList, this.FmrModele.mrFiltreWhere, this.mrFiltreWhere, ((mrProjet.TmrProjet) TComponentHelper.get_Owner(this)).mrUtilisateur.mrFiltreWhere, null);
 					
 			tempJointureList.Free();
 			

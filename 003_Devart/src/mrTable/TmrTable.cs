@@ -589,7 +589,6 @@ namespace mrTable
 		public partial class TmrTableFactory:TmrComponent.ComponentClass
 		{
 			public static TmrTableFactory instance;
-			public static TmrTableFactory emc => instance;
 			public TmrTableFactory()
 			{
 				FInstanceTypeHandle=typeof(TmrTable).TypeHandle;

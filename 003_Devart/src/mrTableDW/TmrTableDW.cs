@@ -258,7 +258,7 @@ namespace mrTableDW {
             /// </summary>
             public TableFactory() {
                 FInstanceTypeHandle = typeof(TmrTableDW).TypeHandle;
-                FClassParent = mrTable.TmrTable.TmrTableFactory.emc;
+                FClassParent = mrTable.TmrTable.TmrTableFactory.instance;
             }
             
             static TableFactory() {

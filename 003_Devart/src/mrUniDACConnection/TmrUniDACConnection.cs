@@ -422,7 +422,7 @@ namespace mrUniDACConnection
               {
                   // The generated name avoids every name already in aIndexList. Adding it there
                   // keeps the next generated name distinct.
-                  vChampIndexList[i].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.elb, aModele.GetNomTableSQLPourIndex(), aIndexList);
+                  vChampIndexList[i].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.champBIFactoryBase, aModele.GetNomTableSQLPourIndex(), aIndexList);
                   aIndexList.Add(vChampIndexList[i].NomIndex);
               }
               if (aMajLabelIndex!=null)
@@ -521,7 +521,7 @@ namespace mrUniDACConnection
       public ConnectionFactory()
       {
         FInstanceTypeHandle = typeof (TmrUniDACConnection).TypeHandle;
-        FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.emb;
+        FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.connectionMetaclass;
       }
 
       static ConnectionFactory()

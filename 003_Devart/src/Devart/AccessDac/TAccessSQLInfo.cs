@@ -53,7 +53,6 @@ namespace Devart.AccessDac
 		public partial class AccessSqlInfoFactory : TODBCSQLInfo.ODBCSQLInfoFactory
 		{
                 public static new AccessSqlInfoFactory Instance;
-                public static AccessSqlInfoFactory fla => Instance;
                 public AccessSqlInfoFactory()
                 {
 		FInstanceTypeHandle = typeof(TAccessSQLInfo).TypeHandle;

@@ -230,7 +230,6 @@ namespace Devart.UniDac.DB2
         [ComVisible(false)]
         public partial class DB2UniProviderClass : TODBCUniProvider.ODBCProviderFactory {
                 public static new DB2UniProviderClass Prototype;
-                public static DB2UniProviderClass fiy => Prototype;
                 public DB2UniProviderClass () : base () {
                     this.FInstanceTypeHandle = typeof (TDB2UniProvider).TypeHandle;
                     this.FClassParent = TODBCUniProvider.ODBCProviderFactory.Prototype;
@@ -533,7 +532,6 @@ namespace Devart.UniDac.ASE
         [ComVisible(false)]
         public partial class ASEUniProviderClass : TODBCUniProvider.ODBCProviderFactory {
                 public static new ASEUniProviderClass Prototype;
-                public static ASEUniProviderClass fjp => Prototype;
                 public ASEUniProviderClass () : base () {
                     this.FInstanceTypeHandle = typeof (TASEUniProvider).TypeHandle;
                     this.FClassParent = TODBCUniProvider.ODBCProviderFactory.Prototype;

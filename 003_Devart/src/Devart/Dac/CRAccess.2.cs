@@ -709,7 +709,6 @@ namespace Devart.Dac {
     public class CRRecordSetFactory : Devart.Dac.TData.DataFactory
     {
       public static new CRRecordSetFactory Instance;
-      public static CRRecordSetFactory est => Instance;
       public CRRecordSetFactory()
       {
         FInstanceTypeHandle = typeof(TCRRecordSet).TypeHandle;

@@ -89,7 +89,6 @@ namespace Devart.Dac {
         {
             public static new LocalConnectionPoolFactory Instance;
             public static LocalConnectionPoolFactory LocalConnectionPoolTypeInfo => Instance;
-            public static LocalConnectionPoolFactory eti => Instance;
             /// <summary>
             /// Factory for the local connection pool. Its parent is the general connection pool
             /// factory, whose Instance is read at construction time.

@@ -711,7 +711,6 @@ namespace Devart.Dac {
 		[CLSCompliant(false)]
 	  public class DataSetOptionsClass: ClassReference
 	  {
-	    public static DataSetOptionsClass esw => ClassInstance;
 
 	    internal static DataSetOptionsClass ClassInstance;
 
@@ -1178,7 +1177,7 @@ namespace Devart.Dac {
 	    public MetaDataClass(): base()
 		{
 	      FInstanceTypeHandle = typeof(TDAMetaData).TypeHandle;
-	      FClassParent = TMemDataSet.MemDataSetFactory.erv;
+	      FClassParent = TMemDataSet.MemDataSetFactory.Instance;
 		}
 		
 

@@ -1036,7 +1036,6 @@ namespace Devart.Dac {
         public partial class UpdateSQLFactory : ClassReference
         {
             public static UpdateSQLFactory Prototype;
-            public static UpdateSQLFactory esr => Prototype;
             public UpdateSQLFactory() : 
                     base()
             {

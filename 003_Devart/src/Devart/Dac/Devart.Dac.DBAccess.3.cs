@@ -226,7 +226,6 @@ namespace Devart.Dac
 		public partial class ConnectionOptionsClass: Elrevia.Delphi.ClassReference
 		{
 			public static ConnectionOptionsClass Instance;
-			public static ConnectionOptionsClass etb => Instance;
 			
 			public ConnectionOptionsClass()
 			{
@@ -351,7 +350,6 @@ namespace Devart.Dac
 		public partial class DataSourceClass: Elrevia.Vcl.TDataSource.DataSourceClass
 		{
 			public static new DataSourceClass Instance;
-			public static DataSourceClass etc => Instance;
 			
 			public DataSourceClass()
 			{

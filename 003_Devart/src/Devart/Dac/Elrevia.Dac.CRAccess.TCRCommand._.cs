@@ -9,7 +9,6 @@ namespace Devart.Dac
         public partial class CommandFactory : Elrevia.Delphi.ClassReference
         {
             public static CommandFactory Instance;
-            public static CommandFactory eql => Instance;
             public static CommandFactory prototype => Instance;
             public CommandFactory()
             {

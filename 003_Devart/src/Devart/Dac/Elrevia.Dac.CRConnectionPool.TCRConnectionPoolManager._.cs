@@ -10,7 +10,6 @@ namespace Devart.Dac
         {
             public static ConnectionPoolManagerFactory Instance;
             public static ConnectionPoolManagerFactory ConnectionPoolManagerTypeInfo => Instance;
-            public static ConnectionPoolManagerFactory eqt => Instance;
             public ConnectionPoolManagerFactory()
             {
                 FInstanceTypeHandle = typeof(TCRConnectionPoolManager).TypeHandle;

@@ -9,7 +9,6 @@ namespace Devart.Dac
         public partial class BlobFactory : SharedObjectFactory
         {
             public static new BlobFactory Instance;
-            public static BlobFactory eqx => Instance;
             public BlobFactory()
             {
                 FInstanceTypeHandle = typeof(TBlob).TypeHandle;

@@ -3415,7 +3415,6 @@ public string IndexFieldNames
 		public partial class MemDataSetFactory : Elrevia.Vcl.TDataSet.DataSetFactory
 		{
 			public static new MemDataSetFactory Instance;
-			public static MemDataSetFactory erv => Instance;
 			public MemDataSetFactory()
 {
   FInstanceTypeHandle = typeof(TMemDataSet).TypeHandle;

@@ -62,7 +62,6 @@ public TCRCursor AsCursor
 public class DACursorFieldClassInfo : TField.FieldClass
 {
     public static DACursorFieldClassInfo Prototype => Instance;
-    public static DACursorFieldClassInfo fad => Instance;
     public static DACursorFieldClassInfo Instance;
 
     static DACursorFieldClassInfo()

@@ -1472,7 +1472,6 @@ namespace Devart.Dac
             public static new CustomDataSetFactory Instance;
             public static CustomDataSetFactory Prototype => Instance;
             public static CustomDataSetFactory Factory => Instance;
-            public static CustomDataSetFactory eru => Instance;
             public CustomDataSetFactory()
             {
                 FInstanceTypeHandle = typeof(TCustomDADataSet).TypeHandle;

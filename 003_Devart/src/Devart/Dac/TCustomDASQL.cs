@@ -258,7 +258,7 @@ namespace Devart.Dac
         protected internal virtual Devart.Dac.TDataTypesMap.DataTypesMapFactory GetDataTypesMap()
         {
             Devart.Dac.TDataTypesMap.DataTypesMapFactory __result;
-            __result = Devart.Dac.TDataTypesMap.DataTypesMapFactory.esp;
+            __result = Devart.Dac.TDataTypesMap.DataTypesMapFactory.Instance;
             return __result;
         }
 

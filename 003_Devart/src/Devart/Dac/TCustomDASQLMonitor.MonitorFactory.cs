@@ -13,7 +13,6 @@ namespace Devart.Dac
     public partial class MonitorFactory : Elrevia.Delphi.ClassReference
     {
       public static MonitorFactory Instance;
-      public static MonitorFactory eqv => Instance;
       /// <summary>
       /// Type code tested against the raw DataType byte. It is named explicitly here instead of
       /// being looked up in FieldTypeNames.

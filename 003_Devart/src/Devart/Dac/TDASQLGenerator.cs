@@ -749,7 +749,6 @@ namespace Devart.Dac
     {
       public static DASQLGeneratorFactory Instance;
       public static DASQLGeneratorFactory DASQLGeneratorTypeInfo => Instance;
-      public static DASQLGeneratorFactory ete => Instance;
       public DASQLGeneratorFactory()
       {
         FInstanceTypeHandle = typeof(TDASQLGenerator).TypeHandle;

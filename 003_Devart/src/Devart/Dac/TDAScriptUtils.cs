@@ -11,7 +11,6 @@ namespace Devart.Dac {
         public partial class ScriptUtilsFactory : ClassReference
         {
             public static ScriptUtilsFactory Instance;
-            public static ScriptUtilsFactory eue => Instance;
             /// <summary>
             /// Factory for script utilities. It has no parent link and builds its object with no
             /// arguments.

@@ -1270,7 +1270,6 @@ namespace Devart.Dac
             public static DBAccessUtilsFactory Instance;
             public static DBAccessUtilsFactory DefaultInstance => Instance;
             public static DBAccessUtilsFactory Prototype => Instance;
-            public static DBAccessUtilsFactory esx => Instance;
             public static DBAccessUtilsFactory sharedInstance => Instance;
             public DBAccessUtilsFactory()
             {

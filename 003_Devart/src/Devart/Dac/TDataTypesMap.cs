@@ -23,7 +23,6 @@ namespace Devart.Dac
         public class DataTypesMapFactory : ClassReference
         {
             public static DataTypesMapFactory Instance;
-            public static DataTypesMapFactory esp => Instance;
             public DataTypesMapFactory()
             {
                 FInstanceTypeHandle = typeof(TDataTypesMap).TypeHandle;

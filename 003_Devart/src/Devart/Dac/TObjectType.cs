@@ -267,7 +267,6 @@ namespace Devart.Dac
         public class CompressedBlobFactory : TBlob.BlobFactory
         {
             public static new CompressedBlobFactory Instance;
-            public static CompressedBlobFactory esh => Instance;
             public CompressedBlobFactory()
             {
                 FInstanceTypeHandle = typeof(TCompressedBlob).TypeHandle;

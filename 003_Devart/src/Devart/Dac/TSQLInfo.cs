@@ -922,7 +922,6 @@ namespace Devart.Dac
       public static SqlInfoClass Instance;
       public static SqlInfoClass DefaultClassParent => Instance;
       public static SqlInfoClass Prototype => Instance;
-      public static SqlInfoClass epq => Instance;
       public SqlInfoClass()
       {
         FInstanceTypeHandle = typeof(TSQLInfo).TypeHandle;

@@ -184,7 +184,6 @@ namespace Devart.Dac
     {
       public static SqlParserClass Instance;
       public static SqlParserClass SqlParserClassInstance => Instance;
-      public static SqlParserClass epr => Instance;
       public SqlParserClass()
       {
         FInstanceTypeHandle = typeof(TSQLParser).TypeHandle;

@@ -439,12 +439,12 @@ namespace Devart.IbDac {
         }
 
         public override TCRCommand.CommandFactory GetCommandClass() {
-            TCRCommand.CommandFactory Result = TGDSCommand.GDSCommandFactory.eyg;
+            TCRCommand.CommandFactory Result = TGDSCommand.GDSCommandFactory.Instance;
             return Result;
         }
 
         public override TCRTransaction.CrTransactionClassRef GetTransactionClass() {
-            TCRTransaction.CrTransactionClassRef Result = TGDSTransaction.GDSTransactionFactory.eyq;
+            TCRTransaction.CrTransactionClassRef Result = TGDSTransaction.GDSTransactionFactory.Instance;
             return Result;
         }
 
@@ -479,7 +479,7 @@ namespace Devart.IbDac {
                 if (UseCallback) {
                     // The fatal flag is set during the callback when this error is fatal. It is
                     // always cleared afterwards.
-                    GDS.AlerterFatalError = EIBCError.IsFatalError(EIBCError.IBCErrorFactory.eyr, subErrCode);
+                    GDS.AlerterFatalError = EIBCError.IsFatalError(EIBCError.IBCErrorFactory.Instance, subErrCode);
                     try {
                         DoError(Error, ref fail);
                     }

@@ -106,7 +106,6 @@ namespace Devart.IbDac
 		public partial class GDSCommandFactory : TCRCommand.CommandFactory
 		{
 			public static new GDSCommandFactory Instance;
-			public static GDSCommandFactory eyg => Instance;
 			public GDSCommandFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSCommand).TypeHandle;
@@ -159,7 +158,6 @@ namespace Devart.IbDac
 		public partial class IBCParserFactory : TSQLParser.SqlParserClass
 		{
 			public static new IBCParserFactory Instance;
-			public static IBCParserFactory eyi => Instance;
 			public IBCParserFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCParser).TypeHandle;
@@ -425,7 +423,6 @@ namespace Devart.IbDac
 		public partial class GDSTransactionFactory : TCRTransaction.CrTransactionClassRef
 		{
 			public static new GDSTransactionFactory Instance;
-			public static GDSTransactionFactory eyq => Instance;
 			public GDSTransactionFactory()
 			{
 				FInstanceTypeHandle = typeof(TGDSTransaction).TypeHandle;
@@ -455,7 +452,6 @@ namespace Devart.IbDac
 		public partial class IBCErrorFactory : EDAError.EDAErrorFactory
 		{
 			public static new IBCErrorFactory Instance;
-			public static IBCErrorFactory eyr => Instance;
 			public IBCErrorFactory()
 			{
 				FInstanceTypeHandle = typeof(EIBCError).TypeHandle;

@@ -15,7 +15,7 @@ namespace Devart.IbDac
 			KeyFieldsState keyState = new KeyFieldsState(KeyAndDataFields);
 			Devart.Dac.TCustomDAConnection LUsedConnection = FDataSetService.UsedConnection();
 			TGDSConnection LConnection = 
-				LUsedConnection != null ? Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, LUsedConnection) as TGDSConnection : null;
+				LUsedConnection != null ? Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, LUsedConnection) as TGDSConnection : null;
 			// Firebird 1.5 and later can lock a row with SELECT ... WITH LOCK. Other servers get a
 			// dummy UPDATE that sets the first data field from a parameter, which locks the row by
 			// writing to it.
@@ -61,7 +61,7 @@ namespace Devart.IbDac
 				FDataSetService.FUpdater.SetUpdateParsedSQLType((int)Devart.Dac.TParsedSQLType.psInsert);
 				Devart.Dac.TCustomDAConnection LUsedConnection = FDataSetService.UsedConnection();
 				TGDSConnection LConnection = 
-					LUsedConnection != null ? Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, LUsedConnection) as TGDSConnection : null;
+					LUsedConnection != null ? Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, LUsedConnection) as TGDSConnection : null;
 				if (LConnection != null && LConnection.IsFBServer() && LConnection.GetMajorServerVersion() >= 2)
 				{
 					if (FDataSetService.IdentityField != null || FDataSetService.IsDMLRefresh() || 

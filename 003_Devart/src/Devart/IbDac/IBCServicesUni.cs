@@ -275,7 +275,7 @@ namespace Devart.IbDac
 				// column-level or domain-level default.
 				UpdateQuery.SQL.Text = "SELECT Rel.RDB$FIELD_NAME, Fld.RDB$COMPUTED_BLR, Rel.RDB$DEFAULT_SOURCE, Fld.RDB$DEFAULT_SOURCE FROM RDB$RELATION_FIELDS Rel JOIN RDB$FIELDS Fld ON (Rel.RDB$FIELD_SOURCE = Fld.RDB$FIELD_NAME) WHERE (Rel.RDB$RELATION_NAME = '" + (TableName == null ? "" : TableName.Replace("'", "''")) + "' ) AND (  " + "(NOT Fld.RDB$COMPUTED_BLR IS NULL)  OR " + "(NOT Rel.RDB$DEFAULT_SOURCE IS NULL) OR " + "(NOT Fld.RDB$DEFAULT_SOURCE IS NULL))";
 
-				Devart.Dac.TCustomDASQLMonitor.MonitorFactory MonitorClass = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
+				Devart.Dac.TCustomDASQLMonitor.MonitorFactory MonitorClass = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
 				uint MessageID = 0;
 				// The monitor is called twice with the same MessageID: before execution (true) and
 				// after it (false).
@@ -323,7 +323,7 @@ namespace Devart.IbDac
 			try
 			{
 				TExtTableInfo TableInfo = default(TExtTableInfo);
-				(Devart.Dac.TDBAccessUtils.GetSQLInfo(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.FDataSet)).SplitObjectName(TableName, ref TableInfo);
+				(Devart.Dac.TDBAccessUtils.GetSQLInfo(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.FDataSet)).SplitObjectName(TableName, ref TableInfo);
 				// A name without a schema is looked up in the current schema.
 				if (string.IsNullOrEmpty(TableInfo.Schema))
 				{
@@ -336,7 +336,7 @@ namespace Devart.IbDac
 					// The metadata query runs on the dataset's connection and transaction, so it
 					// can see uncommitted changes in that transaction.
 					MetaData.Connection = this.UsedConnection();
-					Devart.Dac.TDBAccessUtils.SetTransaction(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, MetaData, Devart.Dac.TDBAccessUtils.UsedTransaction(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.FDataSet));
+					Devart.Dac.TDBAccessUtils.SetTransaction(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, MetaData, Devart.Dac.TDBAccessUtils.UsedTransaction(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.FDataSet));
 					MetaData.MetaDataKind = "constraints";
 					MetaData.Restrictions.Text = "table_catalog=" + TableInfo.Catalog + "\r\ntable_schema=" + TableInfo.Schema + "\r\ntable_name=" + TableInfo.Table + "\r\nconstraint_type=primary key";
 
@@ -396,8 +396,8 @@ namespace Devart.IbDac
 			string SQL = this.FDataSet.FinalSQL;
 			// The ORDER BY is removed before the count query is built, so it is never sent inside
 			// the COUNT(*) statement.
-			SQL = Devart.Dac.Units.DBAccess._SetOrderBy(SQL, "", TIBCParser.IBCParserFactory.eyi);
-			TGDSConnection Connection = (TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.UsedConnection()));
+			SQL = Devart.Dac.Units.DBAccess._SetOrderBy(SQL, "", TIBCParser.IBCParserFactory.Instance);
+			TGDSConnection Connection = (TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.UsedConnection()));
 
 			TIBCParser Parser = new TIBCParser(SQL);
 			Parser.OmitBlank = false;
@@ -554,7 +554,7 @@ namespace Devart.IbDac
 				}
 			}
 
-			Devart.Dac.TCustomDASQLMonitor.MonitorFactory MonitorClass = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, Self.UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
+			Devart.Dac.TCustomDASQLMonitor.MonitorFactory MonitorClass = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, Self.UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
 			uint MessageID = 0;
 			if (Devart.Dac.TCustomDASQLMonitor.HasMonitor(MonitorClass) || Self.FDataSet.Debug)
 				Devart.Dac.TCustomDASQLMonitor.SQLExecute(MonitorClass, Self.FDataSet, SQL, Temp.Params, "Get RecordCount", ref MessageID, true);
@@ -576,7 +576,7 @@ namespace Devart.IbDac
 		
 		protected internal void GetGeneratorVal()
 		{
-			TGDSConnection Connection = (TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.UsedConnection()));
+			TGDSConnection Connection = (TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.UsedConnection()));
 
 			// The value is fetched here unless the server is Firebird 2 or later, the mode is post
 			// and there is no custom insert SQL or insert object. In that case PerformAppend has
@@ -601,11 +601,11 @@ namespace Devart.IbDac
 			{
 				if (this.FUpdateQuery is TCustomDADataSet)
 				{
-					(Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDADataSet)(this.FUpdateQuery))).SetProp(1013, Elrevia.Vcl.VariantHelper.op_Implicit(SQLType));
+					(Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDADataSet)(this.FUpdateQuery))).SetProp(1013, Elrevia.Vcl.VariantHelper.op_Implicit(SQLType));
 				}
 				else if (this.FUpdateQuery is TCustomDASQL)
 				{
-					(Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDASQL)(this.FUpdateQuery))).SetProp(1013, Elrevia.Vcl.VariantHelper.op_Implicit(SQLType));
+					(Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDASQL)(this.FUpdateQuery))).SetProp(1013, Elrevia.Vcl.VariantHelper.op_Implicit(SQLType));
 				}
 				else
 				{
@@ -617,7 +617,7 @@ namespace Devart.IbDac
 		
 		protected internal override bool SavepointAllowed()
 		{
-			TGDSConnection Connection = (TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.UsedConnection()));
+			TGDSConnection Connection = (TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.UsedConnection()));
 
 			bool Result;
 			if (Connection.IsFBServer())
@@ -779,8 +779,8 @@ namespace Devart.IbDac
 			bool FByStatement = string.IsNullOrEmpty(this.FDataSet.SQLInsert.Text)
 				&& !(this.GetUpdateObject() != null && (this.GetUpdateObject().InsertObject != null || !string.IsNullOrEmpty(this.GetUpdateObject().InsertSQL.Text)))
 				&& this.FDataSetService.KeyGeneratorField != null
-				&& ((TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.UsedConnection()))).IsFBServer()
-				&& ((TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, this.UsedConnection()))).GetMajorServerVersion() >= 2;
+				&& ((TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.UsedConnection()))).IsFBServer()
+				&& ((TGDSConnection)(Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, this.UsedConnection()))).GetMajorServerVersion() >= 2;
 			// ReturnParams and StrictUpdate are forced only for this append. The finally block
 			// restores them even if the post fails.
 			if (FByStatement)
@@ -824,18 +824,18 @@ namespace Devart.IbDac
 			{
 				// A lock statement never auto-commits, because a commit would end the transaction
 				// that holds the lock.
-				Devart.Dac.TDBAccessUtils.SetAutoCommit(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UpdateQuery, false);
+				Devart.Dac.TDBAccessUtils.SetAutoCommit(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UpdateQuery, false);
 			}
 			else
 			{
-				Devart.Dac.TDBAccessUtils.SetAutoCommit(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UpdateQuery, this.FDataSetService.IsAutoCommit());
+				Devart.Dac.TDBAccessUtils.SetAutoCommit(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UpdateQuery, this.FDataSetService.IsAutoCommit());
 			}
 
-			Devart.Dac.TDBAccessUtils.SetFetchAll(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UpdateQuery, true);
+			Devart.Dac.TDBAccessUtils.SetFetchAll(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UpdateQuery, true);
 			UpdateQuery.Options.QueryRecCount = false;
 			UpdateQuery.Options.QuoteNames = false;
 			// Property 1012 mirrors the dataset's StrictUpdate option on the update query.
-			Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UpdateQuery).SetProp(1012, Elrevia.Vcl.VariantHelper.op_Implicit(this.FDataSet.Options.StrictUpdate));
+			Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UpdateQuery).SetProp(1012, Elrevia.Vcl.VariantHelper.op_Implicit(this.FDataSet.Options.StrictUpdate));
 		}
 
 		private static void CopyRecordSetProp([In] ref RecordSetCommandPair Pair, int Prop)
@@ -859,9 +859,9 @@ namespace Devart.IbDac
 			RecordSetCommandPair Pair = new RecordSetCommandPair();
 
 			Pair.SourceRecordSet = this.GetIRecordSet();
-			Pair.DestRecordSet = Devart.Dac.TDBAccessUtils.GetIRecordSet(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDADataSet)(this.FUpdateQuery));
+			Pair.DestRecordSet = Devart.Dac.TDBAccessUtils.GetIRecordSet(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDADataSet)(this.FUpdateQuery));
 			Pair.SourceCommand = this.GetICommand();
-			Pair.DestCommand = Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDADataSet)(this.FUpdateQuery));
+			Pair.DestCommand = Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDADataSet)(this.FUpdateQuery));
 
 			// These numbered properties are copied from the dataset's record set and command to
 			// the update query, so both execute with matching settings.

@@ -30,7 +30,7 @@ namespace Devart.IbDac
 		protected internal abstract void DropDatabase(TCustomDAConnection Connection);
 		protected internal override TSQLParser.SqlParserClass GetParserClass()
 		{
-			global::Devart.Dac.TSQLParser.SqlParserClass @__result = TIBCParser.IBCParserFactory.eyi;
+			global::Devart.Dac.TSQLParser.SqlParserClass @__result = TIBCParser.IBCParserFactory.Instance;
 			return @__result;
 		}
 		protected internal override void Reset()
@@ -317,7 +317,7 @@ namespace Devart.IbDac
 						{
 							ThrowInvalidLexem(ref SQL, ref aParser);
 						}
-						Devart.Dac.TDBAccessUtils.Savepoint(TDBAccessUtils.DBAccessUtilsFactory.esx, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner), aParser.StatementText);
+						Devart.Dac.TDBAccessUtils.Savepoint(TDBAccessUtils.DBAccessUtilsFactory.Instance, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner), aParser.StatementText);
 						Omit = true;
 						break;
 					case 103:
@@ -329,7 +329,7 @@ namespace Devart.IbDac
 						{
 							ThrowInvalidLexem(ref SQL, ref aParser);
 						}
-						Devart.Dac.TDBAccessUtils.ReleaseSavepoint(TDBAccessUtils.DBAccessUtilsFactory.esx, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner), aParser.StatementText);
+						Devart.Dac.TDBAccessUtils.ReleaseSavepoint(TDBAccessUtils.DBAccessUtilsFactory.Instance, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner), aParser.StatementText);
 						Omit = true;
 						break;
 					case 104:
@@ -342,35 +342,35 @@ namespace Devart.IbDac
 						{
 							ThrowInvalidLexem(ref SQL, ref aParser);
 						}
-						Devart.Dac.TDBAccessUtils.RollbackToSavepoint(TDBAccessUtils.DBAccessUtilsFactory.esx, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner), aParser.StatementText);
+						Devart.Dac.TDBAccessUtils.RollbackToSavepoint(TDBAccessUtils.DBAccessUtilsFactory.Instance, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner), aParser.StatementText);
 						Omit = true;
 						break;
 					case 105:
-						TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner).StartTransaction();
+						TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner).StartTransaction();
 						Omit = true;
 						break;
 					case 106:
-						if (!TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner).Active)
+						if (!TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner).Active)
 						{
-							TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner).StartTransaction();
+							TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner).StartTransaction();
 						}
-						TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner).Commit();
+						TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner).Commit();
 						Omit = true;
 						break;
 					case 108:
-						if (!TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner).Active)
+						if (!TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner).Active)
 						{
-							TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner).StartTransaction();
+							TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner).StartTransaction();
 						}
-						TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner).Rollback();
+						TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner).Rollback();
 						Omit = true;
 						break;
 					case 107:
-						TDBAccessUtils.CommitRetaining(TDBAccessUtils.DBAccessUtilsFactory.esx, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner));
+						TDBAccessUtils.CommitRetaining(TDBAccessUtils.DBAccessUtilsFactory.Instance, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner));
 						Omit = true;
 						break;
 					case 109:
-						TDBAccessUtils.RollbackRetaining(TDBAccessUtils.DBAccessUtilsFactory.esx, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner));
+						TDBAccessUtils.RollbackRetaining(TDBAccessUtils.DBAccessUtilsFactory.Instance, TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner));
 						Omit = true;
 						break;
 					case 110:
@@ -538,7 +538,7 @@ namespace Devart.IbDac
 						Omit = true;
 						break;
 					case 116:
-						OwnTransaction = TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.eue, FOwner);
+						OwnTransaction = TDAScriptUtils.UsedTransaction(TDAScriptUtils.ScriptUtilsFactory.Instance, FOwner);
 						// A transaction started here is committed under AutoCommit. An already
 						// active one only gets CommitRetaining, so it stays open. Without
 						// AutoCommit nothing is committed.
@@ -551,8 +551,8 @@ namespace Devart.IbDac
 						{
 							Started = false;
 						}
-						TDBAccessUtils.CheckConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, GetCommand());
-						(TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.esx, GetCommand()) as TGDSCommand).ExecuteBatch(FBatchStatements);
+						TDBAccessUtils.CheckConnection(TDBAccessUtils.DBAccessUtilsFactory.Instance, GetCommand());
+						(TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.Instance, GetCommand()) as TGDSCommand).ExecuteBatch(FBatchStatements);
 						if (FOwner.AutoCommit)
 						{
 							if (Started)
@@ -561,7 +561,7 @@ namespace Devart.IbDac
 							}
 							else
 							{
-								TDBAccessUtils.CommitRetaining(TDBAccessUtils.DBAccessUtilsFactory.esx, OwnTransaction);
+								TDBAccessUtils.CommitRetaining(TDBAccessUtils.DBAccessUtilsFactory.Instance, OwnTransaction);
 							}
 						}
 						// Batch mode ends and the queue is emptied, even when no statements were
@@ -578,8 +578,8 @@ namespace Devart.IbDac
 				{
 					FStoredDataSet = FOwner.DataSet;
 					FOwner.DataSet = null;
-					FStoredTransaction = TDBAccessUtils.UsedTransaction(TDBAccessUtils.DBAccessUtilsFactory.esx, GetCommand());
-					TDBAccessUtils.SetTransaction(TDBAccessUtils.DBAccessUtilsFactory.esx, GetCommand(), FDDLTransaction);
+					FStoredTransaction = TDBAccessUtils.UsedTransaction(TDBAccessUtils.DBAccessUtilsFactory.Instance, GetCommand());
+					TDBAccessUtils.SetTransaction(TDBAccessUtils.DBAccessUtilsFactory.Instance, GetCommand(), FDDLTransaction);
 				}
 			}
 		}
@@ -605,7 +605,7 @@ namespace Devart.IbDac
 				finally
 				{
 					FOwner.DataSet = FStoredDataSet;
-					TDBAccessUtils.SetTransaction(TDBAccessUtils.DBAccessUtilsFactory.esx, GetCommand(), FStoredTransaction);
+					TDBAccessUtils.SetTransaction(TDBAccessUtils.DBAccessUtilsFactory.Instance, GetCommand(), FStoredTransaction);
 				}
 			}
 			base.DoAfterStatementExecute(ref SQL, StatementType);

@@ -141,7 +141,7 @@ public partial class TMySQLInfo : TSQLInfo
     public MySQLInfoFactory() 
     { 
       FInstanceTypeHandle = typeof(TMySQLInfo).TypeHandle;
-      FClassParent = TSQLInfo.SqlInfoClass.epq;
+      FClassParent = TSQLInfo.SqlInfoClass.Instance;
     }
 
     static MySQLInfoFactory() {

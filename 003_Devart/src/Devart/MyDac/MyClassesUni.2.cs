@@ -171,7 +171,6 @@ namespace Devart.MyDac
 		{
 			public static new ParserFactory Instance;
 			public static ParserFactory Prototype => Instance;
-			public static ParserFactory fde => Instance;
 			public ParserFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TMyParser).TypeHandle;

@@ -69,7 +69,7 @@ namespace Devart.MyDac
     {
       TMySQLConnection Result;
 
-      Result = TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as TMySQLConnection;
+      Result = TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.Instance, UsedConnection()) as TMySQLConnection;
       if (Result == null)
         DelphiSystem.__na9e2653a6652c9751c5e0669("Assertion failure", @"D:\Projects\Delphi\Dac\MySql\Source\MyServices.pas", 1347);
       return Result;
@@ -531,7 +531,7 @@ namespace Devart.MyDac
       {
         SQLText = FDataSet.FinalSQL;
         // ORDER BY is removed before rewriting, since ordering does not change a count.
-        SQLText = Devart.Dac.Units.DBAccess._SetOrderBy(SQLText, "", TMyParser.ParserFactory.fde);
+        SQLText = Devart.Dac.Units.DBAccess._SetOrderBy(SQLText, "", TMyParser.ParserFactory.Instance);
         Parser = new TMyParser(SQLText);
         Parser.OmitBlank = true;
         Parser.OmitComment = true;
@@ -638,8 +638,8 @@ namespace Devart.MyDac
       // because only the select list is rewritten.
       for (int i = 0, Stop = Self.FDataSet.Params.Count - 1; i <= Stop; i++)
         UpdateQuery.Params[i].Assign(Self.FDataSet.Params[i]);
-      SQLMonitor = TDBAccessUtils.SQLMonitorClass(TDBAccessUtils.DBAccessUtilsFactory.esx, Self.UsedConnection()) as TCustomDASQLMonitor.MonitorFactory;
-      if (!TDBAccessUtils.GetLockDebug(TDBAccessUtils.DBAccessUtilsFactory.esx, Self.FDataSet)) 
+      SQLMonitor = TDBAccessUtils.SQLMonitorClass(TDBAccessUtils.DBAccessUtilsFactory.Instance, Self.UsedConnection()) as TCustomDASQLMonitor.MonitorFactory;
+      if (!TDBAccessUtils.GetLockDebug(TDBAccessUtils.DBAccessUtilsFactory.Instance, Self.FDataSet)) 
       {
         if (TCustomDASQLMonitor.HasMonitor(SQLMonitor) || Self.FDataSet.Debug) 
         {
@@ -661,7 +661,7 @@ namespace Devart.MyDac
       {
         Self.FInGetRecCount = false;
       }
-      if (!TDBAccessUtils.GetLockDebug(TDBAccessUtils.DBAccessUtilsFactory.esx, Self.FDataSet)) 
+      if (!TDBAccessUtils.GetLockDebug(TDBAccessUtils.DBAccessUtilsFactory.Instance, Self.FDataSet)) 
       {
         if (TCustomDASQLMonitor.HasMonitor(SQLMonitor) || Self.FDataSet.Debug) 
         {

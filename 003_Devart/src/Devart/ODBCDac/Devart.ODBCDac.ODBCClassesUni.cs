@@ -1167,7 +1167,6 @@ using System.Runtime.InteropServices;
 		public class IParserProvider : TCRCommand.CommandFactory
 		{
 			public static new IParserProvider Instance;
-			public static IParserProvider fhv => Instance;
 			public IParserProvider()
 			{
 				FInstanceTypeHandle = typeof(TODBCCommand).TypeHandle;

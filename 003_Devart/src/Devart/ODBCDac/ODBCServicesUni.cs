@@ -266,7 +266,6 @@ namespace Devart.ODBCDac
     public class CustomODBCDataSetServiceFactory : TDADataSetService.DADataSetServiceFactory
     {
       public static new CustomODBCDataSetServiceFactory Instance;
-      public static CustomODBCDataSetServiceFactory fig => Instance;
       public CustomODBCDataSetServiceFactory()
       {
         FInstanceTypeHandle = typeof(TCustomODBCDataSetService).TypeHandle;
@@ -337,7 +336,6 @@ namespace Devart.ODBCDac
     public class CustomODBCDataSetUpdaterFactory : TDADataSetUpdater.DADataSetUpdaterFactory
     {
       public static new CustomODBCDataSetUpdaterFactory Instance;
-      public static CustomODBCDataSetUpdaterFactory fih => Instance;
       public CustomODBCDataSetUpdaterFactory()
       {
         FInstanceTypeHandle = typeof(TCustomODBCDataSetUpdater).TypeHandle;
@@ -445,7 +443,6 @@ namespace Devart.ODBCDac
     public class ODBCScriptProcessorFactory : TDAScriptProcessor.ScriptProcessorFactory
     {
       public static new ODBCScriptProcessorFactory Instance;
-      public static ODBCScriptProcessorFactory fij => Instance;
       public ODBCScriptProcessorFactory()
       {
         FInstanceTypeHandle = typeof(TODBCScriptProcessor).TypeHandle;
@@ -497,7 +494,6 @@ namespace Devart.ODBCDac
     public class ODBCLoaderFactory : TCRSimpleLoader.SimpleLoaderFactory
     {
       public static new ODBCLoaderFactory Instance;
-      public static ODBCLoaderFactory fik => Instance;
       public ODBCLoaderFactory()
       {
         FInstanceTypeHandle = typeof(TODBCLoader).TypeHandle;

@@ -656,7 +656,6 @@ namespace Devart.ODBCDac
 		public class ODBCConnectionFactory : Devart.Dac.TCRConnection.ClassSelf
 		{
 			public static new ODBCConnectionFactory Instance;
-			public static ODBCConnectionFactory fht => Instance;
 			public ODBCConnectionFactory()
 			{
 				FInstanceTypeHandle = typeof(TODBCConnection).TypeHandle;

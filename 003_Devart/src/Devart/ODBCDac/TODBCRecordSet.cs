@@ -900,7 +900,6 @@ namespace Devart.ODBCDac {
         public class ODBCRecordSetFactory : TCRRecordSet.CRRecordSetFactory
         {
             public static new ODBCRecordSetFactory Instance;
-            public static ODBCRecordSetFactory fhu => Instance;
             public ODBCRecordSetFactory()
             {
                 FInstanceTypeHandle = typeof(TODBCRecordSet).TypeHandle;

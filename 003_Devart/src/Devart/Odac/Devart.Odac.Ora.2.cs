@@ -21,7 +21,6 @@ namespace Devart.Odac {
         [ComVisible(false)]
         public partial class BFileFieldClassInfo : TBlobField.BlobFieldClassInfo {
             public static new BFileFieldClassInfo Instance;
-            public static BFileFieldClassInfo fpv => Instance;
             static BFileFieldClassInfo() {
                 Instance = new TBFileField.BFileFieldClassInfo();
                 RuntimeHelpers.RunClassConstructor(typeof(TBFileField).TypeHandle);
@@ -306,7 +305,6 @@ namespace Devart.Odac {
         [ComVisible(false)]
         public partial class LabelFieldClassInfo : TField.FieldClass {
             public static new LabelFieldClassInfo Instance;
-            public static LabelFieldClassInfo fpw => Instance;
             static LabelFieldClassInfo() {
                 Instance = new TLabelField.LabelFieldClassInfo();
                 RuntimeHelpers.RunClassConstructor(typeof(TLabelField).TypeHandle);
@@ -349,7 +347,6 @@ namespace Devart.Odac {
         [ComVisible(false)]
         public partial class OraIntervalFieldClassInfo : TField.FieldClass {
             public static new OraIntervalFieldClassInfo Instance;
-            public static OraIntervalFieldClassInfo fpx => Instance;
             static OraIntervalFieldClassInfo() {
                 Instance = new TOraIntervalField.OraIntervalFieldClassInfo();
                 RuntimeHelpers.RunClassConstructor(typeof(TOraIntervalField).TypeHandle);

@@ -95,7 +95,7 @@ namespace Devart.Odac
 			public FieldTypeClassifier()
 			{
 				FInstanceTypeHandle = typeof(Devart.Odac.OraRecordSet).TypeHandle;
-				FClassParent = Devart.Dac.TCRRecordSet.CRRecordSetFactory.est;
+				FClassParent = Devart.Dac.TCRRecordSet.CRRecordSetFactory.Instance;
 			}
 			
 			static FieldTypeClassifier()
@@ -188,7 +188,7 @@ namespace Devart.Odac
 			public CommandFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.Odac.OraCommand).TypeHandle;
-				FClassParent = Devart.Dac.TCRCommand.CommandFactory.eql;
+				FClassParent = Devart.Dac.TCRCommand.CommandFactory.Instance;
 			}
 			
 			static CommandFactory()
@@ -204,12 +204,12 @@ namespace Devart.Odac
 			}
 			
 			/// <summary>
-			/// Oracle commands take their SQL info from OraSqlInfoFactory.flr, not from the base
+			/// Oracle commands take their SQL info from OraSqlInfoFactory.Prototype, not from the base
 			/// command factory.
 			/// </summary>
 			public override Devart.Dac.TSQLInfo.SqlInfoClass GetSQLInfoClass()
 			{
-				Devart.Dac.TSQLInfo.SqlInfoClass result = Devart.Odac.OraSqlInfo.OraSqlInfoFactory.flr;
+				Devart.Dac.TSQLInfo.SqlInfoClass result = Devart.Odac.OraSqlInfo.OraSqlInfoFactory.Prototype;
 				return result;
 			}
 			
@@ -237,12 +237,11 @@ namespace Devart.Odac
 		new public partial class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass //Class
 		{
 			public static new ParserFactory Instance;
-			public static ParserFactory fls => Instance;
 			
 			public ParserFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.Odac.OraParser3).TypeHandle;
-				FClassParent = Devart.Dac.TSQLParser.SqlParserClass.epr;
+				FClassParent = Devart.Dac.TSQLParser.SqlParserClass.Instance;
 			}
 			
 			static ParserFactory()

@@ -31,7 +31,6 @@ namespace Devart.Odac {
         public partial class OraSQLMonitorClassInfo : TCustomDASQLMonitor.MonitorFactory {
             public static new OraSQLMonitorClassInfo Instance;
             public static OraSQLMonitorClassInfo Prototype => Instance;
-            public static OraSQLMonitorClassInfo fps => Instance;
             /// <summary>
             /// Publishes the factory instance first, then forces TOraSQLMonitor's static
             /// constructor to run, which in turn initializes OraSQLMonitor.

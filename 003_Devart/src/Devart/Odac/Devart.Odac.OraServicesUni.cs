@@ -109,7 +109,7 @@ using Devart.Odac.Units;
 
         private static string GetCachedSchemaName(TCustomOraDataSetService Self) {
             string Result = default;
-            Result = (TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, Self.UsedConnection()) as TOCIConnection).GetCachedSchema();
+            Result = (TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.Instance, Self.UsedConnection()) as TOCIConnection).GetCachedSchema();
             return Result;
         }
 
@@ -528,7 +528,7 @@ using Devart.Odac.Units;
             uint TimeStamp = 0;
             string SQL = FDataSet.FinalSQL;
             // Ordering is removed because it does not change the count.
-            SQL = DBAccess._SetOrderBy(SQL, "", TOraParser.OraParserFactory.euo);
+            SQL = DBAccess._SetOrderBy(SQL, "", TOraParser.OraParserFactory.Instance);
             Parser = new TOraParser(SQL);
             try {
                 // When the parser finds lexem 0x6F, the statement text is cut before it.
@@ -552,8 +552,8 @@ using Devart.Odac.Units;
             TimeStamp = 0;
             // The count runs only for SQL type 4. Otherwise, or when no row comes back, the result
             // stays 0.
-            if (((TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.esx, DA) as TOCICommand).GetSQLType() == 4)) {
-                Monitor = (TDBAccessUtils.SQLMonitorClass(TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as TCustomDASQLMonitor.MonitorFactory);
+            if (((TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.Instance, DA) as TOCICommand).GetSQLType() == 4)) {
+                Monitor = (TDBAccessUtils.SQLMonitorClass(TDBAccessUtils.DBAccessUtilsFactory.Instance, UsedConnection()) as TCustomDASQLMonitor.MonitorFactory);
                 if (TCustomDASQLMonitor.HasMonitor(Monitor) || FDataSet.Debug) {
                     // The monitor is called before and after with the same TimeStamp so it can
                     // measure the call.
@@ -639,7 +639,7 @@ using Devart.Odac.Units;
         
         protected internal override string GetCurrentSchema() {
             string Result = default;
-            string Schema = ((TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as TOCIConnection).GetCachedSchema());
+            string Schema = ((TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.Instance, UsedConnection()) as TOCIConnection).GetCachedSchema());
             // The schema is wrapped in double quotes so its stored case is kept when the name is
             // used in SQL.
             Result = "\"" + Schema + "\"";
@@ -797,7 +797,7 @@ using Devart.Odac.Units;
                 Cursor = (GetIRecordSet().GetCommand() as TOCICommand).GetNextCursor();
                 if (Cursor != null) {
                     FDataSet.Close();
-                    TDBAccessUtils.SetCursor(TDBAccessUtils.DBAccessUtilsFactory.esx, FDataSet, Cursor);
+                    TDBAccessUtils.SetCursor(TDBAccessUtils.DBAccessUtilsFactory.Instance, FDataSet, Cursor);
                     FDataSet.Open();
                     Result = true;
                 }

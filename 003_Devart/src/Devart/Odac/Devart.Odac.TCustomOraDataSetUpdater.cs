@@ -32,7 +32,7 @@ namespace Devart.Odac {
 		/// returns false and leaves Value unchanged.
 		/// </summary>
 		protected internal override bool GetIdentityFieldValue([Elrevia.Vcl.Variant] ref object Value) {
-			TOCICommand Cmd = (object)Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, 
+			TOCICommand Cmd = (object)Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, 
                 (object)FUpdateQuery as Devart.Dac.TCustomDADataSet) as TOCICommand;
 			if (Cmd == null) {
 				Elrevia.Delphi.Units.System.Assert(false, "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraServices.pas", 
@@ -66,7 +66,7 @@ namespace Devart.Odac {
 		
 		protected internal override void CheckUpdateQuery([System.Runtime.InteropServices.In] Devart.Dac.TStatementType StatementType) {
 			base.CheckUpdateQuery(StatementType);
-			Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, 
+			Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, 
                 (object)FUpdateQuery as Devart.Dac.TCustomDADataSet).SetProp(1014, true);
 		}
 		
@@ -78,7 +78,7 @@ namespace Devart.Odac {
 			CheckIRecordSet();
 			CommandPair SrcCmd;
 			SrcCmd.SourceCommand = GetICommand();
-			SrcCmd.DestCommand = Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, 
+			SrcCmd.DestCommand = Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, 
                 (object)FUpdateQuery as Devart.Dac.TCustomDADataSet);
 			CopyProp(ref SrcCmd, 1010);
 			CopyProp(ref SrcCmd, 50);
@@ -95,14 +95,14 @@ namespace Devart.Odac {
 			// ftOraBlob to ftOraClob, which keep their direction.
 			if (NeedReturnParams() || ((StatementTypes & Devart.Dac.TStatementTypes.stRefresh) != 0)) {
 				Result = 0;
-				i = Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, FUpdateQuery).Count - 1;
+				i = Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, FUpdateQuery).Count - 1;
 				if (i >= Result) {
 					i++;
 					do {
-						Elrevia.Vcl.TFieldType P_0 = Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, 
+						Elrevia.Vcl.TFieldType P_0 = Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, 
                             FUpdateQuery)[Result].DataType;
 						if ((P_0 < Elrevia.Vcl.TFieldType.ftOraBlob) || (P_0 > Elrevia.Vcl.TFieldType.ftOraClob)) {
-							Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, FUpdateQuery)[Result]
+							Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, FUpdateQuery)[Result]
 								.ParamType = Elrevia.Vcl.TParamType.ptInputOutput;
 						}
 						Result = Result + 1;
@@ -114,7 +114,7 @@ namespace Devart.Odac {
 				// id held in the identity field, bound as OLD_ROWID.
 				if (FDataSet.State == Elrevia.Vcl.TDataSetState.dsEdit || FDataSetService.IsInCacheProcessing()) {
 					if (FDataSetService.IdentityField != null) {
-						Param = Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, FUpdateQuery)
+						Param = Devart.Dac.TDBAccessUtils.GetParams(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, FUpdateQuery)
 							.FindParam("OLD_ROWID");
 						Field = FDataSet.GetField(FDataSetService.IdentityField);
 						if ((Param != null) && (Field != null)) {
@@ -187,7 +187,7 @@ namespace Devart.Odac {
 			// After a successful update, a row id beginning with '*' makes the identity field
 			// value be set.
 			if (Result && ((StatementTypes & Devart.Dac.TStatementTypes.stUpdate) != 0)) {
-				string RowId = ((object)Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, 
+				string RowId = ((object)Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, 
                     (object)FUpdateQuery as Devart.Dac.TCustomDADataSet) as TOCICommand).GetRowId();
 				if (!string.IsNullOrEmpty(RowId) && (RowId[0] == '*')) {
 					SetIdentityFieldValue();
@@ -199,9 +199,9 @@ namespace Devart.Odac {
 			if (Result && (Devart.Odac.Units.OraCallUni.OCIVersion >= 8150) && (Devart.Odac.Units.OraCallUni.OCIVersion < 
                 9000)) {
 				if (((StatementTypes & Devart.Dac.TStatementTypes.stInsert) != 0) && (FDataSetService.IdentityField != null)) {
-					Cmd = (object)Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, 
+					Cmd = (object)Devart.Dac.TDBAccessUtils.GetICommand(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, 
                         (object)FUpdateQuery as Devart.Dac.TCustomDADataSet) as TOCICommand;
-					Conn = (object)Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, 
+					Conn = (object)Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, 
                         UsedConnection()) as TOCIConnection;
 					if (string.IsNullOrEmpty(Cmd.GetRowId()) && (Conn.GetOracleVersion() > 8000) 
                         && (Conn.GetOracleVersion() < 8100)) {

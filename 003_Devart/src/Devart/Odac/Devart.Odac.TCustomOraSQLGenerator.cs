@@ -163,7 +163,7 @@ namespace Devart.Odac {
                 FDataSetService.KeyGeneratorField.IsNull;
 			if (LocalKeyGenerator) {
 				Conn = FDataSetService.UsedConnection();
-				IConn = (object)Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, Conn) 
+				IConn = (object)Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, Conn) 
 					as TOCIConnection;
 				// With the OCI80 call style and server version 8000 or higher, NEXTVAL goes into
 				// the VALUES list and the key returns through RETURNING. Otherwise the INSERT is

@@ -494,7 +494,6 @@ namespace Devart.Odac {
         /// </summary>
         [CLSCompliant(false), ComVisible(false)]
         public class DataSetOptionsClassRef : OraDataSetOptionsFactory {
-            public static DataSetOptionsClassRef fpl => Instance;
             public static DataSetOptionsClassRef Instance;
 
             /// <summary>

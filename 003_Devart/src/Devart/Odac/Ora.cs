@@ -230,7 +230,6 @@ namespace Devart.Odac {
         public partial class OraParserFactory : OraParser3.ParserFactory
         {
             public static new OraParserFactory Instance;
-            public static OraParserFactory euo => Instance;
             /// <summary>
             /// Factory for the Oracle SQL parser. Its overrides extend the base parser's word lists
             /// and do not replace them.

@@ -8,7 +8,7 @@ namespace Devart.Odac
 		/// <summary>The connection's cached current schema (as TCustomOraDataSetService.GetCachedSchemaName).</summary>
 		private static string dvk(OraDataSetService Self)
 		{
-			return (TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, Self.UsedConnection()) as OraConnection).GetCachedSchema();
+			return (TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.Instance, Self.UsedConnection()) as OraConnection).GetCachedSchema();
 		}
 	}
 }

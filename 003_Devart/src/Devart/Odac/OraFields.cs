@@ -517,7 +517,7 @@ public class TOraUpdateSQL : TCustomDAUpdateSQL
 	public class UpdateSqlFactory : Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory
 	{
 		public static UpdateSqlFactory fqa;
-		public UpdateSqlFactory() { FInstanceTypeHandle = (typeof(TOraUpdateSQL)).TypeHandle; FClassParent = Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory.esr; }
+		public UpdateSqlFactory() { FInstanceTypeHandle = (typeof(TOraUpdateSQL)).TypeHandle; FClassParent = Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory.Prototype; }
 		static UpdateSqlFactory() { fqa = new UpdateSqlFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraUpdateSQL)).TypeHandle); }
 		public override object CreateInstance(System.ComponentModel.Component Owner) { return new TOraUpdateSQL(Owner) as object; }
 	}

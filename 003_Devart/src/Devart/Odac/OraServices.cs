@@ -17,7 +17,7 @@ namespace Devart.Odac
 		{
 			bool result;
 			OraCommand Command;
-			Command = TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.esx, FUpdateQuery as TCustomDADataSet) as OraCommand;
+			Command = TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.Instance, FUpdateQuery as TCustomDADataSet) as OraCommand;
 			if (Command == null)
 			{
 				global::Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Oracle\\Source\\OraServices.pas", 616);
@@ -53,14 +53,14 @@ namespace Devart.Odac
 		protected internal override void CheckUpdateQuery(TStatementType StatementType)
 		{
 			base.CheckUpdateQuery(StatementType);
-			TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDADataSet)FUpdateQuery).SetProp(1014, true);
+			TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDADataSet)FUpdateQuery).SetProp(1014, true);
 		}
 		protected internal override void SetUpdateQueryOptions(TStatementType StatementType)
 		{
 			CommandPairInfo Params;
 			CheckIRecordSet();
 			Params.SourceCommand = GetICommand();
-			Params.DestCommand = TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDADataSet)FUpdateQuery);
+			Params.DestCommand = TDBAccessUtils.GetICommand(TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDADataSet)FUpdateQuery);
 			// The four listed command properties are copied from the dataset's command to the
 			// update query's command.
 			CopyCommandProp(ref Params, 1010);

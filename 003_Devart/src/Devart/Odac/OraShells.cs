@@ -93,7 +93,6 @@ namespace Devart.Odac
 		public class DefaultTransactionClass : TCRTransaction.CrTransactionClassRef
 		{
 			public static new DefaultTransactionClass Instance;
-			public static DefaultTransactionClass fog => Instance;
 
 			public DefaultTransactionClass()
 			{

@@ -371,7 +371,6 @@ namespace Devart.Odac
 		{
 			public static OraSqlInfoFactory Prototype;
 			public static new OraSqlInfoFactory Instance => Prototype;
-			public static OraSqlInfoFactory flr => Prototype;
 			public OraSqlInfoFactory()
 			{
 				FInstanceTypeHandle = typeof(OraSqlInfo).TypeHandle;

@@ -40,7 +40,6 @@ namespace Devart.Odac
 		public partial class CursorFieldFactory : Devart.Dac.TDACursorField.DACursorFieldClassInfo
 		{
 			public static new CursorFieldFactory Prototype;
-			public static CursorFieldFactory flm => Prototype;
 			public CursorFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TCursorField).TypeHandle;

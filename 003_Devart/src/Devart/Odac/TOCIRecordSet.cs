@@ -1456,7 +1456,7 @@ namespace Devart.Odac
 
 		public override TFieldDesc.FieldDescFactory GetFieldDescType()
 		{
-			return TOCIFieldDesc.FieldDescFactory.exc;
+			return TOCIFieldDesc.FieldDescFactory.Instance;
 		}
 
 		/// <summary>

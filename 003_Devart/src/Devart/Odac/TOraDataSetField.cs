@@ -54,7 +54,6 @@ namespace Devart.Odac
 		public partial class OraDataSetFieldFactory : Elrevia.Vcl.TDataSetField.DataSetFieldClass
 		{
 			public static OraDataSetFieldFactory Prototype;
-			public static OraDataSetFieldFactory foo => Prototype;
 			public OraDataSetFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TOraDataSetField).TypeHandle;

@@ -560,7 +560,7 @@ namespace Devart.Odac
       public OraDataSetOptionsFactory()
       {
         FInstanceTypeHandle = typeof(TOraDataSetOptionsDS).TypeHandle;
-        FClassParent = TDADataSetOptions.DataSetOptionsClass.esw;
+        FClassParent = TDADataSetOptions.DataSetOptionsClass.ClassInstance;
       }
       
       /// <summary>

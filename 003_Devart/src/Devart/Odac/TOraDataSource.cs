@@ -20,7 +20,7 @@ namespace Devart.Odac{
       public new static ClassDescriptor Instance2;
       public ClassDescriptor () : base () {
         FInstanceTypeHandle = typeof(TOraDataSource).TypeHandle;
-        FClassParent = Devart.Dac.TCRDataSource.DataSourceClass.etc;
+        FClassParent = Devart.Dac.TCRDataSource.DataSourceClass.Instance;
       }
       static ClassDescriptor () {
         // Instance2 is assigned before the TOraDataSource initializer is forced, so the descriptor

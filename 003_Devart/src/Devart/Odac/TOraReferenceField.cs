@@ -84,7 +84,6 @@ namespace Devart.Odac
 		public partial class OraReferenceFieldFactory : Elrevia.Vcl.TReferenceField.ReferenceFieldClass
 		{
 			public static OraReferenceFieldFactory Prototype;
-			public static OraReferenceFieldFactory fon => Prototype;
 			public OraReferenceFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TOraReferenceField).TypeHandle;

@@ -24,7 +24,6 @@ namespace Devart.Odac
 		public new class FieldDescFactory : TCRFieldDesc.CRFieldDescFactory
 		{
 			public static new FieldDescFactory Instance;
-			public static FieldDescFactory exc => Instance;
 
 			public FieldDescFactory()
 			{

@@ -239,7 +239,6 @@ namespace Devart.Odac
 		public partial class OraTimeStampFieldFactory : Elrevia.Vcl.TField.FieldClass
 		{
 			public static OraTimeStampFieldFactory Prototype;
-			public static OraTimeStampFieldFactory fop => Prototype;
 			public OraTimeStampFieldFactory()
 			{
 				FInstanceTypeHandle = typeof(TOraTimeStampField).TypeHandle;

@@ -186,7 +186,7 @@ namespace Devart.Odac
     {
       TCRTransaction.CrTransactionClassRef Result;
       if (FTransactionType == TTransactionType.ttNative) 
-        Result = OciTransaction.DefaultTransactionClass.fog;
+        Result = OciTransaction.DefaultTransactionClass.Instance;
       else
         Result = base.GetITransactionClass();
       return Result;
@@ -196,7 +196,7 @@ namespace Devart.Odac
     protected internal override ClassReference SQLMonitorClass()
     {
       ClassReference Result;
-      Result = TOraSQLMonitor.OraSQLMonitorClassInfo.fps;
+      Result = TOraSQLMonitor.OraSQLMonitorClassInfo.Instance;
       return Result;
     }
     

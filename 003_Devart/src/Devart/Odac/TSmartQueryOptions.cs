@@ -58,7 +58,7 @@ namespace Devart.Odac
 			public SmartQueryOptionsClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TSmartQueryOptions).TypeHandle;
-				FClassParent = TOraDataSetOptions.DataSetOptionsClassRef.fpl;
+				FClassParent = TOraDataSetOptions.DataSetOptionsClassRef.Instance;
 			}
 			static SmartQueryOptionsClass()
 			{

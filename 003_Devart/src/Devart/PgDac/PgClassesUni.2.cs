@@ -15,7 +15,6 @@ namespace Devart.PgDac
 		public partial class PgSQLMetaDataFactory : TCRMetaData.CRMetaDataFactory
 		{
 			public static PgSQLMetaDataFactory PgSQLMetaDataTypeInfo;
-			public static PgSQLMetaDataFactory ffh => PgSQLMetaDataTypeInfo;
 			public PgSQLMetaDataFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLMetaData).TypeHandle;
@@ -104,7 +103,6 @@ namespace Devart.PgDac
 		{
 			public static PgSQLTransactionFactory PgSQLTransactionTypeInfo;
 			public static new PgSQLTransactionFactory Instance => PgSQLTransactionTypeInfo;
-			public static PgSQLTransactionFactory ffo => PgSQLTransactionTypeInfo;
 			public PgSQLTransactionFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLTransaction).TypeHandle;
@@ -193,7 +191,6 @@ namespace Devart.PgDac
 		public partial class PgConnectionPoolManagerFactory : TCRConnectionPoolManager.ConnectionPoolManagerFactory
 		{
 			public static PgConnectionPoolManagerFactory PgConnectionPoolManagerTypeInfo;
-			public static PgConnectionPoolManagerFactory ffu => PgConnectionPoolManagerTypeInfo;
 			public PgConnectionPoolManagerFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgConnectionPoolManager).TypeHandle;
@@ -289,7 +286,6 @@ namespace Devart.PgDac
 		public partial class PgServerEnumeratorFactory : TCRServerEnumerator.ServerEnumeratorFactory
 		{
 			public static PgServerEnumeratorFactory PgServerEnumeratorTypeInfo;
-			public static PgServerEnumeratorFactory ffy => PgServerEnumeratorTypeInfo;
 			public PgServerEnumeratorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgServerEnumerator).TypeHandle;
@@ -317,7 +313,6 @@ namespace Devart.PgDac
 		public partial class CustomPgDataSetServiceFactory : TDADataSetService.DADataSetServiceFactory
 		{
 			public static CustomPgDataSetServiceFactory CustomPgDataSetServiceTypeInfo;
-			public static CustomPgDataSetServiceFactory ffz => CustomPgDataSetServiceTypeInfo;
 			public CustomPgDataSetServiceFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomPgDataSetService).TypeHandle;
@@ -431,7 +426,6 @@ namespace Devart.PgDac
 		public partial class PgScriptProcessorFactory : TDAScriptProcessor.ScriptProcessorFactory
 		{
 			public static PgScriptProcessorFactory PgScriptProcessorTypeInfo;
-			public static PgScriptProcessorFactory fgd => PgScriptProcessorTypeInfo;
 			public PgScriptProcessorFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgScriptProcessor).TypeHandle;
@@ -459,7 +453,6 @@ namespace Devart.PgDac
 		public partial class PgSQLLoaderFactory : TCRLoader.LoaderClassFactory
 		{
 			public static PgSQLLoaderFactory PgSQLLoaderTypeInfo;
-			public static PgSQLLoaderFactory fge => PgSQLLoaderTypeInfo;
 			public PgSQLLoaderFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLLoader).TypeHandle;
@@ -534,7 +527,6 @@ namespace Devart.PgDac
 		public partial class PgSQLAlerterFactory : TCRAlerter.AlerterFactory
 		{
 			public static PgSQLAlerterFactory PgSQLAlerterTypeInfo;
-			public static PgSQLAlerterFactory fgg => PgSQLAlerterTypeInfo;
 			public PgSQLAlerterFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPgSQLAlerter).TypeHandle;

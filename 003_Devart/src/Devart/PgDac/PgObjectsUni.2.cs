@@ -372,7 +372,6 @@ namespace Devart.PgDac
 		{
 			public static ObjectHandle ObjectsUtilsTypeInfo;
 			public static ObjectHandle Instance => ObjectsUtilsTypeInfo;
-			public static ObjectHandle ffl => ObjectsUtilsTypeInfo;
 			/// <summary>
 			/// Derives from ClassReference directly, so no FClassParent is set. For the same reason
 			/// CreateInstance below is virtual rather than an override.

@@ -8,7 +8,6 @@ namespace Devart.PgDac
         public partial class PgDataTypesMapFactory : TDataTypesMap.DataTypesMapFactory
         {
             public static new PgDataTypesMapFactory Instance;
-            public static PgDataTypesMapFactory fgj => Instance;
             public PgDataTypesMapFactory()
             {
                 FInstanceTypeHandle = typeof(TCustomPgDataTypesMap).TypeHandle;

@@ -11,7 +11,6 @@ namespace Devart.PgDac
         public partial class PgDumpProcessorFactory : TDADumpProcessor.DumpProcessorFactory
         {
             public static new PgDumpProcessorFactory Instance;
-            public static PgDumpProcessorFactory fgh => Instance;
             /// <summary>
             /// Binds this class reference to TCustomPgDumpProcessor and records the base dump
             /// processor factory as its parent.

@@ -502,7 +502,7 @@ namespace Devart.PgDac {
                 Devart.Dac.TBlob blob;
                 object source;
                 source = Value;
-                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
+                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.Instance)) {
                     throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
@@ -541,7 +541,7 @@ namespace Devart.PgDac {
                 Devart.Dac.TBlob blob;
                 object source;
                 source = Value;
-                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
+                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.Instance)) {
                     throw new System.Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
@@ -1071,7 +1071,7 @@ namespace Devart.PgDac {
         public static void ReadPgLargeObject(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest) {
             TPgSQLLargeObject largeObject = Devart.Dac.Units.MemUtils.GetGCHandleTarget(System.Runtime.InteropServices.Marshal.ReadIntPtr(Dest)) as TPgSQLLargeObject;
             largeObject.OID = Source.ReadInt32();
-            TPgObjectsUtils.LargeObjectResetOldOID(TPgObjectsUtils.ObjectHandle.ffl, largeObject);
+            TPgObjectsUtils.LargeObjectResetOldOID(TPgObjectsUtils.ObjectHandle.ObjectsUtilsTypeInfo, largeObject);
         }
         [Elrevia.Delphi.TMethodAttribute(4u)]
         public static void ReadDate(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest) {

@@ -12,7 +12,6 @@ public partial class TPgParser : Devart.Dac.TSQLParser {
 	public new partial class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass {
 		public static new ParserFactory Instance;
 		public static ParserFactory Prototype => Instance;
-		public static ParserFactory fel => Instance;
 		public ParserFactory() {
 			FInstanceTypeHandle = typeof(TPgParser).TypeHandle;
 			FClassParent = Devart.Dac.TSQLParser.SqlParserClass.Instance;

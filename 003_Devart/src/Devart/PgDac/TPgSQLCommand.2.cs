@@ -11,7 +11,6 @@ public partial class TPgSQLCommand : Devart.Dac.TCRCommand {
 	[CLSCompliantAttribute(false)]
 	public new partial class CommandFactory : Devart.Dac.TCRCommand.CommandFactory {
 		public static new CommandFactory Instance;
-		public static CommandFactory fej => Instance;
 		public CommandFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLCommand).TypeHandle;
 			// The full name is needed. CommandFactory here names this nested class, which hides

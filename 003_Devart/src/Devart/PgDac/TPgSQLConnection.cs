@@ -11,7 +11,6 @@ public partial class TPgSQLConnection : Devart.Dac.TCRConnection {
 	[CLSCompliantAttribute(false)]
 	public new partial class ConnectionFactory : Devart.Dac.TCRConnection.ClassSelf {
 		public static new ConnectionFactory Instance;
-		public static ConnectionFactory fea => Instance;
 		public ConnectionFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLConnection).TypeHandle;
 			// Chains to the generic connection class reference, so the PostgreSQL connection is

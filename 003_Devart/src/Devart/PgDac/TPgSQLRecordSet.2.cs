@@ -12,7 +12,6 @@ public partial class TPgSQLRecordSet : Devart.Dac.TCRRecordSet {
 	public new partial class RecordSetFactory : Devart.Dac.TCRRecordSet.CRRecordSetFactory {
 		public static new RecordSetFactory Instance;
 		public static RecordSetFactory RecordSetTypeInfo => Instance;
-		public static RecordSetFactory fem => Instance;
 		public RecordSetFactory() {
 			FInstanceTypeHandle = typeof(TPgSQLRecordSet).TypeHandle;
 			FClassParent = Devart.Dac.TCRRecordSet.CRRecordSetFactory.Instance;

@@ -163,7 +163,7 @@ namespace Devart.SQLiteDac
 			wSQL = FDataSet.FinalSQL;
 			// ORDER BY is removed before wrapping, since ordering cannot change a count and SQLite
 			// would otherwise sort the whole result first.
-			wSQL = DBAccess._SetOrderBy(wSQL, "", TLiteParser.LiteParserFactory.fgq);
+			wSQL = DBAccess._SetOrderBy(wSQL, "", TLiteParser.LiteParserFactory.Instance);
 			// Wrapping the query as a subquery counts exactly the rows it returns, including
 			// grouped or DISTINCT queries.
 			wSQL = "SELECT count(*) FROM (\r\n" + wSQL + "\r\n" + ")";
@@ -173,7 +173,7 @@ namespace Devart.SQLiteDac
 			// The dataset's parameters are copied so that a parameterized query is counted with
 			// the same values.
 			wUpdateQuery.Params.Assign(FDataSet.@Params);
-			mon = (object)TDBAccessUtils.SQLMonitorClass(TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as TCustomDASQLMonitor.MonitorFactory;
+			mon = (object)TDBAccessUtils.SQLMonitorClass(TDBAccessUtils.DBAccessUtilsFactory.Instance, UsedConnection()) as TCustomDASQLMonitor.MonitorFactory;
 			// The monitor is notified before and after execution with the same ProfilingTicks, so
 			// the elapsed time can be measured between the two calls.
 			if (TCustomDASQLMonitor.HasMonitor(mon) || FDataSet.Debug)
@@ -243,7 +243,7 @@ namespace Devart.SQLiteDac
 			CheckIRecordSet();
 			SQLiteRecordSetPair opts = default(SQLiteRecordSetPair);
 			opts.SourceRecordSet = GetIRecordSet();
-			opts.DestRecordSet = TDBAccessUtils.GetIRecordSet(TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDADataSet)(object)FUpdateQuery);
+			opts.DestRecordSet = TDBAccessUtils.GetIRecordSet(TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDADataSet)(object)FUpdateQuery);
 			// Auto-increment detection is turned off on the update query's record set.
 			opts.DestRecordSet.SetProp(prAutoIncrement, VariantHelper.op_Implicit(false));
 		}
@@ -251,7 +251,7 @@ namespace Devart.SQLiteDac
 		protected internal override bool GetIdentityFieldValue(ref object Value)
 		{
 			// The id comes from the update query, so it reflects the insert that query last ran.
-			Value = VariantHelper.op_Implicit(TDBAccessUtils.GetLastInsertId(TDBAccessUtils.DBAccessUtilsFactory.esx, (TCustomDADataSet)(object)FUpdateQuery));
+			Value = VariantHelper.op_Implicit(TDBAccessUtils.GetLastInsertId(TDBAccessUtils.DBAccessUtilsFactory.Instance, (TCustomDADataSet)(object)FUpdateQuery));
 			return true;
 		}
 

@@ -14,7 +14,6 @@ namespace Devart.SQLiteDac
         public partial class LiteParserFactory : TSQLParser.SqlParserClass
         {
             public static new LiteParserFactory Instance;
-            public static LiteParserFactory fgq => Instance;
             public LiteParserFactory()
             {
                 FInstanceTypeHandle = typeof(TLiteParser).TypeHandle;

@@ -56,7 +56,7 @@ namespace Devart.Sdac
             BeginConnection();
             try {
                 i = -1;
-                TDAParams Params = TDBAccessUtils.GetParams(TDBAccessUtils.DBAccessUtilsFactory.esx,
+                TDAParams Params = TDBAccessUtils.GetParams(TDBAccessUtils.DBAccessUtilsFactory.Instance,
 FUpdateQuery);
                 if (GetUpdateObject() != null)
                 {
@@ -102,9 +102,9 @@ TMSCursorType.ctBaseTable:
                         // Compact edition gets no identity parameter from the generator, so the
                         // key is fetched by a separate SELECT whose single column is read at index
                         // 0.
-                        TDBAccessUtils.GetSQL(TDBAccessUtils.DBAccessUtilsFactory.esx,
+                        TDBAccessUtils.GetSQL(TDBAccessUtils.DBAccessUtilsFactory.Instance,
 FUpdateQuery).Text = "SELECT @@IDENTITY";
-                        TDBAccessUtils.Open(TDBAccessUtils.DBAccessUtilsFactory.esx,
+                        TDBAccessUtils.Open(TDBAccessUtils.DBAccessUtilsFactory.Instance,
 FUpdateQuery);
                         Value = ((TCustomDADataSet)FUpdateQuery).Fields[i].Value;
                     }
@@ -131,8 +131,8 @@ StatementType)
 SetUpdateQueryOptions([In] TStatementType StatementType)
         {
             if (MemUtils.IsClass(FUpdateQuery,
-TCustomDADataSet.CustomDataSetFactory.eru)) {
-                TCRRecordSet Cmd = TDBAccessUtils.GetIRecordSet(TDBAccessUtils.DBAccessUtilsFactory.esx,
+TCustomDADataSet.CustomDataSetFactory.Instance)) {
+                TCRRecordSet Cmd = TDBAccessUtils.GetIRecordSet(TDBAccessUtils.DBAccessUtilsFactory.Instance,
 (TCustomDADataSet)FUpdateQuery);
                 // MSSQL related properties
                 Cmd.SetProp(22,

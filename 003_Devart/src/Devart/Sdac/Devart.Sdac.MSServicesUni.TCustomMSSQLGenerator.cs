@@ -274,7 +274,7 @@ KeyAndDataFields, -1);
                 else
                 {
                     FHeaderSB.Append(DBAccess._AddWhere(FDataSet.BaseSQL, FCondSB.ToString(),
-TMSParser.ParserFactory.fau, false));
+TMSParser.ParserFactory.Instance, false));
                     // The conditions are already merged into the header; clearing them stops them
                     // being appended a second time on assembly.
                     FCondSB.Length = 0;

@@ -11,7 +11,6 @@ namespace Devart.Sdac {
     public partial class OLEDBCommandClassInfo : Devart.Dac.TCRCommand.CommandFactory 
     {
       public static new OLEDBCommandClassInfo prototype;
-      public static OLEDBCommandClassInfo fas => prototype;
       public OLEDBCommandClassInfo() 
       {
         FInstanceTypeHandle = typeof(Devart.Sdac.TOLEDBCommand).TypeHandle;

@@ -20,7 +20,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class ServerEnumeratorFactory : Devart.Dac.TCRServerEnumerator.ServerEnumeratorFactory
 		{
-			public static ServerEnumeratorFactory fbp => Instance;
 			public static new ServerEnumeratorFactory Instance;
 			
 			public ServerEnumeratorFactory() : base()
@@ -51,7 +50,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class DataSetServiceFactory : Devart.Dac.TDADataSetService.DADataSetServiceFactory
 		{
-			public static DataSetServiceFactory fbq => Instance;
 			public static new DataSetServiceFactory Instance;
 			
 			public DataSetServiceFactory() : base()
@@ -153,7 +151,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class ScriptProcessorFactory : Devart.Dac.TDAScriptProcessor.ScriptProcessorFactory
 		{
-			public static ScriptProcessorFactory fbt => Instance;
 			public static new ScriptProcessorFactory Instance;
 			
 			public ScriptProcessorFactory() : base()
@@ -190,7 +187,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class LoaderFactory : Devart.Dac.TCRLoader.LoaderClassFactory
 		{
-			public static LoaderFactory fbu => Instance;
 			public static new LoaderFactory Instance;
 			
 			public LoaderFactory() : base()
@@ -280,7 +276,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class DumpProcessorFactory : Devart.Dac.TDADumpProcessor.DumpProcessorFactory
 		{
-			public static DumpProcessorFactory fbw => Instance;
 			public static new DumpProcessorFactory Instance;
 			
 			public DumpProcessorFactory() : base()
@@ -311,7 +306,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class MetaDataFactory : Devart.Dac.TCRMetaData.CRMetaDataFactory
 		{
-			public static MetaDataFactory fbx => Instance;
 			public static new MetaDataFactory Instance;
 			
 			public MetaDataFactory() : base()
@@ -346,7 +340,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class DataTypesMapFactory : Devart.Dac.TDataTypesMap.DataTypesMapFactory
 		{
-			public static DataTypesMapFactory fbz => Instance;
 			public static new DataTypesMapFactory Instance;
 			
 			public DataTypesMapFactory() : base()

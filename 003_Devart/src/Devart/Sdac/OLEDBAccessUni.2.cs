@@ -609,7 +609,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class TransactionFactory : TCRTransaction.CrTransactionClassRef
 		{
-			public static TransactionFactory fbm => Instance;
 			public static new TransactionFactory Instance;
 			
 			public TransactionFactory() : base()

@@ -25,7 +25,7 @@ namespace Devart.Sdac
 		SetSQLGenerator(new TCustomMSSQLGenerator(this));
 	}
 	protected internal TOLEDBConnection GetIConnection() {
-		TOLEDBConnection Result = Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as TOLEDBConnection;
+		TOLEDBConnection Result = Devart.Dac.TDBAccessUtils.GetIConnection(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UsedConnection()) as TOLEDBConnection;
 		// The check runs only in debug builds. In release a null is returned to the caller.
 		if (Result == null)
 			System.Diagnostics.Debug.Assert(false, "Assertion failure");
@@ -258,7 +258,7 @@ namespace Devart.Sdac
 			// count does not need it, and SQL Server rejects ORDER BY inside a derived table
 			// without TOP.
 			string SQL = FDataSet.FinalSQL;
-			SQL = Devart.Dac.Units.DBAccess._SetOrderBy(SQL, "", TMSParser.ParserFactory.fau);
+			SQL = Devart.Dac.Units.DBAccess._SetOrderBy(SQL, "", TMSParser.ParserFactory.Instance);
 			bool ParamUsed = false;
 			TMSParser Parser = new TMSParser(SQL);
 			Parser.OmitBlank = false;
@@ -593,19 +593,19 @@ namespace Devart.Sdac
 		Devart.Dac.TKeyAndDataFields KeyFields;
 		GetKeyAndDataFields(out KeyFields, false);
 		string SQL = (FSQLGenerator as TCustomMSSQLGenerator).GenerateSelectFilestreamContextSQL(FieldName, KeyFields, UpdateQuery.Params);
-		Devart.Dac.TDBAccessUtils.SetSQLText(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UpdateQuery, SQL, true, true);
+		Devart.Dac.TDBAccessUtils.SetSQLText(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UpdateQuery, SQL, true, true);
 		FUpdater.WriteUQParams(FSQLGenerator.ParamsInfo, Devart.Dac.TStatementTypes.stCustom);
 		BeginConnection();
 		try {
-			var SQLMonitor = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
-			if (!Devart.Dac.TDBAccessUtils.GetLockDebug(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, FDataSet)) {
+			var SQLMonitor = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
+			if (!Devart.Dac.TDBAccessUtils.GetLockDebug(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, FDataSet)) {
 				if (Devart.Dac.TCustomDASQLMonitor.HasMonitor(SQLMonitor) || FDataSet.Debug)
 					Devart.Dac.TCustomDASQLMonitor.SQLExecute(SQLMonitor, FDataSet, SQL, UpdateQuery.Params, "Get filestream context", ref CallID, true);
 			}
 			// The monitor is called before and after the open with the same CallID, so both
 			// entries are paired.
 			UpdateQuery.Open();
-			if (!Devart.Dac.TDBAccessUtils.GetLockDebug(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, FDataSet)) {
+			if (!Devart.Dac.TDBAccessUtils.GetLockDebug(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, FDataSet)) {
 				if (Devart.Dac.TCustomDASQLMonitor.HasMonitor(SQLMonitor) || FDataSet.Debug)
 					Devart.Dac.TCustomDASQLMonitor.SQLExecute(SQLMonitor, FDataSet, SQL, UpdateQuery.Params, "Get filestream context", ref CallID, false);
 			}
@@ -681,7 +681,7 @@ namespace Devart.Sdac
 			for (int I = 0, __loopTemp2 = FDataSet.Params.Count; I < __loopTemp2; ++I) {
 				UpdateQuery.Params[I + (ParamUsed ? 1 : 0)].Assign(FDataSet.Params[I]);
 			}
-			var SQLMonitor = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.esx, UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
+			var SQLMonitor = Devart.Dac.TDBAccessUtils.SQLMonitorClass(Devart.Dac.TDBAccessUtils.DBAccessUtilsFactory.Instance, UsedConnection()) as Devart.Dac.TCustomDASQLMonitor.MonitorFactory;
 			global::System.UInt32 startSQLExecuteID = 0;
 			if (Devart.Dac.TCustomDASQLMonitor.HasMonitor(SQLMonitor) || FDataSet.Debug)
 				Devart.Dac.TCustomDASQLMonitor.SQLExecute(SQLMonitor, FDataSet, SQL, UpdateQuery.Params, "Get RecordCount", ref startSQLExecuteID, true);

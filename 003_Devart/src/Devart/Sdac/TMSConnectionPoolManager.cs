@@ -13,7 +13,6 @@ public partial class TMSConnectionPoolManager : TCRConnectionPoolManager
 	[ComVisible(false)]
 	public new partial class ConnectionPoolManagerFactory : TCRConnectionPoolManager.ConnectionPoolManagerFactory{
 		public static new ConnectionPoolManagerFactory Instance;
-		public static ConnectionPoolManagerFactory fao => Instance;
 		/// <summary>
 		/// The class parent is the base pool manager factory, matching the class hierarchy.
 		/// </summary>

@@ -16,7 +16,6 @@ namespace Devart.Sdac
 		[CLSCompliantAttribute(false)]
 		public class ParserFactory : Devart.Dac.TSQLParser.SqlParserClass
 		{
-			public static ParserFactory fau => Instance;
 			public static ParserFactory prototype => Instance;
 			public static new ParserFactory Instance;
 			

@@ -13,7 +13,6 @@ public partial class TOLEDBConnection : TCRConnection
 	[ComVisible(false)]
 	public partial class ConnectionSelfType : TCRConnection.ClassSelf{
 		public static new ConnectionSelfType Instance;
-		public static ConnectionSelfType faq => Instance;
 		public ConnectionSelfType()
 		{
 			FInstanceTypeHandle = typeof(TOLEDBConnection).TypeHandle;

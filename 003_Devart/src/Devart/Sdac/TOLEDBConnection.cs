@@ -867,12 +867,12 @@ namespace Devart.Sdac {
         }
         
         public override Devart.Dac.TCRCommand.CommandFactory GetCommandClass() {
-            Devart.Dac.TCRCommand.CommandFactory Result = TOLEDBCommand.OLEDBCommandClassInfo.fas;
+            Devart.Dac.TCRCommand.CommandFactory Result = TOLEDBCommand.OLEDBCommandClassInfo.prototype;
             return Result;
         }
         
         public override Devart.Dac.TCRTransaction.CrTransactionClassRef GetTransactionClass() {
-            Devart.Dac.TCRTransaction.CrTransactionClassRef Result = TOLEDBTransaction.TransactionFactory.fbm;
+            Devart.Dac.TCRTransaction.CrTransactionClassRef Result = TOLEDBTransaction.TransactionFactory.Instance;
             return Result;
         }
         

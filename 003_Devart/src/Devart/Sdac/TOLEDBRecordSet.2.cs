@@ -13,7 +13,6 @@ public partial class TOLEDBRecordSet : TCRRecordSet
 	[ComVisible(false)]
 	public partial class OleDbRecordSetFactory : TCRRecordSet.CRRecordSetFactory{
 		public static new OleDbRecordSetFactory Instance;
-		public static OleDbRecordSetFactory far => Instance;
 		public OleDbRecordSetFactory()
 		{
 			FInstanceTypeHandle = typeof(TOLEDBRecordSet).TypeHandle;

@@ -390,7 +390,7 @@ namespace Devart.UniDac
             // Cursor-typed fields get the DA cursor field class. Every other type keeps the base
             // mapping.
             if (FieldType == TFieldType.ftCursor) {
-                _result = TDACursorField.DACursorFieldClassInfo.fad;
+                _result = TDACursorField.DACursorFieldClassInfo.Instance;
             } else {
                 _result = base.GetFieldClass(FieldType);
             }
@@ -405,7 +405,7 @@ namespace Devart.UniDac
                 // parser class, so SQL edits still work before a connection is set.
                 _result = DBAccess._GetFrom(SQLText, GetProvider().GetParserClass(), false);
             } else {
-                _result = DBAccess._GetFrom(SQLText, TSQLParser.SqlParserClass.epr, false);
+                _result = DBAccess._GetFrom(SQLText, TSQLParser.SqlParserClass.Instance, false);
             }
             return _result;
         }
@@ -419,7 +419,7 @@ namespace Devart.UniDac
                 if ((FCommand as TUniSQL).FEnableUniSQL && UsedConnection() != null) (UsedConnection() as TUniConnection).ExpandMacros(ref Condition);
                 _result = DBAccess._AddWhere(SQLText, Condition, GetProvider().GetParserClass(), false);
             } else {
-                _result = DBAccess._AddWhere(SQLText, Condition, TSQLParser.SqlParserClass.epr, false);
+                _result = DBAccess._AddWhere(SQLText, Condition, TSQLParser.SqlParserClass.Instance, false);
             }
             return _result;
         }
@@ -431,7 +431,7 @@ namespace Devart.UniDac
                 // Deleting WHERE means setting it to an empty condition.
                 _result = DBAccess._SetWhere(SQLText, "", GetProvider().GetParserClass(), true);
             } else {
-                _result = DBAccess._SetWhere(SQLText, "", TSQLParser.SqlParserClass.epr, true);
+                _result = DBAccess._SetWhere(SQLText, "", TSQLParser.SqlParserClass.Instance, true);
             }
             return _result;
         }
@@ -442,7 +442,7 @@ namespace Devart.UniDac
             if (CanGetProvider()) {
                 _result = DBAccess._GetWhere(SQLText, GetProvider().GetParserClass(), false);
             } else {
-                _result = DBAccess._GetWhere(SQLText, TSQLParser.SqlParserClass.epr, false);
+                _result = DBAccess._GetWhere(SQLText, TSQLParser.SqlParserClass.Instance, false);
             }
             return _result;
         }
@@ -456,7 +456,7 @@ namespace Devart.UniDac
                 if ((FCommand as TUniSQL).FEnableUniSQL && UsedConnection() != null) (UsedConnection() as TUniConnection).ExpandMacros(ref Fields);
                 _result = DBAccess._SetOrderBy(SQLText, Fields, GetProvider().GetParserClass());
             } else {
-                _result = DBAccess._SetOrderBy(SQLText, Fields, TSQLParser.SqlParserClass.epr);
+                _result = DBAccess._SetOrderBy(SQLText, Fields, TSQLParser.SqlParserClass.Instance);
             }
             return _result;
         }
@@ -467,7 +467,7 @@ namespace Devart.UniDac
             if (CanGetProvider()) {
                 _result = DBAccess._GetOrderBy(SQLText, GetProvider().GetParserClass());
             } else {
-                _result = DBAccess._GetOrderBy(SQLText, TSQLParser.SqlParserClass.epr);
+                _result = DBAccess._GetOrderBy(SQLText, TSQLParser.SqlParserClass.Instance);
             }
             return _result;
         }
@@ -682,7 +682,7 @@ namespace Devart.UniDac
                 FInstanceTypeHandle = typeof(TCustomUniDataSet).TypeHandle;
                 // The parent factory is the generic dataset one, so class lookups that walk
                 // parents reach the base dataset type.
-                FClassParent = TCustomDADataSet.CustomDataSetFactory.eru;
+                FClassParent = TCustomDADataSet.CustomDataSetFactory.Instance;
             }
             public override object CreateInstance(Component AOwner)
             {
@@ -854,7 +854,7 @@ namespace Devart.UniDac
             public UniDataSetOptionsFactory()
             {
                 FInstanceTypeHandle = typeof(TUniDataSetOptions).TypeHandle;
-                FClassParent = TDADataSetOptions.DataSetOptionsClass.esw;
+                FClassParent = TDADataSetOptions.DataSetOptionsClass.ClassInstance;
             }
             public override object CreateInstance(TCustomDADataSet Owner)
             {

@@ -50,7 +50,7 @@ public class UniUpdateSQLClassInfo : TCustomDAUpdateSQL.UpdateSQLFactory
 
     public UniUpdateSQLClassInfo() {
         FInstanceTypeHandle = typeof(TUniUpdateSQL).TypeHandle;
-FClassParent = TCustomDAUpdateSQL.UpdateSQLFactory.esr;
+FClassParent = TCustomDAUpdateSQL.UpdateSQLFactory.Prototype;
     }
 
     public override object CreateInstance(System.ComponentModel.Component Owner)

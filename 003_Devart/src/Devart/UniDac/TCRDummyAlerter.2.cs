@@ -11,7 +11,6 @@ namespace Devart.UniDac {
         public partial class DummyAlerterFactory : Devart.Dac.TCRAlerter.AlerterFactory
         {
             public static new DummyAlerterFactory Instance;
-            public static DummyAlerterFactory eua => Instance;
             /// <summary>
             /// Factory for the dummy alerter. Its parent link points at the general alerter
             /// factory, mirroring the class hierarchy.

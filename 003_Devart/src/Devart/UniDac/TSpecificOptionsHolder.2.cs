@@ -12,7 +12,6 @@ public partial class TSpecificOptionsHolder : IDisposable
 	[ComVisible(false)]
 	public partial class OptionsHolderRef : ClassReference{
 		public static OptionsHolderRef Instance;
-		public static OptionsHolderRef ezm => Instance;
 		/// <summary>
 		/// This is a root class reference; no class parent is set.
 		/// </summary>

@@ -115,7 +115,7 @@ public partial class TUniConnectionOptions : Devart.Dac.TDAConnectionOptions {
       public static ConnectionOptionsFactory ezs;
       public ConnectionOptionsFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniConnectionOptions).TypeHandle;
-        FClassParent = Devart.Dac.TDAConnectionOptions.ConnectionOptionsClass.etb;
+        FClassParent = Devart.Dac.TDAConnectionOptions.ConnectionOptionsClass.Instance;
       }
       static ConnectionOptionsFactory() {
         // The factory instance is created before the options class's static constructor is forced.

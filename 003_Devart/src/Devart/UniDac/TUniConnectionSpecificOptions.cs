@@ -33,7 +33,7 @@ public partial class TUniConnectionSpecificOptions : Devart.UniDac.TSpecificOpti
       public static SpecificOptionsFactory ezl;
       public SpecificOptionsFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniConnectionSpecificOptions).TypeHandle;
-        FClassParent = Devart.UniDac.TSpecificOptionsHolder.OptionsHolderRef.ezm;
+        FClassParent = Devart.UniDac.TSpecificOptionsHolder.OptionsHolderRef.Instance;
       }
       static SpecificOptionsFactory() {
         // The factory instance is created first, and only then is the options class's static

@@ -28,7 +28,7 @@ namespace Devart.UniDac
             public UniDataSourceFactory()
             {
                 FInstanceTypeHandle = typeof(TUniDataSource).TypeHandle;
-                FClassParent = TCRDataSource.DataSourceClass.etc;
+                FClassParent = TCRDataSource.DataSourceClass.Instance;
             }
 
 

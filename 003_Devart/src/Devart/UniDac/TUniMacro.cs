@@ -13,7 +13,6 @@ public partial class TUniMacro : TCollectionItem
 	[CLSCompliant(false)]
 	public partial class UniMacroFactory : TCollectionItem.CollectionItemClass{
 		public static new UniMacroFactory Instance;
-		public static UniMacroFactory ezp => Instance;
 		/// <summary>
 		/// Class reference for TUniMacro, parented to the collection item factory.
 		/// </summary>

@@ -28,7 +28,7 @@ namespace Devart.UniDac
 			base.Update(Item);
 			NotifyOwner();
 		}
-		public TUniMacros(global::System.MarshalByRefObject Owner) : base(Owner, TUniMacro.UniMacroFactory.ezp)
+		public TUniMacros(global::System.MarshalByRefObject Owner) : base(Owner, TUniMacro.UniMacroFactory.Instance)
 		{
 		}
 		public void Add(string Name, string Value, string Condition = "")

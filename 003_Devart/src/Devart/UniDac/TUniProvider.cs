@@ -99,7 +99,7 @@ namespace Devart.UniDac
     /// Backends without server notifications fall back to the dummy alerter factory.
     /// </summary>
     public virtual Devart.Dac.TCRAlerter.AlerterFactory GetAlerterClass() {
-      Devart.Dac.TCRAlerter.AlerterFactory Result = Devart.UniDac.TCRDummyAlerter.DummyAlerterFactory.eua;
+      Devart.Dac.TCRAlerter.AlerterFactory Result = Devart.UniDac.TCRDummyAlerter.DummyAlerterFactory.Instance;
       return Result;
     }
     
@@ -110,9 +110,9 @@ namespace Devart.UniDac
       // the unknown data type message, so a backend that adds object types must override both this
       // method and CreateParamObject.
       switch (Param.DataType) {
-        case Elrevia.Vcl.TFieldType.ftBlob: Result = Devart.Dac.TCompressedBlob.CompressedBlobFactory.esh; 
+        case Elrevia.Vcl.TFieldType.ftBlob: Result = Devart.Dac.TCompressedBlob.CompressedBlobFactory.Instance; 
         break;
-        case Elrevia.Vcl.TFieldType.ftMemo: Result = Devart.Dac.TBlob.BlobFactory.eqx; 
+        case Elrevia.Vcl.TFieldType.ftMemo: Result = Devart.Dac.TBlob.BlobFactory.Instance; 
         break;
         default: throw new Exception(Elrevia.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SUnknownDataType"));
       }

@@ -109,7 +109,7 @@ public partial class TUniSQLMonitor : Devart.Dac.TCustomDASQLMonitor {
       public static new SQLMonitorFactory Instance => ezr;
       public SQLMonitorFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniSQLMonitor).TypeHandle;
-        FClassParent = Devart.Dac.TCustomDASQLMonitor.MonitorFactory.eqv;
+        FClassParent = Devart.Dac.TCustomDASQLMonitor.MonitorFactory.Instance;
       }
       static SQLMonitorFactory() {
         // The factory instance is created before the monitor class's static constructor is forced.

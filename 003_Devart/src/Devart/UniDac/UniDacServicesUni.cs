@@ -10,7 +10,6 @@ namespace Devart.UniDac {
         public partial class ConnectDialogServiceFactory : ClassReference
         {
             public static ConnectDialogServiceFactory Instance;
-            public static ConnectDialogServiceFactory euf => Instance;
             /// <summary>
             /// Factory for the connect dialog service. It derives directly from ClassReference, so
             /// no parent link is set.
@@ -44,7 +43,6 @@ namespace Devart.UniDac {
         public partial class FormatterClassType : ClassReference
         {
             public static FormatterClassType Instance;
-            public static FormatterClassType eug => Instance;
             /// <summary>
             /// Factory for the SQL formatter. Code holding this class reference can swap in another
             /// formatter type.

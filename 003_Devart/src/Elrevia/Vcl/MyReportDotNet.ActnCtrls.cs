@@ -881,7 +881,6 @@ namespace Elrevia.Vcl
       public class ColorMapClass : ClassReference
       {
             public static ColorMapClass Instance;
-            public static ColorMapClass eft { get { return Instance; } }
 
             public ColorMapClass()
             {

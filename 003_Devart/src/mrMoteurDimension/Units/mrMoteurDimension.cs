@@ -731,7 +731,7 @@ namespace mrMoteurDimension.Units
 			if (aContexte.aProjet.mrConnDW.IsAliasChamp)
 				result = result + " AS " + aContexte.aChampIndic.AliasSQL;
 			result = result + " " + "\r" + "\n" + "FROM " + aContexte.Report.mrModele.NomTableSQL(true);
-			result = result + " " + mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, null, true, null, null, aContexte.Report.mrFiltreWhere, aContexte.aProjet.mrUtilisateur.mrFiltreWhere, aContexte.ReportFiltre.mrFiltreWhere);
+			result = result + " " + mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, null, true, null, null, aContexte.Report.mrFiltreWhere, aContexte.aProjet.mrUtilisateur.mrFiltreWhere, aContexte.ReportFiltre.mrFiltreWhere);
 			return result;
 		}
 
@@ -819,8 +819,8 @@ namespace mrMoteurDimension.Units
 				result = result + " AS " + aContexte.aChampIndic.AliasSQL;
 			}
 			result = result + " " + "\r" + "\n";
-			result = result + mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, true, connexionModele, chpListSource, jointureList) + " " + "\r" + "\n";
-			result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, tableListUsed, true, jointureList, aContexte.Report.mrModele.mrFiltreWhere, aContexte.Report.mrFiltreWhere, aContexte.aProjet.mrUtilisateur.mrFiltreWhere, aContexte.ReportFiltre.mrFiltreWhere);
+			result = result + mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, true, connexionModele, chpListSource, jointureList) + " " + "\r" + "\n";
+			result += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.Instance, tableListUsed, true, jointureList, aContexte.Report.mrModele.mrFiltreWhere, aContexte.Report.mrFiltreWhere, aContexte.aProjet.mrUtilisateur.mrFiltreWhere, aContexte.ReportFiltre.mrFiltreWhere);
 			
 			tableListUsed.Free();
 			chpListSource.Free();

@@ -61,7 +61,7 @@ namespace Devart.Odac.Units{
 			// or 32 to 34, makes GetODACFieldClass return null for that type. Keep it in step with
 			// OraSQLMonitor.FieldTypeNames and OraServices.OraDataTypeMap, which use the same
 			// indexing and length.
-			ODACFieldClasses = new TField.FieldClass[] { null, TStringField.StringFieldClass.stringFieldClass, TSmallintField.SmallintFieldClass.Instance, TIntegerField.IntegerFieldClass.Instance, TWordField.WordFieldClass.Instance, TBooleanField.BooleanFieldClass.Instance, TFloatField.FloatFieldClass.Instance, TCurrencyField.CurrencyFieldClass.Instance, TBCDField.BcdFieldClass.bcdFieldClass, TDateField.DateFieldClass.Instance, TTimeField.TimeFieldClass.Instance, TDateTimeField.DateTimeFieldClass.Instance, TBytesField.BytesFieldClass.Instance, TVarBytesField.VarBytesFieldClass.Instance, TAutoIncField.AutoIncFieldClass.Instance, TBlobField.BlobFieldClassInfo.Instance, TMemoField.MemoFieldClass.Instance, TGraphicField.GraphicFieldClass.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TCursorField.CursorFieldFactory.flm, TStringField.StringFieldClass.stringFieldClass, TWideStringField.WideStringFieldClass.Instance, TLargeintField.LargeintFieldClass.Instance, TADTField.ADTFieldClass.Instance, TArrayField.ArrayFieldClass.Instance, TOraReferenceField.OraReferenceFieldFactory.fon, TOraDataSetField.OraDataSetFieldFactory.foo, TBlobField.BlobFieldClassInfo.Instance, TMemoField.MemoFieldClass.Instance, null, null, null, TGuidField.GuidFieldClass.Instance, TOraTimeStampField.OraTimeStampFieldFactory.fop, TFMTBCDField.FMTBCDFieldClass.Instance };
+			ODACFieldClasses = new TField.FieldClass[] { null, TStringField.StringFieldClass.stringFieldClass, TSmallintField.SmallintFieldClass.Instance, TIntegerField.IntegerFieldClass.Instance, TWordField.WordFieldClass.Instance, TBooleanField.BooleanFieldClass.Instance, TFloatField.FloatFieldClass.Instance, TCurrencyField.CurrencyFieldClass.Instance, TBCDField.BcdFieldClass.bcdFieldClass, TDateField.DateFieldClass.Instance, TTimeField.TimeFieldClass.Instance, TDateTimeField.DateTimeFieldClass.Instance, TBytesField.BytesFieldClass.Instance, TVarBytesField.VarBytesFieldClass.Instance, TAutoIncField.AutoIncFieldClass.Instance, TBlobField.BlobFieldClassInfo.Instance, TMemoField.MemoFieldClass.Instance, TGraphicField.GraphicFieldClass.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TBlobField.BlobFieldClassInfo.Instance, TCursorField.CursorFieldFactory.Prototype, TStringField.StringFieldClass.stringFieldClass, TWideStringField.WideStringFieldClass.Instance, TLargeintField.LargeintFieldClass.Instance, TADTField.ADTFieldClass.Instance, TArrayField.ArrayFieldClass.Instance, TOraReferenceField.OraReferenceFieldFactory.Prototype, TOraDataSetField.OraDataSetFieldFactory.Prototype, TBlobField.BlobFieldClassInfo.Instance, TMemoField.MemoFieldClass.Instance, null, null, null, TGuidField.GuidFieldClass.Instance, TOraTimeStampField.OraTimeStampFieldFactory.Prototype, TFMTBCDField.FMTBCDFieldClass.Instance };
 			// RunClassConstructor forces each listed type's static initialization to finish before
 			// this constructor continues, so their static state is ready before InitializeSessions
 			// runs.
@@ -227,16 +227,16 @@ namespace Devart.Odac.Units{
 		{
 			TField.FieldClass result;
 			if ((byte)FieldType == ftBFile)
-				result = TBFileField.BFileFieldClassInfo.fpv;
+				result = TBFileField.BFileFieldClassInfo.Instance;
 			else 
 				if ((byte)FieldType == ftLabel)
-					result = TLabelField.LabelFieldClassInfo.fpw;
+					result = TLabelField.LabelFieldClassInfo.Instance;
 				else 
 					if ((byte)FieldType == ftTimeStampTZ || (byte)FieldType == ftTimeStampLTZ)
-						result = TOraTimeStampField.OraTimeStampFieldFactory.fop;
+						result = TOraTimeStampField.OraTimeStampFieldFactory.Prototype;
 					else 
 						if ((byte)FieldType == ftIntervalYM || (byte)FieldType == ftIntervalDS)
-							result = TOraIntervalField.OraIntervalFieldClassInfo.fpx;
+							result = TOraIntervalField.OraIntervalFieldClassInfo.Instance;
 						else 
 							if ((byte)FieldType == ftNumber)
 								result = TOraNumberField.NumberFieldFactory.fpy;
@@ -256,13 +256,13 @@ namespace Devart.Odac.Units{
 		public static String AddWhere(String SQL, String Condition)
 		{
 			String result;
-			result = DBAccess._AddWhere(SQL, Condition, OraParser3.ParserFactory.fls, false);
+			result = DBAccess._AddWhere(SQL, Condition, OraParser3.ParserFactory.Instance, false);
 			return result;
 		}
 		public static String SetWhere(String SQL, String Condition)
 		{
 			String result;
-			result = DBAccess._SetWhere(SQL, Condition, OraParser3.ParserFactory.fls, true);
+			result = DBAccess._SetWhere(SQL, Condition, OraParser3.ParserFactory.Instance, true);
 			return result;
 		}
 		/// <summary>
@@ -277,13 +277,13 @@ namespace Devart.Odac.Units{
 		public static String SetOrderBy(String SQL, String Fields)
 		{
 			String result;
-			result = DBAccess._SetOrderBy(SQL, Fields, OraParser3.ParserFactory.fls);
+			result = DBAccess._SetOrderBy(SQL, Fields, OraParser3.ParserFactory.Instance);
 			return result;
 		}
 		public static String GetOrderBy(String SQL)
 		{
 			String result;
-			result = DBAccess._GetOrderBy(SQL, OraParser3.ParserFactory.fls);
+			result = DBAccess._GetOrderBy(SQL, OraParser3.ParserFactory.Instance);
 			return result;
 		}
 		/// <summary>
@@ -637,17 +637,17 @@ namespace Devart.Odac.Units{
 		public static void RegisterFieldClasses()
 		{
 			if(Classes.GetClass("TCursorField") == null)
-				Classes.RegisterClass((ClassReference)TCursorField.CursorFieldFactory.flm);
+				Classes.RegisterClass((ClassReference)TCursorField.CursorFieldFactory.Prototype);
 			if(Classes.GetClass("TBFileField") == null)
-				Classes.RegisterClass((ClassReference)TBFileField.BFileFieldClassInfo.fpv);
+				Classes.RegisterClass((ClassReference)TBFileField.BFileFieldClassInfo.Instance);
 			if(Classes.GetClass("TOraDataSetField") == null)
-				Classes.RegisterClass((ClassReference)TOraDataSetField.OraDataSetFieldFactory.foo);
+				Classes.RegisterClass((ClassReference)TOraDataSetField.OraDataSetFieldFactory.Prototype);
 			if(Classes.GetClass("TOraReferenceField") == null)
-				Classes.RegisterClass((ClassReference)TOraReferenceField.OraReferenceFieldFactory.fon);
+				Classes.RegisterClass((ClassReference)TOraReferenceField.OraReferenceFieldFactory.Prototype);
 			if(Classes.GetClass("TOraTimeStampField") == null)
-				Classes.RegisterClass((ClassReference)TOraTimeStampField.OraTimeStampFieldFactory.fop);
+				Classes.RegisterClass((ClassReference)TOraTimeStampField.OraTimeStampFieldFactory.Prototype);
 			if(Classes.GetClass("TOraIntervalField") == null)
-				Classes.RegisterClass((ClassReference)TOraIntervalField.OraIntervalFieldClassInfo.fpx);
+				Classes.RegisterClass((ClassReference)TOraIntervalField.OraIntervalFieldClassInfo.Instance);
 			if(Classes.GetClass("TOraNumberField") == null)
 				Classes.RegisterClass((ClassReference)TOraNumberField.NumberFieldFactory.fpy);
 			if(Classes.GetClass("TOraXMLField") == null)

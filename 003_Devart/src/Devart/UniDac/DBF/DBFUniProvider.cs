@@ -20,7 +20,7 @@ namespace Devart.UniDac.DBF
 				// FInstanceTypeHandle and FClassParent describe this class reference to the base
 				// machinery: the concrete type it builds and the class reference of its parent.
 				FInstanceTypeHandle = typeof(Devart.UniDac.DBF.TDBFFormatter).TypeHandle;
-				FClassParent = Devart.UniDac.TUniSqlFormatter.FormatterClassType.eug;
+				FClassParent = Devart.UniDac.TUniSqlFormatter.FormatterClassType.Instance;
 			}
 			
 			static DbfFormatterFactory()
@@ -63,7 +63,7 @@ namespace Devart.ADSDac
 			public ConnectionPoolManagerFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TADSConnectionPoolManager).TypeHandle;
-				FClassParent = Devart.Dac.TCRConnectionPoolManager.ConnectionPoolManagerFactory.eqt;
+				FClassParent = Devart.Dac.TCRConnectionPoolManager.ConnectionPoolManagerFactory.Instance;
 			}
 			
 			static ConnectionPoolManagerFactory()
@@ -133,7 +133,7 @@ namespace Devart.ADSDac
 			public LocalConnectionPoolFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TADSLocalConnectionPool).TypeHandle;
-				FClassParent = Devart.Dac.TCRLocalConnectionPool.LocalConnectionPoolFactory.eti;
+				FClassParent = Devart.Dac.TCRLocalConnectionPool.LocalConnectionPoolFactory.Instance;
 			}
 			
 			static LocalConnectionPoolFactory()
@@ -170,7 +170,7 @@ namespace Devart.ADSDac
 			public ConnectionFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TADSConnection).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCConnection.ODBCConnectionFactory.fht;
+				FClassParent = Devart.ODBCDac.TODBCConnection.ODBCConnectionFactory.Instance;
 			}
 			
 			static ConnectionFactory()
@@ -205,7 +205,7 @@ namespace Devart.ADSDac
 			public CommandFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TADSCommand).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCCommand.IParserProvider.fhv;
+				FClassParent = Devart.ODBCDac.TODBCCommand.IParserProvider.Instance;
 			}
 			
 			static CommandFactory()
@@ -235,7 +235,7 @@ namespace Devart.ADSDac
 			public RecordSetFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TADSRecordSet).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCRecordSet.ODBCRecordSetFactory.fhu;
+				FClassParent = Devart.ODBCDac.TODBCRecordSet.ODBCRecordSetFactory.Instance;
 			}
 			
 			static RecordSetFactory()
@@ -268,7 +268,7 @@ namespace Devart.ADSDac
 			public DataSetServiceFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TCustomADSDataSetService).TypeHandle;
-				FClassParent = Devart.ODBCDac.TCustomODBCDataSetService.CustomODBCDataSetServiceFactory.fig;
+				FClassParent = Devart.ODBCDac.TCustomODBCDataSetService.CustomODBCDataSetServiceFactory.Instance;
 			}
 			
 			static DataSetServiceFactory()
@@ -302,7 +302,7 @@ namespace Devart.ADSDac
 			public DataSetUpdaterFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TCustomADSDataSetUpdater).TypeHandle;
-				FClassParent = Devart.ODBCDac.TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory.fih;
+				FClassParent = Devart.ODBCDac.TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory.Instance;
 			}
 			
 			static DataSetUpdaterFactory()
@@ -336,7 +336,7 @@ namespace Devart.ADSDac
 			public SQLGeneratorFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TCustomADSSQLGenerator).TypeHandle;
-				FClassParent = Devart.Dac.TDASQLGenerator.DASQLGeneratorFactory.ete;
+				FClassParent = Devart.Dac.TDASQLGenerator.DASQLGeneratorFactory.Instance;
 			}
 			
 			static SQLGeneratorFactory()
@@ -370,7 +370,7 @@ namespace Devart.ADSDac
 			public ScriptProcessorFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TADSScriptProcessor).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCScriptProcessor.ODBCScriptProcessorFactory.fij;
+				FClassParent = Devart.ODBCDac.TODBCScriptProcessor.ODBCScriptProcessorFactory.Instance;
 			}
 			
 			static ScriptProcessorFactory()
@@ -407,7 +407,7 @@ namespace Devart.ADSDac
 			public LoaderFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.ADSDac.TADSLoader).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCLoader.ODBCLoaderFactory.fik;
+				FClassParent = Devart.ODBCDac.TODBCLoader.ODBCLoaderFactory.Instance;
 			}
 			
 			static LoaderFactory()
@@ -453,7 +453,7 @@ namespace Devart.UniDac.Advantage
 				FInstanceTypeHandle = typeof(Devart.UniDac.Advantage.TADSConnectDialogService).TypeHandle;
 				// Both connect-dialog factories use euf as their parent and differ only in the
 				// concrete dialog service they build.
-				FClassParent = Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory.euf;
+				FClassParent = Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory.Instance;
 			}
 			
 			static ConnectDialogServiceFactory()
@@ -485,7 +485,7 @@ namespace Devart.UniDac.Advantage
 				FInstanceTypeHandle = typeof(Devart.UniDac.Advantage.TADSFormatter).TypeHandle;
 				// The ADS, Access and DBF formatter factories all use eug as their parent, so they
 				// share one base formatter reference.
-				FClassParent = Devart.UniDac.TUniSqlFormatter.FormatterClassType.eug;
+				FClassParent = Devart.UniDac.TUniSqlFormatter.FormatterClassType.Instance;
 			}
 			
 			static FormatterFactory()
@@ -518,7 +518,7 @@ namespace Devart.AccessDac
 			public ConnectionFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.AccessDac.TAccessConnection).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCConnection.ODBCConnectionFactory.fht;
+				FClassParent = Devart.ODBCDac.TODBCConnection.ODBCConnectionFactory.Instance;
 			}
 			
 			static ConnectionFactory()
@@ -548,7 +548,7 @@ namespace Devart.AccessDac
 			public CommandFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.AccessDac.TAccessCommand).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCCommand.IParserProvider.fhv;
+				FClassParent = Devart.ODBCDac.TODBCCommand.IParserProvider.Instance;
 			}
 			
 			static CommandFactory()
@@ -558,12 +558,12 @@ namespace Devart.AccessDac
 			}
 			
 			/// <summary>
-			/// Access commands take their SQL info from AccessSqlInfoFactory.fla instead of the
+			/// Access commands take their SQL info from AccessSqlInfoFactory.Instance instead of the
 			/// inherited ODBC choice.
 			/// </summary>
 			public override Devart.Dac.TSQLInfo.SqlInfoClass GetSQLInfoClass()
 			{
-				Devart.Dac.TSQLInfo.SqlInfoClass result = Devart.AccessDac.TAccessSQLInfo.AccessSqlInfoFactory.fla;
+				Devart.Dac.TSQLInfo.SqlInfoClass result = Devart.AccessDac.TAccessSQLInfo.AccessSqlInfoFactory.Instance;
 				return result;
 			}
 			
@@ -601,7 +601,7 @@ namespace Devart.AccessDac
 			public ParserFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.AccessDac.TAccessParser).TypeHandle;
-				FClassParent = Devart.Dac.TSQLParser.SqlParserClass.epr;
+				FClassParent = Devart.Dac.TSQLParser.SqlParserClass.Instance;
 			}
 			
 			static ParserFactory()
@@ -655,7 +655,7 @@ namespace Devart.AccessDac
 			public RecordSetFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.AccessDac.TAccessRecordSet).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCRecordSet.ODBCRecordSetFactory.fhu;
+				FClassParent = Devart.ODBCDac.TODBCRecordSet.ODBCRecordSetFactory.Instance;
 			}
 			
 			static RecordSetFactory()
@@ -685,7 +685,7 @@ namespace Devart.AccessDac
 			public DataSetServiceFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.AccessDac.TCustomAccessDataSetService).TypeHandle;
-				FClassParent = Devart.ODBCDac.TCustomODBCDataSetService.CustomODBCDataSetServiceFactory.fig;
+				FClassParent = Devart.ODBCDac.TCustomODBCDataSetService.CustomODBCDataSetServiceFactory.Instance;
 			}
 			
 			static DataSetServiceFactory()
@@ -715,7 +715,7 @@ namespace Devart.AccessDac
 			public DataSetUpdaterFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.AccessDac.TCustomAccessDataSetUpdater).TypeHandle;
-				FClassParent = Devart.ODBCDac.TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory.fih;
+				FClassParent = Devart.ODBCDac.TCustomODBCDataSetUpdater.CustomODBCDataSetUpdaterFactory.Instance;
 			}
 			
 			static DataSetUpdaterFactory()
@@ -747,7 +747,7 @@ namespace Devart.AccessDac
 			public LoaderFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.AccessDac.TAccessLoader).TypeHandle;
-				FClassParent = Devart.ODBCDac.TODBCLoader.ODBCLoaderFactory.fik;
+				FClassParent = Devart.ODBCDac.TODBCLoader.ODBCLoaderFactory.Instance;
 			}
 			
 			static LoaderFactory()
@@ -791,7 +791,7 @@ namespace Devart.UniDac.Access
 			public ConnectDialogServiceFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.UniDac.Access.TAccessConnectDialogService).TypeHandle;
-				FClassParent = Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory.euf;
+				FClassParent = Devart.UniDac.TConnectDialogService.ConnectDialogServiceFactory.Instance;
 			}
 			
 			static ConnectDialogServiceFactory()
@@ -821,7 +821,7 @@ namespace Devart.UniDac.Access
 			public FormatterFactory()
 			{
 				FInstanceTypeHandle = typeof(Devart.UniDac.Access.TAccessFormatter).TypeHandle;
-				FClassParent = Devart.UniDac.TUniSqlFormatter.FormatterClassType.eug;
+				FClassParent = Devart.UniDac.TUniSqlFormatter.FormatterClassType.Instance;
 			}
 			
 			static FormatterFactory()

@@ -193,7 +193,6 @@ namespace Devart.UniDac.DBF
 		public partial class DbfUniProviderFactory : TODBCUniProvider.ODBCProviderFactory
 		{
                 public static new DbfUniProviderFactory Instance;
-                public static DbfUniProviderFactory fjz => Instance;
                 public DbfUniProviderFactory()
                 {
 		FInstanceTypeHandle = typeof(TDBFUniProvider).TypeHandle;

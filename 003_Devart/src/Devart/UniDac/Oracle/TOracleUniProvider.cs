@@ -27,7 +27,6 @@ namespace Devart.UniDac.Oracle
 		[ComVisible(false), CLSCompliant(false)]
 		public class OracleProviderDescriptor : TUniProvider.UniProviderClass
 		{
-			public static OracleProviderDescriptor exl => Instance;
 			public static OracleProviderDescriptor Instance;
 
 			/// <summary>

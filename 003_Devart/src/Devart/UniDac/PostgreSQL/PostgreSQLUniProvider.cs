@@ -78,7 +78,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		
 	{
 		TSQLParser.SqlParserClass Result;
-		Result = Devart.PgDac.TPgParser.ParserFactory.fel;
+		Result = Devart.PgDac.TPgParser.ParserFactory.Instance;
 		return Result;
 	}
 	public override TCRConnectionParameters.ConnectionParametersMetaclass GetConnectionParametersClass()
@@ -92,105 +92,105 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		
 	{
 		TCRConnectionPoolManager.ConnectionPoolManagerFactory Result;
-		Result = Devart.PgDac.TPgConnectionPoolManager.PgConnectionPoolManagerFactory.ffu;
+		Result = Devart.PgDac.TPgConnectionPoolManager.PgConnectionPoolManagerFactory.PgConnectionPoolManagerTypeInfo;
 		return Result;
 	}
 	public override TCRConnection.ClassSelf GetConnectionClass()
 		
 	{
 		TCRConnection.ClassSelf Result;
-		Result = Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea;
+		Result = Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance;
 		return Result;
 	}
 	public override TCRServerEnumerator.ServerEnumeratorFactory GetServerEnumeratorClass()
 		
 	{
 		TCRServerEnumerator.ServerEnumeratorFactory Result;
-		Result = Devart.PgDac.TPgServerEnumerator.PgServerEnumeratorFactory.ffy;
+		Result = Devart.PgDac.TPgServerEnumerator.PgServerEnumeratorFactory.PgServerEnumeratorTypeInfo;
 		return Result;
 	}
 	public override TCRTransaction.CrTransactionClassRef GetTransactionClass()
 		
 	{
 		TCRTransaction.CrTransactionClassRef Result;
-		Result = Devart.PgDac.TPgSQLTransaction.PgSQLTransactionFactory.ffo;
+		Result = Devart.PgDac.TPgSQLTransaction.PgSQLTransactionFactory.PgSQLTransactionTypeInfo;
 		return Result;
 	}
 	public override TCRCommand.CommandFactory GetCommandClass()
 		
 	{
 		TCRCommand.CommandFactory Result;
-		Result = Devart.PgDac.TPgSQLCommand.CommandFactory.fej;
+		Result = Devart.PgDac.TPgSQLCommand.CommandFactory.Instance;
 		return Result;
 	}
 	public override TCRRecordSet.CRRecordSetFactory GetRecordSetClass()
 		
 	{
 		TCRRecordSet.CRRecordSetFactory Result;
-		Result = Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem;
+		Result = Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance;
 		return Result;
 	}
 	public override TDADataSetService.DADataSetServiceFactory GetDataSetServiceClass()
 		
 	{
 		TDADataSetService.DADataSetServiceFactory Result;
-		Result = Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.ffz;
+		Result = Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.CustomPgDataSetServiceTypeInfo;
 		return Result;
 	}
 	public override TDAScriptProcessor.ScriptProcessorFactory GetScriptProcessorClass()
 		
 	{
 		TDAScriptProcessor.ScriptProcessorFactory Result;
-		Result = Devart.PgDac.TPgScriptProcessor.PgScriptProcessorFactory.fgd;
+		Result = Devart.PgDac.TPgScriptProcessor.PgScriptProcessorFactory.PgScriptProcessorTypeInfo;
 		return Result;
 	}
 	public override TCRLoader.LoaderClassFactory GetLoaderClass()
 		
 	{
 		TCRLoader.LoaderClassFactory Result;
-		Result = Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.fge;
+		Result = Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.PgSQLLoaderTypeInfo;
 		return Result;
 	}
 	public override TCRAlerter.AlerterFactory GetAlerterClass()
 		
 	{
 		TCRAlerter.AlerterFactory Result;
-		Result = Devart.PgDac.TPgSQLAlerter.PgSQLAlerterFactory.fgg;
+		Result = Devart.PgDac.TPgSQLAlerter.PgSQLAlerterFactory.PgSQLAlerterTypeInfo;
 		return Result;
 	}
 	public override TDADumpProcessor.DumpProcessorFactory GetDumpProcessorClass()
 		
 	{
 		TDADumpProcessor.DumpProcessorFactory Result;
-		Result = Devart.PgDac.TCustomPgDumpProcessor.PgDumpProcessorFactory.fgh;
+		Result = Devart.PgDac.TCustomPgDumpProcessor.PgDumpProcessorFactory.Instance;
 		return Result;
 	}
 	public override TCRMetaData.CRMetaDataFactory GetMetaDataClass()
 		
 	{
 		TCRMetaData.CRMetaDataFactory Result;
-		Result = Devart.PgDac.TPgSQLMetaData.PgSQLMetaDataFactory.ffh;
+		Result = Devart.PgDac.TPgSQLMetaData.PgSQLMetaDataFactory.PgSQLMetaDataTypeInfo;
 		return Result;
 	}
 	public override TConnectDialogService.ConnectDialogServiceFactory GetConnectDialogServiceClass()
 		
 	{
 		TConnectDialogService.ConnectDialogServiceFactory Result;
-		Result = TPgConnectDialogService.PgConnectDialogServiceFactory.fgi;
+		Result = TPgConnectDialogService.PgConnectDialogServiceFactory.Instance;
 		return Result;
 	}
 	public override TDataTypesMap.DataTypesMapFactory GetDataTypesMap()
 		
 	{
 		TDataTypesMap.DataTypesMapFactory Result;
-		Result = Devart.PgDac.TCustomPgDataTypesMap.PgDataTypesMapFactory.fgj;
+		Result = Devart.PgDac.TCustomPgDataTypesMap.PgDataTypesMapFactory.Instance;
 		return Result;
 	}
 	public override TUniSqlFormatter.FormatterClassType GetSqlFormatterClass()
 		
 	{
 		TUniSqlFormatter.FormatterClassType Result;
-		Result = TPgSqlFormatter.PgSqlFormatterFactory.fgk;
+		Result = TPgSqlFormatter.PgSqlFormatterFactory.Instance;
 		return Result;
 	}
 	/// <summary>
@@ -206,7 +206,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		{
 			case TFieldType.ftBlob :
 			case TFieldType.ftMemo :
-				Result = TCompressedBlob.CompressedBlobFactory.esh;
+				Result = TCompressedBlob.CompressedBlobFactory.Instance;
 				break;
 			case TFieldType.ftCursor :
 				Result = Devart.PgDac.TPgRefCursor.PgRefCursorFactory.RefCursorTypeInfo;
@@ -274,21 +274,21 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 			// Each connection option targets both the connection and TPgConnectionParameters. Its
 			// ID must match a case in TPgConnectionParameters.SetProp, e.g. 1029 for
 			// ApplicationName; otherwise the parameters object passes it to the base.
-			FConnectionOptions.Add(new TStringOption("ApplicationName", 1029 /* prApplicationName */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
-			FConnectionOptions.Add(new TStringOption("Charset", 1003 /* prCharset */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
+			FConnectionOptions.Add(new TStringOption("ApplicationName", 1029 /* prApplicationName */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
+			FConnectionOptions.Add(new TStringOption("Charset", 1003 /* prCharset */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
 			// Defaults: ConnectionTimeout 15, ProtocolVersion pv30, SSLMode smDisable, UseUnicode
 			// false, and empty strings for the text options.
-			FConnectionOptions.Add(new TIntegerOption("ConnectionTimeout", 1004 /* prConnectionTimeout */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, 15));
-			FConnectionOptions.Add(new TEnumeratorOption("ProtocolVersion", 1017 /* prProtocolVersion */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, TProtocolVersion.pv30, typeof(TProtocolVersion)));
-			FConnectionOptions.Add(new TStringOption("Schema", 1001 /* prSchema */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
-			FConnectionOptions.Add(new TBooleanOption("UseUnicode", 1002 /* prUseUnicode */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, false));
+			FConnectionOptions.Add(new TIntegerOption("ConnectionTimeout", 1004 /* prConnectionTimeout */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, 15));
+			FConnectionOptions.Add(new TEnumeratorOption("ProtocolVersion", 1017 /* prProtocolVersion */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, TProtocolVersion.pv30, typeof(TProtocolVersion)));
+			FConnectionOptions.Add(new TStringOption("Schema", 1001 /* prSchema */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
+			FConnectionOptions.Add(new TBooleanOption("UseUnicode", 1002 /* prUseUnicode */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, false));
 			// With the default smDisable, TPgConnectionParameters.Equals ignores the four SSL
 			// options below.
-			FConnectionOptions.Add(new TEnumeratorOption("SSLMode", 1018 /* prSSLMode */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, TSSLMode.smDisable, typeof(TSSLMode)));
-			FConnectionOptions.Add(new TStringOption("SSLCACert", 1019 /* prSSLCACert */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
-			FConnectionOptions.Add(new TStringOption("SSLCert", 1020 /* prSSLCert */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
-			FConnectionOptions.Add(new TStringOption("SSLKey", 1021 /* prSSLKey */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
-			FConnectionOptions.Add(new TStringOption("SSLCipherList", 1022 /* prSSLCipherList */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.fea, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
+			FConnectionOptions.Add(new TEnumeratorOption("SSLMode", 1018 /* prSSLMode */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, TSSLMode.smDisable, typeof(TSSLMode)));
+			FConnectionOptions.Add(new TStringOption("SSLCACert", 1019 /* prSSLCACert */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
+			FConnectionOptions.Add(new TStringOption("SSLCert", 1020 /* prSSLCert */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
+			FConnectionOptions.Add(new TStringOption("SSLKey", 1021 /* prSSLKey */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
+			FConnectionOptions.Add(new TStringOption("SSLCipherList", 1022 /* prSSLCipherList */ , new ClassReference[]{Devart.PgDac.TPgSQLConnection.ConnectionFactory.Instance, Devart.PgDac.TPgConnectionParameters.ConnectionParametersDescriptor.Instance2}, ""));
 		}
 		Result = FConnectionOptions;
 		return Result;
@@ -304,9 +304,9 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		if (FSQLOptions == null)
 		{
 			FSQLOptions = new TOptionsList((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as PostgreSQLProviderDescriptor).GetProviderName());
-			FSQLOptions.Add(new TIntegerOption("CommandTimeout", 1013 /* prCommandTimeout */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.fej}, 0));
-			FSQLOptions.Add(new TBooleanOption("UnpreparedExecute", 1009 /* prUnpreparedExecute */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.fej}, false));
-			FSQLOptions.Add(new TBooleanOption("UseParamTypes", 1027 /* prUseParamTypes */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.fej}, false));
+			FSQLOptions.Add(new TIntegerOption("CommandTimeout", 1013 /* prCommandTimeout */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.Instance}, 0));
+			FSQLOptions.Add(new TBooleanOption("UnpreparedExecute", 1009 /* prUnpreparedExecute */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.Instance}, false));
+			FSQLOptions.Add(new TBooleanOption("UseParamTypes", 1027 /* prUseParamTypes */ , new ClassReference[]{Devart.PgDac.TPgSQLCommand.CommandFactory.Instance}, false));
 		}
 		Result = FSQLOptions;
 		return Result;
@@ -326,19 +326,19 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 			// AutoDeleteBlob, CacheBlobs, ExtendedFieldsInfo and FetchAll default to true.
 			// CommandTimeout defaults to 0, SequenceMode to _smPost, and the rest to false or
 			// empty.
-			FDataSetOptions.Add(new TBooleanOption("AutoDeleteBlob", 101 /* prAutoDeleteBlob */ , new ClassReference[]{Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.ffz}, true));
-			FDataSetOptions.Add(new TBooleanOption("CacheBlobs", 1011 /* prCacheBlobs */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, true));
-			FDataSetOptions.Add(new TIntegerOption("CommandTimeout", 1013 /* prCommandTimeout */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, 0));
-			FDataSetOptions.Add(new TBooleanOption("DeferredBlobRead", 1012 /* prDeferredBlobRead */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, false));
-			FDataSetOptions.Add(new TBooleanOption("ExtendedFieldsInfo", 51 /* prExtendedFieldsInfo */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, true));
-			FDataSetOptions.Add(new TBooleanOption("FetchAll", 22 /* prFetchAll */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, true));
-			FDataSetOptions.Add(new TStringOption("KeySequence", 102 /* prKeySequence */ , new ClassReference[]{Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.ffz}, ""));
-			FDataSetOptions.Add(new TBooleanOption("OIDAsInt", 1010 /* prOIDAsInt */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, false));
-			FDataSetOptions.Add(new TEnumeratorOption("SequenceMode", 103 /* prSequenceMode */ , new ClassReference[]{Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.ffz}, _TSequenceMode._smPost, typeof(_TSequenceMode)));
-			FDataSetOptions.Add(new TBooleanOption("UnknownAsString", 1015 /* prUnknownAsString */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, false));
-			FDataSetOptions.Add(new TBooleanOption("UnpreparedExecute", 1009 /* prUnpreparedExecute */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, false));
-			FDataSetOptions.Add(new TBooleanOption("UseParamTypes", 1027 /* prUseParamTypes */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, false));
-			FDataSetOptions.Add(new TBooleanOption("CursorWithHold", 1028 /* prCursorWithHold */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.fem}, false));
+			FDataSetOptions.Add(new TBooleanOption("AutoDeleteBlob", 101 /* prAutoDeleteBlob */ , new ClassReference[]{Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.CustomPgDataSetServiceTypeInfo}, true));
+			FDataSetOptions.Add(new TBooleanOption("CacheBlobs", 1011 /* prCacheBlobs */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, true));
+			FDataSetOptions.Add(new TIntegerOption("CommandTimeout", 1013 /* prCommandTimeout */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, 0));
+			FDataSetOptions.Add(new TBooleanOption("DeferredBlobRead", 1012 /* prDeferredBlobRead */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, false));
+			FDataSetOptions.Add(new TBooleanOption("ExtendedFieldsInfo", 51 /* prExtendedFieldsInfo */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, true));
+			FDataSetOptions.Add(new TBooleanOption("FetchAll", 22 /* prFetchAll */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, true));
+			FDataSetOptions.Add(new TStringOption("KeySequence", 102 /* prKeySequence */ , new ClassReference[]{Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.CustomPgDataSetServiceTypeInfo}, ""));
+			FDataSetOptions.Add(new TBooleanOption("OIDAsInt", 1010 /* prOIDAsInt */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, false));
+			FDataSetOptions.Add(new TEnumeratorOption("SequenceMode", 103 /* prSequenceMode */ , new ClassReference[]{Devart.PgDac.TCustomPgDataSetService.CustomPgDataSetServiceFactory.CustomPgDataSetServiceTypeInfo}, _TSequenceMode._smPost, typeof(_TSequenceMode)));
+			FDataSetOptions.Add(new TBooleanOption("UnknownAsString", 1015 /* prUnknownAsString */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, false));
+			FDataSetOptions.Add(new TBooleanOption("UnpreparedExecute", 1009 /* prUnpreparedExecute */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, false));
+			FDataSetOptions.Add(new TBooleanOption("UseParamTypes", 1027 /* prUseParamTypes */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, false));
+			FDataSetOptions.Add(new TBooleanOption("CursorWithHold", 1028 /* prCursorWithHold */ , new ClassReference[]{Devart.PgDac.TPgSQLRecordSet.RecordSetFactory.Instance}, false));
 		}
 		Result = FDataSetOptions;
 		return Result;
@@ -368,8 +368,8 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		if (FLoaderOptions == null)
 		{
 			FLoaderOptions = new TOptionsList((Elrevia.Delphi.Units.System.__nef0726f7190bd53527b35cfc(this) as PostgreSQLProviderDescriptor).GetProviderName());
-			FLoaderOptions.Add(new TBooleanOption("TextMode", 1026 /* prTextMode */ , new ClassReference[]{Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.fge}, false));
-			FLoaderOptions.Add(new TIntegerOption("BufferSize", 1025 /* prBufferSize */ , new ClassReference[]{Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.fge}, 8192));
+			FLoaderOptions.Add(new TBooleanOption("TextMode", 1026 /* prTextMode */ , new ClassReference[]{Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.PgSQLLoaderTypeInfo}, false));
+			FLoaderOptions.Add(new TIntegerOption("BufferSize", 1025 /* prBufferSize */ , new ClassReference[]{Devart.PgDac.TPgSQLLoader.PgSQLLoaderFactory.PgSQLLoaderTypeInfo}, 8192));
 		}
 		Result = FLoaderOptions;
 		return Result;
@@ -386,7 +386,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 			Elrevia.Delphi.Units.System.__na9e2653a6652c9751c5e0669("Assertion failure", "D:\\Projects\\Delphi\\Dac\\PostgreSql\\Source\\UniProvider\\PostgreSQLUniProvider.pas", 315);
 		}
 		// Gets the underlying PostgreSQL connection object behind the access-layer component.
-		c = (TPgSQLConnection)(TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, Connection));
+		c = (TPgSQLConnection)(TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.Instance, Connection));
 		// The protocol's transport must be a TCRVioTcp; any other type makes this cast throw
 		// InvalidCastException.
 		Result = (IntPtr)(((TCRVioTcp)(c.GetProtocol().Net.Vio)).GetSocket());

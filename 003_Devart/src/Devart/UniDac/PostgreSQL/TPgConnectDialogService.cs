@@ -9,7 +9,6 @@ namespace Devart.UniDac.PostgreSQL
         public partial class PgConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
         {
             public static new PgConnectDialogServiceFactory Instance;
-            public static PgConnectDialogServiceFactory fgi => Instance;
             /// <summary>
             /// Binds this class reference to TPgConnectDialogService, with the general connect
             /// dialog factory as its parent.

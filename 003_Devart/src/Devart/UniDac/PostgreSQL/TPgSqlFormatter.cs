@@ -8,7 +8,6 @@ namespace Devart.UniDac.PostgreSQL
         public partial class PgSqlFormatterFactory : TUniSqlFormatter.FormatterClassType
         {
             public static new PgSqlFormatterFactory Instance;
-            public static PgSqlFormatterFactory fgk => Instance;
             /// <summary>
             /// Binds this class reference to TPgSqlFormatter, with the general formatter class
             /// reference as its parent.

@@ -20,7 +20,6 @@ namespace Devart.UniDac.SQLServer
 		[CLSCompliantAttribute(false)]
 		public class ConnectDialogServiceFactory : TConnectDialogService.ConnectDialogServiceFactory
 		{
-			public static ConnectDialogServiceFactory fby => Instance;
 			public static new ConnectDialogServiceFactory Instance;
 			
 			public ConnectDialogServiceFactory() : base()
@@ -52,7 +51,6 @@ namespace Devart.UniDac.SQLServer
 		[CLSCompliantAttribute(false)]
 		public class SqlFormatterFactory : TUniSqlFormatter.FormatterClassType
 		{
-			public static SqlFormatterFactory fca => Instance;
 			/// <summary>
 			/// new hides FormatterClassType.Instance. Reading it through the base name still yields
 			/// the generic formatter reference.

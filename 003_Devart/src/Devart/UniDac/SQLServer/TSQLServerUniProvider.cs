@@ -43,7 +43,7 @@ namespace Devart.UniDac.SQLServer
 
         public override TSQLParser.SqlParserClass GetParserClass()
         {
-            return TMSParser.ParserFactory.fau;
+            return TMSParser.ParserFactory.Instance;
         }
 
         public override TCRConnectionParameters.ConnectionParametersMetaclass GetConnectionParametersClass()
@@ -53,72 +53,72 @@ namespace Devart.UniDac.SQLServer
 
         public override TCRConnectionPoolManager.ConnectionPoolManagerFactory GetConnectionPoolingManagerClass()
         {
-            return TMSConnectionPoolManager.ConnectionPoolManagerFactory.fao;
+            return TMSConnectionPoolManager.ConnectionPoolManagerFactory.Instance;
         }
 
         public override TCRConnection.ClassSelf GetConnectionClass()
         {
-            return TOLEDBConnection.ConnectionSelfType.faq;
+            return TOLEDBConnection.ConnectionSelfType.Instance;
         }
 
         public override TCRServerEnumerator.ServerEnumeratorFactory GetServerEnumeratorClass()
         {
-            return TMSServerEnumerator.ServerEnumeratorFactory.fbp;
+            return TMSServerEnumerator.ServerEnumeratorFactory.Instance;
         }
 
         public override TCRTransaction.CrTransactionClassRef GetTransactionClass()
         {
-            return TOLEDBTransaction.TransactionFactory.fbm;
+            return TOLEDBTransaction.TransactionFactory.Instance;
         }
 
         public override TCRCommand.CommandFactory GetCommandClass()
         {
-            return TOLEDBCommand.OLEDBCommandClassInfo.fas;
+            return TOLEDBCommand.OLEDBCommandClassInfo.prototype;
         }
 
         public override TCRRecordSet.CRRecordSetFactory GetRecordSetClass()
         {
-            return TOLEDBRecordSet.OleDbRecordSetFactory.far;
+            return TOLEDBRecordSet.OleDbRecordSetFactory.Instance;
         }
 
         public override TDADataSetService.DADataSetServiceFactory GetDataSetServiceClass()
         {
-            return TCustomMSDataSetService.DataSetServiceFactory.fbq;
+            return TCustomMSDataSetService.DataSetServiceFactory.Instance;
         }
 
         public override TDAScriptProcessor.ScriptProcessorFactory GetScriptProcessorClass()
         {
-            return TMSScriptProcessor.ScriptProcessorFactory.fbt;
+            return TMSScriptProcessor.ScriptProcessorFactory.Instance;
         }
 
         public override TCRLoader.LoaderClassFactory GetLoaderClass()
         {
-            return TOLEDBLoader.LoaderFactory.fbu;
+            return TOLEDBLoader.LoaderFactory.Instance;
         }
 
         public override TDADumpProcessor.DumpProcessorFactory GetDumpProcessorClass()
         {
-            return TCustomMSDumpProcessor.DumpProcessorFactory.fbw;
+            return TCustomMSDumpProcessor.DumpProcessorFactory.Instance;
         }
 
         public override TCRMetaData.CRMetaDataFactory GetMetaDataClass()
         {
-            return TOLEDBMetaData.MetaDataFactory.fbx;
+            return TOLEDBMetaData.MetaDataFactory.Instance;
         }
 
         public override TConnectDialogService.ConnectDialogServiceFactory GetConnectDialogServiceClass()
         {
-            return TMSConnectDialogService.ConnectDialogServiceFactory.fby;
+            return TMSConnectDialogService.ConnectDialogServiceFactory.Instance;
         }
 
         public override TDataTypesMap.DataTypesMapFactory GetDataTypesMap()
         {
-            return TCustomMSDataTypesMap.DataTypesMapFactory.fbz;
+            return TCustomMSDataTypesMap.DataTypesMapFactory.Instance;
         }
 
         public override TUniSqlFormatter.FormatterClassType GetSqlFormatterClass()
         {
-            return TMSSqlFormatter.SqlFormatterFactory.fca;
+            return TMSSqlFormatter.SqlFormatterFactory.Instance;
         }
 
         public override void SetObjectProps(object Obj, TStrings Options, bool SetAllProps)
@@ -147,12 +147,12 @@ namespace Devart.UniDac.SQLServer
                 this.FConnectionOptions = new TOptionsList(ProviderName());
                 this.FConnectionOptions.Add(new TBooleanOption("QuotedIdentifier", 1016, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)true));
                 this.FConnectionOptions.Add(new TBooleanOption("Encrypt", 1018, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)false));
                 // Besides the connection classes, the server enumerator and the connect dialog
@@ -160,76 +160,76 @@ namespace Devart.UniDac.SQLServer
                 // class from the option.
                 this.FConnectionOptions.Add(new TEnumeratorOption("OLEDBProvider", 1028, new ClassReference[4]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype,
-          TMSServerEnumerator.ServerEnumeratorFactory.fbp,
-          TMSConnectDialogService.ConnectDialogServiceFactory.fby
+          TMSServerEnumerator.ServerEnumeratorFactory.Instance,
+          TMSConnectDialogService.ConnectDialogServiceFactory.Instance
         }, (object)TOLEDBProvider.prAuto, typeof(TOLEDBProvider)));
                 this.FConnectionOptions.Add(new TEnumeratorOption("Authentication", 1002, new ClassReference[3]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype,
-          TMSConnectDialogService.ConnectDialogServiceFactory.fby
+          TMSConnectDialogService.ConnectDialogServiceFactory.Instance
         }, (object)TMSAuthentication.auServer, typeof(TMSAuthentication)));
                 // Defaults are boxed as sbyte, short or byte depending on the literal. A reader
                 // that unboxes one straight to int gets InvalidCastException, so it must convert
                 // the value instead.
-                this.FConnectionOptions.Add(new TIntegerOption("ConnectionTimeout", 1014, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(sbyte)15));
+                this.FConnectionOptions.Add(new TIntegerOption("ConnectionTimeout", 1014, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(sbyte)15));
                 this.FConnectionOptions.Add(new TStringOption("Language", 1017, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)""));
                 this.FConnectionOptions.Add(new TBooleanOption("PersistSecurityInfo", 1030, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)false));
                 this.FConnectionOptions.Add(new TBooleanOption("AutoTranslate", 1026, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)true));
                 this.FConnectionOptions.Add(new TStringOption("NetworkLibrary", 1019, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)""));
                 this.FConnectionOptions.Add(new TStringOption("ApplicationName", 1023, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)""));
                 this.FConnectionOptions.Add(new TStringOption("WorkstationID", 1024, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)""));
                 this.FConnectionOptions.Add(new TIntegerOption("PacketSize", 1020, new ClassReference[2]
         {
-          TOLEDBConnection.ConnectionSelfType.faq,
+          TOLEDBConnection.ConnectionSelfType.Instance,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
         }, (object)(short)4096));
-                this.FConnectionOptions.Add(new TStringOption("InitialFileName", 1031, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)""));
-                this.FConnectionOptions.Add(new TBooleanOption("MultipleActiveResultSets", 1032, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)false));
-                this.FConnectionOptions.Add(new TStringOption("FailoverPartner", 1040, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)""));
-                this.FConnectionOptions.Add(new TBooleanOption("TrustServerCertificate", 1043, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)false));
-                this.FConnectionOptions.Add(new TIntegerOption("LockTimeout", 1047, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(short)2000));
-                this.FConnectionOptions.Add(new TEnumeratorOption("CompactInitMode", 1054, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)TMSInitMode.imReadWrite, typeof(TMSInitMode)));
+                this.FConnectionOptions.Add(new TStringOption("InitialFileName", 1031, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)""));
+                this.FConnectionOptions.Add(new TBooleanOption("MultipleActiveResultSets", 1032, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)false));
+                this.FConnectionOptions.Add(new TStringOption("FailoverPartner", 1040, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)""));
+                this.FConnectionOptions.Add(new TBooleanOption("TrustServerCertificate", 1043, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)false));
+                this.FConnectionOptions.Add(new TIntegerOption("LockTimeout", 1047, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(short)2000));
+                this.FConnectionOptions.Add(new TEnumeratorOption("CompactInitMode", 1054, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)TMSInitMode.imReadWrite, typeof(TMSInitMode)));
                 // This default is read from the machine's system default LCID when the list is
                 // first built. It therefore differs between machines and stays fixed for this
                 // provider instance afterwards.
-                this.FConnectionOptions.Add(new TIntegerOption("CompactLocaleIdentifier", 1070, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)Elrevia.Vcl.Units.Windows.GetSystemDefaultLCID()));
-                this.FConnectionOptions.Add(new TIntegerOption("CompactLockEscalation", 1053, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(sbyte)100));
-                this.FConnectionOptions.Add(new TEnumeratorOption("CompactTransactionCommitMode", 1051, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)TCompactCommitMode.cmAsynchCommit, typeof(TCompactCommitMode)));
-                this.FConnectionOptions.Add(new TIntegerOption("CompactMaxDatabaseSize", 1039, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(byte)128));
-                this.FConnectionOptions.Add(new TIntegerOption("CompactMaxBufferSize", 1049, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(short)640));
-                this.FConnectionOptions.Add(new TStringOption("CompactTempFileDirectory", 1044, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)""));
-                this.FConnectionOptions.Add(new TIntegerOption("CompactTempFileMaxSize", 1045, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(byte)128));
-                this.FConnectionOptions.Add(new TIntegerOption("CompactDefaultLockEscalation", 1046, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(sbyte)100));
-                this.FConnectionOptions.Add(new TIntegerOption("CompactAutoShrinkThreshold", 1048, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(sbyte)60));
-                this.FConnectionOptions.Add(new TIntegerOption("CompactFlushInterval", 1050, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)(sbyte)10));
-                this.FConnectionOptions.Add(new TEnumeratorOption("CompactVersion", 1056, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)TCompactVersion.cvAuto, typeof(TCompactVersion)));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactLocaleIdentifier", 1070, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)Elrevia.Vcl.Units.Windows.GetSystemDefaultLCID()));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactLockEscalation", 1053, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(sbyte)100));
+                this.FConnectionOptions.Add(new TEnumeratorOption("CompactTransactionCommitMode", 1051, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)TCompactCommitMode.cmAsynchCommit, typeof(TCompactCommitMode)));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactMaxDatabaseSize", 1039, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(byte)128));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactMaxBufferSize", 1049, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(short)640));
+                this.FConnectionOptions.Add(new TStringOption("CompactTempFileDirectory", 1044, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)""));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactTempFileMaxSize", 1045, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(byte)128));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactDefaultLockEscalation", 1046, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(sbyte)100));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactAutoShrinkThreshold", 1048, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(sbyte)60));
+                this.FConnectionOptions.Add(new TIntegerOption("CompactFlushInterval", 1050, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)(sbyte)10));
+                this.FConnectionOptions.Add(new TEnumeratorOption("CompactVersion", 1056, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.Instance }, (object)TCompactVersion.cvAuto, typeof(TCompactVersion)));
             }
             return this.FConnectionOptions;
         }
@@ -239,8 +239,8 @@ namespace Devart.UniDac.SQLServer
             if (this.FSQLOptions == null)
             {
                 this.FSQLOptions = new TOptionsList(ProviderName());
-                this.FSQLOptions.Add(new TIntegerOption("CommandTimeout", 1015, new ClassReference[1] { TOLEDBCommand.OLEDBCommandClassInfo.fas }, (object)(sbyte)0));
-                this.FSQLOptions.Add(new TBooleanOption("DescribeParams", 54, new ClassReference[1] { TOLEDBCommand.OLEDBCommandClassInfo.fas }, (object)false));
+                this.FSQLOptions.Add(new TIntegerOption("CommandTimeout", 1015, new ClassReference[1] { TOLEDBCommand.OLEDBCommandClassInfo.prototype }, (object)(sbyte)0));
+                this.FSQLOptions.Add(new TBooleanOption("DescribeParams", 54, new ClassReference[1] { TOLEDBCommand.OLEDBCommandClassInfo.prototype }, (object)false));
             }
             return this.FSQLOptions;
         }
@@ -250,21 +250,21 @@ namespace Devart.UniDac.SQLServer
             if (this.FDataSetOptions == null)
             {
                 this.FDataSetOptions = new TOptionsList(ProviderName());
-                this.FDataSetOptions.Add(new TBooleanOption("FetchAll", 22, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.far }, (object)true));
+                this.FDataSetOptions.Add(new TBooleanOption("FetchAll", 22, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.Instance }, (object)true));
                 // CommandTimeout reuses id 1015 from GetSQLOptions, but here it targets the record
                 // set class instead of the command class.
-                this.FDataSetOptions.Add(new TIntegerOption("CommandTimeout", 1015, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.far }, (object)(sbyte)0));
-                this.FDataSetOptions.Add(new TBooleanOption("UniqueRecords", 1008, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.far }, (object)false));
-                this.FDataSetOptions.Add(new TBooleanOption("CursorUpdate", 1012, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.far }, (object)true));
+                this.FDataSetOptions.Add(new TIntegerOption("CommandTimeout", 1015, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.Instance }, (object)(sbyte)0));
+                this.FDataSetOptions.Add(new TBooleanOption("UniqueRecords", 1008, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.Instance }, (object)false));
+                this.FDataSetOptions.Add(new TBooleanOption("CursorUpdate", 1012, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.Instance }, (object)true));
                 // QueryIdentity and CheckRowVersion target the dataset service class, not the
                 // record set class like the neighbouring entries.
-                this.FDataSetOptions.Add(new TBooleanOption("QueryIdentity", 101, new ClassReference[1] { TCustomMSDataSetService.DataSetServiceFactory.fbq }, (object)true));
-                this.FDataSetOptions.Add(new TBooleanOption("CheckRowVersion", 102, new ClassReference[1] { TCustomMSDataSetService.DataSetServiceFactory.fbq }, (object)false));
-                this.FDataSetOptions.Add(new TBooleanOption("DisableMultipleResults", 1066, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.far }, (object)false));
+                this.FDataSetOptions.Add(new TBooleanOption("QueryIdentity", 101, new ClassReference[1] { TCustomMSDataSetService.DataSetServiceFactory.Instance }, (object)true));
+                this.FDataSetOptions.Add(new TBooleanOption("CheckRowVersion", 102, new ClassReference[1] { TCustomMSDataSetService.DataSetServiceFactory.Instance }, (object)false));
+                this.FDataSetOptions.Add(new TBooleanOption("DisableMultipleResults", 1066, new ClassReference[1] { TOLEDBRecordSet.OleDbRecordSetFactory.Instance }, (object)false));
                 // DescribeParams uses id 54 and targets the command class, the same as in
                 // GetSQLOptions. In this list it is the only entry bound to the command rather
                 // than to the record set or service.
-                this.FDataSetOptions.Add(new TBooleanOption("DescribeParams", 54, new ClassReference[1] { TOLEDBCommand.OLEDBCommandClassInfo.fas }, (object)false));
+                this.FDataSetOptions.Add(new TBooleanOption("DescribeParams", 54, new ClassReference[1] { TOLEDBCommand.OLEDBCommandClassInfo.prototype }, (object)false));
             }
             return this.FDataSetOptions;
         }
@@ -283,12 +283,12 @@ namespace Devart.UniDac.SQLServer
             if (this.FLoaderOptions == null)
             {
                 this.FLoaderOptions = new TOptionsList(ProviderName());
-                this.FLoaderOptions.Add(new TBooleanOption("KeepIdentity", 1060, new ClassReference[1] { TOLEDBLoader.LoaderFactory.fbu }, (object)false));
-                this.FLoaderOptions.Add(new TBooleanOption("KeepNulls", 1061, new ClassReference[1] { TOLEDBLoader.LoaderFactory.fbu }, (object)false));
-                this.FLoaderOptions.Add(new TIntegerOption("RowsPerBatch", 1062, new ClassReference[1] { TOLEDBLoader.LoaderFactory.fbu }, (object)(sbyte)0));
-                this.FLoaderOptions.Add(new TIntegerOption("KilobytesPerBatch", 1063, new ClassReference[1] { TOLEDBLoader.LoaderFactory.fbu }, (object)(sbyte)0));
-                this.FLoaderOptions.Add(new TBooleanOption("LockTable", 1064, new ClassReference[1] { TOLEDBLoader.LoaderFactory.fbu }, (object)false));
-                this.FLoaderOptions.Add(new TBooleanOption("CheckConstraints", 1065, new ClassReference[1] { TOLEDBLoader.LoaderFactory.fbu }, (object)false));
+                this.FLoaderOptions.Add(new TBooleanOption("KeepIdentity", 1060, new ClassReference[1] { TOLEDBLoader.LoaderFactory.Instance }, (object)false));
+                this.FLoaderOptions.Add(new TBooleanOption("KeepNulls", 1061, new ClassReference[1] { TOLEDBLoader.LoaderFactory.Instance }, (object)false));
+                this.FLoaderOptions.Add(new TIntegerOption("RowsPerBatch", 1062, new ClassReference[1] { TOLEDBLoader.LoaderFactory.Instance }, (object)(sbyte)0));
+                this.FLoaderOptions.Add(new TIntegerOption("KilobytesPerBatch", 1063, new ClassReference[1] { TOLEDBLoader.LoaderFactory.Instance }, (object)(sbyte)0));
+                this.FLoaderOptions.Add(new TBooleanOption("LockTable", 1064, new ClassReference[1] { TOLEDBLoader.LoaderFactory.Instance }, (object)false));
+                this.FLoaderOptions.Add(new TBooleanOption("CheckConstraints", 1065, new ClassReference[1] { TOLEDBLoader.LoaderFactory.Instance }, (object)false));
             }
             return this.FLoaderOptions;
         }
@@ -298,7 +298,7 @@ namespace Devart.UniDac.SQLServer
             if (this.FDumpOptions == null)
             {
                 this.FDumpOptions = new TOptionsList(ProviderName());
-                this.FDumpOptions.Add(new TBooleanOption("IdentityInsert", 105, new ClassReference[1] { TCustomMSDumpProcessor.DumpProcessorFactory.fbw }, (object)false));
+                this.FDumpOptions.Add(new TBooleanOption("IdentityInsert", 105, new ClassReference[1] { TCustomMSDumpProcessor.DumpProcessorFactory.Instance }, (object)false));
             }
             return this.FDumpOptions;
         }

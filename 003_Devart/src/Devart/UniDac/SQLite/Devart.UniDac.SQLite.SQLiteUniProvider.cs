@@ -24,7 +24,6 @@ namespace Devart.UniDac.SQLite
     [System.CLSCompliantAttribute(false)]
     public class SQLiteProviderFactory : TUniProvider.UniProviderClass
     {
-      public static SQLiteProviderFactory fhb => Instance;
       public SQLiteProviderFactory()
         : base()
       {

@@ -208,7 +208,7 @@ namespace Elrevia.Vcl.Units
         public static void RegisterDescendantGroups()
         {
             ActionBarStyles = null;
-            Classes.GroupDescendentsWith((ClassReference) TCustomActionBarColorMap.ColorMapClass.eft, (ClassReference) TControl.TControlFactory.Instance);
+            Classes.GroupDescendentsWith((ClassReference) TCustomActionBarColorMap.ColorMapClass.Instance, (ClassReference) TControl.TControlFactory.Instance);
             Classes.GroupDescendentsWith((ClassReference) TActionClient.TActionClientFactory.efa, (ClassReference) TControl.TControlFactory.Instance);
         }  /*UNIT initialization*/
 

@@ -60,7 +60,7 @@ namespace Devart.UniDac.ASE.Units
         {
             string p = "UniDAC Providers";
             // Puts the provider class on the "UniDAC Providers" component palette page.
-            ClassReference[] a = new ClassReference[] { TASEUniProvider.ASEUniProviderClass.fjp };
+            ClassReference[] a = new ClassReference[] { TASEUniProvider.ASEUniProviderClass.Prototype };
             Classes.RegisterComponents(p, a);
         }
 
@@ -72,7 +72,7 @@ namespace Devart.UniDac.ASE.Units
         {
             try
             {
-                UniProvider.UniProviders.UnRegisterProvider(TASEUniProvider.ASEUniProviderClass.fjp);
+                UniProvider.UniProviders.UnRegisterProvider(TASEUniProvider.ASEUniProviderClass.Prototype);
                 ASEFunctions.Free();
                 ASEMacros.Free();
             }
@@ -83,7 +83,7 @@ namespace Devart.UniDac.ASE.Units
 
         public static void RegisterASEProvider()
         {
-            UniProvider.UniProviders.RegisterProvider(TASEUniProvider.ASEUniProviderClass.fjp);
+            UniProvider.UniProviders.RegisterProvider(TASEUniProvider.ASEUniProviderClass.Prototype);
             ASEFunctions = new TStringList();
             // Each name is a generic function and its object is the ASE template. Delphi Format
             // fills each %s in argument order, so CONCAT(a, b) becomes "a + b" and LOCATE(x, y)

@@ -65,7 +65,7 @@ namespace Devart.UniDac.DB2.Units
         {
             string category = "UniDAC Providers";
             ClassReference[] providerClasses = new ClassReference[1];
-            providerClasses[0] = TDB2UniProvider.DB2UniProviderClass.fiy;
+            providerClasses[0] = TDB2UniProvider.DB2UniProviderClass.Prototype;
             Elrevia.Vcl.Units.Classes.RegisterComponents(category, providerClasses);
         }
 
@@ -75,7 +75,7 @@ namespace Devart.UniDac.DB2.Units
             // and macro lists are freed.
             try
             {
-                Devart.UniDac.Units.UniProvider.UniProviders.UnRegisterProvider(TDB2UniProvider.DB2UniProviderClass.fiy);
+                Devart.UniDac.Units.UniProvider.UniProviders.UnRegisterProvider(TDB2UniProvider.DB2UniProviderClass.Prototype);
                 ((TStrings) DB2Functions).Free();
                 ((TStrings) DB2Macros).Free();
             }
@@ -86,7 +86,7 @@ namespace Devart.UniDac.DB2.Units
 
         public static void InitializeMappings()
         {
-            Devart.UniDac.Units.UniProvider.UniProviders.RegisterProvider(TDB2UniProvider.DB2UniProviderClass.fiy);
+            Devart.UniDac.Units.UniProvider.UniProviders.RegisterProvider(TDB2UniProvider.DB2UniProviderClass.Prototype);
             // Each entry maps a portable function name to a format string whose %s slots take the
             // call's arguments in order. A name with no %s, such as USER, takes none. %1:s and
             // %0:s pick arguments by index, so LOCATE('a', col) becomes POSSTR(col, 'a'). Names

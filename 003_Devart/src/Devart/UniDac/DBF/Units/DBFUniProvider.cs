@@ -57,7 +57,7 @@ namespace Devart.UniDac.DBF.Units
         {
             string p = "UniDAC Providers";
             // Puts the provider class on the "UniDAC Providers" component palette page.
-            ClassReference[] a = new ClassReference[] { TDBFUniProvider.DbfUniProviderFactory.fjz };
+            ClassReference[] a = new ClassReference[] { TDBFUniProvider.DbfUniProviderFactory.Instance };
             Classes.RegisterComponents(p, a);
         }
 
@@ -69,7 +69,7 @@ namespace Devart.UniDac.DBF.Units
         {
             try
             {
-                UniProvider.UniProviders.UnRegisterProvider(TDBFUniProvider.DbfUniProviderFactory.fjz);
+                UniProvider.UniProviders.UnRegisterProvider(TDBFUniProvider.DbfUniProviderFactory.Instance);
                 DBFFunctions.Free();
                 DBFMacros.Free();
             }
@@ -80,7 +80,7 @@ namespace Devart.UniDac.DBF.Units
 
         public static void RegisterDBFProvider()
         {
-            UniProvider.UniProviders.RegisterProvider(TDBFUniProvider.DbfUniProviderFactory.fjz);
+            UniProvider.UniProviders.RegisterProvider(TDBFUniProvider.DbfUniProviderFactory.Instance);
             DBFFunctions = new TStringList();
             DBFFunctions.AddObject("USER", "USER");
             DBFFunctions.AddObject("CHAR_LENGTH", "LEN(%s)");

@@ -17,7 +17,7 @@ namespace Devart.UniDac.Oracle.Units
         public static void RegisterComponent()
         {
             // Puts the Oracle provider descriptor on the "UniDAC Providers" component page.
-            Classes.RegisterComponents("UniDAC Providers", new ClassReference[1] { TOracleUniProvider.OracleProviderDescriptor.exl });
+            Classes.RegisterComponents("UniDAC Providers", new ClassReference[1] { TOracleUniProvider.OracleProviderDescriptor.Instance });
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Devart.UniDac.Oracle.Units
             {
                 // The provider is removed first and both tables are freed after it. The fields
                 // keep their references after Free.
-                UniProvider.UniProviders.UnRegisterProvider(TOracleUniProvider.OracleProviderDescriptor.exl);
+                UniProvider.UniProviders.UnRegisterProvider(TOracleUniProvider.OracleProviderDescriptor.Instance);
                 OraFunctions.Free();
                 OraMacros.Free();
             }
@@ -88,7 +88,7 @@ namespace Devart.UniDac.Oracle.Units
         {
             // The provider is registered before either table is built, so for a moment it is
             // listed while OraFunctions and OraMacros are still null.
-            UniProvider.UniProviders.RegisterProvider(TOracleUniProvider.OracleProviderDescriptor.exl);
+            UniProvider.UniProviders.RegisterProvider(TOracleUniProvider.OracleProviderDescriptor.Instance);
             OraFunctions = new TStringList();
             // Each entry pairs a generic function name with an Oracle template stored as its
             // object. Plain %s placeholders take arguments in order, so SUBSTRING(a, 2, 3) becomes

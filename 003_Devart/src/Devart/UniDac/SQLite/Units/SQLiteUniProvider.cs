@@ -19,13 +19,13 @@ namespace Devart.UniDac.SQLite.Units {
 
         public static void RegisterComponent() {
             Classes.RegisterComponents("UniDAC Providers", new ClassReference[] { 
-				TSQLiteUniProvider.SQLiteProviderFactory.fhb
+				TSQLiteUniProvider.SQLiteProviderFactory.Instance
 						});
         }
 
         public static void Finalization() {
             try {
-                UniProvider.UniProviders.UnRegisterProvider(TSQLiteUniProvider.SQLiteProviderFactory.fhb);
+                UniProvider.UniProviders.UnRegisterProvider(TSQLiteUniProvider.SQLiteProviderFactory.Instance);
                 (LiteFunctions).Free();
                 (LiteMacros).Free();
             } finally {
@@ -37,7 +37,7 @@ namespace Devart.UniDac.SQLite.Units {
         /// unregistering the provider and freeing both lists.
         /// </summary>
         public static void InitializeSQLiteLists() {
-            UniProvider.UniProviders.RegisterProvider(TSQLiteUniProvider.SQLiteProviderFactory.fhb);
+            UniProvider.UniProviders.RegisterProvider(TSQLiteUniProvider.SQLiteProviderFactory.Instance);
             LiteFunctions = new TStringList();
             LiteFunctions.AddObject(@"CHAR_LENGTH", @"LENGTH(%s)");
             LiteFunctions.AddObject(@"SUBSTRING", @"SUBSTR(%s, %s, %s)");
