@@ -85,7 +85,7 @@ namespace Engine.Tests
             {
                 requete.SetSQL(sql + "ORDER BY 1");
                 TDataSet donnees = requete.DataSet();
-                Assert.True(TmrQuery.ClassPatienceOpenQuery(TmrQuery.QueryFactory.emj, donnees, false, false, (Elrevia.Delphi.TDateTime)0));
+                Assert.True(TmrQuery.ClassPatienceOpenQuery(TmrQuery.QueryFactory.Instance, donnees, false, false, (Elrevia.Delphi.TDateTime)0));
                 string lignes = "";
                 donnees.First();
                 while (!donnees.Eof)
@@ -164,7 +164,7 @@ namespace Engine.Tests
             TmrConnexion connexion = NouvelleConnexion(projet, "Absente", ParametrePostgreSQL(nomBase));
             TmrQuery requete = connexion.mrConnectionSource.CreerQuery();
             requete.SetSQL("SELECT 1");
-            Exception erreur = Assert.ThrowsAny<Exception>(() => TmrQuery.ClassPatienceOpenQuery(TmrQuery.QueryFactory.emj, requete.DataSet(), false, false, (Elrevia.Delphi.TDateTime)0));
+            Exception erreur = Assert.ThrowsAny<Exception>(() => TmrQuery.ClassPatienceOpenQuery(TmrQuery.QueryFactory.Instance, requete.DataSet(), false, false, (Elrevia.Delphi.TDateTime)0));
             Assert.Contains(nomBase, erreur.Message);
             Assert.False(connexion.mrConnectionSource.IsConnected());
             requete.Liberer();

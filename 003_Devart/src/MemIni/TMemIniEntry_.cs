@@ -349,7 +349,7 @@ namespace MemIni
         [ComVisible(false)]
         public partial class MemIniEntryFactory : ClassReference
         {
-            public static MemIniEntryFactory ekj;
+            public static MemIniEntryFactory Instance;
             public MemIniEntryFactory()
             {
                 FInstanceTypeHandle = typeof(TMemIniEntry).TypeHandle;
@@ -357,7 +357,7 @@ namespace MemIni
 
             static MemIniEntryFactory()
             {
-                ekj = new TMemIniEntry.MemIniEntryFactory();
+                Instance = new TMemIniEntry.MemIniEntryFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
                     typeof(TMemIniEntry).TypeHandle);
             }

@@ -597,7 +597,7 @@ namespace mrADOConnection
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class ADOConnectionFactory : mrConnection.TmrConnection.TmrConnectionMetaclass
         {
-            public static ADOConnectionFactory eor;
+            public static ADOConnectionFactory Instance;
 
             public ADOConnectionFactory() : base()
             {
@@ -606,7 +606,7 @@ namespace mrADOConnection
             }
             static ADOConnectionFactory()
             {
-                eor = new TmrADOConnection.ADOConnectionFactory();
+                Instance = new TmrADOConnection.ADOConnectionFactory();
                 // Runs the TmrADOConnection class constructor once the factory instance exists.
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrADOConnection).TypeHandle);
             }

@@ -35,7 +35,7 @@ namespace mrChamp
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class QueryFieldFactory : TmrComponent.ComponentClass
 		{
-			public static QueryFieldFactory ekz;
+			public static QueryFieldFactory Instance;
 			public QueryFieldFactory(): base()
 			{
 				FInstanceTypeHandle = typeof(TmrChamp).TypeHandle;
@@ -49,7 +49,7 @@ namespace mrChamp
 			/// </summary>
 			static QueryFieldFactory()
 			{
-				ekz = new TmrChamp.QueryFieldFactory();
+				Instance = new TmrChamp.QueryFieldFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TmrChamp).TypeHandle);
 			}
 			#endregion Class methods and operators

@@ -398,7 +398,7 @@ namespace mrChampBI
 				Result = base.FormuleSQL(false, aIsFiltreDeleteInsertSuppression, aFormuleRC_DecalageIndicEnAmont, aCompterCachedEntre, aIndex);
 			}
 			if (aIsAvecAgregation)
-				Result = ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, Result, FAgregation, false);
+				Result = ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, Result, FAgregation, false);
 			return Result;
 		}
 
@@ -1010,7 +1010,7 @@ namespace mrChampBI
 			public ChampBIFactoryBase()
 			{
 				FInstanceTypeHandle = typeof(TmrChampBI).TypeHandle;
-				FClassParent = TmrChamp.QueryFieldFactory.ekz;
+				FClassParent = TmrChamp.QueryFieldFactory.Instance;
 			}
 
 			static ChampBIFactoryBase()

@@ -26,7 +26,7 @@ namespace mrChampConso
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TmrChampConsoFactory : ChampBIFactoryBase
         {
-            public static TmrChampConsoFactory emo;
+            public static TmrChampConsoFactory Instance;
             public TmrChampConsoFactory()
                 : base()
             {
@@ -38,7 +38,7 @@ namespace mrChampConso
             {
                 // The factory instance is created once, when the factory type is first used, and
                 // then TmrChampConso's class constructor is forced to run.
-                TmrChampConsoFactory.emo = new TmrChampConso.TmrChampConsoFactory();
+                TmrChampConsoFactory.Instance = new TmrChampConso.TmrChampConsoFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrChampConso).TypeHandle);
             }
             

@@ -296,7 +296,7 @@ namespace mrChampReport
 		public class
 			ChampReportClass : mrChampBI.TmrChampBI.ChampBIFactoryBase
 		{
-			public static ChampReportClass frj;
+			public static ChampReportClass Instance;
 			public ChampReportClass() {
 				FInstanceTypeHandle = typeof(mrChampReport.TmrChampReport).TypeHandle;
 				FClassParent = mrChampBI.TmrChampBI.ChampBIFactoryBase.champBIFactoryBase;
@@ -306,7 +306,7 @@ namespace mrChampReport
 			/// initialisation before the factory is used.
 			/// </summary>
 			static ChampReportClass() {
-				frj = new mrChampReport.TmrChampReport.ChampReportClass();
+				Instance = new mrChampReport.TmrChampReport.ChampReportClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrChampReport.TmrChampReport).TypeHandle);
 			}
 			public override object Create(

@@ -506,10 +506,9 @@ namespace mrConnection {
         [ComVisible(false)]
         [CLSCompliant(false)]
         public partial class QueryFactory : ClassReference {
-            public static QueryFactory emj;
-            public static QueryFactory Instance => emj;
-            public static QueryFactory QueryClass => emj;
-            public static QueryFactory queryFactoryInstance => emj;
+            public static QueryFactory Instance;
+            public static QueryFactory QueryClass => Instance;
+            public static QueryFactory queryFactoryInstance => Instance;
             
             
             #region Constructeur QueryFactory
@@ -522,7 +521,7 @@ namespace mrConnection {
             }
             
             static QueryFactory() {
-                emj = new QueryFactory();
+                Instance = new QueryFactory();
             }
             #endregion
             

@@ -2295,11 +2295,11 @@ public class TmrFiltre : TmrFiltreGeneral
 			{
 				if (FmrChamp.IsChampSource())
 				{
-					Result = LienToujoursAppliqued(this, ref complement) + Result + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, ((TmrTable) GetOwner(FmrChamp)).Alias + "." + FmrChamp.GetLibelle(aLangue) + " ", FAgregation, FmrChamp.IsFormuleSQLCalculed());
+					Result = LienToujoursAppliqued(this, ref complement) + Result + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, ((TmrTable) GetOwner(FmrChamp)).Alias + "." + FmrChamp.GetLibelle(aLangue) + " ", FAgregation, FmrChamp.IsFormuleSQLCalculed());
 				}
 				else
 				{
-					Result = LienToujoursAppliqued(this, ref complement) + Result + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, FmrChamp.GetLibelle(aLangue), FAgregation, FmrChamp.IsFormuleSQLCalculed());
+					Result = LienToujoursAppliqued(this, ref complement) + Result + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, FmrChamp.GetLibelle(aLangue), FAgregation, FmrChamp.IsFormuleSQLCalculed());
 				}
 			}
 
@@ -2389,11 +2389,11 @@ public class TmrFiltre : TmrFiltreGeneral
 			{
 				if (FmrChamp.IsChampSource())
 				{
-					Result = Result + " OR " + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, ((TmrTable) GetOwner(FmrChamp)).Alias + "." + FmrChamp.GetLibelle(aLangue) + " ", FAgregation, FmrChamp.IsFormuleSQLCalculed()) + " IS NULL) ";
+					Result = Result + " OR " + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, ((TmrTable) GetOwner(FmrChamp)).Alias + "." + FmrChamp.GetLibelle(aLangue) + " ", FAgregation, FmrChamp.IsFormuleSQLCalculed()) + " IS NULL) ";
 				}
 				else
 				{
-					Result = Result + " OR " + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, FmrChamp.GetLibelle(aLangue), FAgregation, FmrChamp.IsFormuleSQLCalculed()) + " IS NULL) ";
+					Result = Result + " OR " + TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, FmrChamp.GetLibelle(aLangue), FAgregation, FmrChamp.IsFormuleSQLCalculed()) + " IS NULL) ";
 				}
 			}
 
@@ -2731,11 +2731,11 @@ public class TmrFiltre : TmrFiltreGeneral
 		{
 			if (a.aIsNomChampCrochet)
 			{
-				Result = TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, aChamp.NomAvecCrochet(), Self.FAgregation, aChamp.IsFormuleSQLCalculed());
+				Result = TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, aChamp.NomAvecCrochet(), Self.FAgregation, aChamp.IsFormuleSQLCalculed());
 			}
 			else
 			{
-				Result = TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, aChamp.FormuleSQL(false, a.aIsFiltreDeleteInsertSuppression, 1, null, 0), Self.FAgregation, aChamp.IsFormuleSQLCalculed());
+				Result = TmrChamp.ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, aChamp.FormuleSQL(false, a.aIsFiltreDeleteInsertSuppression, 1, null, 0), Self.FAgregation, aChamp.IsFormuleSQLCalculed());
 			}
 		}
 		else if (a.aIsNomChampCrochet)
@@ -2753,8 +2753,7 @@ public class TmrFiltre : TmrFiltreGeneral
 	[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 	public class TmrFiltreFactory : TmrFiltreGeneral.ClassInfo2
 	{
-		public static TmrFiltreFactory eky;
-		public static TmrFiltreFactory Prototype => eky;
+		public static TmrFiltreFactory Prototype;
 		public TmrFiltreFactory()
 		{
 			FInstanceTypeHandle = typeof(TmrFiltre).TypeHandle;
@@ -2766,7 +2765,7 @@ public class TmrFiltre : TmrFiltreGeneral
 		/// </summary>
 		static TmrFiltreFactory()
 		{
-			eky = new TmrFiltre.TmrFiltreFactory();
+			Prototype = new TmrFiltre.TmrFiltreFactory();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrFiltre).TypeHandle);
 		}
 

@@ -494,7 +494,7 @@ namespace mrFiltre
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class GroupeClassInfo : TmrFiltreGeneral.ClassInfo2
 		{
-			public static GroupeClassInfo ekv;
+			public static GroupeClassInfo Instance;
 
 			public GroupeClassInfo()
 			{
@@ -504,7 +504,7 @@ namespace mrFiltre
 
 			static GroupeClassInfo()
 			{
-				ekv = new TmrFiltreGroupe.GroupeClassInfo();
+				Instance = new TmrFiltreGroupe.GroupeClassInfo();
 				RuntimeHelpers.RunClassConstructor(typeof(TmrFiltreGroupe).TypeHandle);
 			}
 

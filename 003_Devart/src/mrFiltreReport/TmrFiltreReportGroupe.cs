@@ -14,7 +14,7 @@ namespace mrFiltreReport
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrFiltreReportGroupeFactory : mrFiltre.TmrFiltreGroupe.GroupeClassInfo
 		{
-			public static TmrFiltreReportGroupeFactory fru;
+			public static TmrFiltreReportGroupeFactory Instance;
 			
 			/// <summary>
 			/// Ties this factory to TmrFiltreReportGroupe. Each CreateInstance overload below
@@ -23,7 +23,7 @@ namespace mrFiltreReport
 			public TmrFiltreReportGroupeFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(mrFiltreReport.TmrFiltreReportGroupe).TypeHandle;
-				this.FClassParent = mrFiltre.TmrFiltreGroupe.GroupeClassInfo.ekv;
+				this.FClassParent = mrFiltre.TmrFiltreGroupe.GroupeClassInfo.Instance;
 			}
 			
 			
@@ -34,7 +34,7 @@ namespace mrFiltreReport
 			/// </summary>
 			static TmrFiltreReportGroupeFactory() 
 			{
-				fru = new mrFiltreReport.TmrFiltreReportGroupe.TmrFiltreReportGroupeFactory();
+				Instance = new mrFiltreReport.TmrFiltreReportGroupe.TmrFiltreReportGroupeFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrFiltreReport.TmrFiltreReportGroupe).TypeHandle);
 			}
 			

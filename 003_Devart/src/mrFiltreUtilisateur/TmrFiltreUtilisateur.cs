@@ -23,7 +23,7 @@ namespace mrFiltreUtilisateur
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrFiltreUtilisateurFactory : mrFiltre.TmrFiltre.TmrFiltreFactory
 		{
-			public static TmrFiltreUtilisateurFactory frz;
+			public static TmrFiltreUtilisateurFactory Instance;
 			
 			/// <summary>
 			/// Ties this factory to TmrFiltreUtilisateur. Only the copy overload taking a
@@ -32,13 +32,13 @@ namespace mrFiltreUtilisateur
 			public TmrFiltreUtilisateurFactory() : base()
 			{
 				this.FInstanceTypeHandle = typeof(mrFiltreUtilisateur.TmrFiltreUtilisateur).TypeHandle;
-				this.FClassParent = mrFiltre.TmrFiltre.TmrFiltreFactory.eky;
+				this.FClassParent = mrFiltre.TmrFiltre.TmrFiltreFactory.Prototype;
 			}
 			
 			
 			static TmrFiltreUtilisateurFactory() 
 			{
-				frz = new mrFiltreUtilisateur.TmrFiltreUtilisateur.TmrFiltreUtilisateurFactory();
+				Instance = new mrFiltreUtilisateur.TmrFiltreUtilisateur.TmrFiltreUtilisateurFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrFiltreUtilisateur.TmrFiltreUtilisateur).TypeHandle);
 			}
 			

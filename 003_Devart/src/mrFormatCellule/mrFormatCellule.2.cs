@@ -700,7 +700,7 @@ namespace mrFormatCellule
     [System.Runtime.InteropServices.ComVisible(false)]
     public abstract partial class TmrTableurMetaclass: ClassReference
     {
-      public static TmrTableurMetaclass frm;
+      public static TmrTableurMetaclass Instance;
       public TmrTableurMetaclass()
       {
         FInstanceTypeHandle = typeof(TmrTableur).TypeHandle;
@@ -984,7 +984,7 @@ namespace mrFormatCellule
     [System.Runtime.InteropServices.ComVisible(false)]
   public partial class TmrAlerteMetaclass: mrComponent.TmrComponent.ComponentClass
     {
-      public static TmrAlerteMetaclass frn;
+      public static TmrAlerteMetaclass Instance;
 
       public TmrAlerteMetaclass()
       {
@@ -998,7 +998,7 @@ namespace mrFormatCellule
       /// </summary>
       static TmrAlerteMetaclass()
       {
-        frn = new mrFormatCellule.TmrAlerte.TmrAlerteMetaclass();
+        Instance = new mrFormatCellule.TmrAlerte.TmrAlerteMetaclass();
         RuntimeHelpers.RunClassConstructor(typeof(TmrAlerte).TypeHandle);
       }
 

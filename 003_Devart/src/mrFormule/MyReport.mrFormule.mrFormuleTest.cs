@@ -24,8 +24,7 @@ namespace mrFormule
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
 		public class TmrFormuleTestFactory : TmrFormule.FormuleMetaclass
 		{
-			public static TmrFormuleTestFactory ftn;
-			public static TmrFormuleTestFactory prototype => ftn;
+			public static TmrFormuleTestFactory prototype;
 			public TmrFormuleTestFactory()
 			{
 				FInstanceTypeHandle = typeof(TmrFormuleTest).TypeHandle;
@@ -38,7 +37,7 @@ namespace mrFormule
 			/// </summary>
 			static TmrFormuleTestFactory()
 			{
-				ftn = new TmrFormuleTest.TmrFormuleTestFactory();
+				prototype = new TmrFormuleTest.TmrFormuleTestFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TmrFormuleTest).TypeHandle);
 			}
 			

@@ -693,12 +693,11 @@ rs_ElementnFonctionMauvaisType;
 		[CLSCompliant(false), ComVisible(false)]
 		public class XElemFactory : TmrFormule.FormuleMetaclass
 		{
-			public static XElemFactory ftv;
-			public static XElemFactory prototype => ftv;
+			public static XElemFactory prototype;
 			#region Constructeur de classe
 			static XElemFactory()
 			{
-				ftv = new TmrFormuleXElem.XElemFactory();
+				prototype = new TmrFormuleXElem.XElemFactory();
 			}
 
 			public XElemFactory()

@@ -508,7 +508,7 @@ namespace mrIBConnection
     [ComVisible(false)]
     public partial class ConnectionFactory : mrConnection.TmrConnection.TmrConnectionMetaclass
     {
-      public static ConnectionFactory eom;
+      public static ConnectionFactory Instance;
       public ConnectionFactory()
       {
         this.FInstanceTypeHandle = typeof(mrIBConnection.TmrIBConnection).TypeHandle;
@@ -520,7 +520,7 @@ namespace mrIBConnection
       /// </summary>
       static ConnectionFactory()
       {
-        mrIBConnection.TmrIBConnection.ConnectionFactory.eom = new mrIBConnection.TmrIBConnection.ConnectionFactory();
+        mrIBConnection.TmrIBConnection.ConnectionFactory.Instance = new mrIBConnection.TmrIBConnection.ConnectionFactory();
         RuntimeHelpers.RunClassConstructor(typeof(mrIBConnection.TmrIBConnection).TypeHandle);
       }
 

@@ -90,11 +90,11 @@ namespace mrIBConnection
     [ComVisible(false)]
     public partial class QueryFactory : mrConnection.TmrQuery.QueryFactory
     {
-      public static QueryFactory eon;
+      public static QueryFactory Instance;
       public QueryFactory()
       {
         this.FInstanceTypeHandle = typeof(mrIBConnection.TmrIBQuery).TypeHandle;
-        this.FClassParent = mrConnection.TmrQuery.QueryFactory.emj;
+        this.FClassParent = mrConnection.TmrQuery.QueryFactory.Instance;
       }
 
       /// <summary>
@@ -102,7 +102,7 @@ namespace mrIBConnection
       /// </summary>
       static QueryFactory()
       {
-        mrIBConnection.TmrIBQuery.QueryFactory.eon = new mrIBConnection.TmrIBQuery.QueryFactory();
+        mrIBConnection.TmrIBQuery.QueryFactory.Instance = new mrIBConnection.TmrIBQuery.QueryFactory();
         RuntimeHelpers.RunClassConstructor(typeof(mrIBConnection.TmrIBQuery).TypeHandle);
       }
 

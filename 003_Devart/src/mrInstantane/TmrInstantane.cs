@@ -19,7 +19,7 @@ namespace mrInstantane
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)] [CLSCompliant(false)] public partial class TmrInstantaneFactory : mrComponent.TmrComponent.ComponentClass
 		{
-			public static TmrInstantaneFactory frv;
+			public static TmrInstantaneFactory Instance;
 			
 			/// <summary>
 			/// Ties this factory to TmrInstantane. The CreateInstance overloads pass their
@@ -38,7 +38,7 @@ namespace mrInstantane
 			/// </summary>
 			static TmrInstantaneFactory() 
 			{
-				frv = new mrInstantane.TmrInstantane.TmrInstantaneFactory();
+				Instance = new mrInstantane.TmrInstantane.TmrInstantaneFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrInstantane.TmrInstantane).TypeHandle);
 			}
 			

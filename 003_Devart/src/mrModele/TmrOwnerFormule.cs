@@ -14,8 +14,7 @@ namespace mrModele
         [ComVisible(false), CLSCompliant(false)]
         public partial class TmrOwnerFormuleFactory : OwnerFilterFactory
         {
-            public static TmrOwnerFormuleFactory ele;
-            public static TmrOwnerFormuleFactory sharedInstance => ele;
+            public static TmrOwnerFormuleFactory sharedInstance;
             /// <summary>
             /// Records which type this factory builds and which factory sits above it in the
             /// factory chain.
@@ -32,7 +31,7 @@ namespace mrModele
             /// </summary>
             static TmrOwnerFormuleFactory()
             {
-                ele = new TmrOwnerFormuleFactory();
+                sharedInstance = new TmrOwnerFormuleFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrOwnerFormule).TypeHandle);
             }
 

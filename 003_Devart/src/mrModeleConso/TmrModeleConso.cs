@@ -434,12 +434,11 @@ namespace mrModeleConso
         [ComVisible(false), CLSCompliant(false)]
         public partial class TmrModeleConsoFactory : TmrModeleDW.TmrModeleDWFactory
         {
-            public static TmrModeleConsoFactory elg;
-            public static new TmrModeleConsoFactory Prototype => elg;
+            public static new TmrModeleConsoFactory Prototype;
             public TmrModeleConsoFactory()
             {
                 FInstanceTypeHandle = typeof(TmrModeleConso).TypeHandle;
-                FClassParent = TmrModeleDW.TmrModeleDWFactory.elh;
+                FClassParent = TmrModeleDW.TmrModeleDWFactory.Instance;
             }
 
             /// <summary>
@@ -448,7 +447,7 @@ namespace mrModeleConso
             /// </summary>
             static TmrModeleConsoFactory()
             {
-                elg = new TmrModeleConsoFactory();
+                Prototype = new TmrModeleConsoFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrModeleConso).TypeHandle);
             }
 

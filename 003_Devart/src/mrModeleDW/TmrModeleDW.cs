@@ -336,7 +336,7 @@ namespace mrModeleDW
         [ComVisible(false), CLSCompliant(false)]
         public partial class TmrModeleDWFactory : TmrModele.ModeleClassInfo
         {
-            public static TmrModeleDWFactory elh;
+            public static TmrModeleDWFactory Instance;
             public TmrModeleDWFactory()
             {
                 FInstanceTypeHandle = typeof(TmrModeleDW).TypeHandle;
@@ -349,7 +349,7 @@ namespace mrModeleDW
             /// </summary>
             static TmrModeleDWFactory()
             {
-                elh = new TmrModeleDWFactory();
+                Instance = new TmrModeleDWFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrModeleDW).TypeHandle);
             }
 

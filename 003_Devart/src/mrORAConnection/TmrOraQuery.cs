@@ -30,7 +30,7 @@ namespace mrORAConnection
 			public QueryFactory()
 			{
 				FInstanceTypeHandle = typeof(TmrOraQuery).TypeHandle;
-				FClassParent	= TmrQuery.QueryFactory.emj;
+				FClassParent	= TmrQuery.QueryFactory.Instance;
 			}
 
 			static QueryFactory()

@@ -673,11 +673,10 @@ namespace mrRangeWeb {
         [ CLSCompliantAttribute(false)]
         [ System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class TableurWebFactory : mrFormatCellule.TmrTableur.TmrTableurMetaclass {
-            public static TableurWebFactory fsw;
-            public static TableurWebFactory tableurWebFactoryInstance => fsw;
+            public static TableurWebFactory tableurWebFactoryInstance;
             public TableurWebFactory() {
                 FInstanceTypeHandle = typeof(TmrTableurWeb).TypeHandle;
-                FClassParent = mrFormatCellule.TmrTableur.TmrTableurMetaclass.frm;
+                FClassParent = mrFormatCellule.TmrTableur.TmrTableurMetaclass.Instance;
             }
 
             /// <summary>
@@ -685,7 +684,7 @@ namespace mrRangeWeb {
             /// to run, so the adapter type is initialised once the factory is.
             /// </summary>
             static TableurWebFactory() {
-                fsw = new TmrTableurWeb.TableurWebFactory();
+                tableurWebFactoryInstance = new TmrTableurWeb.TableurWebFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrRangeWeb.TmrTableurWeb).TypeHandle);
 
             }

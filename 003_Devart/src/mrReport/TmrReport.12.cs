@@ -303,23 +303,23 @@ namespace mrReport
                     // their current ValeurNum.
                     if (vChampReportList[i].IsSymboleBuilderAvecZone())
                     {
-                        if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Symbole1.Valeur1))
+                        if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Symbole1.Valeur1))
                             vChampReportList[i].Symbole1.ValeurNum1 = aTableur.GetValeurZone(StripNameMarkers(vChampReportList[i].Symbole1.Valeur1), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                         // The second threshold matters only for between operators, so it is not
                         // read for any other operator.
                         if (((vChampReportList[i].Symbole1.Operateur == mrConstante.TOperateurAlerte.opaComprisEntre) 
                                     || (vChampReportList[i].Symbole1.Operateur == mrConstante.TOperateurAlerte.opaNonComprisEntre)))
                         {
-                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Symbole1.Valeur2))
+                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Symbole1.Valeur2))
                                 vChampReportList[i].Symbole1.ValeurNum2 = aTableur.GetValeurZone(StripNameMarkers(vChampReportList[i].Symbole1.Valeur2), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                         }
                         // Unlike alerts, Symbole2 is read whether or not it is active.
-                        if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Symbole2.Valeur1))
+                        if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Symbole2.Valeur1))
                             vChampReportList[i].Symbole2.ValeurNum1 = aTableur.GetValeurZone(StripNameMarkers(vChampReportList[i].Symbole2.Valeur1), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                         if (((vChampReportList[i].Symbole2.Operateur == mrConstante.TOperateurAlerte.opaComprisEntre) 
                                     || (vChampReportList[i].Symbole2.Operateur == mrConstante.TOperateurAlerte.opaNonComprisEntre)))
                         {
-                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Symbole2.Valeur2))
+                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Symbole2.Valeur2))
                                 vChampReportList[i].Symbole2.ValeurNum2 = aTableur.GetValeurZone(StripNameMarkers(vChampReportList[i].Symbole2.Valeur2), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                         }
                     }
@@ -380,34 +380,34 @@ namespace mrReport
                     {
                         // Alert bounds go through StripNameMarkersLegacy, while symbol bounds use
                         // StripNameMarkers; keep each kind on its own routine.
-                        if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Alerte1.Valeur1))
+                        if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Alerte1.Valeur1))
                             vChampReportList[i].Alerte1.ValeurNum1 = aTableur.GetValeurZone(StripNameMarkersLegacy(vChampReportList[i].Alerte1.Valeur1), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                         if (((vChampReportList[i].Alerte1.Operateur == mrConstante.TOperateurAlerte.opaComprisEntre) 
                                     || (vChampReportList[i].Alerte1.Operateur == mrConstante.TOperateurAlerte.opaNonComprisEntre)))
                         {
-                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Alerte1.Valeur2))
+                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Alerte1.Valeur2))
                                 vChampReportList[i].Alerte1.ValeurNum2 = aTableur.GetValeurZone(StripNameMarkersLegacy(vChampReportList[i].Alerte1.Valeur2), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                         }
                         // Alerte3 sits inside the Alerte2 check, so it is never read when Alerte2
                         // is inactive, even if Alerte3 itself is active.
                         if (vChampReportList[i].Alerte2.IsActif)
                         {
-                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Alerte2.Valeur1))
+                            if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Alerte2.Valeur1))
                                 vChampReportList[i].Alerte2.ValeurNum1 = aTableur.GetValeurZone(StripNameMarkersLegacy(vChampReportList[i].Alerte2.Valeur1), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                             if (((vChampReportList[i].Alerte2.Operateur == mrConstante.TOperateurAlerte.opaComprisEntre) 
                                         || (vChampReportList[i].Alerte2.Operateur == mrConstante.TOperateurAlerte.opaNonComprisEntre)))
                             {
-                                if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Alerte2.Valeur2))
+                                if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Alerte2.Valeur2))
                                     vChampReportList[i].Alerte2.ValeurNum2 = aTableur.GetValeurZone(StripNameMarkersLegacy(vChampReportList[i].Alerte2.Valeur2), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                             }
                             if (vChampReportList[i].Alerte3.IsActif)
                             {
-                                if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Alerte3.Valeur1))
+                                if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Alerte3.Valeur1))
                                     vChampReportList[i].Alerte3.ValeurNum1 = aTableur.GetValeurZone(StripNameMarkersLegacy(vChampReportList[i].Alerte3.Valeur1), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                                 if (((vChampReportList[i].Alerte3.Operateur == mrConstante.TOperateurAlerte.opaComprisEntre) 
                                             || (vChampReportList[i].Alerte3.Operateur == mrConstante.TOperateurAlerte.opaNonComprisEntre)))
                                 {
-                                    if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.frj, vChampReportList[i].Alerte3.Valeur2))
+                                    if (global::mrChampReport.TmrChampReport.ClassIsFormulePossedeName(global::mrChampReport.TmrChampReport.ChampReportClass.Instance, vChampReportList[i].Alerte3.Valeur2))
                                         vChampReportList[i].Alerte3.ValeurNum2 = aTableur.GetValeurZone(StripNameMarkersLegacy(vChampReportList[i].Alerte3.Valeur2), aCelluleDebutTableau, false, mrConstante.TCalculType.cInterne, GetIsAlignedHorizontalPossible(), GetIsAlignedVerticalPossible(), false);
                                 }
                             }

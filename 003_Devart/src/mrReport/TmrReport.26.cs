@@ -510,10 +510,10 @@ namespace mrReport
 			// spaces. Example: a limit of 31 and 3 breaks gives (31-2)/3 = 9 characters each. At
 			// least one break is required, since nbRuptures is the divisor.
 			taillePartie = (mrConstante.Units.mrConstante.cTailleNomFeuilleMax - (nbRuptures - 1)) / nbRuptures;
-			nomFeuille = Elrevia.Vcl.Units.StrUtils.LeftStr(TmrTableurWeb.TableurWebFactory.fsw.ClassSyntaxerNomFeuille(aTableauSimple.get_ValeurRupture(0)), taillePartie);
+			nomFeuille = Elrevia.Vcl.Units.StrUtils.LeftStr(TmrTableurWeb.TableurWebFactory.tableurWebFactoryInstance.ClassSyntaxerNomFeuille(aTableauSimple.get_ValeurRupture(0)), taillePartie);
 			for (int index = 1; index <= nbRuptures - 1; index++)
 			{
-				nomFeuille = nomFeuille + " " + Elrevia.Vcl.Units.StrUtils.LeftStr(TmrTableurWeb.TableurWebFactory.fsw.ClassSyntaxerNomFeuille(aTableauSimple.get_ValeurRupture(index)), taillePartie);
+				nomFeuille = nomFeuille + " " + Elrevia.Vcl.Units.StrUtils.LeftStr(TmrTableurWeb.TableurWebFactory.tableurWebFactoryInstance.ClassSyntaxerNomFeuille(aTableauSimple.get_ValeurRupture(index)), taillePartie);
 			}
 			return nomFeuille;
 		}

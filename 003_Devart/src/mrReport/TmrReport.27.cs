@@ -23,7 +23,7 @@ namespace mrReport
             public MessageErreurOwner()
             {
                 FInstanceTypeHandle = typeof(TmrReport).TypeHandle;
-                FClassParent = TmrOwnerFormule.TmrOwnerFormuleFactory.ele;
+                FClassParent = TmrOwnerFormule.TmrOwnerFormuleFactory.sharedInstance;
             }
             /// <summary>
             /// Builds the single factory instance and makes sure TmrReport's static constructor has

@@ -25,7 +25,7 @@ namespace mrRequete
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TmrRequeteFactory : ComponentClass
         {
-            public static TmrRequeteFactory emn;
+            public static TmrRequeteFactory Instance;
             public TmrRequeteFactory()
                 : base()
             {
@@ -35,7 +35,7 @@ namespace mrRequete
 
             static TmrRequeteFactory()
             {
-                TmrRequeteFactory.emn = new TmrRequete.TmrRequeteFactory();
+                TmrRequeteFactory.Instance = new TmrRequete.TmrRequeteFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrRequete).TypeHandle);
             }
 

@@ -200,7 +200,7 @@ static TmrTableCorres()
 
 public class ClassFactory : TmrComponent.ComponentClass
 {
-  public static ClassFactory ftl;
+  public static ClassFactory Instance;
   public ClassFactory()
   {
     FInstanceTypeHandle = typeof(TmrTableCorres).TypeHandle;
@@ -209,7 +209,7 @@ public class ClassFactory : TmrComponent.ComponentClass
 
   static ClassFactory()
   {
-    ftl = new TmrTableCorres.ClassFactory();
+    Instance = new TmrTableCorres.ClassFactory();
     System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrTableCorres).TypeHandle);
   }
 

@@ -248,7 +248,7 @@ namespace mrTableDW {
         [ComVisible(false)]
         [CLSCompliant(false)]
         public partial class TableFactory : mrTable.TmrTable.TmrTableFactory {
-            public static TableFactory emi;
+            public static TableFactory Instance;
             
             
             #region Constructeur TableFactory
@@ -262,7 +262,7 @@ namespace mrTableDW {
             }
             
             static TableFactory() {
-                emi = new TmrTableDW.TableFactory();
+                Instance = new TmrTableDW.TableFactory();
             }
             #endregion
             

@@ -69,7 +69,7 @@ namespace mrUniDACConnection
 			public TmrUniDACQueryFactory()
 			{
 				FInstanceTypeHandle = typeof(TmrUniDACQuery).TypeHandle;
-				FClassParent = mrConnection.TmrQuery.QueryFactory.emj;
+				FClassParent = mrConnection.TmrQuery.QueryFactory.Instance;
 			}
 			
 			static TmrUniDACQueryFactory()

@@ -33,12 +33,12 @@ namespace mrVisuelTable
         [ComVisible(false)]
         public class VisuelTableMetaclass : ClassReference
         {
-            public static VisuelTableMetaclass eme;
+            public static VisuelTableMetaclass Instance;
             static VisuelTableMetaclass()
             {
                 // This creates the shared metaclass instance, then forces the static constructor
                 // of TmrVisuelTable to run.
-                eme = new VisuelTableMetaclass();
+                Instance = new VisuelTableMetaclass();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrVisuelTable).TypeHandle);
             }
 

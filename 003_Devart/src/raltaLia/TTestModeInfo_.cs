@@ -235,7 +235,7 @@ namespace raltaLia
         [ComVisible(false)]
         public partial class TestModeInfoFactory : ClassReference
         {
-            public static TestModeInfoFactory ekd;
+            public static TestModeInfoFactory Instance;
             public TestModeInfoFactory()
             {
                 FInstanceTypeHandle = typeof(TTestModeInfo).TypeHandle;
@@ -243,7 +243,7 @@ namespace raltaLia
 
             static TestModeInfoFactory()
             {
-                ekd = new TTestModeInfo.TestModeInfoFactory();
+                Instance = new TTestModeInfo.TestModeInfoFactory();
                 // The factory's class constructor runs TTestModeInfo's class constructor only
                 // after it has created its own instance.
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(

@@ -97,7 +97,7 @@ namespace raltaLia
         [ComVisible(false)]
         public partial class SortCollectionFactory : TCollection.TCollectionFactory
         {
-            public static SortCollectionFactory ekc;
+            public static SortCollectionFactory Instance;
             public SortCollectionFactory()
             {
                 FInstanceTypeHandle = typeof(TsiSortCollection).TypeHandle;
@@ -106,7 +106,7 @@ namespace raltaLia
 
             static SortCollectionFactory()
             {
-                ekc = new TsiSortCollection.SortCollectionFactory();
+                Instance = new TsiSortCollection.SortCollectionFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
                     typeof(TsiSortCollection).TypeHandle);
             }

@@ -375,16 +375,16 @@ namespace raltaLia
         [ComVisible(false)]
         public partial class StringsCollectionFactory : TsiSortCollection.SortCollectionFactory
         {
-            public static StringsCollectionFactory ekb;
+            public static StringsCollectionFactory Instance;
             public StringsCollectionFactory()
             {
                 FInstanceTypeHandle = typeof(TsiStringsCollection).TypeHandle;
-                FClassParent = TsiSortCollection.SortCollectionFactory.ekc;
+                FClassParent = TsiSortCollection.SortCollectionFactory.Instance;
             }
 
             static StringsCollectionFactory()
             {
-                ekb = new TsiStringsCollection.StringsCollectionFactory();
+                Instance = new TsiStringsCollection.StringsCollectionFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
                     typeof(TsiStringsCollection).TypeHandle);
             }

@@ -17,7 +17,7 @@ namespace thQuery
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TthQueryFactory : ThreadFactory
         {
-            public static TthQueryFactory emk;
+            public static TthQueryFactory Instance;
             public TthQueryFactory()
                 : base()
             {
@@ -27,7 +27,7 @@ namespace thQuery
             
             static TthQueryFactory()
             {
-                TthQueryFactory.emk = new TthQuery.TthQueryFactory();
+                TthQueryFactory.Instance = new TthQuery.TthQueryFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TthQuery).TypeHandle);
             }
             

@@ -171,8 +171,7 @@ namespace Elrevia.Vcl
 
 		public partial class AdoDataSetFactory
 		{
-			public static AdoDataSetFactory eoy;
-			public static AdoDataSetFactory Instance { get { return eoy; } }
+			public static AdoDataSetFactory Instance;
 		}
 	}
 

@@ -80,8 +80,8 @@ namespace Elrevia.Vcl
         private TActionClients NewClients()
         {
             TCustomActionManager Manager = OwningCollection != null ? OwningCollection.ActionManager : null;
-            TActionClients.ClientsFactory Factory = Manager != null ? Manager.GetActionClientsClass() : TActionClients.ClientsFactory.efb;
-            TActionClientItem.TActionClientItemFactory ItemClass = Manager != null ? Manager.GetActionClientItemClass() : TActionClientItem.TActionClientItemFactory.efl;
+            TActionClients.ClientsFactory Factory = Manager != null ? Manager.GetActionClientsClass() : TActionClients.ClientsFactory.Instance;
+            TActionClientItem.TActionClientItemFactory ItemClass = Manager != null ? Manager.GetActionClientItemClass() : TActionClientItem.TActionClientItemFactory.Instance;
             TActionClients Result = (TActionClients)Factory.CreateInstance(this, ItemClass);
             Result.FParentItem = this;
             return Result;
@@ -216,7 +216,7 @@ namespace Elrevia.Vcl
         [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public class TActionClientFactory : TCollectionItem.CollectionItemClass
         {
-            public static TActionClientFactory efa;
+            public static TActionClientFactory Instance;
 
             public TActionClientFactory()
             {
@@ -225,7 +225,7 @@ namespace Elrevia.Vcl
 
             static TActionClientFactory()
             {
-                efa = new TActionClientFactory();
+                Instance = new TActionClientFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TActionClient).TypeHandle);
             }
 
@@ -297,22 +297,17 @@ namespace Elrevia.Vcl
         [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public class TActionClientItemFactory : TActionClient.TActionClientFactory
         {
-            public static TActionClientItemFactory efl;
-
-            public static new TActionClientItemFactory Instance
-            {
-                get { return efl; }
-            }
+            public static new TActionClientItemFactory Instance;
 
             public TActionClientItemFactory()
             {
                 FInstanceTypeHandle = typeof(TActionClientItem).TypeHandle;
-                FClassParent = TActionClient.TActionClientFactory.efa;
+                FClassParent = TActionClient.TActionClientFactory.Instance;
             }
 
             static TActionClientItemFactory()
             {
-                efl = new TActionClientItemFactory();
+                Instance = new TActionClientItemFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TActionClientItem).TypeHandle);
             }
 
@@ -328,17 +323,17 @@ namespace Elrevia.Vcl
         [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public class TActionBarItemFactory : TActionClient.TActionClientFactory
         {
-            public static TActionBarItemFactory eff;
+            public static TActionBarItemFactory Instance;
 
             public TActionBarItemFactory()
             {
                 FInstanceTypeHandle = typeof(TActionBarItem).TypeHandle;
-                FClassParent = TActionClient.TActionClientFactory.efa;
+                FClassParent = TActionClient.TActionClientFactory.Instance;
             }
 
             static TActionBarItemFactory()
             {
-                eff = new TActionBarItemFactory();
+                Instance = new TActionBarItemFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TActionBarItem).TypeHandle);
             }
 
@@ -354,7 +349,7 @@ namespace Elrevia.Vcl
         [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public class TActionListItemFactory : TCollectionItem.CollectionItemClass
         {
-            public static TActionListItemFactory efi;
+            public static TActionListItemFactory Instance;
 
             public TActionListItemFactory()
             {
@@ -364,7 +359,7 @@ namespace Elrevia.Vcl
 
             static TActionListItemFactory()
             {
-                efi = new TActionListItemFactory();
+                Instance = new TActionListItemFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TActionListItem).TypeHandle);
             }
 

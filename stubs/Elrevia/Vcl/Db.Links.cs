@@ -442,9 +442,8 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public class DetailDataLinkClassBase : ClassReference
 		{
-			public static DetailDataLinkClassBase edd;
-			public static DetailDataLinkClassBase Instance { get { return edd; } }
-			public static DetailDataLinkClassBase Prototype { get { return edd; } }
+			public static DetailDataLinkClassBase Instance;
+			public static DetailDataLinkClassBase Prototype { get { return Instance; } }
 
 			public DetailDataLinkClassBase()
 			{
@@ -453,7 +452,7 @@ namespace Elrevia.Vcl
 
 			static DetailDataLinkClassBase()
 			{
-				edd = new TDetailDataLink.DetailDataLinkClassBase();
+				Instance = new TDetailDataLink.DetailDataLinkClassBase();
 				RuntimeHelpers.RunClassConstructor(typeof(TDetailDataLink).TypeHandle);
 			}
 
@@ -741,9 +740,8 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public class ComponentFactory : ClassReference
 		{
-			public static ComponentFactory ena;
-			public static ComponentFactory Instance { get { return ena; } }
-			public static ComponentFactory CustomConnectionClass { get { return ena; } }
+			public static ComponentFactory Instance;
+			public static ComponentFactory CustomConnectionClass { get { return Instance; } }
 
 			public ComponentFactory()
 			{
@@ -752,7 +750,7 @@ namespace Elrevia.Vcl
 
 			static ComponentFactory()
 			{
-				ena = new TCustomConnection.ComponentFactory();
+				Instance = new TCustomConnection.ComponentFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomConnection).TypeHandle);
 			}
 

@@ -570,7 +570,7 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public class ComponentFactory : TDataSet.DataSetFactory
 		{
-			public static ComponentFactory emx;
+			public static ComponentFactory Instance;
 
 			public ComponentFactory()
 			{
@@ -580,7 +580,7 @@ namespace Elrevia.Vcl
 
 			static ComponentFactory()
 			{
-				emx = new TIBCustomDataSet.ComponentFactory();
+				Instance = new TIBCustomDataSet.ComponentFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TIBCustomDataSet).TypeHandle);
 			}
 

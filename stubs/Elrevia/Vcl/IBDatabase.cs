@@ -253,7 +253,7 @@ namespace Elrevia.Vcl
 			public IBDatabaseFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBDatabase).TypeHandle;
-				FClassParent = TCustomConnection.ComponentFactory.ena;
+				FClassParent = TCustomConnection.ComponentFactory.Instance;
 			}
 
 			static IBDatabaseFactory()

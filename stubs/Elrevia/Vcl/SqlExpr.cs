@@ -407,7 +407,7 @@ namespace Elrevia.Vcl
 			public SQLConnectionFactory()
 			{
 				FInstanceTypeHandle = typeof(TSQLConnection).TypeHandle;
-				FClassParent = TCustomConnection.ComponentFactory.ena;
+				FClassParent = TCustomConnection.ComponentFactory.Instance;
 			}
 
 			static SQLConnectionFactory()

@@ -10,7 +10,7 @@ public partial class THeaderInfo {
 
   [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
   public partial class HeaderInfoFactory : ClassReference {
-    public static HeaderInfoFactory fcp;
+    public static HeaderInfoFactory Instance;
     public HeaderInfoFactory() 
     { 
       // The type handle ties this factory to THeaderInfo, so CreateInstance and the handle
@@ -22,7 +22,7 @@ public partial class THeaderInfo {
     /// Runs once, on first use of the factory type, and stores the single shared instance in fcp.
     /// </summary>
     static HeaderInfoFactory() {
-      fcp = new THeaderInfo.HeaderInfoFactory();
+      Instance = new THeaderInfo.HeaderInfoFactory();
     }
 
     public virtual Object CreateInstance() {

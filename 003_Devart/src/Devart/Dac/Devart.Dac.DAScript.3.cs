@@ -42,7 +42,7 @@ System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public class CollectionFactory : Elrevia.Vcl.TCollection.TCollectionFactory
 		{
-			public static CollectionFactory etu;
+			public static CollectionFactory Instance;
 			public CollectionFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TDAStatements).TypeHandle;
@@ -52,7 +52,7 @@ System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart
 
 			static CollectionFactory()
 			{
-etu = new TDAStatements.CollectionFactory();
+Instance = new TDAStatements.CollectionFactory();
 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDAStatements).TypeHandle);
 }
 

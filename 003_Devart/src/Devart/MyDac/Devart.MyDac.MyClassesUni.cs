@@ -136,8 +136,7 @@ public partial class TMySQLInfo : TSQLInfo
   [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
   public partial class MySQLInfoFactory : TSQLInfo.SqlInfoClass
   {
-    public static MySQLInfoFactory fcx;
-    public static new MySQLInfoFactory Instance => fcx;
+    public static new MySQLInfoFactory Instance;
     public MySQLInfoFactory() 
     { 
       FInstanceTypeHandle = typeof(TMySQLInfo).TypeHandle;
@@ -145,7 +144,7 @@ public partial class TMySQLInfo : TSQLInfo
     }
 
     static MySQLInfoFactory() {
-      fcx = new TMySQLInfo.MySQLInfoFactory();
+      Instance = new TMySQLInfo.MySQLInfoFactory();
     }
 
     public override Object CreateInstance(TSQLParser.SqlParserClass ParserClass)

@@ -206,8 +206,7 @@ public partial class TMyConnectionParameters : TCRConnectionParameters
   [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
   public partial class ConnectionParametersFactory : TCRConnectionParameters.ConnectionParametersMetaclass
   {
-    public static ConnectionParametersFactory fdi;
-    public static ConnectionParametersFactory Instance => fdi;
+    public static ConnectionParametersFactory Instance;
     public ConnectionParametersFactory() 
     { 
       FInstanceTypeHandle = typeof(TMyConnectionParameters).TypeHandle;
@@ -218,7 +217,7 @@ public partial class TMyConnectionParameters : TCRConnectionParameters
     /// Creates the single shared factory instance, stored in fdi.
     /// </summary>
     static ConnectionParametersFactory() {
-      fdi = new TMyConnectionParameters.ConnectionParametersFactory();
+      Instance = new TMyConnectionParameters.ConnectionParametersFactory();
     }
 
     public override Object CreateInstance()

@@ -507,7 +507,7 @@ namespace Devart.Odac {
 
             public DataSetOptionsClassRef() {
                 this.FInstanceTypeHandle = typeof(TOraDataSetOptions).TypeHandle;
-                this.FClassParent = OraDataSetOptionsFactory.fpm;
+                this.FClassParent = OraDataSetOptionsFactory.Instance;
             }
 
             /// <summary>

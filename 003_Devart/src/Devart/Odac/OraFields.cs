@@ -287,12 +287,12 @@ public class TOraNumberField : TNumericField
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class NumberFieldFactory: TNumericField.NumericFieldClass
 	{
-		public static NumberFieldFactory fpy;
+		public static NumberFieldFactory Instance;
 		public NumberFieldFactory() { FInstanceTypeHandle = (typeof(TOraNumberField)).TypeHandle; FClassParent = TNumericField.NumericFieldClass.Instance; }
 		/// <summary>
 		/// Creates the single factory instance and makes sure the field class is initialised first.
 		/// </summary>
-		static NumberFieldFactory() { fpy = new NumberFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraNumberField)).TypeHandle); }
+		static NumberFieldFactory() { Instance = new NumberFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraNumberField)).TypeHandle); }
 		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraNumberField(Owner) as object; }
 	}
 	/// <summary>
@@ -464,9 +464,9 @@ public class TOraXMLField : TField
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class XmlFieldFactory: TField.FieldClass
 	{
-		public static XmlFieldFactory fpz;
+		public static XmlFieldFactory Instance;
 		public XmlFieldFactory() { FInstanceTypeHandle = (typeof(TOraXMLField)).TypeHandle; FClassParent = TField.FieldClass.Instance; }
-		static XmlFieldFactory() { fpz = new XmlFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraXMLField)).TypeHandle); }
+		static XmlFieldFactory() { Instance = new XmlFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraXMLField)).TypeHandle); }
 		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraXMLField(Owner) as object; }
 		/// <summary>
 		/// Reports the XML field class as a blob field.
@@ -499,7 +499,7 @@ public class TOraUpdateSQL : TCustomDAUpdateSQL
 	/// </summary>
 	protected internal override Devart.Dac.TCustomDASQL.DASQLClass SQLClass()
 	{
-		Devart.Dac.TCustomDASQL.DASQLClass Result = global::Devart.Odac.TOraSQL.OraSqlFactory.fpb;
+		Devart.Dac.TCustomDASQL.DASQLClass Result = global::Devart.Odac.TOraSQL.OraSqlFactory.Instance;
 		return Result;
 	}
 
@@ -516,9 +516,9 @@ public class TOraUpdateSQL : TCustomDAUpdateSQL
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public class UpdateSqlFactory : Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory
 	{
-		public static UpdateSqlFactory fqa;
+		public static UpdateSqlFactory Instance;
 		public UpdateSqlFactory() { FInstanceTypeHandle = (typeof(TOraUpdateSQL)).TypeHandle; FClassParent = Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory.Prototype; }
-		static UpdateSqlFactory() { fqa = new UpdateSqlFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraUpdateSQL)).TypeHandle); }
+		static UpdateSqlFactory() { Instance = new UpdateSqlFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraUpdateSQL)).TypeHandle); }
 		public override object CreateInstance(System.ComponentModel.Component Owner) { return new TOraUpdateSQL(Owner) as object; }
 	}
 }

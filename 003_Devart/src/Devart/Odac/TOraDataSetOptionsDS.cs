@@ -556,7 +556,7 @@ namespace Devart.Odac
     [CLSCompliant(false), ComVisible(false)]
     public class OraDataSetOptionsFactory : TDADataSetOptions.DataSetOptionsClass
     {
-      public static OraDataSetOptionsFactory fpm;
+      public static OraDataSetOptionsFactory Instance;
       public OraDataSetOptionsFactory()
       {
         FInstanceTypeHandle = typeof(TOraDataSetOptionsDS).TypeHandle;
@@ -570,7 +570,7 @@ namespace Devart.Odac
       /// </summary>
       static OraDataSetOptionsFactory()
       {
-        fpm = new TOraDataSetOptionsDS.OraDataSetOptionsFactory();
+        Instance = new TOraDataSetOptionsDS.OraDataSetOptionsFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraDataSetOptionsDS).TypeHandle);
       }
       

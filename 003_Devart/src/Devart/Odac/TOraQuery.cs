@@ -1865,7 +1865,7 @@ public class TOraQuery : TCustomOraQuery
 	[ CLSCompliant(false), ComVisible(false)]
 	public class OraQueryFactory : TCustomOraQuery.QueryMetaclass
 	{
-		public static OraQueryFactory fpg;
+		public static OraQueryFactory Instance;
 		public OraQueryFactory()
 		{
 			// Ties this factory to the TOraQuery type, so instances it reports or creates are of
@@ -1882,7 +1882,7 @@ public class TOraQuery : TCustomOraQuery
 		static OraQueryFactory()
 		{
 			// Creates the single factory instance for this type and stores it in fpg.
-			fpg = new TOraQuery.OraQueryFactory();
+			Instance = new TOraQuery.OraQueryFactory();
 			// Makes sure the static constructor of TOraQuery, and with it the unit initialisation,
 			// has run before the factory is used.
 			RuntimeHelpers.RunClassConstructor(typeof(TOraQuery).TypeHandle);

@@ -22,7 +22,7 @@ namespace Devart.Odac
         [CLSCompliant(false), ComVisible(false)]
         public class OraSqlFactory : DASQLClass
         {
-            public static OraSqlFactory fpb;
+            public static OraSqlFactory Instance;
             public OraSqlFactory()
             {
                 FInstanceTypeHandle = typeof(TOraSQL).TypeHandle;
@@ -33,7 +33,7 @@ namespace Devart.Odac
             /// </summary>
             static OraSqlFactory()
             {
-                fpb = new OraSqlFactory();
+                Instance = new OraSqlFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TOraSQL).TypeHandle);
             }
 

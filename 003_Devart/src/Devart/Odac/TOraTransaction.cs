@@ -606,7 +606,7 @@ namespace Devart.Odac
     [CLSCompliant(false), ComVisible(false)]
     public class OraTransactionFactory : TDATransaction.TransactionMetaclass
     {
-      public static OraTransactionFactory fpr;
+      public static OraTransactionFactory Instance;
       public OraTransactionFactory()
       {
         FInstanceTypeHandle = typeof(TOraTransaction).TypeHandle;
@@ -619,7 +619,7 @@ namespace Devart.Odac
       /// </summary>
       static OraTransactionFactory()
       {
-        fpr = new TOraTransaction.OraTransactionFactory();
+        Instance = new TOraTransaction.OraTransactionFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraTransaction).TypeHandle);
       }
       

@@ -843,12 +843,12 @@ namespace Devart.UniDac
         [CLSCompliant(false)]
         public partial class UniDataSetOptionsFactory : TDADataSetOptions.DataSetOptionsClass
         {
-            public static UniDataSetOptionsFactory ezw;
+            public static UniDataSetOptionsFactory Instance;
             static UniDataSetOptionsFactory()
             {
                 // The options factory registers itself before forcing the options type's static
                 // constructor.
-                ezw = new TUniDataSetOptions.UniDataSetOptionsFactory();
+                Instance = new TUniDataSetOptions.UniDataSetOptionsFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TUniDataSetOptions).TypeHandle);
             }
             public UniDataSetOptionsFactory()

@@ -112,14 +112,14 @@ public partial class TUniConnectionOptions : Devart.Dac.TDAConnectionOptions {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class ConnectionOptionsFactory : Devart.Dac.TDAConnectionOptions.ConnectionOptionsClass {
-      public static ConnectionOptionsFactory ezs;
+      public static ConnectionOptionsFactory Instance;
       public ConnectionOptionsFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniConnectionOptions).TypeHandle;
         FClassParent = Devart.Dac.TDAConnectionOptions.ConnectionOptionsClass.Instance;
       }
       static ConnectionOptionsFactory() {
         // The factory instance is created before the options class's static constructor is forced.
-        ezs = new Devart.UniDac.TUniConnectionOptions.ConnectionOptionsFactory();
+        Instance = new Devart.UniDac.TUniConnectionOptions.ConnectionOptionsFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.TUniConnectionOptions).TypeHandle);
       }
       /// <summary>

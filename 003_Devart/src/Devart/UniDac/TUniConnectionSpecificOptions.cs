@@ -30,7 +30,7 @@ public partial class TUniConnectionSpecificOptions : Devart.UniDac.TSpecificOpti
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class SpecificOptionsFactory : Devart.UniDac.TSpecificOptionsHolder.OptionsHolderRef {
-      public static SpecificOptionsFactory ezl;
+      public static SpecificOptionsFactory Instance;
       public SpecificOptionsFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniConnectionSpecificOptions).TypeHandle;
         FClassParent = Devart.UniDac.TSpecificOptionsHolder.OptionsHolderRef.Instance;
@@ -38,7 +38,7 @@ public partial class TUniConnectionSpecificOptions : Devart.UniDac.TSpecificOpti
       static SpecificOptionsFactory() {
         // The factory instance is created first, and only then is the options class's static
         // constructor forced to run.
-        ezl = new Devart.UniDac.TUniConnectionSpecificOptions.SpecificOptionsFactory();
+        Instance = new Devart.UniDac.TUniConnectionSpecificOptions.SpecificOptionsFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.TUniConnectionSpecificOptions).TypeHandle);
       }
       public virtual System.Object CreateInstance(Devart.UniDac.TUniConnection AOwner, Devart.UniDac.TGetUniProviderFunc GetUniProviderFunc) {

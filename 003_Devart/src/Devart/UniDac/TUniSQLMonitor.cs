@@ -105,15 +105,14 @@ public partial class TUniSQLMonitor : Devart.Dac.TCustomDASQLMonitor {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class SQLMonitorFactory : Devart.Dac.TCustomDASQLMonitor.MonitorFactory {
-      public static SQLMonitorFactory ezr;
-      public static new SQLMonitorFactory Instance => ezr;
+      public static new SQLMonitorFactory Instance;
       public SQLMonitorFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniSQLMonitor).TypeHandle;
         FClassParent = Devart.Dac.TCustomDASQLMonitor.MonitorFactory.Instance;
       }
       static SQLMonitorFactory() {
         // The factory instance is created before the monitor class's static constructor is forced.
-        ezr = new Devart.UniDac.TUniSQLMonitor.SQLMonitorFactory();
+        Instance = new Devart.UniDac.TUniSQLMonitor.SQLMonitorFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.TUniSQLMonitor).TypeHandle);
       }
       /// <summary>

@@ -1335,7 +1335,7 @@ namespace Devart.UniDac
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class UniTableFactory : TCustomUniDataSet.UniDataSetFactory
         {
-            public static UniTableFactory fll;
+            public static UniTableFactory Instance;
             public UniTableFactory()
             {
                 // Binds the factory to TUniTable. CreateInstance below must return this same type.
@@ -1348,7 +1348,7 @@ namespace Devart.UniDac
                 // The shared instance is stored in fll before TUniTable's own class constructor is
                 // forced to run. Both are therefore initialised once the factory type is first
                 // touched.
-                fll = new Devart.UniDac.TUniTable.UniTableFactory();
+                Instance = new Devart.UniDac.TUniTable.UniTableFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.TUniTable).TypeHandle);
             }
             

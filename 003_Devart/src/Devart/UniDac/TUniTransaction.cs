@@ -53,7 +53,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
     /// </summary>
     [return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
     protected internal override Elrevia.Delphi.ClassReference SQLMonitorClass() {
-      Elrevia.Delphi.ClassReference Result = TUniSQLMonitor.SQLMonitorFactory.ezr;
+      Elrevia.Delphi.ClassReference Result = TUniSQLMonitor.SQLMonitorFactory.Instance;
       return Result;
     }
     /// <summary>
@@ -293,7 +293,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     [System.CLSCompliantAttribute(false)]
     public partial class TransactionFactory : Devart.Dac.TDATransaction.TransactionMetaclass {
-      public static TransactionFactory ezq;
+      public static TransactionFactory Instance;
       public TransactionFactory() {
         FInstanceTypeHandle = typeof(Devart.UniDac.TUniTransaction).TypeHandle;
         FClassParent = Devart.Dac.TDATransaction.TransactionMetaclass.Instance2;
@@ -301,7 +301,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
       static TransactionFactory() {
         // The factory instance is created first, and then the transaction class's static
         // constructor is forced.
-        ezq = new Devart.UniDac.TUniTransaction.TransactionFactory();
+        Instance = new Devart.UniDac.TUniTransaction.TransactionFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.TUniTransaction).TypeHandle);
       }
       /// <summary>

@@ -384,18 +384,18 @@ public partial class TActionClients : TActionClientsCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class ClientsFactory : TActionClientsCollection.CollectionFactory
 	{
-		public static ClientsFactory efb;
+		public static ClientsFactory Instance;
 		public ClientsFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionClients).TypeHandle;
-			FClassParent = TActionClientsCollection.CollectionFactory.efc;
+			FClassParent = TActionClientsCollection.CollectionFactory.Instance;
 		}
 		
 		static ClientsFactory()
 		{
 			// Stores the single factory instance in efb, then runs TActionClients' class
 			// constructor.
-			efb = new TActionClients.ClientsFactory();
+			Instance = new TActionClients.ClientsFactory();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TActionClients).TypeHandle);
 		}
 		
@@ -758,7 +758,7 @@ public partial class TActionClientsCollection : TOwnedCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class CollectionFactory : TOwnedCollection.OwnedCollectionBase
 	{
-		public static CollectionFactory efc;
+		public static CollectionFactory Instance;
 		public CollectionFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionClientsCollection).TypeHandle;
@@ -767,7 +767,7 @@ public partial class TActionClientsCollection : TOwnedCollection
 		
 		static CollectionFactory()
 		{
-			efc = new TActionClientsCollection.CollectionFactory();
+			Instance = new TActionClientsCollection.CollectionFactory();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TActionClientsCollection).TypeHandle);
 		}
 		
@@ -1004,16 +1004,16 @@ public partial class TActionBars : TActionClientsCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class ActionBarsFactory : TActionClientsCollection.CollectionFactory
 	{
-		public static ActionBarsFactory efe;
+		public static ActionBarsFactory Instance;
 		public ActionBarsFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionBars).TypeHandle;
-			FClassParent = TActionClientsCollection.CollectionFactory.efc;
+			FClassParent = TActionClientsCollection.CollectionFactory.Instance;
 		}
 		
 		static ActionBarsFactory()
 		{
-			efe = new TActionBars.ActionBarsFactory();
+			Instance = new TActionBars.ActionBarsFactory();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TActionBars).TypeHandle);
 		}
 		
@@ -1092,7 +1092,7 @@ public partial class TActionListCollection : TOwnedCollection
 	[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public partial class ListCollectionFactory : TOwnedCollection.OwnedCollectionBase
 	{
-		public static ListCollectionFactory efh;
+		public static ListCollectionFactory Instance;
 		public ListCollectionFactory()
 		{
 			FInstanceTypeHandle = typeof(TActionListCollection).TypeHandle;
@@ -1101,7 +1101,7 @@ public partial class TActionListCollection : TOwnedCollection
 		
 		static ListCollectionFactory()
 		{
-			efh = new TActionListCollection.ListCollectionFactory();
+			Instance = new TActionListCollection.ListCollectionFactory();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TActionListCollection).TypeHandle);
 		}
 		

@@ -231,16 +231,16 @@ namespace Elrevia.Vcl
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class MasterDataLinkFactory : TDetailDataLink.DetailDataLinkClassBase
         {
-            public static MasterDataLinkFactory eoq;
+            public static MasterDataLinkFactory Instance;
 
             public MasterDataLinkFactory() : base()
             {
                 FInstanceTypeHandle = typeof(TMasterDataLink).TypeHandle;
-                FClassParent = TDetailDataLink.DetailDataLinkClassBase.edd;
+                FClassParent = TDetailDataLink.DetailDataLinkClassBase.Instance;
             }
             static MasterDataLinkFactory()
             {
-                eoq = new TMasterDataLink.MasterDataLinkFactory();
+                Instance = new TMasterDataLink.MasterDataLinkFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMasterDataLink).TypeHandle);
             }
 

@@ -470,7 +470,7 @@ namespace Elrevia.Vcl
     [CLSCompliantAttribute(false)]
     public class ADOConnectionFactory : TCustomConnection.ComponentFactory
     {
-      public static ADOConnectionFactory eos;
+      public static ADOConnectionFactory Instance;
 
       public override object CreateComponent(Component AOwner)
       {
@@ -481,12 +481,12 @@ namespace Elrevia.Vcl
       public ADOConnectionFactory()
       {
         FInstanceTypeHandle = typeof(TADOConnection).TypeHandle;
-        FClassParent = TCustomConnection.ComponentFactory.ena;
+        FClassParent = TCustomConnection.ComponentFactory.Instance;
       }
 
       static ADOConnectionFactory()
       {
-        eos = new TADOConnection.ADOConnectionFactory();
+        Instance = new TADOConnection.ADOConnectionFactory();
       }
     }
 

@@ -1028,7 +1028,7 @@ namespace Elrevia.Vcl
             {
                 // The shared factory instance is created first, and only then is TADODataSet's
                 // class constructor forced to run.
-                eoy = new AdoDataSetFactory();
+                Instance = new AdoDataSetFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TADODataSet).TypeHandle);
             }
 

@@ -63,11 +63,11 @@ namespace Elrevia.Vcl
 
 		public virtual TActionClientItem.TActionClientItemFactory GetActionClientItemClass()
 		{
-			TActionClientItem.TActionClientItemFactory Result = TActionClientItem.TActionClientItemFactory.efl;
+			TActionClientItem.TActionClientItemFactory Result = TActionClientItem.TActionClientItemFactory.Instance;
 			if (FOnGetClientItemClass != null)
 				FOnGetClientItemClass.Invoke(this,ref Result);
 			if (Result == null)
-				Result = TActionClientItem.TActionClientItemFactory.efl;
+				Result = TActionClientItem.TActionClientItemFactory.Instance;
 			return Result;
 		}
 

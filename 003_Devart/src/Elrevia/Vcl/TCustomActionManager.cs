@@ -136,7 +136,7 @@ namespace Elrevia.Vcl
 		{
 			// The collection is created on first use, here and in GetLinkedActionLists.
 			if (FLinkedActionLists == null)
-				FLinkedActionLists = new TActionListCollection(this,TActionListItem.TActionListItemFactory.efi);
+				FLinkedActionLists = new TActionListCollection(this,TActionListItem.TActionListItemFactory.Instance);
 			FLinkedActionLists.Assign(Value);
 		}
 
@@ -157,7 +157,7 @@ namespace Elrevia.Vcl
 		internal TActionListCollection GetLinkedActionLists()
 		{
 			if (FLinkedActionLists == null)
-				FLinkedActionLists = new TActionListCollection(this,TActionListItem.TActionListItemFactory.efi);
+				FLinkedActionLists = new TActionListCollection(this,TActionListItem.TActionListItemFactory.Instance);
 			TActionListCollection _result = FLinkedActionLists;
 			return _result;
 		}
@@ -377,12 +377,12 @@ namespace Elrevia.Vcl
 
 		protected internal virtual TActionBars.ActionBarsFactory GetActionBarsClass()
 		{
-			TActionBars.ActionBarsFactory Result = TActionBars.ActionBarsFactory.efe;
+			TActionBars.ActionBarsFactory Result = TActionBars.ActionBarsFactory.Instance;
 			if (FOnGetBarsClass != null)
 				FOnGetBarsClass.Invoke(this,Result);
 			// A handler that leaves a null factory falls back to the default.
 			if (Result == null)
-				Result = TActionBars.ActionBarsFactory.efe;
+				Result = TActionBars.ActionBarsFactory.Instance;
 			return Result;
 		}
 
@@ -390,21 +390,21 @@ namespace Elrevia.Vcl
 		{
 			// A handler may replace the factory through ref; a null answer falls back to the
 			// default.
-			TActionBarItem.TActionBarItemFactory Result = TActionBarItem.TActionBarItemFactory.eff;
+			TActionBarItem.TActionBarItemFactory Result = TActionBarItem.TActionBarItemFactory.Instance;
 			if (FOnGetBarItemClass != null)
 				FOnGetBarItemClass.Invoke(this,ref Result);
 			if (Result == null)
-				Result = TActionBarItem.TActionBarItemFactory.eff;
+				Result = TActionBarItem.TActionBarItemFactory.Instance;
 			return Result;
 		}
 
 		protected internal virtual TActionClients.ClientsFactory GetActionClientsClass()
 		{
-			TActionClients.ClientsFactory Result = TActionClients.ClientsFactory.efb;
+			TActionClients.ClientsFactory Result = TActionClients.ClientsFactory.Instance;
 			if (FOnGetClientsClass != null)
 				FOnGetClientsClass.Invoke(this,ref Result);
 			if (Result == null)
-				Result = TActionClients.ClientsFactory.efb;
+				Result = TActionClients.ClientsFactory.Instance;
 			return Result;
 		}
 

@@ -1030,17 +1030,17 @@ namespace Elrevia.Vcl
 		[ComVisible(false)]
 		public class QueryFactory : TIBCustomDataSet.ComponentFactory
 		{
-			public static QueryFactory eoo;
+			public static QueryFactory Instance;
 			public QueryFactory() : 
 					base()
 			{
 				FInstanceTypeHandle = typeof(TIBQuery).TypeHandle;
-				FClassParent = TIBCustomDataSet.ComponentFactory.emx;
+				FClassParent = TIBCustomDataSet.ComponentFactory.Instance;
 			}
 			
 			static QueryFactory()
 			{
-				eoo = new TIBQuery.QueryFactory();
+				Instance = new TIBQuery.QueryFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TIBQuery).TypeHandle);
 			}
 			public override Object CreateComponent(Component AOwner)

@@ -583,10 +583,10 @@ namespace Elrevia.Vcl
 		[System.CLSCompliant(false)]
 		public class ParametersFactory : TOwnedCollection.OwnedCollectionBase
 		{
-			public static ParametersFactory eou;
+			public static ParametersFactory Instance;
 			static ParametersFactory()
 			{
-				eou = new TParameters.ParametersFactory();
+				Instance = new TParameters.ParametersFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TParameters).TypeHandle);
 			}
 			public ParametersFactory()

@@ -163,11 +163,11 @@ namespace mrMoteurDimension.Units
 			switch (chpIndicateur.Tri)
 			{
 				case mrConstante.TTriType.tCroissant:
-					result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, Item1[nIndicateur], Item2[nIndicateur], mrConstante.TChampType.ftmrNumerique);
+					result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, Item1[nIndicateur], Item2[nIndicateur], mrConstante.TChampType.ftmrNumerique);
 					break;
 				case mrConstante.TTriType.tDecroissant:
 					// Descending order swaps the arguments instead of negating the result.
-					result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, Item2[nIndicateur], Item1[nIndicateur], mrConstante.TChampType.ftmrNumerique);
+					result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, Item2[nIndicateur], Item1[nIndicateur], mrConstante.TChampType.ftmrNumerique);
 					break;
 				// Any other sort type leaves records equal, so their relative order depends on the
 				// sorting routine.
@@ -209,10 +209,10 @@ namespace mrMoteurDimension.Units
 				}
 			}
 			if (chpIndicateur.Tri == mrConstante.TTriType.tCroissant) {
-				result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, grpItem1.FmrSousTotalArray[6][nIndicateur], grpItem2.FmrSousTotalArray[6][nIndicateur], chpIndicateur.IndicateurTri.TypeChampRetour);
+				result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, grpItem1.FmrSousTotalArray[6][nIndicateur], grpItem2.FmrSousTotalArray[6][nIndicateur], chpIndicateur.IndicateurTri.TypeChampRetour);
 			} else {
 				if (chpIndicateur.Tri == mrConstante.TTriType.tDecroissant) {
-					result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, grpItem2.FmrSousTotalArray[6][nIndicateur], grpItem1.FmrSousTotalArray[6][nIndicateur], chpIndicateur.IndicateurTri.TypeChampRetour);
+					result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, grpItem2.FmrSousTotalArray[6][nIndicateur], grpItem1.FmrSousTotalArray[6][nIndicateur], chpIndicateur.IndicateurTri.TypeChampRetour);
 				} else {
 					result = 0;
 				}
@@ -303,7 +303,7 @@ namespace mrMoteurDimension.Units
 				// The arguments are reversed here, and the sign mapping below reverses them back.
 				// Ascending fields therefore return -1 when Item1 is smaller, and descending
 				// fields flip that.
-				dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, Item2[i], Item1[i], Item1.mrEnregistrementList.mrChampSelectList[i].TypeChampRetour);
+				dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, Item2[i], Item1[i], Item1.mrEnregistrementList.mrChampSelectList[i].TypeChampRetour);
 				if (dblRes > 0) {
 					result = Elrevia.Vcl.Units.Math.IfThen(!(aChpSelectList[i].Tri == mrConstante.TTriType.tDecroissant), -1, 1);
 				} else {
@@ -365,7 +365,7 @@ namespace mrMoteurDimension.Units
 							// so a missing value orders like an empty string. When both sides are
 							// empty or cEmpty, the raw values are compared.
 							if ((CompareChaine(enregistrement1[i], "") == 0 || CompareChaine(enregistrement1[i], mrConstante.Units.mrConstante.cEmpty) == 0) && (CompareChaine(enregistrement2[i], "") == 0 || CompareChaine(enregistrement2[i], mrConstante.Units.mrConstante.cEmpty) == 0)) {
-								dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, enregistrement2[i], enregistrement1[i], ((mrChampReport.TmrChampReport) mrLienVirtuelList[j].mrChamp1).TypeChampRetour);
+								dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, enregistrement2[i], enregistrement1[i], ((mrChampReport.TmrChampReport) mrLienVirtuelList[j].mrChamp1).TypeChampRetour);
 							} else {
 								aValAvantJointure = enregistrement1[i];
 								if (CompareChaine(aValAvantJointure, mrConstante.Units.mrConstante.cEmpty) == 0) {
@@ -375,7 +375,7 @@ namespace mrMoteurDimension.Units
 								if (CompareChaine(aValApresJointure, mrConstante.Units.mrConstante.cEmpty) == 0) {
 									aValApresJointure = "";
 								}
-								dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, aValApresJointure, aValAvantJointure, ((mrChampReport.TmrChampReport) mrLienVirtuelList[j].mrChamp1).TypeChampRetour);
+								dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, aValApresJointure, aValAvantJointure, ((mrChampReport.TmrChampReport) mrLienVirtuelList[j].mrChamp1).TypeChampRetour);
 							}
 						}
 						if (dblRes != 0) {
@@ -432,7 +432,7 @@ namespace mrMoteurDimension.Units
 							fPositionRecherchee = 0;
 						} else {
 							if ((CompareChaine(Item1[i], "") == 0 || CompareChaine(Item1[i], mrConstante.Units.mrConstante.cEmpty) == 0) && (CompareChaine(Item2[j], "") == 0 || CompareChaine(Item2[j], mrConstante.Units.mrConstante.cEmpty) == 0)) {
-								fPositionRecherchee = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, Item2[j], Item1[i], ((mrChampReport.TmrChampReport) mrLienVirtuelList[k].mrChamp1).TypeChampRetour);
+								fPositionRecherchee = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, Item2[j], Item1[i], ((mrChampReport.TmrChampReport) mrLienVirtuelList[k].mrChamp1).TypeChampRetour);
 							} else {
 								aValAvantJointure = Item1[i];
 								if (CompareChaine(aValAvantJointure, mrConstante.Units.mrConstante.cEmpty) == 0) {
@@ -442,7 +442,7 @@ namespace mrMoteurDimension.Units
 								if (CompareChaine(aValApresJointure, mrConstante.Units.mrConstante.cEmpty) == 0) {
 									aValApresJointure = "";
 								}
-								fPositionRecherchee = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, aValApresJointure, aValAvantJointure, ((mrChampReport.TmrChampReport) mrLienVirtuelList[k].mrChamp1).TypeChampRetour);
+								fPositionRecherchee = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, aValApresJointure, aValAvantJointure, ((mrChampReport.TmrChampReport) mrLienVirtuelList[k].mrChamp1).TypeChampRetour);
 							}
 						}
 						if (fPositionRecherchee != 0) {
@@ -509,7 +509,7 @@ namespace mrMoteurDimension.Units
 					{
 						if (chpList[i].Agregation == mrConstante.TAgregationType.aAucune)
 						{
-							result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, enregistrement1[i], enregistrement2[i], chpList[i].TypeChamp);
+							result = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, enregistrement1[i], enregistrement2[i], chpList[i].TypeChamp);
 							if (result != 0) {
 								break;
 							}
@@ -545,7 +545,7 @@ namespace mrMoteurDimension.Units
 					result = CompareEnregistrementListingRecursif(Item1, Item2, aIndex + 1);
 				}
 			} else {
-				dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, Item2[chpTrie.PlaceDansRequete], Item1[chpTrie.PlaceDansRequete], chpTrie.TypeChampRetour);
+				dblRes = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, Item2[chpTrie.PlaceDansRequete], Item1[chpTrie.PlaceDansRequete], chpTrie.TypeChampRetour);
 				if (dblRes > 0) {
 					result = Elrevia.Vcl.Units.Math.IfThen(!(chpTrie.Tri == mrConstante.TTriType.tDecroissant), -1, 1);
 				} else {
@@ -672,7 +672,7 @@ namespace mrMoteurDimension.Units
 			int dblResultat;
 			TmrGroupe Groupe_2 = (TmrGroupe) Item2;
 			mrChampReport.TPodium podiumTri = ((mrReport.TmrReport) Groupe_1.FmrReport).PodiumTri;
-			dblResultat = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.frj, Groupe_1.FmrSousTotalArray[6][podiumTri.Indicateur.PlaceDansRequete], Groupe_2.FmrSousTotalArray[6][podiumTri.Indicateur.PlaceDansRequete], podiumTri.Indicateur.TypeChampRetour);
+			dblResultat = mrChampReport.TmrChampReport.ClassCompareValeur(mrChampReport.TmrChampReport.ChampReportClass.Instance, Groupe_1.FmrSousTotalArray[6][podiumTri.Indicateur.PlaceDansRequete], Groupe_2.FmrSousTotalArray[6][podiumTri.Indicateur.PlaceDansRequete], podiumTri.Indicateur.TypeChampRetour);
 			if (podiumTri.Sens == mrConstante.TSensType.sBas) {
 				dblResultat = -dblResultat;
 			}

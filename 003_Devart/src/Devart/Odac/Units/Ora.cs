@@ -239,13 +239,13 @@ namespace Devart.Odac.Units{
 							result = TOraIntervalField.OraIntervalFieldClassInfo.Instance;
 						else 
 							if ((byte)FieldType == ftNumber)
-								result = TOraNumberField.NumberFieldFactory.fpy;
+								result = TOraNumberField.NumberFieldFactory.Instance;
 							else 
 								if ((byte)FieldType == 52)
 									result = TWideStringField.WideStringFieldClass.Instance;
 								else 
 									if ((byte)FieldType == ftXML)
-										result = TOraXMLField.XmlFieldFactory.fpz;
+										result = TOraXMLField.XmlFieldFactory.Instance;
 									else 
 										result = ODACFieldClasses[(int)FieldType];
 			return result;
@@ -649,9 +649,9 @@ namespace Devart.Odac.Units{
 			if(Classes.GetClass("TOraIntervalField") == null)
 				Classes.RegisterClass((ClassReference)TOraIntervalField.OraIntervalFieldClassInfo.Instance);
 			if(Classes.GetClass("TOraNumberField") == null)
-				Classes.RegisterClass((ClassReference)TOraNumberField.NumberFieldFactory.fpy);
+				Classes.RegisterClass((ClassReference)TOraNumberField.NumberFieldFactory.Instance);
 			if(Classes.GetClass("TOraXMLField") == null)
-				Classes.RegisterClass((ClassReference)TOraXMLField.XmlFieldFactory.fpz);
+				Classes.RegisterClass((ClassReference)TOraXMLField.XmlFieldFactory.Instance);
 		}
 		/// <summary>
 		/// Sessions is set to null after freeing, so a second call does nothing.

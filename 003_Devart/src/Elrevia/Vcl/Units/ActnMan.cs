@@ -209,7 +209,7 @@ namespace Elrevia.Vcl.Units
         {
             ActionBarStyles = null;
             Classes.GroupDescendentsWith((ClassReference) TCustomActionBarColorMap.ColorMapClass.Instance, (ClassReference) TControl.TControlFactory.Instance);
-            Classes.GroupDescendentsWith((ClassReference) TActionClient.TActionClientFactory.efa, (ClassReference) TControl.TControlFactory.Instance);
+            Classes.GroupDescendentsWith((ClassReference) TActionClient.TActionClientFactory.Instance, (ClassReference) TControl.TControlFactory.Instance);
         }  /*UNIT initialization*/
 
         static class ActionTypeAnchors
