@@ -114,7 +114,7 @@ namespace mrADOConnection
                     {
                         // The generated name is added to aIndexList, the same list passed to the
                         // name generator for the next field.
-                        vListeNouveauIndex[vIndex].NomIndex = TmrChampBI.ClassNouveauNomIndex(TmrChampBI.ChampBIFactoryBase.elb, aModele.GetNomTableSQLPourIndex(), aIndexList);
+                        vListeNouveauIndex[vIndex].NomIndex = TmrChampBI.ClassNouveauNomIndex(TmrChampBI.ChampBIFactoryBase.champBIFactoryBase, aModele.GetNomTableSQLPourIndex(), aIndexList);
                         aIndexList.Add(vListeNouveauIndex[vIndex].NomIndex);
                     }
 
@@ -597,16 +597,16 @@ namespace mrADOConnection
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public class ADOConnectionFactory : mrConnection.TmrConnection.TmrConnectionMetaclass
         {
-            public static ADOConnectionFactory eor;
+            public static ADOConnectionFactory Instance;
 
             public ADOConnectionFactory() : base()
             {
                 FInstanceTypeHandle = typeof(TmrADOConnection).TypeHandle;
-                FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.emb;
+                FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.connectionMetaclass;
             }
             static ADOConnectionFactory()
             {
-                eor = new TmrADOConnection.ADOConnectionFactory();
+                Instance = new TmrADOConnection.ADOConnectionFactory();
                 // Runs the TmrADOConnection class constructor once the factory instance exists.
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrADOConnection).TypeHandle);
             }

@@ -398,7 +398,7 @@ namespace mrChampBI
 				Result = base.FormuleSQL(false, aIsFiltreDeleteInsertSuppression, aFormuleRC_DecalageIndicEnAmont, aCompterCachedEntre, aIndex);
 			}
 			if (aIsAvecAgregation)
-				Result = ClassAjouterAgregation(TmrChamp.QueryFieldFactory.ekz, Result, FAgregation, false);
+				Result = ClassAjouterAgregation(TmrChamp.QueryFieldFactory.Instance, Result, FAgregation, false);
 			return Result;
 		}
 
@@ -1005,13 +1005,12 @@ namespace mrChampBI
 		public partial class ChampBIFactoryBase : TmrChamp.QueryFieldFactory
 		{
 			public static ChampBIFactoryBase champBIFactoryBase;
-			public static ChampBIFactoryBase elb => champBIFactoryBase;
 			public static ChampBIFactoryBase SharedInstance => champBIFactoryBase;
 
 			public ChampBIFactoryBase()
 			{
 				FInstanceTypeHandle = typeof(TmrChampBI).TypeHandle;
-				FClassParent = TmrChamp.QueryFieldFactory.ekz;
+				FClassParent = TmrChamp.QueryFieldFactory.Instance;
 			}
 
 			static ChampBIFactoryBase()

@@ -26,19 +26,19 @@ namespace mrChampConso
         [CLSCompliantAttribute(false), ComVisibleAttribute(false)]
         public partial class TmrChampConsoFactory : ChampBIFactoryBase
         {
-            public static TmrChampConsoFactory emo;
+            public static TmrChampConsoFactory Instance;
             public TmrChampConsoFactory()
                 : base()
             {
                 this.FInstanceTypeHandle = typeof(TmrChampConso).TypeHandle;
-                this.FClassParent = ChampBIFactoryBase.elb;
+                this.FClassParent = ChampBIFactoryBase.champBIFactoryBase;
             }
             
             static TmrChampConsoFactory()
             {
                 // The factory instance is created once, when the factory type is first used, and
                 // then TmrChampConso's class constructor is forced to run.
-                TmrChampConsoFactory.emo = new TmrChampConso.TmrChampConsoFactory();
+                TmrChampConsoFactory.Instance = new TmrChampConso.TmrChampConsoFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TmrChampConso).TypeHandle);
             }
             

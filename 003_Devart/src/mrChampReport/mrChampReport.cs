@@ -296,17 +296,17 @@ namespace mrChampReport
 		public class
 			ChampReportClass : mrChampBI.TmrChampBI.ChampBIFactoryBase
 		{
-			public static ChampReportClass frj;
+			public static ChampReportClass Instance;
 			public ChampReportClass() {
 				FInstanceTypeHandle = typeof(mrChampReport.TmrChampReport).TypeHandle;
-				FClassParent = mrChampBI.TmrChampBI.ChampBIFactoryBase.elb;
+				FClassParent = mrChampBI.TmrChampBI.ChampBIFactoryBase.champBIFactoryBase;
 			}
 			/// <summary>
 			/// Creates the shared factory instance and forces TmrChampReport's static
 			/// initialisation before the factory is used.
 			/// </summary>
 			static ChampReportClass() {
-				frj = new mrChampReport.TmrChampReport.ChampReportClass();
+				Instance = new mrChampReport.TmrChampReport.ChampReportClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(mrChampReport.TmrChampReport).TypeHandle);
 			}
 			public override object Create(

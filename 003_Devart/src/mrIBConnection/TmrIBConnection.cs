@@ -125,7 +125,7 @@ namespace mrIBConnection
           {
             // The generated name avoids those in aIndexList. Adding it at once keeps the next name
             // generated in this loop distinct.
-            tmrChampBIList[num].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.elb, aModele.GetNomTableSQLPourIndex(), aIndexList);
+            tmrChampBIList[num].NomIndex = mrChampBI.TmrChampBI.ClassNouveauNomIndex(mrChampBI.TmrChampBI.ChampBIFactoryBase.champBIFactoryBase, aModele.GetNomTableSQLPourIndex(), aIndexList);
             aIndexList.Add(tmrChampBIList[num].NomIndex);
           }
           if (aMajLabelIndex != null)
@@ -508,11 +508,11 @@ namespace mrIBConnection
     [ComVisible(false)]
     public partial class ConnectionFactory : mrConnection.TmrConnection.TmrConnectionMetaclass
     {
-      public static ConnectionFactory eom;
+      public static ConnectionFactory Instance;
       public ConnectionFactory()
       {
         this.FInstanceTypeHandle = typeof(mrIBConnection.TmrIBConnection).TypeHandle;
-        this.FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.emb;
+        this.FClassParent = mrConnection.TmrConnection.TmrConnectionMetaclass.connectionMetaclass;
       }
 
       /// <summary>
@@ -520,7 +520,7 @@ namespace mrIBConnection
       /// </summary>
       static ConnectionFactory()
       {
-        mrIBConnection.TmrIBConnection.ConnectionFactory.eom = new mrIBConnection.TmrIBConnection.ConnectionFactory();
+        mrIBConnection.TmrIBConnection.ConnectionFactory.Instance = new mrIBConnection.TmrIBConnection.ConnectionFactory();
         RuntimeHelpers.RunClassConstructor(typeof(mrIBConnection.TmrIBConnection).TypeHandle);
       }
 

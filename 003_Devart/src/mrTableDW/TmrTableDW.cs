@@ -248,7 +248,7 @@ namespace mrTableDW {
         [ComVisible(false)]
         [CLSCompliant(false)]
         public partial class TableFactory : mrTable.TmrTable.TmrTableFactory {
-            public static TableFactory emi;
+            public static TableFactory Instance;
             
             
             #region Constructeur TableFactory
@@ -258,11 +258,11 @@ namespace mrTableDW {
             /// </summary>
             public TableFactory() {
                 FInstanceTypeHandle = typeof(TmrTableDW).TypeHandle;
-                FClassParent = mrTable.TmrTable.TmrTableFactory.emc;
+                FClassParent = mrTable.TmrTable.TmrTableFactory.instance;
             }
             
             static TableFactory() {
-                emi = new TmrTableDW.TableFactory();
+                Instance = new TmrTableDW.TableFactory();
             }
             #endregion
             

@@ -302,7 +302,7 @@ namespace Elrevia.Vcl
 			TField.FieldClass fieldClass = FieldClass;
 			if (fieldClass == null)
 				Db.DatabaseErrorFmt(DBConsts.SUnknownFieldType, new object[] { FName }, null);
-			TField result = fieldClass.__n44d8890f883820620ec58307(Owner) as TField;
+			TField result = fieldClass.NewInstance(Owner) as TField;
 			try
 			{
 				result.Size = FSize;
@@ -921,7 +921,7 @@ namespace Elrevia.Vcl
 			public TParamFactory()
 			{
 				FInstanceTypeHandle = typeof(TParam).TypeHandle;
-				FClassParent = TCollectionItem.CollectionItemClass.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TCollectionItem.CollectionItemClass.Instance;
 			}
 
 			static TParamFactory()
@@ -1028,7 +1028,7 @@ namespace Elrevia.Vcl
 	{
 		internal MarshalByRefObject FOwner;
 
-		public TCheckConstraints(MarshalByRefObject Owner) : base(TCollectionItem.CollectionItemClass.__nb235c1e93c71e7796b98d39c)
+		public TCheckConstraints(MarshalByRefObject Owner) : base(TCollectionItem.CollectionItemClass.Instance)
 		{
 			FOwner = Owner;
 		}

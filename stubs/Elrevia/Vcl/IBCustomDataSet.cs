@@ -568,19 +568,19 @@ namespace Elrevia.Vcl
 
 		[CLSCompliant(false)]
 		[ComVisible(false)]
-		public class ComponentFactory : TDataSet.afa
+		public class ComponentFactory : TDataSet.DataSetFactory
 		{
-			public static ComponentFactory emx;
+			public static ComponentFactory Instance;
 
 			public ComponentFactory()
 			{
 				FInstanceTypeHandle = typeof(TIBCustomDataSet).TypeHandle;
-				FClassParent = TDataSet.afa.ebt;
+				FClassParent = TDataSet.DataSetFactory.Instance;
 			}
 
 			static ComponentFactory()
 			{
-				emx = new TIBCustomDataSet.ComponentFactory();
+				Instance = new TIBCustomDataSet.ComponentFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TIBCustomDataSet).TypeHandle);
 			}
 

@@ -82,7 +82,7 @@ namespace Elrevia.Vcl
     using Elrevia.Vcl.Units;
 
     /// <summary>Marker of the constructors that build a node hosted on another node.</summary>
-    public enum cgh : byte
+    public enum HostedMarker : byte
     {
         Hosted = 0
     }
@@ -188,7 +188,7 @@ namespace Elrevia.Vcl
         }
 
         [TIdentifier("CreateHosted")]
-        public TXMLSchemaDef(TXMLNode HostNode, [In, DefaultParameterValue(default(cgh))] cgh HostKind) : base(HostNode, HostKind)
+        public TXMLSchemaDef(TXMLNode HostNode, [In, DefaultParameterValue(default(HostedMarker))] HostedMarker HostKind) : base(HostNode, HostKind)
         {
         }
 
@@ -196,7 +196,7 @@ namespace Elrevia.Vcl
         {
             RegisterChildNodes(
                 new string[] { "simpleType", "complexType", "element", "group", "annotation", "include", "import" },
-                new TXMLNode.XmlNodeFactory[] { TXMLSimpleTypeDef.bzg.fvy, TXMLComplexTypeDef.ComplexTypeDefFactory.Instance, TXMLElementDef.ElementDefFactory.Instance, TXMLElementGroup.ElementGroupFactory.Instance, TXMLAnnotation.AnnotationFactory.Instance, TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaInclude)), TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaImport)) });
+                new TXMLNode.XmlNodeFactory[] { TXMLSimpleTypeDef.SimpleTypeDefFactory.Instance, TXMLComplexTypeDef.ComplexTypeDefFactory.Instance, TXMLElementDef.ElementDefFactory.Instance, TXMLElementGroup.ElementGroupFactory.Instance, TXMLAnnotation.AnnotationFactory.Instance, TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaInclude)), TXMLNode.XmlNodeFactory.ForType(typeof(TXMLSchemaImport)) });
             FSimpleTypes = (IXMLSimpleTypeDefs)CreateCollection(TXMLSimpleTypeDefs.SimpleTypeDefsFactory.Instance, typeof(IXMLSimpleTypeDef), "simpleType", "");
             FComplexTypes = (IXMLComplexTypeDefs)CreateCollection(TXMLNodeCollection.XmlNodeCollectionFactory.ForType(typeof(TXMLComplexTypeDefs)), typeof(IXMLComplexTypeDef), "complexType", "");
             FElementDefs = (IXMLElementDefs)CreateCollection(TXMLElementDefs.ElementDefsFactory.Instance, typeof(IXMLElementDef), "element", "");

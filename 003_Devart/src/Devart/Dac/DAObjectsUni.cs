@@ -8,7 +8,7 @@ namespace Devart.Dac {
     public partial class TDAParamInfo : TCollectionItem
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class ParamInfoFactory : TCollectionItem.__n60825413b35711fca7359582
+        public partial class ParamInfoFactory : TCollectionItem.TCollectionItemFactory
         {
             public static new ParamInfoFactory Instance;
             public static ParamInfoFactory ParamInfoTypeInfo => Instance;
@@ -22,7 +22,7 @@ namespace Devart.Dac {
                 // the base class's factory, so the factory chain follows the same order as
                 // inheritance.
                 FInstanceTypeHandle = typeof(Devart.Dac.TDAParamInfo).TypeHandle;
-                FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+                FClassParent = TCollectionItem.TCollectionItemFactory.Instance;
             }
             /// <summary>
             /// Instance is assigned before the target type's class constructor is forced to run.
@@ -89,7 +89,6 @@ namespace Devart.Dac {
         {
             public static new LocalConnectionPoolFactory Instance;
             public static LocalConnectionPoolFactory LocalConnectionPoolTypeInfo => Instance;
-            public static LocalConnectionPoolFactory eti => Instance;
             /// <summary>
             /// Factory for the local connection pool. Its parent is the general connection pool
             /// factory, whose Instance is read at construction time.
@@ -118,7 +117,7 @@ namespace Devart.Dac {
     public partial class TValidateThread : TThread
     {
         [System.CLSCompliantAttribute(false), ComVisibleAttribute(false)]
-        public partial class ValidateThreadFactory : TThread.__n91075248e8f09c5a3bfe1d5a
+        public partial class ValidateThreadFactory : TThread.ThreadFactory
         {
             public static new ValidateThreadFactory Instance;
             /// <summary>
@@ -127,7 +126,7 @@ namespace Devart.Dac {
             public ValidateThreadFactory()
             {
                 FInstanceTypeHandle = typeof(Devart.Dac.TValidateThread).TypeHandle;
-                FClassParent = Elrevia.Vcl.TThread.__n91075248e8f09c5a3bfe1d5a.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Elrevia.Vcl.TThread.ThreadFactory.Instance;
             }
             static  ValidateThreadFactory()
             {

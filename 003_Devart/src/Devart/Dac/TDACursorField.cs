@@ -62,7 +62,6 @@ public TCRCursor AsCursor
 public class DACursorFieldClassInfo : TField.FieldClass
 {
     public static DACursorFieldClassInfo Prototype => Instance;
-    public static DACursorFieldClassInfo fad => Instance;
     public static DACursorFieldClassInfo Instance;
 
     static DACursorFieldClassInfo()
@@ -73,7 +72,7 @@ public class DACursorFieldClassInfo : TField.FieldClass
 
     public DACursorFieldClassInfo() {
         FInstanceTypeHandle = typeof(TDACursorField).TypeHandle;
-FClassParent = TField.FieldClass.ebr;
+FClassParent = TField.FieldClass.Instance;
     }
 
     public override object CreateInstance(System.ComponentModel.Component Owner)

@@ -136,16 +136,15 @@ public partial class TMySQLInfo : TSQLInfo
   [CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
   public partial class MySQLInfoFactory : TSQLInfo.SqlInfoClass
   {
-    public static MySQLInfoFactory fcx;
-    public static new MySQLInfoFactory Instance => fcx;
+    public static new MySQLInfoFactory Instance;
     public MySQLInfoFactory() 
     { 
       FInstanceTypeHandle = typeof(TMySQLInfo).TypeHandle;
-      FClassParent = TSQLInfo.SqlInfoClass.epq;
+      FClassParent = TSQLInfo.SqlInfoClass.Instance;
     }
 
     static MySQLInfoFactory() {
-      fcx = new TMySQLInfo.MySQLInfoFactory();
+      Instance = new TMySQLInfo.MySQLInfoFactory();
     }
 
     public override Object CreateInstance(TSQLParser.SqlParserClass ParserClass)

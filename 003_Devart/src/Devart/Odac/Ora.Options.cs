@@ -494,7 +494,6 @@ namespace Devart.Odac {
         /// </summary>
         [CLSCompliant(false), ComVisible(false)]
         public class DataSetOptionsClassRef : OraDataSetOptionsFactory {
-            public static DataSetOptionsClassRef fpl => Instance;
             public static DataSetOptionsClassRef Instance;
 
             /// <summary>
@@ -508,7 +507,7 @@ namespace Devart.Odac {
 
             public DataSetOptionsClassRef() {
                 this.FInstanceTypeHandle = typeof(TOraDataSetOptions).TypeHandle;
-                this.FClassParent = OraDataSetOptionsFactory.fpm;
+                this.FClassParent = OraDataSetOptionsFactory.Instance;
             }
 
             /// <summary>

@@ -556,11 +556,11 @@ namespace Devart.Odac
     [CLSCompliant(false), ComVisible(false)]
     public class OraDataSetOptionsFactory : TDADataSetOptions.DataSetOptionsClass
     {
-      public static OraDataSetOptionsFactory fpm;
+      public static OraDataSetOptionsFactory Instance;
       public OraDataSetOptionsFactory()
       {
         FInstanceTypeHandle = typeof(TOraDataSetOptionsDS).TypeHandle;
-        FClassParent = TDADataSetOptions.DataSetOptionsClass.esw;
+        FClassParent = TDADataSetOptions.DataSetOptionsClass.ClassInstance;
       }
       
       /// <summary>
@@ -570,7 +570,7 @@ namespace Devart.Odac
       /// </summary>
       static OraDataSetOptionsFactory()
       {
-        fpm = new TOraDataSetOptionsDS.OraDataSetOptionsFactory();
+        Instance = new TOraDataSetOptionsDS.OraDataSetOptionsFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraDataSetOptionsDS).TypeHandle);
       }
       

@@ -186,7 +186,7 @@ namespace Devart.Odac
     {
       TCRTransaction.CrTransactionClassRef Result;
       if (FTransactionType == TTransactionType.ttNative) 
-        Result = OciTransaction.DefaultTransactionClass.fog;
+        Result = OciTransaction.DefaultTransactionClass.Instance;
       else
         Result = base.GetITransactionClass();
       return Result;
@@ -196,7 +196,7 @@ namespace Devart.Odac
     protected internal override ClassReference SQLMonitorClass()
     {
       ClassReference Result;
-      Result = TOraSQLMonitor.OraSQLMonitorClassInfo.fps;
+      Result = TOraSQLMonitor.OraSQLMonitorClassInfo.Instance;
       return Result;
     }
     
@@ -606,7 +606,7 @@ namespace Devart.Odac
     [CLSCompliant(false), ComVisible(false)]
     public class OraTransactionFactory : TDATransaction.TransactionMetaclass
     {
-      public static OraTransactionFactory fpr;
+      public static OraTransactionFactory Instance;
       public OraTransactionFactory()
       {
         FInstanceTypeHandle = typeof(TOraTransaction).TypeHandle;
@@ -619,7 +619,7 @@ namespace Devart.Odac
       /// </summary>
       static OraTransactionFactory()
       {
-        fpr = new TOraTransaction.OraTransactionFactory();
+        Instance = new TOraTransaction.OraTransactionFactory();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TOraTransaction).TypeHandle);
       }
       

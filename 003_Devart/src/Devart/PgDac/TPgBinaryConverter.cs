@@ -502,7 +502,7 @@ namespace Devart.PgDac {
                 Devart.Dac.TBlob blob;
                 object source;
                 source = Value;
-                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
+                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.Instance)) {
                     throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
@@ -541,7 +541,7 @@ namespace Devart.PgDac {
                 Devart.Dac.TBlob blob;
                 object source;
                 source = Value;
-                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.eqx)) {
+                if (!Devart.Dac.Units.MemUtils.IsClass(source, Devart.Dac.TBlob.BlobFactory.Instance)) {
                     throw new System.Exception(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SCannotConvertType"));
                 }
                 blob = source as Devart.Dac.TBlob;
@@ -1071,7 +1071,7 @@ namespace Devart.PgDac {
         public static void ReadPgLargeObject(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest) {
             TPgSQLLargeObject largeObject = Devart.Dac.Units.MemUtils.GetGCHandleTarget(System.Runtime.InteropServices.Marshal.ReadIntPtr(Dest)) as TPgSQLLargeObject;
             largeObject.OID = Source.ReadInt32();
-            TPgObjectsUtils.LargeObjectResetOldOID(TPgObjectsUtils.ObjectHandle.ffl, largeObject);
+            TPgObjectsUtils.LargeObjectResetOldOID(TPgObjectsUtils.ObjectHandle.ObjectsUtilsTypeInfo, largeObject);
         }
         [Elrevia.Delphi.TMethodAttribute(4u)]
         public static void ReadDate(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest) {
@@ -1328,10 +1328,10 @@ namespace Devart.PgDac {
             return value;
         }
         private static void ThrowInvalidNumeric([System.Runtime.InteropServices.In] ref PgStringValueHolder holder) {
-            Elrevia.Delphi.EConvertError.__ne2be693c2a35bd4f75b4e06a errorClass;
+            Elrevia.Delphi.EConvertError.MetaClass errorClass;
             string format;
             object[] args;
-            errorClass = Elrevia.Delphi.EConvertError.__ne2be693c2a35bd4f75b4e06a.__nb235c1e93c71e7796b98d39c;
+            errorClass = Elrevia.Delphi.EConvertError.MetaClass.Instance;
             format = "Invalid NUMERIC string: '%s'";
             args = new object[1];
             args[0] = holder.Value;

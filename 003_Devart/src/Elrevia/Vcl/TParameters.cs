@@ -583,16 +583,16 @@ namespace Elrevia.Vcl
 		[System.CLSCompliant(false)]
 		public class ParametersFactory : TOwnedCollection.OwnedCollectionBase
 		{
-			public static ParametersFactory eou;
+			public static ParametersFactory Instance;
 			static ParametersFactory()
 			{
-				eou = new TParameters.ParametersFactory();
+				Instance = new TParameters.ParametersFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TParameters).TypeHandle);
 			}
 			public ParametersFactory()
 			{
 				FInstanceTypeHandle = typeof(TParameters).TypeHandle;
-				FClassParent = TOwnedCollection.OwnedCollectionBase.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TOwnedCollection.OwnedCollectionBase.Instance;
 			}
 			public override object CreateInstance(MarshalByRefObject AOwner, [TAliasType(typeof(TCollectionItem.CollectionItemClass))] TCollectionItem.CollectionItemClass ItemClass)
 			{

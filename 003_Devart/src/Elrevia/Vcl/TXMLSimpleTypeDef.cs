@@ -216,10 +216,10 @@ namespace Elrevia.Vcl
 		/// </summary>
 		public override void AfterConstruction()
 		{
-			this.RegisterChildNode("restriction", TXMLSimpleTypeRestriction.cac.fwu, "");
-			this.RegisterChildNode("list", TXMLSimpleTypeList.caf.fwx, "");
-			this.RegisterChildNode("union", TXMLSimpleTypeUnion.cag.fwy, "");
-			this.RegisterChildNode("enumeration", TXMLEnumeration.cae.fww, "");
+			this.RegisterChildNode("restriction", TXMLSimpleTypeRestriction.SimpleTypeRestrictionFactory.Instance, "");
+			this.RegisterChildNode("list", TXMLSimpleTypeList.SimpleTypeListFactory.Instance, "");
+			this.RegisterChildNode("union", TXMLSimpleTypeUnion.SimpleTypeUnionFactory.Instance, "");
+			this.RegisterChildNode("enumeration", TXMLEnumeration.EnumerationFactory.Instance, "");
 			base.AfterConstruction();
 		}
 		/// <summary>
@@ -235,7 +235,7 @@ namespace Elrevia.Vcl
 		{
 		}
 		[TIdentifier("CreateHosted")]
-		public TXMLSimpleTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(((cgh) 0))] cgh Marker) : 
+		public TXMLSimpleTypeDef(TXMLNode HostNode, [In, DefaultParameterValue(((HostedMarker) 0))] HostedMarker Marker) : 
 				base(HostNode, Marker)
 		{
 		}
@@ -962,30 +962,30 @@ namespace Elrevia.Vcl
 		}
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class bzg : TXMLTypeDef.bzh
+		public class SimpleTypeDefFactory : TXMLTypeDef.TypeDefFactory
 		{
 			/// <summary>
 			/// Creates the single class-reference instance and then triggers TXMLSimpleTypeDef's
 			/// own static setup.
 			/// </summary>
-			static bzg()
+			static SimpleTypeDefFactory()
 			{
-				TXMLSimpleTypeDef.bzg.fvy = new TXMLSimpleTypeDef.bzg();
+				TXMLSimpleTypeDef.SimpleTypeDefFactory.Instance = new TXMLSimpleTypeDef.SimpleTypeDefFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TXMLSimpleTypeDef).TypeHandle);
 			}
 			/// <summary>
 			/// Links this class reference to the created type and to the TXMLTypeDef class
 			/// reference as its parent.
 			/// </summary>
-			public bzg()
+			public SimpleTypeDefFactory()
 			{
 				base.FInstanceTypeHandle = typeof(TXMLSimpleTypeDef).TypeHandle;
-				base.FClassParent = TXMLTypeDef.bzh.fvz;
+				base.FClassParent = TXMLTypeDef.TypeDefFactory.Instance;
 			}
 			/// <summary>
 			/// Factory used to create a node that wraps an existing DOM node.
 			/// </summary>
-			public override object __n44d8890f883820620ec58307([In] IDOMNode ADOMNode, [In] TXMLNode AParentNode, [In] TXMLDocument OwnerDoc)
+			public override object NewInstance([In] IDOMNode ADOMNode, [In] TXMLNode AParentNode, [In] TXMLDocument OwnerDoc)
 			{
 				object Result = new TXMLSimpleTypeDef(ADOMNode, AParentNode, OwnerDoc);
 				return Result;
@@ -993,23 +993,23 @@ namespace Elrevia.Vcl
 			/// <summary>
 			/// Factory for the hosted constructor; Marker defaults to zero.
 			/// </summary>
-			public override object __nf13772e5a09d564c03722dfc(TXMLNode HostNode, [In, DefaultParameterValue(((cgh) 0))] cgh Marker)
+			public override object NewHostedInstance(TXMLNode HostNode, [In, DefaultParameterValue(((HostedMarker) 0))] HostedMarker Marker)
 			{
 				object Result = new TXMLSimpleTypeDef(HostNode, Marker);
 				return Result;
 			}
 			// The singleton of this metaclass, set by the static constructor above.
-			public static bzg fvy;
+			public static SimpleTypeDefFactory Instance;
 		}
 		// // Interface properties over the accessor methods above.
 		IXMLSimpleContent IXMLSimpleTypeDef.ContentNode => GetContentNode();
 		TSimpleDerivationMethod IXMLSimpleTypeDef.DerivationMethod => GetDerivationMethod();
 		string IXMLSimpleTypeDef.Final { get => GetFinal(); set => SetFinal(value); }
 		IXMLSimpleTypeRestriction IXMLSimpleTypeDef.RestrictionNode => GetRestrictionNode();
-		// Another name that callers use for the metaclass singleton bzg.fvy.
+		// Another name that callers use for the metaclass singleton SimpleTypeDefFactory.Instance.
 		public static class NodeKinds
 		{
-		    public static bzg SimpleTypeKind => bzg.fvy;
+		    public static SimpleTypeDefFactory SimpleTypeKind => SimpleTypeDefFactory.Instance;
 		}
 	}
 }
