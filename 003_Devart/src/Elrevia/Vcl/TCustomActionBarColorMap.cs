@@ -256,7 +256,7 @@ namespace Elrevia.Vcl
       /// </summary>
       public virtual void UpdateColors()
       {
-          FDesignFocus = (TColor)0;
+          FDesignFocus = TColor.clBlack;
       }
 
       /// <summary>
