@@ -110,11 +110,11 @@ namespace Elrevia.Vcl
                 this.FTransparent = Value;
                 if (Value)
                 {
-                    base.ControlStyle &= ~(TControlStyle)0x40;
+                    base.ControlStyle &= ~TControlStyle.csOpaque;
                 }
                 else
                 {
-                    base.ControlStyle |= (TControlStyle)0x40;
+                    base.ControlStyle |= TControlStyle.csOpaque;
                 }
                 this.Invalidate();
             }
@@ -612,7 +612,7 @@ namespace Elrevia.Vcl
                 // The parent's themed background shows through only when the item is unselected,
                 // themes are on, the brush still has the bar's colour, ControlStyle has 0x40000
                 // set, and the bar has no background or only a banner.
-                if (bannerOrPlain && Themes.ThemeServices().ThemesEnabled && (base.Canvas.Brush.Color == this.ActionBar.ColorMap.Color) && ((base.ControlStyle & (TControlStyle)0x40000) != 0))
+                if (bannerOrPlain && Themes.ThemeServices().ThemesEnabled && (base.Canvas.Brush.Color == this.ActionBar.ColorMap.Color) && ((base.ControlStyle & TControlStyle.csParentBackground) != 0))
                 {
                     boundsRect = base.BoundsRect;
                     Themes.ThemeServices().DrawParentBackground(this.ActionBar.Handle, base.Canvas.Handle, IntPtr.Zero, false, boundsRect);
