@@ -103,7 +103,7 @@ namespace Elrevia.Vcl
     /// locate the items. When it is omitted, searchKind defaults to (SearchKind)0.
     /// </summary>
     [TIdentifierAttribute("CreateHosted")]
-    public TXMLDocumentationCollection(Elrevia.Vcl.TXMLNode HostNode, [System.Runtime.InteropServices.InAttribute()] [DefaultParameterValue((SearchKind)0)] SearchKind searchKind) : 
+    public TXMLDocumentationCollection(Elrevia.Vcl.TXMLNode HostNode, [System.Runtime.InteropServices.InAttribute()] [DefaultParameterValue(SearchKind.Default)] SearchKind searchKind) : 
             base(HostNode, searchKind)
     {
     }
@@ -765,7 +765,7 @@ namespace Elrevia.Vcl
     /// an existing host node, and searchKind defaults to (SearchKind)0.
     /// </summary>
     [TIdentifierAttribute("CreateHosted")]
-    public TXMLAnnotationItem(Elrevia.Vcl.TXMLNode HostNode, [System.Runtime.InteropServices.InAttribute()] [DefaultParameterValue((SearchKind)0)] SearchKind searchKind) : 
+    public TXMLAnnotationItem(Elrevia.Vcl.TXMLNode HostNode, [System.Runtime.InteropServices.InAttribute()] [DefaultParameterValue(SearchKind.Default)] SearchKind searchKind) : 
             base(HostNode, searchKind)
     {
     }
