@@ -134,10 +134,10 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Color = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpLigneSsTotal:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpLigneTotal:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpLigneLibelle:
 	                    vmrFormatCellule.Police.Color = 0;
@@ -146,10 +146,10 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Color = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneSsTotal:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneTotal:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneLibelle:
 	                    vmrFormatCellule.Police.Color = 0;
@@ -164,7 +164,7 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Color = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicSsTotalCroise:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalLigne:
 	                    vmrFormatCellule.Police.Color = 0;
@@ -173,16 +173,16 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Color = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalCroise:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpLibelleListing:
-	                    vmrFormatCellule.Police.Color = (TColor)16777215;
+	                    vmrFormatCellule.Police.Color = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpLigne1Listing:
 	                    vmrFormatCellule.Police.Color = 0;
@@ -380,7 +380,7 @@ namespace mrReport
 	                    // This is the only negative colour in the preset. It is written under
 	                    // unchecked, and the same constant is used for every kind without a tinted
 	                    // background.
-	                    vmrFormatCellule.CouleurFond = unchecked((TColor)(-16777211));
+	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
 	                    break;
 	                case TDispositionCelluleType.rnpColonneValeur:
 	                    vmrFormatCellule.CouleurFond = (TColor)14136213;
@@ -392,10 +392,10 @@ namespace mrReport
 	                    vmrFormatCellule.CouleurFond = (TColor)6438948;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneLibelle:
-	                    vmrFormatCellule.CouleurFond = unchecked((TColor)(-16777211));
+	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
 	                    break;
 	                case TDispositionCelluleType.rnpIndicValeur:
-	                    vmrFormatCellule.CouleurFond = (TColor)16777215;
+	                    vmrFormatCellule.CouleurFond = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicSsTotalLigne:
 	                    vmrFormatCellule.CouleurFond = (TColor)14136213;
@@ -427,19 +427,19 @@ namespace mrReport
 	                // The two listing line kinds differ only in this background and in
 	                // IsBordureActive. Every other property set here is the same for both.
 	                case TDispositionCelluleType.rnpLigne1Listing:
-	                    vmrFormatCellule.CouleurFond = (TColor)16777215;
+	                    vmrFormatCellule.CouleurFond = TColor.clWhite;
 	                    break;
 	                case TDispositionCelluleType.rnpLigne2Listing:
 	                    vmrFormatCellule.CouleurFond = (TColor)14136213;
 	                    break;
 	                case TDispositionCelluleType.rnpCellule:
-	                    vmrFormatCellule.CouleurFond = unchecked((TColor)(-16777211));
+	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
 	                    break;
 	                case TDispositionCelluleType.rnpLibelleFiltreRupture:
-	                    vmrFormatCellule.CouleurFond = unchecked((TColor)(-16777211));
+	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
 	                    break;
 	                case TDispositionCelluleType.rnpValeurFiltreRupture:
-	                    vmrFormatCellule.CouleurFond = unchecked((TColor)(-16777211));
+	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
 	                    break;
 	            }
 	            // One border colour is used for every kind. It is the same value as the subtotal

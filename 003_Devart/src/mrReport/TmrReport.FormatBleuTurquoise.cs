@@ -129,67 +129,67 @@ namespace mrReport {
                 // is moved between those groups, change the font colour here too.
                 switch (LDispo) {
                     case mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpCellule:
-                        LFormat.Police.Color = ((Elrevia.Vcl.TColor)(0));
+                        LFormat.Police.Color = (Elrevia.Vcl.TColor.clBlack);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
                         // The label of a filter caption takes 6773025 as its text colour. That is
@@ -379,7 +379,7 @@ namespace mrReport {
                         // the VCL, a TColor with high byte $FF names a system colour (index 5
                         // here) that is looked up when drawing, not a fixed RGB value. All label
                         // kinds, rnpCellule and both filter kinds use it.
-                        LFormat.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(14470546));
@@ -391,13 +391,13 @@ namespace mrReport {
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(6773025));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-                        LFormat.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
                         // Measure values take a plain white background ($FFFFFF). The first
                         // listing line uses the same white, while the second listing line uses
                         // 14470546.
-                        LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.CouleurFond = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(14470546));
@@ -427,19 +427,19 @@ namespace mrReport {
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(10192433));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-                        LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(16777215));
+                        LFormat.CouleurFond = (Elrevia.Vcl.TColor.clWhite);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(14470546));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpCellule:
-                        LFormat.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-                        LFormat.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-                        LFormat.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                 }
                 // One border colour is set for every visited kind. It applies even to kinds whose

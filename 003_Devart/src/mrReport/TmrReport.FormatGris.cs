@@ -130,75 +130,75 @@ namespace mrReport
 				{
 					case mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
 						// TColor 0 is black (all channels 0x00).
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
 						// 16777215 is 0xFFFFFF, white. Here it sits on the 0xA6A6A6 subtotal
 						// background.
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
 						// White text on the darkest grey, 0x808080, used for totals.
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
 						// The crossed subtotal has a darker background than the other indicator
 						// subtotals, so it switches to white text.
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
 						// Indicator row and column totals sit on the light 0xBFBFBF background, so
 						// they keep black text, unlike rnpIndicTotalCroise.
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
 						// The listing header is white text on 0xA6A6A6.
-						aFormat.Police.Color = (TColor)(16777215);
+						aFormat.Police.Color = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						aFormat.Police.Color = (TColor)(0);
+						aFormat.Police.Color = TColor.clBlack;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
 						// 8421504 is 0x808080. All three channels are 0x80 (128), so it is a mid
@@ -393,7 +393,7 @@ namespace mrReport
 						// therefore follow the system colour instead of a fixed grey. unchecked
 						// keeps the negative constant from being rejected as out of range if
 						// TColor's underlying type cannot hold it.
-						aFormat.CouleurFond = unchecked((TColor)(-16777211));
+						aFormat.CouleurFond = unchecked(TColor.clWindow);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
 						aFormat.CouleurFond = (TColor)(12566463);
@@ -405,12 +405,12 @@ namespace mrReport
 						aFormat.CouleurFond = (TColor)(8421504);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						aFormat.CouleurFond = unchecked((TColor)(-16777211));
+						aFormat.CouleurFond = unchecked(TColor.clWindow);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
 						// Plain indicator values get a white background (0xFFFFFF) so they stand
 						// out from the grey header cells around them.
-						aFormat.CouleurFond = (TColor)(16777215);
+						aFormat.CouleurFond = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
 						aFormat.CouleurFond = (TColor)(12566463);
@@ -443,7 +443,7 @@ namespace mrReport
 						// The two listing line roles share font, size, mask and border widths.
 						// They differ only in background (white here, 0xBFBFBF for
 						// rnpLigne2Listing) and in IsBordureActive.
-						aFormat.CouleurFond = (TColor)(16777215);
+						aFormat.CouleurFond = TColor.clWhite;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
 						aFormat.CouleurFond = (TColor)(12566463);
@@ -451,15 +451,15 @@ namespace mrReport
 					case mrFormatCellule.TDispositionCelluleType.rnpCellule:
 						// rnpCellule also uses the system window background and, below, gets no
 						// borders at all.
-						aFormat.CouleurFond = unchecked((TColor)(-16777211));
+						aFormat.CouleurFond = unchecked(TColor.clWindow);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						aFormat.CouleurFond = unchecked((TColor)(-16777211));
+						aFormat.CouleurFond = unchecked(TColor.clWindow);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
 						// The filter-break value is white with 0xA6A6A6 text, while its label uses
 						// the system window background with 0x808080 bold text.
-						aFormat.CouleurFond = (TColor)(16777215);
+						aFormat.CouleurFond = TColor.clWhite;
 						break;
 				}
 				// One border colour for all roles, 0xA6A6A6. It is set even for roles whose

@@ -401,7 +401,7 @@ namespace mrReport
 					// totals reuse the row and column steps: 0xFFCCCC, then 0xFF9999 for totals of
 					// subtotals, then 0x993333 for the crossed total.
 					case TDispositionCelluleType.rnpIndicValeur:
-						mrFormatCellule.CouleurFond =(TColor) 0xFFFFFF;
+						mrFormatCellule.CouleurFond =TColor.clWhite;
 						break;
 					case TDispositionCelluleType.rnpIndicSsTotalLigne:
 						mrFormatCellule.CouleurFond =(TColor) 0xCCFFFF;
@@ -432,7 +432,7 @@ namespace mrReport
 						mrFormatCellule.CouleurFond =(TColor) 0x800000;
 						break;
 					case TDispositionCelluleType.rnpLigne1Listing:
-						mrFormatCellule.CouleurFond =(TColor) 0xFFFFFF;
+						mrFormatCellule.CouleurFond =TColor.clWhite;
 						break;
 					case TDispositionCelluleType.rnpLigne2Listing:
 						mrFormatCellule.CouleurFond =(TColor) 0xCCFFFF;

@@ -141,67 +141,67 @@ namespace mrReport
                 switch (vDispositionCelluleType)
                 {
                     case TDispositionCelluleType.rnpLigneValeur:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpLigneSsTotal:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigneTotal:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigneLibelle:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpColonneValeur:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpColonneSsTotal:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpColonneTotal:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpColonneLibelle:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicValeur:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalLigne:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalColonne:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalCroise:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalLigne:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalColonne:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalCroise:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLibelleListing:
-                        vFormatCellule.Police.Color = (TColor)16777215;
+                        vFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigne1Listing:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpLigne2Listing:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpCellule:
-                        vFormatCellule.Police.Color = (TColor)0;
+                        vFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpLibelleFiltreRupture:
                         // The filter label takes 411543 as its text colour and the filter value
@@ -392,7 +392,7 @@ namespace mrReport
                         // unchecked lets the negative constant convert without a compile-time
                         // overflow check. Row and column labels, rnpCellule and both filter
                         // captions use this same background.
-                        vFormatCellule.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case TDispositionCelluleType.rnpColonneValeur:
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)9420794;
@@ -404,10 +404,10 @@ namespace mrReport
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)411543;
                         break;
                     case TDispositionCelluleType.rnpColonneLibelle:
-                        vFormatCellule.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case TDispositionCelluleType.rnpIndicValeur:
-                        vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)16777215;
+                        vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalLigne:
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)9420794;
@@ -437,19 +437,19 @@ namespace mrReport
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)682978;
                         break;
                     case TDispositionCelluleType.rnpLigne1Listing:
-                        vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)16777215;
+                        vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigne2Listing:
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)9420794;
                         break;
                     case TDispositionCelluleType.rnpCellule:
-                        vFormatCellule.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case TDispositionCelluleType.rnpLibelleFiltreRupture:
-                        vFormatCellule.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                     case TDispositionCelluleType.rnpValeurFiltreRupture:
-                        vFormatCellule.CouleurFond = unchecked((Elrevia.Vcl.TColor)(-16777211));
+                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
                         break;
                 }
                 // The border colour is set for every visited kind, including those drawn without

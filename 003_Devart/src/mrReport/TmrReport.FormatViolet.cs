@@ -142,67 +142,67 @@ namespace mrReport
                 switch (jjj)
                 {
                     case TDispositionCelluleType.rnpLigneValeur:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpLigneSsTotal:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigneTotal:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigneLibelle:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpColonneValeur:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpColonneSsTotal:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpColonneTotal:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpColonneLibelle:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicValeur:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalLigne:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalColonne:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalCroise:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalLigne:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalColonne:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalCroise:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLibelleListing:
-                        lFormatCellule.Police.Color = (TColor)0xFFFFFF;
+                        lFormatCellule.Police.Color = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigne1Listing:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpLigne2Listing:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpCellule:
-                        lFormatCellule.Police.Color = (TColor)0x000000;
+                        lFormatCellule.Police.Color = TColor.clBlack;
                         break;
                     case TDispositionCelluleType.rnpLibelleFiltreRupture:
                         // The filter label's text colour equals the total fill, and the filter
@@ -392,7 +392,7 @@ namespace mrReport
                         // colour rather than a fixed RGB value. So row and column labels, the
                         // plain cell and both filter captions take their background from the
                         // Windows colour scheme, not from the violet palette.
-                        lFormatCellule.CouleurFond = (TColor)(-16777211);
+                        lFormatCellule.CouleurFond = TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpColonneValeur:
                         lFormatCellule.CouleurFond = (TColor)0xC7A0B1;
@@ -404,10 +404,10 @@ namespace mrReport
                         lFormatCellule.CouleurFond = (TColor)0x513140;
                         break;
                     case TDispositionCelluleType.rnpColonneLibelle:
-                        lFormatCellule.CouleurFond = (TColor)(-16777211);
+                        lFormatCellule.CouleurFond = TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpIndicValeur:
-                        lFormatCellule.CouleurFond = (TColor)0xFFFFFF;
+                        lFormatCellule.CouleurFond = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalLigne:
                         lFormatCellule.CouleurFond = (TColor)0xC7A0B1;
@@ -437,7 +437,7 @@ namespace mrReport
                         lFormatCellule.CouleurFond = (TColor)0x7A4960;
                         break;
                     case TDispositionCelluleType.rnpLigne1Listing:
-                        lFormatCellule.CouleurFond = (TColor)0xFFFFFF;
+                        lFormatCellule.CouleurFond = TColor.clWhite;
                         break;
                     case TDispositionCelluleType.rnpLigne2Listing:
                         lFormatCellule.CouleurFond = (TColor)0xC7A0B1;
@@ -446,13 +446,13 @@ namespace mrReport
                         // The plain cell shares the system background with the labels and the
                         // filter captions. It is the only cell kind with the decimal mask that has
                         // no fill of its own.
-                        lFormatCellule.CouleurFond = (TColor)(-16777211);
+                        lFormatCellule.CouleurFond = TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpLibelleFiltreRupture:
-                        lFormatCellule.CouleurFond = (TColor)(-16777211);
+                        lFormatCellule.CouleurFond = TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpValeurFiltreRupture:
-                        lFormatCellule.CouleurFond = (TColor)(-16777211);
+                        lFormatCellule.CouleurFond = TColor.clWindow;
                         break;
                 }
                 // One border colour for every kind. It equals the subtotal fill, so borders around

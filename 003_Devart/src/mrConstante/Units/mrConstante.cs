@@ -1220,7 +1220,7 @@ namespace mrConstante.Units
         /// TColor is laid out as $00BBGGRR, so 0 is black. Blue sits in the high byte: pure red is
         /// 255, not $FF0000.
         /// </summary>
-        public readonly  static    Elrevia.Vcl.TColor     cDefautCouleurSeuil = (Elrevia.Vcl.TColor)( 0 )
+        public readonly  static    Elrevia.Vcl.TColor     cDefautCouleurSeuil = Elrevia.Vcl.TColor.clBlack
             ;
         
         public readonly  static    System.Int32     cDefautHauteurChamp = 0
@@ -3837,7 +3837,7 @@ namespace mrConstante.Units
         /// <summary>
         /// 16777215 is $00FFFFFF, which is white in the $00BBGGRR layout.
         /// </summary>
-        public readonly  static    Elrevia.Vcl.TColor     cDefautPageCouleurFond = (Elrevia.Vcl.TColor)( 16777215 )
+        public readonly  static    Elrevia.Vcl.TColor     cDefautPageCouleurFond = Elrevia.Vcl.TColor.clWhite
             ;
         
         public readonly  static    TRepetitionType     cDefautFondRepetition = TRepetitionType.rNoRepeat
@@ -3894,7 +3894,7 @@ namespace mrConstante.Units
         /// <summary>
         /// White, the same $00FFFFFF as the page background default.
         /// </summary>
-        public readonly  static    Elrevia.Vcl.TColor     cDefautCouleurFondGraphique = (Elrevia.Vcl.TColor)( 16777215 )
+        public readonly  static    Elrevia.Vcl.TColor     cDefautCouleurFondGraphique = Elrevia.Vcl.TColor.clWhite
             ;
         
         public readonly  static    bool     cDefautIsAfficherValeurGraphique = false
@@ -3934,7 +3934,7 @@ namespace mrConstante.Units
         /// White again; a target line drawn on the white chart background by default will not stand
         /// out until a colour is chosen.
         /// </summary>
-        public readonly  static    Elrevia.Vcl.TColor     cDefautCouleurCible = (Elrevia.Vcl.TColor)( 16777215 )
+        public readonly  static    Elrevia.Vcl.TColor     cDefautCouleurCible = Elrevia.Vcl.TColor.clWhite
             ;
         
         public readonly  static    bool     cDefautIsImportClasseur = false
