@@ -270,33 +270,33 @@ namespace mrFormatCellule {
                     if (SysUtils.StrToBoolDef(amStrings.get_Values(mrConstante.Units.mrConstante.cClePoliceBold), false, false)) {
                         // Each style bit is set or cleared on its own, so a bit whose key is
                         // absent keeps its current state. Bit 1 is the one GetIsGras reads.
-                        FPolice.Style = FPolice.Style | (TFontStyles)1;
+                        FPolice.Style = FPolice.Style | TFontStyles.fsBold;
                     } else {
-                        FPolice.Style = FPolice.Style & ~(TFontStyles)1;
+                        FPolice.Style = FPolice.Style & ~TFontStyles.fsBold;
                     }
                 }
 
                 if (amStrings.get_Values(mrConstante.Units.mrConstante.cClePoliceItalic) != "") {
                     if (SysUtils.StrToBoolDef(amStrings.get_Values(mrConstante.Units.mrConstante.cClePoliceItalic), false, false)) {
-                        FPolice.Style = FPolice.Style | (TFontStyles)2;
+                        FPolice.Style = FPolice.Style | TFontStyles.fsItalic;
                     } else {
-                        FPolice.Style = FPolice.Style & ~(TFontStyles)2;
+                        FPolice.Style = FPolice.Style & ~TFontStyles.fsItalic;
                     }
                 }
 
                 if (amStrings.get_Values(mrConstante.Units.mrConstante.cClePoliceUnderline) != "") {
                     if (SysUtils.StrToBoolDef(amStrings.get_Values(mrConstante.Units.mrConstante.cClePoliceUnderline), false, false)) {
-                        FPolice.Style = FPolice.Style | (TFontStyles)4;
+                        FPolice.Style = FPolice.Style | TFontStyles.fsUnderline;
                     } else {
-                        FPolice.Style = FPolice.Style & ~(TFontStyles)4;
+                        FPolice.Style = FPolice.Style & ~TFontStyles.fsUnderline;
                     }
                 }
 
                 if (amStrings.get_Values(mrConstante.Units.mrConstante.cClePoliceStrikeOut) != "") {
                     if (SysUtils.StrToBoolDef(amStrings.get_Values(mrConstante.Units.mrConstante.cClePoliceStrikeOut), false, false)) {
-                        FPolice.Style = FPolice.Style | (TFontStyles)8;
+                        FPolice.Style = FPolice.Style | TFontStyles.fsStrikeOut;
                     } else {
-                        FPolice.Style = FPolice.Style & ~(TFontStyles)8;
+                        FPolice.Style = FPolice.Style & ~TFontStyles.fsStrikeOut;
                     }
                 }
 

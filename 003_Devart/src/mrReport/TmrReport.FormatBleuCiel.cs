@@ -292,10 +292,10 @@ namespace mrReport
 	                    break;
 	                case TDispositionCelluleType.rnpLigneSsTotal:
 	                    // The cast is needed because the style is a set type, not an integer.
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpLigneTotal:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpLigneLibelle:
 	                    vmrFormatCellule.Police.Style = 0;
@@ -304,10 +304,10 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Style = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneSsTotal:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneTotal:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneLibelle:
 	                    vmrFormatCellule.Police.Style = 0;
@@ -322,7 +322,7 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Style = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicSsTotalCroise:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalLigne:
 	                    vmrFormatCellule.Police.Style = 0;
@@ -331,16 +331,16 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Style = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicTotalCroise:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpLibelleListing:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpLigne1Listing:
 	                    vmrFormatCellule.Police.Style = 0;
@@ -352,7 +352,7 @@ namespace mrReport
 	                    vmrFormatCellule.Police.Style = 0;
 	                    break;
 	                case TDispositionCelluleType.rnpLibelleFiltreRupture:
-	                    vmrFormatCellule.Police.Style = (TFontStyles)1;
+	                    vmrFormatCellule.Police.Style = TFontStyles.fsBold;
 	                    break;
 	                case TDispositionCelluleType.rnpValeurFiltreRupture:
 	                    vmrFormatCellule.Police.Style = 0;

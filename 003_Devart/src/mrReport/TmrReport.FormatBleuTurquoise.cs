@@ -291,10 +291,10 @@ namespace mrReport {
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
@@ -303,10 +303,10 @@ namespace mrReport {
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
@@ -321,7 +321,7 @@ namespace mrReport {
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
@@ -330,16 +330,16 @@ namespace mrReport {
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
@@ -351,7 +351,7 @@ namespace mrReport {
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-                        LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(1));
+                        LFormat.Police.Style = (Elrevia.Vcl.TFontStyles.fsBold);
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
                         LFormat.Police.Style = ((Elrevia.Vcl.TFontStyles)(0));

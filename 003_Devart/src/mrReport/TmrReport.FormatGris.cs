@@ -299,10 +299,10 @@ namespace mrReport
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
 						// Style value 1: bold only.
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
 						aFormat.Police.Style = (TFontStyles)(0);
@@ -311,10 +311,10 @@ namespace mrReport
 						aFormat.Police.Style = (TFontStyles)(0);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
 						aFormat.Police.Style = (TFontStyles)(0);
@@ -332,7 +332,7 @@ namespace mrReport
 						aFormat.Police.Style = (TFontStyles)(0);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
 						aFormat.Police.Style = (TFontStyles)(0);
@@ -341,16 +341,16 @@ namespace mrReport
 						aFormat.Police.Style = (TFontStyles)(0);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
 						aFormat.Police.Style = (TFontStyles)(0);
@@ -362,7 +362,7 @@ namespace mrReport
 						aFormat.Police.Style = (TFontStyles)(0);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						aFormat.Police.Style = (TFontStyles)(1);
+						aFormat.Police.Style = TFontStyles.fsBold;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
 						aFormat.Police.Style = (TFontStyles)(0);

@@ -302,10 +302,10 @@ namespace mrReport
                         vFormatCellule.Police.Style = 0;
                         break;
                     case TDispositionCelluleType.rnpLigneSsTotal:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpLigneTotal:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpLigneLibelle:
                         vFormatCellule.Police.Style = 0;
@@ -314,10 +314,10 @@ namespace mrReport
                         vFormatCellule.Police.Style = 0;
                         break;
                     case TDispositionCelluleType.rnpColonneSsTotal:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpColonneTotal:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpColonneLibelle:
                         vFormatCellule.Police.Style = 0;
@@ -332,7 +332,7 @@ namespace mrReport
                         vFormatCellule.Police.Style = 0;
                         break;
                     case TDispositionCelluleType.rnpIndicSsTotalCroise:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalLigne:
                         vFormatCellule.Police.Style = 0;
@@ -341,16 +341,16 @@ namespace mrReport
                         vFormatCellule.Police.Style = 0;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpIndicTotalCroise:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpLibelleListing:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpLigne1Listing:
                         vFormatCellule.Police.Style = 0;
@@ -362,7 +362,7 @@ namespace mrReport
                         vFormatCellule.Police.Style = 0;
                         break;
                     case TDispositionCelluleType.rnpLibelleFiltreRupture:
-                        vFormatCellule.Police.Style = (Elrevia.Vcl.TFontStyles)1;
+                        vFormatCellule.Police.Style = Elrevia.Vcl.TFontStyles.fsBold;
                         break;
                     case TDispositionCelluleType.rnpValeurFiltreRupture:
                         vFormatCellule.Police.Style = 0;
