@@ -158,7 +158,7 @@ namespace mrChampReport
                                     a.set_Values(mrConstante.Units.mrConstante.cCleSousTotal, a.get_Values(mrConstante.Units.mrConstante.cCleSousTotal) + Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(TAgregationType), (int)b) + ",");
                                 }
                                 b = (TAgregationType)((byte)b + 1);
-                            } while (b != (TAgregationType)8);
+                            } while (b != TAgregationType.aFin);
                             // Drops the trailing comma left by the loop. With aSomme and one other
                             // aggregation flagged, the value grows to "aSomme,X," and LeftStr
                             // keeps Length - 1 characters, giving "aSomme,X". If no flag in the
@@ -494,7 +494,7 @@ namespace mrChampReport
                                         a.set_Values(mrConstante.Units.mrConstante.cCleSousTotal, a.get_Values(mrConstante.Units.mrConstante.cCleSousTotal) + Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(TAgregationType), (int)b) + ",");
                                     }
                                     b = (TAgregationType)((byte)b + 1);
-                                } while (b != (TAgregationType)8);
+                                } while (b != TAgregationType.aFin);
                                 a.set_Values(mrConstante.Units.mrConstante.cCleSousTotal, Elrevia.Vcl.Units.StrUtils.LeftStr(a.get_Values(mrConstante.Units.mrConstante.cCleSousTotal), (a.get_Values(mrConstante.Units.mrConstante.cCleSousTotal) ?? "").Length - 1));
                             }
                             if (this.FAlerte1.IsActif)
