@@ -19,7 +19,7 @@ namespace mrConnexion
 	public partial class TmrConnexion : TmrComponent
 	{
 		private static readonly Elrevia.Vcl.TReplaceFlags cRemplacerTout = (Elrevia.Vcl.TReplaceFlags)1;
-		private static readonly Elrevia.Vcl.TMsgDlgButtons cBoutonOK = (Elrevia.Vcl.TMsgDlgButtons)4;
+		private static readonly Elrevia.Vcl.TMsgDlgButtons cBoutonOK = Elrevia.Vcl.TMsgDlgButtons.mbOK;
 
 		#region Methodes
 		public string FormaterValeur(string aValeur, mrConstante.TChampType aTypeChamp, mrConstante.TFiltreOperateurType aOperateur, mrConstante.TAgregationType aAgregation, bool aIsVerifierPourcentage)

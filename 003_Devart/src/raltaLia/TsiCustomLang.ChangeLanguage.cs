@@ -349,7 +349,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 		DeleteStr(ref MyLocales[14], MyLocales[14].Length, 1);
 		fOptions = default(TsiLangOptions);
 		FNeedAllDlgs = false;
-		FChangingCursor = unchecked((Elrevia.Vcl.TCursor)(-1));
+		FChangingCursor = unchecked(Elrevia.Vcl.TCursor.crNone);
 		FExProps = new Elrevia.Vcl.TStringList();
 		FRaiseExc = false;
 		FOverrideActionsValues = false;

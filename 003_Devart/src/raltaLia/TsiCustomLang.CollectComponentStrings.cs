@@ -21,7 +21,7 @@ namespace raltaLia
 		/// Kind set used where only class-typed properties are wanted: the Properties sub-object
 		/// scan and the Font lookup.
 		/// </summary>
-		private const TTypeKinds ClassPropertyKinds = (TTypeKinds)128;
+		private const TTypeKinds ClassPropertyKinds = TTypeKinds.tkClass;
 		/// <summary>
 		/// Bit tested in the owner's ComponentState. Existing rows are rewritten only while this
 		/// bit is set; otherwise they are left as loaded.
