@@ -108,7 +108,7 @@ namespace mrFormatCellule {
             FmrRange = new mrRangeWeb.TmrRangeWeb();
             FIsActif = false;
             FmrMasque = null;
-            FCouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+            FCouleurFond = Elrevia.Vcl.TColor.clWindow;
             FAlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
             FAlignementVertical = mrConstante.TAlignementVertType.avHaut;
             FIsRenvoiLigneAuto = false;

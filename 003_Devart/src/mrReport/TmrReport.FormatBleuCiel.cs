@@ -380,7 +380,7 @@ namespace mrReport
 	                    // This is the only negative colour in the preset. It is written under
 	                    // unchecked, and the same constant is used for every kind without a tinted
 	                    // background.
-	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
+	                    vmrFormatCellule.CouleurFond = TColor.clWindow;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneValeur:
 	                    vmrFormatCellule.CouleurFond = (TColor)14136213;
@@ -392,7 +392,7 @@ namespace mrReport
 	                    vmrFormatCellule.CouleurFond = (TColor)6438948;
 	                    break;
 	                case TDispositionCelluleType.rnpColonneLibelle:
-	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
+	                    vmrFormatCellule.CouleurFond = TColor.clWindow;
 	                    break;
 	                case TDispositionCelluleType.rnpIndicValeur:
 	                    vmrFormatCellule.CouleurFond = TColor.clWhite;
@@ -433,13 +433,13 @@ namespace mrReport
 	                    vmrFormatCellule.CouleurFond = (TColor)14136213;
 	                    break;
 	                case TDispositionCelluleType.rnpCellule:
-	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
+	                    vmrFormatCellule.CouleurFond = TColor.clWindow;
 	                    break;
 	                case TDispositionCelluleType.rnpLibelleFiltreRupture:
-	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
+	                    vmrFormatCellule.CouleurFond = TColor.clWindow;
 	                    break;
 	                case TDispositionCelluleType.rnpValeurFiltreRupture:
-	                    vmrFormatCellule.CouleurFond = unchecked(TColor.clWindow);
+	                    vmrFormatCellule.CouleurFond = TColor.clWindow;
 	                    break;
 	            }
 	            // One border colour is used for every kind. It is the same value as the subtotal

@@ -379,7 +379,7 @@ namespace mrReport {
                         // the VCL, a TColor with high byte $FF names a system colour (index 5
                         // here) that is looked up when drawing, not a fixed RGB value. All label
                         // kinds, rnpCellule and both filter kinds use it.
-                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        LFormat.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(14470546));
@@ -391,7 +391,7 @@ namespace mrReport {
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(6773025));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        LFormat.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
                         // Measure values take a plain white background ($FFFFFF). The first
@@ -433,13 +433,13 @@ namespace mrReport {
                         LFormat.CouleurFond = ((Elrevia.Vcl.TColor)(14470546));
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpCellule:
-                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        LFormat.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        LFormat.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-                        LFormat.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        LFormat.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                 }
                 // One border colour is set for every visited kind. It applies even to kinds whose

@@ -393,7 +393,7 @@ namespace mrReport
 						// therefore follow the system colour instead of a fixed grey. unchecked
 						// keeps the negative constant from being rejected as out of range if
 						// TColor's underlying type cannot hold it.
-						aFormat.CouleurFond = unchecked(TColor.clWindow);
+						aFormat.CouleurFond = TColor.clWindow;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
 						aFormat.CouleurFond = (TColor)(12566463);
@@ -405,7 +405,7 @@ namespace mrReport
 						aFormat.CouleurFond = (TColor)(8421504);
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						aFormat.CouleurFond = unchecked(TColor.clWindow);
+						aFormat.CouleurFond = TColor.clWindow;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
 						// Plain indicator values get a white background (0xFFFFFF) so they stand
@@ -451,10 +451,10 @@ namespace mrReport
 					case mrFormatCellule.TDispositionCelluleType.rnpCellule:
 						// rnpCellule also uses the system window background and, below, gets no
 						// borders at all.
-						aFormat.CouleurFond = unchecked(TColor.clWindow);
+						aFormat.CouleurFond = TColor.clWindow;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						aFormat.CouleurFond = unchecked(TColor.clWindow);
+						aFormat.CouleurFond = TColor.clWindow;
 						break;
 					case mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
 						// The filter-break value is white with 0xA6A6A6 text, while its label uses

@@ -382,7 +382,7 @@ public partial class TmrReport : TmrOwnerFormule {
 					// This negative value is the background of exactly the five kinds that get no
 					// borders below: rnpLigneLibelle, rnpColonneLibelle, rnpCellule and both
 					// filter/break kinds.
-					vFormat.CouleurFond = unchecked(TColor.clWindow);
+					vFormat.CouleurFond = TColor.clWindow;
 					break;}
 				case TDispositionCelluleType.rnpColonneValeur: {
 					vFormat.CouleurFond = (TColor) (5540500);
@@ -394,7 +394,7 @@ public partial class TmrReport : TmrOwnerFormule {
 					vFormat.CouleurFond = (TColor) (1055517);
 					break;}
 				case TDispositionCelluleType.rnpColonneLibelle: {
-					vFormat.CouleurFond = unchecked(TColor.clWindow);
+					vFormat.CouleurFond = TColor.clWindow;
 					break;}
 				case TDispositionCelluleType.rnpIndicValeur: {
 					vFormat.CouleurFond = TColor.clWhite;
@@ -435,13 +435,13 @@ public partial class TmrReport : TmrOwnerFormule {
 					vFormat.CouleurFond = (TColor) (5540500);
 					break;}
 				case TDispositionCelluleType.rnpCellule: {
-					vFormat.CouleurFond = unchecked(TColor.clWindow);
+					vFormat.CouleurFond = TColor.clWindow;
 					break;}
 				case TDispositionCelluleType.rnpLibelleFiltreRupture: {
-					vFormat.CouleurFond = unchecked(TColor.clWindow);
+					vFormat.CouleurFond = TColor.clWindow;
 					break;}
 				case TDispositionCelluleType.rnpValeurFiltreRupture: {
-					vFormat.CouleurFond = unchecked(TColor.clWindow);
+					vFormat.CouleurFond = TColor.clWindow;
 					break;}
 			}
 			// The border colour is the same for every kind and reuses 2704713, the subtotal

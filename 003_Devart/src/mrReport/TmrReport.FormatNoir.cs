@@ -196,11 +196,11 @@ namespace mrReport
                     // In TColor a high byte of 0xFF marks a system colour index, which is looked
                     // up when painting, not a fixed RGB value. The constant does not fit the
                     // signed range behind TColor, so unchecked is needed for the cast to compile.
-                    case TDispositionCelluleType.rnpLigneLibelle:        aFormat.CouleurFond = unchecked(TColor.clWindow) ; break ; 
+                    case TDispositionCelluleType.rnpLigneLibelle:        aFormat.CouleurFond = TColor.clWindow ; break ; 
                     case TDispositionCelluleType.rnpColonneValeur:       aFormat.CouleurFond = (TColor)0x404040           ; break ; 
                     case TDispositionCelluleType.rnpColonneSsTotal:      aFormat.CouleurFond = (TColor)0x262626           ; break ; 
                     case TDispositionCelluleType.rnpColonneTotal:        aFormat.CouleurFond = (TColor)0x0D0D0D           ; break ; 
-                    case TDispositionCelluleType.rnpColonneLibelle:      aFormat.CouleurFond = unchecked(TColor.clWindow) ; break ; 
+                    case TDispositionCelluleType.rnpColonneLibelle:      aFormat.CouleurFond = TColor.clWindow ; break ; 
                     // A plain indicator value is the only indicator kind with a white fill. That
                     // is why its font colour above is black while the other indicator kinds use
                     // white.
@@ -221,9 +221,9 @@ namespace mrReport
                     // The second listing line is dark (0x404040) while the first is white, giving
                     // alternating bands. The font colours above are swapped to match.
                     case TDispositionCelluleType.rnpLigne2Listing :      aFormat.CouleurFond = (TColor)0x404040           ; break ; 
-                    case TDispositionCelluleType.rnpCellule:             aFormat.CouleurFond = unchecked(TColor.clWindow) ; break ; 
-                    case TDispositionCelluleType.rnpLibelleFiltreRupture: aFormat.CouleurFond = unchecked(TColor.clWindow) ; break ; 
-                    case TDispositionCelluleType.rnpValeurFiltreRupture: aFormat.CouleurFond = unchecked(TColor.clWindow) ; break ; 
+                    case TDispositionCelluleType.rnpCellule:             aFormat.CouleurFond = TColor.clWindow ; break ; 
+                    case TDispositionCelluleType.rnpLibelleFiltreRupture: aFormat.CouleurFond = TColor.clWindow ; break ; 
+                    case TDispositionCelluleType.rnpValeurFiltreRupture: aFormat.CouleurFond = TColor.clWindow ; break ; 
                 }
                 // Every kind shares one border colour, the same grey as the subtotal fill. Only
                 // the widths and the border switch vary by kind.

@@ -392,7 +392,7 @@ namespace mrReport
                         // unchecked lets the negative constant convert without a compile-time
                         // overflow check. Row and column labels, rnpCellule and both filter
                         // captions use this same background.
-                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpColonneValeur:
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)9420794;
@@ -404,7 +404,7 @@ namespace mrReport
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)411543;
                         break;
                     case TDispositionCelluleType.rnpColonneLibelle:
-                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpIndicValeur:
                         vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWhite;
@@ -443,13 +443,13 @@ namespace mrReport
                         vFormatCellule.CouleurFond = (Elrevia.Vcl.TColor)9420794;
                         break;
                     case TDispositionCelluleType.rnpCellule:
-                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpLibelleFiltreRupture:
-                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                     case TDispositionCelluleType.rnpValeurFiltreRupture:
-                        vFormatCellule.CouleurFond = unchecked(Elrevia.Vcl.TColor.clWindow);
+                        vFormatCellule.CouleurFond = Elrevia.Vcl.TColor.clWindow;
                         break;
                 }
                 // The border colour is set for every visited kind, including those drawn without

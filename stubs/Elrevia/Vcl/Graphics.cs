@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
     /// <summary>
     /// A colour: 0x00BBGGRR for a fixed colour. A value with the high byte set (negative) names a
     /// system colour whose index is the low byte; the engine writes those as 0xFF0000nn
-    /// (for example (TColor)(-16777211) for the window colour, see mrReport).
+    /// (for example clWindow, -16777211, which the report themes use).
     /// </summary>
     public enum TColor : int
     {

@@ -100,7 +100,7 @@ namespace Elrevia.Vcl
     /// <summary>
     /// The attribute gives this constructor the name CreateHosted for callers that go by that name.
     /// The collection is built on an existing host node, and searchKind tells the base how to
-    /// locate the items. When it is omitted, searchKind defaults to (SearchKind)0.
+    /// locate the items. When it is omitted, searchKind defaults to SearchKind.Default.
     /// </summary>
     [TIdentifierAttribute("CreateHosted")]
     public TXMLDocumentationCollection(Elrevia.Vcl.TXMLNode HostNode, [System.Runtime.InteropServices.InAttribute()] [DefaultParameterValue(SearchKind.Default)] SearchKind searchKind) : 
@@ -762,7 +762,7 @@ namespace Elrevia.Vcl
     
     /// <summary>
     /// This works like the CreateHosted constructor of TXMLDocumentationCollection: it is built on
-    /// an existing host node, and searchKind defaults to (SearchKind)0.
+    /// an existing host node, and searchKind defaults to SearchKind.Default.
     /// </summary>
     [TIdentifierAttribute("CreateHosted")]
     public TXMLAnnotationItem(Elrevia.Vcl.TXMLNode HostNode, [System.Runtime.InteropServices.InAttribute()] [DefaultParameterValue(SearchKind.Default)] SearchKind searchKind) : 

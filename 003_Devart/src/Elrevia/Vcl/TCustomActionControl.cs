@@ -103,7 +103,7 @@ namespace Elrevia.Vcl
 
         internal void SetTransparent([In] bool Value)
         {
-            // The ControlStyle flag 0x40 is cleared while transparent and set while opaque.
+            // The ControlStyle flag csOpaque is cleared while transparent and set while opaque.
             // Invalidate repaints with the new style.
             if (Value != this.FTransparent)
             {
@@ -610,7 +610,7 @@ namespace Elrevia.Vcl
                 TRect boundsRect;
                 bool bannerOrPlain = !this.ActionBar.ActionClient.HasBackground() || (this.ActionBar.ActionClient.HasBackground() && ((this.ActionBar.ActionClient.BackgroundLayout >= TBackgroundLayout.blLeftBanner) && (this.ActionBar.ActionClient.BackgroundLayout <= TBackgroundLayout.blRightBanner)));
                 // The parent's themed background shows through only when the item is unselected,
-                // themes are on, the brush still has the bar's colour, ControlStyle has 0x40000
+                // themes are on, the brush still has the bar's colour, ControlStyle has csParentBackground
                 // set, and the bar has no background or only a banner.
                 if (bannerOrPlain && Themes.ThemeServices().ThemesEnabled && (base.Canvas.Brush.Color == this.ActionBar.ColorMap.Color) && ((base.ControlStyle & TControlStyle.csParentBackground) != 0))
                 {
