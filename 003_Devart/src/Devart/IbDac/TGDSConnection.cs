@@ -284,10 +284,10 @@ namespace Devart.IbDac {
                         }
                         ID = 0;
                         // ID is the 1-based position of the lower-cased name in
-                        // hg.DPBConstantNames. It stays 0 when the name is not among the 75
+                        // DPB.DPBConstantNames. It stays 0 when the name is not among the 75
                         // entries.
                         for (ParamID = 1; ParamID <= 75; ParamID++) {
-                            if (string.CompareOrdinal(ParamName ?? "", hg.DPBConstantNames[ParamID - 1] ?? "") == 0) {
+                            if (string.CompareOrdinal(ParamName ?? "", DPB.DPBConstantNames[ParamID - 1] ?? "") == 0) {
                                 ID = (UInt16)ParamID;
                                 break;
                             }
@@ -363,7 +363,7 @@ namespace Devart.IbDac {
                                 // supported". A name not in the table at all raises "unknown".
                                 if (ID > 0 && ID <= 75)
                                     Devart.IbDac.Units.IBCErrorUni.RaiseError(Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.IbDac.Units.IBCConstsUni), "Devart.IbDac.IBCConstsUni:SDPBConstantNotSupported"),
-                                        new object[] { hg.DPBConstantNames[ID - 1] }));
+                                        new object[] { DPB.DPBConstantNames[ID - 1] }));
                                 else
                                     Devart.IbDac.Units.IBCErrorUni.RaiseError(Elrevia.Vcl.Units.SysUtils.Format(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.IbDac.Units.IBCConstsUni), "Devart.IbDac.IBCConstsUni:SDPBConstantUnknown"),
                                         new object[] { ParamName }));

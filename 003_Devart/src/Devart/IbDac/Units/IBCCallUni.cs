@@ -230,7 +230,7 @@ namespace Devart.IbDac
   /// lines write it (lower case, without the isc_dpb_ prefix). The last code has no name, so no
   /// line selects it.
   /// </summary>
-  internal sealed class hg
+  internal sealed class DPB
   {
     internal static readonly string[] DPBConstantNames = new string[] {
       "cdd_pathname", "allocation", "journal", "page_size", "num_buffers", "buffer_length",
