@@ -287,7 +287,7 @@ namespace Elrevia.Vcl
 		internal bool FModified;
 
 		/// <summary>The ADO direction value of each TParameterDirection ordinal.</summary>
-		internal static class co
+		internal static class ParameterDirections
 		{
 			public static readonly uint[] ValidDirectionValues = { ADOInt.adParamUnknown, ADOInt.adParamInput, ADOInt.adParamOutput, ADOInt.adParamInputOutput, ADOInt.adParamReturnValue };
 		}
@@ -296,7 +296,7 @@ namespace Elrevia.Vcl
 		/// Fills the list from the provider's description of a text command's parameters (the
 		/// command text holds the '?' placeholders by now), as for the other command types.
 		/// </summary>
-		private static void dbo(TParameters Self)
+		private static void RefreshFromCommandText(TParameters Self)
 		{
 			RefreshFromCommand(Self);
 		}

@@ -361,12 +361,12 @@ namespace Elrevia.Vcl
 
 		public TParameterDirection Direction
 		{
-			get { return FParameter != null ? (TParameterDirection)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(TParameters.co.ValidDirectionValues, FParameter.Direction) : FDirection; }
+			get { return FParameter != null ? (TParameterDirection)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(TParameters.ParameterDirections.ValidDirectionValues, FParameter.Direction) : FDirection; }
 			set
 			{
 				FDirection = value;
 				if (FParameter != null)
-					FParameter.Direction = TParameters.co.ValidDirectionValues[(byte)value];
+					FParameter.Direction = TParameters.ParameterDirections.ValidDirectionValues[(byte)value];
 				Changed(false);
 			}
 		}

@@ -46,7 +46,7 @@ namespace Elrevia.Vcl
 			// Every provider parameter starts as Null; the enum values index the mapping tables by
 			// their byte value.
 			object NullParam = UnitVariants.Null();
-			Create_ParameterRet = Command.CommandObject.CreateParameter(Name, ADODB.DataTypeValues[(byte) DataType], co.ValidDirectionValues[(byte) Direction], Size, NullParam);
+			Create_ParameterRet = Command.CommandObject.CreateParameter(Name, ADODB.DataTypeValues[(byte) DataType], ParameterDirections.ValidDirectionValues[(byte) Direction], Size, NullParam);
 			return Create_ParameterRet;
 		}
 		protected internal override int GetAttrCount()
@@ -226,7 +226,7 @@ namespace Elrevia.Vcl
 				Clear();
 				if (Command.CommandType == TCommandType.cmdText)
 				{
-					dbo(this);
+					RefreshFromCommandText(this);
 				}
 				else
 				{
