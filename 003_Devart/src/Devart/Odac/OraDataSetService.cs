@@ -601,7 +601,7 @@ namespace Devart.Odac
       {
         // ORDER BY puts the user's own links before PUBLIC ones, so the Locate below picks the
         // private link when both exist.
-        SQLText = "SELECT username, db_link FROM all_db_links WHERE owner IN (" + Devart.Dac.Units.CRFunctions._QuotedStr(dvk(Self), '\'') + ", 'PUBLIC') " + SQLText + ") ORDER BY decode(owner, 'PUBLIC', 1, 0) ";
+        SQLText = "SELECT username, db_link FROM all_db_links WHERE owner IN (" + Devart.Dac.Units.CRFunctions._QuotedStr(GetCachedSchemaName(Self), '\'') + ", 'PUBLIC') " + SQLText + ") ORDER BY decode(owner, 'PUBLIC', 1, 0) ";
         @params.Query.SQL.Text = SQLText;
         @params.Query.Open();
         for (i = 0; i <= (@params.Tables != null ? @params.Tables.Length : 0) - 1; i++)
