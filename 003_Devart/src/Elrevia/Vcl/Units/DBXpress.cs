@@ -402,7 +402,7 @@ namespace Elrevia.Vcl.Units
 		public static extern ushort ISQLMetaData_getErrorMessageLen([In] IntPtr Handle, out short ErrorLen);
 		[DllImport("DbxIntf.dll", CharSet = CharSet.Ansi)]
 		public static extern ushort ISQLMetaData_release([In] IntPtr Handle);
-    public static void gdt()
+    public static void InitializeUnit()
     {
     }
   }
