@@ -532,7 +532,7 @@ namespace raltaLia
 		/// The type kinds a property of the kind Propty may have: class kinds for fonts, character
 		/// sets and multi-line strings, string kinds otherwise.
 		/// </summary>
-		private static TTypeKinds cxy(TStringsType Propty)
+		private static TTypeKinds GetPropTypeKinds(TStringsType Propty)
 		{
 			if (Propty == TStringsType.stFonts || Propty == TStringsType.stCharSets || Propty == TStringsType.stMultiLines)
 			{

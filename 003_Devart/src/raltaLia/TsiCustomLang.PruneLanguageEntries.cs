@@ -82,10 +82,10 @@ namespace raltaLia {
                                 if (propInfo != null) {
                                     global::Elrevia.Vcl.TTypeKind kind = global::Elrevia.Vcl.TTypeInfoHelper.Kind(global::Elrevia.Vcl.TPropInfoHelper.PropType(propInfo));
                                     // A kind counts only if it is below 32 and its bit is set in
-                                    // cxy(Propty); the bound keeps the shift inside an int.
+                                    // GetPropTypeKinds(Propty); the bound keeps the shift inside an int.
                                     // Collection entries skip the kind test, so for them only the
                                     // property's existence matters.
-                                    keep = ((uint)kind < 32u && ((int)cxy(Propty) & (1 << (int)kind)) != 0) || Propty == global::raltaLia.TStringsType.stCollections;
+                                    keep = ((uint)kind < 32u && ((int)GetPropTypeKinds(Propty) & (1 << (int)kind)) != 0) || Propty == global::raltaLia.TStringsType.stCollections;
                                 }
                                 if (!keep) {
                                     AStrings.Delete(index);
@@ -101,7 +101,7 @@ namespace raltaLia {
                             bool keep = false;
                             if (propInfo != null) {
                                 global::Elrevia.Vcl.TTypeKind kind = global::Elrevia.Vcl.TTypeInfoHelper.Kind(global::Elrevia.Vcl.TPropInfoHelper.PropType(propInfo));
-                                keep = ((uint)kind < 32u && ((int)cxy(Propty) & (1 << (int)kind)) != 0) || Propty == global::raltaLia.TStringsType.stCollections;
+                                keep = ((uint)kind < 32u && ((int)GetPropTypeKinds(Propty) & (1 << (int)kind)) != 0) || Propty == global::raltaLia.TStringsType.stCollections;
                             }
                             if (!keep) {
                                 AStrings.Delete(index);
