@@ -47,15 +47,15 @@ namespace Elrevia.Vcl
         }
 
         /// <summary>Makes the digit array this copy's own, so changes do not reach other copies.</summary>
-        public void cwm()
+        public void CloneFraction()
         {
             Fraction = Fraction == null ? new byte[32] : (byte[])Fraction.Clone();
         }
 
-        /// <summary>Same as cwm: the record takes its own copy of the digits it was assigned.</summary>
+        /// <summary>Same as CloneFraction: the record takes its own copy of the digits it was assigned.</summary>
         public void Assign()
         {
-            cwm();
+            CloneFraction();
         }
 
         /// <summary>Packed digit byte Index of Fraction.</summary>

@@ -2383,10 +2383,10 @@ namespace Devart.Dac
                         Data = new byte[34];
                         Marshal.Copy(MemUtils.PtrOffset(RecBuf, FieldDesc.Offset), Data, 0, 34);
                         BcdValue = TBcd.FromBytes(Data);
-                        BcdValue.cwm();
+                        BcdValue.CloneFraction();
                         Marshal.Copy(ValuePtr, Data, 0, 34);
                         BcdFieldValue = TBcd.FromBytes(Data);
-                        BcdFieldValue.cwm();
+                        BcdFieldValue.CloneFraction();
                         Result = FMTBcd.BcdCompare(BcdFieldValue, BcdValue);
                         break;
                     case dtSQLTimeStamp:
@@ -2674,7 +2674,7 @@ namespace Devart.Dac
                     Data = new byte[34];
                     Marshal.Copy(MemUtils.PtrOffset(Args.RecBuf, Args.FieldDesc.Offset), Data, 0, 34);
                     BcdValue = TBcd.FromBytes(Data);
-                    BcdValue.cwm();
+                    BcdValue.CloneFraction();
                     FieldValue.Data = StringToAnsi(FMTBcd.BcdToStr(BcdValue));
                     Value.Data = StringToAnsi(Marshal.PtrToStringAnsi(Args.ValuePtr));
                     return Self.CompareStrValues(Value, FieldValue, Args.Options | TCompareOptions.coCaseInsensitive);

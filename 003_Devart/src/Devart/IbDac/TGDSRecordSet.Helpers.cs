@@ -1059,17 +1059,17 @@ namespace Devart.IbDac
                       case SQL.SQL_SHORT:
                         BCD = IBCClassesUni.DBDecimalToBcd(Marshal.ReadInt16(tmp),
                           tmpscale);
-                        BCD.cwm();
+                        BCD.CloneFraction();
                         break;
                       case SQL.SQL_LONG:
                         BCD = IBCClassesUni.DBDecimalToBcd(Marshal.ReadInt32(tmp),
                           tmpscale);
-                        BCD.cwm();
+                        BCD.CloneFraction();
                         break;
                       default:
                         BCD = IBCClassesUni.DBDecimalToBcd(Marshal.ReadInt64(tmp),
                           tmpscale);
-                        BCD.cwm();
+                        BCD.CloneFraction();
                         break;
                     }
 

@@ -732,7 +732,7 @@ namespace Devart.ODBCDac {
                         }
                         if (!FMTBcd.TryStrToBcd(str, ref tmpBcd)) {
                             tmpBcd = FMTBcd.NullBcd();
-                            tmpBcd.cwm();
+                            tmpBcd.CloneFraction();
                         }
                         byte[] bcd_bytes = TBcd.ToBytes(tmpBcd);
                         Marshal.Copy(bcd_bytes, 0, Dest, 34);

@@ -234,7 +234,7 @@ namespace Devart.Odac
 
 			if ( IsNull ) {
 				Result = Elrevia.Vcl.Units.FMTBcd.NullBcd();
-				Result.cwm();
+				Result.CloneFraction();
 				return Result;
 			}
 
@@ -242,7 +242,7 @@ namespace Devart.Odac
 			b = new byte[34];
 			Units.OraCall.OCINumberToBCD(OCINumberPtr, ref b);
 			Result = TBcd.FromBytes(b);
-			Result.cwm();
+			Result.CloneFraction();
 			return Result;
 		}
 
@@ -404,7 +404,7 @@ namespace Devart.Odac
 			{
 				TBcd Result = new TBcd();
 				Result = GetAsBCD();
-				Result.cwm();
+				Result.CloneFraction();
 				return Result;
 			}
 			set

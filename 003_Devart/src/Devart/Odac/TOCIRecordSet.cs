@@ -2682,7 +2682,7 @@ namespace Devart.Odac
 										number.OCINumberPtr = source;
 										Marshal.WriteInt16(number.FIndicator, Marshal.ReadInt16(recBuf, Self.DataSize + (i << 1)));
 										bcd = number.AsBCD;
-										bcd.cwm();
+										bcd.CloneFraction();
 										bytes = Elrevia.Vcl.TBcd.ToBytes(bcd);
 										// The 34 bytes written here replace the slot's contents in
 										// the row buffer with the BCD bytes.

@@ -217,7 +217,7 @@ namespace Devart.PgDac {
         }
         [Elrevia.Delphi.TMethodAttribute(4u)]
         internal static void BcdToNumeric(TPgBinaryConverter.ConverterContext Self, Elrevia.Vcl.TBcd BCD, ref TPgNumeric Numeric) {
-            BCD.cwm();
+            BCD.CloneFraction();
             if (Elrevia.Vcl.Units.FMTBcd.IsBcdNegative(BCD)) {
                 Numeric.Sign = 16384;
             } else {

@@ -562,7 +562,7 @@ namespace Devart.PgDac
 				if (Elrevia.Delphi.Units.System.CompareStr(Elrevia.Vcl.Units.SysUtils.DecimalSeparator, ".") != 0)
 					S = Elrevia.Vcl.Units.SysUtils.StringReplace(S, ".", Elrevia.Vcl.Units.SysUtils.DecimalSeparator, default(TReplaceFlags));
 				LBcd = Elrevia.Vcl.Units.FMTBcd.StrToBcd(S);
-				LBcd.cwm();
+				LBcd.CloneFraction();
 				byte[] Temp = TBcd.ToBytes(LBcd);
 				Marshal.Copy(Temp, 0, Dest, 34);
 			}

@@ -413,7 +413,7 @@ namespace Devart.IbDac.Units {
                 Buf = "-" + Buf;
             }
             Result = Elrevia.Vcl.Units.FMTBcd.StrToBcd(Buf);
-            Result.cwm();
+            Result.CloneFraction();
             // When the digits were parsed as a whole number, the places in byte 1 of the BCD are
             // set to Scale, which moves the decimal point Scale digits left. "12345" with Scale 2
             // becomes 123.45.
@@ -421,7 +421,7 @@ namespace Devart.IbDac.Units {
                 System.Byte[] Arr = Elrevia.Vcl.TBcd.ToBytes(Result);
                 Arr[1] = ((System.Byte)(Result.SignSpecialPlaces | Scale));
                 Result = Elrevia.Vcl.TBcd.FromBytes(Arr);
-                Result.cwm();
+                Result.CloneFraction();
             }
             return Result;
         }
