@@ -6,7 +6,7 @@ namespace Center
 {
     /// <summary>
     /// The site's log, App_Data/Center.log under the site's folder (found without a request), and
-    /// the cookie that remembers the last user. ew is the short name of Error and Info.
+    /// the cookie that remembers the last user.
     /// </summary>
     public static class ServerPaths
     {
@@ -34,16 +34,6 @@ namespace Center
         public static void Info(string format, string a, string b)
         {
             Ecrire("INFO", string.Format(format, a, b));
-        }
-
-        public static void ew(string message, bool avecPile)
-        {
-            Error(message, avecPile);
-        }
-
-        public static void ew(string format, string a, string b)
-        {
-            Info(format, a, b);
         }
 
         private static void Ecrire(string niveau, string texte)

@@ -25,7 +25,7 @@ namespace Center.Classes
 
         public static void EnregistrerProjetCookie(MyProjet projet)
         {
-            ServerPaths.ew(StringResources.GetString(-38103883), false);
+            ServerPaths.Error(StringResources.GetString(-38103883), false);
 
             HttpCookie c = new HttpCookie(StringResources.GetString(-38103226));
             c.Values.Add(StringResources.GetString(-38103210), HttpUtility.UrlEncode(projet.NomProjet));

@@ -183,7 +183,7 @@ namespace Center.Classes
                 GestionCookie.SupprimerCookie(httpcontext);
             }
 
-            ServerPaths.ew(StringResources.GetString(-38103781), loginutilisateur, String.Empty);
+            ServerPaths.Info(StringResources.GetString(-38103781), loginutilisateur, String.Empty);
         }
 
         #endregion Déconnexion
