@@ -32,18 +32,18 @@ internal sealed partial class Resources2
     internal static string Language_EN { get { return Lire(); } }
     internal static string Param_PageTitle { get { return Lire(); } }
 
-    internal static string qn() { return Lire(); }
-    internal static string mx() { return Lire(); }
-    internal static string lp() { return Lire(); }
-    internal static string nr() { return Lire(); }
-    internal static string pu() { return Lire(); }
-    internal static string rw() { return Lire(); }
-    internal static string pr() { return Lire(); }
-    internal static string mi() { return Lire(); }
-    internal static string mh() { return Lire(); }
-    internal static string mg() { return Lire(); }
-    internal static string rc() { return Lire(); }
-    internal static string lq() { return Lire(); }
+    internal static string Default_TabReporting() { return Lire(); }
+    internal static string Default_TabDiffusion() { return Lire(); }
+    internal static string Default_BoutonAnnuler() { return Lire(); }
+    internal static string Default_BoutonFermer() { return Lire(); }
+    internal static string Default_MsgMotDePasseModifie() { return Lire(); }
+    internal static string Default_MsgMotDePasseActuelFaux() { return Lire(); }
+    internal static string Default_MsgNouveauMotDePasseIdentique() { return Lire(); }
+    internal static string Default_ConfirmSupprimerTag() { return Lire(); }
+    internal static string Default_ConfirmSupprimerDossier() { return Lire(); }
+    internal static string Default_ConfirmSupprimerDocument() { return Lire(); }
+    internal static string Administration_PageTitle() { return Lire(); }
+    internal static string Administration_Titre() { return Lire(); }
     internal static string nj() { return Lire(); }
     internal static string pv() { return Lire(); }
     internal static string py() { return Lire(); }

@@ -30,7 +30,7 @@ namespace Center
         protected void Page_Load(object sender, EventArgs e)
         {
             this.Title = string.Format(
-                Resources2.rc(), MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.CenterPlus]);
+                Resources2.Administration_PageTitle(), MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.CenterPlus]);
 
             string reason = string.Empty;
             string s = Request.QueryString[StringResources.GetString(-38109142)];
@@ -41,7 +41,7 @@ namespace Center
                 this.divAdministrationMessage.Visible = true;
             }
 
-            this.LiteralAdministrationTitre.Text = string.Format(Resources2.lq(), MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.CenterPlus]);
+            this.LiteralAdministrationTitre.Text = string.Format(Resources2.Administration_Titre(), MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.CenterPlus]);
         }
     }
 }

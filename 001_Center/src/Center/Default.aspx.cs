@@ -148,9 +148,9 @@ namespace Center
             // reports a local user.
             this.lkbMonProfil.Visible = this._project.IsUserLocal();
 
-            this.tabReporting.HeaderText = Resources2.qn() + StringResources.GetString(-38108441) +
+            this.tabReporting.HeaderText = Resources2.Default_TabReporting() + StringResources.GetString(-38108441) +
                 MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Page];
-            this.tabDiffusion.HeaderText = Resources2.mx() + StringResources.GetString(-38108441) +
+            this.tabDiffusion.HeaderText = Resources2.Default_TabDiffusion() + StringResources.GetString(-38108441) +
                 MyGlobal.Annexe.Editeur.NomProduits[MyGlobal.Annexe.EnumProduit.Center];
             base.OnLoad(e);
         }
@@ -191,7 +191,7 @@ namespace Center
             this.litWrongPass.Text = string.Empty;
             this.litPasswordOK.Text = string.Empty;
             this.ChangePasswordPushButton.Visible = true;
-            this.CancelPushButton.Text = Resources2.lp();
+            this.CancelPushButton.Text = Resources2.Default_BoutonAnnuler();
             // Remembered in session so OnLoad reopens the popup after the next postback.
             this.Session[StringResources.GetString(-38108539)] = true;
         }
@@ -216,18 +216,18 @@ namespace Center
                     this.NewPassword.Enabled = false;
                     this.ConfirmNewPassword.Enabled = false;
                     this.litWrongPass.Text = string.Empty;
-                    this.litPasswordOK.Text = Resources2.pu();
-                    this.CancelPushButton.Text = Resources2.nr();
+                    this.litPasswordOK.Text = Resources2.Default_MsgMotDePasseModifie();
+                    this.CancelPushButton.Text = Resources2.Default_BoutonFermer();
                     this.ChangePasswordPushButton.Visible = false;
                 }
                 else
                 {
-                    this.litWrongPass.Text = Resources2.rw();
+                    this.litWrongPass.Text = Resources2.Default_MsgMotDePasseActuelFaux();
                 }
             }
             else
             {
-                this.litWrongPass.Text = Resources2.pr();
+                this.litWrongPass.Text = Resources2.Default_MsgNouveauMotDePasseIdentique();
             }
         }
 
@@ -385,7 +385,7 @@ namespace Center
         protected void lvTagLocal_OnItemDataBound(object sender, ListViewItemEventArgs e)
         {
             LinkButton lkb = e.Item.FindControl(StringResources.GetString(-38108260)) as LinkButton;
-            lkb.OnClientClick = string.Format(StringResources.GetString(-38108185), Resources2.mi());
+            lkb.OnClientClick = string.Format(StringResources.GetString(-38108185), Resources2.Default_ConfirmSupprimerTag());
         }
 
         /// <summary>
@@ -400,13 +400,13 @@ namespace Center
         protected void lvDiffusion_OnItemDataBound(object sender, ListViewItemEventArgs e)
         {
             ImageButton imb = e.Item.FindControl(StringResources.GetString(-38108220)) as ImageButton;
-            imb.OnClientClick = string.Format(StringResources.GetString(-38108185), Resources2.mh());
+            imb.OnClientClick = string.Format(StringResources.GetString(-38108185), Resources2.Default_ConfirmSupprimerDossier());
         }
 
         protected void ListViewDocuments_OnItemDataBound(object sender, ListViewItemEventArgs e)
         {
             ImageButton imbErasePub = e.Item.FindControl(StringResources.GetString(-38108220)) as ImageButton;
-            imbErasePub.OnClientClick = string.Format(StringResources.GetString(-38108185), Resources2.mg());
+            imbErasePub.OnClientClick = string.Format(StringResources.GetString(-38108185), Resources2.Default_ConfirmSupprimerDocument());
         }
 
         protected void lvTagLocal_ItemCommand(object sender, ListViewCommandEventArgs e)
