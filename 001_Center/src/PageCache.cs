@@ -31,7 +31,7 @@ internal static class PageCache
     /// Count is read again on every pass, so items added or removed during enumeration change how
     /// far the loop goes.
     /// </summary>
-    internal static IEnumerable<MyClasseur> hs(this TmrReportingList list)
+    internal static IEnumerable<MyClasseur> Enumerer(this TmrReportingList list)
     {
         for(int i = 0; i < list.Count; i++)
         {
@@ -43,7 +43,7 @@ internal static class PageCache
     /// <summary>
     /// Each page is named in the reporting's language and numbered by its position.
     /// </summary>
-    internal static IEnumerable<MyPage> hs(this TmrPageList list, TmrLangue langue, string idLangue)
+    internal static IEnumerable<MyPage> Enumerer(this TmrPageList list, TmrLangue langue, string idLangue)
     {
         for (int i = 0; i < list.Count; i++)
         {
@@ -51,7 +51,7 @@ internal static class PageCache
         }
     }
 
-    internal static IEnumerable<MyReport_> hs(this TmrReportList list, string idLangue)
+    internal static IEnumerable<MyReport_> Enumerer(this TmrReportList list, string idLangue)
     {
         for (int i = 0; i < list.Count; i++)
         {
@@ -59,16 +59,16 @@ internal static class PageCache
         }
     }
 
-    internal static IEnumerable<MyTableau> hs(this TmrTableauSimple[] list)
+    internal static IEnumerable<MyTableau> Enumerer(this TmrTableauSimple[] list)
     {
-        // A null array throws only when enumeration starts, not when hs is called.
+        // A null array throws only when enumeration starts, not when Enumerer is called.
         for (int i = 0; i < list.GetLength(0); i++)
         {
             yield return new MyTableau(list[i], false);
         }
     }
 
-    internal static IEnumerable<ReportField> hs(this TmrChampReportList list)
+    internal static IEnumerable<ReportField> Enumerer(this TmrChampReportList list)
     {
         for (int i = 0; i < list.Count; i++)
         {
@@ -76,7 +76,7 @@ internal static class PageCache
         }
     }
 
-    internal static IEnumerable<MyFusion> hs(this TmrFusionList list)
+    internal static IEnumerable<MyFusion> Enumerer(this TmrFusionList list)
     {
         for (int i = 0; i < list.Count; i++)
         {
@@ -87,7 +87,7 @@ internal static class PageCache
     /// <summary>
     /// Yields the sizes, in the order of the rows or columns.
     /// </summary>
-    internal static IEnumerable<int> hs(this TmrTailleList list)
+    internal static IEnumerable<int> Enumerer(this TmrTailleList list)
     {
         for (int i = 0; i < list.Count; i++)
         {
@@ -95,7 +95,7 @@ internal static class PageCache
         }
     }
 
-    internal static IEnumerable<MyEnregistrement> hs(this TmrEnregistrementList list)
+    internal static IEnumerable<MyEnregistrement> Enumerer(this TmrEnregistrementList list)
     {
         for (int i = 0; i < list.Count; i++)
         {

@@ -184,7 +184,7 @@ namespace Center.Classes.MyReportDotNet
                 reports[i].CalculerRang(reports);
             }
             reports.Sort(TmrPageIndexPositionComparer);
-            SetReports(PageCache.hs(reports, tmrReporting.GetIdLangue()).ToList());
+            SetReports(PageCache.Enumerer(reports, tmrReporting.GetIdLangue()).ToList());
             reports.Free();
         }
         #endregion
@@ -196,7 +196,7 @@ namespace Center.Classes.MyReportDotNet
 
             SetIsSansEntete(tmrReporting.IsSansEntete);
             SetPageEntete(new MyPage(tmrReporting.mrPageEntete,tmrReporting.mrPageEntete.GetLibelle(tmrReporting.mrLangue),-1,tmrReporting.GetIdLangue()));
-            SetPageList(PageCache.hs(tmrReporting.mrPageList, tmrReporting.mrLangue, tmrReporting.GetIdLangue()).ToList());
+            SetPageList(PageCache.Enumerer(tmrReporting.mrPageList, tmrReporting.mrLangue, tmrReporting.GetIdLangue()).ToList());
 
 
             SetReports(tmrReporting);

@@ -37,13 +37,13 @@ namespace Center.Classes.MyReportDotNet
             SetNomTraduit(nomTraduit);
             SetId("page_" + ((index == -1) ? "entete" : index.ToString()));
 
-            SetReports(PageCache.hs(page.mrReportList, idLangue).ToList());
-            SetFusions(PageCache.hs(page.mrFusionList).ToList<MyFusion>());
+            SetReports(PageCache.Enumerer(page.mrReportList, idLangue).ToList());
+            SetFusions(PageCache.Enumerer(page.mrFusionList).ToList<MyFusion>());
             SetNombreLigne(page.NombreLigne);
             SetNombreColonne(page.NombreColonne);
             SetIsVisible(page.IsVisible);
-            SetTailleLignes(PageCache.hs(page.mrTailleLigneList).ToList());
-            SetTailleColonnes(PageCache.hs(page.mrTailleColonneList).ToList());
+            SetTailleLignes(PageCache.Enumerer(page.mrTailleLigneList).ToList());
+            SetTailleColonnes(PageCache.Enumerer(page.mrTailleColonneList).ToList());
             SetCouleurFond(page.CouleurFondHTML);
             SetImageFond(page.ImageFond);
             SetImageAlignementHorz(page.ImageFondAlignHorz);

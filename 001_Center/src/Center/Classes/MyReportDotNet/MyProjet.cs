@@ -150,7 +150,7 @@ namespace Center.Classes.MyReportDotNet
                         )
                         mylist.Add(mysource);
                 }
-                _ListeClasseurs = PageCache.hs(mylist).ToList();
+                _ListeClasseurs = PageCache.Enumerer(mylist).ToList();
             }
             return _ListeClasseurs;
         }

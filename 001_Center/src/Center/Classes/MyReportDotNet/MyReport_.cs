@@ -78,13 +78,13 @@ namespace Center.Classes.MyReportDotNet
             this.AlignementIndicateur = (report.EtatType == TReportType.etCellule) ? report.AlignementIndicateurCellule : report.AlignementIndicateurTableau;
             // Champs par fonction : lignes et colonnes (en-têtes et détails), listing (groupes),
             // indicateurs (tris), ruptures ; indicateurs totalisés ; lignes et colonnes à sous-totaux
-            this.SetHeaders(PageCache.hs(report.mrChampLigneList).ToList());
-            this.SetDetails(PageCache.hs(report.mrChampColonneList).ToList());
-            this.SetGroups(PageCache.hs(report.mrChampListingList).ToList());
-            this.SetSorts(PageCache.hs(report.mrChampIndicateurList).ToList());
-            this.SetBreaks(PageCache.hs(report.mrChampRuptureList).ToList());
-            this.SetTotals((report.CountTotalLigne + report.CountTotalColonne > 0) ? PageCache.hs(report.mrChampIndicateurList).ToList() : new List<ReportField>());
-            this.SetSubtotals(PageCache.hs(report.mrChampLigneList).Concat(PageCache.hs(report.mrChampColonneList)).Where(e => e.HasSousTotal()).ToList());
+            this.SetHeaders(PageCache.Enumerer(report.mrChampLigneList).ToList());
+            this.SetDetails(PageCache.Enumerer(report.mrChampColonneList).ToList());
+            this.SetGroups(PageCache.Enumerer(report.mrChampListingList).ToList());
+            this.SetSorts(PageCache.Enumerer(report.mrChampIndicateurList).ToList());
+            this.SetBreaks(PageCache.Enumerer(report.mrChampRuptureList).ToList());
+            this.SetTotals((report.CountTotalLigne + report.CountTotalColonne > 0) ? PageCache.Enumerer(report.mrChampIndicateurList).ToList() : new List<ReportField>());
+            this.SetSubtotals(PageCache.Enumerer(report.mrChampLigneList).Concat(PageCache.Enumerer(report.mrChampColonneList)).Where(e => e.HasSousTotal()).ToList());
             this.TypeGraphique = report.TypeGraphique;
             this.SousTypeGraphique = report.SousTypeGraphique;
             this.CouleurFondHTML = report.CouleurFondGraphiqueHTML;
@@ -560,7 +560,7 @@ namespace Center.Classes.MyReportDotNet
                 { 
                     this.mrReport.IsVider = this.mrReport.IsDetail; 
                 }
-                return PageCache.hs(CreerMyReport(tableur)).ToList();
+                return PageCache.Enumerer(CreerMyReport(tableur)).ToList();
             }
             finally
             {
@@ -579,7 +579,7 @@ namespace Center.Classes.MyReportDotNet
                 // is.
                 this.mrReport.IsVider = false; 
                 mrMoteurDimension.TmrEnregistrementList list = this.mrReport.GenererEnregistrementList(true, null);
-                return PageCache.hs(list).ToList();
+                return PageCache.Enumerer(list).ToList();
             }
             finally
             {
@@ -710,7 +710,7 @@ namespace Center.Classes.MyReportDotNet
             }
             this.NombreLigne = tableau.GetHauteur(false);
             this.NombreColonne = tableau.GetLargeur(false);
-            this.Fusions = PageCache.hs(tableau.mrFusionList).ToList();
+            this.Fusions = PageCache.Enumerer(tableau.mrFusionList).ToList();
             this.NombreRupture = tableau.CountRupture;
             // The array length matches CountRupture, so it is empty when there are no ruptures.
             this.ValeurRuptures = new string[this.NombreRupture];
