@@ -180,9 +180,9 @@ namespace Center.Classes.MyReportDotNet
             return _MyProjet.mrUtilisateurList.GetByNom(nomUtilisateur, null);
         }
 
-        internal TmrReporting FindReportingByName(string p)
+        internal TmrReporting FindReportingByName(string nomReporting)
         {
-            return _MyProjet.mrReportingList.GetByNom(p, null);
+            return _MyProjet.mrReportingList.GetByNom(nomReporting, null);
         }
 
         internal void SaveUserList()
