@@ -1368,10 +1368,10 @@ namespace Elrevia.Vcl
                 {
                     case TDataSetState.dsOldValue:
                         // FieldNo is one-based and ADO columns are zero-based.
-                        result = Recordset.Fields[(object)(Field.FieldNo - 1)].OriginalValue;
+                        result = Recordset.Fields[Field.FieldNo - 1].OriginalValue;
                         break;
                     case TDataSetState.dsCurValue:
-                        result = Recordset.Fields[(object)(Field.FieldNo - 1)].UnderlyingValue;
+                        result = Recordset.Fields[Field.FieldNo - 1].UnderlyingValue;
                         break;
                     default:
                         result = base.GetStateFieldValue(State, Field);
@@ -1953,7 +1953,7 @@ namespace Elrevia.Vcl
                             TField field = this.Fields[i];
                             if (field.FieldKind == TFieldKind.fkData)
                             {
-                                byte[] valueBytes = Elrevia.Vcl.Units.WinUtils.StructureToBytes(FLookupCursor.Fields[(object)(field.FieldNo - 1)].Value);
+                                byte[] valueBytes = Elrevia.Vcl.Units.WinUtils.StructureToBytes(FLookupCursor.Fields[field.FieldNo - 1].Value);
                                 IntPtr target = new IntPtr(buffer.ToInt32() + sizeof(RecordHeader) + field.Index * sizeof(TOleVarData));
                                 Marshal.Copy(valueBytes, 0, target, valueBytes == null ? 0 : valueBytes.Length);
                             }
@@ -3232,7 +3232,7 @@ namespace Elrevia.Vcl
                         // Several record buffers share one recordset cursor, so the recordset is
                         // moved to this buffer's row before the column is read.
                         UpdateRecordSetPosition(recordBuffer);
-                        target.LData = Recordset.Fields[(object)(target.Field.FieldNo - 1)].Value;
+                        target.LData = Recordset.Fields[target.Field.FieldNo - 1].Value;
                     }
                     else
                     {
@@ -4919,7 +4919,7 @@ namespace Elrevia.Vcl
             try
             {
                 uint offset = 0u;
-                Array.Copy((Array)(Elrevia.Vcl.Units.WinUtils.NativeBufToArray(infoBuffer, (Array)columnInfo) as DBCOLUMNINFO[]), (Array)columnInfo, 4097);
+                Array.Copy(Elrevia.Vcl.Units.WinUtils.NativeBufToArray(infoBuffer, (Array)columnInfo) as DBCOLUMNINFO[], (Array)columnInfo, 4097);
                 int bindingCount = (int)columnCount;
                 if (bindingCount < 0)
                 {
@@ -5325,9 +5325,9 @@ namespace Elrevia.Vcl
                     // A slot is written back only when its VT is non-zero and its column's
                     // Attributes share a bit with 12. Other fields in FModifiedFields leave the
                     // recordset value unchanged.
-                    if (value.VT != 0 && (12 & Self.Recordset.Fields[(object)(field.FieldNo - 1)].Attributes) != 0)
+                    if (value.VT != 0 && (12 & Self.Recordset.Fields[field.FieldNo - 1].Attributes) != 0)
                     {
-                        Self.Recordset.Fields[(object)(field.FieldNo - 1)].Value = value;
+                        Self.Recordset.Fields[field.FieldNo - 1].Value = value;
                     }
                 }
                 // EditMode * 3 is zero only when EditMode is zero. Because 3 is odd, the uint

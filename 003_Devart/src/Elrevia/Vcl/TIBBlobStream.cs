@@ -454,7 +454,7 @@ namespace Elrevia.Vcl
 				// position 8, count 4 and size 10, the new size is 12.
 				if (this.FPosition + Count > this.FBlobSize)
 				{
-					SetSize((long)(this.FPosition + Count));
+					SetSize(this.FPosition + Count);
 				}
 				System.Runtime.InteropServices.Marshal.Copy(Buffer, Offset, this.FBuffer + this.FPosition, Count);
 				FPosition += Count;

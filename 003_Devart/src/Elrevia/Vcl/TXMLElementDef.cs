@@ -87,10 +87,10 @@ public class TXMLElementDef : Elrevia.Vcl.TXMLTypedSchemaItem, Elrevia.Vcl.IXMLE
 	[return: Variant]
 	protected internal virtual object GetMaxOccurs()
 	{
-		object RESULT = (object)(OleVariantHelper.op_Implicit(GetAttribute("maxOccurs")));
+		object RESULT = OleVariantHelper.op_Implicit(GetAttribute("maxOccurs"));
 		if (Elrevia.Vcl.Units.Variants.VarIsNull(RESULT))
 		{
-			RESULT = (object)(VariantHelper.op_Implicit("1"));
+			RESULT = VariantHelper.op_Implicit("1");
 		}
 		return RESULT;
 	}
@@ -106,10 +106,10 @@ public class TXMLElementDef : Elrevia.Vcl.TXMLTypedSchemaItem, Elrevia.Vcl.IXMLE
 	[return: Variant]
 	protected internal virtual object GetMinOccurs()
 	{
-		object RESULT = (object)(OleVariantHelper.op_Implicit(GetAttribute("minOccurs")));
+		object RESULT = OleVariantHelper.op_Implicit(GetAttribute("minOccurs"));
 		if (Elrevia.Vcl.Units.Variants.VarIsNull(RESULT))
 		{
-			RESULT = (object)(VariantHelper.op_Implicit("1"));
+			RESULT = VariantHelper.op_Implicit("1");
 		}
 		return RESULT;
 	}
@@ -143,10 +143,10 @@ public class TXMLElementDef : Elrevia.Vcl.TXMLTypedSchemaItem, Elrevia.Vcl.IXMLE
 	{
 		// ParentNode may be null or not a compositor. Either way IsInRepeatingGroup returns false
 		// and only the element's own maxOccurs counts.
-		bool RESULT = !IsNillableMaxOccurs((Object)(GetMaxOccurs()));
+		bool RESULT = !IsNillableMaxOccurs(GetMaxOccurs());
 		if (!RESULT)
 		{
-			RESULT = IsInRepeatingGroup((Elrevia.Vcl.IXMLNode)(ParentNode));
+			RESULT = IsInRepeatingGroup(ParentNode);
 		}
 		return RESULT;
 	}
@@ -185,7 +185,7 @@ public class TXMLElementDef : Elrevia.Vcl.TXMLTypedSchemaItem, Elrevia.Vcl.IXMLE
 	/// </summary>
 	protected internal void SetRef([In] Elrevia.Vcl.IXMLElementDef Value)
 	{
-		SetRefItem((Elrevia.Vcl.IXMLSchemaRefItem)(Value));
+		SetRefItem(Value);
 	}
 	
 	void Elrevia.Vcl.IXMLElementDef.SetRef(Elrevia.Vcl.IXMLElementDef Value)
@@ -823,14 +823,14 @@ public class TXMLElementDef : Elrevia.Vcl.TXMLTypedSchemaItem, Elrevia.Vcl.IXMLE
 		object TempObject;
 		// Supports both checks the interface and returns the typed reference in TempObject. The
 		// null test comes first so Supports never sees a null node.
-		if (Node != null && SysUtils.Supports((object)(Node), typeof(global::Elrevia.Vcl.IXMLElementCompositor).TypeHandle, out TempObject))
+		if (Node != null && SysUtils.Supports(Node, typeof(global::Elrevia.Vcl.IXMLElementCompositor).TypeHandle, out TempObject))
 		{
 			Elrevia.Vcl.IXMLElementCompositor Compositor = TempObject as Elrevia.Vcl.IXMLElementCompositor;
-			RESULT = !IsNillableMaxOccurs((Object)(Compositor.MaxOccurs));
+			RESULT = !IsNillableMaxOccurs(Compositor.MaxOccurs);
 			if (!RESULT)
 			{
 				// The cast of a null ParentNode yields null, which ends the recursion with false.
-				RESULT = IsInRepeatingGroup((Elrevia.Vcl.IXMLNode)(Compositor.ParentNode));
+				RESULT = IsInRepeatingGroup(Compositor.ParentNode);
 			}
 		}
 		else

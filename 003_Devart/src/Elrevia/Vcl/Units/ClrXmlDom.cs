@@ -73,12 +73,12 @@ namespace Elrevia.Vcl.Units
 
     internal static IDOMNodeList MakeNodeList(XmlNodeList NodeList)
     {
-      return (IDOMNodeList)(new TCLRDOMNodeList(NodeList));
+      return new TCLRDOMNodeList(NodeList);
     }
 
     internal static IDOMNamedNodeMap MakeNamedNodeMap(XmlNamedNodeMap NamedNodeMap)
     {
-      return (IDOMNamedNodeMap)(new TCLRDOMNamedNodeMap(NamedNodeMap));
+      return new TCLRDOMNamedNodeMap(NamedNodeMap);
     }
 
     /// <summary>
