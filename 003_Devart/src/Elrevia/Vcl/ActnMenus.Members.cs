@@ -278,12 +278,12 @@ namespace Elrevia.Vcl
         {
             // Duplicates are not checked, so the same handle added twice is closed twice on
             // disposal.
-            FCommands.Add(((object)Command));
+            FCommands.Add(Command);
         }
 
         public void RemoveCommand(IntPtr Command)
         {
-            FCommands.Remove(((object)Command));
+            FCommands.Remove(Command);
         }
 
         /// <summary>
@@ -295,7 +295,7 @@ namespace Elrevia.Vcl
             ConnectionEntry CallbackRecord;
             CallbackRecord.FConnection = Connection;
             CallbackRecord.FCallback = null;
-            FConnections.Add(((object)CallbackRecord));
+            FConnections.Add(CallbackRecord);
         }
 
         public void RemoveConnection(IntPtr Connection)
@@ -382,7 +382,7 @@ namespace Elrevia.Vcl
         /// </summary>
         public void AddModule([HMODULE] int Module)
         {
-            FModules.Add(((object)Module));
+            FModules.Add(Module);
         }
 
         public void FreeModule([HMODULE] int Module)

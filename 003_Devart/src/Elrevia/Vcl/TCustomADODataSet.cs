@@ -397,7 +397,7 @@ namespace Elrevia.Vcl
             {
                 // A group is applied only while Filtered. Otherwise it is kept for SetFiltered to
                 // apply.
-                Recordset.Filter = (object)(int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
+                Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
                 First();
             }
         }
@@ -1631,7 +1631,7 @@ namespace Elrevia.Vcl
             {
                 // The auto-increment property is looked for once, on column 0, and that answer is
                 // used for every column.
-                autoIncState.HasAutoIncProp = Elrevia.Vcl.Units.ADODB.PropertyExists(Recordset.Fields[(object)(sbyte)0].Properties, AdoPropertyNames.SIsAutoInc);
+                autoIncState.HasAutoIncProp = Elrevia.Vcl.Units.ADODB.PropertyExists(Recordset.Fields[(sbyte)0].Properties, AdoPropertyNames.SIsAutoInc);
             }
             for (int i = 0; i < fieldCount; i++)
             {
@@ -2317,7 +2317,7 @@ namespace Elrevia.Vcl
                         // On enabling, a filter group takes priority over the filter text.
                         if (FFilterGroup != TFilterGroup.fgUnassigned)
                         {
-                            Recordset.Filter = (object)(int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
+                            Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
                         }
                         else
                         {
@@ -3350,7 +3350,7 @@ namespace Elrevia.Vcl
             }
             string extension = System.IO.Path.GetExtension(FileName);
             string lowerExtension;
-            if (Elrevia.Delphi.Units.System.CompareStr(extension, (string)null) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(extension, null) != 0)
             {
                 lowerExtension = extension.ToLower();
             }

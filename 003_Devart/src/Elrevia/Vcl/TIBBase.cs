@@ -54,14 +54,14 @@ namespace Elrevia.Vcl
 		{
 			if (this.get_BeforeDatabaseDisconnect() != null)
 			{
-				this.get_BeforeDatabaseDisconnect()((System.Object)this);
+				this.get_BeforeDatabaseDisconnect()(this);
 			}
 		}
 		protected internal virtual void DoAfterDatabaseDisconnect()
 		{
 			if (this.get_AfterDatabaseDisconnect() != null)
 			{
-				this.get_AfterDatabaseDisconnect()((System.Object)this);
+				this.get_AfterDatabaseDisconnect()(this);
 			}
 		}
 		/// <summary>
@@ -71,7 +71,7 @@ namespace Elrevia.Vcl
 		{
 			if (this.get_OnDatabaseFree() != null)
 			{
-				this.get_OnDatabaseFree()((System.Object)this);
+				this.get_OnDatabaseFree()(this);
 			}
 			this.SetDatabase(null);
 		}
@@ -79,14 +79,14 @@ namespace Elrevia.Vcl
 		{
 			if (this.get_BeforeTransactionEnd() != null)
 			{
-				this.get_BeforeTransactionEnd()((System.Object)this);
+				this.get_BeforeTransactionEnd()(this);
 			}
 		}
 		protected internal virtual void DoAfterTransactionEnd()
 		{
 			if (this.get_AfterTransactionEnd() != null)
 			{
-				this.get_AfterTransactionEnd()((System.Object)this);
+				this.get_AfterTransactionEnd()(this);
 			}
 		}
 		/// <summary>
@@ -96,7 +96,7 @@ namespace Elrevia.Vcl
 		{
 			if (this.get_OnTransactionFree() != null)
 			{
-				this.get_OnTransactionFree()((System.Object)this);
+				this.get_OnTransactionFree()(this);
 			}
 			this.SetTransaction(null);
 		}

@@ -30,7 +30,7 @@ namespace Elrevia.Vcl {
         protected internal override void DoDisconnect() {
             {
                 // Setting the server to Unassigned is what makes GetConnected report false.
-                FAppServer = (object)OleVariantHelper.op_Implicit(VariantHelper.Unassigned());
+                FAppServer = OleVariantHelper.op_Implicit(VariantHelper.Unassigned());
                 // Dispatch IDs belong to one server object, so the cached Query ID is dropped and
                 // looked up again after the next connect.
                 FQueryDispID = -1;

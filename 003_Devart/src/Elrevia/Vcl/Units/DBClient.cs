@@ -58,7 +58,7 @@ public sealed class DBClient
         int I;
         
         // Stays Null when no parameter matches Types.
-        object Result = (object)OleVariantHelper.op_Implicit((object)Variants.Null());
+        object Result = OleVariantHelper.op_Implicit(Variants.Null());
         int J;
         int Count = 0;
         // The first pass only counts matches, so the result array can be created with exact
@@ -76,7 +76,7 @@ public sealed class DBClient
         if (Count > 0)
         {
             J = 0;
-            Result = (object)OleVariantHelper.op_Implicit((object)Variants.VarArrayCreate(new int[] {0, Count - 1}, 12));
+            Result = OleVariantHelper.op_Implicit(Variants.VarArrayCreate(new int[] {0, Count - 1}, 12));
             for (I = 0; I <= Params.Count - 1; I++)
             {
                 FParam = (TParam)Params[I];
@@ -89,11 +89,11 @@ public sealed class DBClient
                     // packing.
                     if (VT == 7 || VT == 23)
                     {
-                        V = (object)Variants.VarAsType(FParam.Value, 5);
+                        V = Variants.VarAsType(FParam.Value, 5);
                     }
                     // Element layout is Name, Value, DataType, ParamType, Size, Precision,
                     // NumericScale. UnpackParams reads these same indexes.
-                    OleVariantHelper.set_Items((object)Result, new int[]{J}, (object)OleVariantHelper.op_Implicit((object)Variants.VarArrayOf(new object[]{FParam.Name, V, (sbyte)(byte)FParam.DataType, (sbyte)(byte)FParam.ParamType, FParam.Size, FParam.Precision, FParam.NumericScale})));
+                    OleVariantHelper.set_Items(Result, new int[]{J}, (object)OleVariantHelper.op_Implicit(Variants.VarArrayOf(new object[]{FParam.Name, V, (sbyte)(byte)FParam.DataType, (sbyte)(byte)FParam.ParamType, FParam.Size, FParam.Precision, FParam.NumericScale})));
                     J = J + 1;
                 }
             }
@@ -111,9 +111,9 @@ public sealed class DBClient
         
         // Only a non-null array whose first item is itself an array is unpacked. Anything else
         // leaves Dest unchanged.
-        if ((!Variants.VarIsNull((object)OleVariantHelper.op_Implicit((object)Source))) && Variants.VarIsArray((object)OleVariantHelper.op_Implicit((object)Source)))
+        if ((!Variants.VarIsNull((object)OleVariantHelper.op_Implicit(Source))) && Variants.VarIsArray((object)OleVariantHelper.op_Implicit(Source)))
         {
-            if (Variants.VarIsArray((object)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)Source, new int[]{0}))))
+            if (Variants.VarIsArray((object)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(Source, new int[]{0}))))
             {
                 // Entries are built in a scratch list and copied to Dest only after all of them
                 // are read. If reading fails, Dest is left as it was and the scratch list is still
@@ -121,36 +121,36 @@ public sealed class DBClient
                 Params = new TParams();
                 try
                 {
-                    K = Variants.VarArrayHighBound((object)OleVariantHelper.op_Implicit((object)Source), 1);
+                    K = Variants.VarArrayHighBound((object)OleVariantHelper.op_Implicit(Source), 1);
                     for (I = 0; I <= K; I++)
                     {
-                        V = Variants.VarArrayHighBound((object)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)Source, new int[]{I})), 1);
+                        V = Variants.VarArrayHighBound((object)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(Source, new int[]{I})), 1);
                         P = Params.Add() as TParam;
-                        P.Name = (string)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)OleVariantHelper.get_Items((object)Source, new int[]{I}), new int[]{0}));
+                        P.Name = (string)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{0}));
                         // Entries may be shorter than seven items. Each optional item is read only
                         // when the entry's high bound reaches its index.
                         if (V > 1)
                         {
-                            P.DataType = (TFieldType)(byte)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)OleVariantHelper.get_Items((object)Source, new int[]{I}), new int[]{2}));
+                            P.DataType = (TFieldType)(byte)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{2}));
                         }
                         if (V > 2)
                         {
-                            P.ParamType = (TParamType)(byte)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)OleVariantHelper.get_Items((object)Source, new int[]{I}), new int[]{3}));
+                            P.ParamType = (TParamType)(byte)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{3}));
                         }
                         if (V > 3)
                         {
-                            P.Size = (int)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)OleVariantHelper.get_Items((object)Source, new int[]{I}), new int[]{4}));
+                            P.Size = (int)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{4}));
                         }
                         if (V > 4)
                         {
-                            P.Precision = (int)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)OleVariantHelper.get_Items((object)Source, new int[]{I}), new int[]{5}));
+                            P.Precision = (int)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{5}));
                         }
                         if (V > 5)
                         {
-                            P.NumericScale = (int)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)OleVariantHelper.get_Items((object)Source, new int[]{I}), new int[]{6}));
+                            P.NumericScale = (int)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{6}));
                         }
                         // The value is assigned last, after the type and size properties are set.
-                        P.Value = (object)OleVariantHelper.op_Implicit((object)OleVariantHelper.get_Items((object)OleVariantHelper.get_Items((object)Source, new int[]{I}), new int[]{1}));
+                        P.Value = OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{1}));
                     }
                     Dest.Assign((MarshalByRefObject)Params);
                 }
@@ -303,59 +303,59 @@ public sealed class DBClient
         {
             case TFieldType.ftString:
             case TFieldType.ftGuid:
-                Result = (object)VariantHelper.op_Implicit(Marshal.PtrToStringAnsi(Buffer));
+                Result = VariantHelper.op_Implicit(Marshal.PtrToStringAnsi(Buffer));
                 break;
             case TFieldType.ftSmallint:
-                Result = (object)VariantHelper.op_Implicit(Marshal.ReadInt16(Buffer));
+                Result = VariantHelper.op_Implicit(Marshal.ReadInt16(Buffer));
                 break;
             case TFieldType.ftInteger:
-                Result = (object)VariantHelper.op_Implicit(Marshal.ReadInt32(Buffer));
+                Result = VariantHelper.op_Implicit(Marshal.ReadInt32(Buffer));
                 break;
             case TFieldType.ftBoolean:
-                Result = (object)VariantHelper.op_Implicit(Marshal.ReadInt16(Buffer) != 0);
+                Result = VariantHelper.op_Implicit(Marshal.ReadInt16(Buffer) != 0);
                 break;
             case TFieldType.ftFloat:
-                Result = (object)VariantHelper.op_Implicit(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(Buffer)));
+                Result = VariantHelper.op_Implicit(BitConverter.Int64BitsToDouble(Marshal.ReadInt64(Buffer)));
                 break;
             case TFieldType.ftBCD:
                 // BCD values are read as a fixed 34-byte block.
                 TempBuff = new byte[34];
                 Marshal.Copy(Buffer, TempBuff, 0, TempBuff.Length);
-                Result = (object)TBcd.FromBytes(TempBuff);
+                Result = TBcd.FromBytes(TempBuff);
                 break;
             case TFieldType.ftDate:
                 // Date fields hold only a day number, so the time part is set to zero.
                 ts.Time = 0;
                 ts.Date = Marshal.ReadInt32(Buffer);
-                Result = (object)VariantHelper.op_Implicit(SysUtils.TimeStampToDateTime(ts));
+                Result = VariantHelper.op_Implicit(SysUtils.TimeStampToDateTime(ts));
                 break;
             case TFieldType.ftTime:
                 ts.Time = Marshal.ReadInt32(Buffer);
                 // Time fields hold only the time, so a fixed date number is supplied to form a
                 // full date-time.
                 ts.Date = 693594;
-                Result = (object)VariantHelper.op_Implicit(SysUtils.TimeStampToDateTime(ts));
+                Result = VariantHelper.op_Implicit(SysUtils.TimeStampToDateTime(ts));
                 break;
             case TFieldType.ftDateTime:
-                Result = (object)VariantHelper.op_Implicit(SysUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp((double)BitConverter.Int64BitsToDouble(Marshal.ReadInt64(Buffer)))));
+                Result = VariantHelper.op_Implicit(SysUtils.TimeStampToDateTime(SysUtils.MSecsToTimeStamp((double)BitConverter.Int64BitsToDouble(Marshal.ReadInt64(Buffer)))));
                 break;
             case TFieldType.ftWideString:
                 // The buffer holds a pointer to a block whose first two bytes give the length in
                 // characters. UTF-16 text follows that length.
                 P = Marshal.ReadIntPtr(Buffer);
-                Result = (object)VariantHelper.op_Implicit(Marshal.PtrToStringUni((IntPtr)(P.ToInt64() + 2), (int)Marshal.ReadInt16(P)));
+                Result = VariantHelper.op_Implicit(Marshal.PtrToStringUni((IntPtr)(P.ToInt64() + 2), (int)Marshal.ReadInt16(P)));
                 break;
             case TFieldType.ftTimeStamp:
-                Result = (object)SqlTimSt.VarSQLTimeStampCreate((TSQLTimeStamp)Marshal.PtrToStructure(Buffer, typeof(TSQLTimeStamp)));
+                Result = SqlTimSt.VarSQLTimeStampCreate((TSQLTimeStamp)Marshal.PtrToStructure(Buffer, typeof(TSQLTimeStamp)));
                 break;
             case TFieldType.ftFMTBcd:
                 TempBuff = new byte[34];
                 Marshal.Copy(Buffer, TempBuff, 0, TempBuff.Length);
-                Result = (object)FMTBcd.VarFMTBcdCreate(TBcd.FromBytes(TempBuff));
+                Result = FMTBcd.VarFMTBcdCreate(TBcd.FromBytes(TempBuff));
                 break;
             default:
                 // Aggregate types not listed come back as Null.
-                Result = (object)Variants.Null();
+                Result = Variants.Null();
                 break;
         }
         return Result;
