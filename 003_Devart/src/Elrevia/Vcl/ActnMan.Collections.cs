@@ -184,12 +184,12 @@ public partial class TActionClients : TActionClientsCollection
 				if (Item is Elrevia.Vcl.TActionClientItem)
 				{
 					Elrevia.Vcl.TActionClientItem ActBar = (Elrevia.Vcl.TActionClientItem) Item;
-					if (ActBar.ParentItem != null && ActBar.ParentItem.ChildActionBar != null && ((TWinControl) ActBar.ParentItem.ChildActionBar).HandleAllocated())
+					if (ActBar.ParentItem != null && ActBar.ParentItem.ChildActionBar != null && ActBar.ParentItem.ChildActionBar.HandleAllocated())
 					{
 						// PostMessage only queues the message, so the child bar handles it after
 						// this removal has finished. The HandleAllocated check avoids reading
 						// Handle on a bar that has no window yet.
-						Windows.PostMessage(((TWinControl) ActBar.ParentItem.ChildActionBar).Handle, 5u, 0, 0);
+						Windows.PostMessage(ActBar.ParentItem.ChildActionBar.Handle, 5u, 0, 0);
 					}
 				}
 				break;
@@ -202,9 +202,9 @@ public partial class TActionClients : TActionClientsCollection
 				if (Item is Elrevia.Vcl.TActionClientItem)
 				{
 					Elrevia.Vcl.TActionClientItem ActBar = (Elrevia.Vcl.TActionClientItem) Item;
-					if (ActBar.ParentItem != null && ActBar.ParentItem.ChildActionBar != null && ((TWinControl) ActBar.ParentItem.ChildActionBar).HandleAllocated())
+					if (ActBar.ParentItem != null && ActBar.ParentItem.ChildActionBar != null && ActBar.ParentItem.ChildActionBar.HandleAllocated())
 					{
-						Windows.PostMessage(((TWinControl) ActBar.ParentItem.ChildActionBar).Handle, 5u, 0, 0);
+						Windows.PostMessage(ActBar.ParentItem.ChildActionBar.Handle, 5u, 0, 0);
 					}
 				}
 				break;

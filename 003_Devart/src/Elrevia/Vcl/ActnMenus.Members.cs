@@ -76,7 +76,7 @@ namespace Elrevia.Vcl
                 case MdiWindowAction.maActivate:
                     // MDI messages go to the MDI client window, which is the form's parent; wParam
                     // carries the child handle to activate.
-                    Windows.SendMessage(Windows.GetParent(((TWinControl)Form).Handle), Windows.WM_MDIACTIVATE, (int)((TWinControl)Form).Handle, 0);
+                    Windows.SendMessage(Windows.GetParent(Form.Handle), Windows.WM_MDIACTIVATE, (int)Form.Handle, 0);
                     break;
                 case MdiWindowAction.maClose:
                     // Close runs through the form's own close handling, so the form can still
@@ -85,11 +85,11 @@ namespace Elrevia.Vcl
                     break;
                 case MdiWindowAction.maRestore:
                     // Restore is also sent to the MDI client with the child handle in wParam.
-                    Windows.SendMessage(Windows.GetParent(((TWinControl)Form).Handle), Windows.WM_MDIRESTORE, (int)((TWinControl)Form).Handle, 0);
+                    Windows.SendMessage(Windows.GetParent(Form.Handle), Windows.WM_MDIRESTORE, (int)Form.Handle, 0);
                     break;
                 case MdiWindowAction.maMinimize:
                     // Minimize acts on the child window directly, not through the MDI client.
-                    Windows.ShowWindow(((TWinControl)Form).Handle, Windows.SW_MINIMIZE);
+                    Windows.ShowWindow(Form.Handle, Windows.SW_MINIMIZE);
                     break;
             }
         }
@@ -423,44 +423,44 @@ namespace Elrevia.Vcl
         [TMethod(4u)]
         public static string ClassName(ClassReference Self)
         {
-            return TObjectHelper.ClassName(((Elrevia.Delphi.ClassReference)Self));
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(4u)]
         public static bool ClassNameIs(ClassReference Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs(((Elrevia.Delphi.ClassReference)Self), Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethod(4u)]
         [return: TAliasType(typeof(Elrevia.Delphi.ClassReference))]
         public static Elrevia.Delphi.ClassReference ClassParent(ClassReference Self)
         {
-            return TObjectHelper.ClassParent(((Elrevia.Delphi.ClassReference)Self));
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(4u)]
         public static Type ClassInfo(ClassReference Self)
         {
-            return TObjectHelper.ClassInfo(((Elrevia.Delphi.ClassReference)Self));
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(4u)]
         public static bool InheritsFrom(ClassReference Self, Elrevia.Delphi.ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom(((Elrevia.Delphi.ClassReference)Self), AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(4u)]
         public static MemberInfo MethodAddress(ClassReference Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress(((Elrevia.Delphi.ClassReference)Self), AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(4u)]
         public static string MethodName(ClassReference Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName(((Elrevia.Delphi.ClassReference)Self), ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName)

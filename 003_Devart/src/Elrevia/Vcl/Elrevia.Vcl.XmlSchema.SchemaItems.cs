@@ -395,7 +395,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetReadOnly([In] bool Value)
         {
-            SetReadOnly((bool)Value);
+            SetReadOnly(Value);
         }
 
         protected internal new void SetText([In] string Value)
@@ -427,7 +427,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild(TagName, NamespaceURI, (bool)GenPrefix, (int)Index);
+            return AddChild(TagName, NamespaceURI, GenPrefix, (int)Index);
         }
 
         protected internal new IXMLNode CloneNode([In] bool Deep)
@@ -438,7 +438,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.CloneNode([In] bool Deep)
         {
-            return CloneNode((bool)Deep);
+            return CloneNode(Deep);
         }
 
         protected internal new void DeclareNamespace([In] string Prefix, [In] string URI)
@@ -575,7 +575,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.TransformNode([In] IXMLNode stylesheet, [In] IXMLDocument output)
         {
-            TransformNode((IXMLNode)stylesheet, (IXMLDocument)output);
+            TransformNode(stylesheet, output);
         }
 
         protected internal new int GetCount()
@@ -628,7 +628,7 @@ namespace Elrevia.Vcl
 
         int IXMLNodeCollection.Remove([In] IXMLNode AItem)
         {
-            return Remove((IXMLNode)AItem);
+            return Remove(AItem);
         }
         // // Interface properties over the accessor methods above.
         IXMLSimpleTypeDef IXMLSimpleTypeDefs.this[int Index] => GetItem(Index);
@@ -835,7 +835,7 @@ namespace Elrevia.Vcl
             [param: In]
             set
             {
-                SetSchemaDef((IXMLSchemaDef)value);
+                SetSchemaDef(value);
             }
         }
 
@@ -933,7 +933,7 @@ namespace Elrevia.Vcl
 
         int IXMLNodeCollection.Remove([In] IXMLNode AItem)
         {
-            return Remove((IXMLNode)AItem);
+            return Remove(AItem);
         }
 
         [return: OleVariant]
@@ -1185,7 +1185,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.SetReadOnly([In] bool Value)
         {
-            SetReadOnly((bool)Value);
+            SetReadOnly(Value);
         }
 
         protected internal new void SetText([In] string Value)
@@ -1217,7 +1217,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild(TagName, NamespaceURI, (bool)GenPrefix, (int)Index);
+            return AddChild(TagName, NamespaceURI, GenPrefix, (int)Index);
         }
 
         protected internal new IXMLNode CloneNode([In] bool Deep)
@@ -1228,7 +1228,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.CloneNode([In] bool Deep)
         {
-            return CloneNode((bool)Deep);
+            return CloneNode(Deep);
         }
 
         protected internal new void DeclareNamespace([In] string Prefix, [In] string URI)
@@ -1365,7 +1365,7 @@ namespace Elrevia.Vcl
 
         void IXMLNode.TransformNode([In] IXMLNode stylesheet, [In] IXMLDocument output)
         {
-            TransformNode((IXMLNode)stylesheet, (IXMLDocument)output);
+            TransformNode(stylesheet, output);
         }
         // // Interface properties over the accessor methods above.
         IXMLSchemaItem IXMLSchemaItems.this[int Index] => GetSchemaItem(Index);

@@ -111,7 +111,7 @@ namespace Elrevia.Vcl
                             // The buffer is freshly allocated, so passing false avoids freeing
                             // whatever garbage it holds as an old structure.
                             Marshal.StructureToPtr(FParentDataSet.Recordset.Fields[DataSetField.FieldName].Value, pvarRouge, false);
-                            FRecordsetObject = (_Recordset) Marshal.GetObjectForNativeVariant((IntPtr) pvarRouge);
+                            FRecordsetObject = (_Recordset) Marshal.GetObjectForNativeVariant(pvarRouge);
                         }
                         finally
                         { 

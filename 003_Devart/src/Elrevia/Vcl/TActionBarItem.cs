@@ -28,7 +28,7 @@ namespace Elrevia.Vcl
             }
             else
             {
-                Result = (TActionBars)null;
+                Result = null;
             }
             return Result;
         }

@@ -32,28 +32,28 @@ namespace Elrevia.Vcl
         [TMethodAttribute(4)]
         public static string ClassName(ClassReference Self)
         {
-            return TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
         [TMethodAttribute(4)]
         public static bool ClassNameIs(ClassReference Self, [System.Runtime.InteropServices.In] string Name)
         {
-            return TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
         [TMethodAttribute(4)]
         [return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
 public static Elrevia.Delphi.ClassReference ClassParent(ClassReference Self)
 {
-    return TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self);
+    return TObjectHelper.ClassParent(Self);
 }
         [TMethodAttribute(4)]
         public static System.Type ClassInfo(ClassReference Self)
         {
-            return TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
         [TMethodAttribute(4)]
         public static bool InheritsFrom(ClassReference Self, Elrevia.Delphi.ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
         /// <summary>
         /// The result is reflection MemberInfo, not a raw code address.
@@ -61,12 +61,12 @@ public static Elrevia.Delphi.ClassReference ClassParent(ClassReference Self)
         [TMethodAttribute(4)]
         public static System.Reflection.MemberInfo MethodAddress(ClassReference Self, [System.Runtime.InteropServices.In] string AName)
         {
-            return TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
         [TMethodAttribute(4)]
         public static string MethodName(ClassReference Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([System.Runtime.InteropServices.In] string AName)

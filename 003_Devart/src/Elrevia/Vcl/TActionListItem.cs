@@ -77,7 +77,7 @@ namespace Elrevia.Vcl
             }
             else
             {
-                Result = (TActionListCollection)null;
+                Result = null;
             }
             return Result;
         }

@@ -95,7 +95,7 @@ namespace Elrevia.Vcl
 
         internal TField GetIndexField(int Index)
         {
-            TField result = ((TList)FIndexFields).get_Items(Index) as TField;
+            TField result = FIndexFields.get_Items(Index) as TField;
             return result;
         }
 
@@ -103,7 +103,7 @@ namespace Elrevia.Vcl
         {
             // The list is rebuilt on every read, so the count follows the current index or Sort.
             RefreshIndexFields();
-            int result = ((TList)FIndexFields).Count;
+            int result = FIndexFields.Count;
             return result;
         }
 
@@ -310,7 +310,7 @@ namespace Elrevia.Vcl
                 fieldNames = Elrevia.Vcl.Units.SysUtils.StringReplace(fieldNames, "[", "", (TReplaceFlags)1);
                 fieldNames = Elrevia.Vcl.Units.SysUtils.StringReplace(fieldNames, "]", "", (TReplaceFlags)1);
             }
-            ((TList)FIndexFields).Clear();
+            FIndexFields.Clear();
             GetFieldList(FIndexFields, fieldNames);
         }
 
@@ -494,7 +494,7 @@ namespace Elrevia.Vcl
 
         internal void SetParameters([In] TParameters Value)
         {
-            ((TCollection)Command.Parameters).Assign(Value);
+            Command.Parameters.Assign(Value);
         }
 
         internal void SetRecordset([In] _Recordset Value)
@@ -598,7 +598,7 @@ namespace Elrevia.Vcl
                         // position, and types are overridden where they differ. Otherwise, or if
                         // anything here throws, the parameters are replaced wholesale from
                         // AParams.
-                        if (statement.Parameters.Refresh() && ((TCollection)statement.Parameters).Count == AParams.Count)
+                        if (statement.Parameters.Refresh() && statement.Parameters.Count == AParams.Count)
                         {
                             for (int i = 0; i < AParams.Count; i++)
                             {
@@ -611,14 +611,14 @@ namespace Elrevia.Vcl
                         }
                         else
                         {
-                            ((TCollection)statement.Parameters).Assign(AParams);
+                            statement.Parameters.Assign(AParams);
                         }
                     }
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
                         Elrevia.Delphi.Units.System.CurrentException = exceptObject;
-                        ((TCollection)statement.Parameters).Assign(AParams);
+                        statement.Parameters.Assign(AParams);
                         Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                     // A non-null ResultSet on entry asks for rows. It is replaced by a new
@@ -697,7 +697,7 @@ namespace Elrevia.Vcl
             if (defaultIndex != null)
             {
                 // A detached copy is returned, so the caller never holds an entry of IndexDefs.
-                result = new TIndexDef((TCollection)null);
+                result = new TIndexDef(null);
                 result.Assign(defaultIndex);
             }
             else
@@ -714,7 +714,7 @@ namespace Elrevia.Vcl
             {
                 bool found = false;
                 IndexDefs.Update();
-                int indexCount = ((TCollection)IndexDefs).Count;
+                int indexCount = IndexDefs.Count;
                 for (int i = 0; i < indexCount; i++)
                 {
                     if ((IndexDefs[i].Options & TIndexOptions.ixUnique) != 0)
@@ -757,7 +757,7 @@ namespace Elrevia.Vcl
         {
             if (FParams == null)
             {
-                FParams = new TParams((MarshalByRefObject)this);
+                FParams = new TParams(this);
             }
             // FParams is created once and refilled from Parameters on every call.
             FParams.Assign(this.Parameters);
@@ -815,7 +815,7 @@ namespace Elrevia.Vcl
                 EOleException oleError = E as EOleException;
                 // OLE errors are wrapped with their own error code and the previous error's code,
                 // which is 0 when there is no previous error.
-                result = new EUpdateError(E.Message, "", ((EOleSysError)oleError).ErrorCode, previousError, E);
+                result = new EUpdateError(E.Message, "", oleError.ErrorCode, previousError, E);
             }
             else
             {
@@ -876,7 +876,7 @@ namespace Elrevia.Vcl
                 }
                 else
                 {
-                    ((TCollection)this.Parameters).Assign(wrapper.AParams);
+                    this.Parameters.Assign(wrapper.AParams);
                     // Other commands take the values as parameters and are closed, so the next
                     // open uses them.
                     Close();
@@ -1049,12 +1049,12 @@ namespace Elrevia.Vcl
             // list.
             Marshal.WriteInt32(ActiveBuffer(), 17, 1);
             FModifiedFields.Clear();
-            if (MasterDataLink.Active && ((TList)MasterDataLink.Fields).Count > 0)
+            if (MasterDataLink.Active && MasterDataLink.Fields.Count > 0)
             {
-                int masterCount = ((TList)MasterDataLink.Fields).Count;
+                int masterCount = MasterDataLink.Fields.Count;
                 for (int i = 0; i < masterCount; i++)
                 {
-                    TField masterField = ((TList)MasterDataLink.Fields).get_Items(i) as TField;
+                    TField masterField = MasterDataLink.Fields.get_Items(i) as TField;
                     TField field;
                     // The i-th master value goes to the i-th index field when the index has that
                     // many fields. Otherwise it goes to the detail field with the master's name;
@@ -1432,7 +1432,7 @@ namespace Elrevia.Vcl
             {
                 DestroyFields();
             }
-            ((TList)FIndexFields).Clear();
+            FIndexFields.Clear();
             DestroyLookupCursor();
             // Unadvising needs the open recordset's connection point, so it is done only in that
             // state and the cookie is reset.
@@ -1624,7 +1624,7 @@ namespace Elrevia.Vcl
 
         protected internal override void InternalInitFieldDefs()
         {
-            ((TCollection)FieldDefs).Clear();
+            FieldDefs.Clear();
             AutoIncState autoIncState = default(AutoIncState);
             int fieldCount = Recordset.Fields.Count;
             if (fieldCount > 0)
@@ -1852,10 +1852,10 @@ namespace Elrevia.Vcl
                     // Only client-side cursors get the lookup clone sorted on the key fields.
                     if (CursorLocation == TCursorLocation.clUseClient)
                     {
-                        int keyFieldCount = ((TList)keyFieldList).Count;
+                        int keyFieldCount = keyFieldList.Count;
                         for (int i = 0; i < keyFieldCount; i++)
                         {
-                            TField field = ((TList)keyFieldList).get_Items(i) as TField;
+                            TField field = keyFieldList.get_Items(i) as TField;
                             object[] args = new object[2];
                             args[0] = sortText;
                             args[1] = field.FieldName;
@@ -1889,7 +1889,7 @@ namespace Elrevia.Vcl
                     try
                     {
                         InitRecord(buffer);
-                        int keyCount = ((TList)keyFieldList).Count;
+                        int keyCount = keyFieldList.Count;
                         // One key field uses Find on the clone. Several key fields become a filter
                         // with " AND " between their conditions.
                         if (keyCount == 1)
@@ -1900,7 +1900,7 @@ namespace Elrevia.Vcl
                         {
                             for (int i = 0; i < keyCount; i++)
                             {
-                                TField field = ((TList)keyFieldList).get_Items(i) as TField;
+                                TField field = keyFieldList.get_Items(i) as TField;
                                 int[] indices = new int[1];
                                 indices[0] = i;
                                 object keyValue = OleVariantHelper.get_Items(KeyValues, indices);
@@ -1927,7 +1927,7 @@ namespace Elrevia.Vcl
                 }
                 finally
                 {
-                    ((TList)keyFieldList).Free();
+                    keyFieldList.Free();
                 }
                 // A match means the clone is not at EOF after the Find or filter.
                 found = FLookupCursor.EOF == (Elrevia.Delphi.WordBool)0;
@@ -1975,7 +1975,7 @@ namespace Elrevia.Vcl
         {
             if (Active)
             {
-                if (((TCollection)this.Parameters).Count == 0)
+                if (this.Parameters.Count == 0)
                 {
                     CheckBrowseMode();
                     if (SetDetailFilter())
@@ -1994,7 +1994,7 @@ namespace Elrevia.Vcl
         protected internal virtual void MasterDisabled(object Sender)
         {
             // Only datasets without parameters lift their filter when the master is disabled.
-            if (((TCollection)this.Parameters).Count == 0)
+            if (this.Parameters.Count == 0)
             {
                 CheckBrowseMode();
                 DeactivateFilters();
@@ -2062,7 +2062,7 @@ namespace Elrevia.Vcl
             }
             // Detail datasets without parameters follow the master through a filter. Those with
             // parameters are requeried instead (see MasterChanged).
-            if (MasterDataLink.Active && ((TCollection)this.Parameters).Count == 0)
+            if (MasterDataLink.Active && this.Parameters.Count == 0)
             {
                 SetDetailFilter();
             }
@@ -2172,7 +2172,7 @@ namespace Elrevia.Vcl
                 }
                 if (Value != null)
                 {
-                    Value.RegisterClient(this, (TConnectChangeEvent)null);
+                    Value.RegisterClient(this, null);
                     if (Active && Value.ConnectionObject != null)
                     {
                         Recordset.set_ActiveConnection(Value.ConnectionObject);
@@ -2204,10 +2204,10 @@ namespace Elrevia.Vcl
         protected internal bool SetDetailFilter()
         {
             string filterText = null;
-            int masterCount = ((TList)MasterDataLink.Fields).Count;
+            int masterCount = MasterDataLink.Fields.Count;
             for (int i = 0; i < masterCount; i++)
             {
-                TField masterField = ((TList)MasterDataLink.Fields).get_Items(i) as TField;
+                TField masterField = MasterDataLink.Fields.get_Items(i) as TField;
                 TField field;
                 if (IndexFieldCount > i)
                 {
@@ -2353,7 +2353,7 @@ namespace Elrevia.Vcl
                 // The text filter and the detail filter are both written to Recordset.Filter.
                 // SNoDetailFilter keeps Filter and MasterFields apart here, as SetMasterFields
                 // does, but only for datasets without parameters.
-                if (((TCollection)this.Parameters).Count == 0 && Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(MasterFields, "") != 0)
+                if (this.Parameters.Count == 0 && Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(MasterFields, "") != 0)
                 {
                     Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
                 }
@@ -2381,10 +2381,10 @@ namespace Elrevia.Vcl
         {
             if (MasterDataLink.DataSource != null)
             {
-                int masterCount = ((TList)MasterDataLink.Fields).Count;
+                int masterCount = MasterDataLink.Fields.Count;
                 for (int i = 0; i < masterCount; i++)
                 {
-                    TField masterField = ((TList)MasterDataLink.Fields).get_Items(i) as TField;
+                    TField masterField = MasterDataLink.Fields.get_Items(i) as TField;
                     this.Parameters.ParamByName(masterField.FieldName).Assign(masterField);
                 }
             }
@@ -2407,7 +2407,7 @@ namespace Elrevia.Vcl
             try
             {
                 FieldDefs.Update();
-                ((TCollection)IndexDefs).Clear();
+                IndexDefs.Clear();
                 TCommandType commandType = CommandType;
                 if (commandType == TCommandType.cmdTable || commandType == TCommandType.cmdTableDirect)
                 {
@@ -3142,13 +3142,13 @@ namespace Elrevia.Vcl
 
         public override void GetDetailLinkFields(TObjectList MasterFields, TObjectList DetailFields)
         {
-            ((TList)MasterFields).Clear();
-            ((TList)DetailFields).Clear();
+            MasterFields.Clear();
+            DetailFields.Clear();
             if (DataSource != null && DataSource.DataSet != null)
             {
-                if (((TCollection)this.Parameters).Count > 0)
+                if (this.Parameters.Count > 0)
                 {
-                    int paramCount = ((TCollection)this.Parameters).Count;
+                    int paramCount = this.Parameters.Count;
                     for (int i = 0; i < paramCount; i++)
                     {
                         // Parameters are paired with master fields by name. A detail field is
@@ -3177,7 +3177,7 @@ namespace Elrevia.Vcl
                         // With neither an index name nor index field names set, the first primary
                         // index supplies the detail fields. With no such index, the detail list
                         // stays empty.
-                        int indexCount = ((TCollection)IndexDefs).Count;
+                        int indexCount = IndexDefs.Count;
                         for (int i = 0; i < indexCount; i++)
                         {
                             if ((IndexDefs[i].Options & TIndexOptions.ixPrimary) != 0)
@@ -4919,7 +4919,7 @@ namespace Elrevia.Vcl
             try
             {
                 uint offset = 0u;
-                Array.Copy(Elrevia.Vcl.Units.WinUtils.NativeBufToArray(infoBuffer, (Array)columnInfo) as DBCOLUMNINFO[], (Array)columnInfo, 4097);
+                Array.Copy(Elrevia.Vcl.Units.WinUtils.NativeBufToArray(infoBuffer, columnInfo) as DBCOLUMNINFO[], columnInfo, 4097);
                 int bindingCount = (int)columnCount;
                 if (bindingCount < 0)
                 {
@@ -5388,7 +5388,7 @@ namespace Elrevia.Vcl
         private static TIndexDef FindIndexOfType(TCustomADODataSet Self, TIndexOption IdxType)
         {
             TIndexDef result = null;
-            int indexCount = ((TCollection)Self.IndexDefs).Count;
+            int indexCount = Self.IndexDefs.Count;
             for (int i = 0; i < indexCount; i++)
             {
                 // The (byte)IdxType < 8 test keeps the shift inside the options byte. An index

@@ -1767,7 +1767,7 @@ namespace Elrevia.Vcl
 		public virtual void DoDropCategory(TCategoryDragObject Source, int X, int Y)
 		{
 			int Index = CalcInsertPosition(FindNearestControl(Units.Types.Point(X,Y)),X,Y);
-			TActionClientItem AnItem = ((TCollection)Items).Insert(Index) as TActionClientItem;
+			TActionClientItem AnItem = Items.Insert(Index) as TActionClientItem;
 			AnItem.Caption = Source.Category;
 			if (Source.ActionCount != 0)
 			{
@@ -1775,7 +1775,7 @@ namespace Elrevia.Vcl
 				TActionClientItem AChildItem;
 				for (int I = 0; I <= Source.ActionCount - 1; ++I)
 				{
-					AChildItem = ((TCollection)Items[AnItem.Index].Items).Insert(I) as TActionClientItem;
+					AChildItem = Items[AnItem.Index].Items.Insert(I) as TActionClientItem;
 					AChildItem.Action = Source[I];
 					// Child items are stamped with the current session so they count as recently
 					// used.

@@ -24,12 +24,12 @@ namespace Elrevia.Vcl
 		private static InternalWindowAction FindMdiAction([In] TCustomActionMainMenuBar Self, TCustomForm AChild) 
 		{
 			InternalWindowAction Result = null;
-			int Last = ((TCustomActionList)Self.FMDIActions).ActionCount - 1;
+			int Last = Self.FMDIActions.ActionCount - 1;
 			for (int I = 0; I <= Last; I++)
 			{
-				if (Object.Equals(((InternalWindowAction)((TCustomActionList)Self.FMDIActions).get_Actions(I)).Form, AChild))
+				if (Object.Equals(((InternalWindowAction)Self.FMDIActions.get_Actions(I)).Form, AChild))
 				{
-					Result = (InternalWindowAction)((TCustomActionList)Self.FMDIActions).get_Actions(I);
+					Result = (InternalWindowAction)Self.FMDIActions.get_Actions(I);
 					break;
 				}
 			}
@@ -536,13 +536,13 @@ namespace Elrevia.Vcl
 		{
 			TCustomActionControl Result = base.CreateControl(AnItem);
 			TCustomActionControl Control;
-			Type ControlType = ((ClassReference)GetControlClass(AnItem)).InstanceType();
+			Type ControlType = GetControlClass(AnItem).InstanceType();
 			// Throws if the base result is not of the control class chosen for the item.
 			if (ControlType.IsInstanceOfType(Result) == false)
 			{
 				throw Elrevia.Delphi.Units.System.CreateInvalidCast(Result, ControlType);
 			}
-			Control = (TCustomActionControl)Result;
+			Control = Result;
 			Control.Spacing = 2;
 			return Result;
 		}

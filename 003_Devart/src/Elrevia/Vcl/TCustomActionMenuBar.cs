@@ -1890,7 +1890,7 @@ namespace Elrevia.Vcl
                             // flag. When fading is off, the unfold direction depends on the parent
                             // control's screen top. For example, a popup Top of 100 against an
                             // item at Y 200 is more than 5 px above it, which selects index 1.
-                            AState.Position = ((TControl)Self.FParentControl.Parent).ClientToScreen(Self.FParentControl.BoundsRect.TopLeft);
+                            AState.Position = Self.FParentControl.Parent.ClientToScreen(Self.FParentControl.BoundsRect.TopLeft);
                             Windows.AnimateWindow(Self.Handle, (uint) Self.FAnimateDuration, (uint) ( AnimationStyles.UnfoldAnimationStyle[(( Self.Top < AState.Position.Y - 5 ) ? 1 : 0)] | AnimationStyles.HideShow[ (AState.Show == true ? 1 : 0) ] ));
                         }
                     }

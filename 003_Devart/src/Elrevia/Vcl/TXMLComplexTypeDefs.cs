@@ -33,7 +33,7 @@ namespace Elrevia.Vcl
 			// already run. Casting this to TXMLSchemaItems starts the member lookup at the base
 			// type, so a non-virtual AddItem declared in this class would not be reached.
 			IXMLComplexTypeDef _result =
-				(IXMLComplexTypeDef)((TXMLSchemaItems)this).AddItem(
+				(IXMLComplexTypeDef)this.AddItem(
 					-1);
 			// The new item already exists when these assignments run. If a setter throws, nothing
 			// here removes the item again. Name is set first, then ContentModel, whose declared
@@ -78,7 +78,7 @@ namespace Elrevia.Vcl
 			// The creation step is the same as in the other Add: index -1, a cast to
 			// IXMLComplexTypeDef, and no undo if a later setter throws.
 			IXMLComplexTypeDef _result =
-				(IXMLComplexTypeDef)((TXMLSchemaItems)this).AddItem(
+				(IXMLComplexTypeDef)this.AddItem(
 					-1);
 			_result.Name = Name;
 			// Keep this order. DerivationMethod is assigned before BaseTypeName, so the
@@ -195,7 +195,7 @@ namespace Elrevia.Vcl
 			// item comes back as AddItem produced it. Index reaches AddItem unchanged, whereas Add
 			// always passes -1.
 			IXMLComplexTypeDef _result =
-				(IXMLComplexTypeDef)((TXMLSchemaItems)this).AddItem(
+				(IXMLComplexTypeDef)this.AddItem(
 					Index);
 			
 			return _result;

@@ -79,7 +79,7 @@ public sealed class DBClient
             Result = OleVariantHelper.op_Implicit(Variants.VarArrayCreate(new int[] {0, Count - 1}, 12));
             for (I = 0; I <= Params.Count - 1; I++)
             {
-                FParam = (TParam)Params[I];
+                FParam = Params[I];
                 TParamType ParamType = FParam.ParamType;
                 if (((byte)ParamType < 8) && (((byte)Types & (1 << (byte)ParamType)) != 0))
                 {
@@ -152,7 +152,7 @@ public sealed class DBClient
                         // The value is assigned last, after the type and size properties are set.
                         P.Value = OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{1}));
                     }
-                    Dest.Assign((MarshalByRefObject)Params);
+                    Dest.Assign(Params);
                 }
                 finally
                 {

@@ -338,7 +338,7 @@ namespace Elrevia.Vcl.Units
             string lastField = null;
             if (token == TSQLToken.stOrderBy)
             {
-                def = new TIndexDef((TCollection) null);
+                def = new TIndexDef(null);
                 try
                 {
                     str = "";
