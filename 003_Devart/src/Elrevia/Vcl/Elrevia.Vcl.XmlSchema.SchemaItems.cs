@@ -416,7 +416,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild(TagName, (int)Index);
+            return AddChild(TagName, Index);
         }
 
         protected internal new IXMLNode AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
@@ -427,7 +427,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild(TagName, NamespaceURI, GenPrefix, (int)Index);
+            return AddChild(TagName, NamespaceURI, GenPrefix, Index);
         }
 
         protected internal new IXMLNode CloneNode([In] bool Deep)
@@ -1206,7 +1206,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild(TagName, (int)Index);
+            return AddChild(TagName, Index);
         }
 
         protected internal new IXMLNode AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
@@ -1217,7 +1217,7 @@ namespace Elrevia.Vcl
 
         IXMLNode IXMLNode.AddChild([In] string TagName, [In] string NamespaceURI, [In, DefaultParameterValue(false)] bool GenPrefix, [In, DefaultParameterValue(-1)] int Index)
         {
-            return AddChild(TagName, NamespaceURI, GenPrefix, (int)Index);
+            return AddChild(TagName, NamespaceURI, GenPrefix, Index);
         }
 
         protected internal new IXMLNode CloneNode([In] bool Deep)

@@ -244,7 +244,7 @@ namespace Elrevia.Vcl
                 // Walks statuses 0 through 17. Bit n of the result is set when
                 // RecordStatusValues[n] shares a bit with the stored status; for example, a match
                 // at n = 3 adds 8. The (byte)status < 32 test keeps the shift inside an int.
-                if ((Elrevia.Vcl.Units.ADODB.RecordStatusValues[(int)(byte)status] & statusBits) != 0 && (byte)status < 32)
+                if ((Elrevia.Vcl.Units.ADODB.RecordStatusValues[(byte)status] & statusBits) != 0 && (byte)status < 32)
                 {
                     result = (TRecordStatusSet)(uint)((int)(uint)result | 1 << (byte)status);
                 }
@@ -397,7 +397,7 @@ namespace Elrevia.Vcl
             {
                 // A group is applied only while Filtered. Otherwise it is kept for SetFiltered to
                 // apply.
-                Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
+                Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(byte)FFilterGroup];
                 First();
             }
         }
@@ -464,7 +464,7 @@ namespace Elrevia.Vcl
         {
             if (Recordset != null)
             {
-                Recordset.MarshalOptions = Elrevia.Vcl.Units.ADODB.MarshalOptionValues[(int)(byte)Value];
+                Recordset.MarshalOptions = Elrevia.Vcl.Units.ADODB.MarshalOptionValues[(byte)Value];
             }
             FMarshalOptions = Value;
         }
@@ -2008,7 +2008,7 @@ namespace Elrevia.Vcl
             {
                 InitializeSource(ref source, this);
                 CreateRecordset(ref source, this);
-                Recordset.Open(source.Source, source.ActiveConnection, Elrevia.Vcl.Units.ADODB.CursorTypeValues[(int)(byte)FCursorType], Elrevia.Vcl.Units.ADODB.LockTypeValues[(int)(byte)FLockType], (int)Elrevia.Vcl.Units.ADODB.CommandTypeValues[(int)(byte)CommandType] + Elrevia.Vcl.Units.ADODB.ExecuteOptionsToOrd(ExecuteOptions));
+                Recordset.Open(source.Source, source.ActiveConnection, Elrevia.Vcl.Units.ADODB.CursorTypeValues[(byte)FCursorType], Elrevia.Vcl.Units.ADODB.LockTypeValues[(byte)FLockType], (int)Elrevia.Vcl.Units.ADODB.CommandTypeValues[(byte)CommandType] + Elrevia.Vcl.Units.ADODB.ExecuteOptionsToOrd(ExecuteOptions));
                 while (Recordset.State == 0)
                 {
                     try
@@ -2317,7 +2317,7 @@ namespace Elrevia.Vcl
                         // On enabling, a filter group takes priority over the filter text.
                         if (FFilterGroup != TFilterGroup.fgUnassigned)
                         {
-                            Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
+                            Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(byte)FFilterGroup];
                         }
                         else
                         {
@@ -2696,7 +2696,7 @@ namespace Elrevia.Vcl
                 // choice is mapped back. The handler can therefore change the outcome.
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillChangeField().Invoke(this, cFields, Fields, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2717,7 +2717,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnFieldChangeComplete().Invoke(this, cFields, Fields, pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2736,7 +2736,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillChangeRecord().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), cRecords, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2755,7 +2755,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnRecordChangeComplete().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), cRecords, pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2774,7 +2774,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillChangeRecordset().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2793,7 +2793,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnRecordsetChangeComplete().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2812,7 +2812,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillMove().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2831,7 +2831,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnMoveComplete().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2850,7 +2850,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnEndOfRecordset().Invoke(this, ref fMoreData, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2869,7 +2869,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnFetchProgress().Invoke(this, Progress, MaxProgress, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else if (get_OnFetchComplete() == null)
             {
@@ -2888,7 +2888,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnFetchComplete().Invoke(this, pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2988,7 +2988,7 @@ namespace Elrevia.Vcl
         {
             Cancel();
             UpdateCursorPos();
-            Recordset.CancelBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(int)(byte)AffectRecords]);
+            Recordset.CancelBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(byte)AffectRecords]);
             // After cancelling, a recordset at both BOF and EOF that still has rows is moved to
             // the first row.
             if (Recordset.EOF != (Elrevia.Delphi.WordBool)0 && Recordset.BOF != (Elrevia.Delphi.WordBool)0 && Recordset.RecordCount > 0)
@@ -3010,7 +3010,7 @@ namespace Elrevia.Vcl
         public void Clone(TCustomADODataSet Source, [DefaultParameterValue(TADOLockType.ltUnspecified)] TADOLockType LockType)
         {
             Close();
-            FRecordsetObject = Source.Recordset.Clone(Elrevia.Vcl.Units.ADODB.LockTypeValues[(int)(byte)LockType]);
+            FRecordsetObject = Source.Recordset.Clone(Elrevia.Vcl.Units.ADODB.LockTypeValues[(byte)LockType]);
             try
             {
                 Open();
@@ -3376,7 +3376,7 @@ namespace Elrevia.Vcl
             bool result;
             try
             {
-                Recordset.Seek(KeyValues, Elrevia.Vcl.Units.ADODB.SeekOptionValues[(int)(byte)SeekOption]);
+                Recordset.Seek(KeyValues, Elrevia.Vcl.Units.ADODB.SeekOptionValues[(byte)SeekOption]);
                 // A seek counts as found when the recordset is not at EOF afterwards. Errors count
                 // as not found.
                 result = Recordset.EOF == (Elrevia.Delphi.WordBool)0;
@@ -3412,7 +3412,7 @@ namespace Elrevia.Vcl
             {
                 if (((ushort)CursorOptions & 1 << (byte)option) != 0)
                 {
-                    adoOptions += Elrevia.Vcl.Units.ADODB.CursorOptionValues[(int)(byte)option];
+                    adoOptions += Elrevia.Vcl.Units.ADODB.CursorOptionValues[(byte)option];
                 }
             }
             bool result = (uint)(int)Recordset.Supports(adoOptions) != 0u;
@@ -3422,7 +3422,7 @@ namespace Elrevia.Vcl
         public void UpdateBatch([DefaultParameterValue(TAffectRecords.arAll)] TAffectRecords AffectRecords)
         {
             CheckBrowseMode();
-            Recordset.UpdateBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(int)(byte)AffectRecords]);
+            Recordset.UpdateBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(byte)AffectRecords]);
             // After the batch is applied, the cursor is synced and the buffers are rebuilt.
             UpdateCursorPos();
             Resync((TResyncMode)0);
@@ -4848,7 +4848,7 @@ namespace Elrevia.Vcl
         {
             Self.FRecordsetObject = (_Recordset)Elrevia.Vcl.Units.ADODB.CreateADOObject(new Guid("{00000535-0000-0010-8000-00AA006D2EA4}"));
             // Settings cached while closed are applied to the new recordset before it is opened.
-            Self.Recordset.CursorLocation = Elrevia.Vcl.Units.ADODB.CursorLocationValues[(int)(byte)Self.FCursorLocation];
+            Self.Recordset.CursorLocation = Elrevia.Vcl.Units.ADODB.CursorLocationValues[(byte)Self.FCursorLocation];
             Self.Recordset.CacheSize = Self.FCacheSize;
             Self.Recordset.MaxRecords = Self.FMaxRecords;
             if (Elrevia.Delphi.Units.System.CompareStr(Self.FIndexName, "") != 0)
@@ -4980,7 +4980,7 @@ namespace Elrevia.Vcl
                     // is read as a 16-bit value.
                     if (target.LData.VT == 17)
                     {
-                        Marshal.WriteInt16(target.Buffer, (short)target.LData.cVal);
+                        Marshal.WriteInt16(target.Buffer, target.LData.cVal);
                     }
                     else
                     {
@@ -4990,7 +4990,7 @@ namespace Elrevia.Vcl
                 case TFieldType.ftWord:
                     if (target.LData.VT == 17)
                     {
-                        Marshal.WriteInt16(target.Buffer, (short)target.LData.bVal);
+                        Marshal.WriteInt16(target.Buffer, target.LData.bVal);
                     }
                     else
                     {
@@ -5011,7 +5011,7 @@ namespace Elrevia.Vcl
                     }
                     else
                     {
-                        Marshal.WriteInt64(target.Buffer, BitConverter.DoubleToInt64Bits((double)target.LData.fltVal));
+                        Marshal.WriteInt64(target.Buffer, BitConverter.DoubleToInt64Bits(target.LData.fltVal));
                     }
                     break;
                 case TFieldType.ftBCD:
@@ -5134,7 +5134,7 @@ namespace Elrevia.Vcl
                     {
                         string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
-                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)target.Field.DataType];
+                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(byte)target.Field.DataType];
                         args[1] = target.Field.DisplayName;
                         Elrevia.Vcl.Units.Db.DatabaseErrorFmt(message, args, null);
                         break;
@@ -5155,7 +5155,7 @@ namespace Elrevia.Vcl
         {
             // VT is first taken from vtFieldMap by field type. The BCD and byte paths below that
             // build a variant through Marshal overwrite it.
-            Data.VT = (short)Elrevia.Vcl.Units.ADODB.vtFieldMap[(int)(byte)source.Field.DataType];
+            Data.VT = (short)Elrevia.Vcl.Units.ADODB.vtFieldMap[(byte)source.Field.DataType];
             IntPtr temp;
             byte[] bytes;
             switch (source.Field.DataType)
@@ -5303,7 +5303,7 @@ namespace Elrevia.Vcl
                     {
                         string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
-                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)source.Field.DataType];
+                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(byte)source.Field.DataType];
                         args[1] = source.Field.DisplayName;
                         Elrevia.Vcl.Units.Db.DatabaseErrorFmt(message, args, null);
                         break;
@@ -5423,7 +5423,7 @@ namespace Elrevia.Vcl
                 IObjectContext context = Elrevia.Vcl.Units.Mtx.GetObjectContext();
                 if (context != null)
                 {
-                    result = (uint)(int)context.IsInTransaction() != 0u;
+                    result = (uint)context.IsInTransaction() != 0u;
                 }
             }
             catch (Exception ex)

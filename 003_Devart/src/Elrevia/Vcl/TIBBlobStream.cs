@@ -109,7 +109,7 @@ namespace Elrevia.Vcl
 			int TotalSize = default;
 			Elrevia.Vcl.Units.IBBlob.GetBlobInfo(this.FHandle, ref this.FBlobNumSegments, ref this.FBlobMaxSegmentSize, ref TotalSize, ref this.FBlobType);
 			// The buffer is resized to the total size the database reports for the blob.
-			SetSize((long)TotalSize);
+			SetSize(TotalSize);
 		}
 		
 		protected internal TIBDatabase GetDatabase()
@@ -151,7 +151,7 @@ namespace Elrevia.Vcl
 				GetBlobInfo();
 				// Calling SetSize again here has no effect, because GetBlobInfo has already sized
 				// the buffer to FBlobSize.
-				SetSize((long)this.FBlobSize);
+				SetSize(this.FBlobSize);
 				Elrevia.Vcl.Units.IBBlob.ReadBlob(this.FHandle, this.FBuffer, this.FBlobSize);
 			}
 			catch (System.Exception E)
@@ -204,7 +204,7 @@ namespace Elrevia.Vcl
 		{
 			// Equal sizes return early, so calling this again with the current size never
 			// reallocates.
-			if (NewSize != (long)this.FBlobSize)
+			if (NewSize != this.FBlobSize)
 			{
 				if (this.FBuffer == System.IntPtr.Zero)
 				{
@@ -430,7 +430,7 @@ namespace Elrevia.Vcl
 				{
 					// Offset is added to the size, so soEnd with 0 places the position just past
 					// the last byte. The position is not clamped in any branch.
-					FPosition = (int)((long)this.FBlobSize + Offset);
+					FPosition = (int)(this.FBlobSize + Offset);
 					break;
 				}
 			}

@@ -343,7 +343,7 @@ public sealed class DBClient
                 // The buffer holds a pointer to a block whose first two bytes give the length in
                 // characters. UTF-16 text follows that length.
                 P = Marshal.ReadIntPtr(Buffer);
-                Result = VariantHelper.op_Implicit(Marshal.PtrToStringUni((IntPtr)(P.ToInt64() + 2), (int)Marshal.ReadInt16(P)));
+                Result = VariantHelper.op_Implicit(Marshal.PtrToStringUni((IntPtr)(P.ToInt64() + 2), Marshal.ReadInt16(P)));
                 break;
             case TFieldType.ftTimeStamp:
                 Result = SqlTimSt.VarSQLTimeStampCreate((TSQLTimeStamp)Marshal.PtrToStructure(Buffer, typeof(TSQLTimeStamp)));
