@@ -59,7 +59,7 @@ namespace OraNet
 						// takes the machine's byte order, which matches MD5's little-endian words
 						// on little-endian hardware.
 						Buffer.BlockCopy(Data, dataIndex, FBuffer, (int)FBufferIndex, (int)(64 - FBufferIndex));
-						LengthBytes -= (uint)(64 - FBufferIndex);
+						LengthBytes -= 64 - FBufferIndex;
 						dataIndex += (int)(64 - FBufferIndex);
 						Transform();
 					}

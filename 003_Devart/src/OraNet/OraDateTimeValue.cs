@@ -940,9 +940,9 @@ namespace OraNet
 			// A negative TDateTime counts whole days down from 30 December 1899 while its time
 			// part still runs forward from midnight, so the time is subtracted there.
 			if (dateTime >= (TDateTime)0)
-				dateTime = (TDateTime)(dateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)sec, (ushort)(fSec / 1000000U)));
+				dateTime = dateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)sec, (ushort)(fSec / 1000000U));
 			else
-				dateTime = (TDateTime)(dateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)sec, (ushort)(fSec / 1000000U)));
+				dateTime = dateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)sec, (ushort)(fSec / 1000000U));
 			// FM is a toggle, so a second FM restores the padded widths.
 			flags.TogleFM = false;
 			int pos = 1;
@@ -1020,7 +1020,7 @@ namespace OraNet
 								++pos;
 								// CC gives 20 for 2000 and 21 for 2001. BC years use their
 								// absolute value.
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)((Math.Abs((int)year) - 1) / 100 + 1));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (Math.Abs((int)year) - 1) / 100 + 1);
 							}
 							else
 								throw new Exception("ORA-01821 date format not recognized");
@@ -1098,10 +1098,10 @@ namespace OraNet
 									pos += 2;
 									// Maps 0..23 onto the 12-hour clock: 0 gives 12, 12 gives 12
 									// and 13 gives 1.
-									str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)((uint)(hour + 11) % 12U + 1U));
+									str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (uint)(hour + 11) % 12U + 1U);
 								}
 								else
-									str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)((uint)(hour + 11) % 12U + 1U));
+									str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (uint)(hour + 11) % 12U + 1U);
 							}
 							else
 								throw new Exception("ORA-01821 date format not recognized");
@@ -1116,12 +1116,12 @@ namespace OraNet
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "YY", StringComparison.Ordinal) == 0)
 							{
 								pos += 2;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "000"), (double)(Math.Abs((int)year) % 1000));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "000"), Math.Abs((int)year) % 1000);
 							}
 							else if (upperFmt[pos - 1] == 'Y')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)(Math.Abs((int)year) % 100));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), Math.Abs((int)year) % 100);
 							}
 							else if (upperFmt[pos - 1] == 'W')
 							{
@@ -1129,7 +1129,7 @@ namespace OraNet
 								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)(uint)OraNet.Units.OraNet.N_628(dateTime));
 							}
 							else
-								str += SysUtils.FormatFloat("0", (double)(Math.Abs((int)year) % 10));
+								str += SysUtils.FormatFloat("0", Math.Abs((int)year) % 10);
 							break;
 						case 'J':
 							++pos;
@@ -1211,7 +1211,7 @@ namespace OraNet
 							else if (upperFmt[pos - 1] == 'R')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)(Math.Abs((int)year) % 100));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), Math.Abs((int)year) % 100);
 							}
 							else
 								throw new Exception("ORA-01821 date format not recognized");
@@ -1301,8 +1301,8 @@ namespace OraNet
 							if (System.String.Compare(upperFmt.Substring(pos - 1, 4), ",YYY", StringComparison.Ordinal) == 0)
 							{
 								pos += 4;
-								str += SysUtils.FormatFloat("0", (double)(Math.Abs((int)year) / 1000)) + ","
-								       + SysUtils.FormatFloat("000", (double)(Math.Abs((int)year) % 1000));
+								str += SysUtils.FormatFloat("0", Math.Abs((int)year) / 1000) + ","
+								       + SysUtils.FormatFloat("000", Math.Abs((int)year) % 1000);
 							}
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 3), "YYY", StringComparison.Ordinal) == 0)
 							{
@@ -1312,15 +1312,15 @@ namespace OraNet
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "YY", StringComparison.Ordinal) == 0)
 							{
 								pos += 2;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "000"), (double)(Math.Abs((int)year) % 1000));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "000"), Math.Abs((int)year) % 1000);
 							}
 							else if (upperFmt[pos - 1] == 'Y')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)(Math.Abs((int)year) % 100));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), Math.Abs((int)year) % 100);
 							}
 							else
-								str += SysUtils.FormatFloat("0", (double)(Math.Abs((int)year) % 10));
+								str += SysUtils.FormatFloat("0", Math.Abs((int)year) % 10);
 							break;
 						case '"':
 							++pos;
@@ -1717,9 +1717,9 @@ namespace OraNet
 			}
 			TDateTime tDateTime = SysUtils.EncodeDate((ushort)normalizedYear, (ushort)month, (ushort)day);
 			if (tDateTime >= (TDateTime)0)
-				tDateTime = (TDateTime)(tDateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)0, (ushort)0));
+				tDateTime = tDateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)0, (ushort)0);
 			else
-				tDateTime = (TDateTime)(tDateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)0, (ushort)0));
+				tDateTime = tDateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)0, (ushort)0);
 			TDateTime shifted;
 			// For a negative TDateTime the time part runs the other way from the day count, so the
 			// sign of the shift is flipped to keep the wall clock moving in the same direction.

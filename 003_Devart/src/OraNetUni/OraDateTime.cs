@@ -252,11 +252,11 @@ namespace OraNetUni
 			// for such values.
 			if (tdateTime >= (TDateTime)0.0)
 			{
-				tdateTime = (TDateTime)(tdateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, 0, 0));
+				tdateTime = tdateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, 0, 0);
 			}
 			else
 			{
-				tdateTime = (TDateTime)(tdateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, 0, 0));
+				tdateTime = tdateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, 0, 0);
 			}
 			TDateTime tdateTime2;
 			if ((ToLocal && tdateTime >= (TDateTime)0.0) || (!ToLocal && tdateTime < (TDateTime)0.0))
@@ -1309,11 +1309,11 @@ namespace OraNetUni
 			if (dateTime >= (TDateTime)0.0)
 			{
 				// Milliseconds are the first three fraction digits: 123456789 gives 123.
-				dateTime = (TDateTime)(dateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)second, (ushort)(fraction / 1000000U)));
+				dateTime = dateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)second, (ushort)(fraction / 1000000U));
 			}
 			else
 			{
-				dateTime = (TDateTime)(dateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)second, (ushort)(fraction / 1000000U)));
+				dateTime = dateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)second, (ushort)(fraction / 1000000U));
 			}
 			// FM toggles padding. While it is on, numbers print without leading zeros and names
 			// are not padded to nine characters. A second FM turns it off again.
@@ -1418,7 +1418,7 @@ namespace OraNetUni
 						{
 							i++;
 							// Centuries count from year 1: 2000 gives 20 and 2001 gives 21.
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)((Math.Abs((int)year) - 1) / 100 + 1));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (Math.Abs((int)year) - 1) / 100 + 1);
 						}
 						else
 						{
@@ -1502,11 +1502,11 @@ namespace OraNetUni
 							{
 								i += 2;
 								// Maps 0 to 12, 12 to 12 and 13 to 1.
-								result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)((uint)(hour + 11) % 12U + 1U));
+								result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (uint)(hour + 11) % 12U + 1U);
 							}
 							else
 							{
-								result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)((uint)(hour + 11) % 12U + 1U));
+								result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (uint)(hour + 11) % 12U + 1U);
 							}
 						}
 						else
@@ -1524,12 +1524,12 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 2), "YY") == 0)
 						{
 							i += 2;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), (double)(Math.Abs((int)year) % 1000));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), Math.Abs((int)year) % 1000);
 						}
 						else if (upper[i - 1] == 'Y')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(Math.Abs((int)year) % 100));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), Math.Abs((int)year) % 100);
 						}
 						else if (upper[i - 1] == 'W')
 						{
@@ -1538,7 +1538,7 @@ namespace OraNetUni
 						}
 						else
 						{
-							result += SysUtils.FormatFloat("0", (double)(Math.Abs((int)year) % 10));
+							result += SysUtils.FormatFloat("0", Math.Abs((int)year) % 10);
 						}
 						break;
 					case 'J':
@@ -1569,13 +1569,13 @@ namespace OraNetUni
 							i += 4;
 							result = result + SysUtils.Format(GetNameFormat(ref flag), new object[]
 							{
-								ApplyCase(fmt[i - 5 - 1] == 'm', fmt[i - 4 - 1] == 'o', SysUtils.LongMonthNames[(int)(month - 1)])
+								ApplyCase(fmt[i - 5 - 1] == 'm', fmt[i - 4 - 1] == 'o', SysUtils.LongMonthNames[month - 1])
 							});
 						}
 						else if (CompareStr(MidStr(upper, i, 2), "ON") == 0)
 						{
 							i += 2;
-							result += ApplyCase(fmt[i - 3 - 1] == 'm', fmt[i - 2 - 1] == 'o', SysUtils.ShortMonthNames[(int)(month - 1)]);
+							result += ApplyCase(fmt[i - 3 - 1] == 'm', fmt[i - 2 - 1] == 'o', SysUtils.ShortMonthNames[month - 1]);
 						}
 						else
 						{
@@ -1633,7 +1633,7 @@ namespace OraNetUni
 						else if (upper[i - 1] == 'R')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(Math.Abs((int)year) % 100));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), Math.Abs((int)year) % 100);
 						}
 						else
 						{
@@ -1739,7 +1739,7 @@ namespace OraNetUni
 						{
 							i += 4;
 							// Example: 2024 gives "2,024".
-							result = result + SysUtils.FormatFloat("0", (double)(Math.Abs((int)year) / 1000)) + "," + SysUtils.FormatFloat("000", (double)(Math.Abs((int)year) % 1000));
+							result = result + SysUtils.FormatFloat("0", Math.Abs((int)year) / 1000) + "," + SysUtils.FormatFloat("000", Math.Abs((int)year) % 1000);
 						}
 						else if (CompareStr(MidStr(upper, i, 3), "YYY") == 0)
 						{
@@ -1749,16 +1749,16 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 2), "YY") == 0)
 						{
 							i += 2;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), (double)(Math.Abs((int)year) % 1000));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), Math.Abs((int)year) % 1000);
 						}
 						else if (upper[i - 1] == 'Y')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(Math.Abs((int)year) % 100));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), Math.Abs((int)year) % 100);
 						}
 						else
 						{
-							result += SysUtils.FormatFloat("0", (double)(Math.Abs((int)year) % 10));
+							result += SysUtils.FormatFloat("0", Math.Abs((int)year) % 10);
 						}
 						break;
 					case '"':

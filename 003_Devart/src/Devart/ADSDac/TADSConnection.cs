@@ -96,8 +96,8 @@ namespace Devart.ADSDac
         {
             bool Result = true;
             switch (Prop) {
-                case 38 : Value = (object)(FDatabase); break;
-                case 2001 : Value = (object)(FServerTypes); break;
+                case 38 : Value = FDatabase; break;
+                case 2001 : Value = FServerTypes; break;
                 default: Result = base.GetProp(Prop, ref Value); break;
             }
             return Result;

@@ -27,7 +27,7 @@ namespace Devart.ADSDac
                     // types, and 1002 goes to the base class.
                     Result.SetProp(38, Convert.ToString((ConnectionParameters as TADSConnectionParameters).Database));
                     Result.SetProp(1002, Convert.ToInt32((ConnectionParameters as TADSConnectionParameters).ConnectionTimeout));
-                    Result.SetProp(2001, (object)((ConnectionParameters as TADSConnectionParameters).ServerTypes));
+                    Result.SetProp(2001, (ConnectionParameters as TADSConnectionParameters).ServerTypes);
                     Result.set_OnError(ConnectionParameters.OnError);
                     Result.SetUsername(ConnectionParameters.Username);
                     Result.SetPassword(ConnectionParameters.Password);

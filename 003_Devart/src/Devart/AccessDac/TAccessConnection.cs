@@ -85,13 +85,13 @@ namespace Devart.AccessDac
         {
             bool Result = true;
             switch (Prop) {
-                case 38 : Value = (object)(FDatabase); break;
+                case 38 : Value = FDatabase; break;
                 // Property 40 always reads as byte 255 here, while SetProp passes it on to the
                 // base.
-                case 40 : Value = (object)((byte)255); break;
-                case 2001 : Value = (object)(FSystemDatabase); break;
-                case 2002 : Value = (object)(FExtendedAnsiSQL); break;
-                case 2003 : Value = (object)(FExclusiveLock); break;
+                case 40 : Value = (byte)255; break;
+                case 2001 : Value = FSystemDatabase; break;
+                case 2002 : Value = FExtendedAnsiSQL; break;
+                case 2003 : Value = FExclusiveLock; break;
                 default: Result = base.GetProp(Prop, ref Value); break;
             }
             return Result;

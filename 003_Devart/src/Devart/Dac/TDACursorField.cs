@@ -78,7 +78,7 @@ FClassParent = TField.FieldClass.ebr;
 
     public override object CreateInstance(System.ComponentModel.Component Owner)
     {
-        object Result = (TDACursorField)(new TDACursorField(Owner));
+        object Result = new TDACursorField(Owner);
         return Result;
     }
 

@@ -2481,7 +2481,7 @@ namespace Devart.Dac
                     break;
 
                 case TDateFormat.dfDateTime:
-                    Marshal.WriteInt64(Date, (long)(BitConverter.ToInt64(BitConverter.GetBytes(D), 0)));
+                    Marshal.WriteInt64(Date, BitConverter.ToInt64(BitConverter.GetBytes(D), 0));
                     break;
 
                 case TDateFormat.dfTime:

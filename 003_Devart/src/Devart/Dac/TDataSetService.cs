@@ -84,7 +84,7 @@ public partial class TDataSetService : System.IDisposable
         if ((ushort)(FieldDesc.DataType) == 13)
 			    XMLWriter.WriteAttributeString("dt:maxLength", "2147483647");
         else
-			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Length));
         // rs:long only for blob field classes that are not fixed-length.
         if (((object)Elrevia.Delphi.TObjectHelper.ClassType(Field) as TField.FieldClass).IsBlob() && !FieldDesc.Fixed)
 			    XMLWriter.WriteAttributeString("rs:long", "true");
@@ -103,7 +103,7 @@ public partial class TDataSetService : System.IDisposable
         if (((ushort)(FieldDesc.DataType) == 14) || ((ushort)(FieldDesc.DataType) == 30))
 			    XMLWriter.WriteAttributeString("dt:maxLength", "2147483647");
         else
-			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Length));
         // Codes 25, 26 and 30 get no rs:dbtype.
         if (!(((((int)(FieldDesc.DataType) >= 25) && ((int)(FieldDesc.DataType) < 27)) || ((int)(FieldDesc.DataType) == 30))))
 			    XMLWriter.WriteAttributeString("rs:dbtype", "str");
@@ -115,26 +115,26 @@ public partial class TDataSetService : System.IDisposable
 			  XMLWriter.WriteAttributeString("dt:type", "number");
 			  XMLWriter.WriteAttributeString("rs:dbtype", "currency");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 8 :
 			  XMLWriter.WriteAttributeString("dt:type", "datetime");
 			  XMLWriter.WriteAttributeString("rs:dbtype", "variantdate");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 6 :
 			  XMLWriter.WriteAttributeString("dt:type", "date");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 7 :
 			  XMLWriter.WriteAttributeString("dt:type", "time");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 5 :
         // A Length up to 7 is written as a 4-byte r4; anything longer uses the field's own Size.
@@ -146,7 +146,7 @@ public partial class TDataSetService : System.IDisposable
 			    XMLWriter.WriteAttributeString("dt:type", "float");
 			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
         }
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 29 :
 			  XMLWriter.WriteAttributeString("dt:type", "uuid");
@@ -161,8 +161,8 @@ public partial class TDataSetService : System.IDisposable
 			  XMLWriter.WriteAttributeString("dt:type", "number");
 			  XMLWriter.WriteAttributeString("rs:dbtype", "numeric");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 3 :
 			  XMLWriter.WriteAttributeString("dt:type", "i2");
@@ -172,17 +172,17 @@ public partial class TDataSetService : System.IDisposable
       case 2 :
 			  XMLWriter.WriteAttributeString("dt:type", "i1");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 24 :
 			  XMLWriter.WriteAttributeString("dt:type", "ui4");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 9 :
 			  XMLWriter.WriteAttributeString("dt:type", "ui2");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 0 :
       case 19 :
@@ -219,7 +219,7 @@ public partial class TDataSetService : System.IDisposable
 			XMLWriter.WriteAttributeString("name", FieldAlias);
 			XMLWriter.WriteAttributeString("rs:name", FieldDesc.Name);
     }
-		XMLWriter.WriteAttributeString("rs:number", SysUtils.IntToStr((int)(FieldDesc.FieldNo)));
+		XMLWriter.WriteAttributeString("rs:number", SysUtils.IntToStr(FieldDesc.FieldNo));
     if (!Field.Required && !Field.ReadOnly)
 			XMLWriter.WriteAttributeString("rs:nullable", "true");
     if (!Field.ReadOnly)

@@ -531,19 +531,19 @@ namespace Devart.MyDac
                 if ((uint)length <= 65535U)
                 {
                     WriteByte(252);
-                    WriteInt16((int)(length));
+                    WriteInt16(length);
                 }
                 else
                 {
                     if ((uint)length <= 16777215U)
                     {
                         WriteByte(253);
-                        WriteInt24((int)(length));
+                        WriteInt24(length);
                     }
                     else
                     {
                         WriteByte(254);
-                        WriteInt64((long)(length));
+                        WriteInt64(length);
                     }
                 }
             }
@@ -566,7 +566,7 @@ namespace Devart.MyDac
         public byte ReadByte()
         {
             byte Result;
-            Result = (byte)((byte)Fbuffer.ReadByte());
+            Result = (byte)Fbuffer.ReadByte();
             return Result;
         }
         

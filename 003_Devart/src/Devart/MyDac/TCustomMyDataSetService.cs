@@ -757,11 +757,11 @@ namespace Devart.MyDac
             {
               // For a negative value such as "-01:30:00", the hours skip the sign and the minute
               // part is subtracted as well, giving -(1/24) - 1800/86400.
-              Res = (TDateTime)((TDateTime)(-ParseDigits(ref Holder, 1, HoursEndPos - 1) / 24d) - Res);
+              Res = (TDateTime)(-ParseDigits(ref Holder, 1, HoursEndPos - 1) / 24d) - Res;
             }
             else 
             {
-              Res = (TDateTime)((TDateTime)(ParseDigits(ref Holder, 0, HoursEndPos) / 24d) + Res);
+              Res = (TDateTime)(ParseDigits(ref Holder, 0, HoursEndPos) / 24d) + Res;
             }
           }
           break;
@@ -776,11 +776,11 @@ namespace Devart.MyDac
             // from zero to keep the same clock time.
             if (Res >= (TDateTime)0) 
             {
-              Res = (TDateTime)(Res + TimePart);
+              Res = Res + TimePart;
             }
             else 
             {
-              Res = (TDateTime)(Res - TimePart);
+              Res = Res - TimePart;
             }
           }
           break;

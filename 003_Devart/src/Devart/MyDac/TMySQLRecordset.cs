@@ -1702,9 +1702,9 @@ namespace Devart.MyDac {
           }
           @Res = (Elrevia.Delphi.TDateTime)((ParseDigits(ref Offsets, Pos + 1, 2) * 60 + ParseDigits(ref Offsets, Pos + 4, 2)) / 86400d);
           if (Offsets.ValueArr[Offsets.ValueArrOff] == 45)
-            @Res = (Elrevia.Delphi.TDateTime)((Elrevia.Delphi.TDateTime)(-ParseDigits(ref Offsets, 1, Pos - 1) / 24d) - @Res);
+            @Res = (Elrevia.Delphi.TDateTime)(-ParseDigits(ref Offsets, 1, Pos - 1) / 24d) - @Res;
           else
-            @Res = (Elrevia.Delphi.TDateTime)((Elrevia.Delphi.TDateTime)(ParseDigits(ref Offsets, 0, Pos) / 24d) + @Res);
+            @Res = (Elrevia.Delphi.TDateTime)(ParseDigits(ref Offsets, 0, Pos) / 24d) + @Res;
           break;
         }
         case TMySqlFieldType.mtDateTime:
@@ -1713,9 +1713,9 @@ namespace Devart.MyDac {
             Elrevia.Delphi.TDateTime TimePart;
             Result = Elrevia.Vcl.Units.SysUtils.TryEncodeTime((ushort)ParseDigits(ref Offsets, 11, 2), (ushort)ParseDigits(ref Offsets, 14, 2), (ushort)ParseDigits(ref Offsets, 17, 2), (ushort)0, out TimePart);
             if (@Res >= (Elrevia.Delphi.TDateTime)0)
-              @Res = (Elrevia.Delphi.TDateTime)(@Res + TimePart);
+              @Res = @Res + TimePart;
             else
-              @Res = (Elrevia.Delphi.TDateTime)(@Res - TimePart);
+              @Res = @Res - TimePart;
           }
           break;
       }
@@ -1765,7 +1765,7 @@ namespace Devart.MyDac {
               MSec = 0;
             Result = Elrevia.Vcl.Units.SysUtils.TryEncodeTime(Hour, Minute, Second, MSec, out @Res);
             if (Result)
-              @Res = (Elrevia.Delphi.TDateTime)(@Res + (double)Days);
+              @Res = @Res + (double)Days;
           }
           break;
         case TMySqlFieldType.mtTimestamp:

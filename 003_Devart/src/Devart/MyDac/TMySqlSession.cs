@@ -409,8 +409,8 @@ namespace Devart.MyDac
       if (pos > (i + 2))
         serverCapabilities = (int)(net.ReadByte() + (net.ReadByte() << 8));
       if (pos >= (i + 18)) {
-        serverLanguage = (int)(net.ReadByte());
-        serverStatus = (int)(net.ReadInt16());
+        serverLanguage = net.ReadByte();
+        serverStatus = net.ReadInt16();
         net.Position = (i + 18) + 1;
       }
       bool berScramble = false;
@@ -614,7 +614,7 @@ namespace Devart.MyDac
       % randSt.maxValue;
       randSt.seed2 = (randSt.seed1 + randSt.seed2 + 33L)
       % randSt.maxValue;
-      seedValue = (double)(randSt.seed1);
+      seedValue = randSt.seed1;
       quotient = seedValue / randSt.maxValueDbl;
       result = quotient;
       return result;
@@ -629,7 +629,7 @@ namespace Devart.MyDac
     {
       double d = 0;
       randSt.maxValue = 1073741823/*3FFFFFFF*/;
-      d = (double)(randSt.maxValue);
+      d = randSt.maxValue;
       randSt.maxValueDbl = d;
       randSt.seed1 = seed1 % randSt.maxValue;
       randSt.seed2 = seed2 % randSt.maxValue;

@@ -208,7 +208,7 @@ public partial class TODBCCli : IDisposable {
       if (SQLHEnv != IntPtr.Zero) return;
       // Loads on demand. LoadLib re-enters FLock, so the lock must allow recursive entry.
       if (FLib == 0) LoadLib();
-      Res = SQLAllocHandle.Invoke((short)(ODBCConsts.SQL_HANDLE_ENV), IntPtr.Zero, ref SQLHEnv);
+      Res = SQLAllocHandle.Invoke(ODBCConsts.SQL_HANDLE_ENV, IntPtr.Zero, ref SQLHEnv);
       if (ODBCCallUni.IsODBCError(Res)) ThrowEnvironmentError(Res);
       try {
         // ODBC 3 behavior has to be set on the environment before any connection handle is
@@ -232,7 +232,7 @@ public partial class TODBCCli : IDisposable {
     FLock.Enter();
     try {
       if (SQLHEnv == IntPtr.Zero) return;
-      SQLFreeHandle.Invoke((short)(ODBCConsts.SQL_HANDLE_ENV), SQLHEnv);
+      SQLFreeHandle.Invoke(ODBCConsts.SQL_HANDLE_ENV, SQLHEnv);
       SQLHEnv = IntPtr.Zero;
     }
     finally {
@@ -264,7 +264,7 @@ public partial class TODBCCli : IDisposable {
       Res = SQLGetDiagRec.Invoke(HandleType, Handle, 1, new string(SQLState, 0, 6), ref Error, MessageText, 8192, ref TextLen);
       if (! ODBCCallUni.IsODBCError(Res)) Message = ODBCCallUni.PtrToXString(MessageText);
       else {
-        Res = SQLGetDiagRec.Invoke((short)(ODBCConsts.SQL_HANDLE_ENV), SQLHEnv, 1, new string(SQLState, 0, 6), ref Error, MessageText, 8192, ref TextLen);
+        Res = SQLGetDiagRec.Invoke(ODBCConsts.SQL_HANDLE_ENV, SQLHEnv, 1, new string(SQLState, 0, 6), ref Error, MessageText, 8192, ref TextLen);
         if (! ODBCCallUni.IsODBCError(Res)) Message = ODBCCallUni.PtrToXString(MessageText);
       }
     }

@@ -22,8 +22,8 @@ namespace Devart.ODBCDac
 				Devart.Dac.Units.MemData.StartWait();
 				try
 				{
-					(Result as Devart.ODBCDac.TODBCConnection).SetProp(1004, (Object)((ConnectionParameters as TODBCConnectionParameters).DSNType));
-					(Result as Devart.ODBCDac.TODBCConnection).SetProp(1002, (int)((ConnectionParameters as TODBCConnectionParameters).ConnectionTimeout));
+					(Result as Devart.ODBCDac.TODBCConnection).SetProp(1004, (ConnectionParameters as TODBCConnectionParameters).DSNType);
+					(Result as Devart.ODBCDac.TODBCConnection).SetProp(1002, (ConnectionParameters as TODBCConnectionParameters).ConnectionTimeout);
 					Result.set_OnError(ConnectionParameters.OnError);
 					Result.SetUsername(ConnectionParameters.Username);
 					Result.SetPassword(ConnectionParameters.Password);

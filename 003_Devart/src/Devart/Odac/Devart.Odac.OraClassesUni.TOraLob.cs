@@ -139,7 +139,7 @@ namespace Devart.Odac {
 			if (FNeedReadLob && FCharLength > 1 && !FIsUnicode) 
 				ReadLob();
 			if (FNeedReadLob) 
-				__result = (uint)(LengthLob() * CharSize());
+				__result = LengthLob() * CharSize();
 			else
 				__result = base.GetSize();
 			return __result;
@@ -474,22 +474,22 @@ namespace Devart.Odac {
 				if (Devart.Odac.Units.OraCallUni.PossibleOCICallStyles == Devart.Odac.TOCICallStyleSet.OCI80 && FLobType != Devart.Odac.TLobType.ltBlob && !FIsUnicode) {
 					LastByte = Marshal.ReadByte((IntPtr)Piece, sizeof(Devart.Dac.TPieceHeader) + (int)Amount - 1);
 					if (LastByte == 0) 
-						Amount = (uint)(Amount - 1);
+						Amount = Amount - 1;
 				}
 	uint CharAmtp;
 				if (FIsUnicode) {
 					Csid = 1000;
 					if (FLobType != Devart.Odac.TLobType.ltBlob)
-						CharAmtp = (uint)(Amount / CharSize());
+						CharAmtp = Amount / CharSize();
 					else
-						CharAmtp = (uint)(Amount);
+						CharAmtp = Amount;
 				}
 				else {
 					// A Unicode environment accepts character data only in Unicode.
 					if (FLobType != Devart.Odac.TLobType.ltBlob && FUnicodeEnv) 
 						throw new System.Exception(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Devart.Odac.Units.OraConstsUni), "Devart.Odac.OraConstsUni:SClobMustBeUnicode"));
 					Csid = 0;
-					 CharAmtp = (uint)(Amount);
+					 CharAmtp = Amount;
 				}
 				Check(global::Devart.Odac.Units.OraCallUni.OCILobWrite.Invoke(FSvcCtx, Devart.Odac.Units.OraCallUni.hOCIError, 
 					hLobLocator, ref CharAmtp, LocAmt, Devart.Dac.Units.MemUtils.PtrOffset((IntPtr)Piece, sizeof(Devart.Dac.TPieceHeader)), 
@@ -539,7 +539,7 @@ namespace Devart.Odac {
 							Csid, 
 							(byte)FCharsetForm);
 						// The older call returns characters; CharSize turns them into bytes.
-						__result = (uint)(EffCount * CharSize());
+						__result = EffCount * CharSize();
 					}
 					if (Status != 99) 
 						Check(Status);

@@ -188,9 +188,9 @@ namespace Devart.Odac
       // A negative TDateTime keeps its time as an absolute fraction, so the time is subtracted.
       // Day -1 at 06:00 gives -1.25.
       if (Time < (TDateTime) 0)
-        return (TDateTime) (Time - Time_);
+        return Time - Time_;
       else
-        return (TDateTime) (Time + Time_);
+        return Time + Time_;
     }
 
     internal void SetAsDateTime(TDateTime Value)

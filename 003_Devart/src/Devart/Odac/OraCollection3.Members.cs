@@ -148,7 +148,7 @@ namespace Devart.Odac
                 {
                     IntPtr Item;
                     if ((fAttr.DataType == otObject))
-                        Item = Marshal.AllocHGlobal((int)((fAttr.ObjectType as OraObjectType).DataSize));
+                        Item = Marshal.AllocHGlobal((fAttr.ObjectType as OraObjectType).DataSize);
                     else
                         throw new EConvertError("Cannot convert type to Object");
                     Check(
@@ -225,7 +225,7 @@ namespace Devart.Odac
                 {
                     IntPtr Item;
                     if ((fAttr.DataType == otRef))
-                        Item = Marshal.AllocHGlobal((int)((fAttr.ObjectType as OraObjectType).DataSize));
+                        Item = Marshal.AllocHGlobal((fAttr.ObjectType as OraObjectType).DataSize);
                     else
                         throw new EConvertError("Cannot convert type to Reference");
                     Check(

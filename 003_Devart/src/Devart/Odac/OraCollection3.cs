@@ -153,9 +153,9 @@ namespace Devart.Odac
 			// so the time is subtracted. For example, day -1.0 with a time of 0.25 gives -1.25,
 			// not -0.75.
 			if (date < (TDateTime)0)
-				date = (TDateTime)(date - time);
+				date = date - time;
 			else
-				date = (TDateTime)(date + time);
+				date = date + time;
 			return date;
 		}
 

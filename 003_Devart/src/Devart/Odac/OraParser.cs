@@ -373,38 +373,38 @@ namespace Devart.Odac
     [TMethod(4u)]
     public static string ClassName(ChangeSubscriptionClassRef Self)
     {
-      return TObjectHelper.ClassName( (ClassReference)( Self ));
+      return TObjectHelper.ClassName( Self);
     }
     [TMethod(4u)]
     public static bool ClassNameIs(ChangeSubscriptionClassRef Self, [In]string Name)
     {
-      return TObjectHelper.ClassNameIs( (ClassReference)( Self ), Name);
+      return TObjectHelper.ClassNameIs( Self, Name);
     }
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(ChangeSubscriptionClassRef Self)
     {
-      return TObjectHelper.ClassParent( (ClassReference)( Self ));
+      return TObjectHelper.ClassParent( Self);
     }
     [TMethod(4u)]
     public static Type ClassInfo(ChangeSubscriptionClassRef Self)
     {
-      return TObjectHelper.ClassInfo( (ClassReference)( Self ));
+      return TObjectHelper.ClassInfo( Self);
     }
     [TMethod(4u)]
     public static bool InheritsFrom(ChangeSubscriptionClassRef Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom( (ClassReference)( Self ), AClass);
+      return TObjectHelper.InheritsFrom( Self, AClass);
     }
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(ChangeSubscriptionClassRef Self, [In]string AName)
     {
-      return TObjectHelper.MethodAddress( (ClassReference)( Self ), AName);
+      return TObjectHelper.MethodAddress( Self, AName);
     }
     [TMethod(4u)]
     public static string MethodName(ChangeSubscriptionClassRef Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName( (ClassReference)( Self ), ACode);
+      return TObjectHelper.MethodName( Self, ACode);
     }
     public object FieldAddress([In]string AName)
     {
@@ -545,38 +545,38 @@ namespace Devart.Odac
     [TMethod(4u)]
     public static string ClassName(OciCollectionClassRef Self)
     {
-      return TObjectHelper.ClassName( (ClassReference)( Self ));
+      return TObjectHelper.ClassName( Self);
     }
     [TMethod(4u)]
     public static bool ClassNameIs(OciCollectionClassRef Self, [In]string Name)
     {
-      return TObjectHelper.ClassNameIs( (ClassReference)( Self ), Name);
+      return TObjectHelper.ClassNameIs( Self, Name);
     }
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(OciCollectionClassRef Self)
     {
-      return TObjectHelper.ClassParent( (ClassReference)( Self ));
+      return TObjectHelper.ClassParent( Self);
     }
     [TMethod(4u)]
     public static Type ClassInfo(OciCollectionClassRef Self)
     {
-      return TObjectHelper.ClassInfo( (ClassReference)( Self ));
+      return TObjectHelper.ClassInfo( Self);
     }
     [TMethod(4u)]
     public static bool InheritsFrom(OciCollectionClassRef Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom( (ClassReference)( Self ), AClass);
+      return TObjectHelper.InheritsFrom( Self, AClass);
     }
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(OciCollectionClassRef Self, [In]string AName)
     {
-      return TObjectHelper.MethodAddress( (ClassReference)( Self ), AName);
+      return TObjectHelper.MethodAddress( Self, AName);
     }
     [TMethod(4u)]
     public static string MethodName(OciCollectionClassRef Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName( (ClassReference)( Self ), ACode);
+      return TObjectHelper.MethodName( Self, ACode);
     }
     public object FieldAddress([In]string AName)
     {
@@ -689,38 +689,38 @@ namespace Devart.Odac
     [TMethod(4u)]
     public static string ClassName(OraChangeDescriptorFactory Self)
     {
-      return TObjectHelper.ClassName( (ClassReference)( Self ));
+      return TObjectHelper.ClassName( Self);
     }
     [TMethod(4u)]
     public static bool ClassNameIs(OraChangeDescriptorFactory Self, [In]string Name)
     {
-      return TObjectHelper.ClassNameIs( (ClassReference)( Self ), Name);
+      return TObjectHelper.ClassNameIs( Self, Name);
     }
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(OraChangeDescriptorFactory Self)
     {
-      return TObjectHelper.ClassParent( (ClassReference)( Self ));
+      return TObjectHelper.ClassParent( Self);
     }
     [TMethod(4u)]
     public static Type ClassInfo(OraChangeDescriptorFactory Self)
     {
-      return TObjectHelper.ClassInfo( (ClassReference)( Self ));
+      return TObjectHelper.ClassInfo( Self);
     }
     [TMethod(4u)]
     public static bool InheritsFrom(OraChangeDescriptorFactory Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom( (ClassReference)( Self ), AClass);
+      return TObjectHelper.InheritsFrom( Self, AClass);
     }
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(OraChangeDescriptorFactory Self, [In]string AName)
     {
-      return TObjectHelper.MethodAddress( (ClassReference)( Self ), AName);
+      return TObjectHelper.MethodAddress( Self, AName);
     }
     [TMethod(4u)]
     public static string MethodName(OraChangeDescriptorFactory Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName( (ClassReference)( Self ), ACode);
+      return TObjectHelper.MethodName( Self, ACode);
     }
     public object FieldAddress([In]string AName)
     {

@@ -706,7 +706,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 		if (!(Field != null && Field.FieldNo >= 10000))
 			Result = (int)base.GetDataType(FieldName);
 		else
-			Result = (int)(Data.Fields.FieldByName(FieldName).DataType);
+			Result = Data.Fields.FieldByName(FieldName).DataType;
 		return Result;
 	}
 

@@ -216,9 +216,9 @@ namespace Devart.Odac
                             // EncodeDate(1899,12,29) is -1 and 06:00 is 0.25; the result is -1.25,
                             // since adding would give -0.75.
                             if (Result < (TDateTime)0)
-                                Result = (TDateTime)(Result - Time);
+                                Result = Result - Time;
                             else
-                                Result = (TDateTime)(Result + Time);
+                                Result = Result + Time;
                             break;
                         }
 
@@ -890,7 +890,7 @@ namespace Devart.Odac
                 {
                     IntPtr Item;
                     if ((fAttr.DataType == otObject))
-                        Item = Marshal.AllocHGlobal((int)((fAttr.ObjectType as TOraType).DataSize));
+                        Item = Marshal.AllocHGlobal((fAttr.ObjectType as TOraType).DataSize);
                     else
                         throw new EConvertError("Cannot convert type to Object");
                     Check(
@@ -984,7 +984,7 @@ namespace Devart.Odac
                 {
                     IntPtr Item;
                     if ((fAttr.DataType == otRef))
-                        Item = Marshal.AllocHGlobal((int)((fAttr.ObjectType as TOraType).DataSize));
+                        Item = Marshal.AllocHGlobal((fAttr.ObjectType as TOraType).DataSize);
                     else
                         throw new EConvertError("Cannot convert type to Reference");
                     Check(

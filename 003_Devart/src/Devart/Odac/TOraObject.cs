@@ -265,8 +265,8 @@ public class TOraObject :TDBObject {
       OCIDate AttrVal=get_AttrAsOCIDate(Name);
       result=SysUtils.EncodeDate((ushort)AttrVal.OCIDateYYYY,(ushort)AttrVal.OCIDateMM,(ushort)AttrVal.OCIDateDD);
       var APart = SysUtils.EncodeTime((ushort)AttrVal.OCIDateTime.OCITimeHH,(ushort)AttrVal.OCIDateTime.OCITimeMI,(ushort)AttrVal.OCIDateTime.OCITimeSS,0);
-      if (result< (TDateTime)0) result=(TDateTime)(result-APart); else
-        result=(TDateTime)(result+APart);
+      if (result< (TDateTime)0) result=result-APart; else
+        result=result+APart;
     } else result=(TDateTime)0;
     return result;
   }

@@ -166,7 +166,7 @@ public partial class TOraSession : TCustomDAConnection
   internal void SetLastError(int Value)
   {
     if (FIConnection != null)
-      FIConnection.SetLastError((int)(Value));
+      FIConnection.SetLastError(Value);
   }
   
   internal void SetHomeName(string Value)

@@ -195,7 +195,7 @@ namespace Devart.Odac
 	  protected internal override TDADataSetOptions CreateOptions()
 	  {
 	    TDADataSetOptions __result;
-	    __result = (TDADataSetOptions)(new Devart.Odac.TOraTableOptions(this));
+	    __result = new Devart.Odac.TOraTableOptions(this);
 	    return __result;
 	  }
 

@@ -179,7 +179,7 @@ namespace Devart.Odac
 		
 		protected internal void WriteDataType(Elrevia.Vcl.TWriter Writer)
 		{
-			Writer.WriteInteger((int) ((byte) (DataType)));
+			Writer.WriteInteger((byte) (DataType));
 		}
 		
 		/// <summary>

@@ -110,7 +110,7 @@ namespace Devart.PgDac
             int Months_ = TmpInt;
             TmpInt = (int)System.Math.Abs(Elrevia.Delphi.Units.System.Trunc(Seconds));
             TmpFloat = System.Math.Abs(Elrevia.Delphi.Units.System.Frac(Seconds));
-            Hours = (int)(TmpInt / 3600);
+            Hours = TmpInt / 3600;
             TmpInt = TmpInt % 3600;
             int Minutes = TmpInt / 60;
             TmpInt = TmpInt % 60;

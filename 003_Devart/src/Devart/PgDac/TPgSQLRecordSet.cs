@@ -118,7 +118,7 @@ namespace Devart.PgDac
 
       // The protocol reports a NULL value as a size of -1. SetNull takes a 1-based field number.
       bool IsNull = Size == -1;
-      SetNull((ushort)(FTopFields[Col] + 1), (IntPtr)(RecBuf), IsNull);
+      SetNull((ushort)(FTopFields[Col] + 1), RecBuf, IsNull);
       if (!IsNull)
       {
         IntPtr StrData; // Address of the destination buffer

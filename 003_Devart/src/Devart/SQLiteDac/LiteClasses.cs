@@ -402,9 +402,9 @@ namespace Devart.SQLiteDac {
 						sql.ToBegin();
 						do {
 							lexem = sql.GetNext(out name);
-							while ((lexem != 0) && !(object.Equals((object)(name), ":")))
+							while ((lexem != 0) && !(object.Equals(name, ":")))
 								lexem = sql.GetNext(out name);
-							if (object.Equals((object)(name), ":")) {
+							if (object.Equals(name, ":")) {
 								lexem = sql.GetNext(out name);
 								if (((lexem == -103) || (lexem == -105)) || (lexem >= 100)) {
 									// A quoted name loses its quotes, so :"my id" gives the

@@ -23,7 +23,7 @@ namespace Devart.SQLiteDac
 		
 		protected internal override void CreateSQLGenerator()
 		{
-			SetSQLGenerator(new TCustomLiteSQLGenerator((TDADataSetService)(this)));
+			SetSQLGenerator(new TCustomLiteSQLGenerator(this));
 		}
 		
 		protected internal override bool IdentityFieldIsData()
@@ -56,7 +56,7 @@ namespace Devart.SQLiteDac
 			TCRRecordSet wRecordSet;
 			TCRFieldDesc FieldDesc;
 			TCRFieldDesc ret;
-			ret = (TCRFieldDesc)(null);
+			ret = null;
 			wRecordSet = GetIRecordSet();
 			i = 0;
 			stop = wRecordSet.FieldCount - 1;

@@ -703,7 +703,7 @@ FClassParent = TCustomDASQL.DASQLClass.Prototype;
 
     public override object CreateInstance(System.ComponentModel.Component AOwner)
     {
-        object Result = (TUniSQL)(new TUniSQL(AOwner));
+        object Result = new TUniSQL(AOwner);
         return Result;
     }
 

@@ -55,7 +55,7 @@ FClassParent = TCustomDAUpdateSQL.UpdateSQLFactory.esr;
 
     public override object CreateInstance(System.ComponentModel.Component Owner)
     {
-        object Result = (TUniUpdateSQL)(new TUniUpdateSQL(Owner));
+        object Result = new TUniUpdateSQL(Owner);
         return Result;
     }
 

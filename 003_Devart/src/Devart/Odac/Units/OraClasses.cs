@@ -420,11 +420,11 @@ namespace Devart.Odac.Units
             // 06:00.
             if (value < (Elrevia.Delphi.TDateTime)0)
             {
-                value = (Elrevia.Delphi.TDateTime)(value - time);
+                value = value - time;
             }
             else
             {
-                value = (Elrevia.Delphi.TDateTime)(value + time);
+                value = value + time;
             }
             return value;
         }

@@ -43,7 +43,7 @@ namespace Devart.PgDac.Units {
         /// </summary>
         public static void InitializeKeywordLexems() {
             PgKeywordLexems = new TStringList();
-            PgKeywordLexems.Assign((TStrings)(CRParser.SQLKeywordLexems));
+            PgKeywordLexems.Assign(CRParser.SQLKeywordLexems);
             // The literal 1000 must stay equal to lxEXCEPT.
             PgKeywordLexems.AddObject("EXCEPT", 1000);
             PgKeywordLexems.AddObject("ONLY", 129);

@@ -27,7 +27,7 @@ namespace Devart.Sdac.Units
             // A copy of the generic table, so the shared one is never changed; re-sorted because
             // appended words land at the end.
             MSKeywordLexems = new TStringList();
-            MSKeywordLexems.Assign((TStrings)(CRParser.SQLKeywordLexems));
+            MSKeywordLexems.Assign(CRParser.SQLKeywordLexems);
             MSKeywordLexems.AddObject("ALTER", 1000);
             MSKeywordLexems.AddObject("COMPUTE", 1001);
             MSKeywordLexems.AddObject("CREATE", 1002);

@@ -389,7 +389,7 @@ public partial class PostgreSQLProviderDescriptor : TUniProvider.UniProviderClas
 		c = (TPgSQLConnection)(TDBAccessUtils.GetIConnection(TDBAccessUtils.DBAccessUtilsFactory.esx, Connection));
 		// The protocol's transport must be a TCRVioTcp; any other type makes this cast throw
 		// InvalidCastException.
-		Result = (IntPtr)(((TCRVioTcp)(c.GetProtocol().Net.Vio)).GetSocket());
+		Result = ((TCRVioTcp)(c.GetProtocol().Net.Vio)).GetSocket();
 		return Result;
 	}
 	/// <summary>
