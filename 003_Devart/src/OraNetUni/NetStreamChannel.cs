@@ -691,7 +691,7 @@ namespace OraNetUni
             {
                 var s23 = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 1, 4));
                 string u;
-                if (Elrevia.Delphi.Units.System.CompareStr(s23, (string)null) != 0)
+                if (Elrevia.Delphi.Units.System.CompareStr(s23, null) != 0)
                 {
                     u = s23.ToUpper();
                 }
@@ -709,7 +709,7 @@ namespace OraNetUni
                 {
                     var E_ = Elrevia.Delphi.Units.System.AnsiToString(Elrevia.Delphi.Units.System.AnsiCopy(s.Data, 1, 3));
                     string M;
-                    if (Elrevia.Delphi.Units.System.CompareStr(E_, (string)null) != 0)
+                    if (Elrevia.Delphi.Units.System.CompareStr(E_, null) != 0)
                     {
                         M = E_.ToUpper();
                     }

@@ -297,11 +297,11 @@ namespace Devart.Dac {
                 this.FUrl = this.FUrl + "/";
             }
             Arguments = Elrevia.Vcl.Units.SysUtils.Format(this.FUrl + "?a=c&s=%s&p=%d&id=%s", new System.Object[] {
-                (object)hostname,
+                hostname,
                 (int)port,
                 DocumentTitle});
             this.FTestUrl = Elrevia.Vcl.Units.SysUtils.Format(this.FUrl + "?a=t&s=%s&p=%d&id=%s", new System.Object[] {
-                (object)hostname,
+                hostname,
                 (int)port,
                 DocumentTitle});
             this.FPortID = 0;
@@ -426,7 +426,7 @@ namespace Devart.Dac {
                     Elrevia.Delphi.Units.System.CurrentException = WrappedException;
                     Elrevia.Delphi.Units.System.CurrentException = null;
                 }
-                System.Object ExceptionObject = (System.Object)this.FThreadException;
+                System.Object ExceptionObject = this.FThreadException;
                 Elrevia.Vcl.Units.SysUtils.FreeAndNil(ref ExceptionObject);
                 this.FThreadException = ExceptionObject as System.Exception;
                 System.Object TimerObject = this.FNotificationTimer;

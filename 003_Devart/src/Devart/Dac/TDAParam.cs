@@ -251,7 +251,7 @@ namespace Devart.Dac
 			}
 			else if (this.IsBlobDataType())
 			{
-				if (!((object) this.FParamObject is TBlob))
+				if (!(this.FParamObject is TBlob))
 				{
 					AssertionFailure("Assertion failure", 4847);
 				}
@@ -296,7 +296,7 @@ namespace Devart.Dac
 			}
 			else if (this.IsBlobDataType())
 			{
-				if (!((object) this.FParamObject is TBlob))
+				if (!(this.FParamObject is TBlob))
 				{
 					AssertionFailure("Assertion failure", 4876);
 				}
@@ -687,7 +687,7 @@ namespace Devart.Dac
 		protected internal override void AssignTo(MarshalByRefObject Dest)
 		{
 			// A field receives this.Value, which for blob types is the blob's text.
-			if ((object) Dest is TField)
+			if (Dest is TField)
 			{
 				((TField) (object) Dest).Value = this.Value;
 			}
@@ -732,7 +732,7 @@ namespace Devart.Dac
 		
 		public override void Assign(MarshalByRefObject Source)
 		{
-			if ((object) Source is TDAParam)
+			if (Source is TDAParam)
 			{
 				this.AssignParam((TParam) (object) Source);
 				base.Size = (int) ((object) Source as TParam).Size;
@@ -743,15 +743,15 @@ namespace Devart.Dac
 				this.ParamObject = ((TDAParam) (object) Source).ParamObject;
 				this.National = ((TDAParam) (object) Source).National;
 			}
-			else if ((object) Source is TParam)
+			else if (Source is TParam)
 			{
 				this.AssignParam((TParam) (object) Source);
 			}
-			else if ((object) Source is TField)
+			else if (Source is TField)
 			{
 				this.AssignField((TField) (object) Source);
 			}
-			else if ((object) Source is TStrings)
+			else if (Source is TStrings)
 			{
 				// A string list becomes a memo holding its Text, with its lines joined by line
 				// breaks.
@@ -811,7 +811,7 @@ namespace Devart.Dac
 				}
 				// A null variant, or a bytes field that reports null, clears the parameter instead
 				// of storing the variant.
-				if (Variants.VarIsNull(Value) || (object) Field is TBytesField && Field.IsNull)
+				if (Variants.VarIsNull(Value) || Field is TBytesField && Field.IsNull)
 				{
 					this.Clear();
 				}

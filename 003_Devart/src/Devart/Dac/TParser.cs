@@ -93,7 +93,7 @@ namespace Devart.Dac
                 StartBlockPos = FLexemPos;
             if (StartBlockPos > Pos || StartBlockPos == -1)
             {
-                if ((FCurrentBlock ?? "") != ((string)""))
+                if ((FCurrentBlock ?? "") != "")
                     StartBlockPos = Pos;
             }
 
@@ -296,7 +296,7 @@ namespace Devart.Dac
             int Result = InternalGetNext();
             if (Result > 0)
             {
-                if ((FLexem ?? "") == ((string)""))
+                if ((FLexem ?? "") == "")
                     Runtime._Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRParser.pas", 953);
                 Lexem = FLexem;
             }
@@ -356,9 +356,9 @@ namespace Devart.Dac
                     Result = GetNext( out buf);
                     if (Result == -102)
                     {
-                        if ((buf ?? "") == ((string)"("))
+                        if ((buf ?? "") == "(")
                             BracketCount++;
-                        else if ((buf ?? "") == ((string)")"))
+                        else if ((buf ?? "") == ")")
                             BracketCount--;
                     }
                     if (Result == Code && BracketCount == 0)
@@ -385,9 +385,9 @@ namespace Devart.Dac
                 Result = GetNext(out buf);
                 if (Result == -102)
                 {
-                    if ((buf ?? "") == ((string)"("))
+                    if ((buf ?? "") == "(")
                         BracketCount++;
-                    else if ((buf ?? "") == ((string)")"))
+                    else if ((buf ?? "") == ")")
                         BracketCount--;
                 }
                 else if (BracketCount == 0)
@@ -715,7 +715,7 @@ namespace Devart.Dac
         protected internal int InternalGetNext()
         {
             int Result = 0;
-            bool CheckLexems = (FDesiredLexem ?? "") != ((string)"");
+            bool CheckLexems = (FDesiredLexem ?? "") != "";
             OldOldPos = OldPos;
             // OldPos and FPrevBegLine are stored as absolute positions including Offset. Pos and
             // FCurrBegLine stay relative to the rebased window.

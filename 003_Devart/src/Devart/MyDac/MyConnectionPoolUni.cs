@@ -70,7 +70,7 @@ namespace Devart.MyDac
 				Result.SetProp(prUseUnicode, (object)((TMyConnectionParameters)this.ConnectionParameters).UseUnicode);
 				Result.SetProp(prCharset, (object)((TMyConnectionParameters)this.ConnectionParameters).Charset);
 				// The protocol is stored as an integer, through its byte value.
-				Result.SetProp(prProtocol, (object)(int)((byte)((TMyConnectionParameters)this.ConnectionParameters).Protocol));
+				Result.SetProp(prProtocol, (int)((byte)((TMyConnectionParameters)this.ConnectionParameters).Protocol));
 				Result.IOHandler = ConnectionParameters.IOHandler;
 				Result.HttpOptions = ConnectionParameters.HttpOptions;
 				Result.SetProp(prSSL_Cipher, (object)((TMyConnectionParameters)this.ConnectionParameters).SSL_Cipher);

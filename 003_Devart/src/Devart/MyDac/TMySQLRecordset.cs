@@ -1353,7 +1353,7 @@ namespace Devart.MyDac {
             pBnd.buffer_length = (FieldDesc.Length + 1u) * 3u;
             break;
           default:
-            Elrevia.Delphi.Units.System.Assert(false, Elrevia.Vcl.Units.SysUtils.Format("Invalid internal field type $%X (%d) for field %s", new object[] {((object)DT), ((object)DT), ((object)FieldDesc.Name)}), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5084);
+            Elrevia.Delphi.Units.System.Assert(false, Elrevia.Vcl.Units.SysUtils.Format("Invalid internal field type $%X (%d) for field %s", new object[] {DT, DT, FieldDesc.Name}), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5084);
             break;
         }
       }
@@ -1697,7 +1697,7 @@ namespace Devart.MyDac {
           for (; Offsets.ValueArr[Pos + Offsets.ValueArrOff] != 58; Pos = Pos + 1) {
             if (Pos >= 4) {
               Elrevia.Delphi.AnsiString ValueStr = RowState.API._mysql_fetch_value_str(FieldState.row, ((uint)(FieldState.FieldIdx)));
-              Elrevia.Vcl.Units.Db.DatabaseErrorFmt("Wrong time format. Field %s, value %s", new object[] {((object)FieldState.Field.Name), ((object)ValueStr)}, null);
+              Elrevia.Vcl.Units.Db.DatabaseErrorFmt("Wrong time format. Field %s, value %s", new object[] {FieldState.Field.Name, ValueStr}, null);
             }
           }
           @Res = (Elrevia.Delphi.TDateTime)((ParseDigits(ref Offsets, Pos + 1, 2) * 60 + ParseDigits(ref Offsets, Pos + 4, 2)) / 86400d);

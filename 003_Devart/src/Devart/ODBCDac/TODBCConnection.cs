@@ -375,7 +375,7 @@ namespace Devart.ODBCDac
 				
 				
 				case 1004:
-					Value = (Object)FDSNType;
+					Value = FDSNType;
 					break;
 				
 				

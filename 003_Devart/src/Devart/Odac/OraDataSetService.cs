@@ -517,7 +517,7 @@ namespace Devart.Odac
                     if (ANewColumn.TableIndex != -1)
                       @params.Tables[ANewColumn.TableIndex].Flag = 0;
                     if (Self.FDataSet.Options.DefaultValues && (ANewColumn.TableIndex == Self.FUpdatingTableInfoIdx))
-                      ANewColumn.Expr = GetDefaultExpression(((string)@params.Query.Fields[3].AsString), ((string)@params.Query.Fields[4].AsString));
+                      ANewColumn.Expr = GetDefaultExpression(@params.Query.Fields[3].AsString, @params.Query.Fields[4].AsString);
                   }
                   else
                     if (ANewColumn != null && AColumn.TableIndex != -1) break;
@@ -544,7 +544,7 @@ namespace Devart.Odac
                 {
                   AColumn.Described = true;
                   if (Self.FDataSet.Options.DefaultValues)
-                    AColumn.Expr = GetDefaultExpression(((string)@params.Query.Fields[3].AsString), ((string)@params.Query.Fields[4].AsString));
+                    AColumn.Expr = GetDefaultExpression(@params.Query.Fields[3].AsString, @params.Query.Fields[4].AsString);
                   // A column with no table is attached to the first listed table whose schema and
                   // name equal the located row's owner and table.
                   if (AColumn.TableIndex == -1)

@@ -147,7 +147,7 @@ namespace Devart.Odac
 		public object UnpackMessage([Elrevia.Vcl.Variant()] ref object Item)
 		{
 			Item = UnpackMessage();
-			object result = (object)global::Elrevia.Vcl.Units.Variants.VarIsNull(Item);
+			object result = global::Elrevia.Vcl.Units.Variants.VarIsNull(Item);
 			return result;
 		}
 		/// <summary>

@@ -602,7 +602,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraObject result;
-    if ((object)AttrVal is TOraObject) result=(object)AttrVal as TOraObject;
+    if (AttrVal is TOraObject) result=(object)AttrVal as TOraObject;
     else
       throw new EConvertError("Cannot convert type to Object");
     return result;
@@ -612,7 +612,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraArray result;
-    if ((object)AttrVal is TOraArray) result=(object)AttrVal as TOraArray;
+    if (AttrVal is TOraArray) result=(object)AttrVal as TOraArray;
     else
       throw new EConvertError("Cannot convert type to Array");
     return result;
@@ -622,7 +622,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraLob result;
-    if ((object)AttrVal is TOraLob) result=(object)AttrVal as TOraLob;
+    if (AttrVal is TOraLob) result=(object)AttrVal as TOraLob;
     else
       throw new EConvertError("Cannot convert type to Lob");
     return result;
@@ -632,7 +632,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraTimeStamp result;
-    if ((object)AttrVal is TOraTimeStamp) result=(object)AttrVal as TOraTimeStamp;
+    if (AttrVal is TOraTimeStamp) result=(object)AttrVal as TOraTimeStamp;
     else
       throw new EConvertError("Cannot convert type to TimeStamp");
     return result;
@@ -642,7 +642,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraInterval result;
-    if ((object)AttrVal is TOraInterval) result=(object)AttrVal as TOraInterval;
+    if (AttrVal is TOraInterval) result=(object)AttrVal as TOraInterval;
     else
       throw new EConvertError("Cannot convert type to Interval");
     return result;

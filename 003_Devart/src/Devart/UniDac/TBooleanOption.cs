@@ -47,11 +47,11 @@ namespace Devart.UniDac
             // becomes false without an error.
             if (Devart.Dac.Units.CRFunctions._SameText(Elrevia.Vcl.Units.SysUtils.Trim(Value), "True"))
             {
-                result = ((object)Elrevia.Vcl.VariantHelper.op_Implicit(true));
+                result = Elrevia.Vcl.VariantHelper.op_Implicit(true);
             }
             else
             {
-                result = ((object)Elrevia.Vcl.VariantHelper.op_Implicit(false));
+                result = Elrevia.Vcl.VariantHelper.op_Implicit(false);
             }
             return result;
         }

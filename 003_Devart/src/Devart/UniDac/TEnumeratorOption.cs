@@ -89,7 +89,7 @@ namespace Devart.UniDac
                 _val = "_" + _val;
             }
             // The ordinal from GetEnumValue is cast with VarCast to variant type 17.
-            Elrevia.Vcl.Units.Variants.VarCast(ref result, ((object)Elrevia.Vcl.VariantHelper.op_Implicit(Elrevia.Vcl.Units.TypInfo.GetEnumValue(this.FTypeInfo, _val))), 17);
+            Elrevia.Vcl.Units.Variants.VarCast(ref result, Elrevia.Vcl.VariantHelper.op_Implicit(Elrevia.Vcl.Units.TypInfo.GetEnumValue(this.FTypeInfo, _val)), 17);
             return result;
         }
         

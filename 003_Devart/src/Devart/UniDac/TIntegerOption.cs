@@ -32,7 +32,7 @@ namespace Devart.UniDac
             object result;
             // Surrounding spaces are trimmed. StrToInt raises on text that is not an integer, so
             // run CheckValue first.
-            result = (object)Elrevia.Vcl.VariantHelper.op_Implicit(Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Value)));
+            result = Elrevia.Vcl.VariantHelper.op_Implicit(Elrevia.Vcl.Units.SysUtils.StrToInt(Elrevia.Vcl.Units.SysUtils.Trim(Value)));
             return result;
         }
 

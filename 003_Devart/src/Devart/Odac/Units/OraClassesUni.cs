@@ -925,7 +925,7 @@ namespace Devart.Odac.Units
         object exception = !(ex is RuntimeWrappedException) ? ex : ((RuntimeWrappedException) ex).WrappedException;
         Elrevia.Delphi.Units.System.CurrentException = exception;
         if (Classes.ApplicationHandleException != null)
-          Classes.ApplicationHandleException((object) null);
+          Classes.ApplicationHandleException(null);
         Elrevia.Delphi.Units.System.CurrentException = null;
       }
       return Result;

@@ -80,33 +80,33 @@ namespace Devart.Odac.Units
             OraParserUni.OraKeywordLexems.Assign((MarshalByRefObject)CRParser.SQLKeywordLexems);
             // Each word carries its lexem code in the object slot, with the ushort widened to int.
             // Code that reads the slot must unbox it as int.
-            OraParserUni.OraKeywordLexems.AddObject(("ALTER"), (object)(int)OraParserUni.lxALTER);
-            OraParserUni.OraKeywordLexems.AddObject(("BODY"), (object)(int)OraParserUni.lxBODY);
-            OraParserUni.OraKeywordLexems.AddObject(("CONNECT"), (object)(int)OraParserUni.lxCONNECT);
-            OraParserUni.OraKeywordLexems.AddObject(("CREATE"), (object)(int)OraParserUni.lxCREATE);
-            OraParserUni.OraKeywordLexems.AddObject(("DECLARE"), (object)(int)OraParserUni.lxDECLARE);
-            OraParserUni.OraKeywordLexems.AddObject(("DEFINE"), (object)(int)OraParserUni.lxDEFINE);
-            OraParserUni.OraKeywordLexems.AddObject(("DISCONNECT"), (object)(int)OraParserUni.lxDISCONNECT);
-            OraParserUni.OraKeywordLexems.AddObject(("END"), (object)(int)OraParserUni.lxEND);
-            OraParserUni.OraKeywordLexems.AddObject(("EXIT"), (object)(int)OraParserUni.lxEXIT);
-            OraParserUni.OraKeywordLexems.AddObject(("EXPLAIN"), (object)(int)OraParserUni.lxEXPLAIN);
-            OraParserUni.OraKeywordLexems.AddObject(("FUNCTION"), (object)(int)OraParserUni.lxFUNCTION);
-            OraParserUni.OraKeywordLexems.AddObject(("JAVA"), (object)(int)OraParserUni.lxJAVA);
-            OraParserUni.OraKeywordLexems.AddObject(("PACKAGE"), (object)(int)OraParserUni.lxPACKAGE);
+            OraParserUni.OraKeywordLexems.AddObject(("ALTER"), (int)OraParserUni.lxALTER);
+            OraParserUni.OraKeywordLexems.AddObject(("BODY"), (int)OraParserUni.lxBODY);
+            OraParserUni.OraKeywordLexems.AddObject(("CONNECT"), (int)OraParserUni.lxCONNECT);
+            OraParserUni.OraKeywordLexems.AddObject(("CREATE"), (int)OraParserUni.lxCREATE);
+            OraParserUni.OraKeywordLexems.AddObject(("DECLARE"), (int)OraParserUni.lxDECLARE);
+            OraParserUni.OraKeywordLexems.AddObject(("DEFINE"), (int)OraParserUni.lxDEFINE);
+            OraParserUni.OraKeywordLexems.AddObject(("DISCONNECT"), (int)OraParserUni.lxDISCONNECT);
+            OraParserUni.OraKeywordLexems.AddObject(("END"), (int)OraParserUni.lxEND);
+            OraParserUni.OraKeywordLexems.AddObject(("EXIT"), (int)OraParserUni.lxEXIT);
+            OraParserUni.OraKeywordLexems.AddObject(("EXPLAIN"), (int)OraParserUni.lxEXPLAIN);
+            OraParserUni.OraKeywordLexems.AddObject(("FUNCTION"), (int)OraParserUni.lxFUNCTION);
+            OraParserUni.OraKeywordLexems.AddObject(("JAVA"), (int)OraParserUni.lxJAVA);
+            OraParserUni.OraKeywordLexems.AddObject(("PACKAGE"), (int)OraParserUni.lxPACKAGE);
             // The order of the adds does not matter, because the whole list is sorted at the end.
-            OraParserUni.OraKeywordLexems.AddObject(("PAUSE"), (object)(int)OraParserUni.lxPAUSE);
-            OraParserUni.OraKeywordLexems.AddObject(("PARTITION"), (object)(int)OraParserUni.lxPARTITION);
-            OraParserUni.OraKeywordLexems.AddObject(("PROCEDURE"), (object)(int)OraParserUni.lxPROCEDURE);
-            OraParserUni.OraKeywordLexems.AddObject(("PROMPT"), (object)(int)OraParserUni.lxPROMPT);
-            OraParserUni.OraKeywordLexems.AddObject(("QUIT"), (object)(int)OraParserUni.lxQUIT);
-            OraParserUni.OraKeywordLexems.AddObject(("REM"), (object)(int)OraParserUni.lxREM);
-            OraParserUni.OraKeywordLexems.AddObject(("REMARK"), (object)(int)OraParserUni.lxREMARK);
-            OraParserUni.OraKeywordLexems.AddObject(("REPLACE"), (object)(int)OraParserUni.lxREPLACE);
-            OraParserUni.OraKeywordLexems.AddObject(("START"), (object)(int)OraParserUni.lxSTART);
-            OraParserUni.OraKeywordLexems.AddObject(("TRIGGER"), (object)(int)OraParserUni.lxTRIGGER);
-            OraParserUni.OraKeywordLexems.AddObject(("TYPE"), (object)(int)OraParserUni.lxTYPE);
-            OraParserUni.OraKeywordLexems.AddObject(("UNDEFINE"), (object)(int)OraParserUni.lxUNDEFINE);
-            OraParserUni.OraKeywordLexems.AddObject(("WRAPPED"), (object)(int)OraParserUni.lxWRAPPED);
+            OraParserUni.OraKeywordLexems.AddObject(("PAUSE"), (int)OraParserUni.lxPAUSE);
+            OraParserUni.OraKeywordLexems.AddObject(("PARTITION"), (int)OraParserUni.lxPARTITION);
+            OraParserUni.OraKeywordLexems.AddObject(("PROCEDURE"), (int)OraParserUni.lxPROCEDURE);
+            OraParserUni.OraKeywordLexems.AddObject(("PROMPT"), (int)OraParserUni.lxPROMPT);
+            OraParserUni.OraKeywordLexems.AddObject(("QUIT"), (int)OraParserUni.lxQUIT);
+            OraParserUni.OraKeywordLexems.AddObject(("REM"), (int)OraParserUni.lxREM);
+            OraParserUni.OraKeywordLexems.AddObject(("REMARK"), (int)OraParserUni.lxREMARK);
+            OraParserUni.OraKeywordLexems.AddObject(("REPLACE"), (int)OraParserUni.lxREPLACE);
+            OraParserUni.OraKeywordLexems.AddObject(("START"), (int)OraParserUni.lxSTART);
+            OraParserUni.OraKeywordLexems.AddObject(("TRIGGER"), (int)OraParserUni.lxTRIGGER);
+            OraParserUni.OraKeywordLexems.AddObject(("TYPE"), (int)OraParserUni.lxTYPE);
+            OraParserUni.OraKeywordLexems.AddObject(("UNDEFINE"), (int)OraParserUni.lxUNDEFINE);
+            OraParserUni.OraKeywordLexems.AddObject(("WRAPPED"), (int)OraParserUni.lxWRAPPED);
             // This sort must come after the last AddObject. It uses CRParser.CRCmpStrings so the
             // table is ordered by the parser's own comparison.
             OraParserUni.OraKeywordLexems.CustomSort(new TStringListSortCompare(CRParser.CRCmpStrings));

@@ -149,12 +149,12 @@ namespace Devart.UniDac.SQLServer
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)true));
+        }, true));
                 this.FConnectionOptions.Add(new TBooleanOption("Encrypt", 1018, new ClassReference[2]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)false));
+        }, false));
                 // Besides the connection classes, the server enumerator and the connect dialog
                 // service are listed here as well. Removing one of them from this array drops that
                 // class from the option.
@@ -164,13 +164,13 @@ namespace Devart.UniDac.SQLServer
           TMSConnectionParameters.MSConnectionParametersFactory.prototype,
           TMSServerEnumerator.ServerEnumeratorFactory.fbp,
           TMSConnectDialogService.ConnectDialogServiceFactory.fby
-        }, (object)TOLEDBProvider.prAuto, typeof(TOLEDBProvider)));
+        }, TOLEDBProvider.prAuto, typeof(TOLEDBProvider)));
                 this.FConnectionOptions.Add(new TEnumeratorOption("Authentication", 1002, new ClassReference[3]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype,
           TMSConnectDialogService.ConnectDialogServiceFactory.fby
-        }, (object)TMSAuthentication.auServer, typeof(TMSAuthentication)));
+        }, TMSAuthentication.auServer, typeof(TMSAuthentication)));
                 // Defaults are boxed as sbyte, short or byte depending on the literal. A reader
                 // that unboxes one straight to int gets InvalidCastException, so it must convert
                 // the value instead.
@@ -179,37 +179,37 @@ namespace Devart.UniDac.SQLServer
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)""));
+        }, ""));
                 this.FConnectionOptions.Add(new TBooleanOption("PersistSecurityInfo", 1030, new ClassReference[2]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)false));
+        }, false));
                 this.FConnectionOptions.Add(new TBooleanOption("AutoTranslate", 1026, new ClassReference[2]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)true));
+        }, true));
                 this.FConnectionOptions.Add(new TStringOption("NetworkLibrary", 1019, new ClassReference[2]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)""));
+        }, ""));
                 this.FConnectionOptions.Add(new TStringOption("ApplicationName", 1023, new ClassReference[2]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)""));
+        }, ""));
                 this.FConnectionOptions.Add(new TStringOption("WorkstationID", 1024, new ClassReference[2]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)""));
+        }, ""));
                 this.FConnectionOptions.Add(new TIntegerOption("PacketSize", 1020, new ClassReference[2]
         {
           TOLEDBConnection.ConnectionSelfType.faq,
           TMSConnectionParameters.MSConnectionParametersFactory.prototype
-        }, (object)(short)4096));
+        }, (short)4096));
                 this.FConnectionOptions.Add(new TStringOption("InitialFileName", 1031, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)""));
                 this.FConnectionOptions.Add(new TBooleanOption("MultipleActiveResultSets", 1032, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)false));
                 this.FConnectionOptions.Add(new TStringOption("FailoverPartner", 1040, new ClassReference[1] { TOLEDBConnection.ConnectionSelfType.faq }, (object)""));

@@ -93,33 +93,33 @@ namespace Devart.UniDac.DB2.Units
             // starting with __ cover date, time and timestamp literals. The list is unsorted, so
             // entries keep the order they were added in.
             DB2Functions = new TStringList();
-            ((TStrings) DB2Functions).AddObject("USER", ((object) "USER"));
-            ((TStrings) DB2Functions).AddObject("CHAR_LENGTH", ((object) "LENGTH(%s)"));
-            ((TStrings) DB2Functions).AddObject("LOCATE", ((object) "POSSTR(%1:s, %0:s)"));
-            ((TStrings) DB2Functions).AddObject("SUBSTRING", ((object) "SUBSTR(%s, %s, %s)"));
-            ((TStrings) DB2Functions).AddObject("CONCAT", ((object) "%s || %s"));
-            ((TStrings) DB2Functions).AddObject("CHAR", ((object) "CHR(%s)"));
-            ((TStrings) DB2Functions).AddObject("TRIM", ((object) "TRIM(%s)"));
-            ((TStrings) DB2Functions).AddObject("TRUNCATE", ((object) "TRUNCATE(%s, %s)"));
-            ((TStrings) DB2Functions).AddObject("CEILING", ((object) "CEILING(%s)"));
-            ((TStrings) DB2Functions).AddObject("CURRENT_DATE", ((object) "CURRENT_DATE"));
-            ((TStrings) DB2Functions).AddObject("YEAR", ((object) "YEAR(%s)"));
-            ((TStrings) DB2Functions).AddObject("MONTH", ((object) "MONTH(%s)"));
-            ((TStrings) DB2Functions).AddObject("DAY", ((object) "DAY(%s)"));
-            ((TStrings) DB2Functions).AddObject("__DATE_TIME_LITERAL", ((object) "CAST(%s AS TIMESTAMP)"));
-            ((TStrings) DB2Functions).AddObject("__DATE_LITERAL", ((object) "CAST(%s AS DATE)"));
-            ((TStrings) DB2Functions).AddObject("__TIME_LITERAL", ((object) "CAST(%s AS TIME)"));
-            ((TStrings) DB2Functions).AddObject("TODATE", ((object) "CAST(%s AS TIMESTAMP)"));
-            ((TStrings) DB2Functions).AddObject("TONUMBER", ((object) "CAST(%s AS DOUBLE)"));
-            ((TStrings) DB2Functions).AddObject("TOCHAR", ((object) "CAST(%s AS VARCHAR)"));
+            ((TStrings) DB2Functions).AddObject("USER", "USER");
+            ((TStrings) DB2Functions).AddObject("CHAR_LENGTH", "LENGTH(%s)");
+            ((TStrings) DB2Functions).AddObject("LOCATE", "POSSTR(%1:s, %0:s)");
+            ((TStrings) DB2Functions).AddObject("SUBSTRING", "SUBSTR(%s, %s, %s)");
+            ((TStrings) DB2Functions).AddObject("CONCAT", "%s || %s");
+            ((TStrings) DB2Functions).AddObject("CHAR", "CHR(%s)");
+            ((TStrings) DB2Functions).AddObject("TRIM", "TRIM(%s)");
+            ((TStrings) DB2Functions).AddObject("TRUNCATE", "TRUNCATE(%s, %s)");
+            ((TStrings) DB2Functions).AddObject("CEILING", "CEILING(%s)");
+            ((TStrings) DB2Functions).AddObject("CURRENT_DATE", "CURRENT_DATE");
+            ((TStrings) DB2Functions).AddObject("YEAR", "YEAR(%s)");
+            ((TStrings) DB2Functions).AddObject("MONTH", "MONTH(%s)");
+            ((TStrings) DB2Functions).AddObject("DAY", "DAY(%s)");
+            ((TStrings) DB2Functions).AddObject("__DATE_TIME_LITERAL", "CAST(%s AS TIMESTAMP)");
+            ((TStrings) DB2Functions).AddObject("__DATE_LITERAL", "CAST(%s AS DATE)");
+            ((TStrings) DB2Functions).AddObject("__TIME_LITERAL", "CAST(%s AS TIME)");
+            ((TStrings) DB2Functions).AddObject("TODATE", "CAST(%s AS TIMESTAMP)");
+            ((TStrings) DB2Functions).AddObject("TONUMBER", "CAST(%s AS DOUBLE)");
+            ((TStrings) DB2Functions).AddObject("TOCHAR", "CAST(%s AS VARCHAR)");
             // Macros map a name to its DB2 text. PROVIDER gives DB2, and DATETIME gives TIMESTAMP
             // to match the casts above.
             DB2Macros = new TStringList();
-            ((TStrings) DB2Macros).AddObject("PROVIDER", ((object) "DB2"));
-            ((TStrings) DB2Macros).AddObject("DB2", ((object) ""));
-            ((TStrings) DB2Macros).AddObject("DATETIME", ((object) "TIMESTAMP"));
-            ((TStrings) DB2Macros).AddObject("DOUBLE", ((object) "DOUBLE"));
-            ((TStrings) DB2Macros).AddObject("VARCHAR", ((object) "VARCHAR"));
+            ((TStrings) DB2Macros).AddObject("PROVIDER", "DB2");
+            ((TStrings) DB2Macros).AddObject("DB2", "");
+            ((TStrings) DB2Macros).AddObject("DATETIME", "TIMESTAMP");
+            ((TStrings) DB2Macros).AddObject("DOUBLE", "DOUBLE");
+            ((TStrings) DB2Macros).AddObject("VARCHAR", "VARCHAR");
         }
     }
 }
