@@ -95,44 +95,44 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static string ClassName(CryptoBaseClass Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool ClassNameIs(CryptoBaseClass Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(CryptoBaseClass Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethod(4u)]
 		public static System.Type ClassInfo(CryptoBaseClass Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool InheritsFrom(CryptoBaseClass Self, ClassReference AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference) Self, (ClassReference) AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress(CryptoBaseClass Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethod(4u)]
 		public static string MethodName(CryptoBaseClass Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)

@@ -43,19 +43,19 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static Exception CreateFmt(DbCodedExceptionClass Self, [In] string Msg, [In] params object[] Args)
 		{
-			return Elrevia.Vcl.ExceptionHelper.CreateFmt((ClassReference) Self, Msg, Args);
+			return Elrevia.Vcl.ExceptionHelper.CreateFmt(Self, Msg, Args);
 		}
 		
 		[TMethod(4u)]
 		public static Exception CreateHelp(DbCodedExceptionClass Self, [In] string Msg, int AHelpContext)
 		{
-			return Elrevia.Vcl.ExceptionHelper.CreateHelp((ClassReference) Self, Msg, AHelpContext);
+			return Elrevia.Vcl.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
 		}
 		
 		[TMethod(4u)]
 		public static Exception CreateFmtHelp(DbCodedExceptionClass Self, [In] string Msg, [In] object[] Args, int AHelpContext)
 		{
-			return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp((ClassReference) Self, Msg, Args, AHelpContext);
+			return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
 		}
 		
 		/// <summary>
@@ -79,44 +79,44 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static string ClassName(DbCodedExceptionClass Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool ClassNameIs(DbCodedExceptionClass Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(DbCodedExceptionClass Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethod(4u)]
 		public static System.Type ClassInfo(DbCodedExceptionClass Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool InheritsFrom(DbCodedExceptionClass Self, ClassReference AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference) Self, (ClassReference) AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress(DbCodedExceptionClass Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethod(4u)]
 		public static string MethodName(DbCodedExceptionClass Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)

@@ -35,13 +35,13 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static Exception CreateFmt(EInternalErrorFactory Self, [In] string Msg, [In] params object[] Args)
 		{
-			return Elrevia.Vcl.ExceptionHelper.CreateFmt((ClassReference) Self, Msg, Args);
+			return Elrevia.Vcl.ExceptionHelper.CreateFmt(Self, Msg, Args);
 		}
 		
 		[TMethod(4u)]
 		public static Exception CreateHelp(EInternalErrorFactory Self, [In] string Msg, int AHelpContext)
 		{
-			return Elrevia.Vcl.ExceptionHelper.CreateHelp((ClassReference) Self, Msg, AHelpContext);
+			return Elrevia.Vcl.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
 		}
 		
 		/// <summary>
@@ -50,7 +50,7 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static Exception CreateFmtHelp(EInternalErrorFactory Self, [In] string Msg, [In] object[] Args, int AHelpContext)
 		{
-			return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp((ClassReference) Self, Msg, Args, AHelpContext);
+			return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
 		}
 		
 		/// <summary>
@@ -77,44 +77,44 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static string ClassName(EInternalErrorFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool ClassNameIs(EInternalErrorFactory Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(EInternalErrorFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethod(4u)]
 		public static System.Type ClassInfo(EInternalErrorFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool InheritsFrom(EInternalErrorFactory Self, ClassReference AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference) Self, (ClassReference) AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress(EInternalErrorFactory Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethod(4u)]
 		public static string MethodName(EInternalErrorFactory Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)

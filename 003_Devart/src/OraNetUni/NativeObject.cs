@@ -23,7 +23,7 @@ namespace OraNetUni
 		// The handle is created on first use and cached, so every Handle read returns the same
 		// value until Dispose frees it.
 		if (GcHandle == (IntPtr)IntPtr.Zero)
-			GcHandle = (IntPtr)MemUtils.AllocGCHandle(this, false);
+			GcHandle = MemUtils.AllocGCHandle(this, false);
 		result = GcHandle;
 		return result;
 	}
@@ -87,44 +87,44 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static string ClassName ( NetChannelFactory Self )
 		{
-			return (TObjectHelper.ClassName((ClassReference)Self));
+			return (TObjectHelper.ClassName(Self));
 		}
 
 		[TMethod(4u)]
 		public static bool ClassNameIs ( NetChannelFactory Self, [In] string Name )
 		{
-			return (TObjectHelper.ClassNameIs((ClassReference)Self, Name));
+			return (TObjectHelper.ClassNameIs(Self, Name));
 		}
 
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent ( NetChannelFactory Self )
 		{
-			return (TObjectHelper.ClassParent((ClassReference)Self));
+			return (TObjectHelper.ClassParent(Self));
 		}
 
 		[TMethod(4u)]
 		public static Type ClassInfo ( NetChannelFactory Self )
 		{
-			return (TObjectHelper.ClassInfo((ClassReference)Self));
+			return (TObjectHelper.ClassInfo(Self));
 		}
 
 		[TMethod(4u)]
 		public static bool InheritsFrom ( NetChannelFactory Self, ClassReference AClass )
 		{
-			return (TObjectHelper.InheritsFrom((ClassReference)Self, AClass));
+			return (TObjectHelper.InheritsFrom(Self, AClass));
 		}
 
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress ( NetChannelFactory Self, [In] string AName )
 		{
-			return (TObjectHelper.MethodAddress((ClassReference)Self, AName));
+			return (TObjectHelper.MethodAddress(Self, AName));
 		}
 
 		[TMethod(4u)]
 		public static string MethodName ( NetChannelFactory Self, MemberInfo ACode )
 		{
-			return (TObjectHelper.MethodName((ClassReference)Self, ACode));
+			return (TObjectHelper.MethodName(Self, ACode));
 		}
 
 		public object FieldAddress ( [In] string AName )
@@ -253,8 +253,8 @@ namespace OraNetUni
 							p0 = NativeStringBuffer;
 							Marshal.FreeHGlobal(p0);
 						}
-						NativeStringBuffer = (IntPtr)Marshal.StringToHGlobalUni(UnicodeValue);
-						Marshal.WriteIntPtr(value, (IntPtr)NativeStringBuffer);
+						NativeStringBuffer = Marshal.StringToHGlobalUni(UnicodeValue);
+						Marshal.WriteIntPtr(value, NativeStringBuffer);
 						// The length is in bytes, excluding the terminator: two per UTF-16 unit,
 						// so "abc" gives 6. A null string reports 0.
 						Marshal.WriteInt32(valueLength, UnicodeValue != null ? UnicodeValue.Length * 2  : 0);
@@ -266,8 +266,8 @@ namespace OraNetUni
 							p2 = NativeStringBuffer;
 							Marshal.FreeHGlobal(p2);
 						}
-						NativeStringBuffer = (IntPtr)Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(AnsiValue.Data));
-						Marshal.WriteIntPtr(value, (IntPtr)NativeStringBuffer);
+						NativeStringBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(AnsiValue.Data));
+						Marshal.WriteIntPtr(value, NativeStringBuffer);
 						// The length is the byte count of AnsiValue.Data, or 0 when Data is null.
 						Marshal.WriteInt32(valueLength, AnsiValue.Data != null ? AnsiValue.Data.Length : 0);
 					}

@@ -318,7 +318,7 @@ namespace OraNetUni
                         WriteBuffer[WritePosition + 4] = buffer[offset + 4];
                         break;
                     default:
-                        System.Buffer.BlockCopy((System.Array)buffer, offset, (System.Array)WriteBuffer, WritePosition, chunk);
+                        System.Buffer.BlockCopy(buffer, offset, WriteBuffer, WritePosition, chunk);
                         break;
                 }
                 WritePosition += chunk;
@@ -416,7 +416,7 @@ namespace OraNetUni
                             buffer[offset + copied + 4] = ReadBuffer[ReadPosition + 4];
                             break;
                         default:
-                            System.Buffer.BlockCopy((System.Array)ReadBuffer, ReadPosition, (System.Array)buffer, offset + copied, chunk);
+                            System.Buffer.BlockCopy(ReadBuffer, ReadPosition, buffer, offset + copied, chunk);
                             break;
                     }
                     ReadPosition += chunk;
@@ -604,7 +604,7 @@ namespace OraNetUni
             if (length > 0)
             {
                 bytes = new byte[length];
-                System.Buffer.BlockCopy((System.Array)Value, 0, (System.Array)bytes, 0, length);
+                System.Buffer.BlockCopy(Value, 0, bytes, 0, length);
                 WriteBytes(bytes, 0, length);
             }
         }
@@ -1138,7 +1138,7 @@ namespace OraNetUni
             byte[] descriptorData = descriptor.Data;
             descriptorLength = descriptorData != null ? descriptorData.Length : 0;
             length = 34 + descriptorLength;
-            System.Array.Clear((System.Array)WriteBuffer, 0, length);
+            System.Array.Clear(WriteBuffer, 0, length);
             WriteBuffer[0] = (byte)(length / 256);
             WriteBuffer[1] = (byte)(length % 256);
             WriteBuffer[4] = 1;
@@ -1162,7 +1162,7 @@ namespace OraNetUni
             WriteBuffer[27] = 34;
             WriteBuffer[32] = 4;
             WriteBuffer[33] = 4;
-            System.Buffer.BlockCopy((System.Array)System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(descriptor.Data)), 0, (System.Array)WriteBuffer, 34, descriptorLength);
+            System.Buffer.BlockCopy(System.Text.Encoding.Default.GetBytes(Elrevia.Delphi.Units.System.AnsiToString(descriptor.Data)), 0, WriteBuffer, 34, descriptorLength);
             SendPacket(WriteBuffer, length);
         }
         public void SendAttach()
@@ -1215,38 +1215,38 @@ namespace OraNetUni
         [Elrevia.Delphi.TMethodAttribute(4/*Static*/)]
         public static string ClassName(OraNetUni.NetConnectionHandle.NetConnectionHandleFactory Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassName(Self);
         }
         [Elrevia.Delphi.TMethodAttribute(4/*Static*/)]
         public static bool ClassNameIs(OraNetUni.NetConnectionHandle.NetConnectionHandleFactory Self, [System.Runtime.InteropServices.In] string Name)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name);
+            return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
         }
         [Elrevia.Delphi.TMethodAttribute(4/*Static*/)]
         [return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
         public static Elrevia.Delphi.ClassReference ClassParent(OraNetUni.NetConnectionHandle.NetConnectionHandleFactory Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
         }
         [Elrevia.Delphi.TMethodAttribute(4/*Static*/)]
         public static System.Type ClassInfo(OraNetUni.NetConnectionHandle.NetConnectionHandleFactory Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
         }
         [Elrevia.Delphi.TMethodAttribute(4/*Static*/)]
         public static bool InheritsFrom(OraNetUni.NetConnectionHandle.NetConnectionHandleFactory Self, Elrevia.Delphi.ClassReference AClass)
         {
-            return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+            return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
         }
         [Elrevia.Delphi.TMethodAttribute(4/*Static*/)]
         public static System.Reflection.MemberInfo MethodAddress(OraNetUni.NetConnectionHandle.NetConnectionHandleFactory Self, [System.Runtime.InteropServices.In] string AName)
         {
-            return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName);
+            return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
         }
         [Elrevia.Delphi.TMethodAttribute(4/*Static*/)]
         public static string MethodName(OraNetUni.NetConnectionHandle.NetConnectionHandleFactory Self, System.Reflection.MemberInfo ACode)
         {
-            return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
+            return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([System.Runtime.InteropServices.In] string AName)
         {

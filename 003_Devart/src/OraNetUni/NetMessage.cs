@@ -271,38 +271,38 @@ Transport.ReadBytes(ref ValueBytes, 0, ValueBytes != null ? ValueBytes.Length : 
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
 	public static string ClassName(OraNetUni.NetMessage.NetPacketSenderFactory Self) {
-		return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference) Self);
+		return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 	}
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
 	public static bool ClassNameIs(OraNetUni.NetMessage.NetPacketSenderFactory Self, [System.Runtime.InteropServices.In] string Name) {
-		return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference) Self, Name);
+		return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 	}
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
 	[return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
 	public static Elrevia.Delphi.ClassReference ClassParent(OraNetUni.NetMessage.NetPacketSenderFactory Self) {
-		return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference) Self);
+		return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 	}
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
 	public static System.Type ClassInfo(OraNetUni.NetMessage.NetPacketSenderFactory Self) {
-		return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference) Self);
+		return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 	}
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
 	public static bool InheritsFrom(OraNetUni.NetMessage.NetPacketSenderFactory Self, Elrevia.Delphi.ClassReference AClass) {
-		return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference) Self, AClass);
+		return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 	}
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
 	public static System.Reflection.MemberInfo MethodAddress(OraNetUni.NetMessage.NetPacketSenderFactory Self, [System.Runtime.InteropServices.In] string AName) {
-		return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference) Self, AName);
+		return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 	}
 	
 	[Elrevia.Delphi.TMethodAttribute(4)]
 	public static string MethodName(OraNetUni.NetMessage.NetPacketSenderFactory Self, System.Reflection.MemberInfo ACode) {
-		return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference) Self, ACode);
+		return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 	}
 	
 	public object FieldAddress([System.Runtime.InteropServices.In] string AName) {

@@ -106,44 +106,44 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static string ClassName(NetReferenceHolderFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool ClassNameIs(NetReferenceHolderFactory Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(NetReferenceHolderFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethod(4u)]
 		public static System.Type ClassInfo(NetReferenceHolderFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool InheritsFrom(NetReferenceHolderFactory Self, ClassReference AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference) Self, (ClassReference) AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress(NetReferenceHolderFactory Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethod(4u)]
 		public static string MethodName(NetReferenceHolderFactory Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)

@@ -465,7 +465,7 @@ namespace OraNetUni
             AnsiStringHolder self;
             byte[] error_message_ptr;
 
-            ub4 row_count = (ub4)Packet.ReadUInt32();
+            ub4 row_count = Packet.ReadUInt32();
             errorCode = Packet.ReadUInt16();
             Packet.ReadUInt16();
             Packet.ReadUInt16();

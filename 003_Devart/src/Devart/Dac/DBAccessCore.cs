@@ -126,38 +126,38 @@ using Elrevia.Delphi;
 
     [TMethod(4u)]
     public static string ClassName(EventSenderFactory Self) {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(EventSenderFactory Self, [In] string Name) {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(EventSenderFactory Self) {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static Type ClassInfo(EventSenderFactory Self) {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(EventSenderFactory Self, ClassReference AClass) {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(EventSenderFactory Self, [In] string AName) {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(EventSenderFactory Self, System.Reflection.MemberInfo ACode) {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName) {
@@ -313,38 +313,38 @@ using Elrevia.Delphi;
 
     [TMethod(4u)]
     public static string ClassName(CallStackItemFactory Self) {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(CallStackItemFactory Self, [In] string Name) {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(CallStackItemFactory Self) {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static Type ClassInfo(CallStackItemFactory Self) {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(CallStackItemFactory Self, ClassReference AClass) {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(CallStackItemFactory Self, [In] string AName) {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(CallStackItemFactory Self, System.Reflection.MemberInfo ACode) {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName) {

@@ -71,7 +71,7 @@ namespace Devart.Dac
 				(Dest as TDAConnectionOptions).EnableFMTBCD = EnableFMTBCD;
 			}
 			else
-				TPersistentHelper.AssignTo((System.MarshalByRefObject)this, Dest);
+				TPersistentHelper.AssignTo(this, Dest);
 		}
 		
 		/// <summary>
@@ -112,7 +112,7 @@ namespace Devart.Dac
 		{
 			// Owner must be non-null, because the setters read FOwner.FIConnection and
 			// SetDisconnectedMode calls FOwner.Disconnect.
-			TPersistentHelper.Create((System.MarshalByRefObject)this);
+			TPersistentHelper.Create(this);
 			FOwner = Owner;
 			// Only KeepDesignConnected starts true; every other flag keeps the false default of
 			// its field.
@@ -175,7 +175,7 @@ namespace Devart.Dac
 		}
 		protected internal virtual void  DefineProperties(Elrevia.Vcl.TFiler  Filer)
 		{
-			TPersistentHelper.DefineProperties((System.MarshalByRefObject)this, Filer);
+			TPersistentHelper.DefineProperties(this, Filer);
 		}
 		
 		/// <summary>
@@ -187,7 +187,7 @@ namespace Devart.Dac
 		}
 		protected internal virtual System.MarshalByRefObject  GetOwner()
 		{
-			return TPersistentHelper.GetOwner((System.MarshalByRefObject)this);
+			return TPersistentHelper.GetOwner(this);
 		}
 		
 		System.MarshalByRefObject Elrevia.Vcl.IPersistentObject.GetOwner()
@@ -197,7 +197,7 @@ namespace Devart.Dac
 		
 		public virtual void  Assign(System.MarshalByRefObject  Source)
 		{
-			TPersistentHelper.Assign((System.MarshalByRefObject)this, Source);
+			TPersistentHelper.Assign(this, Source);
 		}
 		
 		public virtual System.String  GetNamePath()
@@ -463,7 +463,7 @@ namespace Devart.Dac
 				(Dest as TPoolingOptions).FValidate = FValidate;
 			}
 			else
-				TPersistentHelper.AssignTo((System.MarshalByRefObject)this, Dest);
+				TPersistentHelper.AssignTo(this, Dest);
 		}
 		
 		void Elrevia.Vcl.IPersistentObject.AssignTo(System.MarshalByRefObject  Dest)
@@ -474,7 +474,7 @@ namespace Devart.Dac
 		public TPoolingOptions(Devart.Dac.TCustomDAConnection  Owner): 
 			base()
 		{
-			TPersistentHelper.Create((System.MarshalByRefObject)this);
+			TPersistentHelper.Create(this);
 			FOwner = Owner;
 			// Keep this in step with the DefaultValueAttribute(100) on MaxPoolSize; a value equal
 			// to that attribute's default is treated as the default by the designer, so a
@@ -542,7 +542,7 @@ namespace Devart.Dac
 		
 		protected internal virtual void  DefineProperties(Elrevia.Vcl.TFiler  Filer)
 		{
-			TPersistentHelper.DefineProperties((System.MarshalByRefObject)this, Filer);
+			TPersistentHelper.DefineProperties(this, Filer);
 		}
 		
 		void Elrevia.Vcl.IPersistentObject.DefineProperties(Elrevia.Vcl.TFiler  Filer)
@@ -552,7 +552,7 @@ namespace Devart.Dac
 		
 		protected internal virtual System.MarshalByRefObject  GetOwner()
 		{
-			return TPersistentHelper.GetOwner((System.MarshalByRefObject)this);
+			return TPersistentHelper.GetOwner(this);
 		}
 		
 		System.MarshalByRefObject Elrevia.Vcl.IPersistentObject.GetOwner()
@@ -562,7 +562,7 @@ namespace Devart.Dac
 		
 		public virtual void  Assign(System.MarshalByRefObject  Source)
 		{
-			TPersistentHelper.Assign((System.MarshalByRefObject)this, Source);
+			TPersistentHelper.Assign(this, Source);
 		}
 		
 		public virtual System.String  GetNamePath()

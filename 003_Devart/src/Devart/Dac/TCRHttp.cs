@@ -600,7 +600,7 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 
 	public TCRHttp([In] string URL)
 	{
-		Elrevia.Vcl.TPersistentHelper.Create((MarshalByRefObject)this);
+		Elrevia.Vcl.TPersistentHelper.Create(this);
 		FLock = new TCriticalSection();
 		FHeaderInfo = new THeaderInfo();
 		FSendHeader = new TStringList();
@@ -1018,7 +1018,7 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 
 	protected internal virtual void AssignTo(MarshalByRefObject Dest)
 	{
-		Elrevia.Vcl.TPersistentHelper.AssignTo((MarshalByRefObject)this, Dest);
+		Elrevia.Vcl.TPersistentHelper.AssignTo(this, Dest);
 	}
 
 	void IPersistentObject.AssignTo(MarshalByRefObject Dest)
@@ -1028,7 +1028,7 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 
 	protected internal virtual void DefineProperties(TFiler Filer)
 	{
-		Elrevia.Vcl.TPersistentHelper.DefineProperties((MarshalByRefObject)this, Filer);
+		Elrevia.Vcl.TPersistentHelper.DefineProperties(this, Filer);
 	}
 
 	void IPersistentObject.DefineProperties(TFiler Filer)
@@ -1038,7 +1038,7 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 
 	protected internal virtual MarshalByRefObject GetOwner()
 	{
-		return Elrevia.Vcl.TPersistentHelper.GetOwner((MarshalByRefObject)this);
+		return Elrevia.Vcl.TPersistentHelper.GetOwner(this);
 	}
 
 	MarshalByRefObject IPersistentObject.GetOwner()
@@ -1048,17 +1048,17 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 
 	public virtual void Assign(MarshalByRefObject Source)
 	{
-		Elrevia.Vcl.TPersistentHelper.Assign((MarshalByRefObject)this, Source);
+		Elrevia.Vcl.TPersistentHelper.Assign(this, Source);
 	}
 
 	public virtual string GetNamePath()
 	{
-		return Elrevia.Vcl.TPersistentHelper.GetNamePath((MarshalByRefObject)this);
+		return Elrevia.Vcl.TPersistentHelper.GetNamePath(this);
 	}
 
 	public virtual IDesignerNotify GetRootDesigner()
 	{
-		return Elrevia.Vcl.TPersistentHelper.GetRootDesigner((MarshalByRefObject)this);
+		return Elrevia.Vcl.TPersistentHelper.GetRootDesigner(this);
 	}
 
 	public void Free()
@@ -1075,44 +1075,44 @@ public partial class TCRHttp : MarshalByRefObject, IDisposable, IPersistentObjec
 	[TMethod(4)]
 	public static string ClassName(TCRHttp.TCRHttpMetaclass Self)
 	{
-		return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference)Self);
+		return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 	}
 
 	[TMethod(4)]
 	public static bool ClassNameIs(TCRHttp.TCRHttpMetaclass Self, [In] string Name)
 	{
-		return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+		return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 	}
 
 	[TMethod(4)]
 	[return: TAliasType(typeof(ClassReference))]
 	public static ClassReference ClassParent(TCRHttp.TCRHttpMetaclass Self)
 	{
-		return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference)Self);
+		return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 	}
 
 	[TMethod(4)]
 	public static Type ClassInfo(TCRHttp.TCRHttpMetaclass Self)
 	{
-		return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference)Self);
+		return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 	}
 
 	[TMethod(4)]
 	public static bool InheritsFrom(TCRHttp.TCRHttpMetaclass Self, ClassReference AClass)
 	{
-		return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+		return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 	}
 
 	[TMethod(4)]
 	public static MemberInfo MethodAddress(TCRHttp.TCRHttpMetaclass Self, [In] string AName)
 	{
-		return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference)Self, AName);
+		return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 	}
 
 	[TMethod(4)]
 	public static string MethodName(TCRHttp.TCRHttpMetaclass Self, MemberInfo ACode)
 	{
-		return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference)Self, ACode);
+		return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 	}
 
 	public object FieldAddress([In] string AName)

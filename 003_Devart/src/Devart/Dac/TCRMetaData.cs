@@ -701,7 +701,7 @@ namespace Devart.Dac {
         * ClassName
         */
         public static string ClassName(TCRMetaData.CRMetaDataFactory Self) {
-            return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassName(Self);
         }
 
         /*
@@ -709,28 +709,28 @@ namespace Devart.Dac {
         */
         public static bool ClassNameIs(TCRMetaData.CRMetaDataFactory Self, [System.Runtime.InteropServices.InAttribute()]
             string Name) {
-            return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name);
+            return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
         }
 
         /*
         * ClassParent
         */
         public static Elrevia.Delphi.ClassReference ClassParent(TCRMetaData.CRMetaDataFactory Self) {
-            return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
         }
 
         /*
         * ClassInfo
         */
         public static System.Type ClassInfo(TCRMetaData.CRMetaDataFactory Self) {
-            return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
         }
 
         /*
         * InheritsFrom
         */
         public static bool InheritsFrom(TCRMetaData.CRMetaDataFactory Self, Elrevia.Delphi.ClassReference AClass) {
-            return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+            return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         /*
@@ -738,14 +738,14 @@ namespace Devart.Dac {
         */
         public static System.Reflection.MemberInfo MethodAddress(TCRMetaData.CRMetaDataFactory Self, [System.Runtime.InteropServices.InAttribute()]
             string AName) {
-            return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName);
+            return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
         }
 
         /*
         * MethodName
         */
         public static string MethodName(TCRMetaData.CRMetaDataFactory Self, System.Reflection.MemberInfo ACode) {
-            return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
+            return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
         }
 
         /*

@@ -1301,7 +1301,7 @@ namespace Devart.Dac
                     FTransactions.Free();
                     FPoolingOptions.Free();
                     FOptions.Free();
-                    ((TSynchroObject)hRegisterClient).Free();
+                    hRegisterClient.Free();
                 }
                 Disposed_ = true;
             }

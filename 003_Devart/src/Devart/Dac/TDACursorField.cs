@@ -29,7 +29,7 @@ protected internal unsafe bool GetValue(ref TCRCursor Value)
 {
     bool Result;
 
-    IntPtr pVal = (IntPtr)Marshal.AllocHGlobal(sizeof(IntPtr));
+    IntPtr pVal = Marshal.AllocHGlobal(sizeof(IntPtr));
     Marshal.WriteIntPtr(pVal, IntPtr.Zero);
     try {
     Result = GetData(pVal, true);
@@ -37,7 +37,7 @@ protected internal unsafe bool GetValue(ref TCRCursor Value)
         Value = Units.MemUtils.GetGCHandleTarget(Marshal.ReadIntPtr(pVal)) as TCRCursor;
     }
     finally {
-      Marshal.FreeHGlobal((IntPtr)pVal);
+      Marshal.FreeHGlobal(pVal);
     }
     return Result;
 }

@@ -614,7 +614,7 @@ namespace Devart.Dac
                     // ":ID" in statement 2 would become ":P2_ID". StripBatchParamPrefix undoes
                     // this when params are matched to fields.
                     if (!AddInList)
-                        UpdateSQL = GetICommand().ParseSQL(UpdateSQL, (TParamDescs)null, true, ":" + FDataSetService.FSQLGenerator.IndexedPrefix() + Elrevia.Vcl.Units.SysUtils.IntToStr(FBatchStatements) + "_");
+                        UpdateSQL = GetICommand().ParseSQL(UpdateSQL, null, true, ":" + FDataSetService.FSQLGenerator.IndexedPrefix() + Elrevia.Vcl.Units.SysUtils.IntToStr(FBatchStatements) + "_");
                     if (!string.IsNullOrEmpty(UpdateSQL))
                     {
                         // The batch text is the statements joined by CRLF, each ending with ';'.
@@ -722,7 +722,7 @@ namespace Devart.Dac
                 {
                     // The before-edit refresh is skipped for a cached record that was inserted and
                     // not yet applied, since no server row exists for it yet.
-                    if ((!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (((TMemDataSet)FDataSet).UpdateStatus() != Elrevia.Vcl.TUpdateStatus.usInserted)))
+                    if ((!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (FDataSet.UpdateStatus() != Elrevia.Vcl.TUpdateStatus.usInserted)))
                     {
                         if (CanRefreshByLock())
                             LockStmts = LockStmts | TStatementTypes.stRefresh;
@@ -737,7 +737,7 @@ namespace Devart.Dac
                         // Under cached updates, the pessimistic lock is taken only while the
                         // record has no pending change. A record already changed in the cache is
                         // assumed to be locked.
-                        if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (((TMemDataSet)FDataSet).UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
+                        if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (FDataSet.UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
                             LockStmts = LockStmts | TStatementTypes.stLock;
                     }
                 }
@@ -793,7 +793,7 @@ namespace Devart.Dac
         {
             if (!((FDataSet.CachedUpdates && Devart.Dac.Units.DBAccess.OldCachedUpdateLockMode)) && (GetLockMode() == TLockMode.lmPessimistic))
             {
-                if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (((TMemDataSet)FDataSet).UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
+                if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (FDataSet.UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
                 {
                     if (FDataSet.CachedUpdates)
                         PrepareCachedUpdate();
@@ -833,7 +833,7 @@ namespace Devart.Dac
             // Inserted records were never locked, so cancelling an insert releases nothing.
             if (!((FDataSet.CachedUpdates && Devart.Dac.Units.DBAccess.OldCachedUpdateLockMode)) && (GetLockMode() == TLockMode.lmPessimistic) && (FDataSet.State != Elrevia.Vcl.TDataSetState.dsInsert))
             {
-                if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (((TMemDataSet)FDataSet).UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
+                if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (FDataSet.UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
                 {
                     PerformUnLock();
                     if (FDataSet.CachedUpdates)
@@ -955,7 +955,7 @@ namespace Devart.Dac
                 // connection span. Pessimistic mode locked it already in PrepareDelete.
                 if (GetLockMode() == TLockMode.lmOptimistic)
                 {
-                    if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (((TMemDataSet)FDataSet).UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
+                    if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (FDataSet.UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
                     {
                         if (FDataSet.CachedUpdates)
                             PrepareCachedUpdate();
@@ -1038,7 +1038,7 @@ namespace Devart.Dac
             {
                 if (GetLockMode() == TLockMode.lmOptimistic)
                 {
-                    if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (((TMemDataSet)FDataSet).UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
+                    if (!FDataSet.CachedUpdates || (FDataSet.InternalGetUpdateResult() == TUpdateRecAction.urApplied) || (FDataSet.UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usUnmodified))
                     {
                         if (FDataSet.CachedUpdates)
                             PrepareCachedUpdate();
@@ -1124,7 +1124,7 @@ namespace Devart.Dac
         {
             // A modified cached record is reverted first so that the refresh replaces its original
             // values; this is not done while cached changes are being applied.
-            if (FDataSet.CachedUpdates && (((TMemDataSet)FDataSet).UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usModified) && !FDataSetService.IsInCacheProcessing())
+            if (FDataSet.CachedUpdates && (FDataSet.UpdateStatus() == Elrevia.Vcl.TUpdateStatus.usModified) && !FDataSetService.IsInCacheProcessing())
                 FDataSet.RevertRecord();
             // Releases the complex-field references taken by the previous refresh;
             // ApplyRecordValues takes new ones.
@@ -1151,7 +1151,7 @@ namespace Devart.Dac
         protected internal virtual bool PerformRefreshQuick([In] bool CheckDeleted)
         {
             bool Result = true;
-            ((TMemDataSet)FDataSet).DoBeforeRefresh();
+            FDataSet.DoBeforeRefresh();
             TCRFieldDesc[] KeyFieldDescs = default;
             bool StrictUpdate = default, OldFiltered = default;
             Elrevia.Vcl.TField[] KeyFields = default;
@@ -1192,7 +1192,7 @@ namespace Devart.Dac
                     FDataSet.Options.StrictUpdate = StrictUpdate;
                     FDataSet.Filtered = OldFiltered;
                     FDataSet.EnableControls();
-                    ((TMemDataSet)FDataSet).DoAfterRefresh();
+                    FDataSet.DoAfterRefresh();
                 }
             }
             finally
@@ -1690,7 +1690,7 @@ namespace Devart.Dac
                                     {
                                         GetIRecordSet().set_OnAppend(null);
                                         GetIRecordSet().InitRecord(UpdBuf);
-                                        ((TMemData)GetIRecordSet()).AppendRecord(UpdBuf);
+                                        GetIRecordSet().AppendRecord(UpdBuf);
                                         FDataSet.Resync(default(Elrevia.Vcl.TResyncMode));
                                     }
                                     finally
@@ -1700,7 +1700,7 @@ namespace Devart.Dac
                                     }
                                 }
 
-                                ((TMemData)RecordSet).GetRecord(RecBuf);
+                                RecordSet.GetRecord(RecBuf);
                                 ApplyRecordValues(ref Holder, this, RecordSet, RecBuf, Buffer);
                                 for (int I = 0, FieldCount = RecordSet.Fields.Count; I < FieldCount; I++)
                                 {
@@ -2111,7 +2111,7 @@ namespace Devart.Dac
             if (((Holder.StatementTypes & (TStatementTypes.stRefresh | TStatementTypes.stRefreshQuick | TStatementTypes.stRefreshCheckDeleted)) != 0) && !Self.FDataSet.FInCacheProcessing)
             {
                 if (!Self.FRefreshInUpdate)
-                    ((TMemData)DestRecordSet).PutRecord(RecBuf);
+                    (DestRecordSet).PutRecord(RecBuf);
                 DestRecordSet.AddRefComplexFields(RecBuf);
                 PRecInfo RecInfo = (PRecInfo)IntPtr.Add(RecBuf, Self.FDataSet.FRecInfoOfs);
                 RecInfo.RefComplexFields = true;
@@ -2125,7 +2125,7 @@ namespace Devart.Dac
             RecordSet.AllocRecBuf(ref RecBuf);
             try
             {
-                ((TMemData)RecordSet).SetToBegin();
+                RecordSet.SetToBegin();
                 RecordSet.GetNextRecord(RecBuf);
                 if (!RecordSet.Eof)
                     ApplyRecordValues(ref Holder, Self, RecordSet, RecBuf, Buffer);

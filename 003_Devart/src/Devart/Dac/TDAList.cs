@@ -78,7 +78,7 @@ namespace Devart.Dac
 					if (copyCount > NewCapacity)
 						copyCount = NewCapacity;
 					if (copyCount > 0)
-						System.Array.Copy((Array)OldList, (Array)NewList, copyCount);
+						System.Array.Copy(OldList, NewList, copyCount);
 				}
 				list.FList = allocated;
 				FCapacity = NewCapacity;
@@ -126,7 +126,7 @@ namespace Devart.Dac
 			// 2..4 down to 1..3.
 			FCount--;
 			if (Index < FCount)
-				System.Array.Copy((Array)FList, Index + 1, (Array)FList, Index, FCount - Index);
+				System.Array.Copy(FList, Index + 1, FList, Index, FCount - Index);
 		}
 
 		public int IndexOf(object Item)

@@ -27,7 +27,7 @@ namespace Devart.Dac
 			}
 			set
 			{
-				this.SetParamObject((TSharedObject) value);
+				this.SetParamObject(value);
 				return;
 			}
 		}
@@ -114,8 +114,8 @@ namespace Devart.Dac
 		
 		protected internal virtual TSharedObject GetNativeParamObject()
 		{
-			TSharedObject result = (TSharedObject) this.FParamObject;
-			return (TSharedObject) result;
+			TSharedObject result = this.FParamObject;
+			return result;
 		}
 		
 		protected internal virtual void SetParamObject(TSharedObject Value)
@@ -123,7 +123,7 @@ namespace Devart.Dac
 			// The previous object is released before the new one is taken. Passing null just
 			// detaches.
 			this.FreeObject();
-			this.FParamObject = (TSharedObject) Value;
+			this.FParamObject = Value;
 			if (this.FParamObject != null)
 			{
 				this.FParamObject.AddRef();
@@ -177,8 +177,8 @@ namespace Devart.Dac
 		
 		protected internal virtual TFieldType GetDataType()
 		{
-			TFieldType result = (TFieldType) base.DataType;
-			return (TFieldType) result;
+			TFieldType result = base.DataType;
+			return result;
 		}
 		
 		/// <summary>
@@ -194,7 +194,7 @@ namespace Devart.Dac
 				{
 					this.FreeObject();
 				}
-				base.DataType = (TFieldType) Value;
+				base.DataType = Value;
 				// Any change of type resets SubDataType to 0.
 				this.SubDataType = (ushort) 0;
 				if (this.IsObjectDataType())
@@ -262,7 +262,7 @@ namespace Devart.Dac
 			{
 				result.Data = System.Text.Encoding.Default.GetBytes(base.AsString);
 			}
-			return (AnsiString) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsAnsiString([In] AnsiString Value)
@@ -270,7 +270,7 @@ namespace Devart.Dac
 			if (this.IsBlobDataType())
 			{
 				TBlob Blob = (object) this.FParamObject as TBlob;
-				Blob.AsAnsiString = (AnsiString) Value;
+				Blob.AsAnsiString = Value;
 			}
 			else if (this.DataType == TFieldType.ftWideString || this.DataType == ftFixedWideChar)
 			{
@@ -422,9 +422,9 @@ namespace Devart.Dac
 			}
 			else
 			{
-				result = (TBlob) null;
+				result = null;
 			}
-			return (TBlob) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsBlobRef([In] TBlob Value)
@@ -436,7 +436,7 @@ namespace Devart.Dac
 			base.DataType = TFieldType.ftBlob;
 			// The setter takes a reference on Value rather than copying it, so the caller's blob
 			// stays shared with this parameter.
-			this.ParamObject = (TSharedObject) Value;
+			this.ParamObject = Value;
 			return;
 		}
 		
@@ -453,16 +453,16 @@ namespace Devart.Dac
 			}
 			else
 			{
-				result = (TBlob) null;
+				result = null;
 			}
-			return (TBlob) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsMemoRef([In] TBlob Value)
 		{
 			this.FreeObject();
 			base.DataType = TFieldType.ftMemo;
-			this.ParamObject = (TSharedObject) Value;
+			this.ParamObject = Value;
 			return;
 		}
 		
@@ -505,19 +505,19 @@ namespace Devart.Dac
 				base.Value = Value;
 			}
 			// Assigning a value always marks the parameter as bound, even when the value is null.
-			this.Bound = (bool) true;
+			this.Bound = true;
 			return;
 		}
 		
 		protected internal virtual TSQLTimeStamp GetAsSQLTimeStamp()
 		{
-			TSQLTimeStamp result = (TSQLTimeStamp) base.AsSQLTimeStamp;
-			return (TSQLTimeStamp) result;
+			TSQLTimeStamp result = base.AsSQLTimeStamp;
+			return result;
 		}
 		
 		protected internal virtual void SetAsSQLTimeStamp([In] TSQLTimeStamp Value)
 		{
-			base.AsSQLTimeStamp = (TSQLTimeStamp) Value;
+			base.AsSQLTimeStamp = Value;
 			return;
 		}
 		
@@ -535,16 +535,16 @@ namespace Devart.Dac
 			}
 			else
 			{
-				result = (TCRCursor) null;
+				result = null;
 			}
-			return (TCRCursor) result;
+			return result;
 		}
 		
 		protected internal void SetAsCursor(TCRCursor Value)
 		{
 			this.FreeObject();
 			base.DataType = TFieldType.ftCursor;
-			this.ParamObject = (TSharedObject) Value;
+			this.ParamObject = Value;
 			return;
 		}
 		
@@ -577,7 +577,7 @@ namespace Devart.Dac
 			{
 				result = base.IsNull;
 			}
-			return (bool) result;
+			return result;
 		}
 		
 		protected internal void SetIsNull(bool Value)
@@ -596,19 +596,19 @@ namespace Devart.Dac
 		
 		protected internal bool GetNational()
 		{
-			bool result = (bool) this.FNational;
-			return (bool) result;
+			bool result = this.FNational;
+			return result;
 		}
 		
 		protected internal virtual void SetNational(bool Value)
 		{
-			this.FNational = (bool) Value;
+			this.FNational = Value;
 			return;
 		}
 		
 		protected internal override void DefineProperties(TFiler Filer)
 		{
-			base.DefineProperties((TFiler) Filer);
+			base.DefineProperties(Filer);
 			// ExtDataType is written only when the standard DataType property is not, that is, for
 			// types after ftFMTBcd, so each type is saved exactly once.
 			Filer.DefineProperty("ExtDataType", new TReaderProc(this.ReadExtDataType), new TWriterProc(this.WriteExtDataType), IsExtDataTypeStored(this));
@@ -697,10 +697,10 @@ namespace Devart.Dac
 			}
 		}
 		
-		public TDAParam(TCollection Collection) : base((TCollection) Collection)
+		public TDAParam(TCollection Collection) : base(Collection)
 		{
 			// New parameters take their bound state from the global BoundParams.
-			this.Bound = (bool) Devart.Dac.Units.DBAccess.BoundParams;
+			this.Bound = Devart.Dac.Units.DBAccess.BoundParams;
 		}
 		
 		public override void Destroy()
@@ -710,7 +710,7 @@ namespace Devart.Dac
 			{
 				this.FreeObject();
 				base.Destroy();
-				this.Disposed_ = (bool) true;
+				this.Disposed_ = true;
 			}
 			return;
 		}
@@ -761,17 +761,17 @@ namespace Devart.Dac
 			{
 				// Any other source that implements IStreamPersist is loaded as blob data.
 				// Everything else goes to the base class.
-				MarshalByRefObject AInterfaced = (MarshalByRefObject) Source as MarshalByRefObject;
+				MarshalByRefObject AInterfaced = Source as MarshalByRefObject;
 				object Intf;
 				bool Supported = SysUtils.Supports(AInterfaced, typeof(IStreamPersist).TypeHandle, out Intf);
 				IStreamPersist StreamPersist = Intf as IStreamPersist;
 				if (Supported)
 				{
-					LoadFromStreamPersist(this, (IStreamPersist) StreamPersist);
+					LoadFromStreamPersist(this, StreamPersist);
 				}
 				else
 				{
-					base.Assign((MarshalByRefObject) Source);
+					base.Assign(Source);
 				}
 			}
 			return;
@@ -807,7 +807,7 @@ namespace Devart.Dac
 				}
 				else
 				{
-					this.DataType = (TFieldType) Field.DataType;
+					this.DataType = Field.DataType;
 				}
 				// A null variant, or a bytes field that reports null, clears the parameter instead
 				// of storing the variant.
@@ -829,7 +829,7 @@ namespace Devart.Dac
 			
 			try
 			{
-				this.LoadFromStream((TStream) Stream, (TBlobType) BlobType);
+				this.LoadFromStream(Stream, BlobType);
 			}
 			finally
 			{
@@ -856,7 +856,7 @@ namespace Devart.Dac
 				AssertionFailure(Devart.Dac.Units.DAConsts.SDataTypeNotSupported, 4659);
 			}
 			TBlob Blob = (object) this.FParamObject as TBlob;
-			Blob.LoadFromStream((TStream) Stream);
+			Blob.LoadFromStream(Stream);
 			return;
 		}
 		
@@ -864,7 +864,7 @@ namespace Devart.Dac
 		{
 			// Only the first Size bytes are decoded with the default code page. A Size larger than
 			// the buffer makes the decoder throw.
-			this.AsBlob = System.Text.Encoding.Default.GetString((byte[]) Buffer, 0, Size);
+			this.AsBlob = System.Text.Encoding.Default.GetString(Buffer, 0, Size);
 			return;
 		}
 		
@@ -873,12 +873,12 @@ namespace Devart.Dac
 			this.DataType = TFieldType.ftBlob;
 			AnsiString Result = new AnsiString();
 			// Reads a zero-terminated ANSI string, so the data stops at the first zero byte.
-			Result.Data = System.Text.Encoding.Default.GetBytes(Marshal.PtrToStringAnsi((IntPtr) Buffer));
+			Result.Data = System.Text.Encoding.Default.GetBytes(Marshal.PtrToStringAnsi(Buffer));
 			this.AsAnsiString = Result;
 			return;
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public string AsString
 		{
 			get
@@ -894,23 +894,23 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public AnsiString AsAnsiString
 		{
 			get
 			{
-				AnsiString result = (AnsiString) this.GetAsAnsiString();
-				return (AnsiString) result;
+				AnsiString result = this.GetAsAnsiString();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsAnsiString((AnsiString) value);
+				this.SetAsAnsiString(value);
 				return;
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public string AsWideString
 		{
 			get
@@ -926,7 +926,7 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public int AsInteger
 		{
 			get
@@ -941,7 +941,7 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public int AsSmallInt
 		{
 			// Reads through GetAsInteger, like AsWord, so the value is not narrowed on read.
@@ -957,7 +957,7 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public int AsWord
 		{
 			get
@@ -972,7 +972,7 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public double AsFloat
 		{
 			get
@@ -987,7 +987,7 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public long AsLargeInt
 		{
 			get
@@ -1003,7 +1003,7 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public string AsBlob
 		{
 			get
@@ -1021,7 +1021,7 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public string AsMemo
 		{
 			get
@@ -1037,65 +1037,65 @@ namespace Devart.Dac
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public TBlob AsBlobRef
 		{
 			get
 			{
-				TBlob result = (TBlob) this.GetAsBlobRef();
-				return (TBlob) result;
+				TBlob result = this.GetAsBlobRef();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsBlobRef((TBlob) value);
+				this.SetAsBlobRef(value);
 				return;
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public TBlob AsMemoRef
 		{
 			get
 			{
-				TBlob result = (TBlob) this.GetAsMemoRef();
-				return (TBlob) result;
+				TBlob result = this.GetAsMemoRef();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsMemoRef((TBlob) value);
+				this.SetAsMemoRef(value);
 				return;
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public TSQLTimeStamp AsSQLTimeStamp
 		{
 			get
 			{
-				TSQLTimeStamp result = (TSQLTimeStamp) this.GetAsSQLTimeStamp();
-				return (TSQLTimeStamp) result;
+				TSQLTimeStamp result = this.GetAsSQLTimeStamp();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsSQLTimeStamp((TSQLTimeStamp) value);
+				this.SetAsSQLTimeStamp(value);
 				return;
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public bool IsNull
 		{
 			get
 			{
-				bool result = (bool) this.GetIsNull();
-				return (bool) result;
+				bool result = this.GetIsNull();
+				return result;
 			}
 		}
 		
-		[System.ComponentModel.Browsable((bool) false)]
+		[System.ComponentModel.Browsable(false)]
 		public string Text
 		{
 			get
@@ -1115,12 +1115,12 @@ namespace Devart.Dac
 		{
 			get
 			{
-				TFieldType result = (TFieldType) this.GetDataType();
-				return (TFieldType) result;
+				TFieldType result = this.GetDataType();
+				return result;
 			}
 			set
 			{
-				this.SetDataType((TFieldType) value);
+				this.SetDataType(value);
 				return;
 			}
 		}
@@ -1132,23 +1132,23 @@ namespace Devart.Dac
 		}
 		
 		[System.ComponentModel.DefaultValue((object) (short) 0)]
-		[System.ComponentModel.Browsable((bool) true)]
+		[System.ComponentModel.Browsable(true)]
 		public TParamType ParamType
 		{
 			get
 			{
-				TParamType result = (TParamType) base.ParamType;
-				return (TParamType) result;
+				TParamType result = base.ParamType;
+				return result;
 			}
 			set
 			{
-				base.ParamType = (TParamType) value;
+				base.ParamType = value;
 				return;
 			}
 		}
 		
 		[System.ComponentModel.DefaultValue((object) 0)]
-		[System.ComponentModel.Browsable((bool) true)]
+		[System.ComponentModel.Browsable(true)]
 		public int Size
 		{
 			get
@@ -1194,7 +1194,7 @@ namespace Devart.Dac
 			RuntimeHelpers.RunClassConstructor(typeof(Devart.Dac.Units.DBAccess).TypeHandle);
 		}
 		
-		public TDAParam(TParams AParams, TParamType AParamType) : base((TParams) AParams, (TParamType) AParamType)
+		public TDAParam(TParams AParams, TParamType AParamType) : base(AParams, AParamType)
 		{
 		}
 		
@@ -1211,8 +1211,8 @@ namespace Devart.Dac
 			
 			try
 			{
-				StreamPersist.SaveToStream((TStream) Stream);
-				Self.LoadFromStream((TStream) Stream, (TBlobType) Self.DataType);
+				StreamPersist.SaveToStream(Stream);
+				Self.LoadFromStream(Stream, (TBlobType) Self.DataType);
 			}
 			finally
 			{

@@ -129,7 +129,7 @@ namespace Devart.Dac
 
 		protected internal virtual void Loaded()
 		{
-			Elrevia.Vcl.TComponentHelper.Loaded((TComponent)this);
+			Elrevia.Vcl.TComponentHelper.Loaded(this);
 			FDesignCreate = false;
 		}
 
@@ -144,7 +144,7 @@ namespace Devart.Dac
 			if(Operation == TOperation.opRemove)
 				if(object.Equals(AComponent, DefaultConnection))
 					DefaultConnection = null;
-			Elrevia.Vcl.TComponentHelper.Notification((TComponent)this, AComponent, Operation);
+			Elrevia.Vcl.TComponentHelper.Notification(this, AComponent, Operation);
 		}
 
 		void IComponentHost.Notification(TComponent AComponent, TOperation Operation)
@@ -521,7 +521,7 @@ namespace Devart.Dac
 					// without Force and without resetting the internal transaction. Every other
 					// EDAError is rethrown unless Force is set. With Force, the internal
 					// transaction is reset instead.
-					if(((TComponentState)Elrevia.Vcl.TComponentHelper.get_ComponentState((TComponent)this) & (TComponentState.csDestroying)) == 0 || !E.IsFatalError())
+					if((Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & (TComponentState.csDestroying)) == 0 || !E.IsFatalError())
 					{
 						if(!Force)
 							throw;
@@ -966,8 +966,8 @@ namespace Devart.Dac
 		/// </summary>
 		public TDATransaction(TComponent AOwner)
 		{
-			Elrevia.Vcl.TComponentHelper.Create((TComponent)this, AOwner);
-			FDesignCreate = ((TComponentState)Elrevia.Vcl.TComponentHelper.get_ComponentState((TComponent)this) & TComponentState.csDesigning) != 0;
+			Elrevia.Vcl.TComponentHelper.Create(this, AOwner);
+			FDesignCreate = (Elrevia.Vcl.TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0;
 			FConnections = new TDAConnections();
 			FTransactionType = TTransactionType.ttNative;
 			FIsolationLevel = TCRIsolationLevel.ilReadCommitted;
@@ -1327,7 +1327,7 @@ namespace Devart.Dac
 		[return: TComponentName]
 		protected internal string GetName()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetName((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetName(this);
 		}
 
 		[SpecialName()]
@@ -1340,7 +1340,7 @@ namespace Devart.Dac
 
 		protected internal virtual void SetName([In] [TComponentName] string NewName)
 		{
-			Elrevia.Vcl.TComponentHelper.SetName((TComponent)this, NewName);
+			Elrevia.Vcl.TComponentHelper.SetName(this, NewName);
 		}
 
 		void IComponentHost.SetName(string NewName)
@@ -1356,13 +1356,13 @@ namespace Devart.Dac
 
 		public bool stored_Name()
 		{
-			return Elrevia.Vcl.TComponentHelper.stored_Name((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.stored_Name(this);
 		}
 
 		[return: Variant]
 		protected internal object GetTag()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetTag((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetTag(this);
 		}
 
 		[Variant]
@@ -1384,17 +1384,17 @@ namespace Devart.Dac
 
 		protected internal void SetTag([Variant] object Value)
 		{
-			Elrevia.Vcl.TComponentHelper.SetTag((TComponent)this, Value);
+			Elrevia.Vcl.TComponentHelper.SetTag(this, Value);
 		}
 
 		protected internal void ChangeName([In] [TComponentName] string NewName)
 		{
-			Elrevia.Vcl.TComponentHelper.ChangeName((TComponent)this, NewName);
+			Elrevia.Vcl.TComponentHelper.ChangeName(this, NewName);
 		}
 
 		protected internal virtual void DefineProperties(TFiler Filer)
 		{
-			Elrevia.Vcl.TComponentHelper.DefineProperties((TComponent)this, Filer);
+			Elrevia.Vcl.TComponentHelper.DefineProperties(this, Filer);
 		}
 
 		void IPersistentObject.DefineProperties(TFiler Filer)
@@ -1404,7 +1404,7 @@ namespace Devart.Dac
 
 		protected internal virtual void GetChildren(TGetChildProc Proc, TComponent Root)
 		{
-			Elrevia.Vcl.TComponentHelper.GetChildren((TComponent)this, Proc, Root);
+			Elrevia.Vcl.TComponentHelper.GetChildren(this, Proc, Root);
 		}
 
 		void IComponentHost.GetChildren(TGetChildProc Proc, TComponent Root)
@@ -1414,7 +1414,7 @@ namespace Devart.Dac
 
 		protected internal virtual TComponent GetChildOwner()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetChildOwner((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetChildOwner(this);
 		}
 
 		TComponent IComponentHost.GetChildOwner()
@@ -1424,7 +1424,7 @@ namespace Devart.Dac
 
 		protected internal virtual TComponent GetChildParent()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetChildParent((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetChildParent(this);
 		}
 
 		TComponent IComponentHost.GetChildParent()
@@ -1434,7 +1434,7 @@ namespace Devart.Dac
 
 		protected internal virtual MarshalByRefObject GetOwner()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetOwner((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetOwner(this);
 		}
 
 		MarshalByRefObject IPersistentObject.GetOwner()
@@ -1444,17 +1444,17 @@ namespace Devart.Dac
 
 		protected internal TComponentSite GetSiteObject()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetSiteObject((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetSiteObject(this);
 		}
 
 		protected internal void HandleDisposed(object Sender, EventArgs Args)
 		{
-			Elrevia.Vcl.TComponentHelper.HandleDisposed((TComponent)this, Sender, Args);
+			Elrevia.Vcl.TComponentHelper.HandleDisposed(this, Sender, Args);
 		}
 
 		protected internal virtual void PaletteCreated()
 		{
-			Elrevia.Vcl.TComponentHelper.PaletteCreated((TComponent)this);
+			Elrevia.Vcl.TComponentHelper.PaletteCreated(this);
 		}
 
 		void IComponentHost.PaletteCreated()
@@ -1464,7 +1464,7 @@ namespace Devart.Dac
 
 		protected internal virtual void ReadState(TReader Reader)
 		{
-			Elrevia.Vcl.TComponentHelper.ReadState((TComponent)this, Reader);
+			Elrevia.Vcl.TComponentHelper.ReadState(this, Reader);
 		}
 
 		void IComponentHost.ReadState(TReader Reader)
@@ -1474,27 +1474,27 @@ namespace Devart.Dac
 
 		protected internal void SetAncestor(bool Value)
 		{
-			Elrevia.Vcl.TComponentHelper.SetAncestor((TComponent)this, Value);
+			Elrevia.Vcl.TComponentHelper.SetAncestor(this, Value);
 		}
 
 		protected internal void SetDesigning(bool Value, [DefaultParameterValue(true)] bool SetChildren)
 		{
-			Elrevia.Vcl.TComponentHelper.SetDesigning((TComponent)this, Value, SetChildren);
+			Elrevia.Vcl.TComponentHelper.SetDesigning(this, Value, SetChildren);
 		}
 
 		protected internal void SetInline(bool Value)
 		{
-			Elrevia.Vcl.TComponentHelper.SetInline((TComponent)this, Value);
+			Elrevia.Vcl.TComponentHelper.SetInline(this, Value);
 		}
 
 		protected internal void SetDesignInstance(bool Value)
 		{
-			Elrevia.Vcl.TComponentHelper.SetDesignInstance((TComponent)this, Value);
+			Elrevia.Vcl.TComponentHelper.SetDesignInstance(this, Value);
 		}
 
 		protected internal virtual void SetChildOrder(TComponent Child, int Order)
 		{
-			Elrevia.Vcl.TComponentHelper.SetChildOrder((TComponent)this, Child, Order);
+			Elrevia.Vcl.TComponentHelper.SetChildOrder(this, Child, Order);
 		}
 
 		void IComponentHost.SetChildOrder(TComponent Child, int Order)
@@ -1504,7 +1504,7 @@ namespace Devart.Dac
 
 		protected internal virtual void Updating()
 		{
-			Elrevia.Vcl.TComponentHelper.Updating((TComponent)this);
+			Elrevia.Vcl.TComponentHelper.Updating(this);
 		}
 
 		void IComponentHost.Updating()
@@ -1514,7 +1514,7 @@ namespace Devart.Dac
 
 		protected internal virtual void Updated()
 		{
-			Elrevia.Vcl.TComponentHelper.Updated((TComponent)this);
+			Elrevia.Vcl.TComponentHelper.Updated(this);
 		}
 
 		void IComponentHost.Updated()
@@ -1524,7 +1524,7 @@ namespace Devart.Dac
 
 		protected internal virtual void ValidateRename(TComponent AComponent, [In] string CurName, [In] string NewName)
 		{
-			Elrevia.Vcl.TComponentHelper.ValidateRename((TComponent)this, AComponent, CurName, NewName);
+			Elrevia.Vcl.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
 		}
 
 		void IComponentHost.ValidateRename(TComponent AComponent, string CurName, string NewName)
@@ -1534,7 +1534,7 @@ namespace Devart.Dac
 
 		protected internal virtual void ValidateContainer(TComponent AComponent)
 		{
-			Elrevia.Vcl.TComponentHelper.ValidateContainer((TComponent)this, AComponent);
+			Elrevia.Vcl.TComponentHelper.ValidateContainer(this, AComponent);
 		}
 
 		void IComponentHost.ValidateContainer(TComponent AComponent)
@@ -1544,7 +1544,7 @@ namespace Devart.Dac
 
 		protected internal virtual void ValidateInsert(TComponent AComponent)
 		{
-			Elrevia.Vcl.TComponentHelper.ValidateInsert((TComponent)this, AComponent);
+			Elrevia.Vcl.TComponentHelper.ValidateInsert(this, AComponent);
 		}
 
 		void IComponentHost.ValidateInsert(TComponent AComponent)
@@ -1554,7 +1554,7 @@ namespace Devart.Dac
 
 		protected internal virtual void WriteState(TWriter Writer)
 		{
-			Elrevia.Vcl.TComponentHelper.WriteState((TComponent)this, Writer);
+			Elrevia.Vcl.TComponentHelper.WriteState(this, Writer);
 		}
 
 		void IComponentHost.WriteState(TWriter Writer)
@@ -1564,87 +1564,87 @@ namespace Devart.Dac
 
 		public void DestroyComponents()
 		{
-			Elrevia.Vcl.TComponentHelper.DestroyComponents((TComponent)this);
+			Elrevia.Vcl.TComponentHelper.DestroyComponents(this);
 		}
 
 		public void Destroying()
 		{
-			Elrevia.Vcl.TComponentHelper.Destroying((TComponent)this);
+			Elrevia.Vcl.TComponentHelper.Destroying(this);
 		}
 
 		public virtual bool ExecuteAction(TBasicAction Action)
 		{
-			return Elrevia.Vcl.TComponentHelper.ExecuteAction((TComponent)this, Action);
+			return Elrevia.Vcl.TComponentHelper.ExecuteAction(this, Action);
 		}
 
 		public TComponent FindComponent([In] string AName)
 		{
-			return Elrevia.Vcl.TComponentHelper.FindComponent((TComponent)this, AName);
+			return Elrevia.Vcl.TComponentHelper.FindComponent(this, AName);
 		}
 
 		public void FreeNotification(TComponent AComponent)
 		{
-			Elrevia.Vcl.TComponentHelper.FreeNotification((TComponent)this, AComponent);
+			Elrevia.Vcl.TComponentHelper.FreeNotification(this, AComponent);
 		}
 
 		public void RemoveFreeNotification(TComponent AComponent)
 		{
-			Elrevia.Vcl.TComponentHelper.RemoveFreeNotification((TComponent)this, AComponent);
+			Elrevia.Vcl.TComponentHelper.RemoveFreeNotification(this, AComponent);
 		}
 
 		public TComponentEnumerator GetEnumerator()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetEnumerator((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetEnumerator(this);
 		}
 
 		public virtual TComponent GetParentComponent()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetParentComponent((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetParentComponent(this);
 		}
 
 		public virtual string GetNamePath()
 		{
-			return Elrevia.Vcl.TComponentHelper.GetNamePath((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.GetNamePath(this);
 		}
 
 		public virtual bool HasParent()
 		{
-			return Elrevia.Vcl.TComponentHelper.HasParent((TComponent)this);
+			return Elrevia.Vcl.TComponentHelper.HasParent(this);
 		}
 
 		public void InsertComponent(TComponent AComponent)
 		{
-			Elrevia.Vcl.TComponentHelper.InsertComponent((TComponent)this, AComponent);
+			Elrevia.Vcl.TComponentHelper.InsertComponent(this, AComponent);
 		}
 
 		public void RemoveComponent(TComponent AComponent)
 		{
-			Elrevia.Vcl.TComponentHelper.RemoveComponent((TComponent)this, AComponent);
+			Elrevia.Vcl.TComponentHelper.RemoveComponent(this, AComponent);
 		}
 
 		public virtual void SetParentComponent(TComponent Value)
 		{
-			Elrevia.Vcl.TComponentHelper.SetParentComponent((TComponent)this, Value);
+			Elrevia.Vcl.TComponentHelper.SetParentComponent(this, Value);
 		}
 
 		public void SetSubComponent(bool IsSubComponent)
 		{
-			Elrevia.Vcl.TComponentHelper.SetSubComponent((TComponent)this, IsSubComponent);
+			Elrevia.Vcl.TComponentHelper.SetSubComponent(this, IsSubComponent);
 		}
 
 		public virtual bool UpdateAction(TBasicAction Action)
 		{
-			return Elrevia.Vcl.TComponentHelper.UpdateAction((TComponent)this, Action);
+			return Elrevia.Vcl.TComponentHelper.UpdateAction(this, Action);
 		}
 
 		public bool IsImplementorOf([In] [IInterface] object I)
 		{
-			return Elrevia.Vcl.TComponentHelper.IsImplementorOf((TComponent)this, I);
+			return Elrevia.Vcl.TComponentHelper.IsImplementorOf(this, I);
 		}
 
 		public bool ReferenceInterface([In] [IInterface] object I, TOperation Operation)
 		{
-			return Elrevia.Vcl.TComponentHelper.ReferenceInterface((TComponent)this, I, Operation);
+			return Elrevia.Vcl.TComponentHelper.ReferenceInterface(this, I, Operation);
 		}
 
 		public static void ChangeComponentName(TComponent Instance, [In] string NewName)
@@ -1659,7 +1659,7 @@ namespace Devart.Dac
 
 		protected internal virtual void AssignTo(MarshalByRefObject Dest)
 		{
-			Elrevia.Vcl.TPersistentHelper.AssignTo((MarshalByRefObject)this, Dest);
+			Elrevia.Vcl.TPersistentHelper.AssignTo(this, Dest);
 		}
 
 		void IPersistentObject.AssignTo(MarshalByRefObject Dest)
@@ -1669,12 +1669,12 @@ namespace Devart.Dac
 
 		public virtual void Assign(MarshalByRefObject Source)
 		{
-			Elrevia.Vcl.TPersistentHelper.Assign((MarshalByRefObject)this, Source);
+			Elrevia.Vcl.TPersistentHelper.Assign(this, Source);
 		}
 
 		public virtual IDesignerNotify GetRootDesigner()
 		{
-			return Elrevia.Vcl.TPersistentHelper.GetRootDesigner((MarshalByRefObject)this);
+			return Elrevia.Vcl.TPersistentHelper.GetRootDesigner(this);
 		}
 
 		public void Free()

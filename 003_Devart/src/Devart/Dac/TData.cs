@@ -3938,44 +3938,44 @@ namespace Devart.Dac
         [TMethod(0x4)]
         public static string ClassName(DataFactory Self)
         {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(0x4)]
         public static bool ClassNameIs(DataFactory Self, [In()] string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethod(0x4)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(DataFactory Self)
         {
-            return TObjectHelper.ClassParent((ClassReference)Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(0x4)]
         public static Type ClassInfo(DataFactory Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(0x4)]
         public static bool InheritsFrom(DataFactory Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(0x4)]
         public static System.Reflection.MemberInfo MethodAddress(DataFactory Self, [In()] string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(0x4)]
         public static string MethodName(DataFactory Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In()] string AName)

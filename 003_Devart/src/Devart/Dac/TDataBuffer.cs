@@ -190,32 +190,32 @@ namespace Devart.Dac {
         }
         [TMethodAttribute(4)]
         public static string ClassName(TDataBuffer.DataBufferFactory Self) {
-            return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassName(Self);
         }
         [TMethodAttribute(4)]
         public static bool ClassNameIs(TDataBuffer.DataBufferFactory Self, [In] string Name) {
-            return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name);
+            return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
         }
         [TMethodAttribute(4)]
         [return: TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
         public static Elrevia.Delphi.ClassReference ClassParent(TDataBuffer.DataBufferFactory Self) {
-            return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
         }
         [TMethodAttribute(4)]
         public static System.Type ClassInfo(TDataBuffer.DataBufferFactory Self) {
-            return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
         }
         [TMethodAttribute(4)]
         public static bool InheritsFrom(TDataBuffer.DataBufferFactory Self, Elrevia.Delphi.ClassReference AClass) {
-            return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+            return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
         }
         [TMethodAttribute(4)]
         public static System.Reflection.MemberInfo MethodAddress(TDataBuffer.DataBufferFactory Self, [In] string AName) {
-            return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName);
+            return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
         }
         [TMethodAttribute(4)]
         public static string MethodName(TDataBuffer.DataBufferFactory Self, System.Reflection.MemberInfo ACode) {
-            return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
+            return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([In] string AName) {
             return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName);

@@ -458,24 +458,24 @@ public partial class TDataSetService : System.IDisposable
 
   public Elrevia.Delphi.ClassReference ClassType() { return Elrevia.Delphi.TObjectHelper.ClassType(this); }
 
-  public static string ClassName(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self); }
+  public static string ClassName(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassName(Self); }
 
-  public static bool ClassNameIs(DataSetServiceFactory Self, string Name) { return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name); }
+  public static bool ClassNameIs(DataSetServiceFactory Self, string Name) { return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name); }
 
-  public static Elrevia.Delphi.ClassReference ClassParent(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self); }
+  public static Elrevia.Delphi.ClassReference ClassParent(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassParent(Self); }
 
-  public static Type ClassInfo(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self); }
+  public static Type ClassInfo(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassInfo(Self); }
 
   public static bool InheritsFrom(DataSetServiceFactory Self, Elrevia.Delphi.ClassReference AClass) { 
-    return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+    return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
   }
   
   public static System.Reflection.MemberInfo MethodAddress(DataSetServiceFactory Self, string AName) { 
-    return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName); 
+    return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName); 
   }
 
   public static string MethodName(DataSetServiceFactory Self, System.Reflection.MemberInfo ACode) { 
-    return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode); 
+    return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode); 
   }
 
   public object FieldAddress(string AName) { return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName); }

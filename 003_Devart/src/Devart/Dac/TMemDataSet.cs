@@ -51,7 +51,7 @@ namespace Devart.Dac
 		internal void CheckRefreshDetailTimer()
 {
   if (FDetailRefreshTimer == null) {
-    FDetailRefreshTimer = new Elrevia.Vcl.TTimer((System.ComponentModel.Component)this);
+    FDetailRefreshTimer = new Elrevia.Vcl.TTimer(this);
     FDetailRefreshTimer.Enabled = false;
     FDetailRefreshTimer.OnTimer = RefreshDetail;
   }
@@ -547,8 +547,8 @@ namespace Devart.Dac
   base.DoAfterOpen();
   if (Devart.Dac.Units.MemDS.SendDataSetChangeEventAfterOpen)
     DataEvent(Elrevia.Vcl.TDataEvent.deDataSetChange, 0);
-  for (i = 0; i <= ((Elrevia.Vcl.TList)NestedDataSets).Count - 1; i++) {
-    Elrevia.Vcl.TDataSet DS = ((Elrevia.Vcl.TList)NestedDataSets).get_Items(i) as Elrevia.Vcl.TDataSet;
+  for (i = 0; i <= NestedDataSets.Count - 1; i++) {
+    Elrevia.Vcl.TDataSet DS = NestedDataSets.get_Items(i) as Elrevia.Vcl.TDataSet;
     if (DS.Active)
       DS.DataEvent(Elrevia.Vcl.TDataEvent.deParentScroll, null);
   }

@@ -291,44 +291,44 @@ namespace Devart.Dac
     [TMethod((uint) 3 + 1)]
     public static string ClassName(TParamDesc.ParamDescFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
 
     [TMethod((uint) 3 + 1)]
     public static bool ClassNameIs(TParamDesc.ParamDescFactory Self, [In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod((uint) 3 + 1)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(TParamDesc.ParamDescFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
 
     [TMethod((uint) 3 + 1)]
     public static System.Type ClassInfo(TParamDesc.ParamDescFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod((uint) 3 + 1)]
     public static bool InheritsFrom(TParamDesc.ParamDescFactory Self, ClassReference AClass)
     {
-      return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference) Self, (ClassReference) AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod((uint) 3 + 1)]
     public static System.Reflection.MemberInfo MethodAddress(TParamDesc.ParamDescFactory Self, [In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod((uint) 3 + 1)]
     public static string MethodName(TParamDesc.ParamDescFactory Self, System.Reflection.MemberInfo ACode)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference) Self, (System.Reflection.MemberInfo) ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)

@@ -705,44 +705,44 @@ namespace Devart.Dac
     [TMethod(4u)]
     public static string ClassName(TSQLInfo.SqlInfoClass Self)
     {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(TSQLInfo.SqlInfoClass Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(TSQLInfo.SqlInfoClass Self)
     {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static Type ClassInfo(TSQLInfo.SqlInfoClass Self)
     {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(TSQLInfo.SqlInfoClass Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static System.Reflection.MemberInfo MethodAddress(TSQLInfo.SqlInfoClass Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(TSQLInfo.SqlInfoClass Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)

@@ -62,7 +62,7 @@ namespace Devart.IbDac
 				// its text starts at byte 5. Writing a zero just past the text lets
 				// PtrToStringAnsi stop there. For a 10-byte name, the zero goes to byte 15.
 				Marshal.WriteByte(((IntPtr)(MemUtils.PtrOffset(LocalBuffer, 5 + Marshal.ReadByte(LocalBuffer, 4)))), 0);
-				Result = ((string)(Marshal.PtrToStringAnsi(((IntPtr)MemUtils.PtrOffset(LocalBuffer, 5)))));
+				Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 5))));
 			}
 			finally {
 				Marshal.FreeHGlobal(LocalBuffer);
@@ -84,7 +84,7 @@ namespace Devart.IbDac
 				// For a 10-byte file name, its length byte is at 15 and its text starts at 16. The
 				// length is passed explicitly, so no terminator is needed.
 				ByteSize = Marshal.ReadByte(MemUtils.PtrOffset(LocalBuffer, 5 + Marshal.ReadByte(LocalBuffer, 4)));
-				Result = ((string)(Marshal.PtrToStringAnsi(((IntPtr)MemUtils.PtrOffset(LocalBuffer, 6 + Marshal.ReadByte(LocalBuffer, 4))), ByteSize)));
+				Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 6 + Marshal.ReadByte(LocalBuffer, 4)), ByteSize)));
 			}
 			finally {
 				Marshal.FreeHGlobal(LocalBuffer);
@@ -140,7 +140,7 @@ namespace Devart.IbDac
 				// When the reply does not echo the requested code, an empty string is returned.
 				// Otherwise the text length is at byte 4 and the text starts at byte 5.
 				if (Marshal.ReadByte(LocalBuffer, 0) == DatabaseInfoCommand) {
-					Result = ((string)(Marshal.PtrToStringAnsi(((IntPtr)MemUtils.PtrOffset(LocalBuffer, 5)), Marshal.ReadByte(LocalBuffer, 4))));
+					Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 5), Marshal.ReadByte(LocalBuffer, 4))));
 				}
 				else {
 					Result = "";
@@ -175,7 +175,7 @@ namespace Devart.IbDac
 					I += 3;
 					UserNameLength = Marshal.ReadByte(LocalBuffer, I);
 					I++;
-					UserNames.Add(Marshal.PtrToStringAnsi(((IntPtr)MemUtils.PtrOffset(LocalBuffer, I)), UserNameLength));
+					UserNames.Add(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, I), UserNameLength));
 					I += UserNameLength;
 				}
 			}
@@ -288,7 +288,7 @@ namespace Devart.IbDac
 				// The text length is at byte 3 and the text starts at byte 4. For a length of 7
 				// the text spans bytes 4 to 10 and the zero goes to byte 11.
 				Marshal.WriteByte(((IntPtr)(MemUtils.PtrOffset(LocalBuffer, 4 + Marshal.ReadByte(LocalBuffer, 3)))), 0);
-				Result = ((string)(Marshal.PtrToStringAnsi(((IntPtr)MemUtils.PtrOffset(LocalBuffer, 4)), Marshal.ReadByte(LocalBuffer, 3))));
+				Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 4), Marshal.ReadByte(LocalBuffer, 3))));
 			}
 			finally {
 				Marshal.FreeHGlobal(LocalBuffer);
@@ -867,14 +867,14 @@ namespace Devart.IbDac
 		
 		[TMethod(4u)]
 		public static string ClassName(TGDSDatabaseInfo.ClassHandle Self) {
-			string Result = TObjectHelper.ClassName((ClassReference) Self);
+			string Result = TObjectHelper.ClassName(Self);
 			return Result;
 		}
 		
 		
 		[TMethod(4u)]
 		public static bool ClassNameIs(TGDSDatabaseInfo.ClassHandle Self, [In] string Name) {
-			bool Result = TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			bool Result = TObjectHelper.ClassNameIs(Self, Name);
 			return Result;
 		}
 		
@@ -882,35 +882,35 @@ namespace Devart.IbDac
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(TGDSDatabaseInfo.ClassHandle Self) {
-			ClassReference Result = TObjectHelper.ClassParent((ClassReference) Self);
+			ClassReference Result = TObjectHelper.ClassParent(Self);
 			return Result;
 		}
 		
 		
 		[TMethod(4u)]
 		public static Type ClassInfo(TGDSDatabaseInfo.ClassHandle Self) {
-			Type Result = TObjectHelper.ClassInfo((ClassReference) Self);
+			Type Result = TObjectHelper.ClassInfo(Self);
 			return Result;
 		}
 		
 		
 		[TMethod(4u)]
 		public static bool InheritsFrom(TGDSDatabaseInfo.ClassHandle Self, ClassReference AClass) {
-			bool Result = TObjectHelper.InheritsFrom((ClassReference) Self, AClass);
+			bool Result = TObjectHelper.InheritsFrom(Self, AClass);
 			return Result;
 		}
 		
 		
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress(TGDSDatabaseInfo.ClassHandle Self, [In] string AName) {
-			MemberInfo Result = TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			MemberInfo Result = TObjectHelper.MethodAddress(Self, AName);
 			return Result;
 		}
 		
 		
 		[TMethod(4u)]
 		public static string MethodName(TGDSDatabaseInfo.ClassHandle Self, MemberInfo ACode) {
-			string Result = TObjectHelper.MethodName((ClassReference) Self, ACode);
+			string Result = TObjectHelper.MethodName(Self, ACode);
 			return Result;
 		}
 		

@@ -528,7 +528,7 @@ namespace Devart.IbDac
           Field.SQLSubType = SQLVAR.sqlsubtype;
 
           TIBCArrayType AT = new TIBCArrayType(Self.FConnection,
-            (TGDSTransaction)Self.FCommand.FTransaction, TableName,
+            Self.FCommand.FTransaction, TableName,
             Field.ActualName, true);
           try {
             Field.ObjectType = AT;
@@ -651,7 +651,7 @@ namespace Devart.IbDac
       q = new TGDSRecordSet();
       try {
         q.SetConnection(Self.FConnection);
-        q.SetTransaction((TGDSTransaction)Self.FCommand.FTransaction);
+        q.SetTransaction(Self.FCommand.FTransaction);
 
         q.SetSQL(CRFunctions._Format(
           "SELECT RDB$RELATION_NAME, RDB$FIELD_NAME, RDB$FIELD_SOURCE " +

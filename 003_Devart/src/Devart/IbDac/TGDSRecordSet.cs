@@ -111,7 +111,7 @@ namespace Devart.IbDac
     // GetGDS
     internal TGDS GetGDS()
     {
-      return (TGDS)FConnection.FGDS;
+      return FConnection.FGDS;
     }
 
     /// <summary>
@@ -910,11 +910,11 @@ namespace Devart.IbDac
               // Without a live connection, the blob is created unattached.
               if (FConnection != null &&
                 FConnection.GetConnected())
-                IBBlob = new TIBCBlob((TGDSConnection)FConnection,
-                  (TGDSTransaction)FCommand.FTransaction);
+                IBBlob = new TIBCBlob(FConnection,
+                  FCommand.FTransaction);
               else
-                IBBlob = new TIBCBlob((TGDSConnection)null,
-                  (TGDSTransaction)null);
+                IBBlob = new TIBCBlob(null,
+                  null);
 
               IBBlob.CharsetID = ((TIBCFieldDesc)fdesc).CharsetID;
               if (fdesc.DataType == (ushort)TIBCDataType.dtWideMemo)
@@ -936,15 +936,15 @@ namespace Devart.IbDac
             )
               arr = new TCustomIBCArray
               (
-                (TGDSConnection)FConnection,
-                (TGDSTransaction)FCommand.FTransaction,
+                FConnection,
+                FCommand.FTransaction,
                 CRAccess.GenerateTableName(fdesc), ((TIBCFieldDesc)fdesc).ActualName
               );
             else
               arr = new TCustomIBCArray
               (
-                (TGDSConnection)null,
-                (TGDSTransaction)null,
+                null,
+                null,
                 CRAccess.GenerateTableName(fdesc), ((TIBCFieldDesc)fdesc).ActualName
               );
 

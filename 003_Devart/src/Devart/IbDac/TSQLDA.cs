@@ -297,44 +297,44 @@ public partial class TSQLDA : System.IDisposable
   [TMethod(4u)]
   public static string ClassName(SQLDAFactory Self)
   {
-    return TObjectHelper.ClassName((ClassReference)Self);
+    return TObjectHelper.ClassName(Self);
   }
 
   [TMethod(4u)]
   public static bool ClassNameIs(SQLDAFactory Self, [In] string Name)
   {
-    return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+    return TObjectHelper.ClassNameIs(Self, Name);
   }
 
   [TMethod(4u)]
   [return: TAliasType(typeof(ClassReference))]
   public static ClassReference ClassParent(SQLDAFactory Self)
   {
-    return TObjectHelper.ClassParent((ClassReference)Self);
+    return TObjectHelper.ClassParent(Self);
   }
 
   [TMethod(4u)]
   public static Type ClassInfo(SQLDAFactory Self)
   {
-    return TObjectHelper.ClassInfo((ClassReference)Self);
+    return TObjectHelper.ClassInfo(Self);
   }
 
   [TMethod(4u)]
   public static bool InheritsFrom(SQLDAFactory Self, ClassReference AClass)
   {
-    return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+    return TObjectHelper.InheritsFrom(Self, AClass);
   }
 
   [TMethod(4u)]
   public static System.Reflection.MemberInfo MethodAddress(SQLDAFactory Self, [In] string AName)
   {
-    return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+    return TObjectHelper.MethodAddress(Self, AName);
   }
 
   [TMethod(4u)]
   public static string MethodName(SQLDAFactory Self, System.Reflection.MemberInfo ACode)
   {
-    return TObjectHelper.MethodName((ClassReference)Self, ACode);
+    return TObjectHelper.MethodName(Self, ACode);
   }
 
   public object FieldAddress([In] string AName)

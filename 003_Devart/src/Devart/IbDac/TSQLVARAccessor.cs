@@ -177,7 +177,7 @@ internal IntPtr GetSqlData()
 	if (FXSQLVARType == TXSQLVARType.vtGDS7)
   Result = Marshal.ReadIntPtr(FXSQLVAR, 12);
 	else
-  Result = (IntPtr)Marshal.ReadIntPtr(FXSQLVAR, 8);
+  Result = Marshal.ReadIntPtr(FXSQLVAR, 8);
 	return Result;
 }
 
@@ -195,7 +195,7 @@ internal IntPtr GetSqlInd()
 	if (FXSQLVARType == TXSQLVARType.vtGDS7)
   Result = Marshal.ReadIntPtr(FXSQLVAR, 16);
 	else
-  Result = (IntPtr)Marshal.ReadIntPtr(FXSQLVAR, 12);	
+  Result = Marshal.ReadIntPtr(FXSQLVAR, 12);	
 	return Result;
 }
 

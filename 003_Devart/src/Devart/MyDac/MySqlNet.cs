@@ -210,7 +210,7 @@ namespace Devart.MyDac
                 finally
                 {
                     Fvio.Free();
-                    Fvio = (TCRVio)null;
+                    Fvio = null;
                 }
             }
         }
@@ -829,38 +829,38 @@ namespace Devart.MyDac
         [TMethod(4u)]
         public static string ClassName(MySqlNetClassRef Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassName(Self);
         }
         [TMethod(4u)]
         public static bool ClassNameIs(MySqlNetClassRef Self, [System.Runtime.InteropServices.In] string Name)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
         }
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(MySqlNetClassRef Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
         }
         [TMethod(4u)]
         public static System.Type ClassInfo(MySqlNetClassRef Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
         }
         [TMethod(4u)]
         public static bool InheritsFrom(MySqlNetClassRef Self, ClassReference AClass)
         {
-            return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
         }
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(MySqlNetClassRef Self, [System.Runtime.InteropServices.In] string AName)
         {
-            return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
         }
         [TMethod(4u)]
         public static string MethodName(MySqlNetClassRef Self, System.Reflection.MemberInfo ACode)
         {
-            return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([System.Runtime.InteropServices.In] string AName)
         {
@@ -948,19 +948,19 @@ namespace Devart.MyDac
         [TMethod(4u)]
         public static System.Exception CreateFmt(ExceptionFactory Self, [System.Runtime.InteropServices.In] string Msg, [System.Runtime.InteropServices.In] params object[] Args)
         {
-            return Elrevia.Vcl.ExceptionHelper.CreateFmt((ClassReference)Self, Msg, Args);
+            return Elrevia.Vcl.ExceptionHelper.CreateFmt(Self, Msg, Args);
         }
         
         [TMethod(4u)]
         public static System.Exception CreateHelp(ExceptionFactory Self, [System.Runtime.InteropServices.In] string Msg, int AHelpContext)
         {
-            return Elrevia.Vcl.ExceptionHelper.CreateHelp((ClassReference)Self, Msg, AHelpContext);
+            return Elrevia.Vcl.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
         }
         
         [TMethod(4u)]
         public static System.Exception CreateFmtHelp(ExceptionFactory Self, [System.Runtime.InteropServices.In] string Msg, [System.Runtime.InteropServices.In] object[] Args, int AHelpContext)
         {
-            return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp((ClassReference)Self, Msg, Args, AHelpContext);
+            return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
         }
         
         public int HResult()
@@ -979,38 +979,38 @@ namespace Devart.MyDac
         [TMethod(4u)]
         public static string ClassName(ExceptionFactory Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassName(Self);
         }
         [TMethod(4u)]
         public static bool ClassNameIs(ExceptionFactory Self, [System.Runtime.InteropServices.In] string Name)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
         }
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(ExceptionFactory Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
         }
         [TMethod(4u)]
         public static System.Type ClassInfo(ExceptionFactory Self)
         {
-            return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference)Self);
+            return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
         }
         [TMethod(4u)]
         public static bool InheritsFrom(ExceptionFactory Self, ClassReference AClass)
         {
-            return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
         }
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(ExceptionFactory Self, [System.Runtime.InteropServices.In] string AName)
         {
-            return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
         }
         [TMethod(4u)]
         public static string MethodName(ExceptionFactory Self, System.Reflection.MemberInfo ACode)
         {
-            return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
         }
         public object FieldAddress([System.Runtime.InteropServices.In] string AName)
         {

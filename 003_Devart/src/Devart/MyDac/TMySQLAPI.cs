@@ -757,7 +757,7 @@ namespace Devart.MyDac
 		[TMethod(TMethodKind.mkBoundStaticMethod)]
 		public static string ClassName(MySQLAPIFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		/// <summary>
 		/// Indicates whether the class has a specified name. 
@@ -767,7 +767,7 @@ namespace Devart.MyDac
 		[TMethod(TMethodKind.mkBoundStaticMethod)]
 		public static bool ClassNameIs(MySQLAPIFactory Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		/// <summary>
 		/// Returns the class type that is the immediate ancestor of a class. Remarks ClassParent applies to class types. For class instances, the same effect can be obtained using the ClassType and ClassParent method together. 
@@ -776,7 +776,7 @@ namespace Devart.MyDac
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(MySQLAPIFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		/// <summary>
 		/// Returns the Type that identifies the <paramref name="Self"/> class.
@@ -785,7 +785,7 @@ namespace Devart.MyDac
 		[TMethod(TMethodKind.mkBoundStaticMethod)]
 		public static System.Type ClassInfo(MySQLAPIFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		/// <summary>
 		/// Indicates whether the class is <paramref name="AClass"/> or a descendant of <paramref name="AClass"/>.
@@ -795,7 +795,7 @@ namespace Devart.MyDac
 		[TMethod(TMethodKind.mkBoundStaticMethod)]
 		public static bool InheritsFrom(MySQLAPIFactory Self, Elrevia.Delphi.ClassReference AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference) Self, AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		/// <summary>
 		/// Given the name of a method, returns the member that implements the method. 
@@ -804,7 +804,7 @@ namespace Devart.MyDac
 		[TMethod(TMethodKind.mkBoundStaticMethod)]
 		public static System.Reflection.MemberInfo MethodAddress(MySQLAPIFactory Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		/// <summary>
 		/// Given the code address of a method, returns the name of the method. 
@@ -813,7 +813,7 @@ namespace Devart.MyDac
 		[TMethod(TMethodKind.mkBoundStaticMethod)]
 		public static string MethodName(MySQLAPIFactory Self, System.Reflection.MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		/// <summary>
 		/// Given the name of a field, returns the value of the field. 

@@ -692,7 +692,7 @@ namespace Devart.MyDac
 				// All releases happen after execution, because the library reads the bindings,
 				// block, pinned arrays and ANSI copies during the call. FreeHGlobal on IntPtr.Zero
 				// does nothing, which covers the zero-parameter path.
-				Marshal.FreeHGlobal((System.IntPtr)a.ParamBlock);
+				Marshal.FreeHGlobal(a.ParamBlock);
 				if (my.IsAllocated)
 					my.Free();
 

@@ -454,8 +454,8 @@ namespace Devart.MyDac {
           this.FFetchBlock = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(this.FFetchBlockArr, 0);
           for (int i = 0; i < FieldCount; i++) {
             if (Devart.MyDac.Units.MyClassesUni.IsNeedFetchBlock(this.GetCorrectedDataType(this.FFields[i]))) {
-              this.FFetchBnd[i].length = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)(System.IntPtr)this.FFetchBnd[i].buffer);
-              this.FFetchBnd[i].buffer = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)(System.IntPtr)this.FFetchBnd[i].buffer + 4);
+              this.FFetchBnd[i].length = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)this.FFetchBnd[i].buffer);
+              this.FFetchBnd[i].buffer = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)this.FFetchBnd[i].buffer + 4);
             }
           }
         }
@@ -2090,7 +2090,7 @@ namespace Devart.MyDac {
             WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
             return;
           }
-          throw Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
+          throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
         }
         HighPart = HighPart * 10L + Digit - 48L;
       }
@@ -2112,7 +2112,7 @@ namespace Devart.MyDac {
             WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
             return;
           }
-          throw Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
+          throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
         }
         LowPart = LowPart * 10L + Digit - 48L;
       }
@@ -2148,7 +2148,7 @@ namespace Devart.MyDac {
       Result = 0;
       for (int i = @off; i <= EndPos - 1; i++) {
         if ((@buffer[@off] < 48) || (@buffer[@off] > 57))
-          throw Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidInteger"), new object[] {System.Text.Encoding.Default.GetString(@buffer, @off, @count)});
+          throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidInteger"), new object[] {System.Text.Encoding.Default.GetString(@buffer, @off, @count)});
         Result = Result * 10 + @buffer[i] - 48;
       }
       if (MinusFlag)

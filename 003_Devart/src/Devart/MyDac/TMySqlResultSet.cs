@@ -228,7 +228,7 @@ if (!m_cond1) AssertionFailure(119);   fsession = session;
 
   [TMethod(4u)]
   public static String ClassName(ObjectHandle Self) {
-    var result = TObjectHelper.ClassName((ClassReference)Self);
+    var result = TObjectHelper.ClassName(Self);
     return result;
   }
 
@@ -243,38 +243,38 @@ if (!m_cond1) AssertionFailure(119);   fsession = session;
 
   [TMethod(4u)]
   public static Boolean ClassNameIs(ObjectHandle Self, [In] String Name) {
-    var result = TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+    var result = TObjectHelper.ClassNameIs(Self, Name);
     return result;
   }
 
   [TMethod(4u)]
   [return: TAliasType(typeof(ClassReference))]
   public static ClassReference ClassParent(ObjectHandle Self) {
-    var result = TObjectHelper.ClassParent((ClassReference)Self);
+    var result = TObjectHelper.ClassParent(Self);
     return result;
   }
 
   [TMethod(4u)]
   public static Type ClassInfo(ObjectHandle Self) {
-    var result = TObjectHelper.ClassInfo((ClassReference)Self);
+    var result = TObjectHelper.ClassInfo(Self);
     return result;
   }
 
   [TMethod(4u)]
   public static Boolean InheritsFrom(ObjectHandle Self, ClassReference AClass) {
-    var result = TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+    var result = TObjectHelper.InheritsFrom(Self, AClass);
     return result;
   }
 
   [TMethod(4u)]
   public static System.Reflection.MemberInfo MethodAddress(ObjectHandle Self, [In] String AName) {
-    var result = TObjectHelper.MethodAddress((ClassReference)Self, AName);
+    var result = TObjectHelper.MethodAddress(Self, AName);
     return result;
   }
 
   [TMethod(4u)]
   public static String MethodName(ObjectHandle Self, System.Reflection.MemberInfo ACode) {
-    var result = TObjectHelper.MethodName((ClassReference)Self, ACode);
+    var result = TObjectHelper.MethodName(Self, ACode);
     return result;
   }
 

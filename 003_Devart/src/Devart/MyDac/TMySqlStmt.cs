@@ -371,14 +371,14 @@ namespace Devart.MyDac
 		[TMethod(4u)]
 		public static string ClassName(TMySqlStmt.StmtClassRef Self)
 		{
-			string Result = TObjectHelper.ClassName((ClassReference)Self);
+			string Result = TObjectHelper.ClassName(Self);
 			return Result;
 		}
 		
 		[TMethod(4u)]
 		public static bool ClassNameIs(TMySqlStmt.StmtClassRef Self, [In] string Name)
 		{
-			bool Result = TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+			bool Result = TObjectHelper.ClassNameIs(Self, Name);
 			return Result;
 		}
 		
@@ -386,35 +386,35 @@ namespace Devart.MyDac
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(TMySqlStmt.StmtClassRef Self)
 		{
-			ClassReference Result = TObjectHelper.ClassParent((ClassReference)Self);
+			ClassReference Result = TObjectHelper.ClassParent(Self);
 			return Result;
 		}
 		
 		[TMethod(4u)]
 		public static Type ClassInfo(TMySqlStmt.StmtClassRef Self)
 		{
-			Type Result = TObjectHelper.ClassInfo((ClassReference)Self);
+			Type Result = TObjectHelper.ClassInfo(Self);
 			return Result;
 		}
 		
 		[TMethod(4u)]
 		public static bool InheritsFrom(TMySqlStmt.StmtClassRef Self, ClassReference AClass)
 		{
-			bool Result = TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+			bool Result = TObjectHelper.InheritsFrom(Self, AClass);
 			return Result;
 		}
 		
 		[TMethod(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(TMySqlStmt.StmtClassRef Self, [In] string AName)
 		{
-			System.Reflection.MemberInfo Result = TObjectHelper.MethodAddress((ClassReference)Self, AName);
+			System.Reflection.MemberInfo Result = TObjectHelper.MethodAddress(Self, AName);
 			return Result;
 		}
 		
 		[TMethod(4u)]
 		public static string MethodName(TMySqlStmt.StmtClassRef Self, System.Reflection.MemberInfo ACode)
 		{
-			string Result = TObjectHelper.MethodName((ClassReference)Self, ACode);
+			string Result = TObjectHelper.MethodName(Self, ACode);
 			return Result;
 		}
 		

@@ -302,7 +302,7 @@ namespace Devart.Odac {
 			phLobLocator = Marshal.AllocHGlobal(sizeof(IntPtr));
 			// Zeroed so hLobLocator reads as Zero until AllocLob.
 			Marshal.WriteIntPtr(phLobLocator, IntPtr.Zero);
-			OCISvcCtx = (IntPtr)ASvcCtx;
+			OCISvcCtx = ASvcCtx;
 			FCached = true;
 			FCharsetForm = 0;
 		}
@@ -574,7 +574,7 @@ namespace Devart.Odac {
 		private static void CreateTemporaryNClob([System.Runtime.InteropServices.InAttribute] TOraLob Self) {
 		Devart.Odac.TOCICommand Command = new Devart.Odac.TOCICommand();
 			try {
-				Command.SetConnection((Devart.Dac.TCRConnection)Self.FConnection);
+				Command.SetConnection(Self.FConnection);
 				Command.SetProp(5, false);
 				Command.SetSQL("begin dbms_lob.createtemporary(:TempClob, False); end;");
 			TOraLob TempLob;
@@ -584,7 +584,7 @@ namespace Devart.Odac {
 				Param.SetNational(true);
 				// Created without a service context. After Release, the parameter keeps it alive.
 				TempLob = new TOraLob(IntPtr.Zero);
-				Param.SetObject((Devart.Dac.TSharedObject)TempLob);
+				Param.SetObject(TempLob);
 				TempLob.Release();
 				Command.Execute(1);
 				// Takes over the created locator. TempLob gives up ownership so it does not free

@@ -60,7 +60,7 @@ namespace Devart.Odac
 				{
 					FOwner.Disconnect();
 				}
-				FPoolingType = (PoolingKind) Value;
+				FPoolingType = Value;
 			}
 		}
 		

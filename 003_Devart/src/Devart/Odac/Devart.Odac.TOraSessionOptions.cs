@@ -298,7 +298,7 @@ namespace Devart.Odac
 				FOptimizerMode = Value;
 				if ((FOwner is TOraSession) && (((TOraSession) FOwner).FIConnection != null))
 				{
-					((TOraSession) FOwner).FIConnection.SetProp(1045, (OptimizerModeKind) Value);
+					((TOraSession) FOwner).FIConnection.SetProp(1045, Value);
 				}
 			}
 		}
@@ -399,7 +399,7 @@ namespace Devart.Odac
 				((TOraSessionOptions) Dest).Direct = Direct;
 			}
 			// The base options are assigned after the Oracle-specific ones.
-			base.AssignTo((System.MarshalByRefObject) Dest);
+			base.AssignTo(Dest);
 		}
 		
 		/// <summary>

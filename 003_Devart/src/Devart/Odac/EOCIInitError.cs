@@ -18,17 +18,17 @@ namespace Devart.Odac {
 		/// </summary>
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static Exception CreateFmt(EOCIInitErrorFactory Self, [System.Runtime.InteropServices.InAttribute] string Msg, [System.Runtime.InteropServices.InAttribute] params object[] Args) {
-			return Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)Self, Msg, Args);
+			return Elrevia.Vcl.ExceptionHelper.CreateFmt(Self, Msg, Args);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static Exception CreateHelp(EOCIInitErrorFactory Self, [System.Runtime.InteropServices.InAttribute] string Msg, int AHelpContext) {
-			return Elrevia.Vcl.ExceptionHelper.CreateHelp((Elrevia.Delphi.ClassReference)Self, Msg, AHelpContext);
+			return Elrevia.Vcl.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static Exception CreateFmtHelp(EOCIInitErrorFactory Self, [System.Runtime.InteropServices.InAttribute] string Msg, [System.Runtime.InteropServices.InAttribute] object[] Args, int AHelpContext) {
-			return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp((Elrevia.Delphi.ClassReference)Self, Msg, Args, AHelpContext);
+			return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
 		}
 
 		public EOCIInitError() {}
@@ -62,38 +62,38 @@ namespace Devart.Odac {
 		/// </summary>
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static string ClassName(EOCIInitErrorFactory Self) {
-			return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static bool ClassNameIs(EOCIInitErrorFactory Self, [System.Runtime.InteropServices.InAttribute] string Name) {
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		[return: Elrevia.Delphi.TAliasType(typeof(Elrevia.Delphi.ClassReference))]
 		public static Elrevia.Delphi.ClassReference ClassParent(EOCIInitErrorFactory Self) {
-			return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static Type ClassInfo(EOCIInitErrorFactory Self) {
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static bool InheritsFrom(EOCIInitErrorFactory Self, Elrevia.Delphi.ClassReference AClass) {
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static MemberInfo MethodAddress(EOCIInitErrorFactory Self, [System.Runtime.InteropServices.InAttribute] string AName) {
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 
 		[Elrevia.Delphi.TMethod(0x4)]
 		public static string MethodName(EOCIInitErrorFactory Self, MemberInfo ACode) {
-			return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 
 		public object FieldAddress([System.Runtime.InteropServices.InAttribute] string AName) {

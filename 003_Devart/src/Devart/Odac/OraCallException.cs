@@ -20,17 +20,17 @@ namespace Devart.Odac
     /// </summary>
     public static Exception CreateFmt(OraCallExceptionFactory Self, [In] string Msg, [In] params object[] Args)
     {
-      return Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference) Self, Msg, Args);
+      return Elrevia.Vcl.ExceptionHelper.CreateFmt(Self, Msg, Args);
     }
     
     public static Exception CreateHelp(OraCallExceptionFactory Self, [In] string Msg, Int32 AHelpContext)
     {
-      return Elrevia.Vcl.ExceptionHelper.CreateHelp((Elrevia.Delphi.ClassReference) Self, Msg, AHelpContext);
+      return Elrevia.Vcl.ExceptionHelper.CreateHelp(Self, Msg, AHelpContext);
     }
     
     public static Exception CreateFmtHelp(OraCallExceptionFactory Self, [In] string Msg, [In] object[] Args, Int32 AHelpContext)
     {
-      return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp((Elrevia.Delphi.ClassReference) Self, Msg, Args, AHelpContext);
+      return Elrevia.Vcl.ExceptionHelper.CreateFmtHelp(Self, Msg, Args, AHelpContext);
     }
     
     /// <summary>
@@ -56,37 +56,37 @@ namespace Devart.Odac
     
     public static string ClassName(OraCallExceptionFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassName(Self);
     }
     
     public static bool ClassNameIs(OraCallExceptionFactory Self, [In] string Name)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference) Self, Name);
+      return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
     }
     
     public static Elrevia.Delphi.ClassReference ClassParent(OraCallExceptionFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
     }
     
     public static Type ClassInfo(OraCallExceptionFactory Self)
     {
-      return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference) Self);
+      return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
     }
     
     public static bool InheritsFrom(OraCallExceptionFactory Self, Elrevia.Delphi.ClassReference AClass)
     {
-      return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference) Self, AClass);
+      return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
     }
     
     public static MemberInfo MethodAddress(OraCallExceptionFactory Self, [In] string AName)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference) Self, AName);
+      return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
     }
     
     public static string MethodName(OraCallExceptionFactory Self, MemberInfo ACode)
     {
-      return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference) Self, ACode);
+      return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
     }
     
     public object FieldAddress([In] string AName)

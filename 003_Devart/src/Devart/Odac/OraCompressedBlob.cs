@@ -109,7 +109,7 @@ namespace Devart.Odac
     /// </summary>
     internal void SetOCISvcCtx([In] IntPtr Value)
     {
-      FConnection = ((OraConnection) null);
+      FConnection = null;
       FSvcCtx = Value;
       FUnicodeEnv = false;
       if (FSvcCtx != IntPtr.Zero)
@@ -449,7 +449,7 @@ namespace Devart.Odac
       OraCommand qry = new OraCommand();
       try
       {
-        qry.SetConnection((Devart.Dac.TCRConnection) Self.FConnection);
+        qry.SetConnection(Self.FConnection);
         qry.SetProp(5, Elrevia.Vcl.VariantHelper.op_Implicit(false));
         qry.SetSQL("begin dbms_lob.createtemporary(:TempClob, False); end;");
         OraCompressedBlob TempClob;
@@ -458,7 +458,7 @@ namespace Devart.Odac
         p.SetParamType(Devart.Dac.TParamDirection.pdInput);
         p.SetNational(true);
         TempClob = new OraCompressedBlob(IntPtr.Zero);
-        p.SetObject((Devart.Dac.TSharedObject) TempClob);
+        p.SetObject(TempClob);
         TempClob.Release();
         qry.Execute(1);
         Self.OCILobLocator = TempClob.hLobLocator;

@@ -324,7 +324,7 @@ namespace Devart.Odac {
                 // ends the call, so the caller never continues past the failed call.
                 Fail = true;
                 if (UseCallback)
-                    DoError((Exception) OraError, ref Fail);
+                    DoError(OraError, ref Fail);
                 if (Fail)
                     throw;
                 Elrevia.Vcl.Units.SysUtils.Abort();
@@ -542,7 +542,7 @@ namespace Devart.Odac {
 
                 Fail = true;
                 if (UseCallback)
-                    DoError((Exception) OraError, ref Fail);
+                    DoError(OraError, ref Fail);
                 if (Fail)
                     NeedFree = false;
             }

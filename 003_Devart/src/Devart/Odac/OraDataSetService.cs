@@ -26,7 +26,7 @@ namespace Devart.Odac
     }
     protected internal override void CreateDataSetUpdater()
     {
-      SetDataSetUpdater(new OraDataSetUpdaterBase(((TDADataSetService)this)));
+      SetDataSetUpdater(new OraDataSetUpdaterBase(this));
     }
     protected internal override void SetDataSetUpdater(TDataSetUpdater Value)
     {
@@ -35,7 +35,7 @@ namespace Devart.Odac
     }
     protected internal override void CreateSQLGenerator()
     {
-      SetSQLGenerator(new BaseSqlGenerator(((TDADataSetService)this)));
+      SetSQLGenerator(new BaseSqlGenerator(this));
     }
     /// <summary>
     /// Returns the ROWID field belonging to the updating table, or null. ROWID fields of other
@@ -531,7 +531,7 @@ namespace Devart.Odac
                 if (AColumn.TableIndex != -1)
                 {
                   if (Self.FDataSet.Options.DefaultValues && (AColumn.TableIndex == Self.FUpdatingTableInfoIdx))
-                    Located = ((TMemDataSet)@params.Query).Locate("owner;table_name;column_name", Elrevia.Vcl.Units.Variants.VarArrayOf(new object[] { @params.Tables[AColumn.TableIndex].Schema, @params.Tables[AColumn.TableIndex].Table, AColumn.Name }), default(TLocateOptions));
+                    Located = @params.Query.Locate("owner;table_name;column_name", Elrevia.Vcl.Units.Variants.VarArrayOf(new object[] { @params.Tables[AColumn.TableIndex].Schema, @params.Tables[AColumn.TableIndex].Table, AColumn.Name }), default(TLocateOptions));
                   else
                   {
                     AColumn.Described = true;
@@ -539,7 +539,7 @@ namespace Devart.Odac
                   }
                 }
                 else
-                  Located = ((TMemDataSet)@params.Query).Locate("column_name", VariantHelper.op_Implicit(AColumn.Name), default(TLocateOptions));
+                  Located = @params.Query.Locate("column_name", VariantHelper.op_Implicit(AColumn.Name), default(TLocateOptions));
                 if (Located)
                 {
                   AColumn.Described = true;
@@ -572,7 +572,7 @@ namespace Devart.Odac
           for (i = 0; i <= (@params.Tables != null ? @params.Tables.Length : 0) - 1; i++)
             if ((@params.Tables[i].Flag & 1) != 0 && string.Equals(@params.Tables[i].DBLink ?? "", FirstDBLink ?? ""))
               {
-              if (((TMemDataSet)@params.Query).Locate("owner;table_name", Elrevia.Vcl.Units.Variants.VarArrayOf(new object[] { @params.Tables[i].Schema, @params.Tables[i].Table }), default(TLocateOptions)))
+              if (@params.Query.Locate("owner;table_name", Elrevia.Vcl.Units.Variants.VarArrayOf(new object[] { @params.Tables[i].Schema, @params.Tables[i].Table }), default(TLocateOptions)))
                 @params.Tables[i].Flag = 0;
               else
                 NeedDescribeSynonyms = true;
@@ -606,7 +606,7 @@ namespace Devart.Odac
         @params.Query.Open();
         for (i = 0; i <= (@params.Tables != null ? @params.Tables.Length : 0) - 1; i++)
           if ((@params.Tables[i].Flag & 1) != 0 && !string.IsNullOrEmpty(@params.Tables[i].DBLink) && string.IsNullOrEmpty(@params.Tables[i].Schema) &&
-            ((TMemDataSet)@params.Query).Locate("db_link", VariantHelper.op_Implicit(@params.Tables[i].DBLink), default(TLocateOptions)))
+            (@params.Query).Locate("db_link", VariantHelper.op_Implicit(@params.Tables[i].DBLink), default(TLocateOptions)))
             @params.Tables[i].Schema = Devart.Dac.Units.CRFunctions._VarToStr(@params.Query.Fields[0].Value);
         @params.Query.Close();
         // A linked table with no schema, or with CURRENT_USER, takes the session user's name. It
@@ -684,7 +684,7 @@ namespace Devart.Odac
         @params.Query.Open();
         for (i = 0; i <= (@params.Tables != null ? @params.Tables.Length : 0) - 1; i++)
           if (((@params.Tables[i].Flag & 1) != 0) && string.Equals(@params.Tables[i].DBLink ?? "", FirstDBLink ?? ""))
-          if (((TMemDataSet)@params.Query).Locate("synonym_name", VariantHelper.op_Implicit(@params.Tables[i].Table), default(TLocateOptions)))
+          if (@params.Query.Locate("synonym_name", VariantHelper.op_Implicit(@params.Tables[i].Table), default(TLocateOptions)))
             if (!string.IsNullOrEmpty(FirstDBLink) && !string.IsNullOrEmpty(Devart.Dac.Units.CRFunctions._VarToStr(@params.Query.Fields[3].Value)))
               @params.Tables[i].Flag = 0;
             else

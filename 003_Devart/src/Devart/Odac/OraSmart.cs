@@ -30,44 +30,44 @@ namespace Devart.Odac
     [TMethod(4u)]
     public static string ClassName(ObjectSelf Self)
     {
-      return TObjectHelper.ClassName((ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     [TMethod(4u)]
     public static bool ClassNameIs(ObjectSelf Self, [System.Runtime.InteropServices.In] string Name)
     {
-      return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [TMethod(4u)]
     [return: TAliasType(typeof(ClassReference))]
     public static ClassReference ClassParent(ObjectSelf Self)
     {
-      return TObjectHelper.ClassParent((ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     [TMethod(4u)]
     public static Type ClassInfo(ObjectSelf Self)
     {
-      return TObjectHelper.ClassInfo((ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     [TMethod(4u)]
     public static bool InheritsFrom(ObjectSelf Self, ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     [TMethod(4u)]
     public static MemberInfo MethodAddress(ObjectSelf Self, [System.Runtime.InteropServices.In] string AName)
     {
-      return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     [TMethod(4u)]
     public static string MethodName(ObjectSelf Self, MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([System.Runtime.InteropServices.In] string AName)

@@ -35,44 +35,44 @@ namespace Devart.Odac
         [TMethod(4u)]
         public static string ClassName(TMethodDesc.MethodDescFactory @Self)
         {
-            return TObjectHelper.ClassName((ClassReference)@Self);
+            return TObjectHelper.ClassName(@Self);
         }
         
         [TMethod(4u)]
         public static bool ClassNameIs(TMethodDesc.MethodDescFactory @Self, string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference)@Self, Name);
+            return TObjectHelper.ClassNameIs(@Self, Name);
         }
         
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(TMethodDesc.MethodDescFactory @Self)
         {
-            return TObjectHelper.ClassParent((ClassReference)@Self);
+            return TObjectHelper.ClassParent(@Self);
         }
         
         [TMethod(4u)]
         public static System.Type ClassInfo(TMethodDesc.MethodDescFactory @Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference)@Self);
+            return TObjectHelper.ClassInfo(@Self);
         }
         
         [TMethod(4u)]
         public static bool InheritsFrom(TMethodDesc.MethodDescFactory @Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference)@Self, AClass);
+            return TObjectHelper.InheritsFrom(@Self, AClass);
         }
         
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(TMethodDesc.MethodDescFactory @Self, string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference)@Self, AName);
+            return TObjectHelper.MethodAddress(@Self, AName);
         }
         
         [TMethod(4u)]
         public static string MethodName(TMethodDesc.MethodDescFactory @Self, System.Reflection.MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference)@Self, ACode);
+            return TObjectHelper.MethodName(@Self, ACode);
         }
         
         public object FieldAddress(string AName)

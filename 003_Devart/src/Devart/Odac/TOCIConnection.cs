@@ -1287,7 +1287,7 @@ namespace Devart.Odac
 		public TOCICommand CreateCommand()
 		{
 			TOCICommand Result = new TOCICommand();
-			Result.SetConnection((Devart.Dac.TCRConnection) this);
+			Result.SetConnection(this);
 			Result.SetProp(5, false);
 			return Result;
 		}

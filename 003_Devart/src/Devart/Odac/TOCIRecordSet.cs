@@ -789,7 +789,7 @@ namespace Devart.Odac
 				}
 				finally
 				{
-					FCommand.SetCursor((TCRCursor)null);
+					FCommand.SetCursor(null);
 					FFetchCursor.FreeCursor();
 				}
 			}
@@ -837,7 +837,7 @@ namespace Devart.Odac
 				if (FCommand.GetCursorState() != TCursorState.csInactive)
 					FCommand.Finish();
 				FFetchCursor.FreeCursor();
-				FCommand.SetCursor((TCRCursor)null);
+				FCommand.SetCursor(null);
 			}
 			// The cursor drops back to csPrepared, and the record set is unprepared only when it
 			// was not explicitly prepared.
@@ -863,7 +863,7 @@ namespace Devart.Odac
 					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SNeedThreadSafety"));
 				if (!DisableInitFields)
 				{
-					((TMemData)this).InitFields();
+					this.InitFields();
 					SetCommandType();
 				}
 				FFilterFunc = null;
@@ -1061,7 +1061,7 @@ namespace Devart.Odac
 						FCommand.Exec();
 				}
 				if (!FDisableInitFields)
-					((TMemData)this).InitFields();
+					(this).InitFields();
 				if (!RowsReturn())
 					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SNotRows"));
 				// A scrollable cursor always uses piece fetch with a window of FFetchRows items.
@@ -1303,7 +1303,7 @@ namespace Devart.Odac
 		{
 			if (!Disposed_)
 			{
-				((TCRRecordSet)this).Close();
+				this.Close();
 				if (hExecFetchThread != null)
 					FConnection.StopThread(ref hExecFetchThread, true);
 				if (hFetchAllThread != null)
@@ -1346,8 +1346,8 @@ namespace Devart.Odac
 							Windows.DispatchMessage(ref msg);
 					}
 				}
-				((TMemData)this).FreeData();
-				((TMemData)this).InitData();
+				this.FreeData();
+				this.InitData();
 				if (FOnDataChanged != null)
 					FOnDataChanged.Invoke();
 				InternalOpen(true);
@@ -1356,8 +1356,8 @@ namespace Devart.Odac
 			{
 				if (FCommand.FSQLType == 0)
 					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(OraConstsUni), "Devart.Odac.OraConstsUni:SReopenNotAllowed"));
-				((TCRRecordSet)this).Close();
-				((TCRRecordSet)this).Open();
+				this.Close();
+				this.Open();
 			}
 		}
 
@@ -1622,13 +1622,13 @@ namespace Devart.Odac
 			switch (Field.DataType)
 			{
 				case 107:
-					if (((TCRRecordSet)this).NeedConvertEOL())
+					if (this.NeedConvertEOL())
 						MemData.AddCRString(FieldBuf, Dest, Field.Size);
 					else
 						MemUtils.CopyBuffer(FieldBuf, Dest, Field.Size);
 					break;
 				case 117:
-					if (((TCRRecordSet)this).NeedConvertEOL())
+					if (this.NeedConvertEOL())
 						MemData.AddCRUnicode(FieldBuf, Dest, Field.Size / 2);
 					else
 						MemUtils.CopyBuffer(FieldBuf, Dest, Field.Size);

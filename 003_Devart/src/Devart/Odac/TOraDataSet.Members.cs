@@ -481,7 +481,7 @@ namespace Devart.Odac
 							{
 								// Locally modified rows are left alone, so pending cached updates
 								// are not lost to a server-side delete or refresh.
-								if (Found && (((TMemData)FIRecordSet).GetUpdateStatus() == TItemStatus.isUnmodified))
+								if (Found && (FIRecordSet.GetUpdateStatus() == TItemStatus.isUnmodified))
 									FIRecordSet.RemoveRecord();
 							}
 							else
@@ -510,11 +510,11 @@ namespace Devart.Odac
 									(FDataSetService.Updater as TOraDataSetUpdater).PerformRefreshRecord();
 								}
 								else
-								if (((TMemData)FIRecordSet).GetUpdateStatus() == TItemStatus.isUnmodified)
+								if (FIRecordSet.GetUpdateStatus() == TItemStatus.isUnmodified)
 									(FDataSetService.Updater as TOraDataSetUpdater).PerformRefreshRecord();
 							}
 							else
-							if ((((byte)Change.Operations & OperationUpdate) != 0) && Found && (((TMemData)FIRecordSet).GetUpdateStatus() == TItemStatus.isUnmodified))
+							if ((((byte)Change.Operations & OperationUpdate) != 0) && Found && (FIRecordSet.GetUpdateStatus() == TItemStatus.isUnmodified))
 								(FDataSetService.Updater as TOraDataSetUpdater).PerformRefreshRecord();
 							j++;
 						}
@@ -802,7 +802,7 @@ namespace Devart.Odac
 				Param.SetParamType(TParamDirection.pdInput);
 				Param.SetSize(Owner != null ? Owner.Length : 0);
 				Param.SetItemAsVariant(1, Owner);
-				((TCRRecordSet)OraIRecordSet).Open();
+				OraIRecordSet.Open();
 				OraIRecordSet.AllocRecBuf(ref Buffer);
 				// A 4000-byte scratch area receives each fetched column value; both selected
 				// columns must fit in it.
@@ -810,7 +810,7 @@ namespace Devart.Odac
 				try
 				{
 					while(true) {
-						((TCRRecordSet)OraIRecordSet).GetNextRecord(Buffer);
+						OraIRecordSet.GetNextRecord(Buffer);
 						if (OraIRecordSet.Eof)
 							break;
 						// Field 1 is the column name and field 2 the constraint name, in
@@ -856,7 +856,7 @@ namespace Devart.Odac
 				{
 					Marshal.FreeHGlobal(Buffer);
 					Marshal.FreeHGlobal(_Buffer);
-					((TCRRecordSet)OraIRecordSet).Close();
+					OraIRecordSet.Close();
 				}
 			}
 			finally
@@ -1875,7 +1875,7 @@ namespace Devart.Odac
 			o = null;
 			if ((Self.Data as TMemData).IndexFields.Count > 0)
 			{
-				o = new TIndexDef((TCollection)null);
+				o = new TIndexDef(null);
 				Fields = "";
 				DescFields = "";
 				var _s = (Self.Data as TMemData).IndexFields.Count - 1;

@@ -494,11 +494,11 @@ namespace Devart.Odac
 			i = 0;
 			// Active nested datasets get a parent-scroll event so they follow the newly opened
 			// parent's current record.
-			if (((Elrevia.Vcl.TList)NestedDataSets).Count - 1 >= i)
+			if (NestedDataSets.Count - 1 >= i)
 			{
-				int __countNested0 = ((Elrevia.Vcl.TList)NestedDataSets).Count - 1 + 1;
+				int __countNested0 = NestedDataSets.Count - 1 + 1;
 				while(i != __countNested0) {
-					Nested = ((Elrevia.Vcl.TList)NestedDataSets)[i] as Elrevia.Vcl.TDataSet;
+					Nested = NestedDataSets[i] as Elrevia.Vcl.TDataSet;
 					if (Nested.Active)
 						Nested.DataEvent(Elrevia.Vcl.TDataEvent.deParentScroll, null);
 					i++;

@@ -709,7 +709,7 @@ namespace Devart.Odac
 					 if (TryStrToBool(Value, ref b))
 					   set_ItemValue(Index, VariantHelper.op_Implicit(b));
 					 else
-					   throw ExceptionHelper.CreateFmt((ClassReference)EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SCannotConvertStrToBool"), new object[] {Value});
+					   throw ExceptionHelper.CreateFmt(EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(OraConsts), "Devart.Odac.OraConsts:SCannotConvertStrToBool"), new object[] {Value});
 					 break;
 		      case TFieldType.ftDate:
 		      case TFieldType.ftDateTime:

@@ -18,7 +18,7 @@ public class TOraRef : TOraObject {
   protected internal IntPtr FpOCIRef;
 
   internal IntPtr GethOCIRef() {
-    return (IntPtr)Marshal.ReadIntPtr(FpOCIRef);
+    return Marshal.ReadIntPtr(FpOCIRef);
   }
   internal void SethOCIRef(IntPtr Value) {
     Marshal.WriteIntPtr(FpOCIRef, Value);
@@ -35,7 +35,7 @@ public class TOraRef : TOraObject {
     }
   }
   internal IntPtr GetOCIRefPtr() {
-    return (IntPtr)FpOCIRef;
+    return FpOCIRef;
   }
 
   /// <summary>

@@ -23,7 +23,7 @@ namespace Devart.Odac
 
 			// Keeps up to three codes already present when the constructor body runs, copied into
 			// a fresh three-slot array.
-			int[] array = (int[])this.FCodes;
+			int[] array = this.FCodes;
 			this.FCodes = new int[3];
 			if (array != null)
 			{

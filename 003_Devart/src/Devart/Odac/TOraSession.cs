@@ -363,7 +363,7 @@ public partial class TOraSession : TCustomDAConnection
     protected internal override void CreateIConnection()
   {
     if (FIConnection == null)
-      SetIConnection((TCRConnection)GetOCIConnection());
+      SetIConnection(GetOCIConnection());
   }
   
   protected internal override TCRConnection.ClassSelf GetIConnectionClass()

@@ -344,7 +344,7 @@ namespace Devart.Odac
 	    BeginConnection(true);
 	    try
 	    {
-	      ((TCustomDAConnection)UsedConnection()).ExecSQL("TRUNCATE TABLE " + TableName, Elrevia.Vcl.Units.Variants.Null());
+	      UsedConnection().ExecSQL("TRUNCATE TABLE " + TableName, Elrevia.Vcl.Units.Variants.Null());
 	      // Refresh runs only on an open dataset, so the cached rows do not outlive the truncate.
 	      // A closed dataset is left closed.
 	      if (Active == true)

@@ -234,7 +234,7 @@ namespace Devart.Odac
     public void AddSession(TOraSession Session)
     {
       // Adds the session with a null branch qualifier.
-      AddSession(Session, (byte[])null);
+      AddSession(Session, null);
     }
     
     /// <summary>

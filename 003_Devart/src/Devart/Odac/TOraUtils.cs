@@ -64,7 +64,7 @@ namespace Devart.Odac
         /// </summary>
         [TMethod(4u)]
         public static TOraSession FOwner(OraUtilsFactory Self, TOraSessionOptions Obj)
-            { return TDBAccessUtils.FOwner(TDBAccessUtils.DBAccessUtilsFactory.Instance, (TDAConnectionOptions)Obj) as TOraSession; }
+            { return TDBAccessUtils.FOwner(TDBAccessUtils.DBAccessUtilsFactory.Instance, Obj) as TOraSession; }
 
         #endregion
 

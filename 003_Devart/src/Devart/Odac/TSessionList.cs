@@ -26,7 +26,7 @@ namespace Devart.Odac
 		internal int GetCount()
 		{
 			int Result = default;
-			Elrevia.Vcl.TList L = (Elrevia.Vcl.TList)base.LockList();
+			Elrevia.Vcl.TList L = base.LockList();
 			try
 			{
 				Result = L.Count;
@@ -56,7 +56,7 @@ namespace Devart.Odac
 		internal TOraSession GetSession(int i)
 		{
 			TOraSession Result = default;
-			Elrevia.Vcl.TList L = (Elrevia.Vcl.TList)base.LockList();
+			Elrevia.Vcl.TList L = base.LockList();
 			try
 			{
 				Result = L.get_Items(i) as Devart.Odac.TOraSession;

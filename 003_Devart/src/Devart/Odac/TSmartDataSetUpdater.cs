@@ -46,19 +46,19 @@ namespace Devart.Odac
         monitor = (object)TOraSQLMonitor.OraSQLMonitorClassInfo.Instance as TOraSQLMonitor.OraSQLMonitorClassInfo;
         if (TCustomDASQLMonitor.HasMonitor(monitor) || FDataSet.Debug)
           TCustomDASQLMonitor.SQLExecute(monitor, FDataSet, vSQL, null, "Expand", ref vSQLLength, true);
-        ((TCRRecordSet)FDataSet.FRecordData).Open();
+        FDataSet.FRecordData.Open();
         FDataSet.AllocExpandRecBufs();
         try
         {
-          ((TCRRecordSet)FDataSet.FRecordData).GetNextRecord(FDataSet.FExpandRecBuf);
-          ((TMemData)FDataSet.FRecordData).GetRecord(FDataSet.FOldExpandRecBuf);
+          FDataSet.FRecordData.GetNextRecord(FDataSet.FExpandRecBuf);
+          FDataSet.FRecordData.GetRecord(FDataSet.FOldExpandRecBuf);
           FDataSet.SetExpandFlag(FDataSet.ActiveBuffer(), true);
         }
         catch (Exception E)
         {
           global::Elrevia.Delphi.Units.System.ExceptObject = E;
           FDataSet.FreeExpandRecBufs();
-          ((TCRRecordSet)FDataSet.FRecordData).Close();
+          FDataSet.FRecordData.Close();
           throw;
         }
 

@@ -1335,7 +1335,7 @@ namespace Devart.PgDac {
             format = "Invalid NUMERIC string: '%s'";
             args = new object[1];
             args[0] = holder.Value;
-            throw Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)errorClass, format, args);
+            throw Elrevia.Vcl.ExceptionHelper.CreateFmt(errorClass, format, args);
         }
         private static void EnsureInNumericRange([System.Runtime.InteropServices.In] ref PgStringValueHolder holder) {
             if (holder.Position > (holder.Value?.Length ?? 0)) {

@@ -99,7 +99,7 @@ namespace Devart.PgDac
     public static void FromDateTime(TPgDate.DateFactory Self, TDateTime Value, ref int Days)
     {
       // Trunc drops the time of day and rounds toward zero, so 36526.75 gives Days = 0.
-      Days = (int) (TDateTime.op_Trunc((TDateTime) Value) - 36526L);
+      Days = (int) (TDateTime.op_Trunc(Value) - 36526L);
     }
 
     [TMethod(TMethodKind.mkClassProcedure)]

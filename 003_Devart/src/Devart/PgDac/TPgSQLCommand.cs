@@ -190,10 +190,10 @@ namespace Devart.PgDac {
 				// and name have their quotes doubled before being put inside literals. Field
 				// numbers below are 1-based in select-list order.
 				Q.SetSQL(CRFunctions._Format("SELECT p.prorettype, p.proretset, p.proargtypes, p.proallargtypes, p.proargmodes, p.proargnames FROM pg_proc p   INNER JOIN pg_namespace n ON n.oid = p.pronamespace WHERE n.nspname = '%s' AND p.proname = '%s' OFFSET %d LIMIT 1", new object[] { EscapeLiteral(Schema), EscapeLiteral(Name), Overload - 1 }));
-				((TCRRecordSet)Q).Open();
+				Q.Open();
 				Q.AllocRecBuf(ref LRec);
 				try {
-					((TCRRecordSet)Q).GetNextRecord(LRec);
+					Q.GetNextRecord(LRec);
 					if (Q.Eof)
 						throw ExceptionHelper.CreateFmt(DelphiSystem.GetClassReference(typeof(Exception).TypeHandle), DelphiSystem.GetResourceString(typeof(PgConstsUni), "Devart.PgDac.PgConstsUni:SStoredProcNotFound"), new object[] { Schema, Name });
 					Q.GetFieldAsVariant(1, LRec, ref V);
@@ -507,10 +507,10 @@ namespace Devart.PgDac {
 				// fetch-all record set. Only the first row is used; an empty result leaves every
 				// parameter unchanged.
 				LRecordSet.GetCommand().SetCursor(FCursor);
-				((TCRRecordSet)LRecordSet).Open();
+				LRecordSet.Open();
 				LRecordSet.AllocRecBuf(ref LRec);
 				try {
-					((TCRRecordSet)LRecordSet).GetNextRecord(LRec);
+					LRecordSet.GetNextRecord(LRec);
 					if (LRecordSet.Eof)
 						return;
 					LFieldNo = 0;
@@ -580,7 +580,7 @@ namespace Devart.PgDac {
 				}
 				finally {
 					Marshal.FreeHGlobal(LRec);
-					((TCRRecordSet)LRecordSet).Close();
+					LRecordSet.Close();
 				}
 			}
 			finally {

@@ -226,7 +226,7 @@ namespace Devart.PgDac
 							int l = Math.Min(oldLen, FEvents.Length);
 							if ((l > 0))
 							{
-								System.Array.Copy((System.Array) olde, (System.Array) FEvents, l);
+								System.Array.Copy(olde, FEvents, l);
 							}
 						}
 						FEvents[I].EventName = EventName;
@@ -240,7 +240,7 @@ namespace Devart.PgDac
 						int l0 = Math.Min(oldLen0, FEvents[I].Callbacks.Length);
 						if ((l0 > 0))
 						{
-							System.Array.Copy((System.Array) oldEvents, (System.Array) FEvents[I].Callbacks, l0);
+							System.Array.Copy(oldEvents, FEvents[I].Callbacks, l0);
 						}
 					}
 					FEvents[I].Callbacks[Index] = Callback;
@@ -270,7 +270,7 @@ namespace Devart.PgDac
 					int l = Math.Min(oldLen, FEvents.Length);
 					if ((l > 0))
 					{
-						System.Array.Copy((System.Array) olde, (System.Array) FEvents, l);
+						System.Array.Copy(olde, FEvents, l);
 					}
 				}
 				if (((FEvents == null) ? 0 : FEvents.Length) == 0)

@@ -125,7 +125,7 @@ namespace Devart.PgDac
     {
       // Days truncates toward zero, and the time part is the absolute fraction in microseconds.
       // For example, 36526.25 gives Days 0 and Ticks 21600000000.
-      Days = (int) (TDateTime.op_Trunc((TDateTime) Value) - 36526L);
+      Days = (int) (TDateTime.op_Trunc(Value) - 36526L);
       double x;
       x = System.Math.Abs(Elrevia.Delphi.Units.System.Frac((double) Value));
       Ticks = checked((long) System.Math.Round(x * 8.64E+10));

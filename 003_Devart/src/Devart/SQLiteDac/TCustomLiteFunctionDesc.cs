@@ -257,38 +257,38 @@ namespace Devart.SQLiteDac
 		[Elrevia.Delphi.TMethod(4u)]
 		public static string ClassName(CustomLiteFunctionDescFactory Self)
 		{
-			return TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 		[Elrevia.Delphi.TMethod(4u)]
 		public static bool ClassNameIs(CustomLiteFunctionDescFactory Self, [In] string Name)
 		{
-			return TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name);
+			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 		[Elrevia.Delphi.TMethod(4u)]
 		[return: Elrevia.Delphi.TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(CustomLiteFunctionDescFactory Self)
 		{
-			return TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self);
+			return TObjectHelper.ClassParent(Self);
 		}
 		[Elrevia.Delphi.TMethod(4u)]
 		public static Type ClassInfo(CustomLiteFunctionDescFactory Self)
 		{
-			return TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self);
+			return TObjectHelper.ClassInfo(Self);
 		}
 		[Elrevia.Delphi.TMethod(4u)]
 		public static bool InheritsFrom(CustomLiteFunctionDescFactory Self, Elrevia.Delphi.ClassReference AClass)
 		{
-			return TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		[Elrevia.Delphi.TMethod(4u)]
 		public static System.Reflection.MemberInfo MethodAddress(CustomLiteFunctionDescFactory Self, [In] string AName)
 		{
-			return TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName);
+			return TObjectHelper.MethodAddress(Self, AName);
 		}
 		[Elrevia.Delphi.TMethod(4u)]
 		public static string MethodName(CustomLiteFunctionDescFactory Self, System.Reflection.MemberInfo ACode)
 		{
-			return TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode);
+			return TObjectHelper.MethodName(Self, ACode);
 		}
 		public object FieldAddress([In] string AName)
 		{

@@ -84,9 +84,9 @@ namespace Devart.Sdac
       byte[] bcd;
       try
       {
-        OneBase = new NativeBigInteger((IntPtr)IntPtr.Zero, true);
-        Base = new NativeBigInteger((IntPtr)IntPtr.Zero, true);
-        Tmp = new NativeBigInteger((IntPtr)IntPtr.Zero, true);
+        OneBase = new NativeBigInteger(IntPtr.Zero, true);
+        Base = new NativeBigInteger(IntPtr.Zero, true);
+        Tmp = new NativeBigInteger(IntPtr.Zero, true);
         Result = new NativeBigInteger(PBigInt, false);
         CreatePBigInteger64(BigIntegerOperationsClass.Instance, OneBase.BigIntegerPtr, 1);
         CreatePBigIntegerPtr(BigIntegerOperationsClass.Instance, Base.BigIntegerPtr);

@@ -503,7 +503,7 @@ namespace Devart.Sdac
             finally {
                 if (Helper != null)
                     Helper.Free();
-                ((TCRRecordSet)RecordSet).Close();
+                RecordSet.Close();
                 RecordSet.Free();
             }
         }
@@ -1128,7 +1128,7 @@ namespace Devart.Sdac
             finally {
                 if (Helper != null)
                     Helper.Free();
-                ((TCRRecordSet)RecordSet).Close();
+                RecordSet.Close();
                 RecordSet.Free();
             }
         }

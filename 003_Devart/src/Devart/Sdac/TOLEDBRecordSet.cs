@@ -495,7 +495,7 @@ namespace Devart.Sdac {
                 RequestParamsIfPossible();
             }
             if (FIRowset != null) ReleaseRecordSetInterfaces();
-            ((TMemData)this).FreeData();
+            this.FreeData();
             if (FNativeRowset) ReleaseCommandInterfaces();
             FCommand.FCursorState = TCursorState.csInactive;
             // The command type is kept only for prepared commands that are not stored procedures.
@@ -1044,7 +1044,7 @@ namespace Devart.Sdac {
         /// </summary>
         public override void Dispose() {
             if (!Disposed_) {
-                ((TCRRecordSet)this).Close();
+                this.Close();
                 if (FNativeRowset && FIRowset != null) Elrevia.Delphi.Units.System.AssertionFailed("TOLEDBRecordSet.Destroy - interfaces not released", "D:\\Projects\\Delphi\\Dac\\SqlServer\\Source\\OLEDBAccess.pas", 7443);
                 base.Dispose();
                 Disposed_ = true;
@@ -1125,7 +1125,7 @@ namespace Devart.Sdac {
         /// </summary>
         public override void Reopen() {
             if (!FNativeRowset && (FCursorType != TMSCursorType.ctBaseTable)) {
-                ((TCRRecordSet)this).Close();
+                this.Close();
                 SetIRowset(FCommand.FConnection.GetSchemaRowset(FSchema, FRestrictions), false);
             }
             base.Reopen();
@@ -1339,7 +1339,7 @@ namespace Devart.Sdac {
                     else if (HasComplexFields)
                         FreeComplexFields(MemUtils.PtrOffset((IntPtr)CurrentItem.Block, sizeof(TBlockHeader) + sizeof(TItemHeader)), true);
                     InternalAppend(RecBuf);
-                    ((TMemData)this).PutRecord(RecBuf);
+                    this.PutRecord(RecBuf);
                     ReorderItems(CurrentItem, TReorderOption.roInsert);
                     // A keyset cursor only repositions. Other cursors must be dynamic or base
                     // table and commit their blobs first.
@@ -1372,7 +1372,7 @@ namespace Devart.Sdac {
                         if (FRecordCount == 0) {
                             InternalAppend(RecBuf);
                             InitEmptyBuffer(this);
-                            ((TMemData)this).PutRecord(RecBuf);
+                            this.PutRecord(RecBuf);
                             ReorderItems(CurrentItem, TReorderOption.roInsert);
                             CurrentItem = (PItemHeader)IntPtr.Zero;
                             FBOF = false;
@@ -1629,8 +1629,8 @@ namespace Devart.Sdac {
         /// already executed.
         /// </summary>
         public void SetIRowset(IRowset Rowset, bool IsColumnsRowset) {
-            ((TCRRecordSet)this).Close();
-            ((TCRRecordSet)this).UnPrepare();
+            this.Close();
+            this.UnPrepare();
             FIRowset = Rowset;
             FNativeRowset = false;
             if (FCursorType != TMSCursorType.ctBaseTable) {
@@ -2035,7 +2035,7 @@ namespace Devart.Sdac {
                 LProp.AddPropBool(123, Self.FRequestSQLObjects, false);
                 LProp.AddPropBool(134, !Self.FReadOnly && Self.FCursorUpdate, Self.ProviderPrimaryVer == 7);
                 object Rowset = Unk;
-                int Res = RowsetOpener.OpenRowset(null, pTableID, IntPtr.Zero, OleDbConstants.IID_IRowset, 1, (IntPtr)LProp.InitPropSet, ref Rowset);
+                int Res = RowsetOpener.OpenRowset(null, pTableID, IntPtr.Zero, OleDbConstants.IID_IRowset, 1, LProp.InitPropSet, ref Rowset);
                 Unk = Rowset;
                 Self.FCommand.FConnection.Check(Res, null, null, IntPtr.Zero);
                 Self.SetIRowset(Unk as IRowset, false);
@@ -2551,7 +2551,7 @@ namespace Devart.Sdac {
                         InitColumnIndexes(Self, ref Info);
                         Info.ColumnsMetaInfo.AllocRecBuf(ref Info.RecBuf);
                         while (true) {
-                            ((TCRRecordSet)Info.ColumnsMetaInfo).GetNextRecord(Info.RecBuf);
+                            Info.ColumnsMetaInfo.GetNextRecord(Info.RecBuf);
                             if (Info.ColumnsMetaInfo.Eof)
                                 break;
                             // A null column number reads as 0, so such a column is treated like
@@ -2679,7 +2679,7 @@ namespace Devart.Sdac {
                                             Info.ColumnsMetaInfo.FreeRecBuf(Info.RecBuf);
                                         KeyInfo.AllocRecBuf(ref Info.RecBuf);
                                         while (true) {
-                                            ((TCRRecordSet)KeyInfo).GetNextRecord(Info.RecBuf);
+                                            KeyInfo.GetNextRecord(Info.RecBuf);
                                             if (KeyInfo.Eof)
                                                 break;
                                             if (!KeyInfo.GetNull(KeyInfo.FieldByName("COLUMN_NAME").FieldNo, Info.RecBuf)) {
@@ -2699,7 +2699,7 @@ namespace Devart.Sdac {
                                     finally {
                                         KeyInfo.FreeRecBuf(Info.RecBuf);
                                         Info.RecBuf = IntPtr.Zero;
-                                        ((TCRRecordSet)KeyInfo).Close();
+                                        KeyInfo.Close();
                                         KeyInfo.Free();
                                         Self.FPopulatingKeyInfo = false;
                                     }
@@ -2711,8 +2711,8 @@ namespace Devart.Sdac {
                         if (Info.RecBuf != IntPtr.Zero)
                             Info.ColumnsMetaInfo.FreeRecBuf(Info.RecBuf);
                         if (Info.ColumnsMetaInfo != null) {
-                            ((TCRRecordSet)Info.ColumnsMetaInfo).Close();
-                            ((TCRRecordSet)Info.ColumnsMetaInfo).UnPrepare();
+                            Info.ColumnsMetaInfo.Close();
+                            Info.ColumnsMetaInfo.UnPrepare();
                         }
                         // In a library the metadata record set is freed, so the next call builds a
                         // new one.

@@ -178,7 +178,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static string ClassName(ProviderDescClass Self)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassName(A);
         }
@@ -186,7 +186,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static bool ClassNameIs(ProviderDescClass Self, [In]string Name)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassNameIs(A, Name);
         }
@@ -195,7 +195,7 @@ namespace Devart.UniDac
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(ProviderDescClass Self)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassParent(A);
         }
@@ -203,7 +203,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static Type ClassInfo(ProviderDescClass Self)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassInfo(A);
         }
@@ -211,7 +211,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static bool InheritsFrom(ProviderDescClass Self, ClassReference AClass)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.InheritsFrom(A, AClass);
         }
@@ -219,7 +219,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static MemberInfo MethodAddress(ProviderDescClass Self, [In]string AName)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.MethodAddress(A, AName);
         }
@@ -227,7 +227,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static string MethodName(ProviderDescClass Self, MemberInfo ACode)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.MethodName(A, ACode);
         }
@@ -709,10 +709,10 @@ namespace Devart.UniDac
                 try
                 {
                     Self.FOnGetValuesList(TempList);
-                    int Last = ((Elrevia.Vcl.TStrings)TempList).Count - 1;
+                    int Last = TempList.Count - 1;
                     for (I = 0; I <= Last; I++)
                     {
-                        if (Devart.Dac.Units.CRFunctions._SameText(((Elrevia.Vcl.TStrings)TempList).get_Strings(I), 
+                        if (Devart.Dac.Units.CRFunctions._SameText(TempList.get_Strings(I), 
                             Value))
                         {
                             return;
@@ -765,7 +765,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static string ClassName(OptionClass Self)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassName(A);
         }
@@ -773,7 +773,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static bool ClassNameIs(OptionClass Self, [In]string Name)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassNameIs(A, Name);
         }
@@ -782,7 +782,7 @@ namespace Devart.UniDac
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(OptionClass Self)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassParent(A);
         }
@@ -790,7 +790,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static Type ClassInfo(OptionClass Self)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.ClassInfo(A);
         }
@@ -798,7 +798,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static bool InheritsFrom(OptionClass Self, ClassReference AClass)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.InheritsFrom(A, AClass);
         }
@@ -806,7 +806,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static MemberInfo MethodAddress(OptionClass Self, [In]string AName)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.MethodAddress(A, AName);
         }
@@ -814,7 +814,7 @@ namespace Devart.UniDac
         [TMethod(4u)]
         public static string MethodName(OptionClass Self, MemberInfo ACode)
         {
-            ClassReference A = (ClassReference)Self;
+            ClassReference A = Self;
 
             return TObjectHelper.MethodName(A, ACode);
         }

@@ -144,7 +144,7 @@ namespace Devart.Dac.Units
 				count++;
 				do
 				{
-					param = ((TCollection)Params).get_Items(index) as TParam;
+					param = Params.get_Items(index) as TParam;
 					string name = param.Name;
 					param.Name = "";
 					Params[index].Name = name;

@@ -162,7 +162,7 @@ namespace Devart.Dac.Units
             RuntimeHelpers.RunClassConstructor(typeof(CRFunctions).TypeHandle);
             // Registers Finalization with the RTL before the unit's own initialization runs, so
             // the shared monitor is released when the RTL finalizes.
-            Elrevia.Delphi.Units.System._finalization((Elrevia.Delphi._FinalizeHandler)Finalization);
+            Elrevia.Delphi.Units.System._finalization(Finalization);
             InitializeDBMonitorClient();
         }
 
@@ -357,7 +357,7 @@ namespace Devart.Dac.Units
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Windows).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(CRTypes).TypeHandle);
-            Elrevia.Delphi.Units.System._finalization((Elrevia.Delphi._FinalizeHandler)Finalization);
+            Elrevia.Delphi.Units.System._finalization(Finalization);
             InitializeMTSCall();
         }
 

@@ -341,8 +341,8 @@ namespace Devart.Dac.Units
 	// Finalization
 	public static void Finalization()
 	{
-		((TStrings)BoolSymbolLexems).Free();
-		((TStrings)BoolKeywordLexems).Free();
+		BoolSymbolLexems.Free();
+		BoolKeywordLexems.Free();
 	}
 
 

@@ -101,7 +101,7 @@ namespace Devart.IbDac.Units
       internal static bool CompareParamLists(TStringList List1, TStringList List2)
       {
          bool result = true;
-         if (((TStrings)List1).Count != ((TStrings)List2).Count)
+         if (List1.Count != List2.Count)
          {
             result = false;
          }
@@ -111,11 +111,11 @@ namespace Devart.IbDac.Units
             // even when the result is false.
             List1.CustomSort(ListCompareFunction);
             List2.CustomSort(ListCompareFunction);
-            for (int i = 0; i < ((TStrings)List1).Count; i++)
+            for (int i = 0; i < List1.Count; i++)
             {
                // Entries are paired by position after sorting, so this loop stops at the first
                // pair that differs.
-               if (!IsSameParam(((TStrings)List1).get_Strings(i), ((TStrings)List2).get_Strings(i)))
+               if (!IsSameParam(List1.get_Strings(i), List2.get_Strings(i)))
                {
                   result = false;
                   break;

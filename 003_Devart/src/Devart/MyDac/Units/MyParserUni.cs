@@ -42,7 +42,7 @@ namespace Devart.MyDac.Units
 
         public static void Finalization()
         {
-            ((TStrings)MyKeywordLexems).Free();
+            MyKeywordLexems.Free();
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Devart.MyDac.Units
         public static void Initialize()
         {
             MyKeywordLexems = new TStringList();
-            MyKeywordLexems.Assign((TStrings)CRParser.SQLKeywordLexems);
+            MyKeywordLexems.Assign(CRParser.SQLKeywordLexems);
             MyKeywordLexems.AddObject("COLUMNS", (int)lxCOLUMNS);
             MyKeywordLexems.AddObject("CREATE", (int)lxCREATE);
             MyKeywordLexems.AddObject("DELIMITER", (int)lxDELIMITER);

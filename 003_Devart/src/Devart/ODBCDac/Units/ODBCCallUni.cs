@@ -2990,7 +2990,7 @@ namespace Devart.ODBCDac.Units
   /// </summary>
   public static void Finalization() {
    try {
-    ((TSynchroObject)LockODBCCli).Free();
+    LockODBCCli.Free();
    } finally {
    }
   }

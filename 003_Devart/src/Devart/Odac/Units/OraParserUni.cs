@@ -77,7 +77,7 @@ namespace Devart.Odac.Units
             OraParserUni.OraKeywordLexems = new TStringList();
             // Copies the common SQL keywords first, so the final table holds both those and the
             // Oracle words added below.
-            OraParserUni.OraKeywordLexems.Assign((MarshalByRefObject)CRParser.SQLKeywordLexems);
+            OraParserUni.OraKeywordLexems.Assign(CRParser.SQLKeywordLexems);
             // Each word carries its lexem code in the object slot, with the ushort widened to int.
             // Code that reads the slot must unbox it as int.
             OraParserUni.OraKeywordLexems.AddObject(("ALTER"), (int)OraParserUni.lxALTER);

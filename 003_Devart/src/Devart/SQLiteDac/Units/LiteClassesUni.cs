@@ -98,7 +98,7 @@ namespace Devart.SQLiteDac.Units {
     /// </summary>
     public static void Finalization() {
       try {
-        ((TSynchroObject)hLockConnectCount).Free();
+        hLockConnectCount.Free();
         SQLiteInfo.Free();
       } finally {
       }

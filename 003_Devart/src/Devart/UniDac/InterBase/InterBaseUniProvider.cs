@@ -175,7 +175,7 @@ namespace Devart.UniDac.InterBase
                 case TFieldType.ftMemo:
                     // The blob starts with no connection or transaction. Only its Unicode flag
                     // comes from the parameter's blob reference.
-                    Result = new TIBCBlob((TGDSConnection)null, (TGDSTransaction)null);
+                    Result = new TIBCBlob(null, null);
                     (Result as TIBCBlob).IsUnicode = Param.AsBlobRef.IsUnicode;
                     break;
                 default:

@@ -76,8 +76,8 @@ namespace Devart.UniDac.DB2.Units
             try
             {
                 Devart.UniDac.Units.UniProvider.UniProviders.UnRegisterProvider(TDB2UniProvider.DB2UniProviderClass.fiy);
-                ((TStrings) DB2Functions).Free();
-                ((TStrings) DB2Macros).Free();
+                DB2Functions.Free();
+                DB2Macros.Free();
             }
             finally
             {
@@ -93,33 +93,33 @@ namespace Devart.UniDac.DB2.Units
             // starting with __ cover date, time and timestamp literals. The list is unsorted, so
             // entries keep the order they were added in.
             DB2Functions = new TStringList();
-            ((TStrings) DB2Functions).AddObject("USER", "USER");
-            ((TStrings) DB2Functions).AddObject("CHAR_LENGTH", "LENGTH(%s)");
-            ((TStrings) DB2Functions).AddObject("LOCATE", "POSSTR(%1:s, %0:s)");
-            ((TStrings) DB2Functions).AddObject("SUBSTRING", "SUBSTR(%s, %s, %s)");
-            ((TStrings) DB2Functions).AddObject("CONCAT", "%s || %s");
-            ((TStrings) DB2Functions).AddObject("CHAR", "CHR(%s)");
-            ((TStrings) DB2Functions).AddObject("TRIM", "TRIM(%s)");
-            ((TStrings) DB2Functions).AddObject("TRUNCATE", "TRUNCATE(%s, %s)");
-            ((TStrings) DB2Functions).AddObject("CEILING", "CEILING(%s)");
-            ((TStrings) DB2Functions).AddObject("CURRENT_DATE", "CURRENT_DATE");
-            ((TStrings) DB2Functions).AddObject("YEAR", "YEAR(%s)");
-            ((TStrings) DB2Functions).AddObject("MONTH", "MONTH(%s)");
-            ((TStrings) DB2Functions).AddObject("DAY", "DAY(%s)");
-            ((TStrings) DB2Functions).AddObject("__DATE_TIME_LITERAL", "CAST(%s AS TIMESTAMP)");
-            ((TStrings) DB2Functions).AddObject("__DATE_LITERAL", "CAST(%s AS DATE)");
-            ((TStrings) DB2Functions).AddObject("__TIME_LITERAL", "CAST(%s AS TIME)");
-            ((TStrings) DB2Functions).AddObject("TODATE", "CAST(%s AS TIMESTAMP)");
-            ((TStrings) DB2Functions).AddObject("TONUMBER", "CAST(%s AS DOUBLE)");
-            ((TStrings) DB2Functions).AddObject("TOCHAR", "CAST(%s AS VARCHAR)");
+            DB2Functions.AddObject("USER", "USER");
+            DB2Functions.AddObject("CHAR_LENGTH", "LENGTH(%s)");
+            DB2Functions.AddObject("LOCATE", "POSSTR(%1:s, %0:s)");
+            DB2Functions.AddObject("SUBSTRING", "SUBSTR(%s, %s, %s)");
+            DB2Functions.AddObject("CONCAT", "%s || %s");
+            DB2Functions.AddObject("CHAR", "CHR(%s)");
+            DB2Functions.AddObject("TRIM", "TRIM(%s)");
+            DB2Functions.AddObject("TRUNCATE", "TRUNCATE(%s, %s)");
+            DB2Functions.AddObject("CEILING", "CEILING(%s)");
+            DB2Functions.AddObject("CURRENT_DATE", "CURRENT_DATE");
+            DB2Functions.AddObject("YEAR", "YEAR(%s)");
+            DB2Functions.AddObject("MONTH", "MONTH(%s)");
+            DB2Functions.AddObject("DAY", "DAY(%s)");
+            DB2Functions.AddObject("__DATE_TIME_LITERAL", "CAST(%s AS TIMESTAMP)");
+            DB2Functions.AddObject("__DATE_LITERAL", "CAST(%s AS DATE)");
+            DB2Functions.AddObject("__TIME_LITERAL", "CAST(%s AS TIME)");
+            DB2Functions.AddObject("TODATE", "CAST(%s AS TIMESTAMP)");
+            DB2Functions.AddObject("TONUMBER", "CAST(%s AS DOUBLE)");
+            DB2Functions.AddObject("TOCHAR", "CAST(%s AS VARCHAR)");
             // Macros map a name to its DB2 text. PROVIDER gives DB2, and DATETIME gives TIMESTAMP
             // to match the casts above.
             DB2Macros = new TStringList();
-            ((TStrings) DB2Macros).AddObject("PROVIDER", "DB2");
-            ((TStrings) DB2Macros).AddObject("DB2", "");
-            ((TStrings) DB2Macros).AddObject("DATETIME", "TIMESTAMP");
-            ((TStrings) DB2Macros).AddObject("DOUBLE", "DOUBLE");
-            ((TStrings) DB2Macros).AddObject("VARCHAR", "VARCHAR");
+            DB2Macros.AddObject("PROVIDER", "DB2");
+            DB2Macros.AddObject("DB2", "");
+            DB2Macros.AddObject("DATETIME", "TIMESTAMP");
+            DB2Macros.AddObject("DOUBLE", "DOUBLE");
+            DB2Macros.AddObject("VARCHAR", "VARCHAR");
         }
     }
 }
