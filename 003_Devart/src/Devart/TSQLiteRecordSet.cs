@@ -661,7 +661,7 @@ namespace Devart
               case dtVarBytes:
                 // Layout is a 16-bit length then the data from offset 2, cut to Field.Length.
                 // Example: 5 bytes are stored as prefix 5 followed by the 5 bytes.
-                Len = Math.Min(LiteCallUni.sqlite3_column_bytes(FCommand.FStmt, I), (int)Field.Length);
+                Len = Math.Min(LiteCallUni.sqlite3_column_bytes(FCommand.FStmt, I), Field.Length);
                 Marshal.WriteInt16(P, unchecked((Int16)Len));
                 if (Len <= 0)
                   break;

@@ -51,7 +51,7 @@ namespace OraNet
             NetPacketFooter self;
             byte[] error_message_ptr;
 
-            uint row_count = (uint)Buffer.ReadUInt32();
+            uint row_count = Buffer.ReadUInt32();
             errorCode = Buffer.ReadUInt16();
             Buffer.ReadUInt16();
             Buffer.ReadUInt16();

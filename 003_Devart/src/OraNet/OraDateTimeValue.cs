@@ -936,13 +936,13 @@ namespace OraNet
 			for (normalizedYear = year; normalizedYear < 0; normalizedYear += 4000)
 			{
 			}
-			TDateTime dateTime = SysUtils.EncodeDate((ushort)normalizedYear, (ushort)month, (ushort)day);
+			TDateTime dateTime = SysUtils.EncodeDate((ushort)normalizedYear, month, day);
 			// A negative TDateTime counts whole days down from 30 December 1899 while its time
 			// part still runs forward from midnight, so the time is subtracted there.
 			if (dateTime >= (TDateTime)0)
-				dateTime = dateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)sec, (ushort)(fSec / 1000000U));
+				dateTime = dateTime + SysUtils.EncodeTime(hour, minute, sec, (ushort)(fSec / 1000000U));
 			else
-				dateTime = dateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)sec, (ushort)(fSec / 1000000U));
+				dateTime = dateTime - SysUtils.EncodeTime(hour, minute, sec, (ushort)(fSec / 1000000U));
 			// FM is a toggle, so a second FM restores the padded widths.
 			flags.TogleFM = false;
 			int pos = 1;
@@ -1030,12 +1030,12 @@ namespace OraNet
 							if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "DD", StringComparison.Ordinal) == 0)
 							{
 								pos += 2;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "000"), (double)(uint)OraNet.Units.OraNet.N_627(dateTime));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "000"), (uint)OraNet.Units.OraNet.N_627(dateTime));
 							}
 							else if (upperFmt[pos - 1] == 'D')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)day);
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), day);
 							}
 							else if (upperFmt[pos - 1] == 'Y')
 							{
@@ -1077,7 +1077,7 @@ namespace OraNet
 								}
 								// The fraction is printed as nine digits and cut, not rounded:
 								// 123456789 with FF3 gives "123".
-								string fractionText = SysUtils.FormatFloat("000000000", (double)fSec);
+								string fractionText = SysUtils.FormatFloat("000000000", fSec);
 								str += fractionText.Substring(0, Math.Min(digits, fractionText.Length));
 							}
 							else
@@ -1091,7 +1091,7 @@ namespace OraNet
 								if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "24", StringComparison.Ordinal) == 0)
 								{
 									pos += 2;
-									str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)hour);
+									str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), hour);
 								}
 								else if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "12", StringComparison.Ordinal) == 0)
 								{
@@ -1111,7 +1111,7 @@ namespace OraNet
 							if (System.String.Compare(upperFmt.Substring(pos - 1, 3), "YYY", StringComparison.Ordinal) == 0)
 							{
 								pos += 3;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), (double)Math.Abs((int)year));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), Math.Abs((int)year));
 							}
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "YY", StringComparison.Ordinal) == 0)
 							{
@@ -1126,7 +1126,7 @@ namespace OraNet
 							else if (upperFmt[pos - 1] == 'W')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)(uint)OraNet.Units.OraNet.N_628(dateTime));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (uint)OraNet.Units.OraNet.N_628(dateTime));
 							}
 							else
 								str += SysUtils.FormatFloat("0", Math.Abs((int)year) % 10);
@@ -1142,19 +1142,19 @@ namespace OraNet
 							// before TDateTime 0.
 							if (dateTime < (TDateTime)0)
 								--julian;
-							str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000000"), (double)julian);
+							str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000000"), julian);
 							break;
 						case 'M':
 							++pos;
 							if (upperFmt[pos - 1] == 'I')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)minute);
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), minute);
 							}
 							else if (upperFmt[pos - 1] == 'M')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)month);
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), month);
 							}
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 4), "ONTH", StringComparison.Ordinal) == 0)
 							{
@@ -1206,7 +1206,7 @@ namespace OraNet
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 3), "RRR", StringComparison.Ordinal) == 0)
 							{
 								pos += 3;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), (double)Math.Abs((int)year));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), Math.Abs((int)year));
 							}
 							else if (upperFmt[pos - 1] == 'R')
 							{
@@ -1226,17 +1226,17 @@ namespace OraNet
 									str += "-";
 								else
 									str += " ";
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), (double)Math.Abs((int)year));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), Math.Abs((int)year));
 							}
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 4), "SSSS", StringComparison.Ordinal) == 0)
 							{
 								pos += 4;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00000"), (double)OraNet.Units.OraNet.N_629(dateTime));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00000"), OraNet.Units.OraNet.N_629(dateTime));
 							}
 							else if (upperFmt[pos - 1] == 'S')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)sec);
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), sec);
 							}
 							else
 								throw new Exception("ORA-01821 date format not recognized");
@@ -1252,12 +1252,12 @@ namespace OraNet
 									str += "-";
 								else
 									str += "+";
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)Math.Abs((int)hourOffset));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), Math.Abs((int)hourOffset));
 							}
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "ZM", StringComparison.Ordinal) == 0)
 							{
 								pos += 2;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)Math.Abs((int)minuteOffset));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), Math.Abs((int)minuteOffset));
 							}
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "ZR", StringComparison.Ordinal) == 0)
 							{
@@ -1266,8 +1266,8 @@ namespace OraNet
 									str += "-";
 								else
 									str += "+";
-								str += SysUtils.FormatFloat("00", (double)Math.Abs((int)hourOffset)) + ":" +
-								       SysUtils.FormatFloat("00", (double)Math.Abs((int)minuteOffset));
+								str += SysUtils.FormatFloat("00", Math.Abs((int)hourOffset)) + ":" +
+								       SysUtils.FormatFloat("00", Math.Abs((int)minuteOffset));
 							}
 							else
 							{
@@ -1281,7 +1281,7 @@ namespace OraNet
 							if (upperFmt[pos - 1] == 'W')
 							{
 								++pos;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (double)(uint)OraNet.Units.OraNet.N_628(dateTime));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "00"), (uint)OraNet.Units.OraNet.N_628(dateTime));
 							}
 							else
 							{
@@ -1307,7 +1307,7 @@ namespace OraNet
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 3), "YYY", StringComparison.Ordinal) == 0)
 							{
 								pos += 3;
-								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), (double)Math.Abs((int)year));
+								str += SysUtils.FormatFloat(GetNumberFormat(ref flags, "0000"), Math.Abs((int)year));
 							}
 							else if (System.String.Compare(upperFmt.Substring(pos - 1, 2), "YY", StringComparison.Ordinal) == 0)
 							{
@@ -1508,7 +1508,7 @@ namespace OraNet
 				str = str + "-";
 			else
 				str = str + "+";
-			return str + SysUtils.FormatFloat("00", (double)Math.Abs((int)hourOffset)) + ":" + SysUtils.FormatFloat("00", (double)Math.Abs((int)minuteOffset));
+			return str + SysUtils.FormatFloat("00", Math.Abs((int)hourOffset)) + ":" + SysUtils.FormatFloat("00", Math.Abs((int)minuteOffset));
 		}
 
 		private static string ExtractToken(ref OraDateString input, int SubLength, string Delimiter, string ErrorMessage, int MinLength = int.MaxValue, bool DigitsOnly = false)
@@ -1715,11 +1715,11 @@ namespace OraNet
 			for (normalizedYear = year; normalizedYear <= 0; normalizedYear += 4000)
 			{
 			}
-			TDateTime tDateTime = SysUtils.EncodeDate((ushort)normalizedYear, (ushort)month, (ushort)day);
+			TDateTime tDateTime = SysUtils.EncodeDate((ushort)normalizedYear, month, day);
 			if (tDateTime >= (TDateTime)0)
-				tDateTime = tDateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)0, (ushort)0);
+				tDateTime = tDateTime + SysUtils.EncodeTime(hour, minute, (ushort)0, (ushort)0);
 			else
-				tDateTime = tDateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)0, (ushort)0);
+				tDateTime = tDateTime - SysUtils.EncodeTime(hour, minute, (ushort)0, (ushort)0);
 			TDateTime shifted;
 			// For a negative TDateTime the time part runs the other way from the day count, so the
 			// sign of the shift is flipped to keep the wall clock moving in the same direction.

@@ -283,7 +283,7 @@ namespace OraNetUni
 				case 286:
 					// Property 286 yields ExtraInt16Value only while ExtraFlag (property 285) is
 					// exactly 1; any other flag value reads as 0.
-					if ((int)ExtraFlag == 1)
+					if (ExtraFlag == 1)
 						Marshal.WriteInt16(value, unchecked((short)ExtraInt16Value));
 					else
 						Marshal.WriteInt16(value, unchecked((short)0));
@@ -292,13 +292,13 @@ namespace OraNetUni
 					Marshal.WriteInt16(value, unchecked((short)ExtraFlag));
 					break;
 				case 5:
-					Marshal.WriteInt16(value, (short)SignedInt16Value);
+					Marshal.WriteInt16(value, SignedInt16Value);
 					break;
 				case 6:
 					Marshal.WriteByte(value, (byte)SignedByteValue);
 					break;
 				case 16:
-					Marshal.WriteInt16(value, (short)SecondInt16Value);
+					Marshal.WriteInt16(value, SecondInt16Value);
 					break;
 				case 7:
 					Marshal.WriteByte(value, ByteValue);

@@ -136,9 +136,9 @@ namespace OraNetUni
 			  // GetUserName rewrites MaxBuf, and s is reused below for the module path.
 			  Windows.GetUserName(s, ref MaxBuf);
 			  this.UserNameCache.Data = Elrevia.Delphi.Units.System.StringToAnsi(s.ToString());
-			  Win32PID = (long) Windows.GetCurrentProcessId();
+			  Win32PID = Windows.GetCurrentProcessId();
 			  string sPID = Convert.ToString(Win32PID);
-			  Win32TID = (long) Windows.GetCurrentThreadId();
+			  Win32TID = Windows.GetCurrentThreadId();
 			  string sTID = Convert.ToString(Win32TID);
 			  // Example: process 1234 on thread 5678 gives "1234:5678". The thread is the one
 			  // running this constructor.

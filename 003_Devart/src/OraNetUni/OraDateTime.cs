@@ -74,8 +74,8 @@ namespace OraNetUni
 			// -44 is stored as 100 and 56, and ReadDate gives 0 * 100 + (56 - 100). -4712 is
 			// stored as 53 and 88. The bias also makes byte order match date order, which
 			// CompareValues relies on.
-			Value[0] = (byte)((int)year / 100 % 100 + 100);
-			Value[1] = (byte)((int)year % 100 + 100);
+			Value[0] = (byte)(year / 100 % 100 + 100);
+			Value[1] = (byte)(year % 100 + 100);
 			Value[2] = month;
 			Value[3] = day;
 		}
@@ -89,9 +89,9 @@ namespace OraNetUni
 				day = 0;
 				return;
 			}
-			year = (short)(((int)Value[0] - 100) * 100 + ((int)Value[1] - 100));
-			month = (byte)Value[2];
-			day = (byte)Value[3];
+			year = (short)((Value[0] - 100) * 100 + (Value[1] - 100));
+			month = Value[2];
+			day = Value[3];
 		}
 
 		internal void WriteTime(ref byte[] Value, byte hour, byte minute, byte sec, uint fsec)
@@ -133,7 +133,7 @@ namespace OraNetUni
 			if (((array == null) ? 0 : array.Length) - 1 >= 7)
 			{
 				// Example: 123456789 is stored as 7, 91, 205, 21.
-				fsec = ((uint)Value[7] << 24 | (uint)Value[8] << 16 | (uint)Value[9] << 8 | (uint)Value[10]);
+				fsec = ((uint)Value[7] << 24 | (uint)Value[8] << 16 | (uint)Value[9] << 8 | Value[10]);
 				return;
 			}
 			fsec = 0U;
@@ -234,7 +234,7 @@ namespace OraNetUni
 		/// </summary>
 		protected internal void AdjustForTimeZone(ref short year, ref byte month, ref byte day, ref byte hour, ref byte minute, int TZHourMinute, bool ToLocal)
 		{
-			int shiftedYear = (int)year;
+			int shiftedYear = year;
 			// EncodeDate needs a positive year, so years up to 0 are moved by 4000. That is ten
 			// 400-year Gregorian cycles, and leap years and weekdays repeat every 400 years, so
 			// the shifted date has the same calendar. Example: -44 becomes 3956.
@@ -246,22 +246,22 @@ namespace OraNetUni
 				}
 				while (shiftedYear <= 0);
 			}
-			TDateTime tdateTime = SysUtils.EncodeDate((ushort)shiftedYear, (ushort)month, (ushort)day);
+			TDateTime tdateTime = SysUtils.EncodeDate((ushort)shiftedYear, month, day);
 			// A TDateTime below zero counts days backwards, but its fraction still means time of
 			// day. So the time is subtracted from it, and the zone shift below changes direction
 			// for such values.
 			if (tdateTime >= (TDateTime)0.0)
 			{
-				tdateTime = tdateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, 0, 0);
+				tdateTime = tdateTime + SysUtils.EncodeTime(hour, minute, 0, 0);
 			}
 			else
 			{
-				tdateTime = tdateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, 0, 0);
+				tdateTime = tdateTime - SysUtils.EncodeTime(hour, minute, 0, 0);
 			}
 			TDateTime tdateTime2;
 			if ((ToLocal && tdateTime >= (TDateTime)0.0) || (!ToLocal && tdateTime < (TDateTime)0.0))
 			{
-				tdateTime2 = tdateTime + (double)TZHourMinute / 1440.0;
+				tdateTime2 = tdateTime + TZHourMinute / 1440.0;
 			}
 			else
 			{
@@ -278,7 +278,7 @@ namespace OraNetUni
 			SysUtils.DecodeTime(tdateTime2, ref newHour, ref newMinute, ref newSecond, ref newMilliseconds);
 			// Takes the 4000-year shift back out. With original year -44 and shifted 3956, a
 			// decoded 3956 gives -44 and a decoded 3955 gives -45.
-			year = (short)((int)newYear + (int)year - shiftedYear);
+			year = (short)(newYear + year - shiftedYear);
 			month = (byte)newMonth;
 			day = (byte)newDay;
 			hour = (byte)newHour;
@@ -356,7 +356,7 @@ namespace OraNetUni
 				int left;
 				if (i <= ((own == null) ? 0 : own.Length) - 1)
 				{
-					left = (int)this.Data[i];
+					left = this.Data[i];
 				}
 				else
 				{
@@ -365,7 +365,7 @@ namespace OraNetUni
 				int right;
 				if (i <= ((other == null) ? 0 : other.Length) - 1)
 				{
-					right = (int)date1.Data[i];
+					right = date1.Data[i];
 				}
 				else
 				{
@@ -1289,14 +1289,14 @@ namespace OraNetUni
 			// so a stored 03:00 shows as 06:00.
 			if (this.Kind != 68)
 			{
-				int offset = (int)tzHour * 60 + (int)tzMinute;
+				int offset = tzHour * 60 + tzMinute;
 				if (this.Kind == 70)
 				{
 					offset -= this.TzHourOffset * 60 + this.TzMinuteOffset;
 				}
 				this.AdjustForTimeZone(ref year, ref month, ref day, ref hour, ref minute, offset, true);
 			}
-			int shiftedYear = (int)year;
+			int shiftedYear = year;
 			if (shiftedYear < 0)
 			{
 				do
@@ -1305,15 +1305,15 @@ namespace OraNetUni
 				}
 				while (shiftedYear < 0);
 			}
-			TDateTime dateTime = SysUtils.EncodeDate((ushort)shiftedYear, (ushort)month, (ushort)day);
+			TDateTime dateTime = SysUtils.EncodeDate((ushort)shiftedYear, month, day);
 			if (dateTime >= (TDateTime)0.0)
 			{
 				// Milliseconds are the first three fraction digits: 123456789 gives 123.
-				dateTime = dateTime + SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)second, (ushort)(fraction / 1000000U));
+				dateTime = dateTime + SysUtils.EncodeTime(hour, minute, second, (ushort)(fraction / 1000000U));
 			}
 			else
 			{
-				dateTime = dateTime - SysUtils.EncodeTime((ushort)hour, (ushort)minute, (ushort)second, (ushort)(fraction / 1000000U));
+				dateTime = dateTime - SysUtils.EncodeTime(hour, minute, second, (ushort)(fraction / 1000000U));
 			}
 			// FM toggles padding. While it is on, numbers print without leading zeros and names
 			// are not padded to nine characters. A second FM turns it off again.
@@ -1329,7 +1329,7 @@ namespace OraNetUni
 						if (upper[i - 1] == 'D')
 						{
 							i++;
-							if ((int)year < 0)
+							if (year < 0)
 							{
 								// fmt[i - 3] is the token's first letter as the caller wrote it; a
 								// lower-case letter there gives lower-case output.
@@ -1343,7 +1343,7 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 3), ".D.") == 0)
 						{
 							i += 3;
-							if ((int)year < 0)
+							if (year < 0)
 							{
 								result += ApplyLowerCase("B.C.", fmt[i - 4 - 1] == 'a');
 							}
@@ -1355,7 +1355,7 @@ namespace OraNetUni
 						else if (upper[i - 1] == 'M')
 						{
 							i++;
-							if ((int)hour < 12)
+							if (hour < 12)
 							{
 								result += ApplyLowerCase("AM", fmt[i - 2 - 1] == 'a');
 							}
@@ -1367,7 +1367,7 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 3), ".M.") == 0)
 						{
 							i += 3;
-							if ((int)hour < 12)
+							if (hour < 12)
 							{
 								result += ApplyLowerCase("A.M.", fmt[i - 4 - 1] == 'a');
 							}
@@ -1386,7 +1386,7 @@ namespace OraNetUni
 						if (upper[i - 1] == 'C')
 						{
 							i++;
-							if ((int)year < 0)
+							if (year < 0)
 							{
 								result += ApplyLowerCase("BC", fmt[i - 2 - 1] == 'b');
 							}
@@ -1398,7 +1398,7 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 3), ".C.") == 0)
 						{
 							i += 3;
-							if ((int)year < 0)
+							if (year < 0)
 							{
 								result += ApplyLowerCase("B.C.", fmt[i - 4 - 1] == 'b');
 							}
@@ -1430,12 +1430,12 @@ namespace OraNetUni
 						if (CompareStr(MidStr(upper, i, 2), "DD") == 0)
 						{
 							i += 2;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), (double)(uint)OraNet.Units.OraNet.N_627(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "000"), (uint)OraNet.Units.OraNet.N_627(dateTime));
 						}
 						else if (upper[i - 1] == 'D')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)day);
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), day);
 						}
 						else if (upper[i - 1] == 'Y')
 						{
@@ -1472,7 +1472,7 @@ namespace OraNetUni
 						else if (upper[i - 1] == 'F')
 						{
 							i++;
-							int digits = (int)fsprec;
+							int digits = fsprec;
 							if (fmt[i - 1] >= '1' && fmt[i - 1] <= '9')
 							{
 								digits = SysUtils.StrToInt(Convert.ToString(fmt[i - 1]));
@@ -1481,7 +1481,7 @@ namespace OraNetUni
 							// The fraction is padded to nine digits and cut, not rounded:
 							// 123456789 with FF3 gives "123". With fsprec 0, a plain FF prints
 							// nothing.
-							result += MidStr(SysUtils.FormatFloat("000000000", (double)fraction), 1, digits);
+							result += MidStr(SysUtils.FormatFloat("000000000", fraction), 1, digits);
 						}
 						else
 						{
@@ -1496,7 +1496,7 @@ namespace OraNetUni
 							if (CompareStr(MidStr(upper, i, 2), "24") == 0)
 							{
 								i += 2;
-								result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)hour);
+								result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), hour);
 							}
 							else if (CompareStr(MidStr(upper, i, 2), "12") == 0)
 							{
@@ -1519,7 +1519,7 @@ namespace OraNetUni
 						if (CompareStr(MidStr(upper, i, 3), "YYY") == 0)
 						{
 							i += 3;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), (double)Math.Abs((int)year));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), Math.Abs((int)year));
 						}
 						else if (CompareStr(MidStr(upper, i, 2), "YY") == 0)
 						{
@@ -1534,7 +1534,7 @@ namespace OraNetUni
 						else if (upper[i - 1] == 'W')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(uint)OraNet.Units.OraNet.N_628(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (uint)OraNet.Units.OraNet.N_628(dateTime));
 						}
 						else
 						{
@@ -1550,19 +1550,19 @@ namespace OraNetUni
 						{
 							julian--;
 						}
-						result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000000"), (double)julian);
+						result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000000"), julian);
 						break;
 					case 'M':
 						i++;
 						if (upper[i - 1] == 'I')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)minute);
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), minute);
 						}
 						else if (upper[i - 1] == 'M')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)month);
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), month);
 						}
 						else if (CompareStr(MidStr(upper, i, 4), "ONTH") == 0)
 						{
@@ -1587,7 +1587,7 @@ namespace OraNetUni
 						if (upper[i - 1] == 'M')
 						{
 							i++;
-							if ((int)hour < 12)
+							if (hour < 12)
 							{
 								result += ApplyLowerCase("AM", fmt[i - 2 - 1] == 'p');
 							}
@@ -1599,7 +1599,7 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 3), ".M.") == 0)
 						{
 							i += 3;
-							if ((int)hour < 12)
+							if (hour < 12)
 							{
 								result += ApplyLowerCase("A.M.", fmt[i - 4 - 1] == 'p');
 							}
@@ -1623,12 +1623,12 @@ namespace OraNetUni
 						if (upper[i - 1] == 'M')
 						{
 							i++;
-							result += ApplyCase(fmt[i - 2 - 1] == 'r', fmt[i - 1 - 1] == 'm', GetRomanMonth((int)month));
+							result += ApplyCase(fmt[i - 2 - 1] == 'r', fmt[i - 1 - 1] == 'm', GetRomanMonth(month));
 						}
 						else if (CompareStr(MidStr(upper, i, 3), "RRR") == 0)
 						{
 							i += 3;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), (double)Math.Abs((int)year));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), Math.Abs((int)year));
 						}
 						else if (upper[i - 1] == 'R')
 						{
@@ -1645,7 +1645,7 @@ namespace OraNetUni
 						if (CompareStr(MidStr(upper, i, 4), "YYYY") == 0)
 						{
 							i += 4;
-							if ((int)year < 0)
+							if (year < 0)
 							{
 								result += "-";
 							}
@@ -1654,17 +1654,17 @@ namespace OraNetUni
 								// Non-negative years get a space where the sign would be.
 								result += " ";
 							}
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), (double)Math.Abs((int)year));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), Math.Abs((int)year));
 						}
 						else if (CompareStr(MidStr(upper, i, 4), "SSSS") == 0)
 						{
 							i += 4;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00000"), (double)OraNet.Units.OraNet.N_629(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00000"), OraNet.Units.OraNet.N_629(dateTime));
 						}
 						else if (upper[i - 1] == 'S')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)second);
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), second);
 						}
 						else
 						{
@@ -1678,7 +1678,7 @@ namespace OraNetUni
 							i += 2;
 							// A zone of -00:30 has hour 0, so the minute decides the sign and
 							// "-00" is printed.
-							if ((int)tzHour < 0 || ((int)tzHour == 0 && (int)tzMinute < 0))
+							if (tzHour < 0 || (tzHour == 0 && tzMinute < 0))
 							{
 								result += "-";
 							}
@@ -1686,17 +1686,17 @@ namespace OraNetUni
 							{
 								result += "+";
 							}
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)Math.Abs((int)tzHour));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), Math.Abs((int)tzHour));
 						}
 						else if (CompareStr(MidStr(upper, i, 2), "ZM") == 0)
 						{
 							i += 2;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)Math.Abs((int)tzMinute));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), Math.Abs((int)tzMinute));
 						}
 						else if (CompareStr(MidStr(upper, i, 2), "ZR") == 0)
 						{
 							i += 2;
-							if ((int)tzHour < 0 || ((int)tzHour == 0 && (int)tzMinute < 0))
+							if (tzHour < 0 || (tzHour == 0 && tzMinute < 0))
 							{
 								result += "-";
 							}
@@ -1704,7 +1704,7 @@ namespace OraNetUni
 							{
 								result += "+";
 							}
-							result = result + SysUtils.FormatFloat("00", (double)Math.Abs((int)tzHour)) + ":" + SysUtils.FormatFloat("00", (double)Math.Abs((int)tzMinute));
+							result = result + SysUtils.FormatFloat("00", Math.Abs((int)tzHour)) + ":" + SysUtils.FormatFloat("00", Math.Abs((int)tzMinute));
 						}
 						else if (CompareStr(MidStr(upper, i, 2), "ZD") == 0)
 						{
@@ -1720,7 +1720,7 @@ namespace OraNetUni
 						if (upper[i - 1] == 'W')
 						{
 							i++;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (double)(uint)OraNet.Units.OraNet.N_628(dateTime));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "00"), (uint)OraNet.Units.OraNet.N_628(dateTime));
 						}
 						else
 						{
@@ -1744,7 +1744,7 @@ namespace OraNetUni
 						else if (CompareStr(MidStr(upper, i, 3), "YYY") == 0)
 						{
 							i += 3;
-							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), (double)Math.Abs((int)year));
+							result += SysUtils.FormatFloat(GetNumberFormat(ref flag, "0000"), Math.Abs((int)year));
 						}
 						else if (CompareStr(MidStr(upper, i, 2), "YY") == 0)
 						{
@@ -1974,7 +1974,7 @@ namespace OraNetUni
 			sbyte hour = 0;
 			sbyte minute = 0;
 			this.GetTimeZoneHourMinute(ref hour, ref minute);
-			if ((int)hour < 0 || ((int)hour == 0 && (int)minute < 0))
+			if (hour < 0 || (hour == 0 && minute < 0))
 			{
 				result += "-";
 			}
@@ -1982,7 +1982,7 @@ namespace OraNetUni
 			{
 				result += "+";
 			}
-			return result + SysUtils.FormatFloat("00", (double)Math.Abs((int)hour)) + ":" + SysUtils.FormatFloat("00", (double)Math.Abs((int)minute));
+			return result + SysUtils.FormatFloat("00", Math.Abs((int)hour)) + ":" + SysUtils.FormatFloat("00", Math.Abs((int)minute));
 		}
 
 		[Browsable(false)]
@@ -2016,14 +2016,14 @@ namespace OraNetUni
 			}
 			// With DigitsOnly the first character must be a digit; a token that stops at a later
 			// non-digit can be shorter.
-			if (DigitsOnly && source.Length_date_str - source.StrInd + 1 > 0 && ((int)source.date_str[source.StrInd - 1] < 48 || (int)source.date_str[source.StrInd - 1] > 57))
+			if (DigitsOnly && source.Length_date_str - source.StrInd + 1 > 0 && (source.date_str[source.StrInd - 1] < 48 || source.date_str[source.StrInd - 1] > 57))
 			{
 				throw new Exception("ORA-01858 a non-numeric character was found where a numeric was expected");
 			}
 			int count = 0;
 			for (;;)
 			{
-				if ((SubLength > 0 && count >= SubLength) || source.Length_date_str < source.StrInd || (stopAtDelimiter && Elrevia.Delphi.Units.System.Pos(Convert.ToString(source.date_str[source.StrInd - 1]), " -+/,.;:'") > 0) || (DigitsOnly && ((int)source.date_str[source.StrInd - 1] < 48 || (int)source.date_str[source.StrInd - 1] > 57)))
+				if ((SubLength > 0 && count >= SubLength) || source.Length_date_str < source.StrInd || (stopAtDelimiter && Elrevia.Delphi.Units.System.Pos(Convert.ToString(source.date_str[source.StrInd - 1]), " -+/,.;:'") > 0) || (DigitsOnly && (source.date_str[source.StrInd - 1] < 48 || source.date_str[source.StrInd - 1] > 57)))
 				{
 					break;
 				}

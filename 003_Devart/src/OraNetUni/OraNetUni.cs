@@ -154,7 +154,7 @@ namespace OraNetUni
 					++I;
 					// A nonzero high byte needs a marker plus 2 bytes (3); otherwise a marker plus
 					// 1 byte (2). Example: 'A' counts 2 and U+20AC counts 3.
-					if ((byte)((int)P1 >> 8) != 0)
+					if ((byte)(P1 >> 8) != 0)
 						Result = Result + 3;
 					else
 						Result = Result + 2;
@@ -218,7 +218,7 @@ namespace OraNetUni
 					K = chars[I];
 					++I;
 					M = (byte)(K & 255);
-					L = (byte)((int)K >> 8);
+					L = (byte)(K >> 8);
 					// Marker 0 is never written, so a null character is encoded as 01 00. Example:
 					// U+20AC in big-endian order gives 02 20 AC.
 					if (L != 0)

@@ -500,7 +500,7 @@ using Elrevia.Delphi;
           Size = 1000;
         Stream.ReadBuffer(Buffer, Size);
         Buffer[Size] = ((byte)0);
-        s = System.Text.Encoding.Default.GetString(Buffer, 0, (int)Size);
+        s = System.Text.Encoding.Default.GetString(Buffer, 0, Size);
         Macro = MacroByName(s);
         // The value length takes two bytes, unlike the one-byte name length.
         Stream.ReadBuffer(ref Size, 2);
@@ -508,7 +508,7 @@ using Elrevia.Delphi;
           Size = 1000;
         Stream.ReadBuffer(Buffer, Size);
         Buffer[Size] = ((byte)0);
-        s = System.Text.Encoding.Default.GetString(Buffer, 0, (int)Size);
+        s = System.Text.Encoding.Default.GetString(Buffer, 0, Size);
         Macro.Value = s;
         if (LEvolutionVersion == 100) {
           Stream.ReadBuffer(ref ActiveValue, 1);

@@ -25,7 +25,7 @@ namespace Devart.Dac {
             // Only the slots the constructor fills hold a list, and any other index returns null.
             // In an unchecked context the byte cast keeps the low 8 bits, so an Index of 258 reads
             // slot 2. A byte value of 10 or more throws IndexOutOfRangeException.
-            return FSQLText[(int)(byte)(Index)];
+            return FSQLText[(byte)(Index)];
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace Devart.Dac {
         {
             // Assign copies the lines into the list this component owns. The caller keeps Value,
             // and later edits to it are not seen here. Index must name a slot that holds a list.
-            FSQLText[(int)(byte)(Index)].Assign(Value);
+            FSQLText[(byte)(Index)].Assign(Value);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace Devart.Dac {
         /// </summary>
         protected internal System.ComponentModel.Component GetObjectIndex(int Index)
         {
-            return FUpdateObject[(int)(byte)(Index)];
+            return FUpdateObject[(byte)(Index)];
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Devart.Dac {
             // Validation runs before the store, so a rejected component leaves the previous one in
             // place. Null passes and clears the slot.
             CheckUpdateComponent(Value);
-            FUpdateObject[(int)(byte)(Index)] = Value;
+            FUpdateObject[(byte)(Index)] = Value;
         }
 
         /// <summary>
@@ -219,9 +219,9 @@ namespace Devart.Dac {
             {
                 TStatementType Statement = TStatementType.stQuery;
                 do {
-                    if (object.Equals(FUpdateObject[(int)(byte)(Statement)], AComponent) )
+                    if (object.Equals(FUpdateObject[(byte)(Statement)], AComponent) )
                     {
-                        FUpdateObject[(int)(byte)(Statement)] = null;
+                        FUpdateObject[(byte)(Statement)] = null;
                     }
 
                     Statement = (TStatementType)((byte)Statement + (byte)1);
@@ -249,13 +249,13 @@ namespace Devart.Dac {
             // gives each slot its own list. The do-while relies on ukModify not lying past
             // ukDelete.
             do {
-                FSQLText[(int)(byte)(DBAccess.UpdateKindToStatementType(UpdateKind))] = new TStringList();
+                FSQLText[(byte)(DBAccess.UpdateKindToStatementType(UpdateKind))] = new TStringList();
                 UpdateKind = (TUpdateKind)((byte)UpdateKind + (byte)1);
             } while(UpdateKind <= TUpdateKind.ukDelete);
             // Refresh and lock have no update kind in the loop above, so their lists are created
             // here. The remaining slots of the ten stay null.
-            FSQLText[(int)(byte)(TStatementType.stRefresh)] = new TStringList();
-            FSQLText[(int)(byte)(TStatementType.stLock)] = new TStringList();
+            FSQLText[(byte)(TStatementType.stRefresh)] = new TStringList();
+            FSQLText[(byte)(TStatementType.stLock)] = new TStringList();
         }
 
         /// <summary>
@@ -277,7 +277,7 @@ namespace Devart.Dac {
                 // Every one of the ten slots is passed to Free, including those the constructor
                 // left null.
                 do {
-                    TObjectHelper.Free(FSQLText[(int)(byte)(Statement)]);
+                    TObjectHelper.Free(FSQLText[(byte)(Statement)]);
                     Statement = (TStatementType)((byte)Statement + (byte)1);
                 } while((int)Statement < FSQLText.Length);
                 base.Dispose();
@@ -310,7 +310,7 @@ namespace Devart.Dac {
             // The set passed to PerformSQL has exactly one member, built as 1 << Statement. A
             // statement type with ordinal 3 gives mask 8, which ConvertSet repacks into the
             // two-byte TStatementTypes.
-            FDataSet.FDataSetService.FUpdater.PerformSQL(FSQLText[(int)(byte)(Statement)].Text, (TStatementTypes)(ushort)Elrevia.Delphi.Units.System.ConvertSet((ulong)(uint)(1 << (byte)Statement), 2, 0, 2, 0));
+            FDataSet.FDataSetService.FUpdater.PerformSQL(FSQLText[(byte)(Statement)].Text, (TStatementTypes)(ushort)Elrevia.Delphi.Units.System.ConvertSet((uint)(1 << (byte)Statement), 2, 0, 2, 0));
         }
 
         /// <summary>
@@ -345,10 +345,10 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public TStrings InsertSQL
         {
-            get { return GetSQLIndex((int)(byte)(TStatementType.stInsert)); }
+            get { return GetSQLIndex((byte)(TStatementType.stInsert)); }
             // The setter copies lines into the insert list; the list object exposed by the getter
             // never changes.
-            set { SetSQLIndex((int)(byte)(TStatementType.stInsert), (TStrings)(object)(value)); }
+            set { SetSQLIndex((byte)(TStatementType.stInsert), (TStrings)(object)(value)); }
         }
 
         /// <summary>
@@ -358,8 +358,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public TStrings DeleteSQL
         {
-            get { return GetSQLIndex((int)(byte)(TStatementType.stDelete)); }
-            set { SetSQLIndex((int)(byte)(TStatementType.stDelete), (TStrings)(object)(value)); }
+            get { return GetSQLIndex((byte)(TStatementType.stDelete)); }
+            set { SetSQLIndex((byte)(TStatementType.stDelete), (TStrings)(object)(value)); }
         }
 
         /// <summary>
@@ -369,8 +369,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public TStrings ModifySQL
         {
-            get { return GetSQLIndex((int)(byte)(TStatementType.stUpdate)); }
-            set { SetSQLIndex((int)(byte)(TStatementType.stUpdate), (TStrings)(object)(value)); }
+            get { return GetSQLIndex((byte)(TStatementType.stUpdate)); }
+            set { SetSQLIndex((byte)(TStatementType.stUpdate), (TStrings)(object)(value)); }
         }
 
         /// <summary>
@@ -380,8 +380,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public TStrings RefreshSQL
         {
-            get { return GetSQLIndex((int)(byte)(TStatementType.stRefresh)); }
-            set { SetSQLIndex((int)(byte)(TStatementType.stRefresh), (TStrings)(object)(value)); }
+            get { return GetSQLIndex((byte)(TStatementType.stRefresh)); }
+            set { SetSQLIndex((byte)(TStatementType.stRefresh), (TStrings)(object)(value)); }
         }
 
         /// <summary>
@@ -391,8 +391,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public TStrings LockSQL
         {
-            get { return GetSQLIndex((int)(byte)(TStatementType.stLock)); }
-            set { SetSQLIndex((int)(byte)(TStatementType.stLock), (TStrings)(object)(value)); }
+            get { return GetSQLIndex((byte)(TStatementType.stLock)); }
+            set { SetSQLIndex((byte)(TStatementType.stLock), (TStrings)(object)(value)); }
         }
 
         /// <summary>
@@ -402,10 +402,10 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public System.ComponentModel.Component InsertObject
         {
-            get { return GetObjectIndex((int)(byte)(TStatementType.stInsert)); }
+            get { return GetObjectIndex((byte)(TStatementType.stInsert)); }
             // This throws if the value is neither of the accepted SQL or dataset types, or is
             // DataSet itself.
-            set { SetObjectIndex((int)(byte)(TStatementType.stInsert), (System.ComponentModel.Component)(object)(value)); }
+            set { SetObjectIndex((byte)(TStatementType.stInsert), (System.ComponentModel.Component)(object)(value)); }
         }
 
         /// <summary>
@@ -415,8 +415,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public System.ComponentModel.Component DeleteObject
         {
-            get { return GetObjectIndex((int)(byte)(TStatementType.stDelete)); }
-            set { SetObjectIndex((int)(byte)(TStatementType.stDelete), (System.ComponentModel.Component)(object)(value)); }
+            get { return GetObjectIndex((byte)(TStatementType.stDelete)); }
+            set { SetObjectIndex((byte)(TStatementType.stDelete), (System.ComponentModel.Component)(object)(value)); }
         }
 
         /// <summary>
@@ -426,8 +426,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public System.ComponentModel.Component ModifyObject
         {
-            get { return GetObjectIndex((int)(byte)(TStatementType.stUpdate)); }
-            set { SetObjectIndex((int)(byte)(TStatementType.stUpdate), (System.ComponentModel.Component)(object)(value)); }
+            get { return GetObjectIndex((byte)(TStatementType.stUpdate)); }
+            set { SetObjectIndex((byte)(TStatementType.stUpdate), (System.ComponentModel.Component)(object)(value)); }
         }
 
         /// <summary>
@@ -437,8 +437,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public System.ComponentModel.Component RefreshObject
         {
-            get { return GetObjectIndex((int)(byte)(TStatementType.stRefresh)); }
-            set { SetObjectIndex((int)(byte)(TStatementType.stRefresh), (System.ComponentModel.Component)(object)(value)); }
+            get { return GetObjectIndex((byte)(TStatementType.stRefresh)); }
+            set { SetObjectIndex((byte)(TStatementType.stRefresh), (System.ComponentModel.Component)(object)(value)); }
         }
 
         /// <summary>
@@ -448,8 +448,8 @@ namespace Devart.Dac {
         [BrowsableAttribute(true)]
         public System.ComponentModel.Component LockObject
         {
-            get { return GetObjectIndex((int)(byte)(TStatementType.stLock)); }
-            set { SetObjectIndex((int)(byte)(TStatementType.stLock), (System.ComponentModel.Component)(object)(value)); }
+            get { return GetObjectIndex((byte)(TStatementType.stLock)); }
+            set { SetObjectIndex((byte)(TStatementType.stLock), (System.ComponentModel.Component)(object)(value)); }
         }
 
         /// <summary>

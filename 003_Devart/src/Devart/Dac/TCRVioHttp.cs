@@ -298,11 +298,11 @@ namespace Devart.Dac {
             }
             Arguments = Elrevia.Vcl.Units.SysUtils.Format(this.FUrl + "?a=c&s=%s&p=%d&id=%s", new System.Object[] {
                 hostname,
-                (int)port,
+                port,
                 DocumentTitle});
             this.FTestUrl = Elrevia.Vcl.Units.SysUtils.Format(this.FUrl + "?a=t&s=%s&p=%d&id=%s", new System.Object[] {
                 hostname,
-                (int)port,
+                port,
                 DocumentTitle});
             this.FPortID = 0;
             this.FConnectRequest = this.CreateRequest(Arguments, Devart.Dac.Units.CRVioHttp.SScriptCommands[4], "GET");

@@ -72,7 +72,7 @@ namespace Devart.Dac
         if ((byte)Param.DataType == ftFixedWideChar)
           Result = "FixedWideChar";
         else
-          Result = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)Param.DataType];
+          Result = Elrevia.Vcl.Units.Db.FieldTypeNames[(byte)Param.DataType];
         TFieldType DataType = Param.DataType;
         // Character types get their current length appended, e.g. "[5]" for "hello". A null string
         // gives "[0]".

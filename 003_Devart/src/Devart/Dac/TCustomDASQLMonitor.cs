@@ -136,7 +136,7 @@ namespace Devart.Dac
     {
       // Replaces the whole trace flag set with the set carried in Data; nothing is merged with the
       // previous flags.
-      FTraceFlags = (TDATraceFlags)(ushort)Elrevia.Delphi.Units.System.ShiftSet((ulong)(ushort)Data, 2, 0, 2, 0);
+      FTraceFlags = (TDATraceFlags)(ushort)Elrevia.Delphi.Units.System.ShiftSet((ushort)Data, 2, 0, 2, 0);
     }
 
     protected internal virtual bool NeedAutoActivate()

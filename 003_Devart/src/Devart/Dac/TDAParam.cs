@@ -36,12 +36,12 @@ namespace Devart.Dac
 		{
 			get
 			{
-				ushort result = (ushort) this.FSubDataType;
-				return (ushort) result;
+				ushort result = this.FSubDataType;
+				return result;
 			}
 			set
 			{
-				this.FSubDataType = (ushort) value;
+				this.FSubDataType = value;
 				return;
 			}
 		}
@@ -207,13 +207,13 @@ namespace Devart.Dac
 		
 		protected internal virtual int GetSize()
 		{
-			int result = (int) this.FSize;
-			return (int) result;
+			int result = this.FSize;
+			return result;
 		}
 		
 		protected internal virtual void SetSize(int Value)
 		{
-			this.FSize = (int) Value;
+			this.FSize = Value;
 			return;
 		}
 		
@@ -326,25 +326,25 @@ namespace Devart.Dac
 		
 		protected internal virtual int GetAsInteger()
 		{
-			int result = (int) base.AsInteger;
-			return (int) result;
+			int result = base.AsInteger;
+			return result;
 		}
 		
 		protected internal virtual void SetAsInteger(int Value)
 		{
-			base.AsInteger = (int) Value;
+			base.AsInteger = Value;
 			return;
 		}
 		
 		protected internal virtual void SetAsSmallInt(int Value)
 		{
-			base.AsSmallInt = (int) Value;
+			base.AsSmallInt = Value;
 			return;
 		}
 		
 		protected internal virtual void SetAsWord(int Value)
 		{
-			base.AsWord = (int) Value;
+			base.AsWord = Value;
 			return;
 		}
 		
@@ -374,7 +374,7 @@ namespace Devart.Dac
 			{
 				result = Convert.ToInt64(this.Value);
 			}
-			return (long) result;
+			return result;
 		}
 		
 		protected internal virtual void SetAsLargeInt([In] long Value)
@@ -625,7 +625,7 @@ namespace Devart.Dac
 		
 		protected internal void WriteExtDataType(TWriter Writer)
 		{
-			Writer.WriteInteger((int) (byte) this.DataType);
+			Writer.WriteInteger((byte) this.DataType);
 			return;
 		}
 		
@@ -931,12 +931,12 @@ namespace Devart.Dac
 		{
 			get
 			{
-				int result = (int) this.GetAsInteger();
-				return (int) result;
+				int result = this.GetAsInteger();
+				return result;
 			}
 			set
 			{
-				this.SetAsInteger((int) value);
+				this.SetAsInteger(value);
 				return;
 			}
 		}
@@ -947,12 +947,12 @@ namespace Devart.Dac
 			// Reads through GetAsInteger, like AsWord, so the value is not narrowed on read.
 			get
 			{
-				int result = (int) this.GetAsInteger();
-				return (int) result;
+				int result = this.GetAsInteger();
+				return result;
 			}
 			set
 			{
-				this.SetAsSmallInt((int) value);
+				this.SetAsSmallInt(value);
 				return;
 			}
 		}
@@ -962,12 +962,12 @@ namespace Devart.Dac
 		{
 			get
 			{
-				int result = (int) this.GetAsInteger();
-				return (int) result;
+				int result = this.GetAsInteger();
+				return result;
 			}
 			set
 			{
-				this.SetAsWord((int) value);
+				this.SetAsWord(value);
 				return;
 			}
 		}
@@ -992,13 +992,13 @@ namespace Devart.Dac
 		{
 			get
 			{
-				long result = (long) this.GetAsLargeInt();
-				return (long) result;
+				long result = this.GetAsLargeInt();
+				return result;
 			}
 			[param: In]
 			set
 			{
-				this.SetAsLargeInt((long) value);
+				this.SetAsLargeInt(value);
 				return;
 			}
 		}
@@ -1154,12 +1154,12 @@ namespace Devart.Dac
 			get
 			{
 				// Reads FSize, not base.Size, and Assign copies both.
-				int result = (int) this.GetSize();
-				return (int) result;
+				int result = this.GetSize();
+				return result;
 			}
 			set
 			{
-				this.SetSize((int) value);
+				this.SetSize(value);
 				return;
 			}
 		}

@@ -437,7 +437,7 @@ namespace Devart.Dac
                 case 24:
                     // Reads 32 bits and zero-extends them to 64, so Dest must hold eight bytes. A
                     // stored 0xFFFFFFFF comes out as 4294967295, not -1.
-                    Marshal.WriteInt64(Dest, (long)(uint)Marshal.ReadInt32(FieldBuf));
+                    Marshal.WriteInt64(Dest, (uint)Marshal.ReadInt32(FieldBuf));
                     break;
 
                 case 8:
@@ -2043,7 +2043,7 @@ namespace Devart.Dac
                         default:
                             // Types not listed raise EConvertError with the numeric type appended
                             // to the message.
-                            throw new EConvertError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType") + " " + Elrevia.Vcl.Units.SysUtils.IntToStr((int)Field.DataType));
+                            throw new EConvertError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SCannotConvertType") + " " + Elrevia.Vcl.Units.SysUtils.IntToStr(Field.DataType));
                         #endregion
                     }
                 }
@@ -2477,7 +2477,7 @@ namespace Devart.Dac
             {
                 case TDateFormat.dfMSecs:
                     D = CRFunctions.MathCheckDouble((double)(Elrevia.Vcl.Units.SysUtils.TimeStampToMSecs(Elrevia.Vcl.Units.SysUtils.DateTimeToTimeStamp((Elrevia.Delphi.TDateTime)(D)))));
-                    Marshal.WriteInt64(Date, (long)BitConverter.ToInt64(BitConverter.GetBytes(D), 0));
+                    Marshal.WriteInt64(Date, BitConverter.ToInt64(BitConverter.GetBytes(D), 0));
                     break;
 
                 case TDateFormat.dfDateTime:
@@ -2533,7 +2533,7 @@ namespace Devart.Dac
                     break;
             }
 
-            Marshal.WriteInt64(Buf, (long)BitConverter.ToInt64(BitConverter.GetBytes((double)dt), 0));
+            Marshal.WriteInt64(Buf, BitConverter.ToInt64(BitConverter.GetBytes((double)dt), 0));
         }
 
         public TFieldDesc FindField(string Name)
@@ -2564,7 +2564,7 @@ namespace Devart.Dac
         {
             int I;
             I = 0;
-            while ((I < FieldCount) && (!Elrevia.Delphi.Units.System.InSet(FieldTypes, (int)Fields[I].DataType, 32)))
+            while ((I < FieldCount) && (!Elrevia.Delphi.Units.System.InSet(FieldTypes, Fields[I].DataType, 32)))
                 I = I + 1;
             bool Result = I < FieldCount;
             return Result;
@@ -3082,7 +3082,7 @@ namespace Devart.Dac
             TSharedObject Result = InternalGetObject(FieldNo, RecBuf);
             if (Result == null)
             {
-                Elrevia.Delphi.Units.System.Assert("Object for field " + Fields[FieldNo - 1].Name + "(" + Elrevia.Vcl.Units.SysUtils.IntToStr((int)FieldNo) + ") = nil", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\MemData.pas", 4500);
+                Elrevia.Delphi.Units.System.Assert("Object for field " + Fields[FieldNo - 1].Name + "(" + Elrevia.Vcl.Units.SysUtils.IntToStr(FieldNo) + ") = nil", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\MemData.pas", 4500);
             }
 
             return Result;

@@ -39,12 +39,12 @@ public partial class TDataSetService : System.IDisposable
         
         if ((FieldDef.DataType >= TFieldType.ftSmallint) && (FieldDef.DataType <= TFieldType.ftInteger)) {
           System.Diagnostics.Debug.Assert(NewField is TIntegerField);
-          (NewField as TIntegerField).MaxValue = unchecked((int)((long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, (int)FieldDesc.Length)) - 1));
+          (NewField as TIntegerField).MaxValue = unchecked((int)((long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, FieldDesc.Length)) - 1));
           (NewField as TIntegerField).MinValue = -(NewField as TIntegerField).MaxValue;
         }
         else if (FieldDef.DataType == TFieldType.ftLargeint) {
           System.Diagnostics.Debug.Assert(NewField is TLargeintField);
-          (NewField as TLargeintField).MaxValue = (long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, (int)FieldDesc.Length)) - 1;
+          (NewField as TLargeintField).MaxValue = (long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, FieldDesc.Length)) - 1;
           (NewField as TLargeintField).MinValue = -(NewField as TLargeintField).MaxValue;
         } else {
           // A Length of zero or above 15 leaves the float field's Precision and range untouched.
@@ -273,7 +273,7 @@ public partial class TDataSetService : System.IDisposable
           BinData = new byte[Piece.Used];
           // The piece's bytes start directly after its header; Used is the count of filled bytes.
           PieceData = (IntPtr)((long)(IntPtr)Piece + sizeof(TPieceHeader));
-          System.Runtime.InteropServices.Marshal.Copy(PieceData, BinData, 0, (int)Piece.Used);
+          System.Runtime.InteropServices.Marshal.Copy(PieceData, BinData, 0, Piece.Used);
           // Two hex digits per byte, and sizeof(char) is 2, so 3 bytes need a 6-byte buffer.
           HexData = new byte[BinData.Length * sizeof(char)];
           Classes.BinToHex(BinData, 0, ref HexData, 0, BinData.Length);

@@ -2597,10 +2597,10 @@ namespace Devart.Dac
                             FieldValue.Data = StringToAnsi(SysUtils.TrimRight(AnsiToString(FieldValue.Data)));
                     break;
                 case dtInt8:
-                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr((int)(sbyte)Marshal.ReadByte(FieldBuf)));
+                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr((sbyte)Marshal.ReadByte(FieldBuf)));
                     break;
                 case dtInt16:
-                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr((int)Marshal.ReadInt16(FieldBuf)));
+                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr(Marshal.ReadInt16(FieldBuf)));
                     break;
                 case dtInt32:
                     FieldValue.Data = StringToAnsi(SysUtils.IntToStr(Marshal.ReadInt32(FieldBuf)));
@@ -2637,7 +2637,7 @@ namespace Devart.Dac
                     }
                     break;
                 case dtUInt16:
-                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr((int)(ushort)Marshal.ReadInt16(FieldBuf)));
+                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr((ushort)Marshal.ReadInt16(FieldBuf)));
                     break;
                 case dtInt64:
                     FieldValue.Data = StringToAnsi(SysUtils.IntToStr(Marshal.ReadInt64(FieldBuf)));
@@ -2650,7 +2650,7 @@ namespace Devart.Dac
                     FieldValue.Data = StringToAnsi(Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(FieldBuf)));
                     break;
                 case dtUInt32:
-                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr((long)(uint)Marshal.ReadInt32(FieldBuf)));
+                    FieldValue.Data = StringToAnsi(SysUtils.IntToStr((uint)Marshal.ReadInt32(FieldBuf)));
                     break;
                 case dtWideString:
                     FieldValue.Data = StringToAnsi(Marshal.PtrToStringUni(FieldBuf));
@@ -2734,10 +2734,10 @@ namespace Devart.Dac
                             FieldValue = SysUtils.TrimRight(FieldValue);
                     break;
                 case dtInt8:
-                    FieldValue = SysUtils.IntToStr((int)(sbyte)Marshal.ReadByte(FieldBuf));
+                    FieldValue = SysUtils.IntToStr((sbyte)Marshal.ReadByte(FieldBuf));
                     break;
                 case dtInt16:
-                    FieldValue = SysUtils.IntToStr((int)Marshal.ReadInt16(FieldBuf));
+                    FieldValue = SysUtils.IntToStr(Marshal.ReadInt16(FieldBuf));
                     break;
                 case dtInt32:
                     FieldValue = SysUtils.IntToStr(Marshal.ReadInt32(FieldBuf));
@@ -2774,7 +2774,7 @@ namespace Devart.Dac
                     }
                     break;
                 case dtUInt16:
-                    FieldValue = SysUtils.IntToStr((int)(ushort)Marshal.ReadInt16(FieldBuf));
+                    FieldValue = SysUtils.IntToStr((ushort)Marshal.ReadInt16(FieldBuf));
                     break;
                 case dtInt64:
                     FieldValue = SysUtils.IntToStr(Marshal.ReadInt64(FieldBuf));
@@ -2786,7 +2786,7 @@ namespace Devart.Dac
                     FieldValue = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(FieldBuf));
                     break;
                 case dtUInt32:
-                    FieldValue = SysUtils.IntToStr((long)(uint)Marshal.ReadInt32(FieldBuf));
+                    FieldValue = SysUtils.IntToStr((uint)Marshal.ReadInt32(FieldBuf));
                     break;
                 case dtWideString:
                     FieldValue = Marshal.PtrToStringUni(FieldBuf);

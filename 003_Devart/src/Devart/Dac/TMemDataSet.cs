@@ -625,7 +625,7 @@ namespace Devart.Dac
             FieldSize = (ushort)GetFielDefSize(FieldType, Data.Fields[i]);
             if (FieldType != Elrevia.Vcl.TFieldType.ftUnknown) {
               // Required is set only when local constraints are enabled.
-              Elrevia.Vcl.TFieldDef FieldDef = new Elrevia.Vcl.TFieldDef(FieldDefs, FieldDesc.Name, FieldType, (int)FieldSize, FieldDesc.Required && FLocalConstraints, i + 1);
+              Elrevia.Vcl.TFieldDef FieldDef = new Elrevia.Vcl.TFieldDef(FieldDefs, FieldDesc.Name, FieldType, FieldSize, FieldDesc.Required && FLocalConstraints, i + 1);
               if (FieldDesc.ReadOnly)
                 FieldDef.Attributes = FieldDef.Attributes | Elrevia.Vcl.TFieldAttributes.faReadonly;
               if (FieldType == Elrevia.Vcl.TFieldType.ftSmallint || FieldType == Elrevia.Vcl.TFieldType.ftInteger || (FieldType == Elrevia.Vcl.TFieldType.ftFloat) || (FieldType == Elrevia.Vcl.TFieldType.ftLargeint)) {

@@ -995,8 +995,8 @@ namespace Devart.Dac
                     {
                         // Only ASCII a to z are upper-cased, to match the upper-cased desired
                         // lexem.
-                        if ((int)Ch >= 97 && (int)Ch <= 122)
-                            Ch = (char)((int)Ch - 32);
+                        if (Ch >= 97 && Ch <= 122)
+                            Ch = (char)(Ch - 32);
                         CheckLexems = ((Pos - FSavedPos + 1) <= (FDesiredLexem ?? "").Length) && FDesiredLexem[Pos - FSavedPos + 1 - 1] == Ch;
                     }
                     Pos++;
@@ -1085,7 +1085,7 @@ namespace Devart.Dac
                 }
             }
             else
-                throw new Exception("Parser: The unknown symbol '" + this[Pos].ToString() + "'  $" + SysUtils.IntToHex((int)this[Pos], 4));
+                throw new Exception("Parser: The unknown symbol '" + this[Pos].ToString() + "'  $" + SysUtils.IntToHex(this[Pos], 4));
             if (Result == -2147483647)
                 Runtime._Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRParser.pas", 940);
             return Result;
@@ -1206,9 +1206,9 @@ namespace Devart.Dac
             if ( Result == 0 )
             {
                 // When the shared prefix is equal, the shorter string sorts first.
-                if ((int)S.Length > LexemLength) 
+                if (S.Length > LexemLength) 
                     Result = 1;
-                else if ((int)S.Length < LexemLength)
+                else if (S.Length < LexemLength)
                     Result = -1;
             }
             return Result;

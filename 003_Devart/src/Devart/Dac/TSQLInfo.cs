@@ -370,7 +370,7 @@ namespace Devart.Dac
           }
           // Scanning right to left, RightQ opens a quoted run and LeftQ closes it, so dots inside
           // quotes are not separators. I == 0 flushes the leftmost part.
-          if (I == 0 || !WithinQuotes && Name[I - 1] == (ushort)'.')
+          if (I == 0 || !WithinQuotes && Name[I - 1] == '.')
           {
             SubS = Elrevia.Delphi.Units.System.Copy(Name, I + 1, j - I);
             switch (FieldNum)

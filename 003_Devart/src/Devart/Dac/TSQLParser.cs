@@ -59,7 +59,7 @@ namespace Devart.Dac
     {
       bool result;
       result = false;
-      if (Ch == (ushort)'\'')
+      if (Ch == '\'')
       {
         result = true;
       }
@@ -70,7 +70,7 @@ namespace Devart.Dac
     {
       bool result;
       result = false;
-      if (Ch == (ushort)'"')
+      if (Ch == '"')
       {
         result = true;
       }

@@ -21,7 +21,7 @@ namespace Devart.IbDac
 		{
 			short version;
 			// The shorter layout has no version field, so 1 is reported without reading memory.
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				version = 1;
 			}
@@ -42,7 +42,7 @@ namespace Devart.IbDac
 		public string GetColumnName()
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 4;
 			}
@@ -58,7 +58,7 @@ namespace Devart.IbDac
 			if (Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0)
 			{
 				int length, maxLength, offset;
-				if ((byte) FArrayDescType == 0)
+				if (FArrayDescType == 0)
 				{
 					maxLength = 32;
 					offset = 4;
@@ -96,7 +96,7 @@ namespace Devart.IbDac
 		public string GetRelationName()
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 36;
 			}
@@ -112,7 +112,7 @@ namespace Devart.IbDac
 			if (Elrevia.Delphi.Units.System.CompareStr(value, "") != 0)
 			{
 				int length, maxLength, offset;
-				if ((byte) FArrayDescType == 0)
+				if (FArrayDescType == 0)
 				{
 					maxLength = 32;
 					offset = 36;
@@ -145,7 +145,7 @@ namespace Devart.IbDac
 		public short GetLength()
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 2;
 			}
@@ -159,7 +159,7 @@ namespace Devart.IbDac
 		public void SetLength(short Value)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 2;
 			}
@@ -172,7 +172,7 @@ namespace Devart.IbDac
 		public short GetDimensions()
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 68;
 			}
@@ -186,7 +186,7 @@ namespace Devart.IbDac
 		public void SetDimensions(short Value)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 68;
 			}
@@ -199,7 +199,7 @@ namespace Devart.IbDac
 		public short GetHighBound(int Dimension)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				// Each dimension takes 4 bytes, with the low bound short first and the high bound
 				// short second. For dimension 2 in the shorter layout, the high bound sits at 72 +
@@ -216,7 +216,7 @@ namespace Devart.IbDac
 		public void SetHighBound(int Dimension, short Value)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 72 + (Dimension << 2) + 2;
 			}
@@ -229,7 +229,7 @@ namespace Devart.IbDac
 		public short GetLowBound(int Dimension)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				// For dimension 1 in the adGDS7 layout, the low bound sits at 148 + 4 = 152.
 				offset = 72 + (Dimension << 2);
@@ -244,7 +244,7 @@ namespace Devart.IbDac
 		public void SetLowBound(int Dimension, short Value)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 72 + (Dimension << 2);
 			}
@@ -257,7 +257,7 @@ namespace Devart.IbDac
 		public byte GetDataType()
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 0;
 			}
@@ -271,7 +271,7 @@ namespace Devart.IbDac
 		public void SetDataType(byte Value)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 0;
 			}
@@ -284,7 +284,7 @@ namespace Devart.IbDac
 		public sbyte GetScale()
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 1;
 			}
@@ -299,7 +299,7 @@ namespace Devart.IbDac
 		public void SetScale(sbyte Value)
 		{
 			int offset;
-			if ((byte) FArrayDescType == 0)
+			if (FArrayDescType == 0)
 			{
 				offset = 1;
 			}

@@ -78,7 +78,7 @@ namespace Devart.IbDac
 		public override bool SetProp([In] int Prop, [Variant] [In] object Value)
 		{
 			bool SetProp = true;
-			switch ((int)Prop)
+			switch (Prop)
 			{
 				
 				case 101:

@@ -179,7 +179,7 @@ namespace Devart.IbDac
             {
                 case TGDSDataTypes.blr_short:
                     {
-                        if (Variants.VarIsType(Value, (ushort)VariantType.varSmallint))
+                        if (Variants.VarIsType(Value, VariantType.varSmallint))
                         {
                             Marshal.WriteInt16(FArrayBuffer, Offset, (Int16)Value);
                         }
@@ -188,7 +188,7 @@ namespace Devart.IbDac
 
                 case TGDSDataTypes.blr_long:
                     {
-                        if (Variants.VarIsType(Value, (ushort)VariantType.varInteger))
+                        if (Variants.VarIsType(Value, VariantType.varInteger))
                         {
                             Marshal.WriteInt32(FArrayBuffer, Offset, (int)Value);
                         }
@@ -197,7 +197,7 @@ namespace Devart.IbDac
 
                 case TGDSDataTypes.blr_float:
                     {
-                        if (Variants.VarIsType(Value, (ushort)VariantType.varSingle))
+                        if (Variants.VarIsType(Value, VariantType.varSingle))
                         {
                             // The single's bit pattern is stored as four bytes.
                             Marshal.WriteInt32(FArrayBuffer, Offset, BitConverter.ToInt32(BitConverter.GetBytes((Single)Value), 0));
@@ -261,7 +261,7 @@ namespace Devart.IbDac
 
                 case TGDSDataTypes.blr_boolean:
                     {
-                        if (Variants.VarIsType(Value, (ushort)VariantType.varBoolean))
+                        if (Variants.VarIsType(Value, VariantType.varBoolean))
                         {
                             // Stored as a 16-bit 1 or 0.
                             Marshal.WriteInt16(FArrayBuffer, Offset, (short)Convert.ToInt32(Value));
@@ -271,7 +271,7 @@ namespace Devart.IbDac
 
                 case TGDSDataTypes.blr_double:
                     {
-                        if (Variants.VarIsType(Value, (ushort)VariantType.varDouble))
+                        if (Variants.VarIsType(Value, VariantType.varDouble))
                         {
                             Marshal.WriteInt64(FArrayBuffer, Offset, BitConverter.DoubleToInt64Bits((double)Value));
                         }
@@ -1245,7 +1245,7 @@ namespace Devart.IbDac
             if (FArrayDesc != IntPtr.Zero)
             {
                 IBCArrayUni.AdaptArrayDesc(FDescAccessor);
-                FDescAccessor.Scale = (sbyte)Math.Abs(FDescAccessor.Scale);
+                FDescAccessor.Scale = Math.Abs(FDescAccessor.Scale);
                 // The property setter resizes the bound arrays, so it must run before they are
                 // filled.
                 ArrayDimensions = FDescAccessor.Dimensions;
@@ -1361,7 +1361,7 @@ namespace Devart.IbDac
                 );
                 GDS.Release();
                 Check(Status);
-                FDescAccessor.Scale = (sbyte)Math.Abs(FDescAccessor.Scale);
+                FDescAccessor.Scale = Math.Abs(FDescAccessor.Scale);
                 // The property setter resizes the bound arrays, so it must run before they are
                 // filled.
                 ArrayDimensions = FDescAccessor.Dimensions;

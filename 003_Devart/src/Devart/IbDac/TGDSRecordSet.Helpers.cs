@@ -341,7 +341,7 @@ namespace Devart.IbDac
 
           Field.Length = (ushort)Precision;
           if (Self.FFieldsAsString) {
-            Field.SubDataType = (ushort)Field.DataType;
+            Field.SubDataType = Field.DataType;
             Field.Scale = (ushort)System.Math.Abs(Scale);
             Field.Length = (ushort)(Field.Length + 1);
             Field.Size = Field.Length + 1;

@@ -791,7 +791,7 @@ namespace Devart.IbDac
             result = true;
         }
         else
-          result = Marshal.ReadInt16(RecBuf, (int)DataSize + (FieldNo - 1) * 2) == -1;
+          result = Marshal.ReadInt16(RecBuf, DataSize + (FieldNo - 1) * 2) == -1;
       }
       else
         result = GetChildFieldIsNull(fdesc, RecBuf);

@@ -236,7 +236,7 @@ public partial class TIBCBlob : TCompressedBlob
         FHandle, 
         (short) RequestSize,
         Request_,
-        (short) MaxItems,
+        MaxItems,
         Info);
       GDS.Release();
       
@@ -610,7 +610,7 @@ public partial class TIBCBlob : TCompressedBlob
                     SegmentSize = (ushort)this.PieceSize;
                   else SegmentSize = (ushort)Len;
                   Check(GDS.isc_put_segment(FStatusVector, FHandle, 
-                    (ushort)SegmentSize, MemUtils.PtrOffset((nint)CachPtr, sizeof(TPieceHeader) + i)));
+                    SegmentSize, MemUtils.PtrOffset((nint)CachPtr, sizeof(TPieceHeader) + i)));
                 }
                 Len -= SegmentSize;
                 i += SegmentSize;

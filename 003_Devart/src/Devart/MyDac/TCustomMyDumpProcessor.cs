@@ -495,7 +495,7 @@ namespace Devart.MyDac
 				// the statements below, so no division by zero happens.
 				Self.FQuery.SQL.Text = "SELECT COUNT(*) FROM " + Param.TableName;
 				Self.FQuery.Execute();
-				int num = (int)Self.FQuery.Fields[0].AsInteger;
+				int num = Self.FQuery.Fields[0].AsInteger;
 				Self.DoBackupProgress(Param.TableName, TableNum, Storage.TableCount, 0);
 				if (num > 0)
 				{

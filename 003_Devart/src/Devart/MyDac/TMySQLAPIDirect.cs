@@ -443,7 +443,7 @@ namespace Devart.MyDac
 				// A result can only be taken right after a query has read its header; any other
 				// status raises CR_COMMANDS_OUT_OF_SYNC with the status number in the message.
 				if (session.status != TMySqlStatus.msGetResult)
-					throw new EMySqlException(CR_COMMANDS_OUT_OF_SYNC, new object[0], "mysql.status = " + SysUtils.IntToStr((int)(byte)(session.status)));
+					throw new EMySqlException(CR_COMMANDS_OUT_OF_SYNC, new object[0], "mysql.status = " + SysUtils.IntToStr((byte)(session.status)));
 				// create MySQLResultSet
 				Result = new TMySqlResultSet(session);
 				// The back-link lets mysql_close detach this result set from the session.
@@ -817,7 +817,7 @@ namespace Devart.MyDac
 			try
 			{
 				if (session.status != TMySqlStatus.msReady)
-					throw new EMySqlException(CR_COMMANDS_OUT_OF_SYNC, new object[0], "mysql.status = " + SysUtils.IntToStr((int)(byte)(session.status)));
+					throw new EMySqlException(CR_COMMANDS_OUT_OF_SYNC, new object[0], "mysql.status = " + SysUtils.IntToStr((byte)(session.status)));
 				// affectedRows is -1 until the next result is read. Returns 0 when another result
 				// was read, -1 when none remains, or the error code.
 				session.affectedRows = -1;

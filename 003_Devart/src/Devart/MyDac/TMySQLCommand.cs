@@ -957,7 +957,7 @@ namespace Devart.MyDac
 				try
 				{
 					AnsiString KillSQL;
-					KillSQL.Data = Elrevia.Delphi.Units.System.AnsiString("KILL " + Elrevia.Vcl.Units.SysUtils.IntToStr((long)FConnection.FMySQLAPI.mysql_thread_id(FConnection.MySQL)));
+					KillSQL.Data = Elrevia.Delphi.Units.System.AnsiString("KILL " + Elrevia.Vcl.Units.SysUtils.IntToStr(FConnection.FMySQLAPI.mysql_thread_id(FConnection.MySQL)));
 					C.FMySQLAPI.mysql_real_query(C.FMySQL, KillSQL, ((KillSQL.Data != null ? (uint)KillSQL.Data.Length : 0U)));
 				}
 				catch (Exception E)

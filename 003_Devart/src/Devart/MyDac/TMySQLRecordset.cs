@@ -419,7 +419,7 @@ namespace Devart.MyDac {
     }
 
     protected internal override ushort GetIndicatorSize() {
-      ushort Result = (ushort)this.FieldCount;
+      ushort Result = this.FieldCount;
       return Result;
     }
 
@@ -1682,7 +1682,7 @@ namespace Devart.MyDac {
               Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)ParseDigits(ref Offsets, 0, 4), (ushort)ParseDigits(ref Offsets, 5, 2), (ushort)ParseDigits(ref Offsets, 8, 2), (ushort)ParseDigits(ref Offsets, 11, 2), (ushort)ParseDigits(ref Offsets, 14, 2), (ushort)ParseDigits(ref Offsets, 17, 2), (ushort)0, out @Res);
               break;
             default:
-              Elrevia.Delphi.Units.System.Assert(false, "Invalid FIELD_TYPE_TIMESTAMP Field.Length (" + Elrevia.Vcl.Units.SysUtils.IntToStr((int)FieldState.Field.Length) + ")", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5714);
+              Elrevia.Delphi.Units.System.Assert(false, "Invalid FIELD_TYPE_TIMESTAMP Field.Length (" + Elrevia.Vcl.Units.SysUtils.IntToStr(FieldState.Field.Length) + ")", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5714);
               break;
           }
           UpdateMaxTimestamp(FieldState.Field as TMySQLFieldDesc, @Res);
@@ -1765,7 +1765,7 @@ namespace Devart.MyDac {
               MSec = 0;
             Result = Elrevia.Vcl.Units.SysUtils.TryEncodeTime(Hour, Minute, Second, MSec, out @Res);
             if (Result)
-              @Res = @Res + (double)Days;
+              @Res = @Res + Days;
           }
           break;
         case TMySqlFieldType.mtTimestamp:
@@ -1773,13 +1773,13 @@ namespace Devart.MyDac {
         case TMySqlFieldType.mtDateTime:
           switch (Len) {
             case 4:
-              Result = Elrevia.Vcl.Units.SysUtils.TryEncodeDate((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], out @Res);
+              Result = Elrevia.Vcl.Units.SysUtils.TryEncodeDate((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), ValueArr[ValueArrOff + 2], ValueArr[ValueArrOff + 3], out @Res);
               break;
             case 7:
-              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], (ushort)ValueArr[ValueArrOff + 4], (ushort)ValueArr[ValueArrOff + 5], (ushort)ValueArr[ValueArrOff + 6], (ushort)0, out @Res);
+              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), ValueArr[ValueArrOff + 2], ValueArr[ValueArrOff + 3], ValueArr[ValueArrOff + 4], ValueArr[ValueArrOff + 5], ValueArr[ValueArrOff + 6], (ushort)0, out @Res);
               break;
             case 11:
-              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], (ushort)ValueArr[ValueArrOff + 4], (ushort)ValueArr[ValueArrOff + 5], (ushort)ValueArr[ValueArrOff + 6], (ushort)(System.BitConverter.ToInt32(ValueArr, ValueArrOff + 7) / 1000), out @Res);
+              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), ValueArr[ValueArrOff + 2], ValueArr[ValueArrOff + 3], ValueArr[ValueArrOff + 4], ValueArr[ValueArrOff + 5], ValueArr[ValueArrOff + 6], (ushort)(System.BitConverter.ToInt32(ValueArr, ValueArrOff + 7) / 1000), out @Res);
               break;
             case 0:
               Result = false;
@@ -1804,7 +1804,7 @@ namespace Devart.MyDac {
       } else {
         long Value = 0;
         for (int i = 0; i < Len; i++)
-          Value = (Value << 8) + (long)ValueArr[ValueArrOff + i];
+          Value = (Value << 8) + ValueArr[ValueArrOff + i];
         WriteInt64(ref FieldState, Value);
       }
     }
@@ -1903,7 +1903,7 @@ namespace Devart.MyDac {
       if (Self.Prepared) {
         switch (Segment.Len) {
           case 1:
-            Result = (long)Segment.ValueArr[Segment.ValueArrOff];
+            Result = Segment.ValueArr[Segment.ValueArrOff];
             break;
           case 2:
             Result = System.BitConverter.ToInt16(Segment.ValueArr, Segment.ValueArrOff);
@@ -1924,7 +1924,7 @@ namespace Devart.MyDac {
       int Pos = MinusFlag ? Segment.ValueArrOff + 1 : Segment.ValueArrOff;
       while (Pos < EndPos) {
         byte Digit = (byte)(Segment.ValueArr[Pos] - 48);
-        Result = Result * 10L + (long)Digit;
+        Result = Result * 10L + Digit;
         Pos++;
       }
       if (MinusFlag)
@@ -2084,7 +2084,7 @@ namespace Devart.MyDac {
             Exponent = ParseExponent(ValueArr, I + 1, ValueArrOff + Len - I - 1);
             if (DotPos != LastPos)
               Exponent = Exponent - (I - DotPos - 1);
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
             if (MinusFlag)
               Value = -Value;
             WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
@@ -2106,7 +2106,7 @@ namespace Devart.MyDac {
             Exponent = ParseExponent(ValueArr, I + 1, ValueArrOff + Len - I - 1);
             if (DotPos != LastPos)
               Exponent = Exponent - (I - DotPos - 1);
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(1e+18, Exponent) + (double)LowPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(1e+18, Exponent) + LowPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
             if (MinusFlag)
               Value = -Value;
             WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
@@ -2119,15 +2119,15 @@ namespace Devart.MyDac {
       if (LastPos != MaxDigits) {
         if (LowPart == 0L) {
           if (DotPos <= MaxDigits)
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - CurPos - (MaxDigits - CurPos));
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - CurPos - (MaxDigits - CurPos));
           else if (DotPos == LastPos)
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DestBytes - (MaxDigits - CurPos));
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DestBytes - (MaxDigits - CurPos));
           else
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits - 1);
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits - 1);
         } else
-          Value = ((double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, LastPos - MaxDigits) + (double)LowPart) * Elrevia.Vcl.Units.Math.IntPower(10d, -(LastPos - DotPos));
+          Value = (HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, LastPos - MaxDigits) + LowPart) * Elrevia.Vcl.Units.Math.IntPower(10d, -(LastPos - DotPos));
       } else
-        Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits);
+        Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits);
       if (MinusFlag)
         Value = -Value;
       WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));

@@ -301,12 +301,12 @@ namespace Devart.MyDac
         packetStart = net.Position;
         fieldCount = (int)net.ReadFieldLength();
         if (fieldCount == 0) {
-          affectedRows = (long)net.ReadFieldLength();
-          insertId = (long)net.ReadFieldLength();
+          affectedRows = net.ReadFieldLength();
+          insertId = net.ReadFieldLength();
 
           if (protocol41 || (serverCapabilities & 8192/*CLIENT_TRANSACTIONS*/) > 0)
-            serverStatus = (int)net.ReadInt16();
-          if (protocol41) warningCount = (int)net.ReadInt16();
+            serverStatus = net.ReadInt16();
+          if (protocol41) warningCount = net.ReadInt16();
 
           info = net.ReadString();
           return;
@@ -321,7 +321,7 @@ namespace Devart.MyDac
       if ((serverStatus & 2/*SERVER_STATUS_AUTOCOMMIT*/) == 0)
         serverStatus = serverStatus | 1/*SERVER_STATUS_IN_TRANS*/;
       if (net.Length > net.Position)
-        extraInfo = (long)net.ReadFieldLength();
+        extraInfo = net.ReadFieldLength();
 
       TMySqlResultSet resultSet = null;
 
@@ -400,7 +400,7 @@ namespace Devart.MyDac
       if (net.ReadByte() != 10/*PROTOCOL_VERSION*/)
         throw new EMySqlException(2007);
       serverVersion = net.ReadString();
-      threadId = (int)net.ReadInt32();
+      threadId = net.ReadInt32();
       net.ReadBytes(ref scrambleBuff, 0, 8);
 
       pos = net.Length;

@@ -493,7 +493,7 @@ namespace Devart.Odac {
 				}
 				Check(global::Devart.Odac.Units.OraCallUni.OCILobWrite.Invoke(FSvcCtx, Devart.Odac.Units.OraCallUni.hOCIError, 
 					hLobLocator, ref CharAmtp, LocAmt, Devart.Dac.Units.MemUtils.PtrOffset((IntPtr)Piece, sizeof(Devart.Dac.TPieceHeader)), 
-					(uint)Amount, /* OCI_ONE_PIECE */ 0, IntPtr.Zero, IntPtr.Zero, Csid, 
+					Amount, /* OCI_ONE_PIECE */ 0, IntPtr.Zero, IntPtr.Zero, Csid, 
 					(byte)FCharsetForm));
 				Piece = Piece.Next;
 				LocAmt += CharAmtp;
@@ -516,7 +516,7 @@ namespace Devart.Odac {
 					if (EffCount == 0) 
 						EffCount = LengthLob();
 					if (Count == 0) 
-						Count = (uint)Size;
+						Count = Size;
 					if (FIsUnicode) 
 						Csid = 1000;
 					else
@@ -535,7 +535,7 @@ namespace Devart.Odac {
 					}
 					else {
 						Status = global::Devart.Odac.Units.OraCallUni.OCILobRead.Invoke(FSvcCtx, Devart.Odac.Units.OraCallUni.hOCIError, hLobLocator, 
-							ref EffCount, Position + 1, Dest, (uint)Count, IntPtr.Zero, IntPtr.Zero, 
+							ref EffCount, Position + 1, Dest, Count, IntPtr.Zero, IntPtr.Zero, 
 							Csid, 
 							(byte)FCharsetForm);
 						// The older call returns characters; CharSize turns them into bytes.

@@ -174,7 +174,7 @@ namespace Devart.Odac
       GetDate(ref Year, ref Month, ref Day);
       GetTime(ref Hour, ref Min, ref Sec, ref FSec);
 
-      TDateTime Time = SysUtils.EncodeDate((ushort) Year, (ushort) Month, (ushort) Day);
+      TDateTime Time = SysUtils.EncodeDate((ushort) Year, Month, Day);
       {
         // Divides by 10 six times, from nanoseconds to milliseconds: 123456789 becomes 123.
         I = 6;
@@ -184,7 +184,7 @@ namespace Devart.Odac
           I -= 1;
         } while (!(I == 0));
       }
-      TDateTime Time_ = SysUtils.EncodeTime((ushort) Hour, (ushort) Min, (ushort) Sec, (ushort) FSec);
+      TDateTime Time_ = SysUtils.EncodeTime(Hour, Min, Sec, (ushort) FSec);
       // A negative TDateTime keeps its time as an absolute fraction, so the time is subtracted.
       // Day -1 at 06:00 gives -1.25.
       if (Time < (TDateTime) 0)

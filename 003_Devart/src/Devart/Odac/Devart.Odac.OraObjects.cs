@@ -428,7 +428,7 @@ namespace Devart.Odac
 			IntPtr Number = Marshal.AllocHGlobal(22);
 			try
 			{
-				OraCall.Check(OraCall.OCINumberFromInt.Invoke(OraCall.hOCIError, ref Val, (uint) sizeof(long), 0, Number), IntPtr.Zero);
+				OraCall.Check(OraCall.OCINumberFromInt.Invoke(OraCall.hOCIError, ref Val, sizeof(long), 0, Number), IntPtr.Zero);
 				OraCall.Check(OraCall.OCIIntervalFromNumber.Invoke(OraCall.hOCIEnv, OraCall.hOCIError, OCIInterval, Number), IntPtr.Zero);
 			}
 			finally

@@ -35,7 +35,7 @@ public partial class NestedTableData : TMemData
 {
 	// The 4 extra bytes added here match the 4 that InitFields subtracts from RecordSize to get
 	// FIndexOfs.
-	ushort Result = (ushort)((ushort)(ushort)(base.GetIndicatorSize()) + 4U);
+	ushort Result = (ushort)((ushort)(base.GetIndicatorSize()) + 4U);
 	return Result;
 }
 
@@ -67,7 +67,7 @@ public partial class NestedTableData : TMemData
 {
 	base.InitFields();
 	// FIndexOfs is the offset of the last 4 bytes of each record buffer.
-	FIndexOfs = (ushort)((int)RecordSize - 4);
+	FIndexOfs = (ushort)(RecordSize - 4);
 }
 
 		private static void SyncCurrentItem()

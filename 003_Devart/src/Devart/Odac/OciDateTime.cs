@@ -196,13 +196,13 @@ namespace Devart.Odac {
 			else {
 				GetDate(ref D1, ref D2, ref D3);
 				GetTime(ref E1, ref E2, ref E3, ref E4);
-				TDateTime Date = SysUtils.EncodeDate((ushort)D1, (ushort)D2, (ushort)D3);
+				TDateTime Date = SysUtils.EncodeDate((ushort)D1, D2, D3);
 				// OCI returns fractional seconds in nanoseconds, and six divisions by 10 turn them
 				// into milliseconds for EncodeTime. For example, 123456789 becomes 123.
 				for (I = 6; I > 0; I--) {
 					E4 /= 10;
 				}
-				TDateTime Time = SysUtils.EncodeTime((ushort)E1, (ushort)E2, (ushort)E3, (ushort)E4);
+				TDateTime Time = SysUtils.EncodeTime(E1, E2, E3, (ushort)E4);
 				// TDateTime keeps the time of day as a positive fraction even before 1899-12-30,
 				// so a negative date needs the time subtracted. For example, date -1 and 6:00
 				// (0.25) give -1.25.
@@ -369,10 +369,10 @@ namespace Devart.Odac {
 			// and (-3, 0) gives "-3:+0".
 			if (TZHour >= 0)
 				TZ += "+";
-			TZ = TZ + SysUtils.IntToStr((int)TZHour) + ":";
+			TZ = TZ + SysUtils.IntToStr(TZHour) + ":";
 			if (TZMin >= 0)
 				TZ += "+";
-			TZ += SysUtils.IntToStr((int)TZMin);
+			TZ += SysUtils.IntToStr(TZMin);
 			Construct(Year, Month, Day, Hour, Min, Sec, FSec, TZ);
 			// A nonzero check result means the rebuilt value is invalid.
 			CheckValid();

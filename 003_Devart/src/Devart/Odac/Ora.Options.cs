@@ -536,7 +536,7 @@ namespace Devart.Odac {
         /// Default 1 matches the value the constructor assigns, so a freshly built object counts as
         /// at its default.
         /// </summary>
-        [DefaultValue((int) 1)]
+        [DefaultValue(1)]
         [Browsable(true)]
         public int PrefetchRows {
             get {

@@ -351,7 +351,7 @@ namespace Devart.Odac
 						break;
 					}
 					case 119:
-						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits((double)Value));
+						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits(Value));
 						break;
 					default:
 					{
@@ -434,7 +434,7 @@ namespace Devart.Odac
 						break;
 					}
 					case 119:
-						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits((double)Value));
+						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits(Value));
 						break;
 					default:
 						Check(OraCall.OCINumberFromInt.Invoke(FOCIError, ref Value, 8u, 2u, buffer));

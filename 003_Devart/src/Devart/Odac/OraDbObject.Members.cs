@@ -511,7 +511,7 @@ public partial class OraDbObject
             AttrValue=BitConverter.GetBytes(AttrSingleValue);
             Marshal.Copy(AttrValue,0,AttrVal,4); break;
           case dtBDouble:
-            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits((double)Value)); break;
+            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits(Value)); break;
           default:
             Check(OraCall.OCINumberFromInt(FOCIError,ref Value,8,OCI_NUMBER_SIGNED,AttrVal)); break;
         }

@@ -141,8 +141,8 @@ namespace Devart.Odac
 			if (!this[Name])
 			{
 				Devart.Odac.OCIDate ociDate = get_AttrAsOCIDate(Name);
-				result = Elrevia.Vcl.Units.SysUtils.EncodeDate((ushort)ociDate.OCIDateYYYY, (ushort)ociDate.OCIDateMM, (ushort)ociDate.OCIDateDD);
-				Elrevia.Delphi.TDateTime time = Elrevia.Vcl.Units.SysUtils.EncodeTime((ushort)ociDate.OCIDateTime.OCITimeHH, (ushort)ociDate.OCIDateTime.OCITimeMI, (ushort)ociDate.OCIDateTime.OCITimeSS, (ushort)0);
+				result = Elrevia.Vcl.Units.SysUtils.EncodeDate((ushort)ociDate.OCIDateYYYY, ociDate.OCIDateMM, ociDate.OCIDateDD);
+				Elrevia.Delphi.TDateTime time = Elrevia.Vcl.Units.SysUtils.EncodeTime(ociDate.OCIDateTime.OCITimeHH, ociDate.OCIDateTime.OCITimeMI, ociDate.OCIDateTime.OCITimeSS, (ushort)0);
 				// A negative TDateTime keeps the time of day in the magnitude. For example,
 				// EncodeDate gives -1 for 29 Dec 1899, and 06:00 is 0.25, so the result must be
 				// -1.25, not -0.75.

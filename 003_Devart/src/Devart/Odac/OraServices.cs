@@ -733,7 +733,7 @@ namespace Devart.Odac
 			{
 				// The index is read from the record buffer at the same offset where Fetch stored
 				// it in the item.
-				Index = Marshal.ReadInt32(RecBuf, (int)FIndexOfs);
+				Index = Marshal.ReadInt32(RecBuf, FIndexOfs);
 				// For object elements the null flag is ignored, and the object handle is always
 				// written back into the item.
 				if (FTable.ItemType != 15 && GetNull(1, RecBuf))

@@ -18,7 +18,7 @@ namespace Devart.Odac
 					// Each unsigned subtraction is a range test, because characters below the
 					// start wrap to large values. Ch - '#' <= 1 accepts '#' and '$'; Ch - 'A' <=
 					// 25 accepts 'A' to 'Z'.
-					if ((((uint) (Ch - '#')) <= ((uint) (1))) || (((uint) (Ch - '0')) <= ((uint) (9))) || (((uint) (Ch - 'A')) <= ((uint) (25))) || (Ch == (char) '_'))
+					if ((((uint) (Ch - '#')) <= ((uint) (1))) || (((uint) (Ch - '0')) <= ((uint) (9))) || (((uint) (Ch - 'A')) <= ((uint) (25))) || (Ch == '_'))
 						_Local_result = false;
 					else
 						_Local_result = true;
@@ -26,7 +26,7 @@ namespace Devart.Odac
 				}
 				case Devart.Dac.TIdentCase.icLower:
 				{
-					if ((((uint) (Ch - '#')) <= ((uint) (1))) || (((uint) (Ch - '0')) <= ((uint) (9))) || (Ch == (char) '_') || (((uint) (Ch - 'a')) <= ((uint) (25))))
+					if ((((uint) (Ch - '#')) <= ((uint) (1))) || (((uint) (Ch - '0')) <= ((uint) (9))) || (Ch == '_') || (((uint) (Ch - 'a')) <= ((uint) (25))))
 						_Local_result = false;
 					else
 						_Local_result = true;
@@ -42,7 +42,7 @@ namespace Devart.Odac
 						else
 							_Local_result = true;
 					}
-					else if ((((uint) (Ch - 'A')) <= ((uint) (25))) || (Ch == (char) '_') || (((uint) (Ch - 'a')) <= ((uint) (25))))
+					else if ((((uint) (Ch - 'A')) <= ((uint) (25))) || (Ch == '_') || (((uint) (Ch - 'a')) <= ((uint) (25))))
 						_Local_result = false;
 					else
 						_Local_result = true;

@@ -291,9 +291,9 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 
 		// The flag byte holds one of two marker values; any other value means the byte was never
 		// set.
-		if (Marshal.ReadByte(RecBuf,(int)FExpandFlagOfs) == 221)
+		if (Marshal.ReadByte(RecBuf,FExpandFlagOfs) == 221)
 			Result = true;
-		else if (Marshal.ReadByte(RecBuf,(int)FExpandFlagOfs) == 17)
+		else if (Marshal.ReadByte(RecBuf,FExpandFlagOfs) == 17)
 			Result = false;
 		else
 		{
@@ -307,9 +307,9 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 	protected internal void SetExpandFlag(IntPtr RecBuf, bool Value)
 	{
 		if (Value)
-			Marshal.WriteByte(RecBuf,(int)FExpandFlagOfs,(byte)221);
+			Marshal.WriteByte(RecBuf,FExpandFlagOfs,(byte)221);
 		else
-			Marshal.WriteByte(RecBuf,(int)FExpandFlagOfs,(byte)17);
+			Marshal.WriteByte(RecBuf,FExpandFlagOfs,(byte)17);
 	}
 
 	protected internal void AllocExpandRecBufs()
@@ -704,7 +704,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 		TField Field = FindField(FieldName);
 		// Expanded fields report their type from Data.Fields rather than the base query.
 		if (!(Field != null && Field.FieldNo >= 10000))
-			Result = (int)base.GetDataType(FieldName);
+			Result = base.GetDataType(FieldName);
 		else
 			Result = Data.Fields.FieldByName(FieldName).DataType;
 		return Result;

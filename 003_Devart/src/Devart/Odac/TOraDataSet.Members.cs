@@ -228,7 +228,7 @@ namespace Devart.Odac
 				case DataTypeTimeStamp:
 				case DataTypeTimeStampTZ:
 				case DataTypeTimeStampLTZ:
-					switch((int)Variants.VarType(Value))
+					switch(Variants.VarType(Value))
 					{
 						// Empty and null give a zero pointer, and ValueType stays the field's own
 						// type.
@@ -253,7 +253,7 @@ namespace Devart.Odac
 					break;
 				case DataTypeIntervalYM:
 				case DataTypeIntervalDS:
-					switch((int)Variants.VarType(Value))
+					switch(Variants.VarType(Value))
 					{
 						case VarEmpty:
 						case VarNull:
@@ -266,7 +266,7 @@ namespace Devart.Odac
 					}
 					break;
 				case DataTypeNumber:
-					switch((int)Variants.VarType(Value))
+					switch(Variants.VarType(Value))
 					{
 						case VarEmpty:
 						case VarNull:

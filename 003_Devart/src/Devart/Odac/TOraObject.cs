@@ -263,8 +263,8 @@ public class TOraObject :TDBObject {
     TDateTime result;
     if (!this[Name]) {
       OCIDate AttrVal=get_AttrAsOCIDate(Name);
-      result=SysUtils.EncodeDate((ushort)AttrVal.OCIDateYYYY,(ushort)AttrVal.OCIDateMM,(ushort)AttrVal.OCIDateDD);
-      var APart = SysUtils.EncodeTime((ushort)AttrVal.OCIDateTime.OCITimeHH,(ushort)AttrVal.OCIDateTime.OCITimeMI,(ushort)AttrVal.OCIDateTime.OCITimeSS,0);
+      result=SysUtils.EncodeDate((ushort)AttrVal.OCIDateYYYY,AttrVal.OCIDateMM,AttrVal.OCIDateDD);
+      var APart = SysUtils.EncodeTime(AttrVal.OCIDateTime.OCITimeHH,AttrVal.OCIDateTime.OCITimeMI,AttrVal.OCIDateTime.OCITimeSS,0);
       if (result< (TDateTime)0) result=result-APart; else
         result=result+APart;
     } else result=(TDateTime)0;
@@ -461,7 +461,7 @@ public class TOraObject :TDBObject {
             AttrValue=BitConverter.GetBytes(AttrSingleValue);
             Marshal.Copy(AttrValue,0,AttrVal,4); break;
           case dtBDouble:
-            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits((double)Value)); break;
+            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits(Value)); break;
           default:
             Check(OraCallUni.OCINumberFromInt(FOCIError,ref Value,8,OCI_NUMBER_SIGNED,AttrVal)); break;
         }

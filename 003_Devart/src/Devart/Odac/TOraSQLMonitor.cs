@@ -209,7 +209,7 @@ namespace Devart.Odac {
                 } else if ((P.DataType >= TFieldType.ftBlob) && (P.DataType <= TFieldType.ftMemo)) {
                     GetParamValue = "<BLOB:" + SysUtils.IntToStr((P.AsBlob != null) ? P.AsBlob.Length : 0) + ">";
                 } else if ((P.DataType >= TFieldType.ftOraBlob) && (P.DataType <= TFieldType.ftOraClob)) {
-                    GetParamValue = "<LOB:" + SysUtils.IntToStr((long)P.AsBlobRef.Size) + ">";
+                    GetParamValue = "<LOB:" + SysUtils.IntToStr(P.AsBlobRef.Size) + ">";
                 } else if (P.DataType == ftOraFile) {
                     // BFILE values are shown as directory and file name, not content.
                     GetParamValue = "<BFileName('" + P.AsBFile.FileDir + "' ,'" + P.AsBFile.FileName + "')>";
@@ -239,7 +239,7 @@ namespace Devart.Odac {
                         }
                         case TFieldType.ftBlob: 
                         case TFieldType.ftMemo: {
-                            GetParamValue = "<BLOB:" + SysUtils.IntToStr((long)Param.AsBlobRef.Size) + ">";
+                            GetParamValue = "<BLOB:" + SysUtils.IntToStr(Param.AsBlobRef.Size) + ">";
                             break;
                         }
                         case TFieldType.ftCursor: {

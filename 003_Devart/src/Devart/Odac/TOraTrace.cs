@@ -499,7 +499,7 @@ namespace Devart.Odac
 				if (OraVer >= 9000)
 					TraceFile = TraceDir + "\\" + DbName + "_ora_" + SysUtils.IntToStr(SPID);
 				else
-					TraceFile = TraceDir + "\\ora" + SysUtils.FormatFloat("00000", (Double) SPID);
+					TraceFile = TraceDir + "\\ora" + SysUtils.FormatFloat("00000", SPID);
 				// The suffix comes from the property value. That value reaches the server only
 				// when a SQL trace starts or is already active, so the name can include an
 				// identifier the server has not applied.

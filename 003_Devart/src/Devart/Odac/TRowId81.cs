@@ -6,7 +6,7 @@ namespace Devart.Odac
 	/// Packed to 1-byte alignment: 1+4+2+4+2 = 13 bytes with no padding.
 	/// </summary>
 	[
-		StructLayout(LayoutKind.Sequential, Pack = (int) 1)
+		StructLayout(LayoutKind.Sequential, Pack = 1)
 	]
 	public struct TRowId81
 	{

@@ -375,7 +375,7 @@ namespace Devart.PgDac
             {
                 TmpFloat = -TmpFloat;
             }
-            Seconds = ((double)TmpInt) + TmpFloat + (((double)uSec) / 1000000);
+            Seconds = TmpInt + TmpFloat + (((double)uSec) / 1000000);
         }
 
         public void Assign(TPgInterval Source)

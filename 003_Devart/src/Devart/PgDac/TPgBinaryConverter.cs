@@ -227,7 +227,7 @@ namespace Devart.PgDac {
             byte nibble;
             ushort group;
             int groupPos;
-            int intDigits = (int)BCD.Precision - (int)(BCD.SignSpecialPlaces & 63);
+            int intDigits = BCD.Precision - (int)(BCD.SignSpecialPlaces & 63);
             Numeric.NDigits = 0;
             Numeric.DScale = 0;
             Numeric.StartPos = 0;
@@ -244,7 +244,7 @@ namespace Devart.PgDac {
                     }
                     index++;
                     groupPos = intDigits - index & 3;
-                    group = (ushort)((int)group + nibble * DecimalMultipliers.DecMultiplier[groupPos]);
+                    group = (ushort)(group + nibble * DecimalMultipliers.DecMultiplier[groupPos]);
                     if (groupPos == 0) {
                         Numeric.Digits[groupIndex] = group;
                         Numeric.NDigits = Numeric.NDigits + 1;
@@ -258,7 +258,7 @@ namespace Devart.PgDac {
                 Numeric.NDigits = Numeric.NDigits + 1;
                 groupIndex++;
             }
-            while (index < (int)BCD.Precision) {
+            while (index < BCD.Precision) {
                 nibble = BCD[index >> 1];
                 if ((index & 1) == 0) {
                     nibble >>= 4;
@@ -267,9 +267,9 @@ namespace Devart.PgDac {
                 }
                 groupPos = intDigits - index + 3 & 3;
                 index++;
-                group = (ushort)((int)group + nibble * DecimalMultipliers.DecMultiplier[groupPos]);
+                group = (ushort)(group + nibble * DecimalMultipliers.DecMultiplier[groupPos]);
                 Numeric.DScale = Numeric.DScale + 1;
-                if (groupPos == 0 || index == (int)BCD.Precision) {
+                if (groupPos == 0 || index == BCD.Precision) {
                     Numeric.Digits[groupIndex] = group;
                     Numeric.NDigits = Numeric.NDigits + 1;
                     groupIndex++;
@@ -616,7 +616,7 @@ namespace Devart.PgDac {
                 if (IntegerDateTimes) {
                     Dest.WriteInt64(timeStamp.Ticks);
                 } else {
-                    Dest.WriteDouble(EnsureFinite(EnsureFinite((double) timeStamp.Ticks) / 1e+06));
+                    Dest.WriteDouble(EnsureFinite(EnsureFinite(timeStamp.Ticks) / 1e+06));
                 }
                 if (WithTimeZone) {
                     Dest.WriteInt32(-timeStamp.TimeZoneOffset);
@@ -653,7 +653,7 @@ namespace Devart.PgDac {
                 } else if (ticks == long.MinValue) {
                     Dest.WriteDouble(double.NegativeInfinity);
                 } else {
-                    Dest.WriteDouble(EnsureFinite(days * 86400d + EnsureFinite((double) ticks) / 1e+06));
+                    Dest.WriteDouble(EnsureFinite(days * 86400d + EnsureFinite(ticks) / 1e+06));
                 }
             } finally {
                 if (ownsObject) {
@@ -1038,7 +1038,7 @@ namespace Devart.PgDac {
         public static void ReadCurrency(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest, TPgSQLConnection Connection) {
             double amount;
             if (Connection.VersionIsEqualOrHigher(8, 3)) {
-                amount = EnsureFinite(EnsureFinite((double) Source.ReadInt64()) / 100d);
+                amount = EnsureFinite(EnsureFinite(Source.ReadInt64()) / 100d);
             } else {
                 amount = EnsureFinite(Source.ReadInt32() / 100d);
             }
@@ -1046,7 +1046,7 @@ namespace Devart.PgDac {
         }
         [Elrevia.Delphi.TMethodAttribute(4u)]
         public static void ReadBoolean(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest) {
-            System.Runtime.InteropServices.Marshal.WriteInt16(Dest, (short) Source.ReadByte());
+            System.Runtime.InteropServices.Marshal.WriteInt16(Dest, Source.ReadByte());
         }
         [Elrevia.Delphi.TMethodAttribute(4u)]
         public static unsafe void ReadBlob(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, int Size, nint Dest) {
@@ -1087,7 +1087,7 @@ namespace Devart.PgDac {
         public static void ReadTime(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest, bool IntegerDateTimes, bool WithTimeZone) {
             double seconds;
             if (IntegerDateTimes) {
-                seconds = EnsureFinite(EnsureFinite((double) Source.ReadInt64()) / 1e+06);
+                seconds = EnsureFinite(EnsureFinite(Source.ReadInt64()) / 1e+06);
             } else {
                 seconds = Source.ReadDouble();
             }
@@ -1109,7 +1109,7 @@ namespace Devart.PgDac {
                 } else if (ticks == long.MinValue) {
                     seconds = double.NegativeInfinity;
                 } else {
-                    seconds = EnsureFinite(EnsureFinite((double) ticks) / 1e+06);
+                    seconds = EnsureFinite(EnsureFinite(ticks) / 1e+06);
                 }
             } else {
                 seconds = Source.ReadDouble();
@@ -1200,7 +1200,7 @@ namespace Devart.PgDac {
         public static void ReadPgInterval(TPgBinaryConverter.ConverterContext Self, TPgSQLNet Source, nint Dest, bool IntegerDateTimes) {
             TPgInterval interval = Devart.Dac.Units.MemUtils.GetGCHandleTarget(System.Runtime.InteropServices.Marshal.ReadIntPtr(Dest)) as TPgInterval;
             if (IntegerDateTimes) {
-                interval.SecondsFull = EnsureFinite(EnsureFinite((double) Source.ReadInt64()) / 1e+06);
+                interval.SecondsFull = EnsureFinite(EnsureFinite(Source.ReadInt64()) / 1e+06);
             } else {
                 interval.SecondsFull = Source.ReadDouble();
             }
@@ -1357,7 +1357,7 @@ namespace Devart.PgDac {
                 Val <<= 4;
             }
             ref byte target = ref number.Value[byteIndex + 2];
-            target = (byte)((uint)target | (uint)Val);
+            target = (byte)(target | Val);
             number.Prec = number.Prec + 1;
         }
         private static void AppendByteDigits([System.Runtime.InteropServices.In] ref PgNumericValue number, byte Val, bool RemoveZero) {

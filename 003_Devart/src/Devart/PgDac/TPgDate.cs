@@ -69,10 +69,10 @@ namespace Devart.PgDac
         result.Day = (ushort) day;
       }
       // A date carries no time, so the time fields are always zero.
-      result.Hour = (ushort) default(int);
-      result.Minute = (ushort) default(int);
-      result.Second = (ushort) default(int);
-      result.Fractions = (uint) default(int);
+      result.Hour = default(int);
+      result.Minute = default(int);
+      result.Second = default(int);
+      result.Fractions = default(int);
       return result;
     }
 
@@ -87,7 +87,7 @@ namespace Devart.PgDac
       // Days count from 2000-01-01, which is TDateTime 36526.0. For example, Days = 0 gives
       // 2000-01-01 and Days = -1 gives 1999-12-31. Results are pinned to MinDateTime and
       // MaxDateTime.
-      TDateTime result = (TDateTime) (36526.0 + (double) Days);
+      TDateTime result = (TDateTime) (36526.0 + Days);
       if (result < Elrevia.Vcl.Units.SysUtils.MinDateTime())
         result = Elrevia.Vcl.Units.SysUtils.MinDateTime();
       else if (result > Elrevia.Vcl.Units.SysUtils.MaxDateTime())

@@ -85,7 +85,7 @@ namespace Devart.PgDac
                         // is at most attribute.Length characters plus one: with Length 10 and a
                         // 15-character source, 11 bytes are allocated, 10 are copied and the last
                         // holds the terminating null.
-                        size = Elrevia.Vcl.Units.Math.Min(MemUtils.StrLen(Source), (int)attribute.Length) + 1;
+                        size = Elrevia.Vcl.Units.Math.Min(MemUtils.StrLen(Source), attribute.Length) + 1;
                         valuePtr = Marshal.AllocHGlobal(size);
                         MemUtils.CopyBuffer(Source, valuePtr, size - 1);
                         Marshal.WriteByte(valuePtr, size - 1, (byte)0);
@@ -107,7 +107,7 @@ namespace Devart.PgDac
                     {
                         // Same rule for wide characters, doubled for two bytes per char: a
                         // 3-character source with Length 5 gives (3 + 1) << 1 = 8 bytes.
-                        size = (Elrevia.Vcl.Units.Math.Min(MemUtils.StrLenW(Source), (int)attribute.Length) + 1) << 1;
+                        size = (Elrevia.Vcl.Units.Math.Min(MemUtils.StrLenW(Source), attribute.Length) + 1) << 1;
                         valuePtr = Marshal.AllocHGlobal(size);
                         MemUtils.CopyBuffer(Source, valuePtr, size - 2);
                         Marshal.WriteInt16(valuePtr, size - 2, (short)0);

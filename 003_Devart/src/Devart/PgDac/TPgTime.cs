@@ -49,8 +49,8 @@ namespace Devart.PgDac
       this.DecodeTime(ref hour, ref min, ref sec, ref mSec);
       // A time has no date, so the date fields are zero.
       result.Year = (short) 0;
-      result.Month = (ushort) default(int);
-      result.Day = (ushort) default(int);
+      result.Month = default(int);
+      result.Day = default(int);
       result.Hour = (ushort) hour;
       result.Minute = (ushort) min;
       result.Second = (ushort) sec;
@@ -82,7 +82,7 @@ namespace Devart.PgDac
     {
       // Ticks are microseconds since midnight, 8.64E+10 per day. For example, 3 h = 10800000000
       // ticks gives 0.125. The date part stays zero.
-      TDateTime result = (TDateTime) ((double) Ticks / 8.64E+10);
+      TDateTime result = (TDateTime) (Ticks / 8.64E+10);
       return result;
     }
 
@@ -117,7 +117,7 @@ namespace Devart.PgDac
       TCustomPgTimeStamp.FromString(Self, Value, ref Days, ref Ticks, ref parsedOffset, false, true, ForcePostgreFormat);
       // An int.MaxValue from the parser marks text without an offset, and the local UTC offset at
       // the current moment is used instead. Under ForcePostgreFormat the marker itself is stored.
-      if (parsedOffset != (int) int.MaxValue || ForcePostgreFormat)
+      if (parsedOffset != int.MaxValue || ForcePostgreFormat)
         TimeZoneOffset = parsedOffset;
       else
         TimeZoneOffset = PgObjectsUni.GetUTCOffset(Elrevia.Vcl.Units.SysUtils.Now());

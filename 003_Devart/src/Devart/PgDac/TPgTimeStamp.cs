@@ -62,10 +62,10 @@ namespace Devart.PgDac
         result.Year = (short) 1;
         result.Month = (ushort) 1;
         result.Day = (ushort) 1;
-        result.Hour = (ushort) default(int);
-        result.Minute = (ushort) default(int);
-        result.Second = (ushort) default(int);
-        result.Fractions = (uint) default(int);
+        result.Hour = default(int);
+        result.Minute = default(int);
+        result.Second = default(int);
+        result.Fractions = default(int);
       }
       else if (isMaxDate)
       {
@@ -111,7 +111,7 @@ namespace Devart.PgDac
         // Offsets 2000-01-01 (TDateTime 36526.0) by the days plus the ticks as a day fraction. For
         // example, Days = 1 and Ticks = 43200000000 give 36527.5, which is 2000-01-02 12:00. The
         // result is pinned to MinDateTime and MaxDateTime.
-        result = PgObjectsUni.AddTimeSpan((TDateTime) 36526.0, (double) Days + (double) Ticks / 8.64E+10);
+        result = PgObjectsUni.AddTimeSpan((TDateTime) 36526.0, Days + Ticks / 8.64E+10);
         if (result < Elrevia.Vcl.Units.SysUtils.MinDateTime())
           result = Elrevia.Vcl.Units.SysUtils.MinDateTime();
         else if (result > Elrevia.Vcl.Units.SysUtils.MaxDateTime())
@@ -148,10 +148,10 @@ namespace Devart.PgDac
       // it is shifted to local time by the offset difference in seconds, multiplied by 1000000 for
       // ticks. The local offset is taken at the unshifted value. For example, a parsed offset of
       // 3600 with a local offset of 7200 moves the value forward 3600000000 ticks, one hour.
-      if (TimeZoneOffset != (int) int.MaxValue)
+      if (TimeZoneOffset != int.MaxValue)
       {
         utcOffset = PgObjectsUni.GetUTCOffset(TPgTimeStamp.ToDateTime(Self, Days, Ticks));
-        PgObjectsUni.AddTimeSpan(ref Days, ref Ticks, (long) checked(utcOffset - TimeZoneOffset) * 1000000L);
+        PgObjectsUni.AddTimeSpan(ref Days, ref Ticks, checked(utcOffset - TimeZoneOffset) * 1000000L);
       }
     }
 

@@ -188,8 +188,8 @@ namespace Devart.Sdac
         SignWord = 129;
         // Overflow occurs only when both operands share a sign and the result's sign differs from
         // it.
-        if (((uint)Big1[SignWord] & 0x80000000) == ((uint)Big2[SignWord] & 0x80000000)
-          && ((uint)Result.Data[SignWord] & 0x80000000) != ((uint)Big1[SignWord] & 0x80000000))
+        if ((Big1[SignWord] & 0x80000000) == (Big2[SignWord] & 0x80000000)
+          && (Result.Data[SignWord] & 0x80000000) != (Big1[SignWord] & 0x80000000))
           throw new Exception("overflow!");
       }
       finally
@@ -232,7 +232,7 @@ namespace Devart.Sdac
           Carry = Tmp >>> 32;
         }
         // Only the most negative value, with just the sign bit set, keeps its sign when negated.
-        if (((uint)Big[129] & 0x80000000) == ((uint)Result.Data[129] & 0x80000000))
+        if ((Big[129] & 0x80000000) == (Result.Data[129] & 0x80000000))
           throw new Exception("Overflow in negation.");
         Result.DataLength = 130;
         while ((Result.DataLength > 1 && Result.Data[Result.DataLength - 1] == 0))

@@ -90,7 +90,7 @@ namespace Devart.Sdac
 
     protected internal int GetDataLength()
     {
-      int Result = (int)Marshal.ReadInt32(FBigIntegerPtr, 520);
+      int Result = Marshal.ReadInt32(FBigIntegerPtr, 520);
       return Result;
     }
 

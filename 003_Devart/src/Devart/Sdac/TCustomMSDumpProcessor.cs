@@ -400,7 +400,7 @@ namespace Devart.Sdac
 					while (!Self.FQuery.Eof)
 					{
 						// Percent is RecNo*100/count, rounded; for example, row 1 of 3 gives 33.
-						Self.DoBackupProgress(TableName, TableNum, Info.TableCount, (int)System.Math.Round((double)(Self.FQuery.RecNo * 100) / (double)i));
+						Self.DoBackupProgress(TableName, TableNum, Info.TableCount, (int)System.Math.Round((double)(Self.FQuery.RecNo * 100) / i));
 						sb.Length = 0;
 						sb.Append(InsertSQL);
 						sb.Append(" (");

@@ -3096,7 +3096,7 @@ namespace Devart.Sdac {
                             if (!Self.GetNull((ushort)(c + 1), Info.pRec)) {
                                 uint Status = Self.GetStatus((ushort)c, Info.pRec);
                                 if (Status != 0)
-                                    Elrevia.Delphi.Units.System.AssertionFailed(Field.Name + ": FieldStatus = $" + SysUtils.IntToHex((long)Status, 8), "D:\\Projects\\Delphi\\Dac\\SqlServer\\Source\\OLEDBAccess.pas", 10742);
+                                    Elrevia.Delphi.Units.System.AssertionFailed(Field.Name + ": FieldStatus = $" + SysUtils.IntToHex(Status, 8), "D:\\Projects\\Delphi\\Dac\\SqlServer\\Source\\OLEDBAccess.pas", 10742);
                                 Numeric = (DB_NUMERIC)Marshal.PtrToStructure(pValue, typeof(DB_NUMERIC));
                                 Numeric.Normalize();
                                 NumericBcd = OLEDBAccessUni.DBNumericToBCD(Numeric);
@@ -3245,7 +3245,7 @@ namespace Devart.Sdac {
                                 Elrevia.Delphi.Units.System.AssertionFailed("Assertion failure", "D:\\Projects\\Delphi\\Dac\\SqlServer\\Source\\OLEDBAccess.pas", 10970);
                             Blob = new TBlob(false);
                             if (Status != OleDbConstants.DBSTATUS_S_ISNULL) {
-                                Len = Marshal.ReadInt32(pData, (int)Field.Length);
+                                Len = Marshal.ReadInt32(pData, Field.Length);
                                 if (Len > 0) {
                                     Blob.RollbackEnabled = false;
                                     Blob.Write(0, (uint)Len, pData);

@@ -53,7 +53,7 @@ public sealed partial class DASQLMonitor {
 				Result = Elrevia.Vcl.TComponentHelper.get_Name( Obj as System.ComponentModel.Component);
 			}
 			else {
-				Result = TObjectHelper.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(Obj)) + " ($" + Elrevia.Vcl.Units.SysUtils.IntToHex((long)GetObjectID(Obj), 8) + ")";
+				Result = TObjectHelper.ClassName(Elrevia.Delphi.Units.System.GetMetaFromObject(Obj)) + " ($" + Elrevia.Vcl.Units.SysUtils.IntToHex(GetObjectID(Obj), 8) + ")";
 			}
 			return Result;
 		}

@@ -512,7 +512,7 @@ namespace Devart.Dac.Units
 				while (code != 0);
 				if (found)
 				{
-					result = Elrevia.Delphi.Units.System.Copy(SQL, startPos, (int)(Parser.CurrPos() - (long)startPos + 1L));
+					result = Elrevia.Delphi.Units.System.Copy(SQL, startPos, (int)(Parser.CurrPos() - startPos + 1L));
 				}
 			}
 			return result;

@@ -259,15 +259,15 @@ namespace Devart.Dac.Units
             {
                 FOR2_LAST = hostname.Length;
                 // Loops over 1-based positions, so the character index is I-1.
-                for (I = 1; I <= (int)FOR2_LAST; I++)
+                for (I = 1; I <= FOR2_LAST; I++)
                 {
                     c = hostname[I-1];
                     // Only the characters are checked: digits and dots are accepted, and anything
                     // else, including letters or colons, returns false at once. The number of
                     // parts and their numeric range are not checked.
-                    if ((int)c < (int)'0' || (int)c > (int)'9')
+                    if (c < '0' || c > '9')
                     {
-                        if ((int)c != (int)'.')
+                        if (c != '.')
                         {
                             result = false;
                             return result;

@@ -117,7 +117,7 @@ namespace Devart.IbDac.Units
                InternalType = 1;
                // One more than the descriptor length; for example, Length 20 gives 21. checked
                // makes an out-of-range Length throw OverflowException instead of wrapping.
-               InternalSize = checked((int)DescAccessor.Length + 1);
+               InternalSize = checked(DescAccessor.Length + 1);
                break;
             // Listed here only for clarity; these codes get the same result as an unknown code.
             case 9:

@@ -268,7 +268,7 @@ namespace Devart.MyDac.Units
 			// number and data type.
 			if (FetchBlockOffset - oldOffset <= 4)
 			{
-				Elrevia.Delphi.Units.System.Assert(string.Concat(SysUtils.IntToStr((int)FieldDesc.FieldNo), " ", SysUtils.IntToStr((int)FieldDesc.DataType)), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1184);
+				Elrevia.Delphi.Units.System.Assert(string.Concat(SysUtils.IntToStr(FieldDesc.FieldNo), " ", SysUtils.IntToStr(FieldDesc.DataType)), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 1184);
 			}
 		}
 

@@ -252,7 +252,7 @@ namespace Devart.Odac.Units
             byte[] array = null;
             if (RowId.rd.rcs4 == 0U)
             {
-                result = Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.rcs7)), 8) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.rcs8)), 4) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((int)RowId.rd.rcs5, 4);
+                result = Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.rcs7)), 8) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.rcs8)), 4) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex(RowId.rd.rcs5, 4);
             }
             else
             {
@@ -279,7 +279,7 @@ namespace Devart.Odac.Units
             byte[] array = null;
             if (RowId.ridobjnum == 0U)
             {
-                result = Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.ridblocknum)), 8) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.ridslotnum)), 4) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((int)RowId.ridfilenum, 4);
+                result = Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.ridblocknum)), 8) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((long)((ulong)Shift(RowId.ridslotnum)), 4) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex(RowId.ridfilenum, 4);
             }
             else
             {
@@ -308,7 +308,7 @@ namespace Devart.Odac.Units
             {
                 // Reverse followed by little-endian BitConverter swaps each field's byte order
                 // before printing, so a ridblocknum of 0x04030201 prints as 01020304.
-                result = Elrevia.Vcl.Units.SysUtils.IntToHex(BitConverter.ToInt32(Reverse4(RowIdPtr.ridblocknum), 0), 8) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((int)BitConverter.ToInt16(Reverse2(RowIdPtr.ridslotnum), 0), 4) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex((int)BitConverter.ToInt16(Reverse2(RowIdPtr.ridfilenum), 0), 4);
+                result = Elrevia.Vcl.Units.SysUtils.IntToHex(BitConverter.ToInt32(Reverse4(RowIdPtr.ridblocknum), 0), 8) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex(BitConverter.ToInt16(Reverse2(RowIdPtr.ridslotnum), 0), 4) + "." + Elrevia.Vcl.Units.SysUtils.IntToHex(BitConverter.ToInt16(Reverse2(RowIdPtr.ridfilenum), 0), 4);
             }
             else
             {
@@ -413,8 +413,8 @@ namespace Devart.Odac.Units
             }
             array = src;
             Marshal.Copy(Buf, array, 0, 7);
-            Elrevia.Delphi.TDateTime value = Elrevia.Vcl.Units.SysUtils.EncodeDate((ushort)Math.Abs(((int)array[0] - 100) * 100 + (int)array[1] - 100), (ushort)array[2], (ushort)array[3]);
-            Elrevia.Delphi.TDateTime time = Elrevia.Vcl.Units.SysUtils.EncodeTime((ushort)((int)array[4] - 1), (ushort)((int)array[5] - 1), (ushort)((int)array[6] - 1), (ushort)0);
+            Elrevia.Delphi.TDateTime value = Elrevia.Vcl.Units.SysUtils.EncodeDate((ushort)Math.Abs((array[0] - 100) * 100 + array[1] - 100), array[2], array[3]);
+            Elrevia.Delphi.TDateTime time = Elrevia.Vcl.Units.SysUtils.EncodeTime((ushort)(array[4] - 1), (ushort)(array[5] - 1), (ushort)(array[6] - 1), (ushort)0);
             // A TDateTime before 1899-12-30 is negative, but its fraction still counts forward in
             // time. So the time is subtracted to grow the magnitude: -1 minus 0.25 is 1899-12-29
             // 06:00.
@@ -459,13 +459,13 @@ namespace Devart.Odac.Units
             Elrevia.Vcl.Units.SysUtils.DecodeTime(DateTime, ref num4, ref num5, ref num6, ref num7);
             // This is the inverse of the layout read in OraDateToDateTime. The year 2024 gives 120
             // and 124, and hour, minute and second each get +1.
-            array[0] = (byte)((int)num / 100 + 100);
-            array[1] = (byte)((int)num % 100 + 100);
+            array[0] = (byte)(num / 100 + 100);
+            array[1] = (byte)(num % 100 + 100);
             array[2] = (byte)num2;
             array[3] = (byte)num3;
-            array[4] = (byte)((int)num4 + 1);
-            array[5] = (byte)((int)num5 + 1);
-            array[6] = (byte)((int)num6 + 1);
+            array[4] = (byte)(num4 + 1);
+            array[5] = (byte)(num5 + 1);
+            array[6] = (byte)(num6 + 1);
             // Only 7 bytes are written. The milliseconds decoded into num7 have no place in this
             // layout and are dropped, so MSecsToOraDate keeps whole seconds only.
             Marshal.Copy(array, 0, Buf, 7);

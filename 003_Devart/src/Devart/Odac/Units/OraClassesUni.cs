@@ -487,7 +487,7 @@ namespace Devart.Odac.Units
     internal static uint Shift(uint Value)
     {
       uint num = Value;
-      if (num != 0U && ((int) num & (int) byte.MaxValue) == 0)
+      if (num != 0U && ((int) num & byte.MaxValue) == 0)
         num >>= 8;
       return num;
     }
@@ -527,27 +527,27 @@ namespace Devart.Odac.Units
     {
       string base64BaseString = "";
       uint num = (uint) (2 - Shift);
-      int index1 = (int) byte.MaxValue;
+      int index1 = byte.MaxValue;
       for (int index3 = 0; index3 < Count; ++index3)
       {
         // num is how many low bits of the current byte remain for the next digit. index1 carries
         // those leftover bits; 255 means nothing is pending.
-        int index4 = (int) Bytes[index3] >> (int) num;
-        if (index1 != (int) byte.MaxValue)
+        int index4 = Bytes[index3] >> (int) num;
+        if (index1 != byte.MaxValue)
           index4 |= index1;
         base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index4 + 1 - 1]);
-        index1 = ((int) Bytes[index3] & (int) byte.MaxValue >> 8 - (int) num) << 6 - (int) num;
+        index1 = (Bytes[index3] & byte.MaxValue >> 8 - (int) num) << 6 - (int) num;
         if (num == 6U)
         {
           base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
-          index1 = (int) byte.MaxValue;
+          index1 = byte.MaxValue;
           num = 2U;
         }
         else
           num += 2U;
       }
       // Flushes a trailing partial group without '=' padding.
-      if (index1 != (int) byte.MaxValue)
+      if (index1 != byte.MaxValue)
         base64BaseString += Elrevia.Delphi.Units.System.CharToString("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/"[index1 + 1 - 1]);
       return base64BaseString;
     }
@@ -562,7 +562,7 @@ namespace Devart.Odac.Units
       string str;
       if (RowId.rd.rcs4 == 0U)
       {
-        str = SysUtils.IntToHex((long) OraClassesUni.Shift(RowId.rcs7), 8) + "." + SysUtils.IntToHex((long) OraClassesUni.Shift(RowId.rcs8), 4) + "." + SysUtils.IntToHex((int) RowId.rd.rcs5, 4);
+        str = SysUtils.IntToHex(OraClassesUni.Shift(RowId.rcs7), 8) + "." + SysUtils.IntToHex(OraClassesUni.Shift(RowId.rcs8), 4) + "." + SysUtils.IntToHex(RowId.rd.rcs5, 4);
       }
       else
       {
@@ -572,7 +572,7 @@ namespace Devart.Odac.Units
         string str1 = str + OraClassesUni.BytesTo64BaseString(numArray, 2, -2);
         byte[] PBytes1 = OraClassesUni.Reverse4(OraClassesUni.Shift(RowId.rcs7));
         string str2 = str1 + OraClassesUni.BytesTo64BaseString(PBytes1, 4, -4);
-        ushort uint16 = (ushort) OraClassesUni.Shift((uint) RowId.rcs8);
+        ushort uint16 = (ushort) OraClassesUni.Shift(RowId.rcs8);
         byte[] PBytes2 = OraClassesUni.Reverse2(uint16);
         string base64BaseString = OraClassesUni.BytesTo64BaseString(PBytes2, 2, -2);
         str = str2 + base64BaseString;
@@ -589,7 +589,7 @@ namespace Devart.Odac.Units
       string str;
       if ((int) RowId.ridobjnum == 0)
       {
-        str = SysUtils.IntToHex((long) OraClassesUni.Shift(RowId.ridblocknum), 8) + "." + SysUtils.IntToHex((long) OraClassesUni.Shift(RowId.ridslotnum), 4) + "." + SysUtils.IntToHex((int) RowId.ridfilenum, 4);
+        str = SysUtils.IntToHex(OraClassesUni.Shift(RowId.ridblocknum), 8) + "." + SysUtils.IntToHex(OraClassesUni.Shift(RowId.ridslotnum), 4) + "." + SysUtils.IntToHex(RowId.ridfilenum, 4);
       }
       else
       {
@@ -614,7 +614,7 @@ namespace Devart.Odac.Units
         // These fields hold big-endian bytes, but BitConverter reads host order, so they are
         // reversed first. On a little-endian host a stored block number of 0x01000000 prints as
         // 00000001.
-        str = SysUtils.IntToHex(BitConverter.ToInt32(OraClassesUni.Reverse4(RowIdPtr.ridblocknum), 0), 8) + "." + SysUtils.IntToHex((int) BitConverter.ToInt16(OraClassesUni.Reverse2(RowIdPtr.ridslotnum), 0), 4) + "." + SysUtils.IntToHex((int) BitConverter.ToInt16(OraClassesUni.Reverse2(RowIdPtr.ridfilenum), 0), 4);
+        str = SysUtils.IntToHex(BitConverter.ToInt32(OraClassesUni.Reverse4(RowIdPtr.ridblocknum), 0), 8) + "." + SysUtils.IntToHex(BitConverter.ToInt16(OraClassesUni.Reverse2(RowIdPtr.ridslotnum), 0), 4) + "." + SysUtils.IntToHex(BitConverter.ToInt16(OraClassesUni.Reverse2(RowIdPtr.ridfilenum), 0), 4);
       }
       else
       {
@@ -656,8 +656,8 @@ namespace Devart.Odac.Units
       Marshal.Copy(Buf, bytes, 0, 7);
       // Abs turns a negative computed year into a positive one: {99, 99} computes -101 and becomes
       // 101.
-      TDateTime date = SysUtils.EncodeDate((ushort) System.Math.Abs(((int) bytes[0] - 100) * 100 + (int) bytes[1] - 100), (ushort) bytes[2], (ushort) bytes[3]);
-      TDateTime time = SysUtils.EncodeTime((ushort) ((int) bytes[4] - 1), (ushort) ((int) bytes[5] - 1), (ushort) ((int) bytes[6] - 1), (ushort) 0);
+      TDateTime date = SysUtils.EncodeDate((ushort) System.Math.Abs((bytes[0] - 100) * 100 + bytes[1] - 100), bytes[2], bytes[3]);
+      TDateTime time = SysUtils.EncodeTime((ushort) (bytes[4] - 1), (ushort) (bytes[5] - 1), (ushort) (bytes[6] - 1), (ushort) 0);
       // Before 1899-12-30 a TDateTime is negative, and its time fraction is measured away from
       // zero, so the time is subtracted.
       return date < (TDateTime) 0 ? (TDateTime) (date - time) : (TDateTime) (date + time);
@@ -742,7 +742,7 @@ namespace Devart.Odac.Units
       }
       else
       {
-        OraTimeStamp.Construct(SQLTimeStamp.Year, (byte) SQLTimeStamp.Month, (byte) SQLTimeStamp.Day, (byte) SQLTimeStamp.Hour, (byte) SQLTimeStamp.Minute, (byte) SQLTimeStamp.Second, (uint) SQLTimeStamp.Fractions * 1000000U, "");
+        OraTimeStamp.Construct(SQLTimeStamp.Year, (byte) SQLTimeStamp.Month, (byte) SQLTimeStamp.Day, (byte) SQLTimeStamp.Hour, (byte) SQLTimeStamp.Minute, (byte) SQLTimeStamp.Second, SQLTimeStamp.Fractions * 1000000U, "");
       }
     }
 
@@ -1045,7 +1045,7 @@ namespace Devart.Odac.Units
     /// </summary>
     internal static bool IsQuotedName(string Name)
     {
-      return (Name?.Length ?? 0) > 1 && Name[0] == '"' && (int) Name[(Name?.Length ?? 0) - 1] == 34;
+      return (Name?.Length ?? 0) > 1 && Name[0] == '"' && Name[(Name?.Length ?? 0) - 1] == 34;
     }
 
     /// <summary>
