@@ -22,65 +22,65 @@ namespace mrChampReport
             // For OpenOffice the fixed symbol values below are wrapped in double quotes; for any
             // other spreadsheet they are left bare.
             string TempGuillemet = ((global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == mrConstante.TTableurType.tOpenOffice) ? ("\"") : (""));
-            FIsChecked = (bool)(true);
+            FIsChecked = true;
             TempStrList = new Elrevia.Vcl.TStringList();
             TempSousTotaLStringList = new Elrevia.Vcl.TStringList();
-            (TempStrList).CommaText = (string)(aCommentaire);
+            (TempStrList).CommaText = aCommentaire;
             // The label key takes precedence over the name key. The name set here is also what the
             // error message at the model check shows, and it is the FNom used for the default
             // slicer name.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleLibelle))), (string)("")) != 0))
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLibelle), "") != 0))
             {
-                FNom = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleLibelle)));
+                FNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLibelle);
             }
             else
             {
-                FNom = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleNom)));
+                FNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleNom);
             }
-            FNomSQL = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleNomSQL)));
-            FIsChecked = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsChecked))), (bool)(mrConstante.Units.mrConstante.cDefautIsChecked), false));
-            FIsSymbole = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsSymbole))), (bool)(mrConstante.Units.mrConstante.cDefautIsSymbole), false));
+            FNomSQL = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleNomSQL);
+            FIsChecked = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsChecked), mrConstante.Units.mrConstante.cDefautIsChecked, false);
+            FIsSymbole = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsSymbole), mrConstante.Units.mrConstante.cDefautIsSymbole, false);
             // This branch runs only for a field with no formula that is not a symbol, so its type,
             // qualification and translations come from a source field. Formula fields and symbol
             // fields take theirs from the comment.
-            if (((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTexteFormule))), (string)("")) == 0) && ((bool)(!(bool)(FIsSymbole)))))
+            if (((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule), "") == 0) && ((bool)(!(bool)(FIsSymbole)))))
             {
                 // In a multi-report the source is looked up by name in the named sub-report's
                 // listing fields. Otherwise it is looked up by this field's SQL name in the
                 // owner's field list. If no sub-report matches, mrChampSource keeps whatever value
                 // it held before this call.
-                if ((bool)(((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).IsMultiReport))
+                if ((bool)(((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsMultiReport))
                 {
-                    TempSousReport = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrSousReportList.GetByNom((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleReport))), (mrReport.TmrReport)(null));
+                    TempSousReport = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrSousReportList.GetByNom((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleReport), null);
                     if ((object)(TempSousReport) != null)
                     {
-                        mrChampSource = (mrChampBI.TmrChampBI)(TempSousReport.mrChampListingList.GetByNomSQL((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClemrChampSource)), (bool)(true), false));
+                        mrChampSource = TempSousReport.mrChampListingList.GetByNomSQL((TempStrList).get_Values(mrConstante.Units.mrConstante.cClemrChampSource), true, false);
                     }
                 }
                 else
                 {
-                    mrChampSource = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrChampBIList.GetByNomSQL((FNomSQL), (bool)(true), false);
+                    mrChampSource = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrChampBIList.GetByNomSQL((FNomSQL), true, false);
                 }
                 if ((object)(mrChampSource) != null)
                 {
-                    FQualification = (mrConstante.TQualificationType)(((mrChampBI.TmrChampBI)mrChampSource).Qualification);
-                    FTypeChamp = (mrConstante.TChampType)(mrChampSource.TypeChamp);
+                    FQualification = ((mrChampBI.TmrChampBI)mrChampSource).Qualification;
+                    FTypeChamp = mrChampSource.TypeChamp;
                     // A source that is itself a report field contributes its return type, which
                     // replaces the type copied just above.
                     if (mrChampSource is TmrChampReport)
                     {
-                        FTypeChamp = (mrConstante.TChampType)(((TmrChampReport)(object)(mrChampSource)).TypeChampRetour);
+                        FTypeChamp = ((TmrChampReport)(object)(mrChampSource)).TypeChampRetour;
                     }
-                    (FmrTraductionList).CommaText = (string)(mrChampSource.mrTraductionList.CommaText);
+                    (FmrTraductionList).CommaText = mrChampSource.mrTraductionList.CommaText;
                 }
                 else
                 {
                     // With no source, the field defaults to a dimension of text type, unless the
                     // comment names a type.
-                    FQualification = (mrConstante.TQualificationType)(mrConstante.TQualificationType.qDimension);
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTypeChamp))), (string)("")) == 0))
+                    FQualification = mrConstante.TQualificationType.qDimension;
+                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0))
                     {
-                        FTypeChamp = (mrConstante.TChampType)(mrConstante.TChampType.ftmrTexte);
+                        FTypeChamp = mrConstante.TChampType.ftmrTexte;
                     }
                     else
                     {
@@ -88,98 +88,98 @@ namespace mrChampReport
                         // that into 255. An unknown type name therefore yields an out-of-range
                         // ordinal instead of raising. The same holds for every enum read in this
                         // way below.
-                        FTypeChamp = (mrConstante.TChampType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TChampType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTypeChamp))))));
+                        FTypeChamp = (mrConstante.TChampType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TChampType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp))));
                     }
                     // A missing source raises only when the report is attached to a model. The
                     // message carries this field's name and the model's name. Without a model the
                     // field still loads, with the defaults above.
-                    if ((object)(((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrModele) != null)
+                    if ((object)(((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele) != null)
                     {
-                        throw new System.Exception((System.String)(Elrevia.Vcl.Units.SysUtils.Format((string)(mrResourceString.Units.mrResourceString.rs_ChampExistePlusDansModele), new object[] { ((object)(FNom)), (
-                                ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrModele.Nom) })));
+                        throw new System.Exception((System.String)(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampExistePlusDansModele, new object[] { ((object)(FNom)), (
+                                ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele.Nom) })));
                     }
                 }
                 // The formula and aggregation are copied only from a database-calculated source
                 // that is owned by a model not currently loading. In every other case
                 // FTexteFormule keeps its previous value.
                 if ((object)(mrChampSource) != null && ((mrChampBI.TmrChampBI)mrChampSource).CalculType == mrConstante.TCalculType.cBDD && ((bool)(
-                    Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(mrChampSource)) is mrModele.TmrModele)))
+                    Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource) is mrModele.TmrModele)))
                 {
-                    if ((bool)(!(bool)(((mrModele.TmrModele)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(mrChampSource)))).IsChargement)))
+                    if ((bool)(!(bool)(((mrModele.TmrModele)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource))).IsChargement)))
                     {
-                        FTexteFormule = (string)(((mrChampBI.TmrChampBI)mrChampSource).TexteFormule);
-                        FAgregationFormule = (mrConstante.TAgregationFormuleType)(((mrChampBI.TmrChampBI)mrChampSource).AgregationFormule);
+                        FTexteFormule = ((mrChampBI.TmrChampBI)mrChampSource).TexteFormule;
+                        FAgregationFormule = ((mrChampBI.TmrChampBI)mrChampSource).AgregationFormule;
                     }
                 }
             }
             else if (FIsSymbole)
             {
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTypeChamp))), (string)("")) == 0))
+                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0))
                 {
-                    FTypeChamp = (mrConstante.TChampType)(mrConstante.TChampType.ftmrNumerique);
+                    FTypeChamp = mrConstante.TChampType.ftmrNumerique;
                 }
                 else
                 {
-                    FTypeChamp = (mrConstante.TChampType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TChampType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTypeChamp))))));
+                    FTypeChamp = (mrConstante.TChampType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TChampType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp))));
                 }
-                FQualification = (mrConstante.TQualificationType)(mrConstante.TQualificationType.qIndicateur);
-                FAgregationFormule = (mrConstante.TAgregationFormuleType)(mrConstante.TAgregationFormuleType.afChamp);
+                FQualification = mrConstante.TQualificationType.qIndicateur;
+                FAgregationFormule = mrConstante.TAgregationFormuleType.afChamp;
             }
             else
             {
-                FTexteFormule = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTexteFormule)));
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTypeChamp))), (string)("")) == 0))
+                FTexteFormule = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule);
+                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0))
                 {
-                    FTypeChamp = (mrConstante.TChampType)(mrConstante.TChampType.ftmrNumerique);
+                    FTypeChamp = mrConstante.TChampType.ftmrNumerique;
                 }
                 else
                 {
-                    FTypeChamp = (mrConstante.TChampType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TChampType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTypeChamp))))));
+                    FTypeChamp = (mrConstante.TChampType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TChampType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp))));
                 }
-                FQualification = (mrConstante.TQualificationType)(mrConstante.TQualificationType.qIndicateur);
+                FQualification = mrConstante.TQualificationType.qIndicateur;
             }
             // This comes after all three branches, so an aggregation key in the comment overrides
             // the value taken from the source or set for a symbol.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregationFormule))), (string)("")) != 0))
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregationFormule), "") != 0))
             {
-                FAgregationFormule = (mrConstante.TAgregationFormuleType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationFormuleType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregationFormule))))));
+                FAgregationFormule = (mrConstante.TAgregationFormuleType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationFormuleType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregationFormule))));
             }
             // The function must be read before registration, because it selects which of the
             // owner's lists receives this field.
-            FFonction = (mrConstante.TFonctionType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TFonctionType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleFonction))))));
-            FList = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).GetChampReportList(FFonction);
+            FFonction = (mrConstante.TFonctionType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TFonctionType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFonction))));
+            FList = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).GetChampReportList(FFonction);
             // The field is added on every call, and nothing here removes an earlier entry.
-            FList.Add((System.Object)(this));
-            FIsCalculTotalBD = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsCalculTotalBD))), (bool)(mrConstante.Units.mrConstante.cDefautIsCalculTotalBD), false));
+            FList.Add(this);
+            FIsCalculTotalBD = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTotalBD), mrConstante.Units.mrConstante.cDefautIsCalculTotalBD, false);
             // The calculation type is decided in priority order. A true spreadsheet flag wins,
             // then an explicit type, then a database calculation when a formula text is present,
             // and otherwise none. A spreadsheet flag set to false falls through to the next test.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsCalculTableur))), (string)("")) != 0) && ((bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef(
-                (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsCalculTableur))),
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur), "") != 0) && ((bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef(
+                (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur),
                 mrConstante.Units.mrConstante.cDefautIsCalculTableur, false))))
             {
-                FCalculType = (mrConstante.TCalculType)(mrConstante.TCalculType.cTableur);
+                FCalculType = mrConstante.TCalculType.cTableur;
             }
-            else if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCalculType))), (string)("")) != 0))
+            else if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCalculType), "") != 0))
             {
-                FCalculType = (mrConstante.TCalculType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TCalculType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCalculType))))));
+                FCalculType = (mrConstante.TCalculType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TCalculType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCalculType))));
             }
-            else if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTexteFormule))), (string)("")) != 0))
+            else if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule), "") != 0))
             {
-                FCalculType = (mrConstante.TCalculType)(mrConstante.TCalculType.cBDD);
+                FCalculType = mrConstante.TCalculType.cBDD;
             }
             else
             {
-                FCalculType = (mrConstante.TCalculType)(mrConstante.TCalculType.cAucun);
+                FCalculType = mrConstante.TCalculType.cAucun;
             }
             // With no mask key, the field gets its own copy of the default native mask.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleMasque))), (string)("")) == 0))
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleMasque), "") == 0))
             {
                 SetMasque(MasqueNatifParDefaut().Clone());
             }
             else
             {
-                SetMasque(global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleMasque)))?.Clone());
+                SetMasque(global::mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleMasque))?.Clone());
                 // If the shared mask list has no match, a mask is built from the native string,
                 // translated for the open spreadsheet. A clone of it is then added to the shared
                 // list, so later fields with the same mask find it there. Without a spreadsheet,
@@ -192,7 +192,7 @@ namespace mrChampReport
                     }
                     else
                     {
-                        ((mrFormatCellule.TmrFormatCellule)(FmrFormatCellule)).mrMasque = global::mrMasque.TmrMasque.ClassCreerMasque(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleMasque))), (string)(global::mrMasque.TmrMasque.ClassTraduireNatifLocal(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleMasque)))));
+                        ((mrFormatCellule.TmrFormatCellule)(FmrFormatCellule)).mrMasque = global::mrMasque.TmrMasque.ClassCreerMasque(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleMasque), global::mrMasque.TmrMasque.ClassTraduireNatifLocal(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleMasque)));
                         global::mrMasque.Units.mrMasque.mrMasqueList.Add((((mrFormatCellule.TmrFormatCellule)(FmrFormatCellule)).mrMasque.Clone()));
                     }
                 }
@@ -203,7 +203,7 @@ namespace mrChampReport
             {
                 case mrConstante.TFonctionType.fLigne:
                 case mrConstante.TFonctionType.fColonne:
-                    FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTri))))));
+                    FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTri))));
                     switch ((mrConstante.TTriType)(FTri))
                     {
                         // For a row or column field sorted by an indicator, the sort indicator is
@@ -211,29 +211,29 @@ namespace mrChampReport
                         // non-empty. Otherwise FIndicateurTri keeps its previous value.
                         case mrConstante.TTriType.tCroissant:
                         case mrConstante.TTriType.tDecroissant:
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIndicTri))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIndicTri), "") != 0))
                             {
-                                FIndicateurTri = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrChampIndicateurList.GetByNom((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIndicTri)));
+                                FIndicateurTri = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrChampIndicateurList.GetByNom((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIndicTri));
                             }
                             break;
                     }
                     // A row or column field is visible unless the comment says otherwise.
-                    FIsVisible = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsVisible))), (bool)(true), false));
+                    FIsVisible = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsVisible), true, false);
                     // An explicit drill key wins whenever it is non-empty. Without it, the
                     // report-level flag applies, the row flag to row fields and the column flag to
                     // column fields. Failing both, the constant default stays.
-                    FIsDrillUpDown = (bool)(mrConstante.Units.mrConstante.cDefautIsDrillUpDown);
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleHasDrillUpDown))), (string)("")) != 0))
+                    FIsDrillUpDown = mrConstante.Units.mrConstante.cDefautIsDrillUpDown;
+                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasDrillUpDown), "") != 0))
                     {
-                        FIsDrillUpDown = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleHasDrillUpDown))), false, false));
+                        FIsDrillUpDown = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasDrillUpDown), false, false);
                     }
                     else if (((bool)(aHasDrillLigne) && ((bool)((mrConstante.TFonctionType)(FFonction) == mrConstante.TFonctionType.fLigne))))
                     {
-                        FIsDrillUpDown = (bool)(true);
+                        FIsDrillUpDown = true;
                     }
                     else if (((bool)(aHasDrillColonne) && ((bool)((mrConstante.TFonctionType)(FFonction) == mrConstante.TFonctionType.fColonne))))
                     {
-                        FIsDrillUpDown = (bool)(true);
+                        FIsDrillUpDown = true;
                     }
                     switch ((mrConstante.TTriType)(FTri))
                     {
@@ -243,61 +243,61 @@ namespace mrChampReport
                         case mrConstante.TTriType.tFixeSansAjout:
                         case mrConstante.TTriType.tFixeAjoutDebut:
                         case mrConstante.TTriType.tFixeAjoutFin:
-                            FIsFixerSurZone = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsFixerSurZone))), (bool)(mrConstante.Units.mrConstante.cDefautIsFixerSurZone), false));
+                            FIsFixerSurZone = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFixerSurZone), mrConstante.Units.mrConstante.cDefautIsFixerSurZone, false);
                             if ((bool)(FIsFixerSurZone))
                             {
-                                FFixerSurZoneNom = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleFixerSurZoneNom)));
+                                FFixerSurZoneNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFixerSurZoneNom);
                             }
                             else
                             {
                                 FFixerSurZoneNom = "";
-                                (FValeurFixer).CommaText = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleFixer)));
+                                (FValeurFixer).CommaText = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFixer);
                             }
                             // The newer key is preferred whenever it is non-empty. The older key
                             // is read only as a fallback, so both spellings load.
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0))
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew))), (bool)(
+                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), (bool)(
                                     false), false));
                             }
                             else
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld))), (bool)(
+                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld), (bool)(
                                     false), false));
                             }
                             break;
                     }
-                    FIsPodium = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsPodium))), (bool)(mrConstante.Units.mrConstante.cDefautIsPodium), false));
+                    FIsPodium = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsPodium), mrConstante.Units.mrConstante.cDefautIsPodium, false);
                     if ((bool)((bool)(FIsPodium)))
                     {
-                        FPodium.PodiumType = (mrConstante.TPodiumType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TPodiumType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePodiumType))))));
-                        FPodium.Sens = (mrConstante.TSensType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSensType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePodiumSens))))));
+                        FPodium.PodiumType = (mrConstante.TPodiumType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TPodiumType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumType))));
+                        FPodium.Sens = (mrConstante.TSensType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSensType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumSens))));
                         // The podium indicator is resolved by name among the owner's indicators at
                         // load time.
-                        FPodium.Indicateur = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrChampIndicateurList.GetByNom((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePodiumIndicateur)));
-                        FPodium.Valeur = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePodiumValeur)));
+                        FPodium.Indicateur = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrChampIndicateurList.GetByNom((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumIndicateur));
+                        FPodium.Valeur = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumValeur);
                         // StrToBool has no default, so it raises on an empty or non-boolean value.
                         // A comment with the podium enabled must carry this key.
                         FPodium.IsAllValues = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBool(
-                            (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePodiumIsAllValues))), false));
-                        FPodium.IsAutre = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePodiumIsAutre))), (bool)(
+                            (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumIsAllValues), false));
+                        FPodium.IsAutre = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumIsAutre), (bool)(
                             mrConstante.Units.mrConstante.cDefautPodiumIsAutre), false));
-                        FPodium.LibelleAutre = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePodiumLibelleAutre)));
+                        FPodium.LibelleAutre = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumLibelleAutre);
                     }
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePositionSousTotal))), (string)("")) == 0))
+                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePositionSousTotal), "") == 0))
                     {
-                        FPositionSousTotal = (mrConstante.TPositionTotalType)(mrConstante.Units.mrConstante.cDefautPositionTotalLigne);
+                        FPositionSousTotal = mrConstante.Units.mrConstante.cDefautPositionTotalLigne;
                     }
                     else
                     {
-                        FPositionSousTotal = (mrConstante.TPositionTotalType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TPositionTotalType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePositionSousTotal))))));
+                        FPositionSousTotal = (mrConstante.TPositionTotalType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TPositionTotalType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePositionSousTotal))));
                     }
                     // Each subtotal flag is true exactly when its enum name appears in the list.
                     // For example, "aSomme,aMaximum" sets those two flags and clears the other
                     // five. When the key is absent, all seven flags keep their previous values.
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleSousTotal))), (string)("")) != 0))
+                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal), "") != 0))
                     {
-                        (TempSousTotaLStringList).CommaText = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleSousTotal)));
+                        (TempSousTotaLStringList).CommaText = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal);
                         FSousTotalArray[(byte)(mrConstante.TAgregationType.aSomme)] = TempSousTotaLStringList.IndexOf("aSomme") != -1;
                         FSousTotalArray[(byte)(mrConstante.TAgregationType.aMoyenne)] = TempSousTotaLStringList.IndexOf("aMoyenne") != -1;
                         FSousTotalArray[(byte)(mrConstante.TAgregationType.aNombreDe)] = TempSousTotaLStringList.IndexOf("aNombreDe") != -1;
@@ -306,18 +306,18 @@ namespace mrChampReport
                         FSousTotalArray[(byte)(mrConstante.TAgregationType.aMinimum)] = TempSousTotaLStringList.IndexOf("aMinimum") != -1;
                         FSousTotalArray[(byte)(mrConstante.TAgregationType.aDefaut)] = TempSousTotaLStringList.IndexOf("aDefaut") != -1;
                     }
-                    FIsInsererLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsInsererLigne))), (bool)(false), false));
-                    FIsInsererSautPage = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsInsererSautPage))), (bool)(false), false));
+                    FIsInsererLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsInsererLigne), false, false);
+                    FIsInsererSautPage = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsInsererSautPage), false, false);
                     // Height and width are read only for the page product. Otherwise FHauteur and
                     // FLargeur keep their previous values.
                     if ((bool)((bool)(global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
                     {
-                        FHauteur = (int)(Elrevia.Vcl.Units.SysUtils.StrToIntDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleHauteurChamp))), (int)(mrConstante.Units.mrConstante.cDefautHauteurChamp)));
-                        FLargeur = (int)(Elrevia.Vcl.Units.SysUtils.StrToIntDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleLargeurChamp))), (int)(mrConstante.Units.mrConstante.cDefautLargeurChamp)));
+                        FHauteur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHauteurChamp), mrConstante.Units.mrConstante.cDefautHauteurChamp);
+                        FLargeur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLargeurChamp), mrConstante.Units.mrConstante.cDefautLargeurChamp);
                     }
                     break;
                 case mrConstante.TFonctionType.fIndicateur:
-                    SetAgregation((mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregation)))))));
+                    SetAgregation((mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation)))));
                     if ((bool)((bool)(!(bool)(IsSymbole))))
                     {
                         // Dots are first swapped for the mask decimal separator, so that saved
@@ -325,298 +325,298 @@ namespace mrChampReport
                         // or unparsable value gives 1, so FCoefficient becomes "1". For example,
                         // "0.5" with a comma separator parses as one half.
                         FCoefficient = (string)(Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(
-                            Elrevia.Vcl.Units.SysUtils.StringReplace((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCoeff))),
+                            Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
                              ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))), (double)(1d))));
-                        FPourcentage.Mode = (mrConstante.TOperationIndicateurType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperationIndicateurType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAffichage))))));
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsLigneNew))), (string)("")) != 0))
+                        FPourcentage.Mode = (mrConstante.TOperationIndicateurType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperationIndicateurType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAffichage))));
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsLigneNew), "") != 0))
                         {
-                            FPourcentage.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsLigneNew))), (bool)(false), false));
+                            FPourcentage.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsLigneNew), false, false);
                         }
                         else
                         {
-                            FPourcentage.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsLigneOld))), (bool)(false), false));
+                            FPourcentage.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsLigneOld), false, false);
                         }
                         // Only the reference names are stored. The reference objects are cleared
                         // here rather than looked up.
-                        FPourcentage.ReferenceLigne = (mrChampBI.TmrChampBI)(null);
-                        FPourcentage.NomChampLigne = (string)("");
+                        FPourcentage.ReferenceLigne = null;
+                        FPourcentage.NomChampLigne = "";
                         if ((bool)((bool)(FPourcentage.IsReferenceLigne)))
                         {
                             // Presence of the key is enough, so a key that is present but empty
                             // yields an empty name. If both keys are present, the older key wins
                             // because it is read second.
-                            if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cClePourcentChampLigneNew))) != -1))
+                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampLigneNew)) != -1))
                             {
-                                FPourcentage.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentChampLigneNew)));
+                                FPourcentage.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampLigneNew);
                             }
-                            if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cClePourcentChampLigneOld))) != -1))
+                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampLigneOld)) != -1))
                             {
-                                FPourcentage.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentChampLigneOld)));
+                                FPourcentage.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampLigneOld);
                             }
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsColonneNew))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsColonneNew), "") != 0))
                         {
-                            FPourcentage.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsColonneNew))), (bool)(false), false));
+                            FPourcentage.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsColonneNew), false, false);
                         }
                         else
                         {
-                            FPourcentage.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsColonneOld))), (bool)(false), false));
+                            FPourcentage.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsColonneOld), false, false);
                         }
-                        FPourcentage.ReferenceColonne = (mrChampBI.TmrChampBI)(null);
-                        FPourcentage.NomChampColonne = (string)("");
+                        FPourcentage.ReferenceColonne = null;
+                        FPourcentage.NomChampColonne = "";
                         if ((bool)((bool)(FPourcentage.IsReferenceColonne)))
                         {
-                            if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cClePourcentChampColonneNew))) != -1))
+                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampColonneNew)) != -1))
                             {
-                                FPourcentage.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentChampColonneNew)));
+                                FPourcentage.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampColonneNew);
                             }
-                            if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cClePourcentChampColonneOld))) != -1))
+                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampColonneOld)) != -1))
                             {
-                                FPourcentage.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentChampColonneOld)));
+                                FPourcentage.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampColonneOld);
                             }
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsIndicateurNew))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsIndicateurNew), "") != 0))
                         {
-                            FPourcentage.IsReferenceIndicateur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsIndicateurNew))), (bool)(false), false));
+                            FPourcentage.IsReferenceIndicateur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsIndicateurNew), false, false);
                         }
                         else
                         {
-                            FPourcentage.IsReferenceIndicateur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentIsIndicateurOld))), (bool)(false), false));
+                            FPourcentage.IsReferenceIndicateur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsIndicateurOld), false, false);
                         }
-                        FPourcentage.ReferenceIndicateur = (mrChampBI.TmrChampBI)(null);
-                        FPourcentage.NomChampIndicateur = (string)("");
+                        FPourcentage.ReferenceIndicateur = null;
+                        FPourcentage.NomChampIndicateur = "";
                         if ((bool)((bool)(FPourcentage.IsReferenceIndicateur)))
                         {
                             // For the indicator reference, the older key overrides only when it is
                             // non-empty, unlike the row and column references above, where
                             // presence alone decides.
-                            FPourcentage.NomChampIndicateur = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentChampIndicateurNew)));
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentChampIndicateurOld))), (string)("")) != 0))
+                            FPourcentage.NomChampIndicateur = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampIndicateurNew);
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampIndicateurOld), "") != 0))
                             {
-                                FPourcentage.NomChampIndicateur = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cClePourcentChampIndicateurOld)));
+                                FPourcentage.NomChampIndicateur = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampIndicateurOld);
                             }
                         }
                         // Running-total and difference settings are reset to a plain value with no
                         // references. Only the keys read below can turn them on.
-                        FCumul.Mode = (mrConstante.TOperationIndicateurType)(mrConstante.TOperationIndicateurType.aValeur);
-                        FCumul.IsReferenceLigne = (bool)(false);
-                        FCumul.ReferenceLigne = (mrChampBI.TmrChampBI)(null);
-                        FCumul.NomChampLigne = (string)("");
-                        FCumul.IsReferenceColonne = (bool)(false);
-                        FCumul.ReferenceColonne = (mrChampBI.TmrChampBI)(null);
-                        FCumul.NomChampColonne = (string)("");
-                        FDifferenceVariation.Mode = (mrConstante.TOperationIndicateurType)(mrConstante.TOperationIndicateurType.aValeur);
-                        FDifferenceVariation.IsReferenceLigne = (bool)(false);
-                        FDifferenceVariation.ReferenceLigne = (mrChampBI.TmrChampBI)(null);
-                        FDifferenceVariation.NomChampLigne = (string)("");
-                        FDifferenceVariation.IsReferenceColonne = (bool)(false);
-                        FDifferenceVariation.ReferenceColonne = (mrChampBI.TmrChampBI)(null);
-                        FDifferenceVariation.NomChampColonne = (string)("");
+                        FCumul.Mode = mrConstante.TOperationIndicateurType.aValeur;
+                        FCumul.IsReferenceLigne = false;
+                        FCumul.ReferenceLigne = null;
+                        FCumul.NomChampLigne = "";
+                        FCumul.IsReferenceColonne = false;
+                        FCumul.ReferenceColonne = null;
+                        FCumul.NomChampColonne = "";
+                        FDifferenceVariation.Mode = mrConstante.TOperationIndicateurType.aValeur;
+                        FDifferenceVariation.IsReferenceLigne = false;
+                        FDifferenceVariation.ReferenceLigne = null;
+                        FDifferenceVariation.NomChampLigne = "";
+                        FDifferenceVariation.IsReferenceColonne = false;
+                        FDifferenceVariation.ReferenceColonne = null;
+                        FDifferenceVariation.NomChampColonne = "";
                         // A running total is recognised when either the newer or the older
                         // operation key holds the enum name of aCumul.
-                        if ((Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld))),
+                        if ((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld),
                             Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aCumul))) == 0) ||
-                                (Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld))),
+                                (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld),
                             Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aCumul))) == 0))
                         {
-                            FCumul.Mode = (mrConstante.TOperationIndicateurType)(mrConstante.TOperationIndicateurType.aCumul);
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld))), (string)("")) != 0))
+                            FCumul.Mode = mrConstante.TOperationIndicateurType.aCumul;
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), "") != 0))
                             {
-                                FCumul.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld))), (bool)(false), false));
+                                FCumul.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), false, false);
                             }
                             else
                             {
-                                FCumul.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsLigneOldOld))), (bool)(false), false));
+                                FCumul.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneOldOld), false, false);
                             }
                             if ((bool)((bool)(FCumul.IsReferenceLigne)))
                             {
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)) != -1))
                                 {
-                                    FCumul.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)));
+                                    FCumul.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)) != -1))
                                 {
-                                    FCumul.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)));
+                                    FCumul.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld);
                                 }
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), "") != 0))
                             {
-                                FCumul.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld))), (bool)(false), false));
+                                FCumul.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), false, false);
                             }
                             else
                             {
-                                FCumul.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsColonneOldOld))), (bool)(false), false));
+                                FCumul.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneOldOld), false, false);
                             }
                             if ((bool)((bool)(FCumul.IsReferenceColonne)))
                             {
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)) != -1))
                                 {
-                                    FCumul.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)));
+                                    FCumul.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)) != -1))
                                 {
-                                    FCumul.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)));
+                                    FCumul.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld);
                                 }
                             }
                         }
                         // One block serves both difference and variation. When the two operation
                         // keys disagree, variation wins because it is assigned second.
-                        if ((Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld))),
+                        if ((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld),
                             Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aDifference))) == 0) ||
-                                (Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld))),
+                                (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld),
                             Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aDifference))) == 0)
-                            || (Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld))),
+                            || (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld),
                             Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aVariation))) == 0) ||
-                                (Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld))),
+                                (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld),
                             Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aVariation))) == 0))
                         {
-                            if ((Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld))),
+                            if ((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld),
                                 Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aDifference))) == 0) ||
-                                (Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld))),
+                                (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld),
                                 Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aDifference))) == 0))
                             {
-                                FDifferenceVariation.Mode = (mrConstante.TOperationIndicateurType)(mrConstante.TOperationIndicateurType.aDifference);
+                                FDifferenceVariation.Mode = mrConstante.TOperationIndicateurType.aDifference;
                             }
-                            if ((Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld))),
+                            if ((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld),
                                 Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aVariation))) == 0) ||
-                                (Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld))),
+                                (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurOldOld),
                                 Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aVariation))) == 0))
                             {
-                                FDifferenceVariation.Mode = (mrConstante.TOperationIndicateurType)(mrConstante.TOperationIndicateurType.aVariation);
+                                FDifferenceVariation.Mode = mrConstante.TOperationIndicateurType.aVariation;
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), "") != 0))
                             {
-                                FDifferenceVariation.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld))), (bool)(false), false));
+                                FDifferenceVariation.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), false, false);
                             }
                             else
                             {
-                                FDifferenceVariation.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsLigneOldOld))), (bool)(false), false));
+                                FDifferenceVariation.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneOldOld), false, false);
                             }
                             if ((bool)((bool)(FDifferenceVariation.IsReferenceLigne)))
                             {
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)) != -1))
                                 {
-                                    FDifferenceVariation.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)));
+                                    FDifferenceVariation.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)) != -1))
                                 {
-                                    FDifferenceVariation.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)));
+                                    FDifferenceVariation.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld);
                                 }
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), "") != 0))
                             {
-                                FDifferenceVariation.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld))), (bool)(false), false));
+                                FDifferenceVariation.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), false, false);
                             }
                             else
                             {
-                                FDifferenceVariation.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationIsColonneOldOld))), (bool)(false), false));
+                                FDifferenceVariation.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneOldOld), false, false);
                             }
                             if ((bool)((bool)(FDifferenceVariation.IsReferenceColonne)))
                             {
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)) != -1))
                                 {
-                                    FDifferenceVariation.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)));
+                                    FDifferenceVariation.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld))) != -1))
+                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)) != -1))
                                 {
-                                    FDifferenceVariation.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)));
+                                    FDifferenceVariation.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld);
                                 }
                             }
                         }
                         // These dedicated keys are read after the generic operation keys, so they
                         // override the mode that was set there. A reference flag whose key is
                         // empty keeps the value set earlier.
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCumul))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumul), "") != 0))
                         {
-                            FCumul.Mode = (mrConstante.TOperationIndicateurType)(mrConstante.TOperationIndicateurType.aCumul);
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCumulIsLigne))), (string)("")) != 0))
+                            FCumul.Mode = mrConstante.TOperationIndicateurType.aCumul;
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsLigne), "") != 0))
                             {
-                                FCumul.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCumulIsLigne))), (bool)(false), false));
+                                FCumul.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsLigne), false, false);
                             }
                             if ((bool)((bool)(FCumul.IsReferenceLigne)))
                             {
-                                FCumul.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCumulChampLigne)));
+                                FCumul.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulChampLigne);
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCumulIsColonne))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsColonne), "") != 0))
                             {
-                                FCumul.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCumulIsColonne))), (bool)(false), false));
+                                FCumul.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsColonne), false, false);
                             }
                             if ((bool)((bool)(FCumul.IsReferenceColonne)))
                             {
-                                FCumul.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCumulChampColonne)));
+                                FCumul.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulChampColonne);
                             }
                         }
                         // Here the mode is taken directly from the key, so any operation name is
                         // accepted. An unknown name becomes ordinal 255.
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariation))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariation), "") != 0))
                         {
-                            FDifferenceVariation.Mode = (mrConstante.TOperationIndicateurType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperationIndicateurType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariation))))));
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariationIsLigne))), (string)("")) != 0))
+                            FDifferenceVariation.Mode = (mrConstante.TOperationIndicateurType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperationIndicateurType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariation))));
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsLigne), "") != 0))
                             {
-                                FDifferenceVariation.IsReferenceLigne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariationIsLigne))), (bool)(false), false));
+                                FDifferenceVariation.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsLigne), false, false);
                             }
                             if ((bool)((bool)(FDifferenceVariation.IsReferenceLigne)))
                             {
-                                FDifferenceVariation.NomChampLigne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariationChampLigne)));
+                                FDifferenceVariation.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationChampLigne);
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariationIsColonne))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsColonne), "") != 0))
                             {
-                                FDifferenceVariation.IsReferenceColonne = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariationIsColonne))), (bool)(false), false));
+                                FDifferenceVariation.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsColonne), false, false);
                             }
                             if ((bool)((bool)(FDifferenceVariation.IsReferenceColonne)))
                             {
-                                FDifferenceVariation.NomChampColonne = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleDifferenceVariationChampColonne)));
+                                FDifferenceVariation.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationChampColonne);
                             }
                         }
-                        FIsCacherElement1 = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsCacherElement1))), (bool)(mrConstante.Units.mrConstante.cDefautIsCacherElement1), false));
+                        FIsCacherElement1 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCacherElement1), mrConstante.Units.mrConstante.cDefautIsCacherElement1, false);
                         // An alert becomes active only when its operator key is non-empty.
                         // Otherwise FAlerte1 keeps its previous state. The same rule applies to
                         // alerts 2 and 3.
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0))
                         {
-                            FAlerte1.IsActif = (bool)(true);
-                            FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))))));
-                            FAlerte1.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur1)));
-                            FAlerte1.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur2)));
+                            FAlerte1.IsActif = true;
+                            FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
+                            FAlerte1.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur1);
+                            FAlerte1.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur2);
                             // The numeric comparison values start as plain copies of the text
                             // values.
-                            FAlerte1.ValeurNum1 = (string)((FAlerte1).Valeur1);
-                            FAlerte1.ValeurNum2 = (string)((FAlerte1).Valeur2);
-                            FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA1Format)));
-                            FAlerte1.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1OOoStyleName)));
-                            FAlerte1.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte1.ValeurNum1 = (FAlerte1).Valeur1;
+                            FAlerte1.ValeurNum2 = (FAlerte1).Valeur2;
+                            FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA1Format));
+                            FAlerte1.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1OOoStyleName);
+                            FAlerte1.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0))
                         {
-                            FAlerte2.IsActif = (bool)(true);
-                            FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))))));
-                            FAlerte2.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur1)));
-                            FAlerte2.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur2)));
-                            FAlerte2.ValeurNum1 = (string)((FAlerte2).Valeur1);
-                            FAlerte2.ValeurNum2 = (string)((FAlerte2).Valeur2);
-                            FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA2Format)));
-                            FAlerte2.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2OOoStyleName)));
-                            FAlerte2.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte2.IsActif = true;
+                            FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
+                            FAlerte2.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur1);
+                            FAlerte2.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur2);
+                            FAlerte2.ValeurNum1 = (FAlerte2).Valeur1;
+                            FAlerte2.ValeurNum2 = (FAlerte2).Valeur2;
+                            FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
+                            FAlerte2.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2OOoStyleName);
+                            FAlerte2.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0))
                         {
-                            FAlerte3.IsActif = (bool)(true);
-                            FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Operateur))))));
-                            FAlerte3.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Valeur1)));
-                            FAlerte3.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Valeur2)));
-                            FAlerte3.ValeurNum1 = (string)((FAlerte3).Valeur1);
-                            FAlerte3.ValeurNum2 = (string)((FAlerte3).Valeur2);
-                            FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA3Format)));
-                            FAlerte3.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3OOoStyleName)));
-                            FAlerte3.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte3.IsActif = true;
+                            FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur))));
+                            FAlerte3.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Valeur1);
+                            FAlerte3.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Valeur2);
+                            FAlerte3.ValeurNum1 = (FAlerte3).Valeur1;
+                            FAlerte3.ValeurNum2 = (FAlerte3).Valeur2;
+                            FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
+                            FAlerte3.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3OOoStyleName);
+                            FAlerte3.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
                         // Absent, this flag takes the compatibility default rather than false.
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal))), (bool)(
+                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
                             mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
-                        FIsAlerte2007 = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerte2007))), (bool)(mrConstante.Units.mrConstante.cDefautIsAlerte2007), false));
+                        FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
                         if ((bool)((bool)(FIsAlerte2007)))
                         {
-                            FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007))))));
+                            FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007))));
                             // Types with ordinal 13 or above read neither details nor a format.
                             // Those below 11 also read the first detail. Only aSurbrillanceEntre
                             // reads the second detail. An unknown type, cast to 255, skips all of
@@ -625,17 +625,17 @@ namespace mrChampReport
                             {
                                 if ((byte)(FAlerte2007) < 11)
                                 {
-                                    FAlerte2007_Detail1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Detail1)));
+                                    FAlerte2007_Detail1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Detail1);
                                 }
                                 if (FAlerte2007 == mrConstante.TAlerte2007Type.aSurbrillanceEntre)
                                 {
-                                    FAlerte2007_Detail2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Detail2)));
+                                    FAlerte2007_Detail2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Detail2);
                                 }
                                 // StrToInt raises on an empty or non-numeric format, so this key
                                 // is required for ordinals below 13.
-                                FAlerte2007_Format = (int)(Elrevia.Vcl.Units.SysUtils.StrToInt((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Format)))));
+                                FAlerte2007_Format = Elrevia.Vcl.Units.SysUtils.StrToInt((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Format));
                             }
-                            FIsAlerte2007InclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerte2007InclureTotal))), (bool)(mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                            FIsAlerte2007InclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007InclureTotal), mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         }
                     }
                     else
@@ -644,45 +644,45 @@ namespace mrChampReport
                         // and FSymbole2 only; the A3 keys are not read into a third threshold. All
                         // three alerts are then forced active, with an equality test against a
                         // fixed character.
-                        FSymbole = (mrConstante.TSymbole)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSymbole), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleSymbole))))));
-                        FNomChampSymbole = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleChampSymbole)));
-                        FSymbole1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))))));
-                        FSymbole1.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur1)));
-                        FSymbole1.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur2)));
-                        FSymbole1.ValeurNum1 = (string)((FSymbole1).Valeur1);
-                        FSymbole1.ValeurNum2 = (string)((FSymbole1).Valeur2);
-                        FAlerte1.IsActif = (bool)(true);
-                        FAlerte1.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FSymbole = (mrConstante.TSymbole)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSymbole), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSymbole))));
+                        FNomChampSymbole = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleChampSymbole);
+                        FSymbole1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
+                        FSymbole1.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur1);
+                        FSymbole1.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur2);
+                        FSymbole1.ValeurNum1 = (FSymbole1).Valeur1;
+                        FSymbole1.ValeurNum2 = (FSymbole1).Valeur2;
+                        FAlerte1.IsActif = true;
+                        FAlerte1.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 // These characters pair with the font name set for the same symbol
                                 // at the end of the method, so keep the two in step. A symbol
                                 // outside the three cases leaves Valeur1 as it was.
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "J" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "J" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "æ" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "æ" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "Å" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "Å" + TempGuillemet;
                                 break;
                         }
-                        FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA1Format)));
-                        FSymbole2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))))));
-                        FSymbole2.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur1)));
-                        FSymbole2.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur2)));
-                        FSymbole2.ValeurNum1 = (string)((FSymbole2).Valeur1);
-                        FSymbole2.ValeurNum2 = (string)((FSymbole2).Valeur2);
-                        FAlerte2.IsActif = (bool)(true);
-                        FAlerte2.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA1Format));
+                        FSymbole2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
+                        FSymbole2.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur1);
+                        FSymbole2.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur2);
+                        FSymbole2.ValeurNum1 = (FSymbole2).Valeur1;
+                        FSymbole2.ValeurNum2 = (FSymbole2).Valeur2;
+                        FAlerte2.IsActif = true;
+                        FAlerte2.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte2.Valeur1 = (string)(TempGuillemet + "L" + TempGuillemet);
+                                FAlerte2.Valeur1 = TempGuillemet + "L" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte2.Valeur1 = (string)(TempGuillemet + "è" + TempGuillemet);
+                                FAlerte2.Valeur1 = TempGuillemet + "è" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
                                 // For Excel this value is a different character, and it is not
@@ -690,61 +690,61 @@ namespace mrChampReport
                                 FAlerte2.Valeur1 = (string)(((global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == mrConstante.TTableurType.tExcel)) ? ("˜") : ((TempGuillemet + "Â" + TempGuillemet)));
                                 break;
                         }
-                        FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA2Format)));
-                        FAlerte3.IsActif = (bool)(true);
-                        FAlerte3.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
+                        FAlerte3.IsActif = true;
+                        FAlerte3.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "K" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "K" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "â" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "â" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "Ã" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "Ã" + TempGuillemet;
                                 break;
                         }
-                        FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA3Format)));
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal))), (bool)(
+                        FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
+                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
                             mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
                     }
                     if ((bool)((bool)(global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
                     {
-                        FHauteur = (int)(Elrevia.Vcl.Units.SysUtils.StrToIntDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleHauteurChamp))), (int)(mrConstante.Units.mrConstante.cDefautHauteurChamp)));
-                        FLargeur = (int)(Elrevia.Vcl.Units.SysUtils.StrToIntDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleLargeurChamp))), (int)(mrConstante.Units.mrConstante.cDefautLargeurChamp)));
+                        FHauteur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHauteurChamp), mrConstante.Units.mrConstante.cDefautHauteurChamp);
+                        FLargeur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLargeurChamp), mrConstante.Units.mrConstante.cDefautLargeurChamp);
                     }
                     break;
                 case mrConstante.TFonctionType.fListing:
-                    FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTri))))));
-                    Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregation))))));
-                    FCoefficient = (string)(Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(Elrevia.Vcl.Units.SysUtils.StringReplace((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCoeff))),
+                    FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTri))));
+                    Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation))));
+                    FCoefficient = (string)(Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
                          ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))),
                      (double)(1d))));
                     FNomZoneListing = ("");
                     mrChampReport.TmrChampReport TempChampReport = this;
                     // The zone listing is off when the report has none, or when the key is present
                     // and false. It is on otherwise, including when the key is absent.
-                    if (((bool)(!(bool)(aHasZoneListing)) || (((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleHasZoneListing))) != -1) && ((bool)(!(bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleHasZoneListing))), (bool)(mrConstante.Units.mrConstante.cDefautHasZoneListing), false)))))))
+                    if (((bool)(!(bool)(aHasZoneListing)) || (((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleHasZoneListing)) != -1) && ((bool)(!(bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasZoneListing), mrConstante.Units.mrConstante.cDefautHasZoneListing, false)))))))
                     {
-                        TempChampReport.FHasZoneListing = (bool)(false);
+                        TempChampReport.FHasZoneListing = false;
                     }
                     else
                     {
-                        TempChampReport.FHasZoneListing = (bool)(true);
+                        TempChampReport.FHasZoneListing = true;
                     }
                     // The zone name is read only when the key is present. For example, with a
                     // report-level zone listing and no key, FHasZoneListing is true and
                     // FNomZoneListing stays empty.
-                    if ((bool)((TempChampReport.FHasZoneListing) && ((bool)(((TempStrList.IndexOfName((string)(mrConstante.Units.mrConstante.cCleHasZoneListing))) != -1)))))
+                    if ((bool)((TempChampReport.FHasZoneListing) && ((bool)(((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleHasZoneListing)) != -1)))))
                     {
-                        FNomZoneListing = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleNomZoneListing)));
+                        FNomZoneListing = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleNomZoneListing);
                     }
                     if ((bool)((bool)(!(bool)(IsSymbole))))
                     {
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleSousTotal))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal), "") != 0))
                         {
-                            (TempSousTotaLStringList).CommaText = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleSousTotal)));
+                            (TempSousTotaLStringList).CommaText = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal);
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aSomme)] = TempSousTotaLStringList.IndexOf("aSomme") != -1;
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aMoyenne)] = TempSousTotaLStringList.IndexOf("aMoyenne") != -1;
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aNombreDe)] = TempSousTotaLStringList.IndexOf("aNombreDe") != -1;
@@ -753,352 +753,352 @@ namespace mrChampReport
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aMinimum)] = TempSousTotaLStringList.IndexOf("aMinimum") != -1;
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aDefaut)] = TempSousTotaLStringList.IndexOf("aDefaut") != -1;
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0))
                         {
-                            FAlerte1.IsActif = (bool)(true);
-                            FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))))));
-                            FAlerte1.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur1)));
-                            FAlerte1.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur2)));
-                            FAlerte1.ValeurNum1 = (string)((FAlerte1).Valeur1);
-                            FAlerte1.ValeurNum2 = (string)((FAlerte1).Valeur2);
-                            FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA1Format)));
-                            FAlerte1.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1OOoStyleName)));
-                            FAlerte1.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte1.IsActif = true;
+                            FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
+                            FAlerte1.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur1);
+                            FAlerte1.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur2);
+                            FAlerte1.ValeurNum1 = (FAlerte1).Valeur1;
+                            FAlerte1.ValeurNum2 = (FAlerte1).Valeur2;
+                            FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA1Format));
+                            FAlerte1.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1OOoStyleName);
+                            FAlerte1.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0))
                         {
-                            FAlerte2.IsActif = (bool)(true);
-                            FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))))));
-                            FAlerte2.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur1)));
-                            FAlerte2.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur2)));
-                            FAlerte2.ValeurNum1 = (string)((FAlerte2).Valeur1);
-                            FAlerte2.ValeurNum2 = (string)((FAlerte2).Valeur2);
-                            FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA2Format)));
-                            FAlerte2.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2OOoStyleName)));
-                            FAlerte2.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte2.IsActif = true;
+                            FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
+                            FAlerte2.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur1);
+                            FAlerte2.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur2);
+                            FAlerte2.ValeurNum1 = (FAlerte2).Valeur1;
+                            FAlerte2.ValeurNum2 = (FAlerte2).Valeur2;
+                            FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
+                            FAlerte2.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2OOoStyleName);
+                            FAlerte2.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0))
                         {
-                            FAlerte3.IsActif = (bool)(true);
-                            FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Operateur))))));
-                            FAlerte3.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Valeur1)));
-                            FAlerte3.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Valeur2)));
-                            FAlerte3.ValeurNum1 = (string)((FAlerte3).Valeur1);
-                            FAlerte3.ValeurNum2 = (string)((FAlerte3).Valeur2);
-                            FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA3Format)));
-                            FAlerte3.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3OOoStyleName)));
-                            FAlerte3.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte3.IsActif = true;
+                            FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur))));
+                            FAlerte3.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Valeur1);
+                            FAlerte3.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Valeur2);
+                            FAlerte3.ValeurNum1 = (FAlerte3).Valeur1;
+                            FAlerte3.ValeurNum2 = (FAlerte3).Valeur2;
+                            FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
+                            FAlerte3.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3OOoStyleName);
+                            FAlerte3.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
                         // The include-total flag is read only when alert 1 is active. Otherwise it
                         // keeps its previous value.
                         if ((bool)(FAlerte1.IsActif))
                         {
-                            FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal))), (bool)(
+                            FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
                                 mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
                         }
-                        FIsAlerte2007 = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerte2007))), (bool)(mrConstante.Units.mrConstante.cDefautIsAlerte2007), false));
+                        FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
                         if ((bool)((bool)(FIsAlerte2007)))
                         {
-                            FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007))))));
+                            FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007))));
                             if ((byte)(FAlerte2007) < 13)
                             {
                                 if ((byte)(FAlerte2007) < 11)
                                 {
-                                    FAlerte2007_Detail1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Detail1)));
+                                    FAlerte2007_Detail1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Detail1);
                                 }
                                 if (FAlerte2007 == mrConstante.TAlerte2007Type.aSurbrillanceEntre)
                                 {
-                                    FAlerte2007_Detail2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Detail2)));
+                                    FAlerte2007_Detail2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Detail2);
                                 }
-                                FAlerte2007_Format = (int)(Elrevia.Vcl.Units.SysUtils.StrToInt((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Format)))));
+                                FAlerte2007_Format = Elrevia.Vcl.Units.SysUtils.StrToInt((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Format));
                             }
-                            FIsAlerte2007InclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerte2007InclureTotal))), (bool)(mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                            FIsAlerte2007InclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007InclureTotal), mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         }
-                        FNoOrdreTri = (int)(Elrevia.Vcl.Units.SysUtils.StrToIntDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleNoOrdreTri))), (int)(mrConstante.Units.mrConstante.cDefautNoOrdreTri)));
+                        FNoOrdreTri = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleNoOrdreTri), mrConstante.Units.mrConstante.cDefautNoOrdreTri);
                     }
                     else
                     {
-                        FSymbole = (mrConstante.TSymbole)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSymbole), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleSymbole))))));
-                        FNomChampSymbole = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleChampSymbole)));
-                        FSymbole1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))))));
-                        FSymbole1.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur1)));
-                        FSymbole1.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur2)));
-                        FSymbole1.ValeurNum1 = (string)((FSymbole1).Valeur1);
-                        FSymbole1.ValeurNum2 = (string)((FSymbole1).Valeur2);
-                        FAlerte1.IsActif = (bool)(true);
-                        FAlerte1.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FSymbole = (mrConstante.TSymbole)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSymbole), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSymbole))));
+                        FNomChampSymbole = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleChampSymbole);
+                        FSymbole1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
+                        FSymbole1.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur1);
+                        FSymbole1.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur2);
+                        FSymbole1.ValeurNum1 = (FSymbole1).Valeur1;
+                        FSymbole1.ValeurNum2 = (FSymbole1).Valeur2;
+                        FAlerte1.IsActif = true;
+                        FAlerte1.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "J" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "J" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "æ" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "æ" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "Å" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "Å" + TempGuillemet;
                                 break;
                         }
-                        FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA1Format)));
-                        FSymbole2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))))));
-                        FSymbole2.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur1)));
-                        FSymbole2.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur2)));
-                        FSymbole2.ValeurNum1 = (string)((FSymbole2).Valeur1);
-                        FSymbole2.ValeurNum2 = (string)((FSymbole2).Valeur2);
-                        FAlerte2.IsActif = (bool)(true);
-                        FAlerte2.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA1Format));
+                        FSymbole2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
+                        FSymbole2.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur1);
+                        FSymbole2.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur2);
+                        FSymbole2.ValeurNum1 = (FSymbole2).Valeur1;
+                        FSymbole2.ValeurNum2 = (FSymbole2).Valeur2;
+                        FAlerte2.IsActif = true;
+                        FAlerte2.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte2.Valeur1 = (string)(TempGuillemet + "L" + TempGuillemet);
+                                FAlerte2.Valeur1 = TempGuillemet + "L" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte2.Valeur1 = (string)(TempGuillemet + "è" + TempGuillemet);
+                                FAlerte2.Valeur1 = TempGuillemet + "è" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
                                 FAlerte2.Valeur1 = (string)(((global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == mrConstante.TTableurType.tExcel)) ? ("˜") : ((TempGuillemet + "Â" + TempGuillemet)));
                                 break;
                         }
-                        FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA2Format)));
-                        FAlerte3.IsActif = (bool)(true);
-                        FAlerte3.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
+                        FAlerte3.IsActif = true;
+                        FAlerte3.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "K" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "K" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "â" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "â" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "Ã" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "Ã" + TempGuillemet;
                                 break;
                         }
-                        FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA3Format)));
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal))), (bool)(
+                        FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
+                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
                             mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
                     }
-                    FIsAjouterSlicer = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAjouterSlicer))), (bool)(mrConstante.Units.mrConstante.cDefautIsAjouterSlicer), false));
+                    FIsAjouterSlicer = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAjouterSlicer), mrConstante.Units.mrConstante.cDefautIsAjouterSlicer, false);
 
                     // The default slicer name uses FNom as it stands here, before the label is
                     // settled further down. When the slicer is enabled, the key replaces it, even
                     // with an empty value.
-                    FNomSlicer = (string)((mrConstante.Units.mrConstante.cDefautNomSlicer + FNom));
+                    FNomSlicer = (mrConstante.Units.mrConstante.cDefautNomSlicer + FNom);
                     if ((bool)((bool)(FIsAjouterSlicer)))
                     {
-                        FNomSlicer = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleNomSlicer)));
+                        FNomSlicer = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleNomSlicer);
                     }
                     if ((bool)((bool)(global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
                     {
-                        FHauteur = (int)(Elrevia.Vcl.Units.SysUtils.StrToIntDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleHauteurChamp))), (int)(mrConstante.Units.mrConstante.cDefautHauteurChamp)));
-                        FLargeur = (int)(Elrevia.Vcl.Units.SysUtils.StrToIntDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleLargeurChamp))), (int)(mrConstante.Units.mrConstante.cDefautLargeurChamp)));
+                        FHauteur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHauteurChamp), mrConstante.Units.mrConstante.cDefautHauteurChamp);
+                        FLargeur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLargeurChamp), mrConstante.Units.mrConstante.cDefautLargeurChamp);
                     }
                     break;
                 case mrConstante.TFonctionType.fCellule:
-                    Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregation))))));
+                    Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation))));
                     // A cell field reads its coefficient, alerts and conditional format exactly as
                     // an indicator does, but it has no percentage or running-total settings.
                     if ((bool)((bool)(!(bool)(IsSymbole))))
                     {
                         FCoefficient = (string)(Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(
-                            Elrevia.Vcl.Units.SysUtils.StringReplace((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCoeff))),
+                            Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
                          ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))),
                      (double)(1d))));
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0))
                         {
-                            FAlerte1.IsActif = (bool)(true);
-                            FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))))));
-                            FAlerte1.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur1)));
-                            FAlerte1.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur2)));
-                            FAlerte1.ValeurNum1 = (string)((FAlerte1).Valeur1);
-                            FAlerte1.ValeurNum2 = (string)((FAlerte1).Valeur2);
-                            FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA1Format)));
-                            FAlerte1.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1OOoStyleName)));
-                            FAlerte1.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte1.IsActif = true;
+                            FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
+                            FAlerte1.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur1);
+                            FAlerte1.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur2);
+                            FAlerte1.ValeurNum1 = (FAlerte1).Valeur1;
+                            FAlerte1.ValeurNum2 = (FAlerte1).Valeur2;
+                            FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA1Format));
+                            FAlerte1.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1OOoStyleName);
+                            FAlerte1.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0))
                         {
-                            FAlerte2.IsActif = (bool)(true);
-                            FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))))));
-                            FAlerte2.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur1)));
-                            FAlerte2.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur2)));
-                            FAlerte2.ValeurNum1 = (string)((FAlerte2).Valeur1);
-                            FAlerte2.ValeurNum2 = (string)((FAlerte2).Valeur2);
-                            FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA2Format)));
-                            FAlerte2.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2OOoStyleName)));
-                            FAlerte2.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte2.IsActif = true;
+                            FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
+                            FAlerte2.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur1);
+                            FAlerte2.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur2);
+                            FAlerte2.ValeurNum1 = (FAlerte2).Valeur1;
+                            FAlerte2.ValeurNum2 = (FAlerte2).Valeur2;
+                            FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
+                            FAlerte2.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2OOoStyleName);
+                            FAlerte2.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Operateur))), (string)("")) != 0))
+                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0))
                         {
-                            FAlerte3.IsActif = (bool)(true);
-                            FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Operateur))))));
-                            FAlerte3.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Valeur1)));
-                            FAlerte3.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3Valeur2)));
-                            FAlerte3.ValeurNum1 = (string)((FAlerte3).Valeur1);
-                            FAlerte3.ValeurNum2 = (string)((FAlerte3).Valeur2);
-                            FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA3Format)));
-                            FAlerte3.OOoStyleName = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA3OOoStyleName)));
-                            FAlerte3.IsAfficher = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherAlerte), false));
+                            FAlerte3.IsActif = true;
+                            FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur))));
+                            FAlerte3.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Valeur1);
+                            FAlerte3.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Valeur2);
+                            FAlerte3.ValeurNum1 = (FAlerte3).Valeur1;
+                            FAlerte3.ValeurNum2 = (FAlerte3).Valeur2;
+                            FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
+                            FAlerte3.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3OOoStyleName);
+                            FAlerte3.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
                         if ((bool)(FAlerte1.IsActif))
                         {
-                            FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal))), (bool)(
+                            FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
                                 mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
                         }
-                        FIsAlerte2007 = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerte2007))), (bool)(mrConstante.Units.mrConstante.cDefautIsAlerte2007), false));
+                        FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
                         if ((bool)((bool)(FIsAlerte2007)))
                         {
-                            FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007))))));
+                            FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007))));
                             if ((byte)(FAlerte2007) < 13)
                             {
                                 if ((byte)(FAlerte2007) < 11)
                                 {
-                                    FAlerte2007_Detail1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Detail1)));
+                                    FAlerte2007_Detail1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Detail1);
                                 }
                                 if (FAlerte2007 == mrConstante.TAlerte2007Type.aSurbrillanceEntre)
                                 {
-                                    FAlerte2007_Detail2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Detail2)));
+                                    FAlerte2007_Detail2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Detail2);
                                 }
-                                FAlerte2007_Format = (int)(Elrevia.Vcl.Units.SysUtils.StrToInt((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAlerte2007_Format)))));
+                                FAlerte2007_Format = Elrevia.Vcl.Units.SysUtils.StrToInt((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007_Format));
                             }
-                            FIsAlerte2007InclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerte2007InclureTotal))), (bool)(mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                            FIsAlerte2007InclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007InclureTotal), mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         }
                     }
                     else
                     {
-                        FSymbole = (mrConstante.TSymbole)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSymbole), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleSymbole))))));
-                        FNomChampSymbole = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleChampSymbole)));
-                        FSymbole1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Operateur))))));
-                        FSymbole1.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur1)));
-                        FSymbole1.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA1Valeur2)));
-                        FSymbole1.ValeurNum1 = (string)((FSymbole1).Valeur1);
-                        FSymbole1.ValeurNum2 = (string)((FSymbole1).Valeur2);
-                        FAlerte1.IsActif = (bool)(true);
-                        FAlerte1.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FSymbole = (mrConstante.TSymbole)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSymbole), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSymbole))));
+                        FNomChampSymbole = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleChampSymbole);
+                        FSymbole1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
+                        FSymbole1.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur1);
+                        FSymbole1.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Valeur2);
+                        FSymbole1.ValeurNum1 = (FSymbole1).Valeur1;
+                        FSymbole1.ValeurNum2 = (FSymbole1).Valeur2;
+                        FAlerte1.IsActif = true;
+                        FAlerte1.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "J" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "J" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "æ" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "æ" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
-                                FAlerte1.Valeur1 = (string)(TempGuillemet + "Å" + TempGuillemet);
+                                FAlerte1.Valeur1 = TempGuillemet + "Å" + TempGuillemet;
                                 break;
                         }
-                        FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA1Format)));
-                        FSymbole2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Operateur))))));
-                        FSymbole2.Valeur1 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur1)));
-                        FSymbole2.Valeur2 = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleA2Valeur2)));
-                        FSymbole2.ValeurNum1 = (string)((FSymbole2).Valeur1);
-                        FSymbole2.ValeurNum2 = (string)((FSymbole2).Valeur2);
-                        FAlerte2.IsActif = (bool)(true);
-                        FAlerte2.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FAlerte1.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA1Format));
+                        FSymbole2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
+                        FSymbole2.Valeur1 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur1);
+                        FSymbole2.Valeur2 = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Valeur2);
+                        FSymbole2.ValeurNum1 = (FSymbole2).Valeur1;
+                        FSymbole2.ValeurNum2 = (FSymbole2).Valeur2;
+                        FAlerte2.IsActif = true;
+                        FAlerte2.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte2.Valeur1 = (string)(TempGuillemet + "L" + TempGuillemet);
+                                FAlerte2.Valeur1 = TempGuillemet + "L" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte2.Valeur1 = (string)(TempGuillemet + "è" + TempGuillemet);
+                                FAlerte2.Valeur1 = TempGuillemet + "è" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
                                 FAlerte2.Valeur1 = (string)(((global::mrFormatCellule.Units.mrFormatCellule.QuelTableur() == mrConstante.TTableurType.tExcel)) ? ("˜") : ((TempGuillemet + "Â" + TempGuillemet)));
                                 break;
                         }
-                        FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA2Format)));
-                        FAlerte3.IsActif = (bool)(true);
-                        FAlerte3.Operateur = (mrConstante.TOperateurAlerte)(mrConstante.TOperateurAlerte.opaEgalA);
+                        FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
+                        FAlerte3.IsActif = true;
+                        FAlerte3.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
                         switch ((mrConstante.TSymbole)(FSymbole))
                         {
                             case mrConstante.TSymbole.sSmiley:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "K" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "K" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFleche:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "â" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "â" + TempGuillemet;
                                 break;
                             case mrConstante.TSymbole.sFeu:
-                                FAlerte3.Valeur1 = (string)(TempGuillemet + "Ã" + TempGuillemet);
+                                FAlerte3.Valeur1 = TempGuillemet + "Ã" + TempGuillemet;
                                 break;
                         }
-                        FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleA3Format)));
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal))), (bool)(
+                        FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
+                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
                             mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
                     }
                     break;
                 case mrConstante.TFonctionType.fCondition:
                     // A condition keeps its previous aggregation unless the comment names one.
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregation))), (string)("")) != 0))
+                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation), "") != 0))
                     {
-                        Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregation))))));
+                        Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation))));
                     }
                     break;
                 case mrConstante.TFonctionType.fRupture:
-                    FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTri))))));
+                    FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTri))));
                     switch ((mrConstante.TTriType)(FTri))
                     {
                         case mrConstante.TTriType.tCroissant:
                         case mrConstante.TTriType.tDecroissant:
                             // Unlike rows and columns, this lookup runs even when the sort
                             // indicator key is empty.
-                            FIndicateurTri = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)(this)))).mrChampIndicateurList.GetByNom((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIndicTri)));
+                            FIndicateurTri = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrChampIndicateurList.GetByNom((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIndicTri));
                             break;
                     }
-                    FTypeRupture = (mrConstante.TRuptureType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TRuptureType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleType))))));
+                    FTypeRupture = (mrConstante.TRuptureType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TRuptureType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleType))));
                     switch ((mrConstante.TTriType)(FTri))
                     {
                         case mrConstante.TTriType.tFixeSansAjout:
                         case mrConstante.TTriType.tFixeAjoutDebut:
                         case mrConstante.TTriType.tFixeAjoutFin:
-                            FIsFixerSurZone = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsFixerSurZone))), (bool)(mrConstante.Units.mrConstante.cDefautIsFixerSurZone), false));
+                            FIsFixerSurZone = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFixerSurZone), mrConstante.Units.mrConstante.cDefautIsFixerSurZone, false);
                             if ((bool)(FIsFixerSurZone))
                             {
-                                FFixerSurZoneNom = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleFixerSurZoneNom)));
+                                FFixerSurZoneNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFixerSurZoneNom);
                             }
                             else
                             {
                                 FFixerSurZoneNom = "";
-                                (FValeurFixer).CommaText = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleFixer)));
+                                (FValeurFixer).CommaText = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFixer);
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew))), (string)("")) != 0))
+                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0))
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew))), (bool)(
+                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), (bool)(
                                     false), false));
                             }
                             else
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld))), (bool)(
+                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld), (bool)(
                                     false), false));
                             }
                             break;
                     }
-                    FIsAfficherRupture = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherRupture))), (bool)(mrConstante.Units.mrConstante.cDefautIsAfficherRupture), false));
+                    FIsAfficherRupture = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherRupture), mrConstante.Units.mrConstante.cDefautIsAfficherRupture, false);
                     break;
                 case mrConstante.TFonctionType.fSeuilCouleur:
-                    SetAgregation((mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAgregation)))))));
+                    SetAgregation((mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation)))));
                     // StrToInt raises when the colour key is missing or not an integer.
-                    FCouleurSeuil = (Elrevia.Vcl.TColor)(Elrevia.Vcl.Units.SysUtils.StrToInt((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleCouleur)))));
+                    FCouleurSeuil = (Elrevia.Vcl.TColor)(Elrevia.Vcl.Units.SysUtils.StrToInt((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCouleur)));
                     break;
             }
             // With no key, the label is dynamic exactly when a source exists and its name equals
             // FNom. For example, a source named "Ville" and FNom "Ville" gives true; FNom "City"
             // gives false.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsLibelleDynamique))), (string)("")) == 0))
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsLibelleDynamique), "") == 0))
             {
                 mrChampReport.TmrChampReport TempChampReport = this;
                 if (((bool)((object)(mrChampSource) == null) || ((bool)(Elrevia.Delphi.Units.System.CompareString(mrChampSource.Nom, FNom) != 0))))
                 {
-                    TempChampReport.FIsLibelleDynamique = (bool)(false);
+                    TempChampReport.FIsLibelleDynamique = false;
                 }
                 else
                 {
-                    TempChampReport.FIsLibelleDynamique = (bool)(true);
+                    TempChampReport.FIsLibelleDynamique = true;
                 }
             }
             else
             {
-                FIsLibelleDynamique = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsLibelleDynamique))), (bool)(mrConstante.Units.mrConstante.cDefautIsLibelleDynamique), false));
+                FIsLibelleDynamique = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsLibelleDynamique), mrConstante.Units.mrConstante.cDefautIsLibelleDynamique, false);
             }
             // A dynamic label takes both the name and the translations from the source. Otherwise
             // the name is read again, from the label key only, with no fallback to the name key.
@@ -1109,52 +1109,52 @@ namespace mrChampReport
             }
             else
             {
-                FNom = (string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleLibelle)));
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTraduction))), (string)("")) != 0))
+                FNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLibelle);
+                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTraduction), "") != 0))
                 {
-                    SetmrTraductionListCommaText((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleTraduction)))
+                    SetmrTraductionListCommaText((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTraduction)
                         );
                 }
             }
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherZero))), (string)("")) == 0))
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherZero), "") == 0))
             {
                 // With no key, the field-specific default is used. The parse below falls back to
                 // the same default when the value is not a boolean.
-                FIsAfficherZero = (bool)(IsAfficherZeroParDefaut());
+                FIsAfficherZero = IsAfficherZeroParDefaut();
             }
             else
             {
-                FIsAfficherZero = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsAfficherZero))), (bool)(IsAfficherZeroParDefaut()), false));
+                FIsAfficherZero = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherZero), IsAfficherZeroParDefaut(), false);
             }
             // This must come after the calculation type is set, because the generated SQL depends
             // on it. It replaces any formula loaded earlier. When the key is absent, an existing
             // assistant is released and cleared.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleAssistantTransfo))), (string)("")) != 0))
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAssistantTransfo), "") != 0))
             {
                 if ((object)(FmrAssistantTransfo) == null)
                 {
                     FmrAssistantTransfo = new mrAssistantTransfo.TmrAssistantTransfo();
                 }
-                FmrAssistantTransfo.ChargerViaCommentaire(TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleAssistantTransfo)));
-                FTexteFormule = (string)(FmrAssistantTransfo.SQL(FCalculType, global::mrFormatCellule.Units.mrFormatCellule.QuelTableur()));
+                FmrAssistantTransfo.ChargerViaCommentaire(TempStrList.get_Values(mrConstante.Units.mrConstante.cCleAssistantTransfo));
+                FTexteFormule = FmrAssistantTransfo.SQL(FCalculType, global::mrFormatCellule.Units.mrFormatCellule.QuelTableur());
             }
             else if ((object)(FmrAssistantTransfo) != null)
             {
                 FmrAssistantTransfo.Liberer();
-                FmrAssistantTransfo = (mrAssistantTransfo.TmrAssistantTransfo)(null);
+                FmrAssistantTransfo = null;
             }
             // The flag is reset before reading, so it reverts to the default when no cell format
             // is saved.
-            FIsFormatInclureTotal = (bool)(mrConstante.Units.mrConstante.cDefautIsFormatInclureTotal);
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleFormatCellule))), (string)("")) != 0))
+            FIsFormatInclureTotal = mrConstante.Units.mrConstante.cDefautIsFormatInclureTotal;
+            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFormatCellule), "") != 0))
             {
                 // The cell format is marked active only when a format key is present. Otherwise
                 // IsActif is left unchanged.
-                FmrFormatCellule.IsActif = (bool)(true);
-                FmrFormatCellule.ChargerViaCommentaire(aTableur, TempStrList.get_Values((string)(mrConstante.Units.mrConstante.cCleFormatCellule)));
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal))), (string)("")) != 0))
+                FmrFormatCellule.IsActif = true;
+                FmrFormatCellule.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleFormatCellule));
+                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal), "") != 0))
                 {
-                    FIsFormatInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal))), (bool)(
+                    FIsFormatInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal), (bool)(
                         mrConstante.Units.mrConstante.cDefautIsFormatInclureTotal), false));
                 }
             }
@@ -1165,17 +1165,17 @@ namespace mrChampReport
                 switch (FSymbole)
                 {
                     case mrConstante.TSymbole.sSmiley:
-                        FmrFormatCellule.Police.Name = (string)("Wingdings");
+                        FmrFormatCellule.Police.Name = "Wingdings";
                         break;
                     case mrConstante.TSymbole.sFleche:
-                        FmrFormatCellule.Police.Name = (string)("Wingdings 3");
+                        FmrFormatCellule.Police.Name = "Wingdings 3";
                         break;
                     case mrConstante.TSymbole.sFeu:
-                        FmrFormatCellule.Police.Name = (string)("Wingdings 2");
+                        FmrFormatCellule.Police.Name = "Wingdings 2";
                         break;
                 }
             }
-            FIsDansLeGraphe = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((string)((TempStrList).get_Values((string)(mrConstante.Units.mrConstante.cCleIsDansLeGraphe))), (bool)(mrConstante.Units.mrConstante.cDefautIsDansLeGraphe), false));
+            FIsDansLeGraphe = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsDansLeGraphe), mrConstante.Units.mrConstante.cDefautIsDansLeGraphe, false);
             ((TempStrList)).Free();
             ((TempSousTotaLStringList)).Free();
         }

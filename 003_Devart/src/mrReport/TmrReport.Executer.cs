@@ -548,7 +548,7 @@ public partial class TmrReport : mrModele.TmrOwnerFormule
                         // skipped at i = 0 to avoid dividing by zero. Example: Count 10, i 2, 30 s
                         // elapsed gives 135 s, shown as 00:02:15.
                         if (aLabelTempsRestant != null && aTB.i != 0)
-                            aLabelTempsRestant.Caption = mrResourceString.Units.mrResourceString.rs_TempRestantEstime + SysUtils.FormatDateTime(" hh:nn:ss", (TDateTime)(((SysUtils.Now() - d) * (aTB.aslReportAMAJ.Count - aTB.i + 1) / aTB.i) + mrConstante.Units.mrConstante.cUneDemiSeconde));
+                            aLabelTempsRestant.Caption = mrResourceString.Units.mrResourceString.rs_TempRestantEstime + SysUtils.FormatDateTime(" hh:nn:ss", ((SysUtils.Now() - d) * (aTB.aslReportAMAJ.Count - aTB.i + 1) / aTB.i) + mrConstante.Units.mrConstante.cUneDemiSeconde);
 
                         // At index 0, 10, 20 and so on the spreadsheet is unfrozen and frozen
                         // again.

@@ -1075,7 +1075,7 @@ namespace mrReport
 				// Moves to the next ordinal, for example from 5 to 6. The sum is computed as int
 				// and cast back to the enum. The loop ends as soon as the next value is
 				// rnpSparklineLigne, so that disposition is never formatted.
-				i = (mrFormatCellule.TDispositionCelluleType)((global::mrFormatCellule.TDispositionCelluleType)(((byte)(i))+((byte)(1))));
+				i = (global::mrFormatCellule.TDispositionCelluleType)(((byte)(i))+((byte)(1)));
 			}
 			while(!(i == mrFormatCellule.TDispositionCelluleType.rnpSparklineLigne));
 		}

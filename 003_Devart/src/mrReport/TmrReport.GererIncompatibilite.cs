@@ -50,8 +50,8 @@ namespace mrReport
         throw new Exception(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ReportIntrouvable, new System.Object[] {aNomReport}));
       }
       
-      aVisuelTable = (mrVisuelTable.TmrVisuelTable)(one.mrVisuelTable);
-      result = (mrChamp.TmrChamp)(one.mrChampListingList.GetByNomSQL(aNomChamp, true, false));
+      aVisuelTable = one.mrVisuelTable;
+      result = one.mrChampListingList.GetByNomSQL(aNomChamp, true, false);
       return result;
       
     }
@@ -170,7 +170,7 @@ namespace mrReport
         if (_a1 >= _i) do
         {
           // Moves each cell field to the indicator list and points the field at that list.
-          mrChampIndicateurList.Add((object)(mrChampCelluleList[_i]));
+          mrChampIndicateurList.Add(mrChampCelluleList[_i]);
           mrChampCelluleList[_i].List = mrChampIndicateurList;
           mrChampCelluleList[_i].Fonction = mrConstante.TFonctionType.fIndicateur;
           _i++;

@@ -263,13 +263,13 @@ namespace mrReport
 						switch (xFiltreReportList[a].Choix)
 						{
 							case TChoixType.cListe:
-								xReport = (TmrReport)(aListe.GetByNom(xFiltreReportList[a].Liste1, null));
+								xReport = aListe.GetByNom(xFiltreReportList[a].Liste1, null);
 								break;
 							case TChoixType.cZone:
-								xReport = (TmrReport)(aListe.GetByNom(xFiltreReportList[a].Zone1, null));
+								xReport = aListe.GetByNom(xFiltreReportList[a].Zone1, null);
 								break;
 							case TChoixType.cInvite:
-								xReport = (TmrReport)(aListe.GetByNom(xFiltreReportList[a].Invite1, null));
+								xReport = aListe.GetByNom(xFiltreReportList[a].Invite1, null);
 								break;
 							default:
 								xReport = null;
@@ -295,13 +295,13 @@ namespace mrReport
 								switch (xFiltreReportList[a].Choix)
 								{
 									case TChoixType.cListe:
-										xReport = (TmrReport)(aListe.GetByNom(xFiltreReportList[a].Liste2, null));
+										xReport = aListe.GetByNom(xFiltreReportList[a].Liste2, null);
 										break;
 									case TChoixType.cZone:
-										xReport = (TmrReport)(aListe.GetByNom(xFiltreReportList[a].Zone2, null));
+										xReport = aListe.GetByNom(xFiltreReportList[a].Zone2, null);
 										break;
 									case TChoixType.cInvite:
-										xReport = (TmrReport)(aListe.GetByNom(xFiltreReportList[a].Invite2, null));
+										xReport = aListe.GetByNom(xFiltreReportList[a].Invite2, null);
 										break;
 								}
 								if (xReport != null)
@@ -360,7 +360,7 @@ namespace mrReport
 									e++;
 									do
 									{
-										xReport = (TmrReport)(aListe.GetByNom(xCptRptList[a].get_ZoneDsFormule(d), null));
+										xReport = aListe.GetByNom(xCptRptList[a].get_ZoneDsFormule(d), null);
 										if (xReport != null)
 										{
 											if (xReport.Rang == -1)

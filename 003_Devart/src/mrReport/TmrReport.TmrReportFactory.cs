@@ -412,7 +412,7 @@ namespace mrReport
                     return;
                 }
             }
-            else if ((object) aDimension.mrChampSource is mrChampReport.TmrChampReport && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource)), a.aReportDetail))
+            else if ((object) aDimension.mrChampSource is mrChampReport.TmrChampReport && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource), a.aReportDetail))
             {
                 return;
             }

@@ -1745,7 +1745,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// Takes what precedes the first "||": for "D1||M1", 3 - 1 = 2 characters give "D1". Names
 		// built by GetNomDossierModele always contain the separator.
 		lNomDossier = Elrevia.Vcl.Units.StrUtils.LeftStr(aNomDossierModele, Elrevia.Delphi.Units.System.Pos("||", aNomDossierModele) - 1);
-		Result = (TmrDossierDiffuse)(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)Self))).mrDossierDiffuseList.GetByNom(lNomDossier, null));
+		Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)Self))).mrDossierDiffuseList.GetByNom(lNomDossier, null);
 		return Result;
 	}
 	[System.CLSCompliantAttribute(false)]

@@ -187,7 +187,7 @@ namespace mrTitre
         public TmrTitre Clone()
         {
             TmrTitre result;
-            result = (TmrTitre) ((mrTitre.TmrTitre)(object)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) this),  this.FNom));
+            result = (mrTitre.TmrTitre)(object)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) this),  this.FNom);
             ((mrTitre.TmrTitre) result).FTitre = this.FTitre;
             ((mrTitre.TmrTitre) result).FIdLangue = this.FIdLangue;
             return result;

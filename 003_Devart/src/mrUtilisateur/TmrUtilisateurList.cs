@@ -151,7 +151,7 @@ namespace mrUtilisateur
 
       try
       {
-        if (global::Elrevia.Delphi.Units.System.CompareStrings(vXMLDocument.DocumentElement.ChildNodes[(object)(global::mrConstante.Units.mrConstante.cCleUrlSatis)].Text, "") == 0)
+        if (global::Elrevia.Delphi.Units.System.CompareStrings(vXMLDocument.DocumentElement.ChildNodes[global::mrConstante.Units.mrConstante.cCleUrlSatis].Text, "") == 0)
         {
           global::mrCommun.Units.mrCommun.mrMessageDlg(global::Elrevia.Vcl.Units.SysUtils.Format(global::mrResourceString.Units.mrResourceString.rs_VeuillezRenseignerUrlSatisFichier, new object[] {
             "ConfigurationSatis.inf"
@@ -159,7 +159,7 @@ namespace mrUtilisateur
           global::Elrevia.Delphi.Units.System.ExceptObject = null;
           return result;
         }
-        LUrl = vXMLDocument.DocumentElement.ChildNodes[(object)(global::mrConstante.Units.mrConstante.cCleUrlSatis)].Text;
+        LUrl = vXMLDocument.DocumentElement.ChildNodes[global::mrConstante.Units.mrConstante.cCleUrlSatis].Text;
         LUrlBis = (global::Elrevia.Delphi.Units.System.CompareStrings(vXMLDocument.DocumentElement.ChildNodes[(object)(global::mrConstante.Units.mrConstante.cCleResilientUrlSatis)].Text, "") != 0) ? vXMLDocument.DocumentElement.ChildNodes[(object)(global::mrConstante.Units.mrConstante.cCleResilientUrlSatis)].Text : LUrl;
       }
       finally

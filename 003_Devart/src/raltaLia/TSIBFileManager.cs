@@ -77,7 +77,7 @@ namespace raltaLia
 
             try
             {
-                stream.WriteComponent((Component)(siList[Index] as TsiCustomLang));
+                stream.WriteComponent(siList[Index] as TsiCustomLang);
                 return (uint) stream.Size;
             }
             finally
@@ -135,7 +135,7 @@ namespace raltaLia
                 AStream.Read(ref TempPos, 4);
                 RestorePos = (uint) AStream.Position;
                 AStream.Position = (long) TempPos;
-                siList.Add((object) (AStream.ReadComponent(null) as TsiCustomLang));
+                siList.Add(AStream.ReadComponent(null) as TsiCustomLang);
             }
         }
 
@@ -170,7 +170,7 @@ namespace raltaLia
                     TsiCustomLang NewComp;
                     for (int CurComp = 0, iLim = siList.Count - 1; CurComp <= iLim; CurComp++)
                     {
-                        TempStream.WriteComponent((Component) (siList[CurComp] as TsiCustomLang));
+                        TempStream.WriteComponent(siList[CurComp] as TsiCustomLang);
                         TempStream.Position= (0);
 
                         NewComp = TempStream.ReadComponent(null) as TsiCustomLang;
@@ -249,7 +249,7 @@ namespace raltaLia
         /// Remove SibComp by index
         public void Remove([In] int Index)
         {
-            if (TComponentHelper.get_Owner((Component) (siList[Index] as TsiCustomLang)) == null)
+            if (TComponentHelper.get_Owner(siList[Index] as TsiCustomLang) == null)
                 ((siList[Index] as TsiCustomLang)).Free();
             siList.Delete(Index);
             Owners.Delete(Index);
@@ -366,7 +366,7 @@ namespace raltaLia
                     ComponentPos[CurComp]= (uint) AStream.Position;
                     TsiLangDispatcher TempDisp= (siList[CurComp] as TsiCustomLang).FLangDispatcher;
                     (siList[CurComp] as TsiCustomLang).FLangDispatcher= (null);
-                    AStream.WriteComponent((Component) (siList[CurComp] as TsiCustomLang));
+                    AStream.WriteComponent(siList[CurComp] as TsiCustomLang);
                     (siList[CurComp] as TsiCustomLang).FLangDispatcher= (TempDisp);
                 }
                 for (CurComp = 0; CurComp <= siList.Count - 1; CurComp++)
