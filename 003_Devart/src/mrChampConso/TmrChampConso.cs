@@ -358,7 +358,7 @@ namespace mrChampConso
                     // In a consolidated model, only sources owned by the model's current table
                     // (mrTableList[NoTable]) are collected; in any other model all sources are.
                     // Fields already in aChampList are not added twice.
-                    if ((!((object)TComponentHelper.get_Owner(this) is TmrModeleConso) || object.Equals(TComponentHelper.get_Owner(this.FmrChampSourceList[num3]), (object)((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).mrTableList[((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).NoTable])) && aChampList.IndexOf(this.FmrChampSourceList[num3]) == -1)
+                    if ((!(TComponentHelper.get_Owner(this) is TmrModeleConso) || object.Equals(TComponentHelper.get_Owner(this.FmrChampSourceList[num3]), (object)((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).mrTableList[((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).NoTable])) && aChampList.IndexOf(this.FmrChampSourceList[num3]) == -1)
                         aChampList.Add(this.FmrChampSourceList[num3]);
                 }
             }
@@ -428,7 +428,7 @@ namespace mrChampConso
             // Turns each source's progress into one overall figure. Source FNoChamp adds 100
             // points, and the total is shared over the source count. With 4 sources, source index
             // 2 at position 50 gives (50 + 200) / 4 = 62.5 before it is converted to int.
-            this.FOnRafraichirValeurList((object)this, (int)Elrevia.Delphi.Units.System.Round((double)(aPosition + 100 * this.FNoChamp) / (double)this.FmrChampSourceList.Count));
+            this.FOnRafraichirValeurList(this, (int)Elrevia.Delphi.Units.System.Round((double)(aPosition + 100 * this.FNoChamp) / (double)this.FmrChampSourceList.Count));
         }
 
         public void ViderFormule()

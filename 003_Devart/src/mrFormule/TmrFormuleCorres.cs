@@ -109,7 +109,7 @@ namespace mrFormule
 			}
 			// Only a text constant is accepted, because the table name is resolved once here and
 			// not per row.
-			if (!((object)tmrFormule is TmrTexte))
+			if (!(tmrFormule is TmrTexte))
 			{
 				result.FElement1.Liberer();
 				tmrFormule.Liberer();

@@ -88,7 +88,7 @@ namespace mrModele {
             EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleIsTexteSQLAuto, Elrevia.Vcl.Units.SysUtils.BoolToStr(FIsTexteSQLAuto, true));
             EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleIsDistinct, Elrevia.Vcl.Units.SysUtils.BoolToStr(FIsDistinct, true));
             EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleIsChargement, Elrevia.Vcl.Units.SysUtils.BoolToStr(FIsChargement, true));
-            if ((object)this is mrModeleDW.TmrModeleDW) {
+            if (this is mrModeleDW.TmrModeleDW) {
                 EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleIsInclureSourceETL, Elrevia.Vcl.Units.SysUtils.BoolToStr(FIsInclureSourceETL, true));
             }
             EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleModeInsertion, Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TModeInsertionType), (int)FModeInsertion));

@@ -529,7 +529,7 @@ namespace mrModele {
             }
             // Under SVN the path is removed from SVN before the file is deleted, to the recycle
             // bin if the project says so.
-            if ((object)projet is mrProjetData.TmrProjetData && ((mrProjetData.TmrProjetData)(object)projet).IsSVN) {
+            if (projet is mrProjetData.TmrProjetData && ((mrProjetData.TmrProjetData)(object)projet).IsSVN) {
                 ((mrProjetData.TmrProjetData)(object)projet).SVNDelete(CheminModele());
             }
             mrCommun.Units.mrCommun.SupprimerFichier(CheminModele(), ProjetProprietaire().IsSupprimerDansCorbeille());
@@ -1001,7 +1001,7 @@ namespace mrModele {
                         if (champ.CalculType == mrConstante.TCalculType.cInterne) {
                             continue;
                         }
-                        if ((object)champ is mrChampConso.TmrChampConso) {
+                        if (champ is mrChampConso.TmrChampConso) {
                             mrChampConso.TmrChampConso champConso = (mrChampConso.TmrChampConso)(object)champ;
                             if (champConso.mrChampSourceList.Count != mrTableList.Count) {
                                 continue;
@@ -1054,7 +1054,7 @@ namespace mrModele {
                     mrChamp.TmrChamp champ = table.mrChampList[j];
                     if (champ.IsVisible) {
                         Elrevia.Vcl.TTreeNode noeud;
-                        if (!((object)champ is mrChampBI.TmrChampBI) || (object)((mrChampBI.TmrChampBI)(object)champ).GroupeParent == null) {
+                        if (!(champ is mrChampBI.TmrChampBI) || (object)((mrChampBI.TmrChampBI)(object)champ).GroupeParent == null) {
                             noeud = atv.Items.AddChildObject(noeudTable, champ.NomAvecDescriptionBDD(""), champ);
                         } else {
                             noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)((mrChampBI.TmrChampBI)(object)champ).GroupeParent.MyTag, champ.NomAvecDescriptionBDD(""), champ);
@@ -1174,7 +1174,7 @@ namespace mrModele {
                             if (!string.IsNullOrEmpty(erreurs)) {
                                 erreurs += "\r\n";
                             }
-                            if ((object)this is mrModeleFichier.TmrModeleFichier) {
+                            if (this is mrModeleFichier.TmrModeleFichier) {
                                 erreurs += Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansFichier, new object[] { champ.Nom, ((mrModeleFichier.TmrModeleFichier)(object)this).CheminFichier });
                             } else {
                                 erreurs += Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansTable, new object[] { champ.Nom, aTable.Nom });
@@ -1746,7 +1746,7 @@ namespace mrModele {
 
         public void RetablirInstantane(mrInstantane.TmrInstantane aInstantane) {
             for (int i = 0, n = aInstantane.mrUppletList.Count; i < n; i++) {
-                ((mrChampBI.TmrChampBI)(object)aInstantane.mrUppletList[i].Valeur1).mrChampSource = (mrChamp.TmrChamp)(object)aInstantane.mrUppletList[i].Valeur2;
+                ((mrChampBI.TmrChampBI)aInstantane.mrUppletList[i].Valeur1).mrChampSource = (mrChamp.TmrChamp)aInstantane.mrUppletList[i].Valeur2;
             }
             FDateDernierETL = aInstantane.DateDernierETL;
             FDateDernierETLOK = aInstantane.DateDernierETLOK;
@@ -1834,11 +1834,11 @@ namespace mrModele {
                 // A function marker without an opening or closing parenthesis raises an exception
                 // instead of being left in the text.
                 if (positionOuvrante == -1) {
-                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseOuvIntrouvableFonction, new object[] { (object)'@' }));
+                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseOuvIntrouvableFonction, new object[] { '@' }));
                 }
                 int positionFermante = mrCommun.Units.mrCommun.PositionCaractere(texte, ')', 1, 1, positionFonction);
                 if (positionFermante == -1) {
-                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseFerIntrouvableFonction, new object[] { (object)'@' }));
+                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseFerIntrouvableFonction, new object[] { '@' }));
                 }
                 string interieur = Elrevia.Vcl.Units.StrUtils.MidStr(texte, positionOuvrante + 1, positionFermante - positionOuvrante - 1);
                 texte = Elrevia.Vcl.Units.StrUtils.LeftStr(texte, positionFonction - 1)
@@ -1954,10 +1954,10 @@ namespace mrModele {
                     // the formula is rejected. The message depends on who owns the formula: a BI
                     // field, a filter, or anything else.
                     if ((object)((mrChampBI.TmrChampBI)(object)champ).mrChampSource == null && ((mrChampBI.TmrChampBI)(object)champ).CalculType == mrConstante.TCalculType.cInterne) {
-                        if ((object)aOwnerFormule is mrChampBI.TmrChampBI) {
+                        if (aOwnerFormule is mrChampBI.TmrChampBI) {
                             throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpTransformeInterditDansCalculBD, new object[] { champ.Nom, aOwnerFormule.Nom }));
                         }
-                        if ((object)aOwnerFormule is mrFiltre.TmrFiltre) {
+                        if (aOwnerFormule is mrFiltre.TmrFiltre) {
                             throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpTransformeInterditDansFiltre, new object[] { champ.Nom }));
                         }
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpTransformeInterditDansFormule, new object[] { champ.Nom, aFormule }));

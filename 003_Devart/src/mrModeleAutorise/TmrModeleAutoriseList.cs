@@ -7,7 +7,7 @@ namespace mrModeleAutorise
 
     internal TmrModeleAutorise GetItem(int Index)
     {
-      TmrModeleAutorise result =  (TmrModeleAutorise)(object) base.get_Items(Index);
+      TmrModeleAutorise result =  (TmrModeleAutorise)base.get_Items(Index);
       return result;
     }
 

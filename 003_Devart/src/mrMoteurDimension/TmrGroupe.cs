@@ -1236,7 +1236,7 @@ namespace mrMoteurDimension
 			
 			FIsVider = ((mrReport.TmrReport) (object) aOwner).IsVider;
 			
-			if (!((object) this is TmrMoteurDimension))
+			if (!(this is TmrMoteurDimension))
 				FmrEnregistrementList = new TmrEnregistrementList(FmrChampSelectList);
 			
 			FmrGroupeList = new TmrGroupeList();
@@ -1262,7 +1262,7 @@ namespace mrMoteurDimension
 		/// </summary>
 		public virtual void Liberer()
 		{
-			if (!((object) this is TmrMoteurDimension))
+			if (!(this is TmrMoteurDimension))
 				FmrEnregistrementList.Free();
 			FmrGroupeList.Liberer();
 			Free();
@@ -1399,10 +1399,10 @@ namespace mrMoteurDimension
 						count = count + FmrGroupeList[index].CountValeur(aCountIndic);
 					}
 					
-					if (((object) this is TmrMoteurDimension) && count == 0)
+					if ((this is TmrMoteurDimension) && count == 0)
 						count = 1;
 					
-					if (!((object) this is TmrMoteurDimension))
+					if (!(this is TmrMoteurDimension))
 					{
 						count = count + GetChampDimension(FNiveau).CountSousTotal * aCountIndic;
 					}
@@ -1435,7 +1435,7 @@ namespace mrMoteurDimension
 			int placeDimension;
 			TmrGroupe groupe;
 			
-			if (!((object) this is TmrMoteurDimension))
+			if (!(this is TmrMoteurDimension))
 				FmrEnregistrementList.Add(aEnregistrement);
 			
 			// placeDimension is the list position of the next level's field, with the same mapping

@@ -440,7 +440,7 @@ namespace mrProjet
           // Projects flagged IsChargeVide are left out, so they cannot be selected.
           if (!this[I].IsChargeVide)
           {
-            aComboBox.AddItem(this[I].NomAvecMySystem(), (Object) this[I]);
+            aComboBox.AddItem(this[I].NomAvecMySystem(), this[I]);
           }
 
           I++;
@@ -452,7 +452,7 @@ namespace mrProjet
       {
         // IndexOfObject gives -1 when the project is not in the list, which clears the selection.
         aComboBox.ItemIndex = aComboBox.Items.IndexOfObject
-          ((Object) aProjetSelected);
+          (aProjetSelected);
       }
       else
       {
@@ -475,11 +475,11 @@ namespace mrProjet
             // Unloaded projects are still listed, with a suffix, but are never checked.
             aCheckListBox.AddItem(
               String.Concat(this[I].NomAvecMySystem(), " ( Inaccessible - Non chargé )"), 
-              (Object) this[I]);
+              this[I]);
           }
           else
           {
-            aCheckListBox.AddItem(this[I].NomAvecMySystem(), (Object) this[I]);
+            aCheckListBox.AddItem(this[I].NomAvecMySystem(), this[I]);
             if (this[I].IsETL)
             {
               // Count - 1 is the item just added.

@@ -371,7 +371,7 @@ namespace mrReport
                         i = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier);
                         if (Elrevia.Delphi.Units.System.CompareStr(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomDossierDiffuse, i) == 0 && Elrevia.Delphi.Units.System.CompareStr(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomModele, ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele)) == 0)
                         {
-                            ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).Tag = (object) Elrevia.Vcl.VariantHelper.op_Implicit((sbyte) 1);
+                            ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).Tag = Elrevia.Vcl.VariantHelper.op_Implicit((sbyte) 1);
                             break;
                         }
 
@@ -412,7 +412,7 @@ namespace mrReport
                     return;
                 }
             }
-            else if ((object) aDimension.mrChampSource is mrChampReport.TmrChampReport && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource), a.aReportDetail))
+            else if (aDimension.mrChampSource is mrChampReport.TmrChampReport && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource), a.aReportDetail))
             {
                 return;
             }
@@ -423,7 +423,7 @@ namespace mrReport
                 b = new mrFiltreReport.TmrFiltreReport((System.ComponentModel.Component) a.aReportDetail);
                 // A filter on an aggregated source field goes to the HAVING group and takes that
                 // aggregation. All other filters go to the WHERE group.
-                if ((object) aDimension.mrChampSource != null && (object) aDimension.mrChampSource is mrChampReport.TmrChampReport && ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource).Agregation != 0)
+                if ((object) aDimension.mrChampSource != null && aDimension.mrChampSource is mrChampReport.TmrChampReport && ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource).Agregation != 0)
                 {
                     a.aGroupeParentHaving.mrFiltreList.Add(b);
                     b.mrGroupeParent = a.aGroupeParentHaving;

@@ -76,9 +76,9 @@ public partial class TmrReporting : mrComponent.TmrComponent
 					{
 						if (Elrevia.Delphi.Units.System.WStrCmp(Result, "") != 0)
 						{
-							Result = ((System.String)Result) + '\r' + '\n';
+							Result = Result + '\r' + '\n';
 						}
-						Result = (System.String)Result + FmrPageEntete.mrReportList[a].ErreurChargement;
+						Result = Result + FmrPageEntete.mrReportList[a].ErreurChargement;
 					}
 					a++;
 				} 
@@ -99,9 +99,9 @@ public partial class TmrReporting : mrComponent.TmrComponent
 						{
 							if (Elrevia.Delphi.Units.System.WStrCmp(Result, "") != 0)
 							{
-								Result = ((System.String)Result) + '\r' + '\n';
+								Result = Result + '\r' + '\n';
 							}
-							Result = (System.String)Result + FmrPageList[a].mrReportList[m].ErreurChargement;
+							Result = Result + FmrPageList[a].mrReportList[m].ErreurChargement;
 						}
 					}
 					a++;
@@ -337,7 +337,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		System.String Result = "";
 		// The path is the project's reporting folder, then the name, then cExtensionReporting.
 		// Example: folder "C:\R\" and name "Ventes" give "C:\R\Ventes" plus that extension.
-		Result = (System.String)aProjet.CheminReporting() + (System.String)aNom + (System.String)mrConstante.Units.mrConstante.cExtensionReporting;
+		Result = aProjet.CheminReporting() + aNom + mrConstante.Units.mrConstante.cExtensionReporting;
 		return Result;
 	}
 	public System.String GetFichierReporting(System.String aNouveauNom = "") 
@@ -1292,7 +1292,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				k++;
 				do {
-					resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
+					resultat = resultat + VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
 					i++;
 				} 
 				while (!(i == k));
@@ -1308,7 +1308,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				k++;
 				do {
-					resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
+					resultat = resultat + VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
 					i++;
 				} 
 				while (!(i == k));
@@ -1317,13 +1317,13 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		leListeFiltre.Free();
 		if (aReport.EtatType == mrConstante.TReportType.etTableau)
 		{
-			resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampIndicateurList);
+			resultat = resultat + VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampIndicateurList);
 		}
 		else
 		{
 			if (aReport.EtatType == mrConstante.TReportType.etListing)
 			{
-				resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampListingList);
+				resultat = resultat + VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampListingList);
 			}
 		}
 		leListe.zoneListe.Free();
@@ -1647,7 +1647,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			// filter and marks the reporting modified.
 			if (!i && !e)
 			{
-				Result = (System.String)Result + "- " + (System.String)Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZonesNonExistantes, new System.Object[]{aFiltre.Nom, aFiltre.Zone1, aFiltre.Zone2}) + '\r' + '\n';
+				Result = Result + "- " + Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZonesNonExistantes, new System.Object[]{aFiltre.Nom, aFiltre.Zone1, aFiltre.Zone2}) + '\r' + '\n';
 				aFiltre.IsActif = false;
 				Self.IsModified = true;
 			}
@@ -1655,7 +1655,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				if (!i)
 				{
-					Result = (System.String)Result + "- " + (System.String)Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone2}) + '\r' + '\n';
+					Result = Result + "- " + Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone2}) + '\r' + '\n';
 					aFiltre.IsActif = false;
 					Self.IsModified = true;
 				}
@@ -1663,7 +1663,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				{
 					if (!e)
 					{
-						Result = (System.String)Result + "- " + (System.String)Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone1}) + '\r' + '\n';
+						Result = Result + "- " + Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone1}) + '\r' + '\n';
 						aFiltre.IsActif = false;
 						Self.IsModified = true;
 					}
@@ -1716,7 +1716,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		}
 		if (m)
 		{
-			Result = (System.String)mrResourceString.Units.mrResourceString.rs_ChpDesactiveZoneInexistante + '\r' + '\n';
+			Result = mrResourceString.Units.mrResourceString.rs_ChpDesactiveZoneInexistante + '\r' + '\n';
 		}
 		return Result;
 	}
@@ -1725,7 +1725,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		System.String Result = "";
 		// Example: folder "D1" and model "M1" give "D1||M1"; the two split functions below reverse
 		// this.
-		Result = (System.String)dossier + "||" + (System.String)modele;
+		Result = dossier + "||" + modele;
 		return Result;
 	}
 	private static TmrModele GetModeleDossierModele(TmrReporting Self, System.String aNomDossierModele) 

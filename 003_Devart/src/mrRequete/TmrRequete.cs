@@ -137,7 +137,7 @@ namespace mrRequete
                 // Fields not owned by a TmrTable are not checked and never make the result false.
                 // An empty list returns true. The loop stops at the first field whose table is not
                 // in the query.
-                if ((object)TComponentHelper.get_Owner(aChampList[index2]) is TmrTable && this.FmrTableList.IndexOf(TComponentHelper.get_Owner(aChampList[index2])) == -1)
+                if (TComponentHelper.get_Owner(aChampList[index2]) is TmrTable && this.FmrTableList.IndexOf(TComponentHelper.get_Owner(aChampList[index2])) == -1)
                 {
                     flag = false;
                     break;

@@ -51,7 +51,7 @@ namespace mrTable
 		{
 			// A drop is accepted only from another list box with exactly one item selected, and
 			// never inside a TmrModeleConso.
-			if (!(Source is TListBox) || (Object.Equals((Object)Source, (Object)Sender))  || ((TListBox)Source).SelCount != 1 || TComponentHelper.get_Owner(this) is TmrModeleConso)
+			if (!(Source is TListBox) || (Object.Equals(Source, Sender))  || ((TListBox)Source).SelCount != 1 || TComponentHelper.get_Owner(this) is TmrModeleConso)
 			{
 				Accept=false;
 			}
@@ -74,7 +74,7 @@ namespace mrTable
 			i=LB.ItemAtPos(P, true);
 			if (i != -1)
 			{
-				((TControl)LB).Hint=((TmrChamp)(Object)LB.Items.get_Objects(LB.ItemAtPos(P, true))).HintProp;
+				((TControl)LB).Hint=((TmrChamp)LB.Items.get_Objects(LB.ItemAtPos(P, true))).HintProp;
 				Forms.Application.ActivateHint(Controls.Mouse.CursorPos);
 			}
 			else
@@ -314,7 +314,7 @@ namespace mrTable
 						{
 							if (M.mrChampBIList[i].mrChampSource != null)
 							{
-								if (Object.Equals((Object)TComponentHelper.get_Owner(M.mrChampBIList[i].mrChampSource), (Object)this))
+								if (Object.Equals(TComponentHelper.get_Owner(M.mrChampBIList[i].mrChampSource), this))
 								{
 									M.mrChampBIList[i].Supprimer();
 								}
@@ -331,7 +331,7 @@ namespace mrTable
 								M.mrChampBIList[i].RemplirChampSourceUtilise(CLU, true, true);
 								for (I2=0; I2 <= CLU.Count - 1; I2++)
 								{
-									if (Object.Equals((Object)TComponentHelper.get_Owner(CLU[I2]), (Object)this))
+									if (Object.Equals(TComponentHelper.get_Owner(CLU[I2]), this))
 									{
 										Delete=true;
 										break;
@@ -350,7 +350,7 @@ namespace mrTable
 				{
 					for (i=M.mrJointureList.Count - 1; i >= 0; i--)
 					{
-						if (Object.Equals((Object)M.mrJointureList[i].RetrouverTable1(), (Object)this) || Object.Equals((Object)M.mrJointureList[i].RetrouverTable2(), (Object)this))
+						if (Object.Equals(M.mrJointureList[i].RetrouverTable1(), this) || Object.Equals(M.mrJointureList[i].RetrouverTable2(), this))
 						{
 							M.mrJointureList[i].Supprimer();
 						}
@@ -360,7 +360,7 @@ namespace mrTable
 				{
 					for (i=M.mrLienVirtuelList.Count - 1; i >= 0; i--)
 					{
-						if (Object.Equals((Object)M.mrLienVirtuelList[i].RetrouverTable1(), (Object)this) || Object.Equals((Object)M.mrLienVirtuelList[i].RetrouverTable2(), (Object)this))
+						if (Object.Equals(M.mrLienVirtuelList[i].RetrouverTable1(), this) || Object.Equals(M.mrLienVirtuelList[i].RetrouverTable2(), this))
 						{
 							M.mrLienVirtuelList[i].Supprimer();
 						}
@@ -381,7 +381,7 @@ namespace mrTable
 			{
 				for (i=((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList.Count - 1; i >= 0; i--)
 				{
-					if (((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].IsGroupe && ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].mrChampSource != null && Object.Equals((Object)TComponentHelper.get_Owner(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].mrChampSource), (Object)this) && ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].GroupeHasElement())
+					if (((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].IsGroupe && ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].mrChampSource != null && Object.Equals(TComponentHelper.get_Owner(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].mrChampSource), this) && ((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].GroupeHasElement())
 					{
 						((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].mrChampSource.mrChampDestList.Remove(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i]);
 						((TmrModele)(object)TComponentHelper.get_Owner(this)).mrChampBIList[i].mrChampSource=null;

@@ -499,7 +499,7 @@ namespace raltaLia
 													// through a nonzero ParentFont has its font row
 													// removed, and its charset row is removed from
 													// FCharSets as well.
-													if (Self.NotHandledProperty(compName, PropList[I].Name) || Propty == TStringsType.stFonts && comp is TControl && TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "ParentFont") != null && TypInfo.GetOrdProp((object)comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "ParentFont")) != 0)
+													if (Self.NotHandledProperty(compName, PropList[I].Name) || Propty == TStringsType.stFonts && comp is TControl && TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "ParentFont") != null && TypInfo.GetOrdProp(comp, TypInfo.GetPropInfo(TObjectHelper.ClassInfo(DelphiSystem.GetMetaFromObject(comp)), "ParentFont")) != 0)
 													{
 														Self.RemoveSmartExcl(AStrings, compName, PropList[I].Name, Propty);
 														if (Propty == TStringsType.stFonts)
