@@ -556,10 +556,10 @@ public partial class TmrMasque
                     {
                         mrMasque.Units.mrMasque.mrMasqueList.Clear();
                         lRegistry.OpenKey(mrCommun.Units.mrCommun.GetKeyMasqueAffichage(), true);
-                        lRegistry.GetValueNames((Elrevia.Vcl.TStrings)lListeValeurs);
+                        lRegistry.GetValueNames(lListeValeurs);
                         {
                             // With no values under the key, stop3 is -1 and the loop adds nothing.
-                            System.Int32 stop3 = ((Elrevia.Vcl.TStrings)lListeValeurs).Count - 1;
+                            System.Int32 stop3 = lListeValeurs.Count - 1;
                             for (System.Int32 i = 0; i <= stop3; i += 1)
                             {
                                 // Each value under the key holds one neutral mask. Its local form
@@ -573,7 +573,7 @@ public partial class TmrMasque
                 }
                 finally
                 {
-                    ((Elrevia.Vcl.TStrings)lListeValeurs).Free();
+                    lListeValeurs.Free();
                     // This finally block runs even when a registry read throws. The exception then
                     // propagates past the flag assignment below, leaving it unset.
                     lRegistry.CloseKey();

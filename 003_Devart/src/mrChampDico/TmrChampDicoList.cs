@@ -122,9 +122,9 @@ namespace mrChampDico
 			I = 0;
 			while(I <= (Count - 1))
 			{
-				if (TComponentHelper.get_Owner((System.ComponentModel.Component)this[I]) == TComponentHelper.get_Owner(TComponentHelper.get_Owner((System.ComponentModel.Component)aChampBI)))
+				if (TComponentHelper.get_Owner(this[I]) == TComponentHelper.get_Owner(TComponentHelper.get_Owner(aChampBI)))
 				{
-					if (String.CompareOrdinal(this[I].NomTable, ((TmrTable)(TComponentHelper.get_Owner((System.ComponentModel.Component)aChampBI.mrChampSource))).Nom) == 0 || String.CompareOrdinal(this[I].NomTable, mrConstante.Units.mrConstante.cAll) == 0)
+					if (String.CompareOrdinal(this[I].NomTable, ((TmrTable)(TComponentHelper.get_Owner(aChampBI.mrChampSource))).Nom) == 0 || String.CompareOrdinal(this[I].NomTable, mrConstante.Units.mrConstante.cAll) == 0)
 					{
 						if (String.CompareOrdinal(this[I].NomSource, aChampBI.mrChampSource.Nom) == 0)
 						{

@@ -121,7 +121,7 @@ namespace mrChampReport
                                 // from a zone.
                                 if (!aIsReduireTaille)
                                 {
-                                    a.set_Values(mrConstante.Units.mrConstante.cCleFixer, ((TStrings)this.FValeurFixer).CommaText);
+                                    a.set_Values(mrConstante.Units.mrConstante.cCleFixer, this.FValeurFixer.CommaText);
                                 }
                             }
                             a.set_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew, Elrevia.Vcl.Units.SysUtils.BoolToStr(this.FIsAfficherElementSansValeur, false));
@@ -743,7 +743,7 @@ namespace mrChampReport
                             {
                                 if (!aIsReduireTaille)
                                 {
-                                    a.set_Values(mrConstante.Units.mrConstante.cCleFixer, ((TStrings)this.FValeurFixer).CommaText);
+                                    a.set_Values(mrConstante.Units.mrConstante.cCleFixer, this.FValeurFixer.CommaText);
                                 }
                             }
                             a.set_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew, Elrevia.Vcl.Units.SysUtils.BoolToStr(this.FIsAfficherElementSansValeur, false));

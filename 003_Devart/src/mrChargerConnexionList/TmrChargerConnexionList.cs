@@ -125,7 +125,7 @@ namespace mrChargerConnexionList
 
         internal mrConnexion.TmrConnexion TraiterConnexion(string aNomConnexion)
         {
-            mrConnexion.TmrConnexion Resultat = new mrConnexion.TmrConnexion((Component)FmrProjet, FmrProjet.mrConnSourceList, aNomConnexion, "", "");
+            mrConnexion.TmrConnexion Resultat = new mrConnexion.TmrConnexion(FmrProjet, FmrProjet.mrConnSourceList, aNomConnexion, "", "");
             string path = FCheminConnList + aNomConnexion + System.IO.Path.DirectorySeparatorChar + aNomConnexion + ".inf";
             // The connection is registered as the project's warehouse before it loads.
             // ParcourirDossier compares against mrConnDW while handling this same folder.
@@ -223,7 +223,7 @@ namespace mrChargerConnexionList
             if (Resultat)
             {
                 string NomCompleteFichier = aChem + aNom;
-                TXMLDocument XMLFichier = new TXMLDocument((Component)FmrProjet);
+                TXMLDocument XMLFichier = new TXMLDocument(FmrProjet);
                 XMLFichier.DOMVendor = XmlDom.GetDOMVendor(mrConstante.Units.mrConstante.cNomDOMVendor);
                 // The document is opened only to read the root element name and the loading flag.
                 // It is freed before the model reads the same file itself.

@@ -812,7 +812,7 @@ namespace mrComponent
         public static string ClassName(ComponentClass Self)
         {
             string ClassNameResult = default(string);
-            ClassNameResult = TObjectHelper.ClassName((ClassReference)Self);
+            ClassNameResult = TObjectHelper.ClassName(Self);
             return ClassNameResult;
         }
 
@@ -820,7 +820,7 @@ namespace mrComponent
         public static bool ClassNameIs(ComponentClass Self, string Name)
         {
             bool ClassNameIsResult = default(bool);
-            ClassNameIsResult = TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            ClassNameIsResult = TObjectHelper.ClassNameIs(Self, Name);
             return ClassNameIsResult;
         }
 
@@ -829,7 +829,7 @@ namespace mrComponent
         public static ClassReference ClassParent(ComponentClass Self)
         {
             ClassReference ClassParentResult = default(ClassReference);
-            ClassParentResult = TObjectHelper.ClassParent((ClassReference)Self);
+            ClassParentResult = TObjectHelper.ClassParent(Self);
             return ClassParentResult;
         }
 
@@ -837,7 +837,7 @@ namespace mrComponent
         public static Type ClassInfo(ComponentClass Self)
         {
             Type ClassInfoResult = default(Type);
-            ClassInfoResult = TObjectHelper.ClassInfo((ClassReference)Self);
+            ClassInfoResult = TObjectHelper.ClassInfo(Self);
             return ClassInfoResult;
         }
 
@@ -845,7 +845,7 @@ namespace mrComponent
         public static bool InheritsFrom(ComponentClass Self, ClassReference AClass)
         {
             bool InheritsFromResult = default(bool);
-            InheritsFromResult = TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            InheritsFromResult = TObjectHelper.InheritsFrom(Self, AClass);
             return InheritsFromResult;
         }
 
@@ -853,7 +853,7 @@ namespace mrComponent
         public static System.Reflection.MemberInfo MethodAddress(ComponentClass Self, string AName)
         {
             System.Reflection.MemberInfo MethodAddressResult = default(System.Reflection.MemberInfo);
-            MethodAddressResult = TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            MethodAddressResult = TObjectHelper.MethodAddress(Self, AName);
             return MethodAddressResult;
         }
 
@@ -861,7 +861,7 @@ namespace mrComponent
         public static string MethodName(ComponentClass Self, System.Reflection.MemberInfo ACode)
         {
             string MethodNameResult = default(string);
-            MethodNameResult = TObjectHelper.MethodName((ClassReference)Self, ACode);
+            MethodNameResult = TObjectHelper.MethodName(Self, ACode);
             return MethodNameResult;
         }
 
@@ -931,7 +931,7 @@ namespace mrComponent
 
             protected internal virtual void UpdateRegistry(bool Register, string ClassID, string ProgID)
             {
-                TComponentHelper.UpdateRegistry((ClassReference)this, Register, ClassID, ProgID);
+                TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
             }
 
             /// <summary>

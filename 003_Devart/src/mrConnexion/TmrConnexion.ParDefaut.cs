@@ -643,7 +643,7 @@ namespace mrConnexion
                 FIsUniDAC, ReferenceEquals(this, ((TmrProjet)Elrevia.Vcl.TComponentHelper.get_Owner(this)).mrConnDW));
             // Must run after the defaults are written, since it reads the Password value that was
             // just set.
-            FMotDePasseCrypte = mrCommun.Units.mrCommun.CrypterMotDePasse(((TStrings)FParametre).get_Values(mrConstante.Units.mrConstante.cClePassword));
+            FMotDePasseCrypte = mrCommun.Units.mrCommun.CrypterMotDePasse(FParametre.get_Values(mrConstante.Units.mrConstante.cClePassword));
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace mrConnexion
 							// '/'-separated segment chooses between this model list and another
 							// connection.
 							mrCommun.Units.mrCommun.DonnerListeMot('/',LModele.mrTableList[ii].Nom,ref L_a);
-							LNom=((Elrevia.Vcl.TStrings)L_a).get_Strings(0);
+							LNom=L_a.get_Strings(0);
 							if(Elrevia.Delphi.Units.System.CompareStr(LNom,"DW")==0)
 								{
 								for(i=0;i<=mrModeleList.Count-1;i++)
@@ -57,7 +57,7 @@ namespace mrConnexion
 							}
 						}
 					}
-				((Elrevia.Vcl.TStrings)L_a).Free();
+				L_a.Free();
 				}
 		public  string GetFichierConnexion()
 				{
@@ -291,12 +291,12 @@ namespace mrConnexion
 				Elrevia.Vcl.TStringList LResultat = new Elrevia.Vcl.TStringList();
 				for(i=0;i<=LChampList.Count-1;i++)
 					{
-					((Elrevia.Vcl.TStrings)LResultat).Add(LChampList[i].Nom);
+					LResultat.Add(LChampList[i].Nom);
 					}
 				// CommaText quotes names that contain spaces, commas or quotes.
-				LResult=((Elrevia.Vcl.TStrings)LResultat).CommaText;
+				LResult=LResultat.CommaText;
 				LChampList.Liberer();
-				((Elrevia.Vcl.TStrings)LResultat).Free();
+				LResultat.Free();
 				return LResult;
 				}
 		public  Elrevia.Vcl.TTreeNode CreerNoeud(Elrevia.Vcl.TTreeView atv,bool aVisible)

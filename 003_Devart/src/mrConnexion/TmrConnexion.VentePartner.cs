@@ -125,14 +125,14 @@ namespace mrConnexion
                         string Nom = OleVariantHelper.op_Implicit(XMLDomTable["nom"]);
                         if (aIsRafraichirListeTable)
                         {
-                            for (int iNomTable = 0; iNomTable < ((TStrings)FNomTableList).Count; iNomTable++)
+                            for (int iNomTable = 0; iNomTable < FNomTableList.Count; iNomTable++)
                             {
                                 // A matching table name is replaced in place by its display name
                                 // from the file, so after this pass the list holds display names
                                 // rather than table names.
-                                if (Elrevia.Delphi.Units.System.CompareStr(StripTableQuotes(((TStrings)FNomTableList).get_Strings(iNomTable)), Fichier) == 0)
+                                if (Elrevia.Delphi.Units.System.CompareStr(StripTableQuotes(FNomTableList.get_Strings(iNomTable)), Fichier) == 0)
                                 {
-                                    ((TStrings)FNomTableList).set_Strings(iNomTable, Nom);
+                                    FNomTableList.set_Strings(iNomTable, Nom);
                                 }
                             }
                         }

@@ -459,7 +459,7 @@ namespace mrConnexion
 		/// These fields are assigned after the chained constructor has run, so the values set here
 		/// are the ones in effect.
 		/// </summary>
-		public TmrConnexion(System.ComponentModel.Component aOwner, TmrConnexionList aList, System.String aNom, System.String aCoucheDBExpress, System.String aPilote) : this(aOwner, (TmrList) aList)
+		public TmrConnexion(System.ComponentModel.Component aOwner, TmrConnexionList aList, System.String aNom, System.String aCoucheDBExpress, System.String aPilote) : this(aOwner, aList)
 		{
 			FParametre = new TStringList();
 			FMotDePasseCrypte = "";

@@ -320,7 +320,7 @@ namespace mrFiltre
 			TmrFiltreList lListe;
 			if (aFiltreGroupe == null || aFiltreGroupe.mrFiltreList.Count == 0)
 				return this;
-			lRacine = ((object)ClassType() as GroupeClassInfo).CreateInstance(aOwner, (TmrFiltreGroupe)null, FNom) as TmrFiltreGroupe;
+			lRacine = ((object)ClassType() as GroupeClassInfo).CreateInstance(aOwner, null, FNom) as TmrFiltreGroupe;
 			FmrGroupeParent = lRacine;
 			lRacine.FmrFiltreList.Add(this);
 			FNom = lRacine.NouveauNomGroupe();

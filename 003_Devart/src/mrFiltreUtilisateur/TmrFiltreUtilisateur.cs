@@ -96,7 +96,7 @@ namespace mrFiltreUtilisateur
 			this.IsNot = aFiltreUtilisateur.IsNot;
 			this.mrChamp = aFiltreUtilisateur.mrChamp;
 			this.Operateur = aFiltreUtilisateur.Operateur;
-			((TStrings)this.Valeur1).CommaText = ((TStrings)aFiltreUtilisateur.Valeur1).CommaText;
+			this.Valeur1.CommaText = aFiltreUtilisateur.Valeur1.CommaText;
 			this.Valeur2 = aFiltreUtilisateur.Valeur2;
 			// Set again after the property assignments, so the copy's load state is the default
 			// whatever those setters did.

@@ -859,38 +859,38 @@ namespace mrFormatCellule {
 
         [TMethodAttribute(4u)]
         public static string ClassName(ClassHandle Self) {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethodAttribute(4u)]
         public static bool ClassNameIs(ClassHandle Self, [In] string Name) {
-            return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethodAttribute(4u)]
         [return: TAliasTypeAttribute(typeof(ClassReference))]
         public static ClassReference ClassParent(ClassHandle Self) {
-            return TObjectHelper.ClassParent((ClassReference)Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethodAttribute(4u)]
         public static Type ClassInfo(ClassHandle Self) {
-            return TObjectHelper.ClassInfo((ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethodAttribute(4u)]
         public static bool InheritsFrom(ClassHandle Self, ClassReference AClass) {
-            return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethodAttribute(4u)]
         public static System.Reflection.MemberInfo MethodAddress(ClassHandle Self, [In] string AName) {
-            return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethodAttribute(4u)]
         public static string MethodName(ClassHandle Self, System.Reflection.MemberInfo ACode) {
-            return TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName) {

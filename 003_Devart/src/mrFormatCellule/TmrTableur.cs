@@ -17,7 +17,7 @@ namespace mrFormatCellule
     public TmrTableur(mrOwnerFiltre.TmrOwnerFiltre aReport)
     {
       //Original: Create(aReport: mrOwnerFiltre.TmrOwnerFiltre)
-      TComponentHelper.Create(this,(System.ComponentModel.Component)aReport);
+      TComponentHelper.Create(this,aReport);
     }
     
     /// <summary>

@@ -24,7 +24,7 @@ namespace mrFormule
       // no case here, mrIsNull among them, throws rs_CasNonPrevu, which is why BonType1 handles
       // mrIsNull first.
       TChampType Result;
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrAbs:
           Result = TChampType.ftmrNumerique;
@@ -492,7 +492,7 @@ namespace mrFormule
     {
       // Null rules per function. The previous-row variant is used only for mrPreviousRecord.
       bool Result;
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         // These three turn a null argument into a value (0, true, or length 0), so they are never
         // null themselves.
@@ -528,7 +528,7 @@ namespace mrFormule
     {
       TChampType TypeElement1;
       bool Result;
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrNot:
           Result = ! this.FElement1.ResultatBooleen(aNoLigne);
@@ -598,7 +598,7 @@ namespace mrFormule
       Elrevia.Delphi.TDateTime Result;
       string TexteElement1;
 
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrDateOf:
           Result = DateUtils.DateOf(this.FElement1.ResultatDateTime(aNoLigne));
@@ -753,7 +753,7 @@ namespace mrFormule
       double Result;
     
 
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrAbs:
           // ERREUR does not fit in double (valeur max du double +1.79769e308)
@@ -932,7 +932,7 @@ namespace mrFormule
     {
       string Result;
       Elrevia.Delphi.TDateTime DateTime1;
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrBoolToStr:
           // With false as second argument, BoolToStr gives "-1" for true and "0" for false, not
@@ -1034,7 +1034,7 @@ namespace mrFormule
     {
       TChampType TypeElement1;
       bool Result;
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrNot:
           Result = ! this.FElement1.ResultatPrecedentBooleen(aNoLigne);
@@ -1099,7 +1099,7 @@ namespace mrFormule
       Elrevia.Delphi.TDateTime Result;
       string TexteElement1;
 
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrDateOf:
           Result = DateUtils.DateOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
@@ -1230,7 +1230,7 @@ namespace mrFormule
     public override double ResultatPrecedentNumerique(TmrNoLigne aNoLigne)
     {
       double Result;
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrAbs:
             // ERREUR does not fit in double (valeur max du double +1.79769e308)
@@ -1387,7 +1387,7 @@ namespace mrFormule
     {
       string Result;
       Elrevia.Delphi.TDateTime DateTime1;
-      switch ((TmrTypeFormule) this.FType)
+      switch (this.FType)
       {
         case TmrTypeFormule.mrBoolToStr:
           Result = Elrevia.Vcl.Units.SysUtils.BoolToStr(this.FElement1.ResultatPrecedentBooleen(aNoLigne), false);

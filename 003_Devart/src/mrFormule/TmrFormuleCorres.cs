@@ -119,7 +119,7 @@ namespace mrFormule
 			trouve = false;
 			// The project is reached as the fourth owner up from this formula, and that owner must
 			// be a TmrProjet.
-			mrTableCorres.TmrTableCorresList corresList = ((mrProjet.TmrProjet)(object)Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)result))))).mrTableCorresList;
+			mrTableCorres.TmrTableCorresList corresList = ((mrProjet.TmrProjet)(object)Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(result))))).mrTableCorresList;
 			for (no = 0; no <= corresList.Count - 1; no++)
 			{
 				// Names are matched case-insensitively, and the first matching table wins.
@@ -137,9 +137,9 @@ namespace mrFormule
 			// FNameList and FValueList are parallel: index i of one matches index i of the other.
 			result.FNameList = new Elrevia.Vcl.TStringList();
 			result.FValueList = new Elrevia.Vcl.TStringList();
-			for (no = 0; no <= ((Elrevia.Vcl.TStrings)result.FmrTableCorres.Valeur).Count - 1; no++)
+			for (no = 0; no <= result.FmrTableCorres.Valeur.Count - 1; no++)
 			{
-				result.FNameList.Add(((Elrevia.Vcl.TStrings)result.FmrTableCorres.Valeur).get_Names(no));
+				result.FNameList.Add(result.FmrTableCorres.Valeur.get_Names(no));
 			}
 			// Sorting must happen before FValueList is filled, and Find relies on the sorted order
 			// to binary-search the names.
@@ -147,9 +147,9 @@ namespace mrFormule
 			result.FValeurParDefaut = result.FmrTableCorres.ValeurParDefaut;
 			// Values are read by name, so with duplicate names every copy gets the value of the
 			// first entry in the table.
-			for (no = 0; no <= ((Elrevia.Vcl.TStrings)result.FNameList).Count - 1; no++)
+			for (no = 0; no <= result.FNameList.Count - 1; no++)
 			{
-				result.FValueList.Add(((Elrevia.Vcl.TStrings)result.FmrTableCorres.Valeur).get_Values(((Elrevia.Vcl.TStrings)result.FNameList).get_Strings(no)));
+				result.FValueList.Add(result.FmrTableCorres.Valeur.get_Values(result.FNameList.get_Strings(no)));
 			}
 			return result;
 		}
@@ -178,7 +178,7 @@ namespace mrFormule
 			{
 				if (FNameList.Find("", ref i))
 				{
-					ResultatTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+					ResultatTexteRet = FValueList.get_Strings(i);
 				}
 				else
 				{
@@ -196,7 +196,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrTexte : 
 						if (FNameList.Find(FElement1.ResultatTexte(aNoLigne), ref i))
 						{
-							ResultatTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -208,7 +208,7 @@ namespace mrFormule
 						// for false.
 						if (FNameList.Find(SysUtils.BoolToStr(FElement1.ResultatBooleen(aNoLigne), false), ref i))
 						{
-							ResultatTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -218,7 +218,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrNumerique : 
 						if (FNameList.Find(SysUtils.FloatToStr(FElement1.ResultatNumerique(aNoLigne)), ref i))
 						{
-							ResultatTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -228,7 +228,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrDateTime : 
 						if (FNameList.Find(SysUtils.DateTimeToStr(FElement1.ResultatDateTime(aNoLigne)), ref i))
 						{
-							ResultatTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -238,7 +238,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrDate : 
 						if (FNameList.Find(SysUtils.DateToStr(FElement1.ResultatDateTime(aNoLigne)), ref i))
 						{
-							ResultatTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -248,7 +248,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrTime : 
 						if (FNameList.Find(SysUtils.TimeToStr(FElement1.ResultatDateTime(aNoLigne)), ref i))
 						{
-							ResultatTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -271,7 +271,7 @@ namespace mrFormule
 			{
 				if (FNameList.Find("", ref i))
 				{
-					ResultatPrecedentTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+					ResultatPrecedentTexteRet = FValueList.get_Strings(i);
 				}
 				else
 				{
@@ -285,7 +285,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrTexte : 
 						if (FNameList.Find(FElement1.ResultatPrecedentTexte(aNoLigne), ref i))
 						{
-							ResultatPrecedentTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatPrecedentTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -295,7 +295,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrBooleen : 
 						if (FNameList.Find(SysUtils.BoolToStr(FElement1.ResultatPrecedentBooleen(aNoLigne), false), ref i))
 						{
-							ResultatPrecedentTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatPrecedentTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -305,7 +305,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrNumerique : 
 						if (FNameList.Find(SysUtils.FloatToStr(FElement1.ResultatPrecedentNumerique(aNoLigne)), ref i))
 						{
-							ResultatPrecedentTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatPrecedentTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -315,7 +315,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrDateTime : 
 						if (FNameList.Find(SysUtils.DateTimeToStr(FElement1.ResultatPrecedentDateTime(aNoLigne)), ref i))
 						{
-							ResultatPrecedentTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatPrecedentTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -325,7 +325,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrDate : 
 						if (FNameList.Find(SysUtils.DateToStr(FElement1.ResultatPrecedentDateTime(aNoLigne)), ref i))
 						{
-							ResultatPrecedentTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatPrecedentTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -335,7 +335,7 @@ namespace mrFormule
 					case mrConstante.TChampType.ftmrTime : 
 						if (FNameList.Find(SysUtils.TimeToStr(FElement1.ResultatPrecedentDateTime(aNoLigne)), ref i))
 						{
-							ResultatPrecedentTexteRet = ((Elrevia.Vcl.TStrings)FValueList).get_Strings(i);
+							ResultatPrecedentTexteRet = FValueList.get_Strings(i);
 						}
 						else
 						{
@@ -373,16 +373,16 @@ namespace mrFormule
 		public override void Liberer()
 		{
 			FElement1.Liberer();
-			((Elrevia.Vcl.TStrings)FNameList).Free();
-			((Elrevia.Vcl.TStrings)FValueList).Free();
+			FNameList.Free();
+			FValueList.Free();
 			base.Liberer();
 		}
 
 		public override void Supprimer()
 		{
 			FElement1.Supprimer();
-			((Elrevia.Vcl.TStrings)FNameList).Free();
-			((Elrevia.Vcl.TStrings)FValueList).Free();
+			FNameList.Free();
+			FValueList.Free();
 			base.Supprimer();
 		}
 

@@ -91,7 +91,7 @@ namespace mrIBConnection
         try
         {
           tIBTable.IndexDefs.Update();
-          for (num = 0; num < ((TCollection)tIBTable.IndexDefs).Count; num++)
+          for (num = 0; num < tIBTable.IndexDefs.Count; num++)
           {
             // Walks the queue backwards so Delete does not shift entries still to be visited. The
             // break lets each database index satisfy at most one queued field.
@@ -273,12 +273,12 @@ namespace mrIBConnection
     {
       this.FIBDatabase.Close();
       this.FIBDatabase.LoginPrompt = false;
-      this.FIBDatabase.DatabaseName = ((TStrings)aParametre).get_Values("Database");
-      this.FIBDatabase.Params.set_Values("user_name", ((TStrings)aParametre).get_Values("User_name"));
-      this.FIBDatabase.Params.set_Values("password", ((TStrings)aParametre).get_Values("Password"));
-      if (!string.IsNullOrEmpty(((TStrings)aParametre).get_Values("SQLDialect")))
+      this.FIBDatabase.DatabaseName = aParametre.get_Values("Database");
+      this.FIBDatabase.Params.set_Values("user_name", aParametre.get_Values("User_name"));
+      this.FIBDatabase.Params.set_Values("password", aParametre.get_Values("Password"));
+      if (!string.IsNullOrEmpty(aParametre.get_Values("SQLDialect")))
       {
-        this.FIBDatabase.SQLDialect = SysUtils.StrToInt(((TStrings)aParametre).get_Values("SQLDialect"));
+        this.FIBDatabase.SQLDialect = SysUtils.StrToInt(aParametre.get_Values("SQLDialect"));
       }
     }
 
@@ -339,7 +339,7 @@ namespace mrIBConnection
         tIBTable.GetIndexNames(tStrings);
         if (!aIsToutSupprimer)
         {
-          for (num = 0; num < ((TCollection)tIBTable.IndexDefs).Count; num++)
+          for (num = 0; num < tIBTable.IndexDefs.Count; num++)
           {
             for (int num2 = 0; num2 < aModele.mrChampBIList.Count; num2++)
             {

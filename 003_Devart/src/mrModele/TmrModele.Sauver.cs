@@ -66,7 +66,7 @@ namespace mrModele {
         /// "#13#10" and "#9". The model is then no longer modified.
         /// </summary>
         public void Sauver() {
-            Elrevia.Vcl.TXMLDocument document = new Elrevia.Vcl.TXMLDocument((System.ComponentModel.Component)this);
+            Elrevia.Vcl.TXMLDocument document = new Elrevia.Vcl.TXMLDocument(this);
             document.DOMVendor = Elrevia.Vcl.Units.XmlDom.GetDOMVendor(mrConstante.Units.mrConstante.cNomDOMVendor);
             document.Active = true;
             document.Options = document.Options | Elrevia.Vcl.TXMLDocOptions.doNodeAutoIndent;
@@ -117,16 +117,16 @@ namespace mrModele {
             if (mrCommun.Units.mrCommun.GetIsDataAndCo()) {
                 EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleChampDeleteInsert, (object)FmrChampDeleteInsert != null ? FmrChampDeleteInsert.NomSQL : "");
                 EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleOperateurDeleteInsert, Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TFiltreOperateurType), (int)FOperateurDeleteInsert));
-                EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleValeurDeleteInsert, ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText);
+                EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleValeurDeleteInsert, FValeurDeleteInsert.CommaText);
                 EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleValeurDeleteInsert2, FValeurDeleteInsert2);
                 EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleIsTexteAutomatiqueDeleteInsert, Elrevia.Vcl.Units.SysUtils.BoolToStr(FIsTexteAutomatiqueDeleteInsert, true));
                 EcrireNoeud(racine, mrConstante.Units.mrConstante.cCleTexteDeleteInsert, FTexteDeleteInsert);
             }
             Elrevia.Vcl.IXMLNode noeudTraduction = racine.AddChild(mrConstante.Units.mrConstante.cCleTraduction, -1);
-            for (int i = 0, n = ((Elrevia.Vcl.TStrings)FmrTraductionList).Count; i < n; i++) {
+            for (int i = 0, n = FmrTraductionList.Count; i < n; i++) {
                 Elrevia.Vcl.IXMLNode traduction = noeudTraduction.AddChild(mrConstante.Units.mrConstante.cCleTraduction, -1);
-                traduction[mrConstante.Units.mrConstante.cCleId] = ((Elrevia.Vcl.TStrings)FmrTraductionList).get_Names(i);
-                traduction[mrConstante.Units.mrConstante.cCleValeur] = ((Elrevia.Vcl.TStrings)FmrTraductionList).get_ValueFromIndex(i);
+                traduction[mrConstante.Units.mrConstante.cCleId] = FmrTraductionList.get_Names(i);
+                traduction[mrConstante.Units.mrConstante.cCleValeur] = FmrTraductionList.get_ValueFromIndex(i);
             }
             if (mrCommun.Units.mrCommun.SauverXMLDocument(document, CheminModele())) {
                 FIsModified = false;
@@ -211,10 +211,10 @@ namespace mrModele {
                 }
                 resultat += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererFROM(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, aIsAvecIndentation, connexion, champsFrom, jointures);
                 resultat += mrGenerateurSQL.TmrGenerateurSQL.ClassGenererWHERE(mrGenerateurSQL.TmrGenerateurSQL.GeneratorMetaclass.emq, aTableDisponibleList, aIsAvecIndentation, jointures, FmrFiltreWhere, null, null, null);
-                if (isAgrege && ((Elrevia.Vcl.TStrings)groupBy).Count > 0) {
+                if (isAgrege && groupBy.Count > 0) {
                     resultat += "GROUP BY " + finLigne;
-                    for (int i = 0, n = ((Elrevia.Vcl.TStrings)groupBy).Count; i < n; i++) {
-                        resultat += tabulation + ((Elrevia.Vcl.TStrings)groupBy).get_Strings(i);
+                    for (int i = 0, n = groupBy.Count; i < n; i++) {
+                        resultat += tabulation + groupBy.get_Strings(i);
                         if (i != n - 1) {
                             resultat += ", ";
                         }
@@ -230,7 +230,7 @@ namespace mrModele {
                 champs.Free();
                 champsFrom.Free();
                 jointures.Free();
-                ((Elrevia.Vcl.TStrings)groupBy).Free();
+                groupBy.Free();
             }
             return resultat;
         }

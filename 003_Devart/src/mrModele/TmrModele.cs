@@ -25,7 +25,7 @@ namespace mrModele {
         /// The model's owner is its connection, and the connection's owner is the project.
         /// </summary>
         private object ComposantProjet() {
-            return Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this));
+            return Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(this));
         }
 
         private mrProjet.TmrProjet ProjetProprietaire() {
@@ -33,7 +33,7 @@ namespace mrModele {
         }
 
         private mrConnexion.TmrConnexion ConnexionProprietaire() {
-            return (mrConnexion.TmrConnexion)(object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this);
+            return (mrConnexion.TmrConnexion)(object)Elrevia.Vcl.TComponentHelper.get_Owner(this);
         }
 
         internal string GetNomTableSQLAvecDelim() {
@@ -48,10 +48,10 @@ namespace mrModele {
             // returned without delimiters.
             if ((object)connDW != null && connDW.IsAS400()) {
                 Elrevia.Vcl.TStringList parametres = new Elrevia.Vcl.TStringList();
-                ((Elrevia.Vcl.TStrings)parametres).CommaText = connDW.ParametreCommaText;
+                parametres.CommaText = connDW.ParametreCommaText;
                 string bibliotheque = mrConnexion.TmrConnexion.ClassGetBibliothequeAS400(mrConnexion.TmrConnexion.ConnexionClass.sharedInstance, connDW.IsUniDAC, parametres);
                 nomTable = connDW.AjouterDelimTable(bibliotheque) + "/" + nomTable;
-                ((Elrevia.Vcl.TStrings)parametres).Free();
+                parametres.Free();
             }
             return nomTable;
         }
@@ -62,7 +62,7 @@ namespace mrModele {
         }
 
         internal string GetValeurDeleteInsertCommaText() {
-            return ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText;
+            return FValeurDeleteInsert.CommaText;
         }
 
         internal bool GetIsProprietaireModified() {
@@ -264,8 +264,8 @@ namespace mrModele {
         }
 
         internal void SetValeurDeleteInsertCommaText(string Value) {
-            if (IsDifferent(((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText, Value)) {
-                ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = Value;
+            if (IsDifferent(FValeurDeleteInsert.CommaText, Value)) {
+                FValeurDeleteInsert.CommaText = Value;
                 SetIsModified(false);
             }
         }
@@ -405,7 +405,7 @@ namespace mrModele {
         /// A light model keeps only its BI field list; tables, joins, virtual links and requests
         /// are never created.
         /// </summary>
-        public TmrModele(System.ComponentModel.Component aOwner, TmrModeleList aList, string aNom, bool aIsLight) : base(aOwner, (mrComponent.TmrList)aList, aNom) {
+        public TmrModele(System.ComponentModel.Component aOwner, TmrModeleList aList, string aNom, bool aIsLight) : base(aOwner, aList, aNom) {
             FIsLight = aIsLight;
             FmrChampBIList = new mrChampBI.TmrChampBIList();
             if (!FIsLight) {
@@ -479,7 +479,7 @@ namespace mrModele {
             if ((object)FmrRequeteList != null) {
                 FmrRequeteList.Liberer();
             }
-            ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).Free();
+            FValeurDeleteInsert.Free();
             base.Liberer();
         }
 
@@ -982,7 +982,7 @@ namespace mrModele {
             atv.Items.BeginUpdate();
             try {
                 if (aIsAVider) {
-                    ((Elrevia.Vcl.TCustomTreeView)atv).ClearSelection(false);
+                    atv.ClearSelection(false);
                     atv.Items.Clear();
                 }
                 // Tags are cleared first because a field in a group is placed under its group's
@@ -1009,7 +1009,7 @@ namespace mrModele {
                             bool isTransforme = false;
                             for (int j = 0, ns = champConso.mrChampSourceList.Count; j < ns; j++) {
                                 var source = champConso.mrChampSourceList[j];
-                                if (!((mrTableDW.TmrTableDW)(object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)source)).mrModeleSource.IsChargement && ((mrChampBI.TmrChampBI)(object)source).mrChampBIPere.CalculType == mrConstante.TCalculType.cInterne) {
+                                if (!((mrTableDW.TmrTableDW)(object)Elrevia.Vcl.TComponentHelper.get_Owner(source)).mrModeleSource.IsChargement && ((mrChampBI.TmrChampBI)(object)source).mrChampBIPere.CalculType == mrConstante.TCalculType.cInterne) {
                                     isTransforme = true;
                                     break;
                                 }
@@ -1040,11 +1040,11 @@ namespace mrModele {
 
         public void RemplirTreeViewChampSource(Elrevia.Vcl.TTreeView atv) {
             atv.Items.BeginUpdate();
-            ((Elrevia.Vcl.TCustomTreeView)atv).ClearSelection(false);
+            atv.ClearSelection(false);
             atv.Items.Clear();
             for (int i = 0, n = mrTableList.Count; i < n; i++) {
                 mrTable.TmrTable table = mrTableList[i];
-                Elrevia.Vcl.TTreeNode noeudTable = atv.Items.AddObject((Elrevia.Vcl.TTreeNode)null, table.Alias, table);
+                Elrevia.Vcl.TTreeNode noeudTable = atv.Items.AddObject(null, table.Alias, table);
                 noeudTable.ImageIndex = table.ImageIndex();
                 noeudTable.SelectedIndex = table.ImageIndex();
                 for (int j = 0, nc = table.mrChampList.Count; j < nc; j++) {
@@ -1122,10 +1122,10 @@ namespace mrModele {
                     if (index == -1) {
                         aTable.mrChampList.Add(champsBase[i]);
                         champsBase[i].List = aTable.mrChampList;
-                        if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
+                        if (!aIsETL && (object)panTable.Parent != null) {
                             lbChamp.Items.AddObject(champsBase[i].Nom, champsBase[i]);
                             lbChamp.Constraints.MaxHeight = (Elrevia.Vcl.TConstraintSize)((int)lbChamp.Constraints.MaxHeight + lbChamp.ItemHeight);
-                            ((Elrevia.Vcl.TControl)panTable).Height = ((Elrevia.Vcl.TControl)panTable).Height + lbChamp.ItemHeight;
+                            panTable.Height = panTable.Height + lbChamp.ItemHeight;
                         }
                         SetIsModified(true);
                     } else {
@@ -1156,7 +1156,7 @@ namespace mrModele {
                                 }
                                 sources.Free();
                             }
-                            if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
+                            if (!aIsETL && (object)panTable.Parent != null) {
                                 for (int j = lbChamp.Items.Count - 1; j >= 0; j--) {
                                     if (object.Equals(lbChamp.Items.get_Objects(j), champ)) {
                                         lbChamp.Items.Delete(j);
@@ -1185,7 +1185,7 @@ namespace mrModele {
                 // Fields are then moved into the order the database returns them.
                 for (int i = 0, n = champsBase.Count; i < n; i++) {
                     aTable.mrChampList.Move(aTable.mrChampList.IndexOfNom(champsBase[i].Nom, false), i);
-                    if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
+                    if (!aIsETL && (object)panTable.Parent != null) {
                         int index = lbChamp.Items.IndexOf(champsBase[i].Nom);
                         if (index != -1) {
                             lbChamp.Items.Move(index, i);
@@ -1223,8 +1223,8 @@ namespace mrModele {
                     noeud = atv.Items.AddChildObject(aNodeParent, Nom, this);
                 }
             }
-            noeud.ImageIndex = ImageIndex(((Elrevia.Vcl.TControl)atv).Name);
-            noeud.SelectedIndex = SelectedIndex(((Elrevia.Vcl.TControl)atv).Name);
+            noeud.ImageIndex = ImageIndex(atv.Name);
+            noeud.SelectedIndex = SelectedIndex(atv.Name);
             if (aIsVisible) {
                 noeud.MakeVisible();
                 noeud.Selected = true;
@@ -1451,10 +1451,10 @@ namespace mrModele {
             // syntax's library separator, and both parts are delimited.
             if (aIsPrefixeBibliotheque && connDW.IsAS400()) {
                 Elrevia.Vcl.TStringList parametres = new Elrevia.Vcl.TStringList();
-                ((Elrevia.Vcl.TStrings)parametres).CommaText = connDW.ParametreCommaText;
+                parametres.CommaText = connDW.ParametreCommaText;
                 string bibliotheque = mrConnexion.TmrConnexion.ClassGetBibliothequeAS400(mrConnexion.TmrConnexion.ConnexionClass.sharedInstance, connDW.IsUniDAC, parametres);
                 nomTable = connDW.AjouterDelimTable(bibliotheque) + connDW.SyntaxeSQL.SeparateurBiblioAS400 + connDW.AjouterDelimTable(nomTable);
-                ((Elrevia.Vcl.TStrings)parametres).Free();
+                parametres.Free();
             }
             return nomTable;
         }
@@ -1651,7 +1651,7 @@ namespace mrModele {
                 for (int i = 0, n = aChampList.Count; i < n; i++) {
                     mrChamp.TmrChamp champLie;
                     if ((object)aChampList[i].mrChampSource != null) {
-                        if (mrLienVirtuelList.HasChampLied(aChampList[i].mrChampSource) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChampList[i].mrChampSource)) == -1) {
+                        if (mrLienVirtuelList.HasChampLied(aChampList[i].mrChampSource) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(aChampList[i].mrChampSource)) == -1) {
                             champLie = ChercherChampLieDisponible(this, aTableDisponibleList, aChampList[i].mrChampSource);
                             if ((object)champLie != null) {
                                 aChampList[i].mrChampSource = champLie;
@@ -1670,17 +1670,17 @@ namespace mrModele {
                             references.Add(correspondances[j].Value);
                         }
                         Elrevia.Delphi.TObjectHelper.Free(expression);
-                        for (int j = 0, nr = ((Elrevia.Vcl.TStrings)references).Count; j < nr; j++) {
-                            string reference = ((Elrevia.Vcl.TStrings)references).get_Strings(j);
+                        for (int j = 0, nr = references.Count; j < nr; j++) {
+                            string reference = references.get_Strings(j);
                             mrChamp.TmrChamp champ = GetChampByNomTableNomChamp(reference);
-                            if ((object)champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champ)) == -1) {
+                            if ((object)champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(champ)) == -1) {
                                 champLie = ChercherChampLieDisponible(this, aTableDisponibleList, champ);
                                 if ((object)champLie != null) {
                                     aChampList[i].TexteFormule = Elrevia.Vcl.Units.SysUtils.StringReplace(aChampList[i].TexteFormule, reference, champLie.GetNomChampComplet(), RemplacerTout);
                                 }
                             }
                         }
-                        ((Elrevia.Vcl.TStrings)references).Free();
+                        references.Free();
                     }
                 }
             }
@@ -1730,7 +1730,7 @@ namespace mrModele {
         /// field-to-source pair, so a temporary change can be undone with RetablirInstantane.
         /// </summary>
         public mrInstantane.TmrInstantane SaisirInstantane(bool aIsInclureCoupleDestSource) {
-            mrInstantane.TmrInstantane instantane = new mrInstantane.TmrInstantane((System.ComponentModel.Component)this);
+            mrInstantane.TmrInstantane instantane = new mrInstantane.TmrInstantane(this);
             instantane.IsModified = FIsModified;
             instantane.DateDernierETL = FDateDernierETL;
             instantane.DateDernierETLOK = FDateDernierETLOK;
@@ -1782,7 +1782,7 @@ namespace mrModele {
             // and reset its ETL dates. The snapshot taken just before is restored right after, so
             // interpreting a formula leaves both unchanged.
             try {
-                champTest = new mrChampBI.TmrChampBI((System.ComponentModel.Component)aModele, (mrChamp.TmrChampList)aModele.mrChampBIList, "Test", (mrChampBI.TmrChampBI)null);
+                champTest = new mrChampBI.TmrChampBI(aModele, aModele.mrChampBIList, "Test", null);
             } finally {
                 aModele.RetablirInstantane(instantane);
                 instantane.Liberer();
@@ -1855,7 +1855,7 @@ namespace mrModele {
             // zero them for a filter that exists only while the load runs.
             Elrevia.Delphi.TDateTime dateDernierETL = FDateDernierETL;
             Elrevia.Delphi.TDateTime dateDernierETLOK = FDateDernierETLOK;
-            FmrFiltreDeleteInsert = new mrFiltre.TmrFiltre((System.ComponentModel.Component)this);
+            FmrFiltreDeleteInsert = new mrFiltre.TmrFiltre(this);
             // For insertion, the filter targets the source column so it applies to the extraction
             // query. For deletion, or when the field has no source, it targets the BI field
             // itself, that is, the column of the destination table.
@@ -1869,8 +1869,8 @@ namespace mrModele {
             FDateDernierETLOK = dateDernierETLOK;
             // FValeurDeleteInsert is sorted and free of duplicates, so the filter receives its
             // values in sorted order.
-            for (int i = 0, n = ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).Count; i < n; i++) {
-                FmrFiltreDeleteInsert.Valeur1.Add(((Elrevia.Vcl.TStrings)FValeurDeleteInsert).get_Strings(i));
+            for (int i = 0, n = FValeurDeleteInsert.Count; i < n; i++) {
+                FmrFiltreDeleteInsert.Valeur1.Add(FValeurDeleteInsert.get_Strings(i));
             }
             FmrFiltreDeleteInsert.Valeur2 = FValeurDeleteInsert2;
             FDateDernierETL = dateDernierETL;
@@ -1885,7 +1885,7 @@ namespace mrModele {
             // root is kept in FmrAncienRacine so LibererFiltreDeleteInsert can unwrap it.
             if (FmrFiltreWhere.OperateurLogique == mrConstante.TOperateurLogique.opOu) {
                 FmrAncienRacine = FmrFiltreWhere;
-                FmrFiltreWhere = new mrFiltre.TmrFiltreGroupe((System.ComponentModel.Component)this, (mrFiltre.TmrFiltreGroupe)null, FmrFiltreWhere.NouveauNomGroupe());
+                FmrFiltreWhere = new mrFiltre.TmrFiltreGroupe(this, (mrFiltre.TmrFiltreGroupe)null, FmrFiltreWhere.NouveauNomGroupe());
                 FmrFiltreWhere.mrFiltreList.Add(FmrAncienRacine);
                 FmrAncienRacine.mrGroupeParent = FmrFiltreWhere;
             } else {
@@ -2346,7 +2346,7 @@ namespace mrModele {
         private static bool IsChampDisponible(mrTable.TmrTableList aTableDisponibleList, mrChamp.TmrChamp aChamp) {
             bool resultat = true;
             if (aChamp.IsChampSource()) {
-                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChamp)) == -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(aChamp)) == -1) {
                     resultat = false;
                 }
             } else if ((object)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource != null) {
@@ -2381,7 +2381,7 @@ namespace mrModele {
             mrChamp.TmrChampList champsLies = new mrChamp.TmrChampList();
             aModele.mrLienVirtuelList.GetChampLiedList(champsLies, aChamp);
             for (int i = 0, n = champsLies.Count; i < n; i++) {
-                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champsLies[i])) != -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(champsLies[i])) != -1) {
                     resultat = champsLies[i];
                     break;
                 }

@@ -293,7 +293,7 @@ namespace mrModeleDW
             bool result = false;
             for (int i = 0; i < aChampPere.mrChampBIFilsList.Count; i++)
             {
-                if (object.Equals(TComponentHelper.get_Owner((Component)aChampPere.mrChampBIFilsList[i]), aTable))
+                if (object.Equals(TComponentHelper.get_Owner(aChampPere.mrChampBIFilsList[i]), aTable))
                 {
                     result = true;
                     break;

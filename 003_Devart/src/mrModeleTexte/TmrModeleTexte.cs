@@ -98,14 +98,14 @@ namespace mrModeleTexte {
 			Elrevia.Delphi.Units.System.CloseFile(LFichier);
 			Elrevia.Delphi.Units.System.IOTest();
 			mrCommun.Units.mrCommun.DonnerListeMot(Separateur, ls, ref LOrigine);
-			for (I = 0; I <= ((Elrevia.Vcl.TStrings)LOrigine).Count - 1; I++) {
+			for (I = 0; I <= LOrigine.Count - 1; I++) {
 				// Without a header, fields are numbered from 1. Three columns give rs_Chp + "1",
 				// "2" and "3".
 				if (LigneLibelle == -1) {
-					((Elrevia.Vcl.TStrings)LDonnees).Add(string.Concat(mrResourceString.Units.mrResourceString.rs_Chp, Elrevia.Vcl.Units.SysUtils.IntToStr(I + 1)));
+					LDonnees.Add(string.Concat(mrResourceString.Units.mrResourceString.rs_Chp, Elrevia.Vcl.Units.SysUtils.IntToStr(I + 1)));
 				}
 				else {
-					((Elrevia.Vcl.TStrings)LDonnees).Add(((Elrevia.Vcl.TStrings)LOrigine).get_Strings(I));
+					LDonnees.Add(LOrigine.get_Strings(I));
 				}
 			}
 			// Only names taken from the file go through the class's renaming, never the generated
@@ -113,12 +113,12 @@ namespace mrModeleTexte {
 			if (LigneLibelle > -1) {
 				ClassRenommerChampSourceModeleFichier(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrModeleTexteClassInfo, LDonnees);
 			}
-			for (I = 0; I <= ((Elrevia.Vcl.TStrings)LDonnees).Count - 1; I++) {
+			for (I = 0; I <= LDonnees.Count - 1; I++) {
 				// Every field is created as alphanumeric with size 50, whatever the file holds.
-				aChampList.Add(new mrChamp.TmrChamp(aOwner, aChampList, ((Elrevia.Vcl.TStrings)LDonnees).get_Strings(I), mrConstante.TChampType.ftmrTexte, 50));
+				aChampList.Add(new mrChamp.TmrChamp(aOwner, aChampList, LDonnees.get_Strings(I), mrConstante.TChampType.ftmrTexte, 50));
 			}
-			((Elrevia.Vcl.TStrings)LOrigine).Free();
-			((Elrevia.Vcl.TStrings)LDonnees).Free();
+			LOrigine.Free();
+			LDonnees.Free();
 		}
 		
 		public override string DonnerChampList() {
@@ -149,18 +149,18 @@ namespace mrModeleTexte {
 			Elrevia.Delphi.Units.System.IOTest();
 			mrCommun.Units.mrCommun.DonnerListeMot(Separateur, ls, ref LOrigine);
 			if (LigneLibelle == -1) {
-				for (I = 0; I <= ((Elrevia.Vcl.TStrings)LOrigine).Count - 1; I++) {
-					((Elrevia.Vcl.TStrings)LDonnees).Add(string.Concat(mrResourceString.Units.mrResourceString.rs_Chp, Elrevia.Vcl.Units.SysUtils.IntToStr(I + 1)));
+				for (I = 0; I <= LOrigine.Count - 1; I++) {
+					LDonnees.Add(string.Concat(mrResourceString.Units.mrResourceString.rs_Chp, Elrevia.Vcl.Units.SysUtils.IntToStr(I + 1)));
 				}
 				// CommaText joins the names with commas and quotes any name that contains spaces
 				// or commas.
-				result = ((Elrevia.Vcl.TStrings)LDonnees).CommaText;
+				result = LDonnees.CommaText;
 			}
 			else {
-				result = ((Elrevia.Vcl.TStrings)LOrigine).CommaText;
+				result = LOrigine.CommaText;
 			}
-			((Elrevia.Vcl.TStrings)LDonnees).Free();
-			((Elrevia.Vcl.TStrings)LOrigine).Free();
+			LDonnees.Free();
+			LOrigine.Free();
 			return result;
 		}
 		

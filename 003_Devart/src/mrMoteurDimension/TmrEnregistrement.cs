@@ -1055,44 +1055,44 @@ namespace mrMoteurDimension
         [TMethod(4)]
         public static string ClassName(EnregistrementFactory Self)
         {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(4)]
         public static bool ClassNameIs(EnregistrementFactory Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethod(4)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(EnregistrementFactory Self)
         {
-            return TObjectHelper.ClassParent((ClassReference)Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(4)]
         public static Type ClassInfo(EnregistrementFactory Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(4)]
         public static bool InheritsFrom(EnregistrementFactory Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(4)]
         public static MemberInfo MethodAddress(EnregistrementFactory Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(4)]
         public static string MethodName(EnregistrementFactory Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName)

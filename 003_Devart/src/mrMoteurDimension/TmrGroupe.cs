@@ -356,10 +356,10 @@ namespace mrMoteurDimension
 				//Ajout des éléments sans valeur
 				if ((champ.Tri >= TTriType.tFixeSansAjout && champ.Tri <= TTriType.tFixeAjoutFin) && champ.IsAfficherElementSansValeur)
 				{
-					for (index = 0; index <= ((Elrevia.Vcl.TStrings) champ.ValeurFixer).Count - 1; index++)
+					for (index = 0; index <= champ.ValeurFixer.Count - 1; index++)
 					{
-						if (FmrGroupeList.GetByOccurence(((Elrevia.Vcl.TStrings) champ.ValeurFixer).get_Strings(index)) == null)
-							FmrGroupeList.Insert(index, new TmrGroupe(FmrReport, FMoteur, FNiveau + 1, ((Elrevia.Vcl.TStrings) champ.ValeurFixer).get_Strings(index), this, FmrChampSelectList));
+						if (FmrGroupeList.GetByOccurence(champ.ValeurFixer.get_Strings(index)) == null)
+							FmrGroupeList.Insert(index, new TmrGroupe(FmrReport, FMoteur, FNiveau + 1, champ.ValeurFixer.get_Strings(index), this, FmrChampSelectList));
 					}
 				}
 				
@@ -2465,38 +2465,38 @@ namespace mrMoteurDimension
 		
 		public static string ClassName(GroupeClassRef Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
 		public static bool ClassNameIs(GroupeClassRef Self, [System.Runtime.InteropServices.In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[return: Elrevia.Delphi.TAliasTypeAttribute(typeof(Elrevia.Delphi.ClassReference))]
 		public static Elrevia.Delphi.ClassReference ClassParent(GroupeClassRef Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
 		public static System.Type ClassInfo(GroupeClassRef Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
 		public static bool InheritsFrom(GroupeClassRef Self, Elrevia.Delphi.ClassReference AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference) Self, AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		public static MemberInfo MethodAddress(GroupeClassRef Self, [System.Runtime.InteropServices.In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		public static string MethodName(GroupeClassRef Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([System.Runtime.InteropServices.In] string AName)
@@ -2589,7 +2589,7 @@ namespace mrMoteurDimension
 						throw new System.Exception("Calcul impossible car aucune connexion n'est définie");
 					}
 					
-					valeur = Units.mrMoteurDimension.CalculatriceAvanceeBD((mrProjet.TmrProjet) (object) Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) Self.FmrReport), holder.aEnregistrement, aIndicateur);
+					valeur = Units.mrMoteurDimension.CalculatriceAvanceeBD((mrProjet.TmrProjet) (object) Elrevia.Vcl.TComponentHelper.get_Owner(Self.FmrReport), holder.aEnregistrement, aIndicateur);
 				}
 			}
 			

@@ -329,7 +329,7 @@ namespace mrMoteurDimension
       else
       {
         //cas particulier où mono-groupe EC, par exemple 3 Ind mais pas de ligne, il y a un groupe df Total par ligne donc il faut forcer le GenererSxT
-        vmrGroupe = FmrGroupeList.GetByOccurence(GetChampDimension(FNiveau + 1).GetValeurTexte((mrChamp.TmrNoLigne)null));
+        vmrGroupe = FmrGroupeList.GetByOccurence(GetChampDimension(FNiveau + 1).GetValeurTexte(null));
         if (vmrGroupe != null) //cas des résultats vides
           vmrGroupe.DonnerPlaceSousTotalMoteurFrere(aPlaceCurseur, aAgreg, aChampDim, aIndexTotalLigneList, aIndexTotalColonneList);
       }
@@ -1186,8 +1186,8 @@ namespace mrMoteurDimension
 
           for (i = 0; i <= FmrChampRuptureList.Count - 1; i++)
           {
-            FmrTotalCroiseArray[(int)aAgreg - 1][FmrChampRuptureList[i].PlaceDansRequete] = FmrChampRuptureList[i].GetValeurTexte((mrChamp.TmrNoLigne)null);
-            FmrTotalCroiseArray[(int)aAgreg - 1].set_ValeurBis(FmrChampRuptureList[i].PlaceDansRequete, FmrChampRuptureList[i].GetValeurTexte((mrChamp.TmrNoLigne)null));
+            FmrTotalCroiseArray[(int)aAgreg - 1][FmrChampRuptureList[i].PlaceDansRequete] = FmrChampRuptureList[i].GetValeurTexte(null);
+            FmrTotalCroiseArray[(int)aAgreg - 1].set_ValeurBis(FmrChampRuptureList[i].PlaceDansRequete, FmrChampRuptureList[i].GetValeurTexte(null));
           }
         }
 

@@ -65,7 +65,7 @@ namespace mrMoteurDimension
             int _tmp2 = FmrNoeudFixerV4List.Count - 1;
             for (int i = 0;i<=_tmp2;i++)
             {
-                Result.FmrNoeudFixerV4List.Add(FmrNoeudFixerV4List[i].Clone((Component)Result));
+                Result.FmrNoeudFixerV4List.Add(FmrNoeudFixerV4List[i].Clone(Result));
             }
             return Result;
         }
@@ -215,7 +215,7 @@ namespace mrMoteurDimension
                 }
                 // The new node is owned by its parent node, the same as in Clone and
                 // AjouterOccurrenceVide.
-                _with4.FmrNoeudFixerV4List.Add(new TmrNoeudFixerV4((Component)_with4, NvxTexte, NvxNiveau));
+                _with4.FmrNoeudFixerV4List.Add(new TmrNoeudFixerV4(_with4, NvxTexte, NvxNiveau));
             }
             _with3.Free();
         }
@@ -245,7 +245,7 @@ namespace mrMoteurDimension
         {
             if (FNiveau < aDernierNiveau && FmrNoeudFixerV4List.Count == 0)
             {
-                FmrNoeudFixerV4List.Add(new TmrNoeudFixerV4((Component)this, "", FNiveau + 1));
+                FmrNoeudFixerV4List.Add(new TmrNoeudFixerV4(this, "", FNiveau + 1));
             }
             // The recursion stops at aDernierNiveau - 1, because those children are already at the
             // last level and need nothing added.

@@ -385,7 +385,7 @@ namespace mrORAConnection
 					// match exactly, in upper case.
 					if (System.String.CompareOrdinal(Table.FieldDefs[Cpt].Name, "ROWID") != 0)
 					{
-						aChampList.Add(new mrChamp.TmrChamp((System.ComponentModel.Component) aOwner, aChampList, Table.FieldDefs[Cpt].Name, mrCommun.Units.mrCommun.AffecterTypeChamp(Table.FieldDefs[Cpt].DataType), Table.FieldDefs[Cpt].Size));
+						aChampList.Add(new mrChamp.TmrChamp(aOwner, aChampList, Table.FieldDefs[Cpt].Name, mrCommun.Units.mrCommun.AffecterTypeChamp(Table.FieldDefs[Cpt].DataType), Table.FieldDefs[Cpt].Size));
 					}
 				}
 			}

@@ -387,7 +387,7 @@ namespace mrReport
 			}
 			champsFiltre.Free();
 			champsFiltre = new TmrChampList();
-			((TmrFiltreGroupe)Self.mrFiltreWhere).GetChampSourceUtiliseList(state.TableList, champsFiltre);
+			Self.mrFiltreWhere.GetChampSourceUtiliseList(state.TableList, champsFiltre);
 			for (int index = 0; index <= champsFiltre.Count - 1; index++)
 			{
 				if (result.IndexOf(champsFiltre[index]) == -1)

@@ -55,7 +55,7 @@ namespace mrReport
 			// checks it for null, so it is not freed a second time.
 			if (Value)
 			{
-				((TStrings)FCommentaire).Free();
+				FCommentaire.Free();
 				FCommentaire = null;
 			}
 		}
@@ -424,7 +424,7 @@ namespace mrReport
 		/// </summary>
 		public override void Liberer()
 		{
-			((TStrings)FNomZoneListingList).Free();
+			FNomZoneListingList.Free();
 			FmrChampBIList.Free();
 			// The eight field lists are checked for null because Supprimer releases them and sets
 			// them to null. Liberer can therefore run after Supprimer.
@@ -475,7 +475,7 @@ namespace mrReport
 			{
 				FmrFormatReportArray[DispositionCelluleType].Liberer();
 			}
-			((TStrings)FNomSlicerList).Free();
+			FNomSlicerList.Free();
 			if (FSparklineProprieteLigne != null)
 			{
 				FSparklineProprieteLigne.Liberer();
@@ -484,16 +484,16 @@ namespace mrReport
 			{
 				FSparklineProprieteColonne.Liberer();
 			}
-			((TStrings)FValeurSelectionned).Free();
+			FValeurSelectionned.Free();
 			FmrSousReportList.Liberer();
 			// The comment list may already be null, either after SetIsLoaded(true) or from
 			// construction.
 			if (FCommentaire != null)
 			{
-				((TStrings)FCommentaire).Free();
+				FCommentaire.Free();
 			}
 			FmrTitreList.Liberer();
-			((TStrings)FNomFeuilleDetailList).Free();
+			FNomFeuilleDetailList.Free();
 			base.Liberer();
 		}
 		

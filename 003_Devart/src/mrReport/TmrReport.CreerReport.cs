@@ -410,19 +410,19 @@ namespace mrReport {
                                 if (_ListingState.ChpCheckedList[ichpList].CalculType == mrConstante.TCalculType.cBDD)
                                     _ListingState.Enregistrement[ichpList] = ComputeAdvancedAggregate(ref _ListingState, this, _ListingState.ChpCheckedList[ichpList], ichpList, _AgregationType);
                                 else
-                                    _ListingState.Enregistrement[ichpList] = _ListingState.ChpCheckedList[ichpList].GetValeurTexte((mrChamp.TmrNoLigne)null);
+                                    _ListingState.Enregistrement[ichpList] = _ListingState.ChpCheckedList[ichpList].GetValeurTexte(null);
                             }
                             else
                                 if (_AgregationType == mrConstante.TAgregationType.aSomme || ((_AgregationType == mrConstante.TAgregationType.aDefaut) && (_ListingState.ChpCheckedList[ichpList].Agregation == mrConstante.TAgregationType.aSomme))) {
-                                    mrMoteurDimension.TmrGroupe.ClassCalculerSomme((mrMoteurDimension.TmrGroupe.GroupeClassRef)mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour, true);
+                                    mrMoteurDimension.TmrGroupe.ClassCalculerSomme(mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour, true);
                                 }
                                 else
                                     if (_AgregationType == mrConstante.TAgregationType.aMoyenne || ((_AgregationType == mrConstante.TAgregationType.aDefaut) && (_ListingState.ChpCheckedList[ichpList].Agregation == mrConstante.TAgregationType.aMoyenne))) {
-                                        mrMoteurDimension.TmrGroupe.ClassCalculerMoyenne((mrMoteurDimension.TmrGroupe.GroupeClassRef)mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour, true);
+                                        mrMoteurDimension.TmrGroupe.ClassCalculerMoyenne(mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour, true);
                                     }
                                     else
                                         if (_AgregationType == mrConstante.TAgregationType.aNombreDe || ((_AgregationType == mrConstante.TAgregationType.aDefaut) && (_ListingState.ChpCheckedList[ichpList].Agregation == mrConstante.TAgregationType.aNombreDe))) {
-                                            mrMoteurDimension.TmrGroupe.ClassCalculerNombreDe((mrMoteurDimension.TmrGroupe.GroupeClassRef)mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour, true);
+                                            mrMoteurDimension.TmrGroupe.ClassCalculerNombreDe(mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour, true);
                                         }
                                         else
                                             if (_AgregationType == mrConstante.TAgregationType.aNombreDeSansDoublon || ((_AgregationType == mrConstante.TAgregationType.aDefaut) && (_ListingState.ChpCheckedList[ichpList].Agregation == mrConstante.TAgregationType.aNombreDeSansDoublon))) {
@@ -433,11 +433,11 @@ namespace mrReport {
                                             }
                                             else
                                                 if (_AgregationType == mrConstante.TAgregationType.aMaximum || ((_AgregationType == mrConstante.TAgregationType.aDefaut) && (_ListingState.ChpCheckedList[ichpList].Agregation == mrConstante.TAgregationType.aMaximum))) {
-                                                    mrMoteurDimension.TmrGroupe.ClassCalculerMaximum((mrMoteurDimension.TmrGroupe.GroupeClassRef)mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour);
+                                                    mrMoteurDimension.TmrGroupe.ClassCalculerMaximum(mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour);
                                                 }
                                                 else
                                                     if (_AgregationType == mrConstante.TAgregationType.aMinimum || ((_AgregationType == mrConstante.TAgregationType.aDefaut) && (_ListingState.ChpCheckedList[ichpList].Agregation == mrConstante.TAgregationType.aMinimum))) {
-                                                        mrMoteurDimension.TmrGroupe.ClassCalculerMinimum((mrMoteurDimension.TmrGroupe.GroupeClassRef)mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour);
+                                                        mrMoteurDimension.TmrGroupe.ClassCalculerMinimum(mrMoteurDimension.TmrMoteurDimension.MoteurDimensionFactory.Instance, _ListingState.Enregistrement, _ListingState.aEnregistrementList, ichpList, _ListingState.ChpCheckedList[ichpList].TypeChampRetour);
                                                     }
                         }
                     }

@@ -409,13 +409,13 @@ namespace mrReport
 		private static void LoadReportFields([System.Runtime.InteropServices.In] TmrReport Self, [System.Runtime.InteropServices.In] ref DrillFlagsState a, Elrevia.Vcl.TStringList SL)
 		{
 			int lintC = 0;
-			int lintDernier = ((Elrevia.Vcl.TStrings)SL).Count - 1;
+			int lintDernier = SL.Count - 1;
 			for (int lintIndex = 0; lintIndex <= lintDernier; lintIndex++)
 			{
 				a.ChampReport = new mrChampReport.TmrChampReport(Self);
 				try
 				{
-					a.ChampReport.ChargerViaCommentaire(a.aTableur, ((Elrevia.Vcl.TStrings)SL).get_Strings(lintIndex), a.HasDrillLigne, a.HasDrillColonne, a.IsCreerZoneParChamp);
+					a.ChampReport.ChargerViaCommentaire(a.aTableur, SL.get_Strings(lintIndex), a.HasDrillLigne, a.HasDrillColonne, a.IsCreerZoneParChamp);
 					// In web output, unsupported features are switched to a supported setting or
 					// turned off. Each adds one line to incompatibiliteWeb and unchecks the field.
 					if (mrFormatCellule.Units.mrFormatCellule.QuelTableur() == mrConstante.TTableurType.tWeb)
@@ -464,7 +464,7 @@ namespace mrReport
 						// cTailleNomZoneMax.
 						if (a.ChampReport.IsChecked)
 						{
-							a.ChampReport.NomZoneListing = ((Elrevia.Vcl.TStrings)Self.FNomZoneListingList).get_Strings(lintC);
+							a.ChampReport.NomZoneListing = Self.FNomZoneListingList.get_Strings(lintC);
 							lintC++;
 						}
 						else if (string.IsNullOrEmpty(a.ChampReport.NomZoneListing))

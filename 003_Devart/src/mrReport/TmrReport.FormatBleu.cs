@@ -32,7 +32,7 @@ namespace mrReport
 			// The walk starts here. Because the loop is a do-while, this first disposition is
 			// always formatted. rnpSparklineLigne must have a higher ordinal than rnpLigneValeur,
 			// or the stop test is never met and the index runs past the array.
-			global::mrFormatCellule.TDispositionCelluleType i = (global::mrFormatCellule.TDispositionCelluleType)global::mrFormatCellule.TDispositionCelluleType.rnpLigneValeur;
+			global::mrFormatCellule.TDispositionCelluleType i = global::mrFormatCellule.TDispositionCelluleType.rnpLigneValeur;
 			do
 			{
 				// The byte cast turns the disposition into its ordinal, which is the array index.
@@ -49,77 +49,77 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahCentre;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahCentre;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahCentre;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahCentre;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					// All nine indicator dispositions are right-aligned. The mask switch below
 					// gives all of them the decimal numeric mask.
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahDroite;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahDroite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahCentre;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahCentre;
 						break;
 					// The two listing rows and rnpCellule are the only dispositions left at
 					// ahStandard.
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahStandard;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahStandard;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahStandard;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahStandard;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahStandard;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahStandard;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.AlignementHorizontal = (global::mrConstante.TAlignementHorzType)mrConstante.TAlignementHorzType.ahGauche;
+						afc.AlignementHorizontal = mrConstante.TAlignementHorzType.ahGauche;
 						break;
 					// A disposition outside these cases keeps the value already in its slot. The
 					// same holds for every switch below.
@@ -128,8 +128,8 @@ namespace mrReport
 				}
 				// Vertical centring, horizontal orientation with DegreOrientation 0, and the font
 				// family are the same for all dispositions. Size, colour and style vary below.
-				afc.AlignementVertical = (global::mrConstante.TAlignementVertType)mrConstante.TAlignementVertType.avCentre;
-				afc.Orientation = (global::mrConstante.TOrientationType)mrConstante.TOrientationType.oHorizontale;
+				afc.AlignementVertical = mrConstante.TAlignementVertType.avCentre;
+				afc.Orientation = mrConstante.TOrientationType.oHorizontale;
 				afc.DegreOrientation = 0;
 				afc.Police.Name = "Arial";
 				// Font colour goes with the background set further down. Every disposition whose
@@ -140,71 +140,71 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
 						// The crossed subtotal has a 6043158 background, hence white text, unlike
 						// the row and column indicator subtotals.
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
 						// The indicator row and column totals keep black text on 13995347. Only
 						// the crossed totals and total-of-subtotal indicators switch to white.
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.Police.Color = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clBlack;
+						afc.Police.Color = global::Elrevia.Vcl.TColor.clBlack;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
 						// Same number as the background of rnpLigneTotal, rnpColonneTotal and
@@ -307,10 +307,10 @@ namespace mrReport
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
@@ -319,10 +319,10 @@ namespace mrReport
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
@@ -337,7 +337,7 @@ namespace mrReport
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
@@ -346,16 +346,16 @@ namespace mrReport
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
@@ -367,7 +367,7 @@ namespace mrReport
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)global::Elrevia.Vcl.TFontStyles.fsBold;
+						afc.Police.Style = global::Elrevia.Vcl.TFontStyles.fsBold;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
 						afc.Police.Style = (global::Elrevia.Vcl.TFontStyles)0;
@@ -394,7 +394,7 @@ namespace mrReport
 						afc.CouleurFond = (global::Elrevia.Vcl.TColor)4072463;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						afc.CouleurFond = global::Elrevia.Vcl.TColor.clWindow;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
 						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
@@ -406,10 +406,10 @@ namespace mrReport
 						afc.CouleurFond = (global::Elrevia.Vcl.TColor)4072463;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						afc.CouleurFond = global::Elrevia.Vcl.TColor.clWindow;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.CouleurFond = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
 						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
@@ -439,19 +439,19 @@ namespace mrReport
 						afc.CouleurFond = (global::Elrevia.Vcl.TColor)6043158;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWhite;
+						afc.CouleurFond = global::Elrevia.Vcl.TColor.clWhite;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
 						afc.CouleurFond = (global::Elrevia.Vcl.TColor)13995347;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						afc.CouleurFond = global::Elrevia.Vcl.TColor.clWindow;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						afc.CouleurFond = global::Elrevia.Vcl.TColor.clWindow;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.CouleurFond = (global::Elrevia.Vcl.TColor)global::Elrevia.Vcl.TColor.clWindow;
+						afc.CouleurFond = global::Elrevia.Vcl.TColor.clWindow;
 						break;
 					default:
 						break;
@@ -550,77 +550,77 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
 						// Row and column labels, rnpCellule and the filter-break dispositions have
 						// no line on any side.
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
 						// rnpLigne2Listing has no top, side or inner vertical line. Its inner
 						// horizontal and bottom lines stay epbFine.
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.BordureHaut = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureHaut = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					default:
 						break;
@@ -628,73 +628,73 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.BordureInterneHorizontal = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneHorizontal = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					default:
 						break;
@@ -702,73 +702,73 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.BordureBas = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureBas = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					default:
 						break;
@@ -776,73 +776,73 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.BordureGauche = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureGauche = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					default:
 						break;
@@ -850,73 +850,73 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.BordureInterneVertical = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureInterneVertical = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					default:
 						break;
@@ -924,73 +924,73 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbFine;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbFine;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.BordureDroite = (global::mrConstante.TEpaisseurBordureType)mrConstante.TEpaisseurBordureType.epbAucune;
+						afc.BordureDroite = mrConstante.TEpaisseurBordureType.epbAucune;
 						break;
 					default:
 						break;
@@ -1001,73 +1001,73 @@ namespace mrReport
 				switch ((int)i)
 				{
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneValeur:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneSsTotal:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneTotal:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigneLibelle:
-						afc.IsBordureActive = (bool)false;
+						afc.IsBordureActive = false;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneValeur:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneSsTotal:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneTotal:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpColonneLibelle:
-						afc.IsBordureActive = (bool)false;
+						afc.IsBordureActive = false;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicValeur:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalLigne:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalColonne:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicSsTotalCroise:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalLigne:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalColonne:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalLigne:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalSsTotalColonne:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpIndicTotalCroise:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleListing:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne1Listing:
-						afc.IsBordureActive = (bool)true;
+						afc.IsBordureActive = true;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLigne2Listing:
-						afc.IsBordureActive = (bool)false;
+						afc.IsBordureActive = false;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpCellule:
-						afc.IsBordureActive = (bool)false;
+						afc.IsBordureActive = false;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpLibelleFiltreRupture:
-						afc.IsBordureActive = (bool)false;
+						afc.IsBordureActive = false;
 						break;
 					case (int)mrFormatCellule.TDispositionCelluleType.rnpValeurFiltreRupture:
-						afc.IsBordureActive = (bool)false;
+						afc.IsBordureActive = false;
 						break;
 					default:
 						break;

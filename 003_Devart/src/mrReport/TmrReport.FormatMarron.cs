@@ -457,75 +457,75 @@ public partial class TmrReport : TmrOwnerFormule {
 					// filter/break kinds. cMasqueNumeriqueDecimal goes to every indicator kind and
 					// rnpCellule. cMasqueStandard goes to the rest. Each format receives the
 					// result of Clone on the list entry, not the entry itself.
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpLigneSsTotal: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpLigneTotal: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpLigneLibelle: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
 					break;}
 				case TDispositionCelluleType.rnpColonneValeur: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpColonneSsTotal: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpColonneTotal: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpColonneLibelle: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicValeur: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicSsTotalLigne: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicSsTotalColonne: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicSsTotalCroise: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicTotalLigne: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicTotalColonne: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicTotalSsTotalLigne: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicTotalSsTotalColonne: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpIndicTotalCroise: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpLibelleListing: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpLigne1Listing: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpLigne2Listing: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueStandard).Clone();
 					break;}
 				case TDispositionCelluleType.rnpCellule: {
 					// rnpCellule takes the indicators' decimal mask, although it shares the
 					// borderless background and plain 8-point black font of the label kinds.
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueNumeriqueDecimal).Clone();
 					break;}
 				case TDispositionCelluleType.rnpLibelleFiltreRupture: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
 					break;}
 				case TDispositionCelluleType.rnpValeurFiltreRupture: {
-					vFormat.mrMasque = (TmrMasque) mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
+					vFormat.mrMasque = mrMasque.Units.mrMasque.mrMasqueList.GetByMasqueNatif(mrConstante.Units.mrConstante.cMasqueTexte).Clone();
 					break;}
 			}
 			

@@ -33,10 +33,10 @@ namespace mrReport
             ranges.IndexSsTotalColonneList = new mrMoteurDimension.TmrIndexList();
             // The four boundary lists start as null and are released in the finally block only if
             // something has set them.
-            ranges.indexPremierLigneList = (mrMoteurDimension.TmrIndexList)null;
-            ranges.indexDernierLigneList = (mrMoteurDimension.TmrIndexList)null;
-            ranges.indexPremierColonneList = (mrMoteurDimension.TmrIndexList)null;
-            ranges.indexDernierColonneList = (mrMoteurDimension.TmrIndexList)null;
+            ranges.indexPremierLigneList = null;
+            ranges.indexDernierLigneList = null;
+            ranges.indexPremierColonneList = null;
+            ranges.indexDernierColonneList = null;
             int b = default(int),
              c = default(int),
              e = default(int),

@@ -326,7 +326,7 @@ namespace mrReport
 			chpList = new mrChamp.TmrChampList();
 			try
 			{
-				aFiltre.GetChampSourceUtiliseList((mrTable.TmrTableList)null, chpList);
+				aFiltre.GetChampSourceUtiliseList(null, chpList);
 				for (i = 0; i <= chpList.Count - 1; i++)
 				{
 					if (aTableList.IndexOf(TComponentHelper.get_Owner(chpList[i])) != -1 && aChpListSource.IndexOf(chpList[i]) == -1)

@@ -90,7 +90,7 @@ namespace mrReport
 						if (!xIndexTotalColonneListArray[j] && xEnregistrementArray[i][j] == null)
 						{
 							Result = true;
-							xEnregistrement = new TmrEnregistrement(xEtat.CountChpTotal, xEtat.EnregistrementList, (mrOwnerFiltre.TmrOwnerFiltre)this);
+							xEnregistrement = new TmrEnregistrement(xEtat.CountChpTotal, xEtat.EnregistrementList, this);
 							xEnregistrement.PlaceLigne = i;
 							xEnregistrement.PlaceColonne = j;
 							FillRecordValues(ref xEtat, this, xEnregistrement);

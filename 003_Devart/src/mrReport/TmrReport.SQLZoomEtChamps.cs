@@ -356,10 +356,10 @@ namespace mrReport
 								{
 									tempNoeud = atv.Items.AddChildObject(tempNoeudParent, this.FmrSousReportList[i].mrChampListingList[j].Libelle, this.FmrSousReportList[i].mrChampListingList[j]);
 									// Met l'icone
-									tempNoeud.ImageIndex = ((mrChampBI.TmrChampBI) this.FmrSousReportList[i].mrChampListingList[j]).ImageIndex();
+									tempNoeud.ImageIndex = this.FmrSousReportList[i].mrChampListingList[j].ImageIndex();
 									// SelectedIndex matches ImageIndex so the icon stays the same
 									// when the node is selected.
-									tempNoeud.SelectedIndex = ((mrChampBI.TmrChampBI) this.FmrSousReportList[i].mrChampListingList[j]).ImageIndex();
+									tempNoeud.SelectedIndex = this.FmrSousReportList[i].mrChampListingList[j].ImageIndex();
 								}
 							}
 						}

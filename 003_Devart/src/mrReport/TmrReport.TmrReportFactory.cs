@@ -84,14 +84,14 @@ namespace mrReport
             int s = 0;
             // The loop runs b from 0 to Count-1, and the guard skips it when aslReport is empty.
             // The other loops in this file follow the same pattern.
-            int l = ((Elrevia.Vcl.TStrings) aslReport).Count - 1;
+            int l = aslReport.Count - 1;
             b = s;
             if (l >= b)
             {
                 l++;
                 do
                 {
-                    i.Add((object) aFeuille.GetRange( ((Elrevia.Vcl.TStrings) aslReport).get_Strings(b)));
+                    i.Add((object) aFeuille.GetRange( aslReport.get_Strings(b)));
                     b++;
                 }
                 while (b != l);
@@ -99,14 +99,14 @@ namespace mrReport
             try
             {
                 int t = 0;
-                int m = ((Elrevia.Vcl.TStrings) aslReport).Count - 1;
+                int m = aslReport.Count - 1;
                 b = t;
                 if (m >= b)
                 {
                     m++;
                     do
                     {
-                        c = ((mrFormatCellule.TmrRange) i[b]);
+                        c = i[b];
                         // Checked before each cell. A cancel marks the refresh finished through
                         // IsTermine and leaves the remaining cells untouched.
                         if (ClassGetIsAnnuled(Self))
@@ -120,7 +120,7 @@ namespace mrReport
                             mrFiltre.Units.mrFiltre.CelluleErreur = c.AdresseString(true);
                             // A fresh report is built for each cell from that cell's comment, then
                             // released at the end of the iteration.
-                            a.report = new TmrReport((System.ComponentModel.Component) a.aProjetOwner);
+                            a.report = new TmrReport(a.aProjetOwner);
                             a.report.ChargerViaCommentaire(a.aTableur, c.GetCommentaire(), false, false, null, null, null);
                             // Progress is reported only for table, listing and cell reports. The
                             // label is the type name followed by the cell name.
@@ -129,13 +129,13 @@ namespace mrReport
                                 switch (a.report.EtatType)
                                 {
                                     case mrConstante.TReportType.etTableau:
-                                        Units.mrReport.mrReport_OnUpdatingReportList((mrReport.TmrReport) (object) a.report, b + 1, ((Elrevia.Vcl.TStrings) aslReport).Count, a.i + 1, ((Elrevia.Vcl.TStrings) a.aslReportAMAJ).Count, string.Concat(mrResourceString.Units.mrResourceString.rs_Tableau, " ", ((Elrevia.Vcl.TStrings) aslReport).get_Strings(b)), a.NomFeuille);
+                                        Units.mrReport.mrReport_OnUpdatingReportList((mrReport.TmrReport) (object) a.report, b + 1, aslReport.Count, a.i + 1, a.aslReportAMAJ.Count, string.Concat(mrResourceString.Units.mrResourceString.rs_Tableau, " ", aslReport.get_Strings(b)), a.NomFeuille);
                                         break;
                                     case mrConstante.TReportType.etListing:
-                                        Units.mrReport.mrReport_OnUpdatingReportList((mrReport.TmrReport) (object) a.report, b + 1, ((Elrevia.Vcl.TStrings) aslReport).Count, a.i + 1, ((Elrevia.Vcl.TStrings) a.aslReportAMAJ).Count, string.Concat(mrResourceString.Units.mrResourceString.rs_Listing, " ", ((Elrevia.Vcl.TStrings) aslReport).get_Strings(b)), a.NomFeuille);
+                                        Units.mrReport.mrReport_OnUpdatingReportList((mrReport.TmrReport) (object) a.report, b + 1, aslReport.Count, a.i + 1, a.aslReportAMAJ.Count, string.Concat(mrResourceString.Units.mrResourceString.rs_Listing, " ", aslReport.get_Strings(b)), a.NomFeuille);
                                         break;
                                     case mrConstante.TReportType.etCellule:
-                                        Units.mrReport.mrReport_OnUpdatingReportList((mrReport.TmrReport) (object) a.report, b + 1, ((Elrevia.Vcl.TStrings) aslReport).Count, a.i + 1, ((Elrevia.Vcl.TStrings) a.aslReportAMAJ).Count, string.Concat(mrResourceString.Units.mrResourceString.rs_Cellule, " ", ((Elrevia.Vcl.TStrings) aslReport).get_Strings(b)), a.NomFeuille);
+                                        Units.mrReport.mrReport_OnUpdatingReportList((mrReport.TmrReport) (object) a.report, b + 1, aslReport.Count, a.i + 1, a.aslReportAMAJ.Count, string.Concat(mrResourceString.Units.mrResourceString.rs_Cellule, " ", aslReport.get_Strings(b)), a.NomFeuille);
                                         break;
                                     default:
                                         break;
@@ -162,7 +162,7 @@ namespace mrReport
                             }
                             try
                             {
-                                a.report.Executer(a.aTableur, (mrFormatCellule.TmrRange) c, true, true);
+                                a.report.Executer(a.aTableur, c, true, true);
                             }
                             finally
                             {
@@ -177,14 +177,14 @@ namespace mrReport
                             // and sheet names, and the next cell is processed.
                             if (Elrevia.Delphi.Units.System.Pos("Ecrasement non souhaité", e.Message) != 0)
                                 break;
-                            ClassMessageErreur(Self, string.Concat(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ErrMAJReportCelluleFeuille, new object[] { ((Elrevia.Vcl.TStrings) aslReport).get_Strings(b), a.NomFeuille }), "\r", "\n", e.Message), e.Detail, true);
+                            ClassMessageErreur(Self, string.Concat(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ErrMAJReportCelluleFeuille, new object[] { aslReport.get_Strings(b), a.NomFeuille }), "\r", "\n", e.Message), e.Detail, true);
                         }
                         catch (System.Exception ex)
                         {
                             f = ex;
                             if (Elrevia.Delphi.Units.System.Pos("Ecrasement non souhaité", f.Message) != 0)
                                 break;
-                            ClassMessageErreur(Self, string.Concat(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ErrMAJReportCelluleFeuille, new object[] { ((Elrevia.Vcl.TStrings) aslReport).get_Strings(b), a.NomFeuille }), "\r", "\n", f.Message), "", true);
+                            ClassMessageErreur(Self, string.Concat(SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ErrMAJReportCelluleFeuille, new object[] { aslReport.get_Strings(b), a.NomFeuille }), "\r", "\n", f.Message), "", true);
                         }
                         // Also reached after a reported error, which lets the loop go on to the
                         // next cell.
@@ -334,10 +334,10 @@ namespace mrReport
             int i;
             for (i = a.aUtilisateur.mrModeleAutoriseList.Count - 1; i >= 0; i--)
             {
-                object lTag = ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[i]).Tag;
+                object lTag = a.aUtilisateur.mrModeleAutoriseList[i].Tag;
                 if (lTag == null || System.Convert.ToInt32(lTag) != 1)
                 {
-                    ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[i]).Supprimer();
+                    a.aUtilisateur.mrModeleAutoriseList[i].Supprimer();
                 }
             }
         }
@@ -355,23 +355,23 @@ namespace mrReport
             int f;
             b = new Elrevia.Vcl.TStringList();
             mrReport.Units.mrReport.InitialiserSLCommentaire(b);
-            ((Elrevia.Vcl.TStrings) b).DelimitedText = aCommentaire;
+            b.DelimitedText = aCommentaire;
             // Both keys must hold a value. Only the first match is tagged, and a model missing
             // from the user's list tags nothing.
-            if (Elrevia.Delphi.Units.System.CompareStr(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier), "") != 0 && Elrevia.Delphi.Units.System.CompareStr(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele), "") != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(b.get_Values(mrConstante.Units.mrConstante.cCleDossier), "") != 0 && Elrevia.Delphi.Units.System.CompareStr(b.get_Values(mrConstante.Units.mrConstante.cCleModele), "") != 0)
             {
                 int h = 0;
-                f = ((mrModeleAutorise.TmrModeleAutoriseList) a.aUtilisateur.mrModeleAutoriseList).Count - 1;
+                f = a.aUtilisateur.mrModeleAutoriseList.Count - 1;
                 c = h;
                 if (f >= c)
                 {
                     f = f + 1;
                     do
                     {
-                        i = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleDossier);
-                        if (Elrevia.Delphi.Units.System.CompareStr(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomDossierDiffuse, i) == 0 && Elrevia.Delphi.Units.System.CompareStr(((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).NomModele, ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleModele)) == 0)
+                        i = b.get_Values(mrConstante.Units.mrConstante.cCleDossier);
+                        if (Elrevia.Delphi.Units.System.CompareStr(a.aUtilisateur.mrModeleAutoriseList[c].NomDossierDiffuse, i) == 0 && Elrevia.Delphi.Units.System.CompareStr(a.aUtilisateur.mrModeleAutoriseList[c].NomModele, b.get_Values(mrConstante.Units.mrConstante.cCleModele)) == 0)
                         {
-                            ((mrModeleAutorise.TmrModeleAutorise) a.aUtilisateur.mrModeleAutoriseList[c]).Tag = Elrevia.Vcl.VariantHelper.op_Implicit((sbyte) 1);
+                            a.aUtilisateur.mrModeleAutoriseList[c].Tag = Elrevia.Vcl.VariantHelper.op_Implicit((sbyte) 1);
                             break;
                         }
 
@@ -382,18 +382,18 @@ namespace mrReport
             }
 
             // A missing or unreadable flag counts as false.
-            if (SysUtils.StrToBoolDef(((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleIsMultiReport), false, false))
+            if (SysUtils.StrToBoolDef(b.get_Values(mrConstante.Units.mrConstante.cCleIsMultiReport), false, false))
             {
                 // Sub-report keys are read as cCleSousReport0, 1, 2 and so on, and the scan stops
                 // at the first empty one, so any entry after a gap is never read. Nested comments
                 // store line feeds as the text "#10", which is turned back into a line feed before
                 // recursing.
                 e = 0;
-                for (; Elrevia.Delphi.Units.System.CompareStr(((Elrevia.Vcl.TStrings) b).get_Values(string.Concat(mrConstante.Units.mrConstante.cCleSousReport, SysUtils.IntToStr(e))), "") != 0; e = e + 1)
-                    LoadCommentMetadata(ref a, SysUtils.StringReplace(((Elrevia.Vcl.TStrings) b).get_Values(string.Concat(mrConstante.Units.mrConstante.cCleSousReport, SysUtils.IntToStr(e))), "#10", "\n", Elrevia.Vcl.TReplaceFlags.rfReplaceAll));
+                for (; Elrevia.Delphi.Units.System.CompareStr(b.get_Values(string.Concat(mrConstante.Units.mrConstante.cCleSousReport, SysUtils.IntToStr(e))), "") != 0; e = e + 1)
+                    LoadCommentMetadata(ref a, SysUtils.StringReplace(b.get_Values(string.Concat(mrConstante.Units.mrConstante.cCleSousReport, SysUtils.IntToStr(e))), "#10", "\n", Elrevia.Vcl.TReplaceFlags.rfReplaceAll));
             }
 
-            ((Elrevia.Vcl.TStrings) b).Free();
+            b.Free();
         }
 
         /// <summary>
@@ -407,7 +407,7 @@ namespace mrReport
             // field, belongs to a.aReportDetail.
             if ((object) aDimension.mrChampSource == null)
             {
-                if ((object) aDimension != null && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) aDimension), a.aReportDetail))
+                if ((object) aDimension != null && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner(aDimension), a.aReportDetail))
                 {
                     return;
                 }
@@ -420,7 +420,7 @@ namespace mrReport
             // A record value equal to cAll means no restriction, so no filter is added.
             if (Elrevia.Delphi.Units.System.CompareStr(a.aEnregistrement[aDimension.PlaceDansRequete], mrConstante.Units.mrConstante.cAll) != 0)
             {
-                b = new mrFiltreReport.TmrFiltreReport((System.ComponentModel.Component) a.aReportDetail);
+                b = new mrFiltreReport.TmrFiltreReport(a.aReportDetail);
                 // A filter on an aggregated source field goes to the HAVING group and takes that
                 // aggregation. All other filters go to the WHERE group.
                 if ((object) aDimension.mrChampSource != null && aDimension.mrChampSource is mrChampReport.TmrChampReport && ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource).Agregation != 0)

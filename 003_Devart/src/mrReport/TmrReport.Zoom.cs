@@ -313,10 +313,10 @@ namespace mrReport
       bool RET_VAL = default;
       // Each selected cell gets its own group under the OR root. Separate cells are therefore
       // OR-ed, while the dimension filters of one cell stay together inside that cell's group.
-      lFiltreGroupeWhere = new TmrFiltreReportGroupe((Component) aReportDetail, (TmrFiltreGroupe) aFiltreRacineWhere,
+      lFiltreGroupeWhere = new TmrFiltreReportGroupe(aReportDetail, aFiltreRacineWhere,
        aReportDetail.mrFiltreWhere.NouveauNomGroupe());
       aFiltreRacineWhere.mrFiltreList.Add(lFiltreGroupeWhere);
-      lFiltreGroupeHaving = new TmrFiltreReportGroupe((Component) aReportDetail, (TmrFiltreGroupe) aFiltreRacineHaving,
+      lFiltreGroupeHaving = new TmrFiltreReportGroupe(aReportDetail, aFiltreRacineHaving,
        aReportDetail.mrFiltreHaving.NouveauNomGroupe());
       aFiltreRacineHaving.mrFiltreList.Add(lFiltreGroupeHaving);
       lTableauSimple = aReportMaitre.Zoom_RetrouverTableauSimple(aTableauSimpleArray, aTexteCommentaire);
@@ -492,9 +492,9 @@ namespace mrReport
         // frozen as its text.
         if (!aReportDetail.mrModele.IsMultiRequete)
           if (lFiltre.IsTexteAutomatique)
-            if (lFiltre.IsBonPourSQL((TmrTableList) null))
+            if (lFiltre.IsBonPourSQL(null))
             {
-              lFiltre.Texte = lFiltre.SQL((TmrTableList) null, false, 0, false, null, false);
+              lFiltre.Texte = lFiltre.SQL(null, false, 0, false, null, false);
               lFiltre.IsTexteAutomatique = false;
             }
         // List and prompt choices become plain values, so the detail runs with the values taken
@@ -525,13 +525,13 @@ namespace mrReport
         if (aReportDetail.mrFiltreWhere.OperateurLogique == mrConstante.TOperateurLogique.opOu)
         {
           aReportDetail.mrFiltreWhere.Nom = aReportDetail.mrFiltreWhere.NouveauNomGroupe();
-          lFiltreRacine = new TmrFiltreReportGroupe((Component) aReportDetail, vGroupeParent, "Racine");
+          lFiltreRacine = new TmrFiltreReportGroupe(aReportDetail, vGroupeParent, "Racine");
           aReportDetail.mrFiltreWhere.mrGroupeParent = lFiltreRacine;
           lFiltreRacine.mrFiltreList.Add(aReportDetail.mrFiltreWhere);
           aReportDetail.mrFiltreWhere.Nom = lFiltreRacine.NouveauNomGroupe();
           aReportDetail.mrFiltreWhere = lFiltreRacine;
         }
-        RET_VAL = new TmrFiltreReportGroupe((Component) aReportDetail, (TmrFiltreGroupe) aReportDetail.mrFiltreWhere, aReportDetail.mrFiltreWhere.NouveauNomGroupe());
+        RET_VAL = new TmrFiltreReportGroupe(aReportDetail, aReportDetail.mrFiltreWhere, aReportDetail.mrFiltreWhere.NouveauNomGroupe());
         aReportDetail.mrFiltreWhere.mrFiltreList.Add(RET_VAL);
         // The cell groups added later go under this group, so any one selected cell is enough to
         // match.
@@ -542,13 +542,13 @@ namespace mrReport
         if (aReportDetail.mrFiltreHaving.OperateurLogique == mrConstante.TOperateurLogique.opOu)
         {
           aReportDetail.mrFiltreHaving.Nom = aReportDetail.mrFiltreHaving.NouveauNomGroupe();
-          lFiltreRacine = new TmrFiltreReportGroupe((Component) aReportDetail, vGroupeParent, "Racine");
+          lFiltreRacine = new TmrFiltreReportGroupe(aReportDetail, vGroupeParent, "Racine");
           aReportDetail.mrFiltreHaving.mrGroupeParent = lFiltreRacine;
           lFiltreRacine.mrFiltreList.Add(aReportDetail.mrFiltreHaving);
           aReportDetail.mrFiltreHaving.Nom = lFiltreRacine.NouveauNomGroupe();
           aReportDetail.mrFiltreHaving = lFiltreRacine;
         }
-        RET_VAL = new TmrFiltreReportGroupe((Component) aReportDetail, (TmrFiltreGroupe) aReportDetail.mrFiltreHaving, aReportDetail.mrFiltreHaving.NouveauNomGroupe());
+        RET_VAL = new TmrFiltreReportGroupe(aReportDetail, aReportDetail.mrFiltreHaving, aReportDetail.mrFiltreHaving.NouveauNomGroupe());
         aReportDetail.mrFiltreHaving.mrFiltreList.Add(RET_VAL);
         RET_VAL.OperateurLogique = mrConstante.TOperateurLogique.opOu;
       }
@@ -571,7 +571,7 @@ namespace mrReport
       FIsCreerZoneListing = mrConstante.Units.mrConstante.cDefautIsCreerZoneListing;
       FIsLienACreer = mrConstante.Units.mrConstante.cDefautIsLienACreer;
       FHasTCD = mrConstante.Units.mrConstante.cDefautHasTCD;
-      Executer(aTableur, (TmrRange) null, false, true);
+      Executer(aTableur, null, false, true);
     }
     
     public void SiDetailViderFiltre()

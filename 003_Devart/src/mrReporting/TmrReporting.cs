@@ -120,7 +120,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		mrComponent.TmrLangue Result;
 		if (FIsLangueUtilisateur)
 		{
-			Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrUtilisateur.mrLangueParDefaut;
+			Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur.mrLangueParDefaut;
 		}
 		else
 		{
@@ -246,7 +246,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 	{
 		// The header page is always created and named "Condition". Reports in it come first in
 		// RemplirReportList.
-		FmrPageEntete = new mrPage.TmrPage((System.ComponentModel.Component)this, null, "Condition");
+		FmrPageEntete = new mrPage.TmrPage(this, null, "Condition");
 		FmrPageList = new mrPage.TmrPageList();
 		FmrDestinataireList = new TmrUtilisateurList();
 		FIsModeleSourceModified = false;
@@ -266,7 +266,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 	}
 	public TmrReporting(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, System.String aNom) : base(aOwner, aList, aNom)
 	{
-		FmrPageEntete = new mrPage.TmrPage((System.ComponentModel.Component)this, null, "Condition");
+		FmrPageEntete = new mrPage.TmrPage(this, null, "Condition");
 		FmrPageList = new mrPage.TmrPageList();
 		FmrDestinataireList = new TmrUtilisateurList();
 		FIsSansEntete = mrConstante.Units.mrConstante.cDefautIsSansEntete;
@@ -285,7 +285,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		{
 			// The base clone already owns a fresh header page. It is released before being
 			// replaced so the clone does not keep two.
-			Result = (TmrReporting)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this), aNom);
+			Result = (TmrReporting)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner(this), aNom);
 			Result.FProprietaire = FProprietaire;
 			Result.FIsSansEntete = FIsSansEntete;
 			Result.FDescriptionList.CommaText = FDescriptionList.CommaText;
@@ -347,11 +347,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// have, as needed when renaming.
 		if (Elrevia.Delphi.Units.System.WStrCmp(aNouveauNom, "") == 0)
 		{
-			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), FNom);
+			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this)), FNom);
 		}
 		else
 		{
-			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), aNouveauNom);
+			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this)), aNouveauNom);
 		}
 		return Result;
 	}
@@ -410,7 +410,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		mrReport.TmrReport Result;
 		// The report is owned by the project, not by this reporting, and inherits the reporting's
 		// language settings.
-		Result = new mrReport.TmrReport(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this), (mrComponent.TmrList)aReportList, NouveauNomReport(aNomDefaut, aIsForcer1));
+		Result = new mrReport.TmrReport(Elrevia.Vcl.TComponentHelper.get_Owner(this), aReportList, NouveauNomReport(aNomDefaut, aIsForcer1));
 		Result.IsLangueUtilisateur = FIsLangueUtilisateur;
 		Result.mrLangue = FmrLangue;
 		return Result;
@@ -643,11 +643,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		if (!FIsCharged)
 		{
 			FIsOverrideCharger = true;
-			Charger(FPourChargementChargementInfo, null, (TmrUtilisateur)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrUtilisateur);
+			Charger(FPourChargementChargementInfo, null, (TmrUtilisateur)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur);
 		}
 		if (Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this) is mrProjetWeb.TmrProjetWeb)
 		{
-			((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrUtilisateur.VerifierChargement();
+			((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur.VerifierChargement();
 		}
 	}
 	/// <summary>
@@ -715,7 +715,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				if (!aPremierLancementFiltre)
 				{
-					lChampReport = new TmrChampReport((System.ComponentModel.Component)aReport);
+					lChampReport = new TmrChampReport(aReport);
 					lChampReport.TexteFormule = aFormuleOuInfoFiltre.get_Strings(0);
 					// Blanking the formula after parsing it makes the nested calls below take the
 					// first branch. They then walk the referenced reports' own calculated
@@ -751,7 +751,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				// formulas and filters instead.
 				aFormuleOuInfoFiltre.Delete(0);
 				aFormuleOuInfoFiltre.Insert(0, "");
-				leReportAAnalyser = (TmrReport)leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(2), null);
+				leReportAAnalyser = leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(2), null);
 				leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), aFormuleOuInfoFiltre.get_Strings(2), aReport.Nom});
 				leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 				Result = LeTestEstRecursif(leReportAAnalyser, aFormuleOuInfoFiltre.get_Strings(2), aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -765,7 +765,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				}
 				else
 				{
-					leReportAAnalyser = (TmrReport)leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(3), null);
+					leReportAAnalyser = leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(3), null);
 					leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), aFormuleOuInfoFiltre.get_Strings(3), aReport.Nom});
 					leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 					Result = LeTestEstRecursif(leReportAAnalyser, aFormuleOuInfoFiltre.get_Strings(3), aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -790,7 +790,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 						switch (leFiltreReportList[a].Choix)
 						{
 							case mrConstante.TChoixType.cListe: 
-								leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Liste1, null);
+								leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Liste1, null);
 								leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), leFiltreReportList[a].Liste1, aReport.Nom});
 								leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 								Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Liste1, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -806,7 +806,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								}
 								else
 								{
-									leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Liste2, null);
+									leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Liste2, null);
 									leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), leFiltreReportList[a].Liste2, aReport.Nom});
 									leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 									Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Liste2, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -818,7 +818,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								break;
 							case mrConstante.TChoixType.cZone: 
 							{
-								leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Zone1, null);
+								leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Zone1, null);
 								leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Zone), leFiltreReportList[a].Zone1, aReport.Nom});
 								leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreZone, new System.Object[]{aReport.Nom});
 								Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Zone1, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -832,7 +832,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								}
 								else
 								{
-									leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Zone2, null);
+									leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Zone2, null);
 									leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Zone), leFiltreReportList[a].Zone2, aReport.Nom});
 									leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreZone, new System.Object[]{aReport.Nom});
 									Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Zone2, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -844,7 +844,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								break;
 							}
 							case mrConstante.TChoixType.cInvite: 
-								leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Invite1, null);
+								leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Invite1, null);
 								leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Invite), leFiltreReportList[a].Invite1, aReport.Nom});
 								leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreInvite, new System.Object[]{aReport.Nom});
 								Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Invite1, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -858,7 +858,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								}
 								else
 								{
-									leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Invite2, null);
+									leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Invite2, null);
 									leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Invite), leFiltreReportList[a].Invite2, aReport.Nom});
 									leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreInvite, new System.Object[]{aReport.Nom});
 									Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Invite2, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -1735,7 +1735,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// Takes what follows the first "||". Example: "D1||M1" has length 6 and "||" at position
 		// 3, so 6 - 3 - 1 = 2 characters give "M1".
 		lNomModele = Elrevia.Vcl.Units.StrUtils.RightStr(aNomDossierModele, (aNomDossierModele == null ? 0 : aNomDossierModele.Length) - Elrevia.Delphi.Units.System.Pos("||", aNomDossierModele) - 1);
-		Result = (TmrModele)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)Self))).mrConnSourceList.GetModeleByNomArbre(lNomModele);
+		Result = (TmrModele)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Self))).mrConnSourceList.GetModeleByNomArbre(lNomModele);
 		return Result;
 	}
 	private static TmrDossierDiffuse GetDossierDiffuseDossierModele(TmrReporting Self, System.String aNomDossierModele) 
@@ -1745,7 +1745,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// Takes what precedes the first "||": for "D1||M1", 3 - 1 = 2 characters give "D1". Names
 		// built by GetNomDossierModele always contain the separator.
 		lNomDossier = Elrevia.Vcl.Units.StrUtils.LeftStr(aNomDossierModele, Elrevia.Delphi.Units.System.Pos("||", aNomDossierModele) - 1);
-		Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)Self))).mrDossierDiffuseList.GetByNom(lNomDossier, null);
+		Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Self))).mrDossierDiffuseList.GetByNom(lNomDossier, null);
 		return Result;
 	}
 	[System.CLSCompliantAttribute(false)]

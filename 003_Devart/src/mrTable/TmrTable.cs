@@ -74,12 +74,12 @@ namespace mrTable
 			i=LB.ItemAtPos(P, true);
 			if (i != -1)
 			{
-				((TControl)LB).Hint=((TmrChamp)LB.Items.get_Objects(LB.ItemAtPos(P, true))).HintProp;
+				LB.Hint=((TmrChamp)LB.Items.get_Objects(LB.ItemAtPos(P, true))).HintProp;
 				Forms.Application.ActivateHint(Controls.Mouse.CursorPos);
 			}
 			else
 			{
-				((TControl)LB).Hint="";
+				LB.Hint="";
 			}
 		}
 		
@@ -216,7 +216,7 @@ namespace mrTable
 		/// When the owner is a TmrModeleDW, aModeleSourceChampBIList must not be null, because its
 		/// Count is read.
 		/// </summary>
-		public TmrTable(Component aOwner, TmrTableList aList, TWinControl aParent, string aNom, string aAlias, Int32 aHaut, Int32 aGauche, Int32 aZoom, [OptionalAttribute] [DefaultParameterValueAttribute(null)] TmrChampBIList aModeleSourceChampBIList):this(aOwner, (TmrList)aList)
+		public TmrTable(Component aOwner, TmrTableList aList, TWinControl aParent, string aNom, string aAlias, Int32 aHaut, Int32 aGauche, Int32 aZoom, [OptionalAttribute] [DefaultParameterValueAttribute(null)] TmrChampBIList aModeleSourceChampBIList):this(aOwner, aList)
 		{
 			Int32 i;
 			

@@ -84,7 +84,7 @@ static TmrTableCorres()
 
   public override void Liberer()
   {
-    ((TStrings)FValeur).Free();
+    FValeur.Free();
     base.Liberer();
   }
 

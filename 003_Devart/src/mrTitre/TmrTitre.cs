@@ -187,9 +187,9 @@ namespace mrTitre
         public TmrTitre Clone()
         {
             TmrTitre result;
-            result = (mrTitre.TmrTitre)(object)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component) this),  this.FNom);
-            ((mrTitre.TmrTitre) result).FTitre = this.FTitre;
-            ((mrTitre.TmrTitre) result).FIdLangue = this.FIdLangue;
+            result = (mrTitre.TmrTitre)(object)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner(this),  this.FNom);
+            result.FTitre = this.FTitre;
+            result.FIdLangue = this.FIdLangue;
             return result;
         }
 
@@ -201,10 +201,10 @@ namespace mrTitre
         {
             Elrevia.Vcl.TStringList b;
             b = new Elrevia.Vcl.TStringList();
-            ((Elrevia.Vcl.TStrings) b).CommaText = aCommentaire;
-            this.FIdLangue = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleId);
-            this.FTitre = ((Elrevia.Vcl.TStrings) b).get_Values(mrConstante.Units.mrConstante.cCleTitre);
-            ((Elrevia.Vcl.TStrings) b).Free();
+            b.CommaText = aCommentaire;
+            this.FIdLangue = b.get_Values(mrConstante.Units.mrConstante.cCleId);
+            this.FTitre = b.get_Values(mrConstante.Units.mrConstante.cCleTitre);
+            b.Free();
         }
 
         /// <summary>
@@ -216,10 +216,10 @@ namespace mrTitre
             string result;
             Elrevia.Vcl.TStringList mi_h;
             mi_h = new Elrevia.Vcl.TStringList();
-            ((Elrevia.Vcl.TStrings) mi_h).set_Values(mrConstante.Units.mrConstante.cCleId, this.FIdLangue);
-            ((Elrevia.Vcl.TStrings) mi_h).set_Values(mrConstante.Units.mrConstante.cCleTitre, this.FTitre);
-            result = ((Elrevia.Vcl.TStrings) mi_h).CommaText;
-            ((Elrevia.Vcl.TStrings) mi_h).Free();
+            mi_h.set_Values(mrConstante.Units.mrConstante.cCleId, this.FIdLangue);
+            mi_h.set_Values(mrConstante.Units.mrConstante.cCleTitre, this.FTitre);
+            result = mi_h.CommaText;
+            mi_h.Free();
             return result;
         }
 

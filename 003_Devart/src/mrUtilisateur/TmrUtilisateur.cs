@@ -522,7 +522,7 @@ namespace mrUtilisateur {
             FmrModeleEC = null;
         }
 
-        public TmrUtilisateur(Component aOwner, TmrUtilisateurList aList, [In] TmrUtilisateur amrUtilisateurParent, string aNom, bool aIsGroupe, string aMotDePasse, string aEmail) : this(aOwner, (mrComponent.TmrList)aList) {
+        public TmrUtilisateur(Component aOwner, TmrUtilisateurList aList, [In] TmrUtilisateur amrUtilisateurParent, string aNom, bool aIsGroupe, string aMotDePasse, string aEmail) : this(aOwner, aList) {
             FmrUtilisateurParent = amrUtilisateurParent;
             FNomUtilisateurParent = "";
             FNom = aNom;
@@ -807,7 +807,7 @@ namespace mrUtilisateur {
                 I = 0;
                 if (I <= _stop)
                     do {
-                        DossierDiffuse = (mrDossierDiffuse.TmrDossierDiffuse)DossierDiffuseList.GetByNom(FmrModeleAutoriseList[I].NomDossierDiffuse, null);
+                        DossierDiffuse = DossierDiffuseList.GetByNom(FmrModeleAutoriseList[I].NomDossierDiffuse, null);
                         if (DossierDiffuse == null) {
                             DossierDiffuse = new mrDossierDiffuse.TmrDossierDiffuse(TComponentHelper.get_Owner(this), FmrModeleAutoriseList[I].NomDossierDiffuse);
                             DossierDiffuseList.Add(DossierDiffuse);
@@ -1050,7 +1050,7 @@ namespace mrUtilisateur {
                     I = 0;
                     if (I <= _stop)
                         do {
-                            tn = atv.Items.AddObject((TTreeNode)null, FmrModeleAutoriseList[I].mrModele.NomArbre(""), FmrModeleAutoriseList[I].mrModele);
+                            tn = atv.Items.AddObject(null, FmrModeleAutoriseList[I].mrModele.NomArbre(""), FmrModeleAutoriseList[I].mrModele);
                             tn.ImageIndex = FmrModeleAutoriseList[I].mrModele.ImageIndex(atv.Name);
                             tn.SelectedIndex = FmrModeleAutoriseList[I].mrModele.SelectedIndex(atv.Name);
                         } while (I++ != _stop);

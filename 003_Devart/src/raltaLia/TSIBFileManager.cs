@@ -260,7 +260,7 @@ namespace raltaLia
         public int Add([In] TsiCustomLang AComp)
         {
             int Index;
-            if (TComponentHelper.get_Owner((Component) AComp) == null)
+            if (TComponentHelper.get_Owner(AComp) == null)
             {
                 siList.Add(AComp);
                 Owners.Add("");
@@ -269,11 +269,11 @@ namespace raltaLia
             else
             {
                 int icIndex;
-                icIndex = Owners.IndexOf(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner((Component) AComp))));
+                icIndex = Owners.IndexOf(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner(AComp))));
                 if (icIndex < 0)
                 {
                     siList.Add(AComp);
-                    Owners.Add(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner((Component) AComp))));
+                    Owners.Add(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner(AComp))));
                     Index = siList.Count - 1;
                 }
                 else
@@ -589,44 +589,44 @@ namespace raltaLia
         [TMethod(4u)]
         public static string ClassName(FileManagerClassRef Self)
         {
-            return TObjectHelper.ClassName((ClassReference) Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(4u)]
         public static bool ClassNameIs(FileManagerClassRef Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(FileManagerClassRef Self)
         {
-            return TObjectHelper.ClassParent((ClassReference) Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(4u)]
         public static Type ClassInfo(FileManagerClassRef Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference) Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(4u)]
         public static bool InheritsFrom(FileManagerClassRef Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference) Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(4u)]
         public static MemberInfo MethodAddress(FileManagerClassRef Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference) Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(4u)]
         public static string MethodName(FileManagerClassRef Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference) Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName)

@@ -489,7 +489,7 @@ namespace raltaLia
 											// also matches when its type name equals that entry,
 											// when IsHandledTStrings accepts the type name, or
 											// when its value is a TStrings.
-											if (DelphiSystem.CompareStr(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name) || varValueToGet != null && varValueToGet is TStrings)))
+											if (DelphiSystem.CompareStr(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(TPropInfoHelper.PropType(PropList[I]).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(TPropInfoHelper.PropType(PropList[I]).Name) || varValueToGet != null && varValueToGet is TStrings)))
 											{
 												// Keys start with the component name, so unnamed
 												// components are not listed.
@@ -535,7 +535,7 @@ namespace raltaLia
 														}
 														if (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass)
 														{
-															if (SysUtils.CompareText(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(((System.Reflection.MemberInfo) TPropInfoHelper.PropType(PropList[I])).Name) || varValueToGet != null && varValueToGet is TStrings)
+															if (SysUtils.CompareText(TPropInfoHelper.PropType(PropList[I]).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(TPropInfoHelper.PropType(PropList[I]).Name) || varValueToGet != null && varValueToGet is TStrings)
 															{
 																if (Self.NotHandledProperty(compName, PropList[I].Name))
 																{

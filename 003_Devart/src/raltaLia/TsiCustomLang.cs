@@ -26,7 +26,7 @@ namespace raltaLia
 			// While loading, only the language count is copied. Registration with the dispatcher
 			// happens outside loading, and only when there is an owner and no SIB load is in
 			// progress.
-			if ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) != 0) 
+			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) != 0) 
 			{
 				if ((object)FLangDispatcher != null)
 					FNumLang = FLangDispatcher.NumOfLanguages;
@@ -54,7 +54,7 @@ namespace raltaLia
 					// The cursor is swapped only when the screen shows the default cursor and only
 					// at run time. Otherwise OldCursor stays crNone and the finally block leaves
 					// the cursor alone.
-					if (FChangingCursor != TCursor.crNone && Elrevia.Vcl.Units.Forms.Screen.Cursor == TCursor.crDefault && ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csDesigning) == 0)) 
+					if (FChangingCursor != TCursor.crNone && Elrevia.Vcl.Units.Forms.Screen.Cursor == TCursor.crDefault && ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)) 
 					{
 						OldCursor = Elrevia.Vcl.Units.Forms.Screen.Cursor;
 						Elrevia.Vcl.Units.Forms.Screen.Cursor = FChangingCursor;
@@ -62,29 +62,29 @@ namespace raltaLia
 
 					try 
 					{
-						if ((((FLangDispatcher != null) || (TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0))) 
-							if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csDesigning) != 0)) 
+						if ((((FLangDispatcher != null) || (TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0))) 
+							if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0)) 
 								BuildList();
 
 						FActLang = Value;
 						// FLanguage follows the index only when a name exists at that 1-based
 						// position.
-						if ((((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0) && FLangNames.Count >= FActLang)) 
+						if ((((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0) && FLangNames.Count >= FActLang)) 
 							FLanguage = FLangNames.get_Strings(FActLang - 1);
 
-						if ((((FLangDispatcher != null) || (TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0))) 
+						if ((((FLangDispatcher != null) || (TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0))) 
 							ChangeLanguage();
 
 					} 
 					finally
 					{
-						if (FChangingCursor != TCursor.crNone && (OldCursor != TCursor.crNone && (TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csDesigning) == 0)) 
+						if (FChangingCursor != TCursor.crNone && (OldCursor != TCursor.crNone && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)) 
 							Elrevia.Vcl.Units.Forms.Screen.Cursor = OldCursor;
 					}
 				}
 				else
 				{
-					if ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)
+					if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)
 					{
 						throw ELanguageError.CreateFmt(ELanguageError.LanguageErrorFactory.StringNotFound, "%d - is not a valid property value!" + ("\r") + "Value must be within [1..%d]!", new System.Object[] { Value, NumOfLanguages });
 					}
@@ -125,7 +125,7 @@ namespace raltaLia
 					}
 
 					FNumLang = Value;
-					if ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csDesigning) != 0 && ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+					if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0 && ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 						NormalizeStrings();
 
 					// Language names are padded or trimmed to match the count. For example, going
@@ -146,7 +146,7 @@ namespace raltaLia
 						}
 					}
 				
-					if ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csDesigning) == 0 && ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+					if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0 && ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 					{
 						NormalizeStrings();
 						UpdateStrCollections();
@@ -163,7 +163,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FCaptions))
 			{
-				FCaptions.Assign((System.MarshalByRefObject)Value);
+				FCaptions.Assign(Value);
 				FPropForChange = 0;
 				ChangeLanguage();
 			}
@@ -172,7 +172,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FHints))
 			{
-				FHints.Assign((System.MarshalByRefObject)Value);
+				FHints.Assign(Value);
 				FPropForChange = 1;
 				ChangeLanguage();
 			}
@@ -181,7 +181,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FDisplayLabels))
 			{
-				FDisplayLabels.Assign((System.MarshalByRefObject)Value);
+				FDisplayLabels.Assign(Value);
 				FPropForChange = 2;
 				ChangeLanguage();
 			}
@@ -190,7 +190,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FStrings))
 			{
-				FStrings.Assign((System.MarshalByRefObject)Value);
+				FStrings.Assign(Value);
 				FPropForChange = 6;
 				ChangeLanguage();
 			}
@@ -199,7 +199,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FFonts))
 			{
-				FFonts.Assign((System.MarshalByRefObject)Value);
+				FFonts.Assign(Value);
 				FPropForChange = 3;
 				ChangeLanguage();
 			}
@@ -208,7 +208,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FMultiLines))
 			{
-				FMultiLines.Assign((System.MarshalByRefObject)Value);
+				FMultiLines.Assign(Value);
 				FPropForChange = 4;
 				ChangeLanguage();
 			}
@@ -217,14 +217,14 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FDlgsCaptions))
 			{
-				FDlgsCaptions.Assign((System.MarshalByRefObject)Value);
+				FDlgsCaptions.Assign(Value);
 			}
 		}
 		internal void SetOthers(TStrings Value)
 		{
 			if (!object.Equals(Value, FOthers))
 			{
-				FOthers.Assign((System.MarshalByRefObject)Value);
+				FOthers.Assign(Value);
 				FPropForChange = 7;
 				ChangeLanguage();
 			}
@@ -233,7 +233,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FSystem))
 			{
-				FSystem.Assign((System.MarshalByRefObject)Value);
+				FSystem.Assign(Value);
 				FPropForChange = 8;
 				ChangeLanguage();
 			}
@@ -242,7 +242,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FCharSets))
 			{
-				FCharSets.Assign((System.MarshalByRefObject)Value);
+				FCharSets.Assign(Value);
 				FPropForChange = 10;
 				ChangeLanguage();
 			}
@@ -251,7 +251,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FCollections))
 			{
-				FCollections.Assign((System.MarshalByRefObject)Value);
+				FCollections.Assign(Value);
 				FPropForChange = 9;
 				ChangeLanguage();
 			}
@@ -263,7 +263,7 @@ namespace raltaLia
 				// While loading, the stored strings already use the new delimiter, so only the
 				// value is stored. Otherwise ChangeLangDelim must run before the assignment,
 				// because it reads the old delimiter from FLangDelim.
-				if ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0) 
+				if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0) 
 					ChangeLangDelim(FLangDelim, Value);
 
 				FLangDelim = Value;
@@ -273,8 +273,8 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FDoNotList))
 			{
-				FDoNotList.Assign((System.MarshalByRefObject)Value);
-				if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+				FDoNotList.Assign(Value);
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 					ReBuildDoNotList();
 			}
 		}
@@ -287,7 +287,7 @@ namespace raltaLia
 		{
 			if (!object.Equals(FLangNames, Value))
 			{
-				FLangNames.Assign((System.MarshalByRefObject)Value);
+				FLangNames.Assign(Value);
 				FNumLang = FLangNames.Count;
 				if (FActLang > 0 && FActLang <= FLangNames.Count)
 					FLanguage = FLangNames.get_Strings(FActLang - 1);
@@ -306,7 +306,7 @@ namespace raltaLia
 				FLanguage = Value;
 				// While loading, only the name is stored. Otherwise the name is turned into its
 				// 1-based index.
-				if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0 && !FSIBLoading && FLangNames.IndexOf(FLanguage) > -1)) 
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0 && !FSIBLoading && FLangNames.IndexOf(FLanguage) > -1)) 
 					ActiveLanguage = FLangNames.IndexOf(FLanguage) + 1;
 			}
 		}
@@ -317,7 +317,7 @@ namespace raltaLia
 				fOptions = Value;
 				// Turning on external common strings at design time empties the local dialog
 				// captions and system strings.
-				if ((fOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csDesigning) != 0)) 
+				if ((fOptions & TsiLangOptions.loUseExtCommonStrings) != 0 && ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0)) 
 				{
 					FDlgsCaptions.Clear();
 					FSystem.Clear();
@@ -329,7 +329,7 @@ namespace raltaLia
 			if (Value != FNeedAllDlgs)
 			{
 				FNeedAllDlgs = Value;
-				if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 					FillNewDialogs();
 			}
 		}
@@ -337,8 +337,8 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FExProps))
 			{
-				FExProps.Assign((System.MarshalByRefObject)Value);
-				if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+				FExProps.Assign(Value);
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 				{
 					ExcludeProperties();
 					BuildList();
@@ -348,7 +348,7 @@ namespace raltaLia
 		internal Boolean GetTranslateOwner()
 		{
 			// The owner is translated unless its class name appears in DoNotList.
-			Boolean Result = FDoNotList.IndexOf(TObjectHelper.ClassName(TComponentHelper.get_Owner((System.ComponentModel.Component)this))) < 0;
+			Boolean Result = FDoNotList.IndexOf(TObjectHelper.ClassName(TComponentHelper.get_Owner(this))) < 0;
 			
 			return Result;
 		}
@@ -356,8 +356,8 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FStringsTypes))
 			{
-				FStringsTypes.Assign((System.MarshalByRefObject)Value);
-				if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+				FStringsTypes.Assign(Value);
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 					BuildList();
 			}
 		}
@@ -365,14 +365,14 @@ namespace raltaLia
 		{
 			if (!object.Equals(Value, FSmartProps))
 			{
-				FSmartProps.Assign((System.MarshalByRefObject)Value);
-				if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+				FSmartProps.Assign(Value);
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 					BuildList();
 			}
 		}
 		internal void SetFixedLanguages(TStrings Value)
 		{
-			FFixedLanguages.Assign((System.MarshalByRefObject)Value);
+			FFixedLanguages.Assign(Value);
 		}
 		internal void SetHandleResourceStrings([In()] Boolean Value)
 		{
@@ -382,7 +382,7 @@ namespace raltaLia
 		{
 			if (FResourceLanguageIndex != Value)
 			{
-				if ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)
+				if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)
 				{
 					// The range is checked only outside loading, so a value read from a stream is
 					// accepted as is.
@@ -394,7 +394,7 @@ namespace raltaLia
 				FResourceLanguageIndex = Value;
 				// The collection is re-sorted by the new index only at run time and only outside
 				// loading.
-				if (((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csDesigning) == 0) && ((TComponentHelper.get_ComponentState((System.ComponentModel.Component)this) & TComponentState.csLoading) == 0)) 
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)) 
 				{
 					FLangStringsColl.SortID = Value;
 					FLangStringsColl.Sort();

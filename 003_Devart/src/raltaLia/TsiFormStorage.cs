@@ -49,7 +49,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 		}
 		protected internal virtual void UpdateRegistry(bool Register, [In] string ClassID, [In] string ProgID)
 		{
-			TComponentHelper.UpdateRegistry((ClassReference)this, Register, ClassID, ProgID);
+			TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
 		}
 	}
 	internal void SetMyActive(bool Value)
@@ -88,7 +88,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	{
 		TForm result;
 		// The owner must be a TForm. An owner of any other type makes this cast throw.
-		result =((TForm)(TComponentHelper.get_Owner((Component)this)));
+		result =((TForm)(TComponentHelper.get_Owner(this)));
 		return result;
 	}
 
@@ -110,7 +110,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	{
 		// Nothing is written while Active is false or while the component is in the designer. This
 		// keeps design-time form changes out of the registry.
-		if (FActive && (TComponentHelper.get_ComponentState((Component)this) & TComponentState.csDesigning) == 0){
+		if (FActive && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0){
 			TRegistry Registry;
 			Registry= new TRegistry();
 			try {
@@ -150,7 +150,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 		// The inherited Loaded runs first and ReadSettings after it. By then Active, RegRootKey
 		// and SubKey have been streamed from the form file, so the read uses the configured key
 		// rather than the constructor defaults.
-		TComponentHelper.Loaded((Component)this);
+		TComponentHelper.Loaded(this);
 		this.ReadSettings();
 	}
 	#region IComponentHost
@@ -164,7 +164,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	///<summary> The Create constructor creates an instance of a TsiFormStorage Component</summary>
 	public TsiFormStorage(Component AOwner) : base()
 	{
-		TComponentHelper.Create((Component)this, AOwner);
+		TComponentHelper.Create(this, AOwner);
 		// FRegRootKey and FRootKey must always describe the same hive. They are set together here,
 		// and SetRegRootKey keeps them in step afterwards.
 		FRegRootKey = TMyHKeyType.siHKEY_CURRENT_USER;
@@ -199,7 +199,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	{
 		// Settings are read only when Active and outside the designer, which is the same condition
 		// FormDestroing uses for writing.
-		if (FActive && (TComponentHelper.get_ComponentState((Component)this) & TComponentState.csDesigning) == 0){
+		if (FActive && (TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0){
 			TRegistry Registry;
 			TWindowState FState;
 			int FLeft;
@@ -293,7 +293,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	protected internal string GetName()
 	{
 		string result;
-		result = Elrevia.Vcl.TComponentHelper.GetName((Component)this);
+		result = Elrevia.Vcl.TComponentHelper.GetName(this);
 		return result;
 	}
 
@@ -307,7 +307,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	protected internal virtual void SetName([In, TComponentName()] string NewName)
 	{
-		Elrevia.Vcl.TComponentHelper.SetName((Component)this, NewName);
+		Elrevia.Vcl.TComponentHelper.SetName(this, NewName);
 	}
 	void IComponentHost.SetName(string NewName)
 {
@@ -322,7 +322,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	public bool stored_Name()
 	{
 		bool result;
-		result = TComponentHelper.stored_Name((Component)this);
+		result = TComponentHelper.stored_Name(this);
 		return result;
 	}
 
@@ -330,7 +330,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	protected internal object GetTag()
 	{
 		object result;
-		result = TComponentHelper.GetTag((Component)this);
+		result = TComponentHelper.GetTag(this);
 		return result;
 	}
 
@@ -351,12 +351,12 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	protected internal void SetTag([Variant()] object Value)
 	{
-		TComponentHelper.SetTag((Component)this, Value);
+		TComponentHelper.SetTag(this, Value);
 	}
 
 	protected internal void ChangeName([In, TComponentName()] string NewName)
 	{
-		TComponentHelper.ChangeName((Component)this, NewName);
+		TComponentHelper.ChangeName(this, NewName);
 	}
 
 	protected internal virtual void DefineProperties(TFiler Filer)
@@ -406,7 +406,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	protected internal virtual System.MarshalByRefObject GetOwner()
 	{
 		System.MarshalByRefObject result;
-		result = TComponentHelper.GetOwner((Component)this);
+		result = TComponentHelper.GetOwner(this);
 		return result;
 	}
 	System.MarshalByRefObject IPersistentObject.GetOwner()
@@ -419,13 +419,13 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	protected internal TComponentSite GetSiteObject()
 	{
 		TComponentSite result;
-		result = TComponentHelper.GetSiteObject((Component)this);
+		result = TComponentHelper.GetSiteObject(this);
 		return result;
 	}
 
 	protected internal void HandleDisposed(object Sender, EventArgs Args)
 	{
-		TComponentHelper.HandleDisposed((Component)this, Sender, Args);
+		TComponentHelper.HandleDisposed(this, Sender, Args);
 	}
 
 	protected internal virtual void Notification(Component AComponent, TOperation Operation)
@@ -457,17 +457,17 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	protected internal void SetAncestor(bool Value)
 	{
-		TComponentHelper.SetAncestor((Component)this, Value);
+		TComponentHelper.SetAncestor(this, Value);
 	}
 
 	protected internal void SetDesigning(bool Value, [DefaultParameterValue(true)] bool SetChildren)
 	{
-		TComponentHelper.SetDesigning((Component)this, Value, SetChildren);
+		TComponentHelper.SetDesigning(this, Value, SetChildren);
 	}
 
 	protected internal void SetInline(bool Value)
 	{
-		TComponentHelper.SetInline((Component)this, Value);
+		TComponentHelper.SetInline(this, Value);
 	}
 
 	protected internal void SetDesignInstance(bool Value)
@@ -477,7 +477,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	protected internal virtual void SetChildOrder(Component Child, int Order)
 	{
-		TComponentHelper.SetChildOrder((Component)this, Child, Order);
+		TComponentHelper.SetChildOrder(this, Child, Order);
 	}
 	void IComponentHost.SetChildOrder(Component Child, int Order)
 	{
@@ -486,7 +486,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	protected internal virtual void Updating()
 	{
-		TComponentHelper.Updating((Component)this);
+		TComponentHelper.Updating(this);
 	}
 	void IComponentHost.Updating()
 	{
@@ -495,7 +495,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	protected internal virtual void Updated()
 	{
-		TComponentHelper.Updated((Component)this);
+		TComponentHelper.Updated(this);
 	}
 	void IComponentHost.Updated()
 	{
@@ -551,7 +551,7 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	public virtual bool ExecuteAction(TBasicAction Action)
 	{
 		bool result;
-		result = TComponentHelper.ExecuteAction((Component)this, Action);
+		result = TComponentHelper.ExecuteAction(this, Action);
 		return result;
 	}
 	public Component FindComponent([In] string AName)
@@ -587,14 +587,14 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 	public virtual string GetNamePath()
 	{
 		string result;
-		result = TComponentHelper.GetNamePath((Component)this);
+		result = TComponentHelper.GetNamePath(this);
 		return result;
 	}
 
 	public virtual bool HasParent()
 	{
 		bool result;
-		result = TComponentHelper.HasParent((Component)this);
+		result = TComponentHelper.HasParent(this);
 		return result;
 	}
 
@@ -615,27 +615,27 @@ public partial class TsiFormStorage : Component, IDisposable, IComponentHost, IP
 
 	public void SetSubComponent(bool IsSubComponent)
 	{
-		TComponentHelper.SetSubComponent((Component)this, IsSubComponent);
+		TComponentHelper.SetSubComponent(this, IsSubComponent);
 	}
 
 	public virtual bool UpdateAction(TBasicAction Action)
 	{
 		bool result;
-		result = TComponentHelper.UpdateAction((Component)this, Action);
+		result = TComponentHelper.UpdateAction(this, Action);
 		return result;
 	}
 
 	public bool IsImplementorOf([In, IInterface] object I)
 	{
 		bool result;
-		result = TComponentHelper.IsImplementorOf((Component)this, I);
+		result = TComponentHelper.IsImplementorOf(this, I);
 		return result;
 	}
 
 	public bool ReferenceInterface([In, IInterface] object I, TOperation Operation)
 	{
 		bool result;
-		result = TComponentHelper.ReferenceInterface((Component)this, I, Operation);
+		result = TComponentHelper.ReferenceInterface(this, I, Operation);
 		return result;
 	}
 

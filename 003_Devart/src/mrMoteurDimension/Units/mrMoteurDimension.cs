@@ -727,7 +727,7 @@ namespace mrMoteurDimension.Units
 		{
 			string result;
 			// The indicator's place was set to 0 by the caller before this runs.
-			result = "SELECT " + aContexte.aChampIndic.FormuleSQL(true, false, 1, (mrChamp.TCompterCachedEntre) null, 0);
+			result = "SELECT " + aContexte.aChampIndic.FormuleSQL(true, false, 1, null, 0);
 			if (aContexte.aProjet.mrConnDW.IsAliasChamp)
 				result = result + " AS " + aContexte.aChampIndic.AliasSQL;
 			result = result + " " + "\r" + "\n" + "FROM " + aContexte.Report.mrModele.NomTableSQL(true);
@@ -762,7 +762,7 @@ namespace mrMoteurDimension.Units
 			}
 			
 			chpList = new mrChamp.TmrChampList();
-			((mrFiltre.TmrFiltreGroupe) (aContexte.Report.mrFiltreWhere)).GetChampSourceUtiliseList((mrTable.TmrTableList) null, chpList);
+			((mrFiltre.TmrFiltreGroupe) (aContexte.Report.mrFiltreWhere)).GetChampSourceUtiliseList(null, chpList);
 			
 			for (i = 0; i < chpList.Count; i++)
 			{
@@ -777,7 +777,7 @@ namespace mrMoteurDimension.Units
 			
 			chpList.Free();
 			chpList = new mrChamp.TmrChampList();
-			aContexte.Report.mrModele.mrFiltreWhere.GetChampSourceUtiliseList((mrTable.TmrTableList) null, chpList);
+			aContexte.Report.mrModele.mrFiltreWhere.GetChampSourceUtiliseList(null, chpList);
 			
 			for (i = 0; i < chpList.Count; i++)
 			{
@@ -792,7 +792,7 @@ namespace mrMoteurDimension.Units
 			
 			chpList.Free();
 			chpList = new mrChamp.TmrChampList();
-			((mrProjet.TmrProjet) Elrevia.Vcl.TComponentHelper.get_Owner(aContexte.Report)).mrUtilisateur.mrFiltreWhere.GetChampSourceUtiliseList((mrTable.TmrTableList) null, chpList);
+			((mrProjet.TmrProjet) Elrevia.Vcl.TComponentHelper.get_Owner(aContexte.Report)).mrUtilisateur.mrFiltreWhere.GetChampSourceUtiliseList(null, chpList);
 			
 			for (i = 0; i < chpList.Count; i++)
 			{
@@ -813,7 +813,7 @@ namespace mrMoteurDimension.Units
 			mrOwnerFiltre.TmrOwnerFiltre.ClassRemplirListeJointureIntelligente(Elrevia.Delphi.Units.System.GetMetaFromObject(aContexte.Report) as mrReport.TmrReport.TmrReportFactory, aContexte.Report.mrModele, tableList, chpListSource, jointureList, tableListUsed);
 			
 			mrConnexion.TmrConnexion connexionModele = (mrConnexion.TmrConnexion) Elrevia.Vcl.TComponentHelper.get_Owner(aContexte.Report.mrModele);
-			string result = "SELECT " + aContexte.aChampIndic.FormuleSQL(true, false, 1, (mrChamp.TCompterCachedEntre) null, 0);
+			string result = "SELECT " + aContexte.aChampIndic.FormuleSQL(true, false, 1, null, 0);
 			if (connexionModele.IsAliasChamp)
 			{
 				result = result + " AS " + aContexte.aChampIndic.AliasSQL;
