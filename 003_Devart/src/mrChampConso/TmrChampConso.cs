@@ -428,7 +428,7 @@ namespace mrChampConso
             // Turns each source's progress into one overall figure. Source FNoChamp adds 100
             // points, and the total is shared over the source count. With 4 sources, source index
             // 2 at position 50 gives (50 + 200) / 4 = 62.5 before it is converted to int.
-            this.FOnRafraichirValeurList(this, (int)Elrevia.Delphi.Units.System.Round((double)(aPosition + 100 * this.FNoChamp) / (double)this.FmrChampSourceList.Count));
+            this.FOnRafraichirValeurList(this, (int)Elrevia.Delphi.Units.System.Round((double)(aPosition + 100 * this.FNoChamp) / this.FmrChampSourceList.Count));
         }
 
         public void ViderFormule()

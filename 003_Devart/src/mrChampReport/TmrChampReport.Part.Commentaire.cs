@@ -227,7 +227,7 @@ namespace mrChampReport
                             // with difference 3 or 4 uses separate Cumul and DifferenceVariation
                             // keys. Any other pair writes no operation keys, for example cumul 0
                             // with difference 0, or aCumul with difference 1 or 2.
-                            if (this.FCumul.Mode == TOperationIndicateurType.aCumul && (byte)this.FDifferenceVariation.Mode == 0)
+                            if (this.FCumul.Mode == TOperationIndicateurType.aCumul && this.FDifferenceVariation.Mode == 0)
                             {
                                 a.set_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld, Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(TOperationIndicateurType), (int)this.FCumul.Mode));
                                 // Reference flags are written only when true, so an absent IsLigne
@@ -261,7 +261,7 @@ namespace mrChampReport
                                 // Same "NewOld" keys as the cumul-only case above. A reader tells
                                 // them apart only by the enum name stored under
                                 // cCleOperationIndicateurNewOld.
-                                if ((byte)this.FCumul.Mode == 0 && (byte)this.FDifferenceVariation.Mode >= 3 && (byte)this.FDifferenceVariation.Mode < 5)
+                                if (this.FCumul.Mode == 0 && (byte)this.FDifferenceVariation.Mode >= 3 && (byte)this.FDifferenceVariation.Mode < 5)
                                 {
                                     a.set_Values(mrConstante.Units.mrConstante.cCleOperationIndicateurNewOld, Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(TOperationIndicateurType), (int)this.FDifferenceVariation.Mode));
                                     if (this.FDifferenceVariation.IsReferenceLigne)

@@ -2140,7 +2140,7 @@ public class TmrFiltre : TmrFiltreGeneral
 	/// </summary>
 	public bool IsHaving()
 	{
-		bool Result = (byte) FAgregation != 0;
+		bool Result = FAgregation != 0;
 		return Result;
 	}
 	

@@ -518,27 +518,27 @@ namespace mrFormatCellule {
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureHaut != aFormatReference.FBordureHaut) {
                     // The cast through byte and sbyte passes the ordinal unchanged for ordinals 0
                     // to 127.
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureHautNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureHaut));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureHautNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureHaut));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureBas != aFormatReference.FBordureBas) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureBasNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureBas));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureBasNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureBas));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureGauche != aFormatReference.FBordureGauche) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureGaucheNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureGauche));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureGaucheNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureGauche));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureDroite != aFormatReference.FBordureDroite) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureDroiteNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureDroite));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureDroiteNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureDroite));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureInterneVertical != aFormatReference.FBordureInterneVertical) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneVertNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureInterneVertical));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneVertNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureInterneVertical));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureInterneHorizontal != aFormatReference.FBordureInterneHorizontal) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneHorzNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureInterneHorizontal));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneHorzNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureInterneHorizontal));
                 }
             }
 

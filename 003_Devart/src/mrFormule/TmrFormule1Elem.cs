@@ -772,30 +772,30 @@ namespace mrFormule
         case TmrTypeFormule.mrDayOf:
           // The DateUtils results are small whole numbers, cast through UInt16 before widening to
           // double.
-          Result = (System.UInt16) DateUtils.DayOf(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.DayOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDayOfTheWeek:
-          Result = (System.UInt16) DateUtils.DayOfTheWeek(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.DayOfTheWeek(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDayOfTheYear:
-          Result = (System.UInt16) DateUtils.DayOfTheYear(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.DayOfTheYear(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDaysInAYear:
           // The argument is a year number. Math.Round rounds halves to even (4.5 gives 4, 5.5
           // gives 6). The checked conversion throws OverflowException for NaN, infinity or values
           // beyond the long range before the cast to ushort.
-          Result = (System.UInt16) DateUtils.DaysInAYear((ushort) checked((long) System.Math.Round(this.FElement1.ResultatNumerique(aNoLigne))));
+          Result = DateUtils.DaysInAYear((ushort) checked((long) System.Math.Round(this.FElement1.ResultatNumerique(aNoLigne))));
           break;
 
         case TmrTypeFormule.mrDaysInMonth:
-          Result = (System.UInt16) DateUtils.DaysInMonth(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.DaysInMonth(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDaysInYear:
-          Result = (System.UInt16) DateUtils.DaysInYear(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.DaysInYear(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrExp:
@@ -814,7 +814,7 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrHourOf:
-          Result = (System.UInt16) DateUtils.HourOf(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.HourOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrIfNullZero:
@@ -832,15 +832,15 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrMinuteOf:
-          Result = (System.UInt16) DateUtils.MinuteOf(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.MinuteOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrMinuteOfTheDay:
-          Result = (System.UInt16) DateUtils.MinuteOfTheDay(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.MinuteOfTheDay(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrMonthOf:
-          Result = (System.UInt16) DateUtils.MonthOf(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.MonthOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrPreviousRecord:
@@ -852,11 +852,11 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrSecondOf:
-          Result = (System.UInt16) DateUtils.SecondOf(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.SecondOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrSecondOfTheHour:
-          Result = (System.UInt16) DateUtils.SecondOfTheHour(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.SecondOfTheHour(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrSign:
@@ -909,15 +909,15 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrWeekOf:
-          Result = (System.UInt16) DateUtils.WeekOf(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.WeekOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrWeekOfTheMonth:
-          Result = (System.UInt16) DateUtils.WeekOfTheMonth(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.WeekOfTheMonth(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrYearOf:
-          Result = (System.UInt16) DateUtils.YearOf(this.FElement1.ResultatDateTime(aNoLigne));
+          Result = DateUtils.YearOf(this.FElement1.ResultatDateTime(aNoLigne));
           break;
 
         default:
@@ -1244,27 +1244,27 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrDayOf:
-          Result = (System.UInt16) DateUtils.DayOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.DayOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDayOfTheWeek:
-          Result = (System.UInt16) DateUtils.DayOfTheWeek(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.DayOfTheWeek(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDayOfTheYear:
-          Result = (System.UInt16) DateUtils.DayOfTheYear(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.DayOfTheYear(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDaysInAYear:
-          Result = (System.UInt16) DateUtils.DaysInAYear((ushort) checked((long) System.Math.Round(this.FElement1.ResultatPrecedentNumerique(aNoLigne))));
+          Result = DateUtils.DaysInAYear((ushort) checked((long) System.Math.Round(this.FElement1.ResultatPrecedentNumerique(aNoLigne))));
           break;
 
         case TmrTypeFormule.mrDaysInMonth:
-          Result = (System.UInt16) DateUtils.DaysInMonth(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.DaysInMonth(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrDaysInYear:
-          Result = (System.UInt16) DateUtils.DaysInYear(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.DaysInYear(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrExp:
@@ -1281,7 +1281,7 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrHourOf:
-          Result = (System.UInt16) DateUtils.HourOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.HourOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrIfNullZero:
@@ -1298,15 +1298,15 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrMinuteOf:
-          Result = (System.UInt16) DateUtils.MinuteOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.MinuteOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrMinuteOfTheDay:
-          Result = (System.UInt16) DateUtils.MinuteOfTheDay(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.MinuteOfTheDay(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrMonthOf:
-          Result = (System.UInt16) DateUtils.MonthOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.MonthOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrRound:
@@ -1314,11 +1314,11 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrSecondOf:
-          Result = (System.UInt16) DateUtils.SecondOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.SecondOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrSecondOfTheHour:
-          Result = (System.UInt16) DateUtils.SecondOfTheHour(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.SecondOfTheHour(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrSign:
@@ -1364,15 +1364,15 @@ namespace mrFormule
           break;
 
         case TmrTypeFormule.mrWeekOf:
-          Result = (System.UInt16) DateUtils.WeekOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.WeekOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrWeekOfTheMonth:
-          Result = (System.UInt16) DateUtils.WeekOfTheMonth(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.WeekOfTheMonth(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         case TmrTypeFormule.mrYearOf:
-          Result = (System.UInt16) DateUtils.YearOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
+          Result = DateUtils.YearOf(this.FElement1.ResultatPrecedentDateTime(aNoLigne));
           break;
 
         default:

@@ -352,7 +352,7 @@ case (byte)(mrConstante.TProduitType.pData):
 				vRegistry.WriteString(mrConstante.Units.mrConstante.cCleLogin, FNomUtilisateur);
 				if (mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pData || ((byte)(mrProjet.Units.mrProjet.QuelProduit) >= 4 && ((byte)(mrProjet.Units.mrProjet.QuelProduit) < 9 || mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
 				{
-					vRegistry.WriteString(mrEditeur.Units.mrEditeur.GetCleTypeLogin(mrProjet.Units.mrProjet.QuelProduit), Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TLoginType), (int)(sbyte)((byte)(FTypeLogin))));
+					vRegistry.WriteString(mrEditeur.Units.mrEditeur.GetCleTypeLogin(mrProjet.Units.mrProjet.QuelProduit), Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TLoginType), (sbyte)((byte)(FTypeLogin))));
 				}
 				if (FTypeLogin == mrConstante.TLoginType.cTCPIP)
 				{

@@ -23,7 +23,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          if (object.Equals(this[(int)I].mrDossierDiffuse, aDossierDiffuse) && object.Equals(this[(int)I].mrModele, aModele))
+          if (object.Equals(this[I].mrDossierDiffuse, aDossierDiffuse) && object.Equals(this[I].mrModele, aModele))
           {
             result = this[I];
             break;
@@ -164,7 +164,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          if (object.Equals(this[(int)I].mrDossierDiffuse, aDossierDiffuse))
+          if (object.Equals(this[I].mrDossierDiffuse, aDossierDiffuse))
           {
             result = true;
             break;

@@ -723,11 +723,11 @@ namespace mrReport
 				}
 				for (i = 0; i <= indicateurList.Count - 1; i++)
 				{
-					if ((byte)indicateurList[i].Cumul.Mode != 0)
+					if (indicateurList[i].Cumul.Mode != 0)
 					{
 						moteurOperation.Operer(indicateurList[i], indicateurList[i].Cumul);
 					}
-					if ((byte)indicateurList[i].DifferenceVariation.Mode != 0)
+					if (indicateurList[i].DifferenceVariation.Mode != 0)
 					{
 						moteurOperation.Operer(indicateurList[i], indicateurList[i].DifferenceVariation);
 					}

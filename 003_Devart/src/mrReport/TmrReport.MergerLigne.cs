@@ -512,9 +512,9 @@ namespace mrReport
 										// Merge the run vertically, a-e+1 rows by 1 column, only
 										// when it covers more than one row. f records that the
 										// range is already selected.
-										FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, 1, true);
+										FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, 1, true);
 										f = true;
-										FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.Merger();
+										FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.Merger();
 									}
 									if (aIndexChamp > FmrChampLigneList.CountCheckedVisible() - 1)
 									{
@@ -528,12 +528,12 @@ namespace mrReport
 									{
 										if (!f)
 										{
-											FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(
+											FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(
 												aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, 1, true);
 										}
 										if (aIsAppliquerDrillLigne)
 										{
-											FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.DrillUp(true);
+											FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.DrillUp(true);
 										}
 									}
 									// Stop descending when, without an upstream indicator shift,
@@ -559,19 +559,19 @@ namespace mrReport
 											// For example, with 3 visible fields at aIndexChamp 1
 											// it spans 2 columns, or 3 when the indicator label
 											// sits on the row.
-											this.FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, this.FmrChampLigneList.CountCheckedVisible() - aIndexChamp + 1, true);
+											this.FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, this.FmrChampLigneList.CountCheckedVisible() - aIndexChamp + 1, true);
 										}
 										else
 										{
-											this.FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, this.FmrChampLigneList.CountCheckedVisible() - aIndexChamp, true);
+											this.FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, this.FmrChampLigneList.CountCheckedVisible() - aIndexChamp, true);
 										}
 										if (this.FIsFusion)
 										{
-											this.FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.Merger();
+											this.FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.Merger();
 										}
 										if (this.FIsAfficheLibelleIndicateur && this.FAlignementIndicateurTableau == TAlignementIndicateurType.alLigne)
 										{
-											this.FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, this.FmrChampLigneList.CountCheckedVisible() - aIndexChamp + 1, true);
+											this.FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.SelectionnerRange(aTableur, aLigne0 + e, aColonne0 + aIndexChamp, a - e + 1, this.FmrChampLigneList.CountCheckedVisible() - aIndexChamp + 1, true);
 										}
 										switch (this.FFormatage)
 										{
@@ -579,8 +579,8 @@ namespace mrReport
 											case TFormatageType.fAffecterUneFois:
 												if (mrFormatCellule.Units.mrFormatCellule.QuelTableur() != mrConstante.TTableurType.tWeb)
 												{
-													this.FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.
-													AffecterFormatALaRange(aTableur, this.FmrFormatReportArray[(int)(byte)aTableauSimple[a, aIndexChamp].Emplacement],
+													this.FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement].mrRange.
+													AffecterFormatALaRange(aTableur, this.FmrFormatReportArray[(byte)aTableauSimple[a, aIndexChamp].Emplacement],
 													                       this.FIsAffecterMasque, false, true);
 												}
 												break;

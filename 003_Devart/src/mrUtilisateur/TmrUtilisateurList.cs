@@ -39,7 +39,7 @@ namespace mrUtilisateur
         StopVar0++;
         do
         {
-          Result.Add(this[(int)I]);
+          Result.Add(this[I]);
           I += 1;
         } while (I != StopVar0);
       }

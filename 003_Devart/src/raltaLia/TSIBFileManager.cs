@@ -134,7 +134,7 @@ namespace raltaLia
                 uint TempPos= 0;
                 AStream.Read(ref TempPos, 4);
                 RestorePos = (uint) AStream.Position;
-                AStream.Position = (long) TempPos;
+                AStream.Position = TempPos;
                 siList.Add(AStream.ReadComponent(null) as TsiCustomLang);
             }
         }
@@ -445,7 +445,7 @@ namespace raltaLia
                     TsiCustomLang SibComp = (CompClass as TsiCustomLang.ClassFactory).CreateComponent(Form) as TsiCustomLang;
                     try
                     {
-                        AStream.Position = (long) SeekPos;
+                        AStream.Position = SeekPos;
                         SibComp.FSIBLoading = true;
                         AComp.FSIBLoading = true;
                         SibComp = AStream.ReadComponent(SibComp) as TsiCustomLang;

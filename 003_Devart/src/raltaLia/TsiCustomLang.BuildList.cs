@@ -339,7 +339,7 @@ namespace raltaLia
     private byte[] LangDelimSet ()
     {
       byte[] Result = new byte[32];
-      int Delim = (int)FLangDelim & 255;
+      int Delim = FLangDelim & 255;
       Result[Delim >> 3] |= (byte)(1 << (Delim & 7));
       return Result;
     }

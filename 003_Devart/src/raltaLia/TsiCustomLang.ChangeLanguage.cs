@@ -71,7 +71,7 @@ public partial class TsiCustomLang : System.ComponentModel.Component, System.IDi
 		{
 			return "";
 		}
-		return System.Text.Encoding.Default.GetString(Data, 1, System.Math.Min((int)Data[0], Data.Length - 1));
+		return System.Text.Encoding.Default.GetString(Data, 1, System.Math.Min(Data[0], Data.Length - 1));
 	}
 
 	public virtual void ChangeLanguage()

@@ -201,7 +201,7 @@ namespace raltaLia
         for (int i = 0; i <= cc; i++)
         {
           string s = AList.get_Strings(i);
-          int C = raltaLia.Units.raltaLia.CharCount(s, Elrevia.Delphi.Units.System.ConvertSet(Elrevia.Delphi.Units.System.SetOfElement((int)Self.FLangDelim, 32), 32, 0, 32, 0));
+          int C = raltaLia.Units.raltaLia.CharCount(s, Elrevia.Delphi.Units.System.ConvertSet(Elrevia.Delphi.Units.System.SetOfElement(Self.FLangDelim, 32), 32, 0, 32, 0));
           // Runs from C up to FNumLang, so it appends FNumLang - C + 1 delimiters, or none when C
           // already exceeds FNumLang. For example, with C = 1 and FNumLang = 3, three are
           // appended.

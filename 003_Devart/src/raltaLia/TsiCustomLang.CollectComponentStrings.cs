@@ -254,7 +254,7 @@ namespace raltaLia
 																							// Nested object that is not a list: its string
 																							// properties are listed one level deeper, keyed
 																							// compName.Collection[k].Prop.Sub.
-																							PropList3 = new TsiPropInfoList(varValueToGet, (TTypeKinds)(int)(uint)DelphiSystem.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+																							PropList3 = new TsiPropInfoList(varValueToGet, (TTypeKinds)(int)(uint)DelphiSystem.ConvertSet((uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
 																							try
 																							{
 																								biPropListLoopEnd3 = (PropList3.Count - 1);
@@ -489,7 +489,7 @@ namespace raltaLia
 											// also matches when its type name equals that entry,
 											// when IsHandledTStrings accepts the type name, or
 											// when its value is a TStrings.
-											if (DelphiSystem.CompareStr(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(TPropInfoHelper.PropType(PropList[I]).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(TPropInfoHelper.PropType(PropList[I]).Name) || varValueToGet != null && varValueToGet is TStrings)))
+											if (DelphiSystem.CompareStr(PropList[I].Name, raltaLia.Units.raltaLia.PropNames[(byte)Propty]) == 0 || (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass && (SysUtils.CompareText(TPropInfoHelper.PropType(PropList[I]).Name, raltaLia.Units.raltaLia.PropNames[(byte)Propty]) == 0 || Self.IsHandledTStrings(TPropInfoHelper.PropType(PropList[I]).Name) || varValueToGet != null && varValueToGet is TStrings)))
 											{
 												// Keys start with the component name, so unnamed
 												// components are not listed.
@@ -514,7 +514,7 @@ namespace raltaLia
 														// AStrings.
 														if (Propty == TStringsType.stFonts && Self.ObjectHasProperty(comp, "Font", "TFont", ClassPropertyKinds))
 														{
-															font = raltaLia.Units.raltaLia.siGetObjectProp(comp, PropList.Find(raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty])) as TFont;
+															font = raltaLia.Units.raltaLia.siGetObjectProp(comp, PropList.Find(raltaLia.Units.raltaLia.PropNames[(byte)Propty])) as TFont;
 															p = font.Name;
 															// CHARSETVALS and CHARSETSTR are parallel arrays of
 															// 19 entries; the first matching value picks the
@@ -535,7 +535,7 @@ namespace raltaLia
 														}
 														if (Propty == TStringsType.stMultiLines && TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropList[I])) == TTypeKind.tkClass)
 														{
-															if (SysUtils.CompareText(TPropInfoHelper.PropType(PropList[I]).Name, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]) == 0 || Self.IsHandledTStrings(TPropInfoHelper.PropType(PropList[I]).Name) || varValueToGet != null && varValueToGet is TStrings)
+															if (SysUtils.CompareText(TPropInfoHelper.PropType(PropList[I]).Name, raltaLia.Units.raltaLia.PropNames[(byte)Propty]) == 0 || Self.IsHandledTStrings(TPropInfoHelper.PropType(PropList[I]).Name) || varValueToGet != null && varValueToGet is TStrings)
 															{
 																if (Self.NotHandledProperty(compName, PropList[I].Name))
 																{
@@ -554,7 +554,7 @@ namespace raltaLia
 																// leaves an empty value and not text from a previous
 																// property.
 																p = "";
-																p = Self.siGetStrprop(comp, PropList.Find(raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty]));
+																p = Self.siGetStrprop(comp, PropList.Find(raltaLia.Units.raltaLia.PropNames[(byte)Propty]));
 															}
 															catch (System.Exception _predef_ex4)
 															{
@@ -566,7 +566,7 @@ namespace raltaLia
 														// Skips a TMenuItem whose text is "-" when Propty
 														// has ordinal 0. In VCL that caption marks a menu
 														// separator, which has nothing to translate.
-														if (DelphiSystem.CompareStr(p, "-") != 0 || (byte)Propty != 0 || DelphiSystem.CompareStr(TObjectHelper.ClassName(DelphiSystem.GetMetaFromObject(comp)), "TMenuItem") != 0)
+														if (DelphiSystem.CompareStr(p, "-") != 0 || Propty != 0 || DelphiSystem.CompareStr(TObjectHelper.ClassName(DelphiSystem.GetMetaFromObject(comp)), "TMenuItem") != 0)
 														{
 															// Multi-line properties of TFormStorage are never
 															// listed.
@@ -829,7 +829,7 @@ namespace raltaLia
 									}
 									else if (kind == TTypeKind.tkClass && DelphiSystem.CompareStr(PropList[I].Name, "Properties") == 0)
 									{
-										PropList2 = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(oOwner, PropList[I]), (TTypeKinds)(int)(uint)DelphiSystem.ConvertSet((ulong)(uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
+										PropList2 = new TsiPropInfoList(raltaLia.Units.raltaLia.siGetObjectProp(oOwner, PropList[I]), (TTypeKinds)(int)(uint)DelphiSystem.ConvertSet((uint)raltaLia.Units.raltaLia.tkStrings, 4, 0, 4, 0));
 										try
 										{
 											biPropListLoopEnd2 = (PropList2.Count - 1);

@@ -850,7 +850,7 @@ namespace raltaLia
 							{
 								break;
 							}
-							Self.SetObjectStrProperty(Comp, raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty], Value);
+							Self.SetObjectStrProperty(Comp, raltaLia.Units.raltaLia.PropNames[(byte)Propty], Value);
 							break;
 						}
 						case TStringsType.stFonts:

@@ -32,7 +32,7 @@ namespace raltaLia {
                     }
                     // Other kinds take a fixed property name from PropNames, indexed by the
                     // ordinal of Propty.
-                    propName = global::raltaLia.Units.raltaLia.PropNames[(int)(byte)Propty];
+                    propName = global::raltaLia.Units.raltaLia.PropNames[(byte)Propty];
                     if (Propty == global::raltaLia.TStringsType.stCollections) {
                         // Collection entries name the property between the first "." and "[", e.g.
                         // "ListView1.Columns[0]..." gives "ListView1" and "Columns".

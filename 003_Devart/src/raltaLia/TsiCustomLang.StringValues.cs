@@ -143,7 +143,7 @@ namespace raltaLia
 						}
 						if ((Add == 0) | (Add == 2))
 						{
-							s2 = s2 + ((char)AStrings.get_Strings(i)[I1 - 1]).ToString();
+							s2 = s2 + AStrings.get_Strings(i)[I1 - 1].ToString();
 						}
 					}
 					// ALang was the last field, so Value is appended at the end. If there are
@@ -445,7 +445,7 @@ namespace raltaLia
 			bool ByClassName;
 			int result = -1;
 			string dlm, l1;
-			string Section = raltaLia.Units.raltaLia.IniNames[(int)(byte)PropType];
+			string Section = raltaLia.Units.raltaLia.IniNames[(byte)PropType];
 			Elrevia.Vcl.TStrings l;
 			Elrevia.Vcl.TStrings p = GetPropListByType(PropType);
 			if (!(p == null))
@@ -635,7 +635,7 @@ namespace raltaLia
 			Elrevia.Vcl.TStrings l;
 			int result = -1;
 			string s, l1;
-			string Section = raltaLia.Units.raltaLia.IniNames[(int)(byte)PropType];
+			string Section = raltaLia.Units.raltaLia.IniNames[(byte)PropType];
 			Elrevia.Vcl.TStrings p;
 			Elrevia.Vcl.TStrings l3 = GetPropListByType(PropType);
 			if (!(l3 == null))

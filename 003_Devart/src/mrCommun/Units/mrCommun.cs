@@ -446,18 +446,18 @@ public sealed partial class mrCommun
 
 	public static int ComparerVersion(string aVersion, string bVersion)
 	{
-		var CompareResult = (int)CompareValue(ReadVersionPart(aVersion, 0), ReadVersionPart(bVersion, 0));
+		var CompareResult = CompareValue(ReadVersionPart(aVersion, 0), ReadVersionPart(bVersion, 0));
 
 		if (CompareResult == 0)
 		{
-			CompareResult = (int)CompareValue(ReadVersionPart(aVersion, 1), ReadVersionPart(bVersion, 1));
+			CompareResult = CompareValue(ReadVersionPart(aVersion, 1), ReadVersionPart(bVersion, 1));
 
 			if (CompareResult == 0)
 			{
-				CompareResult = (int)CompareValue(ReadVersionPart(aVersion, 2), ReadVersionPart(bVersion, 2));
+				CompareResult = CompareValue(ReadVersionPart(aVersion, 2), ReadVersionPart(bVersion, 2));
 
 				if (CompareResult == 0)
-					CompareResult = (int)CompareValue(ReadVersionPart(aVersion, 3), ReadVersionPart(bVersion, 3));
+					CompareResult = CompareValue(ReadVersionPart(aVersion, 3), ReadVersionPart(bVersion, 3));
 			}
 		}
 		return CompareResult;
@@ -1217,7 +1217,7 @@ public sealed partial class mrCommun
 		uint NoSerie, LongueurMax, Options;
 
 		GetVolumeInformation(aLecteur, null, 0u, out NoSerie, out LongueurMax, out Options, null, 0u);
-		GetNoSerie = LeftStr(IntToStr((long)NoSerie), mrConstante.Units.mrConstante.cTailleCodeTemporaire - 1);
+		GetNoSerie = LeftStr(IntToStr(NoSerie), mrConstante.Units.mrConstante.cTailleCodeTemporaire - 1);
 
 		while ((GetNoSerie?.Length ?? 0) < mrConstante.Units.mrConstante.cTailleCodeTemporaire - 1)
 			GetNoSerie = GetNoSerie + "a";
@@ -1743,7 +1743,7 @@ public sealed partial class mrCommun
 
 			Form.ClientHeight = BoutonAnnuler.Top + BoutonAnnuler.Height + 13;
 
-			if (Form.ShowModal() == (int)Elrevia.Vcl.Units.Controls.mrOk)
+			if (Form.ShowModal() == Elrevia.Vcl.Units.Controls.mrOk)
 			{
 				Value = Edit.Text;
 				mrInputQueryCopier = true;
@@ -1833,7 +1833,7 @@ public sealed partial class mrCommun
 
 			Form.ClientHeight = BoutonAnnuler.Top + BoutonAnnuler.Height + 13;
 
-			if (Form.ShowModal() == (int)Elrevia.Vcl.Units.Controls.mrOk)
+			if (Form.ShowModal() == Elrevia.Vcl.Units.Controls.mrOk)
 			{
 				Value = Edit.Text;
 				mrInputQueryPassword = true;
@@ -1855,9 +1855,9 @@ public sealed partial class mrCommun
 		if (mrConstante.Units.mrConstante.GLOBAL_JOURNAL || mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pServer)
 		{
 			if ((Buttons & Elrevia.Vcl.TMsgDlgButtons.mbYes) != 0)
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrYes;
+				Resultat = Elrevia.Vcl.Units.Controls.mrYes;
 			else
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrOk;
+				Resultat = Elrevia.Vcl.Units.Controls.mrOk;
 			Journal(Msg, "");
 		}
 		else
@@ -1906,9 +1906,9 @@ public sealed partial class mrCommun
 		if (mrConstante.Units.mrConstante.GLOBAL_JOURNAL || mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pServer)
 		{
 			if ((Buttons & Elrevia.Vcl.TMsgDlgButtons.mbYes) != 0)
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrYes;
+				Resultat = Elrevia.Vcl.Units.Controls.mrYes;
 			else
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrOk;
+				Resultat = Elrevia.Vcl.Units.Controls.mrOk;
 			Journal(Msg, "");
 		}
 		else
@@ -1981,9 +1981,9 @@ public sealed partial class mrCommun
 		if (mrConstante.Units.mrConstante.GLOBAL_JOURNAL || mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pServer)
 		{
 			if ((Buttons & Elrevia.Vcl.TMsgDlgButtons.mbYes) != 0)
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrYes;
+				Resultat = Elrevia.Vcl.Units.Controls.mrYes;
 			else
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrOk;
+				Resultat = Elrevia.Vcl.Units.Controls.mrOk;
 			Journal(mrResourceString.Units.mrResourceString.rs_Message + " : " + Msg, "");
 			Journal(mrResourceString.Units.mrResourceString.rs_Detail + " : " + Detail, "");
 		}
@@ -2060,9 +2060,9 @@ public sealed partial class mrCommun
 		if (mrConstante.Units.mrConstante.GLOBAL_JOURNAL || mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pServer)
 		{
 			if ((Buttons & Elrevia.Vcl.TMsgDlgButtons.mbYes) != 0)
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrYes;
+				Resultat = Elrevia.Vcl.Units.Controls.mrYes;
 			else
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrOk;
+				Resultat = Elrevia.Vcl.Units.Controls.mrOk;
 			Journal(Msg, "");
 		}
 		else
@@ -2120,9 +2120,9 @@ public sealed partial class mrCommun
 		if (mrConstante.Units.mrConstante.GLOBAL_JOURNAL || mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pServer)
 		{
 			if ((Buttons & Elrevia.Vcl.TMsgDlgButtons.mbYes) != 0)
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrYes;
+				Resultat = Elrevia.Vcl.Units.Controls.mrYes;
 			else
-				Resultat = (int)Elrevia.Vcl.Units.Controls.mrOk;
+				Resultat = Elrevia.Vcl.Units.Controls.mrOk;
 			Journal(Msg, "");
 		}
 		else
@@ -2197,7 +2197,7 @@ public sealed partial class mrCommun
 
 		if (mrConstante.Units.mrConstante.GLOBAL_JOURNAL || mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pServer)
 		{
-			Resultat = (int)Elrevia.Vcl.Units.Controls.mrOk;
+			Resultat = Elrevia.Vcl.Units.Controls.mrOk;
 			Journal(Msg, "");
 		}
 		else
