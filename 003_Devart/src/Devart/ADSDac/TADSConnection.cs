@@ -65,7 +65,7 @@ namespace Devart.ADSDac
             if ((ServerType & TADSServerTypes.stInternet) != 0) {
                 ServerTypes += 4;
             }
-            Result = CRFunctions._Format("DRIVER={Advantage StreamlineSQL ODBC};DataDirectory=%s;UID=%s;PWD=%s;ServerTypes=%d", new object[] {FDatabase, FUsername, FPassword, (Int32)(ServerTypes)});
+            Result = CRFunctions._Format("DRIVER={Advantage StreamlineSQL ODBC};DataDirectory=%s;UID=%s;PWD=%s;ServerTypes=%d", new object[] {FDatabase, FUsername, FPassword, ServerTypes});
             return Result;
         }
         protected internal override bool IsBlockFetchAllowed()
