@@ -67,7 +67,7 @@ namespace Elrevia.Vcl
             // Disposed_ keeps a second Dispose from freeing the buffer twice.
             if (!Disposed_)
             {
-                if (buffer != (nint)IntPtr.Zero)
+                if (buffer != IntPtr.Zero)
                 {
                     Marshal.FreeHGlobal(buffer);
                 }

@@ -1151,7 +1151,7 @@ namespace Elrevia.Vcl
                 {
                     cursor.MovePrevious();
                 }
-                if ((object)cursor != (object)Recordset)
+                if (cursor != Recordset)
                 {
                     // The main cursor follows the clone to the row found.
                     Recordset.Bookmark = FFindCursor.Bookmark;

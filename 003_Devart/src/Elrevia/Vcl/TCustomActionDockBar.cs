@@ -28,7 +28,7 @@ namespace Elrevia.Vcl {
         public override void Dock(TWinControl NewDockSite, TRect ARect) {
             base.Dock(NewDockSite, ARect);
             if (Floating) {
-                if ((object)ActionClient != null) {
+                if (ActionClient != null) {
                     ((TActionBarItem)ActionClient).AutoSize = true;
                 }
 
@@ -36,7 +36,7 @@ namespace Elrevia.Vcl {
             } else {
                 DragMode = TDragMode.dmManual;
                 // Auto-size is turned off so the width computed below stays.
-                if ((object)ActionClient != null) {
+                if (ActionClient != null) {
                     (ActionClient as TActionBarItem).AutoSize = false;
                 }
 
@@ -44,13 +44,13 @@ namespace Elrevia.Vcl {
                 // example, HorzMargin 2, Spacing 1 and two 23-wide items give 4 + 24 + 24 = 52.
                 int width = (HorzMargin << 1);
                 TActionClientItem item = FindFirstVisibleItem();
-                if ((object)item != null) {
+                if (item != null) {
                     do {
                         width += item.Control.Width;
                         width += Spacing;
                         item = FindNextVisibleItem(item);
                     }
-                    while ((object)item != null);
+                    while (item != null);
                 }
 
                 // With no visible items only the margins remain, so the current Width is kept.

@@ -430,7 +430,7 @@ namespace Elrevia.Vcl
             // The null test comes first so that the type test is never applied after the walk has
             // run off the top of the tree. A node that is itself a TXMLSchemaDef stops the loop
             // before any step is taken.
-            while ((object)Obj != null && !(Obj is TXMLSchemaDef))
+            while (Obj != null && !(Obj is TXMLSchemaDef))
             {
                 Obj = Obj.ParentNode;
             }

@@ -108,7 +108,7 @@ namespace Elrevia.Vcl.Units
 
             if ((ActionBarDesigner != null))
             {
-                if ((object)ActionBar == null || ActionBar.Designable == true)
+                if (ActionBar == null || ActionBar.Designable == true)
                 {
                     ActionBarDesigner.Modified(ActionBar);
                 }
@@ -126,7 +126,7 @@ namespace Elrevia.Vcl.Units
             string ACategory)
         {
             int Result = (Actions != null ? Actions.Length : 0);
-            if ((object)ActionList != null) 
+            if (ActionList != null) 
             {
                 global::System.Array.Resize(ref Actions, Result + ActionList.ActionCount);
                 int I = 0;
@@ -172,7 +172,7 @@ namespace Elrevia.Vcl.Units
         internal static void ColorProc(TCustomActionBar ActionBar, TCustomActionBarColorMap Colors)
         {
             
-            if ((object)ActionBar != null)
+            if (ActionBar != null)
             {
                 if (ActionBar is TCustomActionPopupMenu)
                     ActionBar.Color = Colors.MenuColor;
@@ -190,7 +190,7 @@ namespace Elrevia.Vcl.Units
         internal static void FontColorProc(TCustomActionBar ActionBar, TCustomActionBarColorMap Colors)
         {
             
-            if ((object)ActionBar != null)
+            if (ActionBar != null)
                 if (ActionBar.Font.Color != Colors.FontColor) 
                     ActionBar.Font.Color = Colors.FontColor;
         }  //FontColorProc

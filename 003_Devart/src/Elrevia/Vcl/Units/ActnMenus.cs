@@ -145,9 +145,9 @@ namespace Elrevia.Vcl.Units
         /// </summary>
         internal static void AddMenuToList(TCustomActionMenuBar Menu)
         {
-            if ((object)MenuList == null)
+            if (MenuList == null)
                 MenuList = new ItemList();
-            if ((object)Menu != null && !(MenuList.IndexOf(Menu) != -1))
+            if (Menu != null && !(MenuList.IndexOf(Menu) != -1))
                 MenuList.Add(Menu);
         }  //AddMenuToList
 
@@ -157,7 +157,7 @@ namespace Elrevia.Vcl.Units
         /// </summary>
         internal static void RemoveMenuFromList(TCustomActionMenuBar Menu)
         {
-            if ((object)MenuList != null) {
+            if (MenuList != null) {
                 MenuList.Remove(Menu);
                 if (MenuList.Count == 0) 
                 {
@@ -183,7 +183,7 @@ namespace Elrevia.Vcl.Units
         /// </summary>
         public static void RegisterActnBarStyle(TActionBarStyleEx AStyle)
         {
-            if ((object)ActnMan.ActionBarStyles == null)
+            if (ActnMan.ActionBarStyles == null)
                 ActnMan.ActionBarStyles = new TActionBarStyleList();
             if (!(ActnMan.ActionBarStyles.IndexOf(AStyle.GetStyleName()) != -1))
                 ActnMan.ActionBarStyles.AddObject(AStyle.GetStyleName(), AStyle);
