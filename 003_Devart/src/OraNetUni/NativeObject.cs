@@ -22,7 +22,7 @@ namespace OraNetUni
 		IntPtr result;
 		// The handle is created on first use and cached, so every Handle read returns the same
 		// value until Dispose frees it.
-		if (GcHandle == (IntPtr)IntPtr.Zero)
+		if (GcHandle == IntPtr.Zero)
 			GcHandle = MemUtils.AllocGCHandle(this, false);
 		result = GcHandle;
 		return result;
@@ -39,7 +39,7 @@ namespace OraNetUni
 			// The Disposed_ guard makes repeated Dispose calls do nothing after the first.
 			if (!Disposed_)
 			{
-				if (GcHandle != (IntPtr)IntPtr.Zero)
+				if (GcHandle != IntPtr.Zero)
 					MemUtils.FreeGCHandle(GcHandle);
 				Disposed_ = true;
 			}
@@ -218,7 +218,7 @@ namespace OraNetUni
 			{
 				// NativeStringBuffer is not cleared after freeing, so only the Disposed_ guard
 				// keeps a second call from freeing it again.
-				if (NativeStringBuffer != (IntPtr)IntPtr.Zero)
+				if (NativeStringBuffer != IntPtr.Zero)
 				{
 					p0 = NativeStringBuffer;
 					Marshal.FreeHGlobal(p0);
@@ -248,7 +248,7 @@ namespace OraNetUni
 						// Only one native string is kept per object. The pointer handed out by an
 						// earlier property-4 read is freed here, so callers must copy it before
 						// the next read or Dispose.
-						if (NativeStringBuffer != (IntPtr)IntPtr.Zero)
+						if (NativeStringBuffer != IntPtr.Zero)
 						{
 							p0 = NativeStringBuffer;
 							Marshal.FreeHGlobal(p0);
@@ -261,7 +261,7 @@ namespace OraNetUni
 					}
 					else
 					{
-						if (NativeStringBuffer != (IntPtr)IntPtr.Zero)
+						if (NativeStringBuffer != IntPtr.Zero)
 						{
 							p2 = NativeStringBuffer;
 							Marshal.FreeHGlobal(p2);

@@ -903,12 +903,12 @@ namespace Devart.Dac {
 	  {
 	    if (!(Equals(FTransaction, Value)))
 	    {
-	      if ((TDATransaction)this.FTransaction != null)
+	      if (this.FTransaction != null)
 	      {
 	        RemoveFreeNotification(FTransaction);
 	      }
 	      FTransaction = Value;
-	      if ((TDATransaction)this.FTransaction != null)
+	      if (this.FTransaction != null)
 	      {
 	        FreeNotification(FTransaction);
 	      }
@@ -1098,7 +1098,7 @@ namespace Devart.Dac {
 	      FRestrictions.Free();
 	      SetIRecordSet(null);
 	      
-	      if (((TCustomDAConnection)this.FConnection != null))
+	      if ((this.FConnection != null))
 	        FConnection.UnRegisterClient(this);
 	      
 	      base.Dispose();

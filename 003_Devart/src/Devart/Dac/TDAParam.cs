@@ -188,7 +188,7 @@ namespace Devart.Dac
 		/// </summary>
 		protected internal virtual void SetDataType(TFieldType Value)
 		{
-			if ((TFieldType) Value != (TFieldType) base.DataType)
+			if (Value != base.DataType)
 			{
 				if (this.IsObjectDataType())
 				{

@@ -192,7 +192,7 @@ namespace Devart.Odac
 				FConnection.CheckOCI80();
 				// The context handle is allocated only when none exists, so a later Prepare reuses
 				// it. On failure it is zeroed before the error is raised.
-				if (hDirPathCtx == (IntPtr)IntPtr.Zero)
+				if (hDirPathCtx == IntPtr.Zero)
 				{
 					i = OraCallUni.OCIHandleAlloc(OraCallUni.hOCIEnv, ref hDirPathCtx, 14, 0, IntPtr.Zero);
 					if (i != 0)
@@ -392,11 +392,11 @@ namespace Devart.Odac
 					throw;
 				}
 
-				if (hColumnArray == (IntPtr)IntPtr.Zero)
+				if (hColumnArray == IntPtr.Zero)
 				{
 					OraCallUni.Check(OraCallUni.OCIHandleAlloc(hDirPathCtx, ref hColumnArray, 15, 0, IntPtr.Zero), IntPtr.Zero);
 				}
-				if (hStream == (IntPtr)IntPtr.Zero)
+				if (hStream == IntPtr.Zero)
 				{
 					OraCallUni.Check(OraCallUni.OCIHandleAlloc(hDirPathCtx, ref hStream, 16, 0, IntPtr.Zero), IntPtr.Zero);
 				}
@@ -470,11 +470,11 @@ namespace Devart.Odac
 			for (int i = 0; i <= FColumns.Count - 1; i++)
 				((TOCILoaderColumn)FColumns[i]).VerifySize();
 			// The column array and stream are reset only after Prepare has allocated them.
-			if (hColumnArray != (IntPtr)IntPtr.Zero)
+			if (hColumnArray != IntPtr.Zero)
 			{
 				OraCallUni.Check(OraCallUni.OCIDirPathColArrayReset(hColumnArray, OraCallUni.hOCIError), IntPtr.Zero);
 			}
-			if (hStream != (IntPtr)IntPtr.Zero)
+			if (hStream != IntPtr.Zero)
 			{
 				OraCallUni.Check(OraCallUni.OCIDirPathStreamReset(hStream, OraCallUni.hOCIError), IntPtr.Zero);
 			}
@@ -902,7 +902,7 @@ namespace Devart.Odac
 				// Reset runs before the handles are freed because it works on the column array and
 				// stream.
 				Reset();
-				if (hDirPathCtx != (IntPtr)IntPtr.Zero)
+				if (hDirPathCtx != IntPtr.Zero)
 				{
 					OraCallUni.Check(OraCallUni.OCIDirPathFinish(hDirPathCtx, OraCallUni.hOCIError), IntPtr.Zero);
 					// The column array and stream were allocated under the context, so they are

@@ -64,14 +64,14 @@ namespace Devart.PgDac
         internal bool SequenceRequestOnInsert()
         {
             bool result;
-            result = ((object) KeyGeneratorField != null) && (FSequenceMode == _TSequenceMode._smInsert);
+            result = (KeyGeneratorField != null) && (FSequenceMode == _TSequenceMode._smInsert);
             return result;
         }
 
         internal bool SequecenRequestOnPost()
         {
             bool result;
-            result = ((object) KeyGeneratorField != null) && (FSequenceMode == _TSequenceMode._smPost);
+            result = (KeyGeneratorField != null) && (FSequenceMode == _TSequenceMode._smPost);
             return result;
         }
 

@@ -119,7 +119,7 @@ namespace Devart.SQLiteDac
 					{
 						Field = FDataSet.FindField(MetaData.FieldByName("COLUMN_NAME").AsString);
 						// Metadata columns with no matching dataset field are skipped.
-						if ((object)Field != null)
+						if (Field != null)
 						{
 							if (MetaData.FieldByName("NULLABLE").AsInteger == 0)
 							{

@@ -134,7 +134,7 @@ namespace Devart.Sdac
 
     protected internal void SetBigInteger([In] BigIntegerStruct Value)
     {
-      if (FBigIntegerPtr == (IntPtr)IntPtr.Zero)
+      if (FBigIntegerPtr == IntPtr.Zero)
       {
         Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\SqlServer\\Source\\OLEDBAccess.pas", 2940);
       }

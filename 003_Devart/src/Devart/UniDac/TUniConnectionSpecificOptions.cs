@@ -12,7 +12,7 @@ public partial class TUniConnectionSpecificOptions : Devart.UniDac.TSpecificOpti
     /// take effect on the next connect. A closed connection is left untouched.
     /// </summary>
     protected internal override void ValuesChanging(System.Object Sender) {
-      if ((System.Object)FOwner == null)
+      if (FOwner == null)
         Elrevia.Delphi.Units.System.Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\UniDac\\Source\\Uni.pas", 1258);
       if (FOwner.Connected)
         FOwner.Disconnect();

@@ -13,7 +13,7 @@ public partial class TUniSQLMonitor : Devart.Dac.TCustomDASQLMonitor {
     /// replace it.
     /// </summary>
     protected internal override void SetMonitor() {
-      if ((System.Object)Devart.UniDac.Units.UniSQLMonitor.UniMonitor == null)
+      if (Devart.UniDac.Units.UniSQLMonitor.UniMonitor == null)
         Devart.UniDac.Units.UniSQLMonitor.UniMonitor = this;
     }
     public TUniSQLMonitor(System.ComponentModel.Component AOwner) : base(AOwner) {

@@ -31,7 +31,7 @@ public partial class TUniTransaction : Devart.Dac.TDATransaction {
     /// TUniConnection, because otherwise the cast yields null and the GetProvider call fails.
     /// </summary>
     protected internal Devart.UniDac.TUniProvider GetProvider() {
-      if ((System.Object)UsedConnection() == null)
+      if (UsedConnection() == null)
         Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Devart.Dac.Units.DAConsts), "Devart.Dac.DAConsts:SConnectionNotDefined"), null);
       Devart.UniDac.TUniProvider Result = ((System.Object)UsedConnection() as Devart.UniDac.TUniConnection).GetProvider();
       return Result;
