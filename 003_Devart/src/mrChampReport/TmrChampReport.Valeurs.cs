@@ -42,7 +42,7 @@ namespace mrChampReport
 			int vCompteX = 0;
 			// Without a value list, replacement happens only in test mode. Otherwise the formula
 			// is returned unchanged.
-			if (((object)aValeurZoneList != null) | aIsPourTest)
+			if ((aValeurZoneList != null) | aIsPourTest)
 			{
 				while (ClassIsFormulePossedeName(Self, vFormule))
 				{

@@ -309,7 +309,7 @@ namespace mrFiltreReport
 			{
 				FAgregation = mrConstante.Units.mrConstante.cDefautFiltreAgregation;
 			}
-			if ( (object)aModeleOwner != null )
+			if ( aModeleOwner != null )
 			{
 				// The model's field list is searched first. The report's own field lists are only
 				// tried if nothing is found there.
@@ -346,7 +346,7 @@ namespace mrFiltreReport
 			}
 			// The warning shows only when a model was given and the report is not a detail.
 			// Loading then continues with FmrChamp still null.
-			if ( FmrChamp == null && (object)aModeleOwner != null && !(((mrReport.TmrReport)TComponentHelper.get_Owner(this)).IsDetail) )
+			if ( FmrChamp == null && aModeleOwner != null && !(((mrReport.TmrReport)TComponentHelper.get_Owner(this)).IsDetail) )
 			{
 				mrCommun.Units.mrCommun.mrMessageDlg(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampFiltreIntrouvable + " " + mrFiltre.Units.mrFiltre.CelluleErreur, new object[]{aStringList.get_Values(mrConstante.Units.mrConstante.cCleChamp)}), TMsgDlgType.mtInformation, (TMsgDlgButtons)(1 << (int)TMsgDlgBtn.mbOK), 0);
 			}

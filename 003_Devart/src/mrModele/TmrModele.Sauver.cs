@@ -201,11 +201,11 @@ namespace mrModele {
                 }
                 resultat += finLigne;
                 // The tables the where-filters read must be in the FROM clause too.
-                if ((object)FmrFiltreWhere != null) {
+                if (FmrFiltreWhere != null) {
                     FmrFiltreWhere.GetChampSourceUtiliseList(aTableDisponibleList, champsFrom);
                 }
                 for (int i = 0, n = FmrJointureList.Count; i < n; i++) {
-                    if ((object)aTableDisponibleList == null || aTableDisponibleList.IndexOf(FmrJointureList[i].RetrouverTable1()) != -1 && aTableDisponibleList.IndexOf(FmrJointureList[i].RetrouverTable2()) != -1) {
+                    if (aTableDisponibleList == null || aTableDisponibleList.IndexOf(FmrJointureList[i].RetrouverTable1()) != -1 && aTableDisponibleList.IndexOf(FmrJointureList[i].RetrouverTable2()) != -1) {
                         jointures.Add(FmrJointureList[i]);
                     }
                 }

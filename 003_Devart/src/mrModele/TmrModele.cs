@@ -39,14 +39,14 @@ namespace mrModele {
         internal string GetNomTableSQLAvecDelim() {
             var connDW = ProjetProprietaire().mrConnDW;
             string nomTable;
-            if ((object)connDW != null) {
+            if (connDW != null) {
                 nomTable = connDW.AjouterDelimTable(NomTableSQL(false));
             } else {
                 nomTable = NomTableSQL(false);
             }
             // On AS400 the library is put in front with "/". With no DW connection, the name is
             // returned without delimiters.
-            if ((object)connDW != null && connDW.IsAS400()) {
+            if (connDW != null && connDW.IsAS400()) {
                 Elrevia.Vcl.TStringList parametres = new Elrevia.Vcl.TStringList();
                 parametres.CommaText = connDW.ParametreCommaText;
                 string bibliotheque = mrConnexion.TmrConnexion.ClassGetBibliothequeAS400(mrConnexion.TmrConnexion.ConnexionClass.sharedInstance, connDW.IsUniDAC, parametres);
@@ -184,7 +184,7 @@ namespace mrModele {
                     mrProjet.TmrProjet projet = ProjetProprietaire();
                     projet.ChargerDossierDiffuseList();
                     projet.ChargerUtilisateurList(false);
-                    if ((object)projet.mrDossierDiffuseList != null && projet.mrDossierDiffuseList.HasModele(this)) {
+                    if (projet.mrDossierDiffuseList != null && projet.mrDossierDiffuseList.HasModele(this)) {
                         for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
                             projet.mrDossierDiffuseList[i].RetirerModele(this);
                         }
@@ -460,23 +460,23 @@ namespace mrModele {
         }
 
         public override void Liberer() {
-            if ((object)FmrJointureList != null) {
+            if (FmrJointureList != null) {
                 FmrJointureList.Liberer();
                 FmrJointureList = null;
             }
-            if ((object)FmrLienVirtuelList != null) {
+            if (FmrLienVirtuelList != null) {
                 FmrLienVirtuelList.Liberer();
                 FmrLienVirtuelList = null;
             }
-            if ((object)FmrChampBIList != null) {
+            if (FmrChampBIList != null) {
                 FmrChampBIList.Liberer();
                 FmrChampBIList = null;
             }
-            if ((object)FmrTableList != null) {
+            if (FmrTableList != null) {
                 FmrTableList.Liberer();
                 FmrTableList = null;
             }
-            if ((object)FmrRequeteList != null) {
+            if (FmrRequeteList != null) {
                 FmrRequeteList.Liberer();
             }
             FValeurDeleteInsert.Free();
@@ -492,31 +492,31 @@ namespace mrModele {
             FmrFiltreWhere = null;
             FmrFiltreHaving.Supprimer();
             FmrFiltreHaving = null;
-            if ((object)FmrJointureList != null) {
+            if (FmrJointureList != null) {
                 FmrJointureList.Supprimer();
             }
             FmrJointureList = null;
-            if ((object)FmrLienVirtuelList != null) {
+            if (FmrLienVirtuelList != null) {
                 FmrLienVirtuelList.Supprimer();
             }
             FmrLienVirtuelList = null;
             FmrChampBIList.Supprimer();
             FmrChampBIList = null;
-            if ((object)FmrRequeteList != null) {
+            if (FmrRequeteList != null) {
                 FmrRequeteList.Supprimer();
             }
             FmrRequeteList = null;
-            if ((object)FmrTableList != null) {
+            if (FmrTableList != null) {
                 mrTableList.Supprimer();
             }
             FmrTableList = null;
             mrProjet.TmrProjet projet = ProjetProprietaire();
-            if ((object)projet != null && (object)projet.mrDossierDiffuseList != null) {
+            if (projet != null && projet.mrDossierDiffuseList != null) {
                 for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
                     projet.mrDossierDiffuseList[i].mrModeleList.Remove(this);
                 }
             }
-            if ((object)projet != null && (object)projet.mrUtilisateurList != null) {
+            if (projet != null && projet.mrUtilisateurList != null) {
                 for (int i = 0, n = projet.mrUtilisateurList.Count; i < n; i++) {
                     var autorises = projet.mrUtilisateurList[i].mrModeleAutoriseList;
                     // Searching backwards, because Supprimer removes the entry from the list.
@@ -850,7 +850,7 @@ namespace mrModele {
                     // consolidation model registers each non-group consolidation field with every
                     // one of its sources instead.
                     for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
-                        if ((object)FmrChampBIList[i].mrChampSource != null) {
+                        if (FmrChampBIList[i].mrChampSource != null) {
                             FmrChampBIList[i].mrChampSource.mrChampDestList.Add(FmrChampBIList[i]);
                         }
                     }
@@ -876,7 +876,7 @@ namespace mrModele {
                     FmrChampDeleteInsert = FmrChampBIList.GetByNomSQL(nomChampDeleteInsert, true, false);
                     // A delete-insert field name that matches no BI field leaves the field null.
                     // The user is informed and the model is flagged as modified.
-                    if ((object)FmrChampDeleteInsert == null) {
+                    if (FmrChampDeleteInsert == null) {
                         string message = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ImpLireChpSupprLigneInsert, new object[] { nomChampDeleteInsert, Nom });
                         mrCommun.Units.mrCommun.mrMessageDlg(message, Elrevia.Vcl.TMsgDlgType.mtInformation, BoutonsOK, 0);
                         isModifie = true;
@@ -900,7 +900,7 @@ namespace mrModele {
                 if (!string.IsNullOrEmpty(valeursBis)) {
                     ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = valeursBis;
                     Elrevia.Vcl.TStringList valeursDates = (object)FmrChampDeleteInsert != null ? mrCommun.Units.mrCommun.ConvertirSLNumeriqueToDate(FValeurDeleteInsert, FmrChampDeleteInsert.TypeChamp) : null;
-                    if ((object)valeursDates != null) {
+                    if (valeursDates != null) {
                         ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = ((Elrevia.Vcl.TStrings)valeursDates).CommaText;
                         ((Elrevia.Vcl.TStrings)valeursDates).Free();
                     } else {
@@ -1023,7 +1023,7 @@ namespace mrModele {
                     // ones are requested, and never when they use the previous record.
                     if ((champ.IsGroupe || aIsAfficherInvisible || champ.IsVisible) && (champ.IsGroupe || !champ.IsUtilisePreviousRecord)) {
                         Elrevia.Vcl.TTreeNode noeud;
-                        if ((object)champ.GroupeParent == null) {
+                        if (champ.GroupeParent == null) {
                             noeud = atv.Items.AddChildObject(atn, champ.Nom, champ);
                         } else {
                             noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)FmrChampBIList[i].GroupeParent.MyTag, champ.Nom, champ);
@@ -1082,7 +1082,7 @@ namespace mrModele {
                         AjouterChampSiAbsent(aListe, champ);
                     } else if (champ.CalculType == mrConstante.TCalculType.cBDD) {
                         AjouterChampSiAbsent(aListe, champ);
-                    } else if ((object)champ.mrChampSource != null) {
+                    } else if (champ.mrChampSource != null) {
                         AjouterChampSiAbsent(aListe, champ.mrChampSource);
                     } else {
                         mrChamp.TmrChampList sources = new mrChamp.TmrChampList();
@@ -1122,7 +1122,7 @@ namespace mrModele {
                     if (index == -1) {
                         aTable.mrChampList.Add(champsBase[i]);
                         champsBase[i].List = aTable.mrChampList;
-                        if (!aIsETL && (object)panTable.Parent != null) {
+                        if (!aIsETL && panTable.Parent != null) {
                             lbChamp.Items.AddObject(champsBase[i].Nom, champsBase[i]);
                             lbChamp.Constraints.MaxHeight = (Elrevia.Vcl.TConstraintSize)((int)lbChamp.Constraints.MaxHeight + lbChamp.ItemHeight);
                             panTable.Height = panTable.Height + lbChamp.ItemHeight;
@@ -1156,7 +1156,7 @@ namespace mrModele {
                                 }
                                 sources.Free();
                             }
-                            if (!aIsETL && (object)panTable.Parent != null) {
+                            if (!aIsETL && panTable.Parent != null) {
                                 for (int j = lbChamp.Items.Count - 1; j >= 0; j--) {
                                     if (object.Equals(lbChamp.Items.get_Objects(j), champ)) {
                                         lbChamp.Items.Delete(j);
@@ -1185,7 +1185,7 @@ namespace mrModele {
                 // Fields are then moved into the order the database returns them.
                 for (int i = 0, n = champsBase.Count; i < n; i++) {
                     aTable.mrChampList.Move(aTable.mrChampList.IndexOfNom(champsBase[i].Nom, false), i);
-                    if (!aIsETL && (object)panTable.Parent != null) {
+                    if (!aIsETL && panTable.Parent != null) {
                         int index = lbChamp.Items.IndexOf(champsBase[i].Nom);
                         if (index != -1) {
                             lbChamp.Items.Move(index, i);
@@ -1193,7 +1193,7 @@ namespace mrModele {
                     }
                 }
             } finally {
-                if ((object)champsBase != null) {
+                if (champsBase != null) {
                     // Fields moved into the table are detached from the temporary list before it
                     // is freed.
                     for (int i = champsBase.Count - 1; i >= 0; i--) {
@@ -1211,7 +1211,7 @@ namespace mrModele {
 
         public Elrevia.Vcl.TTreeNode CreerNoeud(Elrevia.Vcl.TTreeView atv, Elrevia.Vcl.TTreeNode aNodeParent, bool aIsVisible) {
             Elrevia.Vcl.TTreeNode noeud;
-            if ((object)aNodeParent == null) {
+            if (aNodeParent == null) {
                 noeud = atv.Items.AddChildObject(aNodeParent, Nom, this);
             } else {
                 object donnee = aNodeParent.Data;
@@ -1259,11 +1259,11 @@ namespace mrModele {
             string nomChamp = Elrevia.Vcl.Units.StrUtils.RightStr(aNomTableChamp, (aNomTableChamp?.Length ?? 0) - Elrevia.Delphi.Units.System.Pos(").(", aNomTableChamp) - 2);
             nomChamp = Elrevia.Vcl.Units.StrUtils.LeftStr(nomChamp, Elrevia.Delphi.Units.System.Pos(")", nomChamp) - 1);
             mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-            if ((object)table != null) {
+            if (table != null) {
                 // The field's database description is matched first, then its name. An unknown
                 // alias returns null.
                 champ = table.mrChampList.GetByNomDescriptionBDD(nomChamp);
-                if ((object)champ == null) {
+                if (champ == null) {
                     champ = table.mrChampList.GetByNom(nomChamp, true, true);
                 }
             }
@@ -1277,7 +1277,7 @@ namespace mrModele {
             string libelle = Elrevia.Vcl.Units.StrUtils.RightStr(aNomTableChamp, (aNomTableChamp?.Length ?? 0) - Elrevia.Delphi.Units.System.Pos(").(", aNomTableChamp) - 2);
             libelle = Elrevia.Vcl.Units.StrUtils.LeftStr(libelle, Elrevia.Delphi.Units.System.Pos(")", libelle) - 1);
             mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-            if ((object)table != null) {
+            if (table != null) {
                 champ = table.mrChampList.GetByLibelle(libelle, aIsLangueActive, aLangue);
             }
             return champ;
@@ -1508,7 +1508,7 @@ namespace mrModele {
         public bool HasChampTransformeData() {
             for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
                 mrChampBI.TmrChampBI champ = FmrChampBIList[i];
-                if (!champ.IsGroupe && champ.IsVisible && (object)champ.mrChampSource == null && champ.CalculType == mrConstante.TCalculType.cInterne) {
+                if (!champ.IsGroupe && champ.IsVisible && champ.mrChampSource == null && champ.CalculType == mrConstante.TCalculType.cInterne) {
                     return true;
                 }
             }
@@ -1534,7 +1534,7 @@ namespace mrModele {
 
         public bool IsDiffused() {
             mrProjet.TmrProjet projet = ProjetProprietaire();
-            if ((object)projet.mrDossierDiffuseList != null) {
+            if (projet.mrDossierDiffuseList != null) {
                 for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
                     if (projet.mrDossierDiffuseList[i].mrModeleList.IndexOf(this) != -1) {
                         return true;
@@ -1581,7 +1581,7 @@ namespace mrModele {
             // the DW before the name changes.
             if (!FIsNommageAuto && IsDifferent(FNomTableSQL, Value)) {
                 var connDW = ProjetProprietaire().mrConnDW;
-                if ((object)connDW != null && connDW.IsTableBDExist(FNomTableSQL)) {
+                if (connDW != null && connDW.IsTableBDExist(FNomTableSQL)) {
                     connDW.SupprimerTableBD(FNomTableSQL, this, true, false);
                 }
                 TmrModeleList enfants = new TmrModeleList();
@@ -1650,10 +1650,10 @@ namespace mrModele {
             if (IsMultiRequete) {
                 for (int i = 0, n = aChampList.Count; i < n; i++) {
                     mrChamp.TmrChamp champLie;
-                    if ((object)aChampList[i].mrChampSource != null) {
+                    if (aChampList[i].mrChampSource != null) {
                         if (mrLienVirtuelList.HasChampLied(aChampList[i].mrChampSource) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(aChampList[i].mrChampSource)) == -1) {
                             champLie = ChercherChampLieDisponible(this, aTableDisponibleList, aChampList[i].mrChampSource);
-                            if ((object)champLie != null) {
+                            if (champLie != null) {
                                 aChampList[i].mrChampSource = champLie;
                             }
                         }
@@ -1673,9 +1673,9 @@ namespace mrModele {
                         for (int j = 0, nr = references.Count; j < nr; j++) {
                             string reference = references.get_Strings(j);
                             mrChamp.TmrChamp champ = GetChampByNomTableNomChamp(reference);
-                            if ((object)champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(champ)) == -1) {
+                            if (champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(champ)) == -1) {
                                 champLie = ChercherChampLieDisponible(this, aTableDisponibleList, champ);
-                                if ((object)champLie != null) {
+                                if (champLie != null) {
                                     aChampList[i].TexteFormule = Elrevia.Vcl.Units.SysUtils.StringReplace(aChampList[i].TexteFormule, reference, champLie.GetNomChampComplet(), RemplacerTout);
                                 }
                             }
@@ -1693,7 +1693,7 @@ namespace mrModele {
         public void ReaffecterChampSourceInitial(mrChampBI.TmrChampBIList aChampList) {
             if (IsMultiRequete) {
                 for (int i = 0, n = aChampList.Count; i < n; i++) {
-                    if ((object)mrChampBIList.GetByNomComplet(aChampList[i].NomComplet()).mrChampSource != null) {
+                    if (mrChampBIList.GetByNomComplet(aChampList[i].NomComplet()).mrChampSource != null) {
                         aChampList[i].mrChampSource = mrChampBIList.GetByNomComplet(aChampList[i].NomComplet()).mrChampSource;
                     }
                 }
@@ -1736,7 +1736,7 @@ namespace mrModele {
             instantane.DateDernierETLOK = FDateDernierETLOK;
             if (aIsInclureCoupleDestSource) {
                 for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
-                    if ((object)FmrChampBIList[i].mrChampSource != null) {
+                    if (FmrChampBIList[i].mrChampSource != null) {
                         instantane.mrUppletList.Add(new mrInstantane.TmrUpplet(FmrChampBIList[i], FmrChampBIList[i].mrChampSource));
                     }
                 }
@@ -1814,7 +1814,7 @@ namespace mrModele {
                     break;
                 }
             } finally {
-                if ((object)formule != null) {
+                if (formule != null) {
                     formule.Liberer();
                 }
                 noLigne.Liberer();
@@ -1859,7 +1859,7 @@ namespace mrModele {
             // For insertion, the filter targets the source column so it applies to the extraction
             // query. For deletion, or when the field has no source, it targets the BI field
             // itself, that is, the column of the destination table.
-            if (!aIsSuppression && (object)FmrChampDeleteInsert.mrChampSource != null) {
+            if (!aIsSuppression && FmrChampDeleteInsert.mrChampSource != null) {
                 FmrFiltreDeleteInsert.mrChamp = FmrChampDeleteInsert.mrChampSource;
             } else {
                 FmrFiltreDeleteInsert.mrChamp = FmrChampDeleteInsert;
@@ -1901,11 +1901,11 @@ namespace mrModele {
         /// root parentless again. Calling it twice is harmless because both fields are set to null.
         /// </summary>
         public virtual void LibererFiltreDeleteInsert() {
-            if ((object)FmrFiltreDeleteInsert != null) {
+            if (FmrFiltreDeleteInsert != null) {
                 FmrFiltreDeleteInsert.Liberer();
             }
             FmrFiltreDeleteInsert = null;
-            if ((object)FmrAncienRacine != null) {
+            if (FmrAncienRacine != null) {
                 FmrFiltreWhere.mrFiltreList.Remove(FmrAncienRacine);
                 FmrFiltreWhere.Liberer();
                 FmrFiltreWhere = FmrAncienRacine;
@@ -1947,7 +1947,7 @@ namespace mrModele {
                 if (separateur == 0 || separateur > fin) {
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(texte, debut + 1, fin - debut - 1);
                     champ = FmrChampBIList.GetByNom(nomChamp, true, true);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansModele, new object[] { nomChamp, NomArbre("") }));
                     }
                     // A field computed inside the tool, with no source column, has no SQL form, so
@@ -1965,17 +1965,17 @@ namespace mrModele {
                 } else {
                     string alias = Elrevia.Vcl.Units.StrUtils.MidStr(texte, debut + 2, separateur - debut - 3);
                     mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-                    if ((object)table == null) {
+                    if (table == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_TableIntrouvable, new object[] { alias }));
                     }
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(texte, separateur + 2, fin - separateur - 3);
                     // The field's database description is tried before its name, as in
                     // GetChampByNomTableNomChamp.
                     champ = table.mrChampList.GetByNomDescriptionBDD(nomChamp);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         champ = table.mrChampList.GetByNom(nomChamp, true, true);
                     }
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansTable, new object[] { nomChamp, table.Alias }));
                     }
                 }
@@ -2003,22 +2003,22 @@ namespace mrModele {
                 if (separateur == 0 || separateur > fin) {
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(aFormule, debut + 1, fin - debut - 1);
                     champ = FmrChampBIList.GetByNom(nomChamp, true, true);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansModele, new object[] { nomChamp, NomArbre("") }));
                     }
                     aListe.Add(champ);
                 } else {
                     string alias = Elrevia.Vcl.Units.StrUtils.MidStr(aFormule, debut + 2, separateur - debut - 3);
                     mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-                    if ((object)table == null) {
+                    if (table == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_TableIntrouvable, new object[] { alias }));
                     }
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(aFormule, separateur + 2, fin - separateur - 3);
                     champ = table.mrChampList.GetByNomDescriptionBDD(nomChamp);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         champ = table.mrChampList.GetByNom(nomChamp, true, true);
                     }
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansTable, new object[] { nomChamp, table.Alias }));
                     }
                     aListe.Add(champ);

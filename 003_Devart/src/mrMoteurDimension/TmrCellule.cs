@@ -56,7 +56,7 @@ namespace mrMoteurDimension
             }
             else
             {
-                if ((object)aChamp != null)
+                if (aChamp != null)
                 {
                     // The owner of the owner of aChamp must be a TmrProjetWeb. Any other owner
                     // makes the cast throw. When aChamp is given it takes priority over

@@ -448,7 +448,7 @@ namespace mrProjet
         while (I != Stop);
       }
 
-      if ((Object) aProjetSelected != null && !aProjetSelected.IsChargeVide)
+      if (aProjetSelected != null && !aProjetSelected.IsChargeVide)
       {
         // IndexOfObject gives -1 when the project is not in the list, which clears the selection.
         aComboBox.ItemIndex = aComboBox.Items.IndexOfObject

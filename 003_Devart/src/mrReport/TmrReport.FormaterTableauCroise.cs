@@ -1288,19 +1288,19 @@ namespace mrReport
                 ranges.IndexTotalColonneList.Liberer();
                 ranges.IndexSsTotalLigneList.Liberer();
                 ranges.IndexSsTotalColonneList.Liberer();
-                if (ranges.indexPremierLigneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexPremierLigneList != null)
                 {
                     ranges.indexPremierLigneList.Liberer();
                 }
-                if (ranges.indexDernierLigneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexDernierLigneList != null)
                 {
                     ranges.indexDernierLigneList.Liberer();
                 }
-                if (ranges.indexPremierColonneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexPremierColonneList != null)
                 {
                     ranges.indexPremierColonneList.Liberer();
                 }
-                if (ranges.indexDernierColonneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexDernierColonneList != null)
                 {
                     ranges.indexDernierColonneList.Liberer();
                 }

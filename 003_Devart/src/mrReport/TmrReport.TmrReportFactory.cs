@@ -405,9 +405,9 @@ namespace mrReport
             mrFiltre.TmrFiltre b;
             // The dimension is skipped unless it, or its source field when that source is a report
             // field, belongs to a.aReportDetail.
-            if ((object) aDimension.mrChampSource == null)
+            if (aDimension.mrChampSource == null)
             {
-                if ((object) aDimension != null && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner(aDimension), a.aReportDetail))
+                if (aDimension != null && !object.Equals(Elrevia.Vcl.TComponentHelper.get_Owner(aDimension), a.aReportDetail))
                 {
                     return;
                 }
@@ -423,7 +423,7 @@ namespace mrReport
                 b = new mrFiltreReport.TmrFiltreReport(a.aReportDetail);
                 // A filter on an aggregated source field goes to the HAVING group and takes that
                 // aggregation. All other filters go to the WHERE group.
-                if ((object) aDimension.mrChampSource != null && aDimension.mrChampSource is mrChampReport.TmrChampReport && ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource).Agregation != 0)
+                if (aDimension.mrChampSource != null && aDimension.mrChampSource is mrChampReport.TmrChampReport && ((mrChampReport.TmrChampReport) (object) aDimension.mrChampSource).Agregation != 0)
                 {
                     a.aGroupeParentHaving.mrFiltreList.Add(b);
                     b.mrGroupeParent = a.aGroupeParentHaving;
@@ -437,7 +437,7 @@ namespace mrReport
 
                 // The filter targets the source field when there is one, otherwise the dimension
                 // itself.
-                if ((object) aDimension.mrChampSource == null)
+                if (aDimension.mrChampSource == null)
                 {
                     b.mrChamp = aDimension;
                 }

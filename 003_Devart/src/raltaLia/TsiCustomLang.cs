@@ -20,7 +20,7 @@ namespace raltaLia
 		internal void SetLangDispatcher([In()] TsiLangDispatcher Value)
 		{
 			// The old dispatcher drops its reference only when the dispatcher really changes.
-			if (!object.Equals(FLangDispatcher, Value) && (object)FLangDispatcher != null) 
+			if (!object.Equals(FLangDispatcher, Value) && FLangDispatcher != null) 
 				FLangDispatcher.RemovePossibleReference(this);
 			FLangDispatcher = Value;
 			// While loading, only the language count is copied. Registration with the dispatcher
@@ -28,12 +28,12 @@ namespace raltaLia
 			// progress.
 			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) != 0) 
 			{
-				if ((object)FLangDispatcher != null)
+				if (FLangDispatcher != null)
 					FNumLang = FLangDispatcher.NumOfLanguages;
 			}
 			else
 			{
-				if ((((object)FLangDispatcher != null && (object)TComponentHelper.get_Owner((System.ComponentModel.Component)this) != null && !FSIBLoading)))
+				if (((FLangDispatcher != null && TComponentHelper.get_Owner((System.ComponentModel.Component)this) != null && !FSIBLoading)))
 					FLangDispatcher.AddReference(this);
 			}
 		}
