@@ -206,9 +206,9 @@ namespace Devart.Dac
             // shrinks the list.
             while (i < DataSetCount)
             {
-                if (((object)this[i]) is TCustomDADataSet)
+                if (this[i] is TCustomDADataSet)
                     ((object)this[i] as TCustomDADataSet).Connection = null;
-                else if (((object)this[i]) is TDAMetaData)
+                else if (this[i] is TDAMetaData)
                     ((object)this[i] as TDAMetaData).Connection = null;
                 else
                     i++;
@@ -332,7 +332,7 @@ namespace Devart.Dac
                 }
                 for (int i = 0; i <= DataSetCount-1; i++)
                 {
-                    if ((((object)this[i]) is TCustomDADataSet) && (((object)this[i] as TCustomDADataSet).FIRecordSet != null))
+                    if ((this[i] is TCustomDADataSet) && (((object)this[i] as TCustomDADataSet).FIRecordSet != null))
                         ((object)this[i] as TCustomDADataSet).FIRecordSet.SetConnection(Value);
                 }
             }
@@ -727,7 +727,7 @@ namespace Devart.Dac
                     // is not fully fetched, unless this is a refresh of that same data set.
                     for (i = 0; i <= DataSetCount-1; i++)
                     {
-                        if (((object)this[i]) is TCustomDADataSet)
+                        if (this[i] is TCustomDADataSet)
                         {
                             if (((object)this[i] as TCustomDADataSet).Prepared ||
                               (this[i].Active && !((object)this[i] as TCustomDADataSet).FetchAll &&
@@ -1704,7 +1704,7 @@ namespace Devart.Dac
             int i;
             TCustomDADataSet[] DataSets = new TCustomDADataSet[0];
             for (i = 0; i <= DataSetCount-1; i++)
-                if (((object)this[i]) is TCustomDADataSet)
+                if (this[i] is TCustomDADataSet)
                 {
                     Array.Resize(ref DataSets, DataSets.Length + 1);
                     DataSets[DataSets.Length - 1] = (object)this[i] as TCustomDADataSet;

@@ -735,7 +735,7 @@ namespace Devart.Dac
 			if (Source is TDAParam)
 			{
 				this.AssignParam((TParam) (object) Source);
-				base.Size = (int) ((object) Source as TParam).Size;
+				base.Size = ((object) Source as TParam).Size;
 				this.FSize = ((TDAParam) (object) Source).FSize;
 				// The source's object is shared rather than copied: the setter frees the TBlob
 				// that AssignParam created through SetDataType, then takes a reference on the
@@ -755,7 +755,7 @@ namespace Devart.Dac
 			{
 				// A string list becomes a memo holding its Text, with its lines joined by line
 				// breaks.
-				this.AsMemo = (string) ((TStrings) (object) Source).Text;
+				this.AsMemo = ((TStrings) (object) Source).Text;
 			}
 			else
 			{

@@ -61,23 +61,23 @@ namespace Devart.MyDac
 		{
 			TCRConnection Result = new TMySQLConnection();
 			try {
-				Result.SetProp(prDatabase, (object)((TMyConnectionParameters)this.ConnectionParameters).Database);
-				Result.SetProp(prConnectionTimeout, (object)((TMyConnectionParameters)this.ConnectionParameters).ConnectionTimeout);
-				Result.SetProp(prPort, (object)((TMyConnectionParameters)this.ConnectionParameters).Port);
-				Result.SetProp(prEmbedded, (object)((TMyConnectionParameters)this.ConnectionParameters).Embedded);
-				Result.SetProp(prDirect, (object)((TMyConnectionParameters)this.ConnectionParameters).Direct);
-				Result.SetProp(prCompress, (object)((TMyConnectionParameters)this.ConnectionParameters).Compress);
-				Result.SetProp(prUseUnicode, (object)((TMyConnectionParameters)this.ConnectionParameters).UseUnicode);
-				Result.SetProp(prCharset, (object)((TMyConnectionParameters)this.ConnectionParameters).Charset);
+				Result.SetProp(prDatabase, ((TMyConnectionParameters)this.ConnectionParameters).Database);
+				Result.SetProp(prConnectionTimeout, ((TMyConnectionParameters)this.ConnectionParameters).ConnectionTimeout);
+				Result.SetProp(prPort, ((TMyConnectionParameters)this.ConnectionParameters).Port);
+				Result.SetProp(prEmbedded, ((TMyConnectionParameters)this.ConnectionParameters).Embedded);
+				Result.SetProp(prDirect, ((TMyConnectionParameters)this.ConnectionParameters).Direct);
+				Result.SetProp(prCompress, ((TMyConnectionParameters)this.ConnectionParameters).Compress);
+				Result.SetProp(prUseUnicode, ((TMyConnectionParameters)this.ConnectionParameters).UseUnicode);
+				Result.SetProp(prCharset, ((TMyConnectionParameters)this.ConnectionParameters).Charset);
 				// The protocol is stored as an integer, through its byte value.
 				Result.SetProp(prProtocol, (int)((byte)((TMyConnectionParameters)this.ConnectionParameters).Protocol));
 				Result.IOHandler = ConnectionParameters.IOHandler;
 				Result.HttpOptions = ConnectionParameters.HttpOptions;
-				Result.SetProp(prSSL_Cipher, (object)((TMyConnectionParameters)this.ConnectionParameters).SSL_Cipher);
-				Result.SetProp(prSSL_CA, (object)((TMyConnectionParameters)this.ConnectionParameters).SSL_CA);
-				Result.SetProp(prSSL_Key, (object)((TMyConnectionParameters)this.ConnectionParameters).SSL_Key);
-				Result.SetProp(prSSL_Cert, (object)((TMyConnectionParameters)this.ConnectionParameters).SSL_Cert);
-				Result.SetProp(prEmbParams, (object)((TMyConnectionParameters)this.ConnectionParameters).EmbParams.Text);
+				Result.SetProp(prSSL_Cipher, ((TMyConnectionParameters)this.ConnectionParameters).SSL_Cipher);
+				Result.SetProp(prSSL_CA, ((TMyConnectionParameters)this.ConnectionParameters).SSL_CA);
+				Result.SetProp(prSSL_Key, ((TMyConnectionParameters)this.ConnectionParameters).SSL_Key);
+				Result.SetProp(prSSL_Cert, ((TMyConnectionParameters)this.ConnectionParameters).SSL_Cert);
+				Result.SetProp(prEmbParams, ((TMyConnectionParameters)this.ConnectionParameters).EmbParams.Text);
 				Result.set_OnError(ConnectionParameters.OnError);
 				// StopWait sits in finally so it is paired with StartWait even when the login or
 				// connect fails.

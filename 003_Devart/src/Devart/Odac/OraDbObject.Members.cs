@@ -113,7 +113,7 @@ public partial class OraDbObject
                 case dtString: case dtWideString:
                   ElemPtr=OraObjects.NullOCIString; break;
                 case dtObject:
-                  ElemPtr=Marshal.AllocHGlobal((int)((OraObjectType)Attr.ObjectType).DataSize); break;
+                  ElemPtr=Marshal.AllocHGlobal(((OraObjectType)Attr.ObjectType).DataSize); break;
                 default:
                   ElemPtr=IntPtr.Zero;
                   DelphiSystem.Assert(DelphiSystem.LoadResString(typeof(DAConsts),"Devart.Dac.DAConsts:SUnknownDataType"),SourceFile,1751);

@@ -389,7 +389,7 @@ namespace Devart.Odac
         // in.
         FieldDesc = ((FDataSet as TSmartQuery).FRecordData.Fields[FieldDesc.FieldNo - 10000] as Devart.Dac.TCRFieldDesc);
         // The recursive call ends only when the resolved description has a FieldNo below 10000.
-        Result = FieldIsNull(FieldDesc, OldValue, (Devart.Dac.TData)(FDataSet as TSmartQuery).FRecordData, (FDataSet as TSmartQuery).FOldExpandRecBuf, (FDataSet as TSmartQuery).FExpandRecBuf);
+        Result = FieldIsNull(FieldDesc, OldValue, (FDataSet as TSmartQuery).FRecordData, (FDataSet as TSmartQuery).FOldExpandRecBuf, (FDataSet as TSmartQuery).FExpandRecBuf);
       }
       else
         Result = base.FieldIsNull(FieldDesc, OldValue, Data, OldRecBuf, NewRecBuf);
@@ -422,7 +422,7 @@ namespace Devart.Odac
         // Same mapping as FieldIsNull: FieldNo 10003 is compared through FRecordData.Fields[3],
         // using the old and current expand record buffers.
         FieldDesc = ((FDataSet as TSmartQuery).FRecordData.Fields[FieldDesc.FieldNo - 10000] as Devart.Dac.TCRFieldDesc);
-        Result = FieldModified(FieldDesc, (Devart.Dac.TData)(FDataSet as TSmartQuery).FRecordData, (FDataSet as TSmartQuery).FOldExpandRecBuf, (FDataSet as TSmartQuery).FExpandRecBuf);
+        Result = FieldModified(FieldDesc, (FDataSet as TSmartQuery).FRecordData, (FDataSet as TSmartQuery).FOldExpandRecBuf, (FDataSet as TSmartQuery).FExpandRecBuf);
       }
       else
         Result = base.FieldModified(FieldDesc, Data, OldRecBuf, NewRecBuf);

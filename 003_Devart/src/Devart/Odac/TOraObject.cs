@@ -928,7 +928,7 @@ public class TOraObject :TDBObject {
                 case dtString: case dtWideString:
                   ElemPtr=OraObjectsUni.NullOCIString; break;
                 case dtObject:
-                  ElemPtr=Marshal.AllocHGlobal((int)((TOraType)Attr.ObjectType).DataSize); break;
+                  ElemPtr=Marshal.AllocHGlobal(((TOraType)Attr.ObjectType).DataSize); break;
                 default:
                   ElemPtr=IntPtr.Zero;
                   DelphiSystem.Assert(DelphiSystem.LoadResString(typeof(DAConsts),"Devart.Dac.DAConsts:SUnknownDataType"),SourceFile,1751);
@@ -1089,7 +1089,7 @@ public class TOraObject :TDBObject {
                   ValuePtr=OraObjectsUni.NullOCIString;
                   break;
                 case dtObject:
-                  ValuePtr=Marshal.AllocHGlobal((int)((TOraType)Attr.ObjectType).DataSize);
+                  ValuePtr=Marshal.AllocHGlobal(((TOraType)Attr.ObjectType).DataSize);
                   break;
                 default:
                   ValuePtr=IntPtr.Zero;

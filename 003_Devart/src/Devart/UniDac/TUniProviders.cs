@@ -97,7 +97,7 @@ namespace Devart.UniDac
                 Desc = FindProviderDesc(Name);
             }
             if (Desc.FProvider == null)
-                Desc.FProvider = ProviderClass.CreateInstance((System.ComponentModel.Component)null) as TUniProvider;
+                Desc.FProvider = ProviderClass.CreateInstance(null) as TUniProvider;
         }
 
         public void UnRegisterProvider(TUniProvider.UniProviderClass ProviderClass)

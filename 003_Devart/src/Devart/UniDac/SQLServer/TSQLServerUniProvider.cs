@@ -32,7 +32,7 @@ namespace Devart.UniDac.SQLServer
             // The object returned for this instance must be a SQLServerProviderClass or a
             // subclass. Otherwise `as` yields null and the call throws NullReferenceException.
             // Every options list below is named with this result.
-            return (Elrevia.Delphi.Units.System.GetMetaFromObject((object)this) as SQLServerProviderClass).GetProviderName();
+            return (Elrevia.Delphi.Units.System.GetMetaFromObject(this) as SQLServerProviderClass).GetProviderName();
         }
 
         public override bool IsDatabaseSupported()
