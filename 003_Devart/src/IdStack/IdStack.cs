@@ -172,13 +172,13 @@ namespace IdStackDotNet {
                     // -2 is the default value of ATimeout. This branch passes int.MaxValue
                     // microseconds, a wait of at most 2,147,483,647 µs, about 35.8 minutes.
                     if (ATimeout == -2) {
-                        System.Net.Sockets.Socket.Select((System.Collections.IList)(AReadList as IdStackDotNet.TIdSocketListDotNet).Sockets, (System.Collections.IList)(AWriteList as IdStackDotNet.TIdSocketListDotNet).Sockets, (System.Collections.IList)(AExceptList as IdStackDotNet.TIdSocketListDotNet).Sockets, int.MaxValue);
+                        System.Net.Sockets.Socket.Select((AReadList as IdStackDotNet.TIdSocketListDotNet).Sockets, (AWriteList as IdStackDotNet.TIdSocketListDotNet).Sockets, (AExceptList as IdStackDotNet.TIdSocketListDotNet).Sockets, int.MaxValue);
                     }
                     else {
                         // Socket.Select takes microseconds, so ATimeout counts milliseconds: 250
                         // becomes 250,000. Because of checked, any value above 2,147,483 or below
                         // -2,147,483 throws OverflowException, which reaches the general catch.
-                        System.Net.Sockets.Socket.Select((System.Collections.IList)(AReadList as IdStackDotNet.TIdSocketListDotNet).Sockets, (System.Collections.IList)(AWriteList as IdStackDotNet.TIdSocketListDotNet).Sockets, (System.Collections.IList)(AExceptList as IdStackDotNet.TIdSocketListDotNet).Sockets, checked(ATimeout * 1000));
+                        System.Net.Sockets.Socket.Select((AReadList as IdStackDotNet.TIdSocketListDotNet).Sockets, (AWriteList as IdStackDotNet.TIdSocketListDotNet).Sockets, (AExceptList as IdStackDotNet.TIdSocketListDotNet).Sockets, checked(ATimeout * 1000));
                     }
                     // True when at least one list still holds a socket after trimming. A timeout
                     // leaves all three lists empty and yields false.

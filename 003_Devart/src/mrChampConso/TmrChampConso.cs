@@ -190,7 +190,7 @@ namespace mrChampConso
                         {
                             if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key].NomSQL, str2) == 0)
                             {
-                                this.FmrChampSourceList.Add((object)((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key]);
+                                this.FmrChampSourceList.Add(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num7].mrChampList[key]);
                                 break;
                             }
                         }
@@ -358,7 +358,7 @@ namespace mrChampConso
                     // In a consolidated model, only sources owned by the model's current table
                     // (mrTableList[NoTable]) are collected; in any other model all sources are.
                     // Fields already in aChampList are not added twice.
-                    if ((!(TComponentHelper.get_Owner(this) is TmrModeleConso) || object.Equals(TComponentHelper.get_Owner(this.FmrChampSourceList[num3]), (object)((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).mrTableList[((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).NoTable])) && aChampList.IndexOf(this.FmrChampSourceList[num3]) == -1)
+                    if ((!(TComponentHelper.get_Owner(this) is TmrModeleConso) || object.Equals(TComponentHelper.get_Owner(this.FmrChampSourceList[num3]), ((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).mrTableList[((TmrModeleConso)(object)TComponentHelper.get_Owner(this)).NoTable])) && aChampList.IndexOf(this.FmrChampSourceList[num3]) == -1)
                         aChampList.Add(this.FmrChampSourceList[num3]);
                 }
             }

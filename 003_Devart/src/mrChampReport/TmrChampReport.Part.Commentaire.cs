@@ -775,7 +775,7 @@ namespace mrChampReport
             {
                 if (!((TmrReport)TComponentHelper.get_Owner(this)).IsSousReport)
                 {
-                    if ((byte)((TmrReport)TComponentHelper.get_Owner(this)).Formatage == 0)
+                    if (((TmrReport)TComponentHelper.get_Owner(this)).Formatage == 0)
                     {
                         a.set_Values(mrConstante.Units.mrConstante.cCleFormatCellule, this.FmrFormatCellule.Commentaire(aIsReduireTaille, null));
                         // Include-totals for the format is written only when the format itself is

@@ -1240,7 +1240,7 @@ namespace mrModele {
             for (int i = 0, n = modeles.Count; i < n; i++) {
                 var tables = modeles[i].mrTableList;
                 for (int j = 0, nt = tables.Count; j < nt; j++) {
-                    if (object.Equals((object)((mrTableDW.TmrTableDW)(object)tables[j]).mrModeleSource, this)) {
+                    if (object.Equals(((mrTableDW.TmrTableDW)(object)tables[j]).mrModeleSource, this)) {
                         aModeleList.Add(modeles[i]);
                         break;
                     }
@@ -2350,7 +2350,7 @@ namespace mrModele {
                     resultat = false;
                 }
             } else if ((object)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource != null) {
-                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource)) == -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource)) == -1) {
                     resultat = false;
                 }
             } else {

@@ -68,7 +68,7 @@ namespace mrModeleConso
 
                         for (n = 0; n <= ((TmrChampConso)mrChampBIList[i]).mrChampSourceList.Count - 1; n += 1 + step___)
                         {
-                            if (object.Equals(TComponentHelper.get_Owner((Component)((TmrChampConso)mrChampBIList[i]).mrChampSourceList[n]), vSource))
+                            if (object.Equals(TComponentHelper.get_Owner(((TmrChampConso)mrChampBIList[i]).mrChampSourceList[n]), vSource))
                             {
                                 mrChampBIList[i].mrChampSource = ((TmrChampConso)mrChampBIList[i]).mrChampSourceList[n];
                                 // The first entry owned by the chosen table wins, so the order of
@@ -201,7 +201,7 @@ namespace mrModeleConso
 
                 for (i = 0; i <= ((TmrChampConso)mrChampDeleteInsert).mrChampSourceList.Count - 1; i += 1 + step)
                 {
-                    if (object.Equals(TComponentHelper.get_Owner((Component)((TmrChampConso)mrChampDeleteInsert).mrChampSourceList[i]), mrTableList[FNoTable]))
+                    if (object.Equals(TComponentHelper.get_Owner(((TmrChampConso)mrChampDeleteInsert).mrChampSourceList[i]), mrTableList[FNoTable]))
                     {
                         mrFiltreDeleteInsert.ChangerChampSansModifierModele(((TmrChampConso)mrChampDeleteInsert).mrChampSourceList[i]);
                         break;
@@ -382,7 +382,7 @@ namespace mrModeleConso
                         step_ = 0;
                         for (int j = 0; j <= ((TmrChampConso)mrChampDeleteInsert).mrChampSourceList.Count - 1; j += 1 + step_)
                         {
-                            if (object.Equals(TComponentHelper.get_Owner((Component)((TmrChampConso)mrChampDeleteInsert).mrChampSourceList[j]), mrTableList[i]))
+                            if (object.Equals(TComponentHelper.get_Owner(((TmrChampConso)mrChampDeleteInsert).mrChampSourceList[j]), mrTableList[i]))
                             {
                                 // The source model gets the parent of the matched column (its own
                                 // field), not the table column that mirrors it.

@@ -643,9 +643,9 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		if (!FIsCharged)
 		{
 			FIsOverrideCharger = true;
-			Charger(FPourChargementChargementInfo, null, (TmrUtilisateur)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur);
+			Charger(FPourChargementChargementInfo, null, ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur);
 		}
-		if (Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this) is mrProjetWeb.TmrProjetWeb)
+		if (Elrevia.Vcl.TComponentHelper.get_Owner(this) is mrProjetWeb.TmrProjetWeb)
 		{
 			((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur.VerifierChargement();
 		}
@@ -1735,7 +1735,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// Takes what follows the first "||". Example: "D1||M1" has length 6 and "||" at position
 		// 3, so 6 - 3 - 1 = 2 characters give "M1".
 		lNomModele = Elrevia.Vcl.Units.StrUtils.RightStr(aNomDossierModele, (aNomDossierModele == null ? 0 : aNomDossierModele.Length) - Elrevia.Delphi.Units.System.Pos("||", aNomDossierModele) - 1);
-		Result = (TmrModele)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Self))).mrConnSourceList.GetModeleByNomArbre(lNomModele);
+		Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Self))).mrConnSourceList.GetModeleByNomArbre(lNomModele);
 		return Result;
 	}
 	private static TmrDossierDiffuse GetDossierDiffuseDossierModele(TmrReporting Self, System.String aNomDossierModele) 

@@ -122,7 +122,7 @@ namespace mrRequete
                 {
                     if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6].Alias, str) == 0)
                     {
-                        this.FmrTableList.Add((object)((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6]);
+                        this.FmrTableList.Add(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6]);
                         break;
                     }
                 }

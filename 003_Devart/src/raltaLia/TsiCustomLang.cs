@@ -33,7 +33,7 @@ namespace raltaLia
 			}
 			else
 			{
-				if (((FLangDispatcher != null && TComponentHelper.get_Owner((System.ComponentModel.Component)this) != null && !FSIBLoading)))
+				if (((FLangDispatcher != null && TComponentHelper.get_Owner(this) != null && !FSIBLoading)))
 					FLangDispatcher.AddReference(this);
 			}
 		}
