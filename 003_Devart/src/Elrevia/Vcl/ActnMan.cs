@@ -615,7 +615,7 @@ namespace Elrevia.Vcl
                 if (FControl != null)
                 {
                     FControl.CalcBounds();
-                    (FControl.Parent as TControl).Realign();
+                    FControl.Parent.Realign();
                 }
             }
         }
@@ -929,7 +929,7 @@ namespace Elrevia.Vcl
                         // than the bar.
                         if (FActionBar.Parent is TXToolDockForm)
                         {
-                            (FActionBar.Parent as TControl).Visible = false;
+                            FActionBar.Parent.Visible = false;
                         }
                         else
                         {
@@ -1243,7 +1243,7 @@ namespace Elrevia.Vcl
                 // floating window is active. The base handler runs only if the main form left
                 // Result at 0.
                 object Msg = Message;
-                (MainForm as TControl).Dispatch(ref Msg);
+                MainForm.Dispatch(ref Msg);
                 Message = (Msg as TWMKey);
             }
             if (Message.Result == 0)

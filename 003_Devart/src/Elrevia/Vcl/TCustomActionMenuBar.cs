@@ -752,7 +752,7 @@ namespace Elrevia.Vcl
                 // asynchronously, with no default sound and without interrupting another one.
                 MMSystem.sndPlaySound(IntPtr.Zero, MMSystem.SND_NODEFAULT);
                 MMSystem.sndPlaySound("MenuCommand", MMSystem.SND_ASYNC | MMSystem.SND_NODEFAULT | MMSystem.SND_NOSTOP);
-                (( FSelectedItem.ActionLink as TBasicActionLink )).Execute(null);
+                FSelectedItem.ActionLink.Execute(null);
             }
         }
         

@@ -125,7 +125,7 @@ public sealed class DBClient
                     for (I = 0; I <= K; I++)
                     {
                         V = Variants.VarArrayHighBound((object)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(Source, new int[]{I})), 1);
-                        P = Params.Add() as TParam;
+                        P = Params.Add();
                         P.Name = (string)OleVariantHelper.op_Implicit(OleVariantHelper.get_Items(OleVariantHelper.get_Items(Source, new int[]{I}), new int[]{0}));
                         // Entries may be shorter than seven items. Each optional item is read only
                         // when the entry's high bound reaches its index.

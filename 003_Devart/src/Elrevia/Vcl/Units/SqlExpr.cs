@@ -565,7 +565,7 @@ namespace Elrevia.Vcl.Units
 			for (int index = 0; index < count; index++)
 			{
 				SPParamDesc desc = ProcParams.get_Items(index) as SPParamDesc;
-				TParam param = Params.Add() as TParam;
+				TParam param = Params.Add();
 				param.Name = desc.szName;
 				param.ParamType = desc.iArgType;
 				param.DataType = desc.iDataType;
