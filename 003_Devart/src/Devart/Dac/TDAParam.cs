@@ -761,7 +761,7 @@ namespace Devart.Dac
 			{
 				// Any other source that implements IStreamPersist is loaded as blob data.
 				// Everything else goes to the base class.
-				MarshalByRefObject AInterfaced = Source as MarshalByRefObject;
+				MarshalByRefObject AInterfaced = Source;
 				object Intf;
 				bool Supported = SysUtils.Supports(AInterfaced, typeof(IStreamPersist).TypeHandle, out Intf);
 				IStreamPersist StreamPersist = Intf as IStreamPersist;
@@ -793,11 +793,11 @@ namespace Devart.Dac
 			{
 				// Fixed-length string fields map to the fixed parameter types. A memo field whose
 				// Size is over 255 is sent as a plain string.
-				if (Field.DataType == TFieldType.ftString && ((TStringField) Field as TStringField).FixedChar)
+				if (Field.DataType == TFieldType.ftString && ((TStringField) Field).FixedChar)
 				{
 					this.DataType = TFieldType.ftFixedChar;
 				}
-				else if (Field.DataType == TFieldType.ftWideString && ((TStringField) Field as TStringField).FixedChar)
+				else if (Field.DataType == TFieldType.ftWideString && ((TStringField) Field).FixedChar)
 				{
 					this.DataType = ftFixedWideChar;
 				}

@@ -78,7 +78,7 @@ namespace Devart.IbDac
                 // Database and Charset match case-insensitively through AnsiCompareText, while
                 // Role goes through WStrCmp. DBParams is compared as a whole list through
                 // CompareParamLists.
-                allEqual = (Elrevia.Vcl.Units.SysUtils.AnsiCompareText(Database, (optParams as TIBCConnectionParameters).Database) == 0) && (Protocol == (optParams as TIBCConnectionParameters).Protocol) && (Elrevia.Vcl.Units.SysUtils.AnsiCompareText(Charset, (optParams as TIBCConnectionParameters).Charset) == 0) && ((SQLDialect == (optParams as TIBCConnectionParameters).SQLDialect)) && ((UseUnicode == (optParams as TIBCConnectionParameters).UseUnicode)) && ((Elrevia.Delphi.Units.System.WStrCmp(Role, (optParams as TIBCConnectionParameters).Role) == 0)) && Devart.IbDac.Units.IBCConnectionPoolUni.CompareParamLists(DBParams, (optParams as TIBCConnectionParameters).DBParams);
+                allEqual = (Elrevia.Vcl.Units.SysUtils.AnsiCompareText(Database, optParams.Database) == 0) && (Protocol == optParams.Protocol) && (Elrevia.Vcl.Units.SysUtils.AnsiCompareText(Charset, optParams.Charset) == 0) && ((SQLDialect == optParams.SQLDialect)) && ((UseUnicode == optParams.UseUnicode)) && ((Elrevia.Delphi.Units.System.WStrCmp(Role, optParams.Role) == 0)) && Devart.IbDac.Units.IBCConnectionPoolUni.CompareParamLists(DBParams, optParams.DBParams);
             }
             return allEqual;
         }

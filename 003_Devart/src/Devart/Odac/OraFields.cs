@@ -519,7 +519,7 @@ public class TOraUpdateSQL : TCustomDAUpdateSQL
 		public static UpdateSqlFactory fqa;
 		public UpdateSqlFactory() { FInstanceTypeHandle = (typeof(TOraUpdateSQL)).TypeHandle; FClassParent = Devart.Dac.TCustomDAUpdateSQL.UpdateSQLFactory.esr; }
 		static UpdateSqlFactory() { fqa = new UpdateSqlFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraUpdateSQL)).TypeHandle); }
-		public override object CreateInstance(System.ComponentModel.Component Owner) { return new TOraUpdateSQL(Owner) as object; }
+		public override object CreateInstance(System.ComponentModel.Component Owner) { return new TOraUpdateSQL(Owner); }
 	}
 }
 

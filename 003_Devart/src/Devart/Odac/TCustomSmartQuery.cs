@@ -349,7 +349,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 			// expanded fields can be written.
 			FDataSetService.PrepareExpandDataSet(true, ref SQL);
 
-			MonitorParams = TOraSQLMonitor.OraSQLMonitorClassInfo.Prototype as TOraSQLMonitor.OraSQLMonitorClassInfo;
+			MonitorParams = TOraSQLMonitor.OraSQLMonitorClassInfo.Prototype;
 			if (TCustomDASQLMonitor.HasMonitor(MonitorParams) || Debug)
 				TCustomDASQLMonitor.SQLExecute(MonitorParams, this, SQL, null, "Expand", ref BP, true);
 
@@ -664,7 +664,7 @@ public partial class TCustomSmartQuery : TCustomOraQuery
 
 		FDataSetService.PrepareExpandDataSet(false, ref SQL);
 
-		MonitorParams = TOraSQLMonitor.OraSQLMonitorClassInfo.Prototype as TOraSQLMonitor.OraSQLMonitorClassInfo;
+		MonitorParams = TOraSQLMonitor.OraSQLMonitorClassInfo.Prototype;
 		if (TCustomDASQLMonitor.HasMonitor(MonitorParams) || Debug)
 			TCustomDASQLMonitor.SQLExecute(MonitorParams, this, SQL, null, "Expand", ref BP, true);
 

@@ -1083,7 +1083,7 @@ namespace Devart.Odac
 	      int i;
 
 	      base.Assign(Source);
-	      if ((Source as System.Object) is TOraParam)
+	      if (Source is TOraParam)
 	      {
 	        Table = ((Source as System.Object) as TOraParam).Table;
 	        National = ((Source as System.Object) as TOraParam).National;
@@ -1111,7 +1111,7 @@ namespace Devart.Odac
 	      base.AssignFieldValue(Field, Value);
 	      // Reset FNational
 	      National = false;
-	      if ((Field.DataSet as System.Object) is TCustomDADataSet)
+	      if (Field.DataSet is TCustomDADataSet)
 	      {
 	        fieldDesc = ((Field.DataSet as System.Object) as TCustomDADataSet).GetFieldDesc(Field);
 	        if (fieldDesc != null)
