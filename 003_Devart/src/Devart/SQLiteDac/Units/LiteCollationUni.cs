@@ -99,7 +99,7 @@ namespace Devart.SQLiteDac.Units {
         LiteCollationCallBack.Ptr = new TCallBackLiteCollation(CallBackLiteCollation);
         // The handle keeps the delegate reachable, because the garbage collector does not track
         // the native pointer taken from it.
-        HCallBackLiteCollation = GCHandle.Alloc((object)LiteCollationCallBack.Ptr);
+        HCallBackLiteCollation = GCHandle.Alloc(LiteCollationCallBack.Ptr);
         Marshal.StructureToPtr(LiteCollationCallBack, Buff, false);
         // Offset 25 is tied to the layout of CallBackLiteCollationCode and must change with it.
         Marshal.WriteIntPtr(CallBackLiteCollationPtr, 25, Marshal.ReadIntPtr(Buff));

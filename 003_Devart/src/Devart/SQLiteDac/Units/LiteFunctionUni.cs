@@ -77,7 +77,7 @@ namespace Devart.SQLiteDac.Units {
         LiteFunctionCallBack.Ptr = new TCallBackLiteFunction(CallBackLiteFunction);
         // The handle keeps the delegate reachable. The garbage collector does not track the native
         // pointer taken from it, so without the handle the pointer could outlive the delegate.
-        HCallBackLiteFunction = GCHandle.Alloc((object)LiteFunctionCallBack.Ptr);
+        HCallBackLiteFunction = GCHandle.Alloc(LiteFunctionCallBack.Ptr);
         // Marshalling the holder turns its delegate field into a native function pointer, which is
         // read back from the start of Buff.
         Marshal.StructureToPtr(LiteFunctionCallBack, Buff, false);
