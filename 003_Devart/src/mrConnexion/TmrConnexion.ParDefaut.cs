@@ -691,7 +691,7 @@ namespace mrConnexion
             {
                 for (J = 0; J <= mrModeleList[I].mrTableList.Count - 1; J++)
                 {
-                    if ((object)((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource != null && TComponentHelper.get_Owner(((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource) == aConnexion)
+                    if (((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource != null && TComponentHelper.get_Owner(((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource) == aConnexion)
                     {
                         Result = true;
                         // break leaves only the inner loop. The outer loop keeps scanning, but

@@ -1054,7 +1054,7 @@ namespace mrModele {
                     mrChamp.TmrChamp champ = table.mrChampList[j];
                     if (champ.IsVisible) {
                         Elrevia.Vcl.TTreeNode noeud;
-                        if (!(champ is mrChampBI.TmrChampBI) || (object)((mrChampBI.TmrChampBI)(object)champ).GroupeParent == null) {
+                        if (!(champ is mrChampBI.TmrChampBI) || ((mrChampBI.TmrChampBI)(object)champ).GroupeParent == null) {
                             noeud = atv.Items.AddChildObject(noeudTable, champ.NomAvecDescriptionBDD(""), champ);
                         } else {
                             noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)((mrChampBI.TmrChampBI)(object)champ).GroupeParent.MyTag, champ.NomAvecDescriptionBDD(""), champ);
@@ -1953,7 +1953,7 @@ namespace mrModele {
                     // A field computed inside the tool, with no source column, has no SQL form, so
                     // the formula is rejected. The message depends on who owns the formula: a BI
                     // field, a filter, or anything else.
-                    if ((object)((mrChampBI.TmrChampBI)(object)champ).mrChampSource == null && ((mrChampBI.TmrChampBI)(object)champ).CalculType == mrConstante.TCalculType.cInterne) {
+                    if (((mrChampBI.TmrChampBI)(object)champ).mrChampSource == null && ((mrChampBI.TmrChampBI)(object)champ).CalculType == mrConstante.TCalculType.cInterne) {
                         if (aOwnerFormule is mrChampBI.TmrChampBI) {
                             throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpTransformeInterditDansCalculBD, new object[] { champ.Nom, aOwnerFormule.Nom }));
                         }
@@ -2349,7 +2349,7 @@ namespace mrModele {
                 if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(aChamp)) == -1) {
                     resultat = false;
                 }
-            } else if ((object)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource != null) {
+            } else if (((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource != null) {
                 if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource)) == -1) {
                     resultat = false;
                 }
