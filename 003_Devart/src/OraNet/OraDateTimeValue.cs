@@ -489,8 +489,8 @@ namespace OraNet
 									// Keeps at most FractionalPrecision leading digits and scales
 									// them to nanoseconds. With precision 9, "25" becomes 25 *
 									// 10^7 = 250000000.
-									fraction = (uint)SysUtils.StrToIntDef(token.Substring(0, Math.Min(token.Length, (int)FractionalPrecision)), 0);
-									for (int index = 1; index <= 9 - Math.Min(token.Length, (int)FractionalPrecision); index++)
+									fraction = (uint)SysUtils.StrToIntDef(token.Substring(0, Math.Min(token.Length, FractionalPrecision)), 0);
+									for (int index = 1; index <= 9 - Math.Min(token.Length, FractionalPrecision); index++)
 										fraction *= 10U;
 								}
 								break;

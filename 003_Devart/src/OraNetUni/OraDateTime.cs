@@ -413,7 +413,7 @@ namespace OraNetUni
 					flags |= 16384U;
 				}
 			}
-			int shiftedYear = (int)year;
+			int shiftedYear = year;
 			// Same 4000-year shift as in AdjustForTimeZone, except that year 0 stays 0 here.
 			if (shiftedYear < 0)
 			{
@@ -724,7 +724,7 @@ namespace OraNetUni
 								{
 									throw new Exception("ORA-01880 the fractional seconds must be between 0 and 999999999");
 								}
-								fraction = (uint)SysUtils.StrToIntDef(MidStr(token, 1, (int)this.FractionalPrecision), 0);
+								fraction = (uint)SysUtils.StrToIntDef(MidStr(token, 1, this.FractionalPrecision), 0);
 								for (int k = 1; k <= 9 - Math.Min((token != null) ? token.Length : 0, (int)this.FractionalPrecision); k++)
 								{
 									fraction *= 10U;
@@ -1152,7 +1152,7 @@ namespace OraNetUni
 			{
 				year = (short)(-year);
 			}
-			int shiftedYear = (int)year;
+			int shiftedYear = year;
 			if (shiftedYear < 0)
 			{
 				do
@@ -1164,7 +1164,7 @@ namespace OraNetUni
 			TDateTime date;
 			if (dayOfYear != int.MaxValue)
 			{
-				if (dayOfYear > (int)OraNet.Units.OraNet.N_625((ushort)shiftedYear))
+				if (dayOfYear > OraNet.Units.OraNet.N_625((ushort)shiftedYear))
 				{
 					throw new Exception("ORA-01848 day of year must be between 1 and 365 (366 for leap year)");
 				}
@@ -1201,7 +1201,7 @@ namespace OraNetUni
 				throw new Exception("ORA-01839 date not valid for month specified");
 			}
 			date = SysUtils.EncodeDate((ushort)shiftedYear, (ushort)month, (ushort)day);
-			if (dayOfWeek != int.MaxValue && (int)(ushort)date.DayOfWeek() != dayOfWeek)
+			if (dayOfWeek != int.MaxValue && (ushort)date.DayOfWeek() != dayOfWeek)
 			{
 				throw new Exception("ORA-01835 day of week conflicts with Julian date");
 			}

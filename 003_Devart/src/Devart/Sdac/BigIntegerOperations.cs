@@ -289,7 +289,7 @@ namespace Devart.Sdac
         try
         {
           // Both operands are reduced to magnitudes, and the sign is applied at the end.
-          if (((uint)BigInt1[SignWord] & 0x80000000) != 0)
+          if ((BigInt1[SignWord] & 0x80000000) != 0)
           {
             Sign1 = true;
             Big1 = NEGATEPtr(Self, PBigInt1);
@@ -300,7 +300,7 @@ namespace Devart.Sdac
             Big1 = BigInt1.BigInteger;
             Big1.CloneData();
           }
-          if (((uint)BigInt2[SignWord] & 0x80000000) != 0)
+          if ((BigInt2[SignWord] & 0x80000000) != 0)
           {
             Sign2 = true;
             Big2 = NEGATEPtr(Self, PBigInt2);
@@ -330,7 +330,7 @@ namespace Devart.Sdac
               // bits only as unsigned, and the logical shift >>> keeps the carry right even when
               // the long reads as negative.
               Product = (long)((ulong)Digit1 * (ulong)Digit2);
-              Product = (long)(Product + Result.Data[Idx] + Carry);
+              Product = Product + Result.Data[Idx] + Carry;
               Result.Data[Idx] = (uint)(Product & 0xFFFFFFFF);
               Carry = Product >>> 32;
               Idx++;
@@ -346,7 +346,7 @@ namespace Devart.Sdac
         while ((Result.DataLength > 1 && Result.Data[Result.DataLength - 1] == 0))
           Result.DataLength = Result.DataLength - 1;
         // A set sign bit in the magnitude product means it exceeds the positive range.
-        if (((uint)Result.Data[SignWord] & 0x80000000) != 0)
+        if ((Result.Data[SignWord] & 0x80000000) != 0)
         {
           // The one exception is a magnitude of exactly 2^4159 (sign bit only) with differing
           // signs. Its two's complement is itself, so it is returned as the most negative value
