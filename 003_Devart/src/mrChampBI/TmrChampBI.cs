@@ -516,7 +516,7 @@ namespace mrChampBI
 			lModele = TComponentHelper.get_Owner(this) as mrModele.TmrModele;
 			s = aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cCleGroupeParent].Text;
 			if (!string.IsNullOrEmpty(s) && lModele != null)
-				FGroupeParent = (TmrChampBI)lModele.mrChampBIList.GetByNomSQL(s, false, true);
+				FGroupeParent = lModele.mrChampBIList.GetByNomSQL(s, false, true);
 			// A light model has no tables: its fields keep no source.
 			s = aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cClemrChampSource].Text;
 			lAlias = aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cClemrTableSource].Text;

@@ -40,43 +40,43 @@ namespace mrFiltreReport
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner)
 			{
-				object tmpnamedresult = (object) (new mrFiltreReport.TmrFiltreReportGroupe(aOwner));
+				object tmpnamedresult = new mrFiltreReport.TmrFiltreReportGroupe(aOwner);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrFiltre.TmrFiltreGroupe aFiltreGroupeParent, string aNom)
 			{
-				object tmpnamedresult = (object) (new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aFiltreGroupeParent, aNom));
+				object tmpnamedresult = new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aFiltreGroupeParent, aNom);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrFiltre.TmrFiltreGroupe aFiltreParent, mrFiltre.TmrFiltreGroupe aFiltreGroupe)
 			{
-				object tmpnamedresult = (object) (new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aFiltreParent, aFiltreGroupe));
+				object tmpnamedresult = new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aFiltreParent, aFiltreGroupe);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList)
 			{
-				object tmpnamedresult = (object) (new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aList));
+				object tmpnamedresult = new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aList);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom)
 			{
-				object tmpnamedresult = (object) (new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aList, aNom));
+				object tmpnamedresult = new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aList, aNom);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom, string aTraductionListCommaText)
 			{
-				object tmpnamedresult = (object) (new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aList, aNom, aTraductionListCommaText));
+				object tmpnamedresult = new mrFiltreReport.TmrFiltreReportGroupe(aOwner, aList, aNom, aTraductionListCommaText);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance()
 			{
-				object tmpnamedresult = (object) (new mrFiltreReport.TmrFiltreReportGroupe());
+				object tmpnamedresult = new mrFiltreReport.TmrFiltreReportGroupe();
 				return tmpnamedresult;
 			}
 		}

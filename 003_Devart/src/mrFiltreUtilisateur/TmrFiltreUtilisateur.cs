@@ -44,37 +44,37 @@ namespace mrFiltreUtilisateur
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner)
 			{
-				object tmpnamedresult = (object) (new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner));
+				object tmpnamedresult = new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner);
 				return tmpnamedresult;
 			}
 			
 			public virtual object CreateInstance(System.ComponentModel.Component aOwner, mrFiltre.TmrFiltreGroupe aFiltreParent, mrFiltreUtilisateur.TmrFiltreUtilisateur aFiltreUtilisateur)
 			{
-				object tmpnamedresult = (object) (new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aFiltreParent, aFiltreUtilisateur));
+				object tmpnamedresult = new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aFiltreParent, aFiltreUtilisateur);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList)
 			{
-				object tmpnamedresult = (object) (new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aList));
+				object tmpnamedresult = new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aList);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom)
 			{
-				object tmpnamedresult = (object) (new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aList, aNom));
+				object tmpnamedresult = new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aList, aNom);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom, string aTraductionListCommaText)
 			{
-				object tmpnamedresult = (object) (new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aList, aNom, aTraductionListCommaText));
+				object tmpnamedresult = new mrFiltreUtilisateur.TmrFiltreUtilisateur(aOwner, aList, aNom, aTraductionListCommaText);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance()
 			{
-				object tmpnamedresult = (object) (new mrFiltreUtilisateur.TmrFiltreUtilisateur());
+				object tmpnamedresult = new mrFiltreUtilisateur.TmrFiltreUtilisateur();
 				return tmpnamedresult;
 			}
 		}

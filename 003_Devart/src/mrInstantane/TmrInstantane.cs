@@ -44,31 +44,31 @@ namespace mrInstantane
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner)
 			{
-				object tmpnamedresult = (object) (new mrInstantane.TmrInstantane(aOwner));
+				object tmpnamedresult = new mrInstantane.TmrInstantane(aOwner);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList)
 			{
-				object tmpnamedresult = (object) (new mrInstantane.TmrInstantane(aOwner, aList));
+				object tmpnamedresult = new mrInstantane.TmrInstantane(aOwner, aList);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom)
 			{
-				object tmpnamedresult = (object) (new mrInstantane.TmrInstantane(aOwner, aList, aNom));
+				object tmpnamedresult = new mrInstantane.TmrInstantane(aOwner, aList, aNom);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, string aNom, string aTraductionListCommaText)
 			{
-				object tmpnamedresult = (object) (new mrInstantane.TmrInstantane(aOwner, aList, aNom, aTraductionListCommaText));
+				object tmpnamedresult = new mrInstantane.TmrInstantane(aOwner, aList, aNom, aTraductionListCommaText);
 				return tmpnamedresult;
 			}
 			
 			public override object CreateInstance()
 			{
-				object tmpnamedresult = (object) (new mrInstantane.TmrInstantane());
+				object tmpnamedresult = new mrInstantane.TmrInstantane();
 				return tmpnamedresult;
 			}
 		}

@@ -47,7 +47,7 @@ namespace mrModeleAutorise
         do
         {
           base.Add(new TmrModeleAutorise(aOwner));
-          this[base.Count - 1].Charger(aXMLNode.ChildNodes[(object)(I)], aIsJusteLesNoms);
+          this[base.Count - 1].Charger(aXMLNode.ChildNodes[I], aIsJusteLesNoms);
           I = I + 1;
         } while (I != StopVar0);
       }

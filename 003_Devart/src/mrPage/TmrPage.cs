@@ -445,7 +445,7 @@ namespace mrPage
             int derniereTraduction = aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cCleTraduction].ChildNodes.Count - 1;
             for (int i = 0; i <= derniereTraduction; i++)
             {
-                ((TStrings)FmrTraductionList).set_Values(
+                FmrTraductionList.set_Values(
                     Convert.ToString(aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cCleTraduction].ChildNodes[i][mrConstante.Units.mrConstante.cCleId]),
                     Convert.ToString(aXMLNode.ChildNodes[mrConstante.Units.mrConstante.cCleTraduction].ChildNodes[i][mrConstante.Units.mrConstante.cCleValeur]));
             }

@@ -521,7 +521,7 @@ namespace mrReport
                             {
                                 // Each comma-separated member name turns on its slot. For example,
                                 // the text "aSomme" sets slot (ordinal of aSomme) - 1.
-                                FTotalLigneArray[((int)TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), vslTotalLigne.get_Strings(i))) - 1] = true;
+                                FTotalLigneArray[TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), vslTotalLigne.get_Strings(i)) - 1] = true;
                             };
                             // The position is read even when no totals are stored.
                             FPositionTotalLigne = (mrConstante.TPositionTotalType)TypInfo.GetEnumValue(typeof(mrConstante.TPositionTotalType), aslCommentaire.get_Values(mrConstante.Units.mrConstante.cClePositionTotalLigne));
@@ -535,7 +535,7 @@ namespace mrReport
                             vNbTotal = vslTotalLigne.Count;
                             for (i = 0; i < vNbTotal; i++)
                             {
-                                FTotalColonneArray[((int)TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), vslTotalLigne.get_Strings(i))) - 1] = true;
+                                FTotalColonneArray[TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), vslTotalLigne.get_Strings(i)) - 1] = true;
                             };
                             vslTotalLigne.Free();
                             FPositionTotalColonne = (mrConstante.TPositionTotalType)TypInfo.GetEnumValue(typeof(mrConstante.TPositionTotalType), aslCommentaire.get_Values(mrConstante.Units.mrConstante.cClePositionTotalColonne));
@@ -803,7 +803,7 @@ namespace mrReport
 
                 // The previous WHERE tree is released before the new one is built.
                 vsl.DelimitedText = aslCommentaire.get_Values(mrConstante.Units.mrConstante.cCleFiltreList);
-                ((mrFiltre.TmrFiltreGroupe)mrFiltreWhere).Liberer();
+                mrFiltreWhere.Liberer();
                 mrFiltreWhere = null;
 
                 mrFiltre.TmrFiltreList vmrFiltreList;
@@ -900,7 +900,7 @@ namespace mrReport
                 // HAVING filters use the same format. Unlike WHERE, a filter with no field is
                 // deleted whether or not a model exists, and there is no web check.
                 vsl.DelimitedText = aslCommentaire.get_Values(mrConstante.Units.mrConstante.cCleFiltreHaving);
-                ((mrFiltre.TmrFiltreGroupe)mrFiltreHaving).Liberer();
+                mrFiltreHaving.Liberer();
                 mrFiltreHaving = null;
 
                 // The list is emptied between the two passes, so HAVING parents are looked up only

@@ -424,7 +424,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		if (!aChargementInfo.IsStream || !aChargementInfo.IsStreamVide)
 		{
 			Elrevia.Vcl.TXMLDocument lXMLDocument;
-			lXMLDocument = new Elrevia.Vcl.TXMLDocument((System.ComponentModel.Component)this);
+			lXMLDocument = new Elrevia.Vcl.TXMLDocument(this);
 			lXMLDocument.DOMVendor = Elrevia.Vcl.Units.XmlDom.GetDOMVendor(mrConstante.Units.mrConstante.cNomDOMVendor);
 			lXMLDocument.Active = true;
 			if (aChargementInfo.IsStream)
@@ -463,9 +463,9 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				// Only the first five characters of each version string are compared as text, and
 				// only once per project. Example: the program at "2.1.0" opening a file marked
 				// "2.3.1" compares "2.1.0" with "2.3.1" and warns once.
-				if (!mrCommun.Units.mrCommun.GetIsCenter() && !((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).IsAvertissementVersionReportingDejaFait && lXMLDocument.DocumentElement.HasAttribute(mrConstante.Units.mrConstante.cCleVersion) && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.StrUtils.LeftStr(mrConstante.Units.mrConstante.GetVersion(), 5), Elrevia.Vcl.Units.StrUtils.LeftStr(Elrevia.Vcl.OleVariantHelper.op_Implicit(lXMLDocument.DocumentElement[mrConstante.Units.mrConstante.cCleVersion]), 5)) < 0)
+				if (!mrCommun.Units.mrCommun.GetIsCenter() && !((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsAvertissementVersionReportingDejaFait && lXMLDocument.DocumentElement.HasAttribute(mrConstante.Units.mrConstante.cCleVersion) && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.StrUtils.LeftStr(mrConstante.Units.mrConstante.GetVersion(), 5), Elrevia.Vcl.Units.StrUtils.LeftStr(Elrevia.Vcl.OleVariantHelper.op_Implicit(lXMLDocument.DocumentElement[mrConstante.Units.mrConstante.cCleVersion]), 5)) < 0)
 				{
-					((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).IsAvertissementVersionReportingDejaFait = true;
+					((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsAvertissementVersionReportingDejaFait = true;
 					// With a handler the warning goes to it; otherwise it is shown as a dialog.
 					if (aGererErreurChargement != null)
 					{
@@ -545,7 +545,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				}
 				// With languages inactive in the project, both language settings are cleared
 				// whatever the file says.
-				if (!((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).IsLangueActif)
+				if (!((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsLangueActif)
 				{
 					FIsLangueUtilisateur = false;
 					FmrLangue = null;
@@ -568,7 +568,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 					}
 					else
 					{
-						FmrLangue = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrLangueList.GetById(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleLangueEC)].Text, null);
+						FmrLangue = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrLangueList.GetById(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleLangueEC)].Text, null);
 					}
 				}
 				FmrTraductionList.Clear();

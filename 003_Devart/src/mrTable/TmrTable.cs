@@ -403,7 +403,7 @@ namespace mrTable
 			// The alias node is removed as it is read, and so is the TmrChampList node below.
 			// FmrVisuelTable.Charger then receives the node with only the remaining children.
 			FAlias=mrCommun.Units.mrCommun.GetNodeTextEtSuppression(aXMLNode.ChildNodes, mrConstante.Units.mrConstante.cCleAlias);
-			aUnousNode=aXMLNode.ChildNodes[(Object)"TmrChampList"];
+			aUnousNode=aXMLNode.ChildNodes["TmrChampList"];
 			FmrChampList.Charger(this, aUnousNode);
 			aXMLNode.ChildNodes.Remove(aUnousNode);
 			// When GetIsDataAndCo is true, FmrVisuelTable must already exist here.
