@@ -95,8 +95,8 @@ namespace mrChampReport
                     // field still loads, with the defaults above.
                     if ((object)(((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele) != null)
                     {
-                        throw new System.Exception((System.String)(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampExistePlusDansModele, new object[] { ((object)(FNom)), (
-                                ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele.Nom) })));
+                        throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampExistePlusDansModele, new object[] { ((object)(FNom)), (
+                                ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele.Nom) }));
                     }
                 }
                 // The formula and aggregation are copied only from a database-calculated source
@@ -257,13 +257,13 @@ namespace mrChampReport
                             // is read only as a fallback, so both spellings load.
                             if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0))
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), (bool)(
-                                    false), false));
+                                FIsAfficherElementSansValeur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew),
+                                    false, false);
                             }
                             else
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld), (bool)(
-                                    false), false));
+                                FIsAfficherElementSansValeur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld),
+                                    false, false);
                             }
                             break;
                     }
@@ -278,10 +278,10 @@ namespace mrChampReport
                         FPodium.Valeur = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumValeur);
                         // StrToBool has no default, so it raises on an empty or non-boolean value.
                         // A comment with the podium enabled must carry this key.
-                        FPodium.IsAllValues = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBool(
-                            (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumIsAllValues), false));
-                        FPodium.IsAutre = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumIsAutre), (bool)(
-                            mrConstante.Units.mrConstante.cDefautPodiumIsAutre), false));
+                        FPodium.IsAllValues = Elrevia.Vcl.Units.SysUtils.StrToBool(
+                            (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumIsAllValues), false);
+                        FPodium.IsAutre = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumIsAutre),
+                            mrConstante.Units.mrConstante.cDefautPodiumIsAutre, false);
                         FPodium.LibelleAutre = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumLibelleAutre);
                     }
                     if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePositionSousTotal), "") == 0))
@@ -324,9 +324,9 @@ namespace mrChampReport
                         // values parse locally, and the result is formatted back to text. An empty
                         // or unparsable value gives 1, so FCoefficient becomes "1". For example,
                         // "0.5" with a comma separator parses as one half.
-                        FCoefficient = (string)(Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(
+                        FCoefficient = Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(
                             Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
-                             ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))), (double)(1d))));
+                             ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))), (double)(1d)));
                         FPourcentage.Mode = (mrConstante.TOperationIndicateurType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperationIndicateurType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAffichage))));
                         if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsLigneNew), "") != 0))
                         {
@@ -611,8 +611,8 @@ namespace mrChampReport
                             FAlerte3.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
                         // Absent, this flag takes the compatibility default rather than false.
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
-                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                        FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
+                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
                         if ((bool)((bool)(FIsAlerte2007)))
                         {
@@ -706,8 +706,8 @@ namespace mrChampReport
                                 break;
                         }
                         FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
-                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                        FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
+                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                     }
                     if ((bool)((bool)(global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
                     {
@@ -718,9 +718,9 @@ namespace mrChampReport
                 case mrConstante.TFonctionType.fListing:
                     FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTri))));
                     Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation))));
-                    FCoefficient = (string)(Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
+                    FCoefficient = Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
                          ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))),
-                     (double)(1d))));
+                     (double)(1d)));
                     FNomZoneListing = ("");
                     mrChampReport.TmrChampReport TempChampReport = this;
                     // The zone listing is off when the report has none, or when the key is present
@@ -793,8 +793,8 @@ namespace mrChampReport
                         // keeps its previous value.
                         if ((bool)(FAlerte1.IsActif))
                         {
-                            FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
-                                mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                            FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
+                                mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         }
                         FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
                         if ((bool)((bool)(FIsAlerte2007)))
@@ -875,8 +875,8 @@ namespace mrChampReport
                                 break;
                         }
                         FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
-                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                        FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
+                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                     }
                     FIsAjouterSlicer = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAjouterSlicer), mrConstante.Units.mrConstante.cDefautIsAjouterSlicer, false);
 
@@ -900,10 +900,10 @@ namespace mrChampReport
                     // an indicator does, but it has no percentage or running-total settings.
                     if ((bool)((bool)(!(bool)(IsSymbole))))
                     {
-                        FCoefficient = (string)(Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(
+                        FCoefficient = Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(
                             Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
                          ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))),
-                     (double)(1d))));
+                     (double)(1d)));
                         if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0))
                         {
                             FAlerte1.IsActif = true;
@@ -942,8 +942,8 @@ namespace mrChampReport
                         }
                         if ((bool)(FAlerte1.IsActif))
                         {
-                            FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
-                                mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                            FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
+                                mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         }
                         FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
                         if ((bool)((bool)(FIsAlerte2007)))
@@ -1023,8 +1023,8 @@ namespace mrChampReport
                                 break;
                         }
                         FAlerte3.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA3Format));
-                        FIsAlerteInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal), (bool)(
-                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite), false));
+                        FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
+                            mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                     }
                     break;
                 case mrConstante.TFonctionType.fCondition:
@@ -1063,13 +1063,13 @@ namespace mrChampReport
                             }
                             if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0))
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), (bool)(
-                                    false), false));
+                                FIsAfficherElementSansValeur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew),
+                                    false, false);
                             }
                             else
                             {
-                                FIsAfficherElementSansValeur = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld), (bool)(
-                                    false), false));
+                                FIsAfficherElementSansValeur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurOld),
+                                    false, false);
                             }
                             break;
                     }
@@ -1154,8 +1154,8 @@ namespace mrChampReport
                 FmrFormatCellule.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleFormatCellule));
                 if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal), "") != 0))
                 {
-                    FIsFormatInclureTotal = (bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal), (bool)(
-                        mrConstante.Units.mrConstante.cDefautIsFormatInclureTotal), false));
+                    FIsFormatInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal),
+                        mrConstante.Units.mrConstante.cDefautIsFormatInclureTotal, false);
                 }
             }
             // The symbol fonts are set after the cell format has been loaded, so they override any
