@@ -2111,7 +2111,7 @@ namespace Devart.Dac
             if (((Holder.StatementTypes & (TStatementTypes.stRefresh | TStatementTypes.stRefreshQuick | TStatementTypes.stRefreshCheckDeleted)) != 0) && !Self.FDataSet.FInCacheProcessing)
             {
                 if (!Self.FRefreshInUpdate)
-                    (DestRecordSet).PutRecord(RecBuf);
+                    DestRecordSet.PutRecord(RecBuf);
                 DestRecordSet.AddRefComplexFields(RecBuf);
                 PRecInfo RecInfo = (PRecInfo)IntPtr.Add(RecBuf, Self.FDataSet.FRecInfoOfs);
                 RecInfo.RefComplexFields = true;

@@ -1061,7 +1061,7 @@ namespace Devart.Odac
 						FCommand.Exec();
 				}
 				if (!FDisableInitFields)
-					(this).InitFields();
+					this.InitFields();
 				if (!RowsReturn())
 					OraErrorUni.RaiseError(Elrevia.Delphi.Units.System.LoadResString(typeof(DAConsts), "Devart.Dac.DAConsts:SNotRows"));
 				// A scrollable cursor always uses piece fetch with a window of FFetchRows items.

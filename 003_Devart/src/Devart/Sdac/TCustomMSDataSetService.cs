@@ -492,18 +492,18 @@ namespace Devart.Sdac
 			// Auto-increment columns are written as not nullable when they are not required or are
 			// read-only.
 			if (!Field.Required || Field.ReadOnly)
-				(XMLWriter).WriteAttributeString("rs:maybenull", "false");
+				XMLWriter.WriteAttributeString("rs:maybenull", "false");
 		}
 	}
 	protected internal override void WriteFieldXMLAttributeType(TField Field, Devart.Dac.TFieldDesc FieldDesc, string FieldAlias, System.Xml.XmlTextWriter XMLWriter) {
 		base.WriteFieldXMLAttributeType(Field, FieldDesc, FieldAlias, XMLWriter);
 		if (FieldDesc is TOLEDBFieldDesc) {
 			if (!string.IsNullOrEmpty((FieldDesc as TOLEDBFieldDesc).BaseCatalogName))
-				(XMLWriter).WriteAttributeString("rs:basecatalog", (FieldDesc as TOLEDBFieldDesc).BaseCatalogName);
+				XMLWriter.WriteAttributeString("rs:basecatalog", (FieldDesc as TOLEDBFieldDesc).BaseCatalogName);
 			if (!string.IsNullOrEmpty((FieldDesc as TOLEDBFieldDesc).BaseSchemaName))
-				(XMLWriter).WriteAttributeString("rs:baseschema", (FieldDesc as TOLEDBFieldDesc).BaseSchemaName);
+				XMLWriter.WriteAttributeString("rs:baseschema", (FieldDesc as TOLEDBFieldDesc).BaseSchemaName);
 			if ((FieldDesc as TOLEDBFieldDesc).IsTimestamp)
-				(XMLWriter).WriteAttributeString("rs:rowver", "true");
+				XMLWriter.WriteAttributeString("rs:rowver", "true");
 		}
 	}
 	public TCustomMSDataSetService(Devart.Dac.TMemDataSet AOwner)
