@@ -22,8 +22,8 @@ namespace OraNetUni
 		IntPtr result;
 		// The handle is created on first use and cached, so every Handle read returns the same
 		// value until Dispose frees it.
-		if (GcHandle == (IntPtr)IntPtr.Zero)
-			GcHandle = (IntPtr)MemUtils.AllocGCHandle(this, false);
+		if (GcHandle == IntPtr.Zero)
+			GcHandle = MemUtils.AllocGCHandle(this, false);
 		result = GcHandle;
 		return result;
 	}
@@ -39,7 +39,7 @@ namespace OraNetUni
 			// The Disposed_ guard makes repeated Dispose calls do nothing after the first.
 			if (!Disposed_)
 			{
-				if (GcHandle != (IntPtr)IntPtr.Zero)
+				if (GcHandle != IntPtr.Zero)
 					MemUtils.FreeGCHandle(GcHandle);
 				Disposed_ = true;
 			}
@@ -87,44 +87,44 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static string ClassName ( NetChannelFactory Self )
 		{
-			return (TObjectHelper.ClassName((ClassReference)Self));
+			return (TObjectHelper.ClassName(Self));
 		}
 
 		[TMethod(4u)]
 		public static bool ClassNameIs ( NetChannelFactory Self, [In] string Name )
 		{
-			return (TObjectHelper.ClassNameIs((ClassReference)Self, Name));
+			return (TObjectHelper.ClassNameIs(Self, Name));
 		}
 
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent ( NetChannelFactory Self )
 		{
-			return (TObjectHelper.ClassParent((ClassReference)Self));
+			return (TObjectHelper.ClassParent(Self));
 		}
 
 		[TMethod(4u)]
 		public static Type ClassInfo ( NetChannelFactory Self )
 		{
-			return (TObjectHelper.ClassInfo((ClassReference)Self));
+			return (TObjectHelper.ClassInfo(Self));
 		}
 
 		[TMethod(4u)]
 		public static bool InheritsFrom ( NetChannelFactory Self, ClassReference AClass )
 		{
-			return (TObjectHelper.InheritsFrom((ClassReference)Self, AClass));
+			return (TObjectHelper.InheritsFrom(Self, AClass));
 		}
 
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress ( NetChannelFactory Self, [In] string AName )
 		{
-			return (TObjectHelper.MethodAddress((ClassReference)Self, AName));
+			return (TObjectHelper.MethodAddress(Self, AName));
 		}
 
 		[TMethod(4u)]
 		public static string MethodName ( NetChannelFactory Self, MemberInfo ACode )
 		{
-			return (TObjectHelper.MethodName((ClassReference)Self, ACode));
+			return (TObjectHelper.MethodName(Self, ACode));
 		}
 
 		public object FieldAddress ( [In] string AName )
@@ -218,7 +218,7 @@ namespace OraNetUni
 			{
 				// NativeStringBuffer is not cleared after freeing, so only the Disposed_ guard
 				// keeps a second call from freeing it again.
-				if (NativeStringBuffer != (IntPtr)IntPtr.Zero)
+				if (NativeStringBuffer != IntPtr.Zero)
 				{
 					p0 = NativeStringBuffer;
 					Marshal.FreeHGlobal(p0);
@@ -248,26 +248,26 @@ namespace OraNetUni
 						// Only one native string is kept per object. The pointer handed out by an
 						// earlier property-4 read is freed here, so callers must copy it before
 						// the next read or Dispose.
-						if (NativeStringBuffer != (IntPtr)IntPtr.Zero)
+						if (NativeStringBuffer != IntPtr.Zero)
 						{
 							p0 = NativeStringBuffer;
 							Marshal.FreeHGlobal(p0);
 						}
-						NativeStringBuffer = (IntPtr)Marshal.StringToHGlobalUni(UnicodeValue);
-						Marshal.WriteIntPtr(value, (IntPtr)NativeStringBuffer);
+						NativeStringBuffer = Marshal.StringToHGlobalUni(UnicodeValue);
+						Marshal.WriteIntPtr(value, NativeStringBuffer);
 						// The length is in bytes, excluding the terminator: two per UTF-16 unit,
 						// so "abc" gives 6. A null string reports 0.
 						Marshal.WriteInt32(valueLength, UnicodeValue != null ? UnicodeValue.Length * 2  : 0);
 					}
 					else
 					{
-						if (NativeStringBuffer != (IntPtr)IntPtr.Zero)
+						if (NativeStringBuffer != IntPtr.Zero)
 						{
 							p2 = NativeStringBuffer;
 							Marshal.FreeHGlobal(p2);
 						}
-						NativeStringBuffer = (IntPtr)Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(AnsiValue.Data));
-						Marshal.WriteIntPtr(value, (IntPtr)NativeStringBuffer);
+						NativeStringBuffer = Marshal.StringToHGlobalAnsi(Elrevia.Delphi.Units.System.AnsiToString(AnsiValue.Data));
+						Marshal.WriteIntPtr(value, NativeStringBuffer);
 						// The length is the byte count of AnsiValue.Data, or 0 when Data is null.
 						Marshal.WriteInt32(valueLength, AnsiValue.Data != null ? AnsiValue.Data.Length : 0);
 					}
@@ -283,7 +283,7 @@ namespace OraNetUni
 				case 286:
 					// Property 286 yields ExtraInt16Value only while ExtraFlag (property 285) is
 					// exactly 1; any other flag value reads as 0.
-					if ((int)ExtraFlag == 1)
+					if (ExtraFlag == 1)
 						Marshal.WriteInt16(value, unchecked((short)ExtraInt16Value));
 					else
 						Marshal.WriteInt16(value, unchecked((short)0));
@@ -292,13 +292,13 @@ namespace OraNetUni
 					Marshal.WriteInt16(value, unchecked((short)ExtraFlag));
 					break;
 				case 5:
-					Marshal.WriteInt16(value, (short)SignedInt16Value);
+					Marshal.WriteInt16(value, SignedInt16Value);
 					break;
 				case 6:
 					Marshal.WriteByte(value, (byte)SignedByteValue);
 					break;
 				case 16:
-					Marshal.WriteInt16(value, (short)SecondInt16Value);
+					Marshal.WriteInt16(value, SecondInt16Value);
 					break;
 				case 7:
 					Marshal.WriteByte(value, ByteValue);

@@ -136,9 +136,9 @@ namespace OraNetUni
 			  // GetUserName rewrites MaxBuf, and s is reused below for the module path.
 			  Windows.GetUserName(s, ref MaxBuf);
 			  this.UserNameCache.Data = Elrevia.Delphi.Units.System.StringToAnsi(s.ToString());
-			  Win32PID = (long) Windows.GetCurrentProcessId();
+			  Win32PID = Windows.GetCurrentProcessId();
 			  string sPID = Convert.ToString(Win32PID);
-			  Win32TID = (long) Windows.GetCurrentThreadId();
+			  Win32TID = Windows.GetCurrentThreadId();
 			  string sTID = Convert.ToString(Win32TID);
 			  // Example: process 1234 on thread 5678 gives "1234:5678". The thread is the one
 			  // running this constructor.
@@ -170,44 +170,44 @@ namespace OraNetUni
 		[TMethod(4u)]
 		public static string ClassName(NetHandleHolderFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassName((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassName(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool ClassNameIs(NetHandleHolderFactory Self, [In] string Name)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+			return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name);
 		}
 		
 		[TMethod(4u)]
 		[return: TAliasType(typeof(ClassReference))]
 		public static ClassReference ClassParent(NetHandleHolderFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassParent((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassParent(Self);
 		}
 		
 		[TMethod(4u)]
 		public static System.Type ClassInfo(NetHandleHolderFactory Self)
 		{
-			return Elrevia.Delphi.TObjectHelper.ClassInfo((ClassReference) Self);
+			return Elrevia.Delphi.TObjectHelper.ClassInfo(Self);
 		}
 		
 		[TMethod(4u)]
 		public static bool InheritsFrom(NetHandleHolderFactory Self, ClassReference AClass)
 		{
-			return Elrevia.Delphi.TObjectHelper.InheritsFrom((ClassReference) Self, (ClassReference) AClass);
+			return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
 		}
 		
 		[TMethod(4u)]
 		public static MemberInfo MethodAddress(NetHandleHolderFactory Self, [In] string AName)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodAddress((ClassReference) Self, AName);
+			return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName);
 		}
 		
 		[TMethod(4u)]
 		public static string MethodName(NetHandleHolderFactory Self, MemberInfo ACode)
 		{
-			return Elrevia.Delphi.TObjectHelper.MethodName((ClassReference) Self, ACode);
+			return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode);
 		}
 		
 		public object FieldAddress([In] string AName)

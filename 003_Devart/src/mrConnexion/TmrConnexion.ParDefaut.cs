@@ -643,7 +643,7 @@ namespace mrConnexion
                 FIsUniDAC, ReferenceEquals(this, ((TmrProjet)Elrevia.Vcl.TComponentHelper.get_Owner(this)).mrConnDW));
             // Must run after the defaults are written, since it reads the Password value that was
             // just set.
-            FMotDePasseCrypte = mrCommun.Units.mrCommun.CrypterMotDePasse(((TStrings)FParametre).get_Values(mrConstante.Units.mrConstante.cClePassword));
+            FMotDePasseCrypte = mrCommun.Units.mrCommun.CrypterMotDePasse(FParametre.get_Values(mrConstante.Units.mrConstante.cClePassword));
         }
 
         /// <summary>
@@ -691,7 +691,7 @@ namespace mrConnexion
             {
                 for (J = 0; J <= mrModeleList[I].mrTableList.Count - 1; J++)
                 {
-                    if ((object)((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource != null && (object)TComponentHelper.get_Owner(((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource) == (object)aConnexion)
+                    if (((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource != null && TComponentHelper.get_Owner(((TmrTableDW)mrModeleList[I].mrTableList[J]).mrModeleSource) == aConnexion)
                     {
                         Result = true;
                         // break leaves only the inner loop. The outer loop keeps scanning, but

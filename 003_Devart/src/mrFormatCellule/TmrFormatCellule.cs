@@ -518,27 +518,27 @@ namespace mrFormatCellule {
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureHaut != aFormatReference.FBordureHaut) {
                     // The cast through byte and sbyte passes the ordinal unchanged for ordinals 0
                     // to 127.
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureHautNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureHaut));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureHautNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureHaut));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureBas != aFormatReference.FBordureBas) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureBasNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureBas));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureBasNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureBas));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureGauche != aFormatReference.FBordureGauche) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureGaucheNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureGauche));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureGaucheNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureGauche));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureDroite != aFormatReference.FBordureDroite) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureDroiteNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureDroite));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureDroiteNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureDroite));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureInterneVertical != aFormatReference.FBordureInterneVertical) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneVertNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureInterneVertical));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneVertNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureInterneVertical));
                 }
 
                 if (!aIsReduireCommentaire || aFormatReference == null || FBordureInterneHorizontal != aFormatReference.FBordureInterneHorizontal) {
-                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneHorzNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (int)(sbyte)(byte)FBordureInterneHorizontal));
+                    amStrings.set_Values(mrConstante.Units.mrConstante.cCleBordureInterneHorzNew, TypInfo.GetEnumName(typeof(mrConstante.TEpaisseurBordureType), (sbyte)(byte)FBordureInterneHorizontal));
                 }
             }
 
@@ -859,38 +859,38 @@ namespace mrFormatCellule {
 
         [TMethodAttribute(4u)]
         public static string ClassName(ClassHandle Self) {
-            return TObjectHelper.ClassName((ClassReference)Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethodAttribute(4u)]
         public static bool ClassNameIs(ClassHandle Self, [In] string Name) {
-            return TObjectHelper.ClassNameIs((ClassReference)Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethodAttribute(4u)]
         [return: TAliasTypeAttribute(typeof(ClassReference))]
         public static ClassReference ClassParent(ClassHandle Self) {
-            return TObjectHelper.ClassParent((ClassReference)Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethodAttribute(4u)]
         public static Type ClassInfo(ClassHandle Self) {
-            return TObjectHelper.ClassInfo((ClassReference)Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethodAttribute(4u)]
         public static bool InheritsFrom(ClassHandle Self, ClassReference AClass) {
-            return TObjectHelper.InheritsFrom((ClassReference)Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethodAttribute(4u)]
         public static System.Reflection.MemberInfo MethodAddress(ClassHandle Self, [In] string AName) {
-            return TObjectHelper.MethodAddress((ClassReference)Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethodAttribute(4u)]
         public static string MethodName(ClassHandle Self, System.Reflection.MemberInfo ACode) {
-            return TObjectHelper.MethodName((ClassReference)Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName) {

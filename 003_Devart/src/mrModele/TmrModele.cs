@@ -25,7 +25,7 @@ namespace mrModele {
         /// The model's owner is its connection, and the connection's owner is the project.
         /// </summary>
         private object ComposantProjet() {
-            return Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this));
+            return Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(this));
         }
 
         private mrProjet.TmrProjet ProjetProprietaire() {
@@ -33,25 +33,25 @@ namespace mrModele {
         }
 
         private mrConnexion.TmrConnexion ConnexionProprietaire() {
-            return (mrConnexion.TmrConnexion)(object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this);
+            return (mrConnexion.TmrConnexion)(object)Elrevia.Vcl.TComponentHelper.get_Owner(this);
         }
 
         internal string GetNomTableSQLAvecDelim() {
             var connDW = ProjetProprietaire().mrConnDW;
             string nomTable;
-            if ((object)connDW != null) {
+            if (connDW != null) {
                 nomTable = connDW.AjouterDelimTable(NomTableSQL(false));
             } else {
                 nomTable = NomTableSQL(false);
             }
             // On AS400 the library is put in front with "/". With no DW connection, the name is
             // returned without delimiters.
-            if ((object)connDW != null && connDW.IsAS400()) {
+            if (connDW != null && connDW.IsAS400()) {
                 Elrevia.Vcl.TStringList parametres = new Elrevia.Vcl.TStringList();
-                ((Elrevia.Vcl.TStrings)parametres).CommaText = connDW.ParametreCommaText;
+                parametres.CommaText = connDW.ParametreCommaText;
                 string bibliotheque = mrConnexion.TmrConnexion.ClassGetBibliothequeAS400(mrConnexion.TmrConnexion.ConnexionClass.sharedInstance, connDW.IsUniDAC, parametres);
                 nomTable = connDW.AjouterDelimTable(bibliotheque) + "/" + nomTable;
-                ((Elrevia.Vcl.TStrings)parametres).Free();
+                parametres.Free();
             }
             return nomTable;
         }
@@ -62,7 +62,7 @@ namespace mrModele {
         }
 
         internal string GetValeurDeleteInsertCommaText() {
-            return ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText;
+            return FValeurDeleteInsert.CommaText;
         }
 
         internal bool GetIsProprietaireModified() {
@@ -184,7 +184,7 @@ namespace mrModele {
                     mrProjet.TmrProjet projet = ProjetProprietaire();
                     projet.ChargerDossierDiffuseList();
                     projet.ChargerUtilisateurList(false);
-                    if ((object)projet.mrDossierDiffuseList != null && projet.mrDossierDiffuseList.HasModele(this)) {
+                    if (projet.mrDossierDiffuseList != null && projet.mrDossierDiffuseList.HasModele(this)) {
                         for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
                             projet.mrDossierDiffuseList[i].RetirerModele(this);
                         }
@@ -264,8 +264,8 @@ namespace mrModele {
         }
 
         internal void SetValeurDeleteInsertCommaText(string Value) {
-            if (IsDifferent(((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText, Value)) {
-                ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = Value;
+            if (IsDifferent(FValeurDeleteInsert.CommaText, Value)) {
+                FValeurDeleteInsert.CommaText = Value;
                 SetIsModified(false);
             }
         }
@@ -405,7 +405,7 @@ namespace mrModele {
         /// A light model keeps only its BI field list; tables, joins, virtual links and requests
         /// are never created.
         /// </summary>
-        public TmrModele(System.ComponentModel.Component aOwner, TmrModeleList aList, string aNom, bool aIsLight) : base(aOwner, (mrComponent.TmrList)aList, aNom) {
+        public TmrModele(System.ComponentModel.Component aOwner, TmrModeleList aList, string aNom, bool aIsLight) : base(aOwner, aList, aNom) {
             FIsLight = aIsLight;
             FmrChampBIList = new mrChampBI.TmrChampBIList();
             if (!FIsLight) {
@@ -460,26 +460,26 @@ namespace mrModele {
         }
 
         public override void Liberer() {
-            if ((object)FmrJointureList != null) {
+            if (FmrJointureList != null) {
                 FmrJointureList.Liberer();
                 FmrJointureList = null;
             }
-            if ((object)FmrLienVirtuelList != null) {
+            if (FmrLienVirtuelList != null) {
                 FmrLienVirtuelList.Liberer();
                 FmrLienVirtuelList = null;
             }
-            if ((object)FmrChampBIList != null) {
+            if (FmrChampBIList != null) {
                 FmrChampBIList.Liberer();
                 FmrChampBIList = null;
             }
-            if ((object)FmrTableList != null) {
+            if (FmrTableList != null) {
                 FmrTableList.Liberer();
                 FmrTableList = null;
             }
-            if ((object)FmrRequeteList != null) {
+            if (FmrRequeteList != null) {
                 FmrRequeteList.Liberer();
             }
-            ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).Free();
+            FValeurDeleteInsert.Free();
             base.Liberer();
         }
 
@@ -492,31 +492,31 @@ namespace mrModele {
             FmrFiltreWhere = null;
             FmrFiltreHaving.Supprimer();
             FmrFiltreHaving = null;
-            if ((object)FmrJointureList != null) {
+            if (FmrJointureList != null) {
                 FmrJointureList.Supprimer();
             }
             FmrJointureList = null;
-            if ((object)FmrLienVirtuelList != null) {
+            if (FmrLienVirtuelList != null) {
                 FmrLienVirtuelList.Supprimer();
             }
             FmrLienVirtuelList = null;
             FmrChampBIList.Supprimer();
             FmrChampBIList = null;
-            if ((object)FmrRequeteList != null) {
+            if (FmrRequeteList != null) {
                 FmrRequeteList.Supprimer();
             }
             FmrRequeteList = null;
-            if ((object)FmrTableList != null) {
+            if (FmrTableList != null) {
                 mrTableList.Supprimer();
             }
             FmrTableList = null;
             mrProjet.TmrProjet projet = ProjetProprietaire();
-            if ((object)projet != null && (object)projet.mrDossierDiffuseList != null) {
+            if (projet != null && projet.mrDossierDiffuseList != null) {
                 for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
                     projet.mrDossierDiffuseList[i].mrModeleList.Remove(this);
                 }
             }
-            if ((object)projet != null && (object)projet.mrUtilisateurList != null) {
+            if (projet != null && projet.mrUtilisateurList != null) {
                 for (int i = 0, n = projet.mrUtilisateurList.Count; i < n; i++) {
                     var autorises = projet.mrUtilisateurList[i].mrModeleAutoriseList;
                     // Searching backwards, because Supprimer removes the entry from the list.
@@ -529,7 +529,7 @@ namespace mrModele {
             }
             // Under SVN the path is removed from SVN before the file is deleted, to the recycle
             // bin if the project says so.
-            if ((object)projet is mrProjetData.TmrProjetData && ((mrProjetData.TmrProjetData)(object)projet).IsSVN) {
+            if (projet is mrProjetData.TmrProjetData && ((mrProjetData.TmrProjetData)(object)projet).IsSVN) {
                 ((mrProjetData.TmrProjetData)(object)projet).SVNDelete(CheminModele());
             }
             mrCommun.Units.mrCommun.SupprimerFichier(CheminModele(), ProjetProprietaire().IsSupprimerDansCorbeille());
@@ -850,7 +850,7 @@ namespace mrModele {
                     // consolidation model registers each non-group consolidation field with every
                     // one of its sources instead.
                     for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
-                        if ((object)FmrChampBIList[i].mrChampSource != null) {
+                        if (FmrChampBIList[i].mrChampSource != null) {
                             FmrChampBIList[i].mrChampSource.mrChampDestList.Add(FmrChampBIList[i]);
                         }
                     }
@@ -876,7 +876,7 @@ namespace mrModele {
                     FmrChampDeleteInsert = FmrChampBIList.GetByNomSQL(nomChampDeleteInsert, true, false);
                     // A delete-insert field name that matches no BI field leaves the field null.
                     // The user is informed and the model is flagged as modified.
-                    if ((object)FmrChampDeleteInsert == null) {
+                    if (FmrChampDeleteInsert == null) {
                         string message = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ImpLireChpSupprLigneInsert, new object[] { nomChampDeleteInsert, Nom });
                         mrCommun.Units.mrCommun.mrMessageDlg(message, Elrevia.Vcl.TMsgDlgType.mtInformation, BoutonsOK, 0);
                         isModifie = true;
@@ -900,7 +900,7 @@ namespace mrModele {
                 if (!string.IsNullOrEmpty(valeursBis)) {
                     ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = valeursBis;
                     Elrevia.Vcl.TStringList valeursDates = (object)FmrChampDeleteInsert != null ? mrCommun.Units.mrCommun.ConvertirSLNumeriqueToDate(FValeurDeleteInsert, FmrChampDeleteInsert.TypeChamp) : null;
-                    if ((object)valeursDates != null) {
+                    if (valeursDates != null) {
                         ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).CommaText = ((Elrevia.Vcl.TStrings)valeursDates).CommaText;
                         ((Elrevia.Vcl.TStrings)valeursDates).Free();
                     } else {
@@ -982,7 +982,7 @@ namespace mrModele {
             atv.Items.BeginUpdate();
             try {
                 if (aIsAVider) {
-                    ((Elrevia.Vcl.TCustomTreeView)atv).ClearSelection(false);
+                    atv.ClearSelection(false);
                     atv.Items.Clear();
                 }
                 // Tags are cleared first because a field in a group is placed under its group's
@@ -1001,7 +1001,7 @@ namespace mrModele {
                         if (champ.CalculType == mrConstante.TCalculType.cInterne) {
                             continue;
                         }
-                        if ((object)champ is mrChampConso.TmrChampConso) {
+                        if (champ is mrChampConso.TmrChampConso) {
                             mrChampConso.TmrChampConso champConso = (mrChampConso.TmrChampConso)(object)champ;
                             if (champConso.mrChampSourceList.Count != mrTableList.Count) {
                                 continue;
@@ -1009,7 +1009,7 @@ namespace mrModele {
                             bool isTransforme = false;
                             for (int j = 0, ns = champConso.mrChampSourceList.Count; j < ns; j++) {
                                 var source = champConso.mrChampSourceList[j];
-                                if (!((mrTableDW.TmrTableDW)(object)Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)source)).mrModeleSource.IsChargement && ((mrChampBI.TmrChampBI)(object)source).mrChampBIPere.CalculType == mrConstante.TCalculType.cInterne) {
+                                if (!((mrTableDW.TmrTableDW)(object)Elrevia.Vcl.TComponentHelper.get_Owner(source)).mrModeleSource.IsChargement && ((mrChampBI.TmrChampBI)(object)source).mrChampBIPere.CalculType == mrConstante.TCalculType.cInterne) {
                                     isTransforme = true;
                                     break;
                                 }
@@ -1023,7 +1023,7 @@ namespace mrModele {
                     // ones are requested, and never when they use the previous record.
                     if ((champ.IsGroupe || aIsAfficherInvisible || champ.IsVisible) && (champ.IsGroupe || !champ.IsUtilisePreviousRecord)) {
                         Elrevia.Vcl.TTreeNode noeud;
-                        if ((object)champ.GroupeParent == null) {
+                        if (champ.GroupeParent == null) {
                             noeud = atv.Items.AddChildObject(atn, champ.Nom, champ);
                         } else {
                             noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)FmrChampBIList[i].GroupeParent.MyTag, champ.Nom, champ);
@@ -1040,11 +1040,11 @@ namespace mrModele {
 
         public void RemplirTreeViewChampSource(Elrevia.Vcl.TTreeView atv) {
             atv.Items.BeginUpdate();
-            ((Elrevia.Vcl.TCustomTreeView)atv).ClearSelection(false);
+            atv.ClearSelection(false);
             atv.Items.Clear();
             for (int i = 0, n = mrTableList.Count; i < n; i++) {
                 mrTable.TmrTable table = mrTableList[i];
-                Elrevia.Vcl.TTreeNode noeudTable = atv.Items.AddObject((Elrevia.Vcl.TTreeNode)null, table.Alias, table);
+                Elrevia.Vcl.TTreeNode noeudTable = atv.Items.AddObject(null, table.Alias, table);
                 noeudTable.ImageIndex = table.ImageIndex();
                 noeudTable.SelectedIndex = table.ImageIndex();
                 for (int j = 0, nc = table.mrChampList.Count; j < nc; j++) {
@@ -1054,7 +1054,7 @@ namespace mrModele {
                     mrChamp.TmrChamp champ = table.mrChampList[j];
                     if (champ.IsVisible) {
                         Elrevia.Vcl.TTreeNode noeud;
-                        if (!((object)champ is mrChampBI.TmrChampBI) || (object)((mrChampBI.TmrChampBI)(object)champ).GroupeParent == null) {
+                        if (!(champ is mrChampBI.TmrChampBI) || ((mrChampBI.TmrChampBI)(object)champ).GroupeParent == null) {
                             noeud = atv.Items.AddChildObject(noeudTable, champ.NomAvecDescriptionBDD(""), champ);
                         } else {
                             noeud = atv.Items.AddChildObject((Elrevia.Vcl.TTreeNode)((mrChampBI.TmrChampBI)(object)champ).GroupeParent.MyTag, champ.NomAvecDescriptionBDD(""), champ);
@@ -1082,7 +1082,7 @@ namespace mrModele {
                         AjouterChampSiAbsent(aListe, champ);
                     } else if (champ.CalculType == mrConstante.TCalculType.cBDD) {
                         AjouterChampSiAbsent(aListe, champ);
-                    } else if ((object)champ.mrChampSource != null) {
+                    } else if (champ.mrChampSource != null) {
                         AjouterChampSiAbsent(aListe, champ.mrChampSource);
                     } else {
                         mrChamp.TmrChampList sources = new mrChamp.TmrChampList();
@@ -1122,10 +1122,10 @@ namespace mrModele {
                     if (index == -1) {
                         aTable.mrChampList.Add(champsBase[i]);
                         champsBase[i].List = aTable.mrChampList;
-                        if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
+                        if (!aIsETL && panTable.Parent != null) {
                             lbChamp.Items.AddObject(champsBase[i].Nom, champsBase[i]);
                             lbChamp.Constraints.MaxHeight = (Elrevia.Vcl.TConstraintSize)((int)lbChamp.Constraints.MaxHeight + lbChamp.ItemHeight);
-                            ((Elrevia.Vcl.TControl)panTable).Height = ((Elrevia.Vcl.TControl)panTable).Height + lbChamp.ItemHeight;
+                            panTable.Height = panTable.Height + lbChamp.ItemHeight;
                         }
                         SetIsModified(true);
                     } else {
@@ -1156,7 +1156,7 @@ namespace mrModele {
                                 }
                                 sources.Free();
                             }
-                            if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
+                            if (!aIsETL && panTable.Parent != null) {
                                 for (int j = lbChamp.Items.Count - 1; j >= 0; j--) {
                                     if (object.Equals(lbChamp.Items.get_Objects(j), champ)) {
                                         lbChamp.Items.Delete(j);
@@ -1174,7 +1174,7 @@ namespace mrModele {
                             if (!string.IsNullOrEmpty(erreurs)) {
                                 erreurs += "\r\n";
                             }
-                            if ((object)this is mrModeleFichier.TmrModeleFichier) {
+                            if (this is mrModeleFichier.TmrModeleFichier) {
                                 erreurs += Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansFichier, new object[] { champ.Nom, ((mrModeleFichier.TmrModeleFichier)(object)this).CheminFichier });
                             } else {
                                 erreurs += Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansTable, new object[] { champ.Nom, aTable.Nom });
@@ -1185,7 +1185,7 @@ namespace mrModele {
                 // Fields are then moved into the order the database returns them.
                 for (int i = 0, n = champsBase.Count; i < n; i++) {
                     aTable.mrChampList.Move(aTable.mrChampList.IndexOfNom(champsBase[i].Nom, false), i);
-                    if (!aIsETL && (object)((Elrevia.Vcl.TControl)panTable).Parent != null) {
+                    if (!aIsETL && panTable.Parent != null) {
                         int index = lbChamp.Items.IndexOf(champsBase[i].Nom);
                         if (index != -1) {
                             lbChamp.Items.Move(index, i);
@@ -1193,7 +1193,7 @@ namespace mrModele {
                     }
                 }
             } finally {
-                if ((object)champsBase != null) {
+                if (champsBase != null) {
                     // Fields moved into the table are detached from the temporary list before it
                     // is freed.
                     for (int i = champsBase.Count - 1; i >= 0; i--) {
@@ -1211,7 +1211,7 @@ namespace mrModele {
 
         public Elrevia.Vcl.TTreeNode CreerNoeud(Elrevia.Vcl.TTreeView atv, Elrevia.Vcl.TTreeNode aNodeParent, bool aIsVisible) {
             Elrevia.Vcl.TTreeNode noeud;
-            if ((object)aNodeParent == null) {
+            if (aNodeParent == null) {
                 noeud = atv.Items.AddChildObject(aNodeParent, Nom, this);
             } else {
                 object donnee = aNodeParent.Data;
@@ -1223,8 +1223,8 @@ namespace mrModele {
                     noeud = atv.Items.AddChildObject(aNodeParent, Nom, this);
                 }
             }
-            noeud.ImageIndex = ImageIndex(((Elrevia.Vcl.TControl)atv).Name);
-            noeud.SelectedIndex = SelectedIndex(((Elrevia.Vcl.TControl)atv).Name);
+            noeud.ImageIndex = ImageIndex(atv.Name);
+            noeud.SelectedIndex = SelectedIndex(atv.Name);
             if (aIsVisible) {
                 noeud.MakeVisible();
                 noeud.Selected = true;
@@ -1240,7 +1240,7 @@ namespace mrModele {
             for (int i = 0, n = modeles.Count; i < n; i++) {
                 var tables = modeles[i].mrTableList;
                 for (int j = 0, nt = tables.Count; j < nt; j++) {
-                    if (object.Equals((object)((mrTableDW.TmrTableDW)(object)tables[j]).mrModeleSource, this)) {
+                    if (object.Equals(((mrTableDW.TmrTableDW)(object)tables[j]).mrModeleSource, this)) {
                         aModeleList.Add(modeles[i]);
                         break;
                     }
@@ -1259,11 +1259,11 @@ namespace mrModele {
             string nomChamp = Elrevia.Vcl.Units.StrUtils.RightStr(aNomTableChamp, (aNomTableChamp?.Length ?? 0) - Elrevia.Delphi.Units.System.Pos(").(", aNomTableChamp) - 2);
             nomChamp = Elrevia.Vcl.Units.StrUtils.LeftStr(nomChamp, Elrevia.Delphi.Units.System.Pos(")", nomChamp) - 1);
             mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-            if ((object)table != null) {
+            if (table != null) {
                 // The field's database description is matched first, then its name. An unknown
                 // alias returns null.
                 champ = table.mrChampList.GetByNomDescriptionBDD(nomChamp);
-                if ((object)champ == null) {
+                if (champ == null) {
                     champ = table.mrChampList.GetByNom(nomChamp, true, true);
                 }
             }
@@ -1277,7 +1277,7 @@ namespace mrModele {
             string libelle = Elrevia.Vcl.Units.StrUtils.RightStr(aNomTableChamp, (aNomTableChamp?.Length ?? 0) - Elrevia.Delphi.Units.System.Pos(").(", aNomTableChamp) - 2);
             libelle = Elrevia.Vcl.Units.StrUtils.LeftStr(libelle, Elrevia.Delphi.Units.System.Pos(")", libelle) - 1);
             mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-            if ((object)table != null) {
+            if (table != null) {
                 champ = table.mrChampList.GetByLibelle(libelle, aIsLangueActive, aLangue);
             }
             return champ;
@@ -1451,10 +1451,10 @@ namespace mrModele {
             // syntax's library separator, and both parts are delimited.
             if (aIsPrefixeBibliotheque && connDW.IsAS400()) {
                 Elrevia.Vcl.TStringList parametres = new Elrevia.Vcl.TStringList();
-                ((Elrevia.Vcl.TStrings)parametres).CommaText = connDW.ParametreCommaText;
+                parametres.CommaText = connDW.ParametreCommaText;
                 string bibliotheque = mrConnexion.TmrConnexion.ClassGetBibliothequeAS400(mrConnexion.TmrConnexion.ConnexionClass.sharedInstance, connDW.IsUniDAC, parametres);
                 nomTable = connDW.AjouterDelimTable(bibliotheque) + connDW.SyntaxeSQL.SeparateurBiblioAS400 + connDW.AjouterDelimTable(nomTable);
-                ((Elrevia.Vcl.TStrings)parametres).Free();
+                parametres.Free();
             }
             return nomTable;
         }
@@ -1508,7 +1508,7 @@ namespace mrModele {
         public bool HasChampTransformeData() {
             for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
                 mrChampBI.TmrChampBI champ = FmrChampBIList[i];
-                if (!champ.IsGroupe && champ.IsVisible && (object)champ.mrChampSource == null && champ.CalculType == mrConstante.TCalculType.cInterne) {
+                if (!champ.IsGroupe && champ.IsVisible && champ.mrChampSource == null && champ.CalculType == mrConstante.TCalculType.cInterne) {
                     return true;
                 }
             }
@@ -1534,7 +1534,7 @@ namespace mrModele {
 
         public bool IsDiffused() {
             mrProjet.TmrProjet projet = ProjetProprietaire();
-            if ((object)projet.mrDossierDiffuseList != null) {
+            if (projet.mrDossierDiffuseList != null) {
                 for (int i = 0, n = projet.mrDossierDiffuseList.Count; i < n; i++) {
                     if (projet.mrDossierDiffuseList[i].mrModeleList.IndexOf(this) != -1) {
                         return true;
@@ -1581,7 +1581,7 @@ namespace mrModele {
             // the DW before the name changes.
             if (!FIsNommageAuto && IsDifferent(FNomTableSQL, Value)) {
                 var connDW = ProjetProprietaire().mrConnDW;
-                if ((object)connDW != null && connDW.IsTableBDExist(FNomTableSQL)) {
+                if (connDW != null && connDW.IsTableBDExist(FNomTableSQL)) {
                     connDW.SupprimerTableBD(FNomTableSQL, this, true, false);
                 }
                 TmrModeleList enfants = new TmrModeleList();
@@ -1650,10 +1650,10 @@ namespace mrModele {
             if (IsMultiRequete) {
                 for (int i = 0, n = aChampList.Count; i < n; i++) {
                     mrChamp.TmrChamp champLie;
-                    if ((object)aChampList[i].mrChampSource != null) {
-                        if (mrLienVirtuelList.HasChampLied(aChampList[i].mrChampSource) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChampList[i].mrChampSource)) == -1) {
+                    if (aChampList[i].mrChampSource != null) {
+                        if (mrLienVirtuelList.HasChampLied(aChampList[i].mrChampSource) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(aChampList[i].mrChampSource)) == -1) {
                             champLie = ChercherChampLieDisponible(this, aTableDisponibleList, aChampList[i].mrChampSource);
-                            if ((object)champLie != null) {
+                            if (champLie != null) {
                                 aChampList[i].mrChampSource = champLie;
                             }
                         }
@@ -1670,17 +1670,17 @@ namespace mrModele {
                             references.Add(correspondances[j].Value);
                         }
                         Elrevia.Delphi.TObjectHelper.Free(expression);
-                        for (int j = 0, nr = ((Elrevia.Vcl.TStrings)references).Count; j < nr; j++) {
-                            string reference = ((Elrevia.Vcl.TStrings)references).get_Strings(j);
+                        for (int j = 0, nr = references.Count; j < nr; j++) {
+                            string reference = references.get_Strings(j);
                             mrChamp.TmrChamp champ = GetChampByNomTableNomChamp(reference);
-                            if ((object)champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champ)) == -1) {
+                            if (champ != null && mrLienVirtuelList.HasChampLied(champ) && aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(champ)) == -1) {
                                 champLie = ChercherChampLieDisponible(this, aTableDisponibleList, champ);
-                                if ((object)champLie != null) {
+                                if (champLie != null) {
                                     aChampList[i].TexteFormule = Elrevia.Vcl.Units.SysUtils.StringReplace(aChampList[i].TexteFormule, reference, champLie.GetNomChampComplet(), RemplacerTout);
                                 }
                             }
                         }
-                        ((Elrevia.Vcl.TStrings)references).Free();
+                        references.Free();
                     }
                 }
             }
@@ -1693,7 +1693,7 @@ namespace mrModele {
         public void ReaffecterChampSourceInitial(mrChampBI.TmrChampBIList aChampList) {
             if (IsMultiRequete) {
                 for (int i = 0, n = aChampList.Count; i < n; i++) {
-                    if ((object)mrChampBIList.GetByNomComplet(aChampList[i].NomComplet()).mrChampSource != null) {
+                    if (mrChampBIList.GetByNomComplet(aChampList[i].NomComplet()).mrChampSource != null) {
                         aChampList[i].mrChampSource = mrChampBIList.GetByNomComplet(aChampList[i].NomComplet()).mrChampSource;
                     }
                 }
@@ -1730,13 +1730,13 @@ namespace mrModele {
         /// field-to-source pair, so a temporary change can be undone with RetablirInstantane.
         /// </summary>
         public mrInstantane.TmrInstantane SaisirInstantane(bool aIsInclureCoupleDestSource) {
-            mrInstantane.TmrInstantane instantane = new mrInstantane.TmrInstantane((System.ComponentModel.Component)this);
+            mrInstantane.TmrInstantane instantane = new mrInstantane.TmrInstantane(this);
             instantane.IsModified = FIsModified;
             instantane.DateDernierETL = FDateDernierETL;
             instantane.DateDernierETLOK = FDateDernierETLOK;
             if (aIsInclureCoupleDestSource) {
                 for (int i = 0, n = FmrChampBIList.Count; i < n; i++) {
-                    if ((object)FmrChampBIList[i].mrChampSource != null) {
+                    if (FmrChampBIList[i].mrChampSource != null) {
                         instantane.mrUppletList.Add(new mrInstantane.TmrUpplet(FmrChampBIList[i], FmrChampBIList[i].mrChampSource));
                     }
                 }
@@ -1746,7 +1746,7 @@ namespace mrModele {
 
         public void RetablirInstantane(mrInstantane.TmrInstantane aInstantane) {
             for (int i = 0, n = aInstantane.mrUppletList.Count; i < n; i++) {
-                ((mrChampBI.TmrChampBI)(object)aInstantane.mrUppletList[i].Valeur1).mrChampSource = (mrChamp.TmrChamp)(object)aInstantane.mrUppletList[i].Valeur2;
+                ((mrChampBI.TmrChampBI)aInstantane.mrUppletList[i].Valeur1).mrChampSource = (mrChamp.TmrChamp)aInstantane.mrUppletList[i].Valeur2;
             }
             FDateDernierETL = aInstantane.DateDernierETL;
             FDateDernierETLOK = aInstantane.DateDernierETLOK;
@@ -1782,7 +1782,7 @@ namespace mrModele {
             // and reset its ETL dates. The snapshot taken just before is restored right after, so
             // interpreting a formula leaves both unchanged.
             try {
-                champTest = new mrChampBI.TmrChampBI((System.ComponentModel.Component)aModele, (mrChamp.TmrChampList)aModele.mrChampBIList, "Test", (mrChampBI.TmrChampBI)null);
+                champTest = new mrChampBI.TmrChampBI(aModele, aModele.mrChampBIList, "Test", null);
             } finally {
                 aModele.RetablirInstantane(instantane);
                 instantane.Liberer();
@@ -1814,7 +1814,7 @@ namespace mrModele {
                     break;
                 }
             } finally {
-                if ((object)formule != null) {
+                if (formule != null) {
                     formule.Liberer();
                 }
                 noLigne.Liberer();
@@ -1834,11 +1834,11 @@ namespace mrModele {
                 // A function marker without an opening or closing parenthesis raises an exception
                 // instead of being left in the text.
                 if (positionOuvrante == -1) {
-                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseOuvIntrouvableFonction, new object[] { (object)'@' }));
+                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseOuvIntrouvableFonction, new object[] { '@' }));
                 }
                 int positionFermante = mrCommun.Units.mrCommun.PositionCaractere(texte, ')', 1, 1, positionFonction);
                 if (positionFermante == -1) {
-                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseFerIntrouvableFonction, new object[] { (object)'@' }));
+                    throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ParentheseFerIntrouvableFonction, new object[] { '@' }));
                 }
                 string interieur = Elrevia.Vcl.Units.StrUtils.MidStr(texte, positionOuvrante + 1, positionFermante - positionOuvrante - 1);
                 texte = Elrevia.Vcl.Units.StrUtils.LeftStr(texte, positionFonction - 1)
@@ -1855,11 +1855,11 @@ namespace mrModele {
             // zero them for a filter that exists only while the load runs.
             Elrevia.Delphi.TDateTime dateDernierETL = FDateDernierETL;
             Elrevia.Delphi.TDateTime dateDernierETLOK = FDateDernierETLOK;
-            FmrFiltreDeleteInsert = new mrFiltre.TmrFiltre((System.ComponentModel.Component)this);
+            FmrFiltreDeleteInsert = new mrFiltre.TmrFiltre(this);
             // For insertion, the filter targets the source column so it applies to the extraction
             // query. For deletion, or when the field has no source, it targets the BI field
             // itself, that is, the column of the destination table.
-            if (!aIsSuppression && (object)FmrChampDeleteInsert.mrChampSource != null) {
+            if (!aIsSuppression && FmrChampDeleteInsert.mrChampSource != null) {
                 FmrFiltreDeleteInsert.mrChamp = FmrChampDeleteInsert.mrChampSource;
             } else {
                 FmrFiltreDeleteInsert.mrChamp = FmrChampDeleteInsert;
@@ -1869,8 +1869,8 @@ namespace mrModele {
             FDateDernierETLOK = dateDernierETLOK;
             // FValeurDeleteInsert is sorted and free of duplicates, so the filter receives its
             // values in sorted order.
-            for (int i = 0, n = ((Elrevia.Vcl.TStrings)FValeurDeleteInsert).Count; i < n; i++) {
-                FmrFiltreDeleteInsert.Valeur1.Add(((Elrevia.Vcl.TStrings)FValeurDeleteInsert).get_Strings(i));
+            for (int i = 0, n = FValeurDeleteInsert.Count; i < n; i++) {
+                FmrFiltreDeleteInsert.Valeur1.Add(FValeurDeleteInsert.get_Strings(i));
             }
             FmrFiltreDeleteInsert.Valeur2 = FValeurDeleteInsert2;
             FDateDernierETL = dateDernierETL;
@@ -1885,7 +1885,7 @@ namespace mrModele {
             // root is kept in FmrAncienRacine so LibererFiltreDeleteInsert can unwrap it.
             if (FmrFiltreWhere.OperateurLogique == mrConstante.TOperateurLogique.opOu) {
                 FmrAncienRacine = FmrFiltreWhere;
-                FmrFiltreWhere = new mrFiltre.TmrFiltreGroupe((System.ComponentModel.Component)this, (mrFiltre.TmrFiltreGroupe)null, FmrFiltreWhere.NouveauNomGroupe());
+                FmrFiltreWhere = new mrFiltre.TmrFiltreGroupe(this, (mrFiltre.TmrFiltreGroupe)null, FmrFiltreWhere.NouveauNomGroupe());
                 FmrFiltreWhere.mrFiltreList.Add(FmrAncienRacine);
                 FmrAncienRacine.mrGroupeParent = FmrFiltreWhere;
             } else {
@@ -1901,11 +1901,11 @@ namespace mrModele {
         /// root parentless again. Calling it twice is harmless because both fields are set to null.
         /// </summary>
         public virtual void LibererFiltreDeleteInsert() {
-            if ((object)FmrFiltreDeleteInsert != null) {
+            if (FmrFiltreDeleteInsert != null) {
                 FmrFiltreDeleteInsert.Liberer();
             }
             FmrFiltreDeleteInsert = null;
-            if ((object)FmrAncienRacine != null) {
+            if (FmrAncienRacine != null) {
                 FmrFiltreWhere.mrFiltreList.Remove(FmrAncienRacine);
                 FmrFiltreWhere.Liberer();
                 FmrFiltreWhere = FmrAncienRacine;
@@ -1947,17 +1947,17 @@ namespace mrModele {
                 if (separateur == 0 || separateur > fin) {
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(texte, debut + 1, fin - debut - 1);
                     champ = FmrChampBIList.GetByNom(nomChamp, true, true);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansModele, new object[] { nomChamp, NomArbre("") }));
                     }
                     // A field computed inside the tool, with no source column, has no SQL form, so
                     // the formula is rejected. The message depends on who owns the formula: a BI
                     // field, a filter, or anything else.
-                    if ((object)((mrChampBI.TmrChampBI)(object)champ).mrChampSource == null && ((mrChampBI.TmrChampBI)(object)champ).CalculType == mrConstante.TCalculType.cInterne) {
-                        if ((object)aOwnerFormule is mrChampBI.TmrChampBI) {
+                    if (((mrChampBI.TmrChampBI)(object)champ).mrChampSource == null && ((mrChampBI.TmrChampBI)(object)champ).CalculType == mrConstante.TCalculType.cInterne) {
+                        if (aOwnerFormule is mrChampBI.TmrChampBI) {
                             throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpTransformeInterditDansCalculBD, new object[] { champ.Nom, aOwnerFormule.Nom }));
                         }
-                        if ((object)aOwnerFormule is mrFiltre.TmrFiltre) {
+                        if (aOwnerFormule is mrFiltre.TmrFiltre) {
                             throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpTransformeInterditDansFiltre, new object[] { champ.Nom }));
                         }
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpTransformeInterditDansFormule, new object[] { champ.Nom, aFormule }));
@@ -1965,17 +1965,17 @@ namespace mrModele {
                 } else {
                     string alias = Elrevia.Vcl.Units.StrUtils.MidStr(texte, debut + 2, separateur - debut - 3);
                     mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-                    if ((object)table == null) {
+                    if (table == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_TableIntrouvable, new object[] { alias }));
                     }
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(texte, separateur + 2, fin - separateur - 3);
                     // The field's database description is tried before its name, as in
                     // GetChampByNomTableNomChamp.
                     champ = table.mrChampList.GetByNomDescriptionBDD(nomChamp);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         champ = table.mrChampList.GetByNom(nomChamp, true, true);
                     }
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansTable, new object[] { nomChamp, table.Alias }));
                     }
                 }
@@ -2003,22 +2003,22 @@ namespace mrModele {
                 if (separateur == 0 || separateur > fin) {
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(aFormule, debut + 1, fin - debut - 1);
                     champ = FmrChampBIList.GetByNom(nomChamp, true, true);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChpIntrouvableDansModele, new object[] { nomChamp, NomArbre("") }));
                     }
                     aListe.Add(champ);
                 } else {
                     string alias = Elrevia.Vcl.Units.StrUtils.MidStr(aFormule, debut + 2, separateur - debut - 3);
                     mrTable.TmrTable table = FmrTableList.GetByAlias(alias);
-                    if ((object)table == null) {
+                    if (table == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_TableIntrouvable, new object[] { alias }));
                     }
                     string nomChamp = Elrevia.Vcl.Units.StrUtils.MidStr(aFormule, separateur + 2, fin - separateur - 3);
                     champ = table.mrChampList.GetByNomDescriptionBDD(nomChamp);
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         champ = table.mrChampList.GetByNom(nomChamp, true, true);
                     }
-                    if ((object)champ == null) {
+                    if (champ == null) {
                         throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampInexistantDansTable, new object[] { nomChamp, table.Alias }));
                     }
                     aListe.Add(champ);
@@ -2346,11 +2346,11 @@ namespace mrModele {
         private static bool IsChampDisponible(mrTable.TmrTableList aTableDisponibleList, mrChamp.TmrChamp aChamp) {
             bool resultat = true;
             if (aChamp.IsChampSource()) {
-                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)aChamp)) == -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(aChamp)) == -1) {
                     resultat = false;
                 }
-            } else if ((object)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource != null) {
-                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource)) == -1) {
+            } else if (((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource != null) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(((mrChampBI.TmrChampBI)(object)aChamp).mrChampSource)) == -1) {
                     resultat = false;
                 }
             } else {
@@ -2381,7 +2381,7 @@ namespace mrModele {
             mrChamp.TmrChampList champsLies = new mrChamp.TmrChampList();
             aModele.mrLienVirtuelList.GetChampLiedList(champsLies, aChamp);
             for (int i = 0, n = champsLies.Count; i < n; i++) {
-                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)champsLies[i])) != -1) {
+                if (aTableDisponibleList.IndexOf(Elrevia.Vcl.TComponentHelper.get_Owner(champsLies[i])) != -1) {
                     resultat = champsLies[i];
                     break;
                 }

@@ -7,7 +7,7 @@ namespace mrModeleAutorise
 
     internal TmrModeleAutorise GetItem(int Index)
     {
-      TmrModeleAutorise result =  (TmrModeleAutorise)(object) base.get_Items(Index);
+      TmrModeleAutorise result =  (TmrModeleAutorise)base.get_Items(Index);
       return result;
     }
 
@@ -23,7 +23,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          if (object.Equals(this[(int)I].mrDossierDiffuse, aDossierDiffuse) && object.Equals(this[(int)I].mrModele, aModele))
+          if (object.Equals(this[I].mrDossierDiffuse, aDossierDiffuse) && object.Equals(this[I].mrModele, aModele))
           {
             result = this[I];
             break;
@@ -47,7 +47,7 @@ namespace mrModeleAutorise
         do
         {
           base.Add(new TmrModeleAutorise(aOwner));
-          this[base.Count - 1].Charger(aXMLNode.ChildNodes[(object)(I)], aIsJusteLesNoms);
+          this[base.Count - 1].Charger(aXMLNode.ChildNodes[I], aIsJusteLesNoms);
           I = I + 1;
         } while (I != StopVar0);
       }
@@ -164,7 +164,7 @@ namespace mrModeleAutorise
         StopVar0++;
         do
         {
-          if (object.Equals(this[(int)I].mrDossierDiffuse, aDossierDiffuse))
+          if (object.Equals(this[I].mrDossierDiffuse, aDossierDiffuse))
           {
             result = true;
             break;

@@ -33,10 +33,10 @@ namespace mrReport
             ranges.IndexSsTotalColonneList = new mrMoteurDimension.TmrIndexList();
             // The four boundary lists start as null and are released in the finally block only if
             // something has set them.
-            ranges.indexPremierLigneList = (mrMoteurDimension.TmrIndexList)null;
-            ranges.indexDernierLigneList = (mrMoteurDimension.TmrIndexList)null;
-            ranges.indexPremierColonneList = (mrMoteurDimension.TmrIndexList)null;
-            ranges.indexDernierColonneList = (mrMoteurDimension.TmrIndexList)null;
+            ranges.indexPremierLigneList = null;
+            ranges.indexDernierLigneList = null;
+            ranges.indexPremierColonneList = null;
+            ranges.indexDernierColonneList = null;
             int b = default(int),
              c = default(int),
              e = default(int),
@@ -1288,19 +1288,19 @@ namespace mrReport
                 ranges.IndexTotalColonneList.Liberer();
                 ranges.IndexSsTotalLigneList.Liberer();
                 ranges.IndexSsTotalColonneList.Liberer();
-                if (ranges.indexPremierLigneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexPremierLigneList != null)
                 {
                     ranges.indexPremierLigneList.Liberer();
                 }
-                if (ranges.indexDernierLigneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexDernierLigneList != null)
                 {
                     ranges.indexDernierLigneList.Liberer();
                 }
-                if (ranges.indexPremierColonneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexPremierColonneList != null)
                 {
                     ranges.indexPremierColonneList.Liberer();
                 }
-                if (ranges.indexDernierColonneList != (mrMoteurDimension.TmrIndexList)null)
+                if (ranges.indexDernierColonneList != null)
                 {
                     ranges.indexDernierColonneList.Liberer();
                 }

@@ -76,9 +76,9 @@ public partial class TmrReporting : mrComponent.TmrComponent
 					{
 						if (Elrevia.Delphi.Units.System.WStrCmp(Result, "") != 0)
 						{
-							Result = ((System.String)Result) + '\r' + '\n';
+							Result = Result + '\r' + '\n';
 						}
-						Result = (System.String)Result + FmrPageEntete.mrReportList[a].ErreurChargement;
+						Result = Result + FmrPageEntete.mrReportList[a].ErreurChargement;
 					}
 					a++;
 				} 
@@ -99,9 +99,9 @@ public partial class TmrReporting : mrComponent.TmrComponent
 						{
 							if (Elrevia.Delphi.Units.System.WStrCmp(Result, "") != 0)
 							{
-								Result = ((System.String)Result) + '\r' + '\n';
+								Result = Result + '\r' + '\n';
 							}
-							Result = (System.String)Result + FmrPageList[a].mrReportList[m].ErreurChargement;
+							Result = Result + FmrPageList[a].mrReportList[m].ErreurChargement;
 						}
 					}
 					a++;
@@ -120,7 +120,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		mrComponent.TmrLangue Result;
 		if (FIsLangueUtilisateur)
 		{
-			Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrUtilisateur.mrLangueParDefaut;
+			Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur.mrLangueParDefaut;
 		}
 		else
 		{
@@ -246,7 +246,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 	{
 		// The header page is always created and named "Condition". Reports in it come first in
 		// RemplirReportList.
-		FmrPageEntete = new mrPage.TmrPage((System.ComponentModel.Component)this, null, "Condition");
+		FmrPageEntete = new mrPage.TmrPage(this, null, "Condition");
 		FmrPageList = new mrPage.TmrPageList();
 		FmrDestinataireList = new TmrUtilisateurList();
 		FIsModeleSourceModified = false;
@@ -266,7 +266,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 	}
 	public TmrReporting(System.ComponentModel.Component aOwner, mrComponent.TmrList aList, System.String aNom) : base(aOwner, aList, aNom)
 	{
-		FmrPageEntete = new mrPage.TmrPage((System.ComponentModel.Component)this, null, "Condition");
+		FmrPageEntete = new mrPage.TmrPage(this, null, "Condition");
 		FmrPageList = new mrPage.TmrPageList();
 		FmrDestinataireList = new TmrUtilisateurList();
 		FIsSansEntete = mrConstante.Units.mrConstante.cDefautIsSansEntete;
@@ -285,7 +285,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		{
 			// The base clone already owns a fresh header page. It is released before being
 			// replaced so the clone does not keep two.
-			Result = (TmrReporting)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this), aNom);
+			Result = (TmrReporting)base.Clone(Elrevia.Vcl.TComponentHelper.get_Owner(this), aNom);
 			Result.FProprietaire = FProprietaire;
 			Result.FIsSansEntete = FIsSansEntete;
 			Result.FDescriptionList.CommaText = FDescriptionList.CommaText;
@@ -337,7 +337,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		System.String Result = "";
 		// The path is the project's reporting folder, then the name, then cExtensionReporting.
 		// Example: folder "C:\R\" and name "Ventes" give "C:\R\Ventes" plus that extension.
-		Result = (System.String)aProjet.CheminReporting() + (System.String)aNom + (System.String)mrConstante.Units.mrConstante.cExtensionReporting;
+		Result = aProjet.CheminReporting() + aNom + mrConstante.Units.mrConstante.cExtensionReporting;
 		return Result;
 	}
 	public System.String GetFichierReporting(System.String aNouveauNom = "") 
@@ -347,11 +347,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// have, as needed when renaming.
 		if (Elrevia.Delphi.Units.System.WStrCmp(aNouveauNom, "") == 0)
 		{
-			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), FNom);
+			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this)), FNom);
 		}
 		else
 		{
-			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this)), aNouveauNom);
+			Result = ClassGetFichierReporting(Elrevia.Delphi.Units.System.GetMetaFromObject(this) as TmrReporting.ReportingFactory, (mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this)), aNouveauNom);
 		}
 		return Result;
 	}
@@ -410,7 +410,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		mrReport.TmrReport Result;
 		// The report is owned by the project, not by this reporting, and inherits the reporting's
 		// language settings.
-		Result = new mrReport.TmrReport(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this), (mrComponent.TmrList)aReportList, NouveauNomReport(aNomDefaut, aIsForcer1));
+		Result = new mrReport.TmrReport(Elrevia.Vcl.TComponentHelper.get_Owner(this), aReportList, NouveauNomReport(aNomDefaut, aIsForcer1));
 		Result.IsLangueUtilisateur = FIsLangueUtilisateur;
 		Result.mrLangue = FmrLangue;
 		return Result;
@@ -424,7 +424,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		if (!aChargementInfo.IsStream || !aChargementInfo.IsStreamVide)
 		{
 			Elrevia.Vcl.TXMLDocument lXMLDocument;
-			lXMLDocument = new Elrevia.Vcl.TXMLDocument((System.ComponentModel.Component)this);
+			lXMLDocument = new Elrevia.Vcl.TXMLDocument(this);
 			lXMLDocument.DOMVendor = Elrevia.Vcl.Units.XmlDom.GetDOMVendor(mrConstante.Units.mrConstante.cNomDOMVendor);
 			lXMLDocument.Active = true;
 			if (aChargementInfo.IsStream)
@@ -463,9 +463,9 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				// Only the first five characters of each version string are compared as text, and
 				// only once per project. Example: the program at "2.1.0" opening a file marked
 				// "2.3.1" compares "2.1.0" with "2.3.1" and warns once.
-				if (!mrCommun.Units.mrCommun.GetIsCenter() && !((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).IsAvertissementVersionReportingDejaFait && lXMLDocument.DocumentElement.HasAttribute(mrConstante.Units.mrConstante.cCleVersion) && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.StrUtils.LeftStr(mrConstante.Units.mrConstante.GetVersion(), 5), Elrevia.Vcl.Units.StrUtils.LeftStr(Elrevia.Vcl.OleVariantHelper.op_Implicit(lXMLDocument.DocumentElement[mrConstante.Units.mrConstante.cCleVersion]), 5)) < 0)
+				if (!mrCommun.Units.mrCommun.GetIsCenter() && !((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsAvertissementVersionReportingDejaFait && lXMLDocument.DocumentElement.HasAttribute(mrConstante.Units.mrConstante.cCleVersion) && Elrevia.Delphi.Units.System.WStrCmp(Elrevia.Vcl.Units.StrUtils.LeftStr(mrConstante.Units.mrConstante.GetVersion(), 5), Elrevia.Vcl.Units.StrUtils.LeftStr(Elrevia.Vcl.OleVariantHelper.op_Implicit(lXMLDocument.DocumentElement[mrConstante.Units.mrConstante.cCleVersion]), 5)) < 0)
 				{
-					((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).IsAvertissementVersionReportingDejaFait = true;
+					((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsAvertissementVersionReportingDejaFait = true;
 					// With a handler the warning goes to it; otherwise it is shown as a dialog.
 					if (aGererErreurChargement != null)
 					{
@@ -545,7 +545,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				}
 				// With languages inactive in the project, both language settings are cleared
 				// whatever the file says.
-				if (!((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).IsLangueActif)
+				if (!((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsLangueActif)
 				{
 					FIsLangueUtilisateur = false;
 					FmrLangue = null;
@@ -568,7 +568,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 					}
 					else
 					{
-						FmrLangue = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrLangueList.GetById(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleLangueEC)].Text, null);
+						FmrLangue = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrLangueList.GetById(lXMLDocument.DocumentElement.ChildNodes[Elrevia.Vcl.OleVariantHelper.op_Implicit(mrConstante.Units.mrConstante.cCleLangueEC)].Text, null);
 					}
 				}
 				FmrTraductionList.Clear();
@@ -643,11 +643,11 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		if (!FIsCharged)
 		{
 			FIsOverrideCharger = true;
-			Charger(FPourChargementChargementInfo, null, (TmrUtilisateur)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrUtilisateur);
+			Charger(FPourChargementChargementInfo, null, ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur);
 		}
-		if (Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this) is mrProjetWeb.TmrProjetWeb)
+		if (Elrevia.Vcl.TComponentHelper.get_Owner(this) is mrProjetWeb.TmrProjetWeb)
 		{
-			((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)this))).mrUtilisateur.VerifierChargement();
+			((mrProjetWeb.TmrProjetWeb)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrUtilisateur.VerifierChargement();
 		}
 	}
 	/// <summary>
@@ -715,7 +715,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				if (!aPremierLancementFiltre)
 				{
-					lChampReport = new TmrChampReport((System.ComponentModel.Component)aReport);
+					lChampReport = new TmrChampReport(aReport);
 					lChampReport.TexteFormule = aFormuleOuInfoFiltre.get_Strings(0);
 					// Blanking the formula after parsing it makes the nested calls below take the
 					// first branch. They then walk the referenced reports' own calculated
@@ -751,7 +751,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				// formulas and filters instead.
 				aFormuleOuInfoFiltre.Delete(0);
 				aFormuleOuInfoFiltre.Insert(0, "");
-				leReportAAnalyser = (TmrReport)leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(2), null);
+				leReportAAnalyser = leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(2), null);
 				leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), aFormuleOuInfoFiltre.get_Strings(2), aReport.Nom});
 				leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 				Result = LeTestEstRecursif(leReportAAnalyser, aFormuleOuInfoFiltre.get_Strings(2), aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -765,7 +765,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				}
 				else
 				{
-					leReportAAnalyser = (TmrReport)leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(3), null);
+					leReportAAnalyser = leReportList.GetByNom(aFormuleOuInfoFiltre.get_Strings(3), null);
 					leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), aFormuleOuInfoFiltre.get_Strings(3), aReport.Nom});
 					leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 					Result = LeTestEstRecursif(leReportAAnalyser, aFormuleOuInfoFiltre.get_Strings(3), aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -790,7 +790,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 						switch (leFiltreReportList[a].Choix)
 						{
 							case mrConstante.TChoixType.cListe: 
-								leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Liste1, null);
+								leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Liste1, null);
 								leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), leFiltreReportList[a].Liste1, aReport.Nom});
 								leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 								Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Liste1, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -806,7 +806,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								}
 								else
 								{
-									leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Liste2, null);
+									leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Liste2, null);
 									leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Liste), leFiltreReportList[a].Liste2, aReport.Nom});
 									leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreListe, new System.Object[]{aReport.Nom});
 									Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Liste2, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -818,7 +818,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								break;
 							case mrConstante.TChoixType.cZone: 
 							{
-								leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Zone1, null);
+								leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Zone1, null);
 								leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Zone), leFiltreReportList[a].Zone1, aReport.Nom});
 								leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreZone, new System.Object[]{aReport.Nom});
 								Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Zone1, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -832,7 +832,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								}
 								else
 								{
-									leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Zone2, null);
+									leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Zone2, null);
 									leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Zone), leFiltreReportList[a].Zone2, aReport.Nom});
 									leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreZone, new System.Object[]{aReport.Nom});
 									Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Zone2, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -844,7 +844,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								break;
 							}
 							case mrConstante.TChoixType.cInvite: 
-								leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Invite1, null);
+								leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Invite1, null);
 								leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Invite), leFiltreReportList[a].Invite1, aReport.Nom});
 								leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreInvite, new System.Object[]{aReport.Nom});
 								Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Invite1, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -858,7 +858,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 								}
 								else
 								{
-									leReportAAnalyser = (TmrReport)leReportList.GetByNom(leFiltreReportList[a].Invite2, null);
+									leReportAAnalyser = leReportList.GetByNom(leFiltreReportList[a].Invite2, null);
 									leErreur = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreInexistant, new System.Object[]{Elrevia.Vcl.Units.SysUtils.LowerCase(mrResourceString.Units.mrResourceString.rs_Invite), leFiltreReportList[a].Invite2, aReport.Nom});
 									leErreur2 = Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_RecursionFiltreInvite, new System.Object[]{aReport.Nom});
 									Result = LeTestEstRecursif(leReportAAnalyser, leFiltreReportList[a].Invite2, aNomReport, leErreur, leErreur2, aFormuleOuInfoFiltre, false);
@@ -1292,7 +1292,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				k++;
 				do {
-					resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
+					resultat = resultat + VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
 					i++;
 				} 
 				while (!(i == k));
@@ -1308,7 +1308,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				k++;
 				do {
-					resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
+					resultat = resultat + VerifierCommentaireDesactiveFiltreZone(this, leListeFiltre[i], leListe.zoneListe);
 					i++;
 				} 
 				while (!(i == k));
@@ -1317,13 +1317,13 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		leListeFiltre.Free();
 		if (aReport.EtatType == mrConstante.TReportType.etTableau)
 		{
-			resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampIndicateurList);
+			resultat = resultat + VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampIndicateurList);
 		}
 		else
 		{
 			if (aReport.EtatType == mrConstante.TReportType.etListing)
 			{
-				resultat = (System.String)resultat + (System.String)VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampListingList);
+				resultat = resultat + VerifierCommentaireDesactiveFormuleListe(ref leListe, aReport.mrChampListingList);
 			}
 		}
 		leListe.zoneListe.Free();
@@ -1647,7 +1647,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			// filter and marks the reporting modified.
 			if (!i && !e)
 			{
-				Result = (System.String)Result + "- " + (System.String)Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZonesNonExistantes, new System.Object[]{aFiltre.Nom, aFiltre.Zone1, aFiltre.Zone2}) + '\r' + '\n';
+				Result = Result + "- " + Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZonesNonExistantes, new System.Object[]{aFiltre.Nom, aFiltre.Zone1, aFiltre.Zone2}) + '\r' + '\n';
 				aFiltre.IsActif = false;
 				Self.IsModified = true;
 			}
@@ -1655,7 +1655,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 			{
 				if (!i)
 				{
-					Result = (System.String)Result + "- " + (System.String)Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone2}) + '\r' + '\n';
+					Result = Result + "- " + Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone2}) + '\r' + '\n';
 					aFiltre.IsActif = false;
 					Self.IsModified = true;
 				}
@@ -1663,7 +1663,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 				{
 					if (!e)
 					{
-						Result = (System.String)Result + "- " + (System.String)Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone1}) + '\r' + '\n';
+						Result = Result + "- " + Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_FiltreZoneNonExistante, new System.Object[]{aFiltre.Nom, aFiltre.Zone1}) + '\r' + '\n';
 						aFiltre.IsActif = false;
 						Self.IsModified = true;
 					}
@@ -1716,7 +1716,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		}
 		if (m)
 		{
-			Result = (System.String)mrResourceString.Units.mrResourceString.rs_ChpDesactiveZoneInexistante + '\r' + '\n';
+			Result = mrResourceString.Units.mrResourceString.rs_ChpDesactiveZoneInexistante + '\r' + '\n';
 		}
 		return Result;
 	}
@@ -1725,7 +1725,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		System.String Result = "";
 		// Example: folder "D1" and model "M1" give "D1||M1"; the two split functions below reverse
 		// this.
-		Result = (System.String)dossier + "||" + (System.String)modele;
+		Result = dossier + "||" + modele;
 		return Result;
 	}
 	private static TmrModele GetModeleDossierModele(TmrReporting Self, System.String aNomDossierModele) 
@@ -1735,7 +1735,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// Takes what follows the first "||". Example: "D1||M1" has length 6 and "||" at position
 		// 3, so 6 - 3 - 1 = 2 characters give "M1".
 		lNomModele = Elrevia.Vcl.Units.StrUtils.RightStr(aNomDossierModele, (aNomDossierModele == null ? 0 : aNomDossierModele.Length) - Elrevia.Delphi.Units.System.Pos("||", aNomDossierModele) - 1);
-		Result = (TmrModele)((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)Self))).mrConnSourceList.GetModeleByNomArbre(lNomModele);
+		Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Self))).mrConnSourceList.GetModeleByNomArbre(lNomModele);
 		return Result;
 	}
 	private static TmrDossierDiffuse GetDossierDiffuseDossierModele(TmrReporting Self, System.String aNomDossierModele) 
@@ -1745,7 +1745,7 @@ public partial class TmrReporting : mrComponent.TmrComponent
 		// Takes what precedes the first "||": for "D1||M1", 3 - 1 = 2 characters give "D1". Names
 		// built by GetNomDossierModele always contain the separator.
 		lNomDossier = Elrevia.Vcl.Units.StrUtils.LeftStr(aNomDossierModele, Elrevia.Delphi.Units.System.Pos("||", aNomDossierModele) - 1);
-		Result = (TmrDossierDiffuse)(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner((System.ComponentModel.Component)Self))).mrDossierDiffuseList.GetByNom(lNomDossier, null));
+		Result = ((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Self))).mrDossierDiffuseList.GetByNom(lNomDossier, null);
 		return Result;
 	}
 	[System.CLSCompliantAttribute(false)]

@@ -122,7 +122,7 @@ namespace mrRequete
                 {
                     if (Elrevia.Delphi.Units.System.CompareStr(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6].Alias, str) == 0)
                     {
-                        this.FmrTableList.Add((object)((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6]);
+                        this.FmrTableList.Add(((TmrModele)(object)TComponentHelper.get_Owner(this)).mrTableList[num6]);
                         break;
                     }
                 }
@@ -137,7 +137,7 @@ namespace mrRequete
                 // Fields not owned by a TmrTable are not checked and never make the result false.
                 // An empty list returns true. The loop stops at the first field whose table is not
                 // in the query.
-                if ((object)TComponentHelper.get_Owner(aChampList[index2]) is TmrTable && this.FmrTableList.IndexOf(TComponentHelper.get_Owner(aChampList[index2])) == -1)
+                if (TComponentHelper.get_Owner(aChampList[index2]) is TmrTable && this.FmrTableList.IndexOf(TComponentHelper.get_Owner(aChampList[index2])) == -1)
                 {
                     flag = false;
                     break;

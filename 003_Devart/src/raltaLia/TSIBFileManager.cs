@@ -77,7 +77,7 @@ namespace raltaLia
 
             try
             {
-                stream.WriteComponent((Component)(siList[Index] as TsiCustomLang));
+                stream.WriteComponent(siList[Index] as TsiCustomLang);
                 return (uint) stream.Size;
             }
             finally
@@ -134,8 +134,8 @@ namespace raltaLia
                 uint TempPos= 0;
                 AStream.Read(ref TempPos, 4);
                 RestorePos = (uint) AStream.Position;
-                AStream.Position = (long) TempPos;
-                siList.Add((object) (AStream.ReadComponent(null) as TsiCustomLang));
+                AStream.Position = TempPos;
+                siList.Add(AStream.ReadComponent(null) as TsiCustomLang);
             }
         }
 
@@ -170,7 +170,7 @@ namespace raltaLia
                     TsiCustomLang NewComp;
                     for (int CurComp = 0, iLim = siList.Count - 1; CurComp <= iLim; CurComp++)
                     {
-                        TempStream.WriteComponent((Component) (siList[CurComp] as TsiCustomLang));
+                        TempStream.WriteComponent(siList[CurComp] as TsiCustomLang);
                         TempStream.Position= (0);
 
                         NewComp = TempStream.ReadComponent(null) as TsiCustomLang;
@@ -249,7 +249,7 @@ namespace raltaLia
         /// Remove SibComp by index
         public void Remove([In] int Index)
         {
-            if (TComponentHelper.get_Owner((Component) (siList[Index] as TsiCustomLang)) == null)
+            if (TComponentHelper.get_Owner(siList[Index] as TsiCustomLang) == null)
                 ((siList[Index] as TsiCustomLang)).Free();
             siList.Delete(Index);
             Owners.Delete(Index);
@@ -260,7 +260,7 @@ namespace raltaLia
         public int Add([In] TsiCustomLang AComp)
         {
             int Index;
-            if (TComponentHelper.get_Owner((Component) AComp) == null)
+            if (TComponentHelper.get_Owner(AComp) == null)
             {
                 siList.Add(AComp);
                 Owners.Add("");
@@ -269,11 +269,11 @@ namespace raltaLia
             else
             {
                 int icIndex;
-                icIndex = Owners.IndexOf(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner((Component) AComp))));
+                icIndex = Owners.IndexOf(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner(AComp))));
                 if (icIndex < 0)
                 {
                     siList.Add(AComp);
-                    Owners.Add(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner((Component) AComp))));
+                    Owners.Add(TObjectHelper.ClassName(TObjectHelper.ClassType(TComponentHelper.get_Owner(AComp))));
                     Index = siList.Count - 1;
                 }
                 else
@@ -366,7 +366,7 @@ namespace raltaLia
                     ComponentPos[CurComp]= (uint) AStream.Position;
                     TsiLangDispatcher TempDisp= (siList[CurComp] as TsiCustomLang).FLangDispatcher;
                     (siList[CurComp] as TsiCustomLang).FLangDispatcher= (null);
-                    AStream.WriteComponent((Component) (siList[CurComp] as TsiCustomLang));
+                    AStream.WriteComponent(siList[CurComp] as TsiCustomLang);
                     (siList[CurComp] as TsiCustomLang).FLangDispatcher= (TempDisp);
                 }
                 for (CurComp = 0; CurComp <= siList.Count - 1; CurComp++)
@@ -445,7 +445,7 @@ namespace raltaLia
                     TsiCustomLang SibComp = (CompClass as TsiCustomLang.ClassFactory).CreateComponent(Form) as TsiCustomLang;
                     try
                     {
-                        AStream.Position = (long) SeekPos;
+                        AStream.Position = SeekPos;
                         SibComp.FSIBLoading = true;
                         AComp.FSIBLoading = true;
                         SibComp = AStream.ReadComponent(SibComp) as TsiCustomLang;
@@ -589,44 +589,44 @@ namespace raltaLia
         [TMethod(4u)]
         public static string ClassName(FileManagerClassRef Self)
         {
-            return TObjectHelper.ClassName((ClassReference) Self);
+            return TObjectHelper.ClassName(Self);
         }
 
         [TMethod(4u)]
         public static bool ClassNameIs(FileManagerClassRef Self, [In] string Name)
         {
-            return TObjectHelper.ClassNameIs((ClassReference) Self, Name);
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [TMethod(4u)]
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(FileManagerClassRef Self)
         {
-            return TObjectHelper.ClassParent((ClassReference) Self);
+            return TObjectHelper.ClassParent(Self);
         }
 
         [TMethod(4u)]
         public static Type ClassInfo(FileManagerClassRef Self)
         {
-            return TObjectHelper.ClassInfo((ClassReference) Self);
+            return TObjectHelper.ClassInfo(Self);
         }
 
         [TMethod(4u)]
         public static bool InheritsFrom(FileManagerClassRef Self, ClassReference AClass)
         {
-            return TObjectHelper.InheritsFrom((ClassReference) Self, AClass);
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         [TMethod(4u)]
         public static MemberInfo MethodAddress(FileManagerClassRef Self, [In] string AName)
         {
-            return TObjectHelper.MethodAddress((ClassReference) Self, AName);
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         [TMethod(4u)]
         public static string MethodName(FileManagerClassRef Self, MemberInfo ACode)
         {
-            return TObjectHelper.MethodName((ClassReference) Self, ACode);
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName)

@@ -65,7 +65,7 @@ namespace Devart.ADSDac
             if ((ServerType & TADSServerTypes.stInternet) != 0) {
                 ServerTypes += 4;
             }
-            Result = CRFunctions._Format("DRIVER={Advantage StreamlineSQL ODBC};DataDirectory=%s;UID=%s;PWD=%s;ServerTypes=%d", new object[] {FDatabase, FUsername, FPassword, (object)(Int32)(ServerTypes)});
+            Result = CRFunctions._Format("DRIVER={Advantage StreamlineSQL ODBC};DataDirectory=%s;UID=%s;PWD=%s;ServerTypes=%d", new object[] {FDatabase, FUsername, FPassword, ServerTypes});
             return Result;
         }
         protected internal override bool IsBlockFetchAllowed()
@@ -96,8 +96,8 @@ namespace Devart.ADSDac
         {
             bool Result = true;
             switch (Prop) {
-                case 38 : Value = (object)(FDatabase); break;
-                case 2001 : Value = (object)(FServerTypes); break;
+                case 38 : Value = FDatabase; break;
+                case 2001 : Value = FServerTypes; break;
                 default: Result = base.GetProp(Prop, ref Value); break;
             }
             return Result;

@@ -902,12 +902,12 @@ namespace Devart.Dac {
 	  {
 	    if (!(Equals(FTransaction, Value)))
 	    {
-	      if ((TDATransaction)this.FTransaction != null)
+	      if (this.FTransaction != null)
 	      {
 	        RemoveFreeNotification(FTransaction);
 	      }
 	      FTransaction = Value;
-	      if ((TDATransaction)this.FTransaction != null)
+	      if (this.FTransaction != null)
 	      {
 	        FreeNotification(FTransaction);
 	      }
@@ -1097,7 +1097,7 @@ namespace Devart.Dac {
 	      FRestrictions.Free();
 	      SetIRecordSet(null);
 	      
-	      if (((TCustomDAConnection)this.FConnection != null))
+	      if ((this.FConnection != null))
 	        FConnection.UnRegisterClient(this);
 	      
 	      base.Dispose();

@@ -39,12 +39,12 @@ public partial class TDataSetService : System.IDisposable
         
         if ((FieldDef.DataType >= TFieldType.ftSmallint) && (FieldDef.DataType <= TFieldType.ftInteger)) {
           System.Diagnostics.Debug.Assert(NewField is TIntegerField);
-          (NewField as TIntegerField).MaxValue = unchecked((int)((long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, (int)FieldDesc.Length)) - 1));
+          (NewField as TIntegerField).MaxValue = unchecked((int)((long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, FieldDesc.Length)) - 1));
           (NewField as TIntegerField).MinValue = -(NewField as TIntegerField).MaxValue;
         }
         else if (FieldDef.DataType == TFieldType.ftLargeint) {
           System.Diagnostics.Debug.Assert(NewField is TLargeintField);
-          (NewField as TLargeintField).MaxValue = (long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, (int)FieldDesc.Length)) - 1;
+          (NewField as TLargeintField).MaxValue = (long)System.Math.Round(Elrevia.Vcl.Units.Math.IntPower(10, FieldDesc.Length)) - 1;
           (NewField as TLargeintField).MinValue = -(NewField as TLargeintField).MaxValue;
         } else {
           // A Length of zero or above 15 leaves the float field's Precision and range untouched.
@@ -84,7 +84,7 @@ public partial class TDataSetService : System.IDisposable
         if ((ushort)(FieldDesc.DataType) == 13)
 			    XMLWriter.WriteAttributeString("dt:maxLength", "2147483647");
         else
-			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Length));
         // rs:long only for blob field classes that are not fixed-length.
         if (((object)Elrevia.Delphi.TObjectHelper.ClassType(Field) as TField.FieldClass).IsBlob() && !FieldDesc.Fixed)
 			    XMLWriter.WriteAttributeString("rs:long", "true");
@@ -103,7 +103,7 @@ public partial class TDataSetService : System.IDisposable
         if (((ushort)(FieldDesc.DataType) == 14) || ((ushort)(FieldDesc.DataType) == 30))
 			    XMLWriter.WriteAttributeString("dt:maxLength", "2147483647");
         else
-			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Length));
         // Codes 25, 26 and 30 get no rs:dbtype.
         if (!(((((int)(FieldDesc.DataType) >= 25) && ((int)(FieldDesc.DataType) < 27)) || ((int)(FieldDesc.DataType) == 30))))
 			    XMLWriter.WriteAttributeString("rs:dbtype", "str");
@@ -115,26 +115,26 @@ public partial class TDataSetService : System.IDisposable
 			  XMLWriter.WriteAttributeString("dt:type", "number");
 			  XMLWriter.WriteAttributeString("rs:dbtype", "currency");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 8 :
 			  XMLWriter.WriteAttributeString("dt:type", "datetime");
 			  XMLWriter.WriteAttributeString("rs:dbtype", "variantdate");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 6 :
 			  XMLWriter.WriteAttributeString("dt:type", "date");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 7 :
 			  XMLWriter.WriteAttributeString("dt:type", "time");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 5 :
         // A Length up to 7 is written as a 4-byte r4; anything longer uses the field's own Size.
@@ -146,7 +146,7 @@ public partial class TDataSetService : System.IDisposable
 			    XMLWriter.WriteAttributeString("dt:type", "float");
 			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
         }
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 29 :
 			  XMLWriter.WriteAttributeString("dt:type", "uuid");
@@ -161,8 +161,8 @@ public partial class TDataSetService : System.IDisposable
 			  XMLWriter.WriteAttributeString("dt:type", "number");
 			  XMLWriter.WriteAttributeString("rs:dbtype", "numeric");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr((int)(FieldDesc.Scale)));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:scale", SysUtils.IntToStr(FieldDesc.Scale));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 3 :
 			  XMLWriter.WriteAttributeString("dt:type", "i2");
@@ -172,17 +172,17 @@ public partial class TDataSetService : System.IDisposable
       case 2 :
 			  XMLWriter.WriteAttributeString("dt:type", "i1");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 24 :
 			  XMLWriter.WriteAttributeString("dt:type", "ui4");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 9 :
 			  XMLWriter.WriteAttributeString("dt:type", "ui2");
 			  XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Size));
-			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr((int)(FieldDesc.Length)));
+			  XMLWriter.WriteAttributeString("rs:precision", SysUtils.IntToStr(FieldDesc.Length));
         break;
       case 0 :
       case 19 :
@@ -219,7 +219,7 @@ public partial class TDataSetService : System.IDisposable
 			XMLWriter.WriteAttributeString("name", FieldAlias);
 			XMLWriter.WriteAttributeString("rs:name", FieldDesc.Name);
     }
-		XMLWriter.WriteAttributeString("rs:number", SysUtils.IntToStr((int)(FieldDesc.FieldNo)));
+		XMLWriter.WriteAttributeString("rs:number", SysUtils.IntToStr(FieldDesc.FieldNo));
     if (!Field.Required && !Field.ReadOnly)
 			XMLWriter.WriteAttributeString("rs:nullable", "true");
     if (!Field.ReadOnly)
@@ -273,7 +273,7 @@ public partial class TDataSetService : System.IDisposable
           BinData = new byte[Piece.Used];
           // The piece's bytes start directly after its header; Used is the count of filled bytes.
           PieceData = (IntPtr)((long)(IntPtr)Piece + sizeof(TPieceHeader));
-          System.Runtime.InteropServices.Marshal.Copy(PieceData, BinData, 0, (int)Piece.Used);
+          System.Runtime.InteropServices.Marshal.Copy(PieceData, BinData, 0, Piece.Used);
           // Two hex digits per byte, and sizeof(char) is 2, so 3 bytes need a 6-byte buffer.
           HexData = new byte[BinData.Length * sizeof(char)];
           Classes.BinToHex(BinData, 0, ref HexData, 0, BinData.Length);
@@ -458,24 +458,24 @@ public partial class TDataSetService : System.IDisposable
 
   public Elrevia.Delphi.ClassReference ClassType() { return Elrevia.Delphi.TObjectHelper.ClassType(this); }
 
-  public static string ClassName(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassName((Elrevia.Delphi.ClassReference)Self); }
+  public static string ClassName(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassName(Self); }
 
-  public static bool ClassNameIs(DataSetServiceFactory Self, string Name) { return Elrevia.Delphi.TObjectHelper.ClassNameIs((Elrevia.Delphi.ClassReference)Self, Name); }
+  public static bool ClassNameIs(DataSetServiceFactory Self, string Name) { return Elrevia.Delphi.TObjectHelper.ClassNameIs(Self, Name); }
 
-  public static Elrevia.Delphi.ClassReference ClassParent(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassParent((Elrevia.Delphi.ClassReference)Self); }
+  public static Elrevia.Delphi.ClassReference ClassParent(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassParent(Self); }
 
-  public static Type ClassInfo(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassInfo((Elrevia.Delphi.ClassReference)Self); }
+  public static Type ClassInfo(DataSetServiceFactory Self) { return Elrevia.Delphi.TObjectHelper.ClassInfo(Self); }
 
   public static bool InheritsFrom(DataSetServiceFactory Self, Elrevia.Delphi.ClassReference AClass) { 
-    return Elrevia.Delphi.TObjectHelper.InheritsFrom((Elrevia.Delphi.ClassReference)Self, AClass);
+    return Elrevia.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
   }
   
   public static System.Reflection.MemberInfo MethodAddress(DataSetServiceFactory Self, string AName) { 
-    return Elrevia.Delphi.TObjectHelper.MethodAddress((Elrevia.Delphi.ClassReference)Self, AName); 
+    return Elrevia.Delphi.TObjectHelper.MethodAddress(Self, AName); 
   }
 
   public static string MethodName(DataSetServiceFactory Self, System.Reflection.MemberInfo ACode) { 
-    return Elrevia.Delphi.TObjectHelper.MethodName((Elrevia.Delphi.ClassReference)Self, ACode); 
+    return Elrevia.Delphi.TObjectHelper.MethodName(Self, ACode); 
   }
 
   public object FieldAddress(string AName) { return Elrevia.Delphi.TObjectHelper.FieldAddress(this, AName); }

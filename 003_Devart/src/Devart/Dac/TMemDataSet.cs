@@ -51,7 +51,7 @@ namespace Devart.Dac
 		internal void CheckRefreshDetailTimer()
 {
   if (FDetailRefreshTimer == null) {
-    FDetailRefreshTimer = new Elrevia.Vcl.TTimer((System.ComponentModel.Component)this);
+    FDetailRefreshTimer = new Elrevia.Vcl.TTimer(this);
     FDetailRefreshTimer.Enabled = false;
     FDetailRefreshTimer.OnTimer = RefreshDetail;
   }
@@ -547,8 +547,8 @@ namespace Devart.Dac
   base.DoAfterOpen();
   if (Devart.Dac.Units.MemDS.SendDataSetChangeEventAfterOpen)
     DataEvent(Elrevia.Vcl.TDataEvent.deDataSetChange, 0);
-  for (i = 0; i <= ((Elrevia.Vcl.TList)NestedDataSets).Count - 1; i++) {
-    Elrevia.Vcl.TDataSet DS = ((Elrevia.Vcl.TList)NestedDataSets).get_Items(i) as Elrevia.Vcl.TDataSet;
+  for (i = 0; i <= NestedDataSets.Count - 1; i++) {
+    Elrevia.Vcl.TDataSet DS = NestedDataSets.get_Items(i) as Elrevia.Vcl.TDataSet;
     if (DS.Active)
       DS.DataEvent(Elrevia.Vcl.TDataEvent.deParentScroll, null);
   }
@@ -625,7 +625,7 @@ namespace Devart.Dac
             FieldSize = (ushort)GetFielDefSize(FieldType, Data.Fields[i]);
             if (FieldType != Elrevia.Vcl.TFieldType.ftUnknown) {
               // Required is set only when local constraints are enabled.
-              Elrevia.Vcl.TFieldDef FieldDef = new Elrevia.Vcl.TFieldDef(FieldDefs, FieldDesc.Name, FieldType, (int)FieldSize, FieldDesc.Required && FLocalConstraints, i + 1);
+              Elrevia.Vcl.TFieldDef FieldDef = new Elrevia.Vcl.TFieldDef(FieldDefs, FieldDesc.Name, FieldType, FieldSize, FieldDesc.Required && FLocalConstraints, i + 1);
               if (FieldDesc.ReadOnly)
                 FieldDef.Attributes = FieldDef.Attributes | Elrevia.Vcl.TFieldAttributes.faReadonly;
               if (FieldType == Elrevia.Vcl.TFieldType.ftSmallint || FieldType == Elrevia.Vcl.TFieldType.ftInteger || (FieldType == Elrevia.Vcl.TFieldType.ftFloat) || (FieldType == Elrevia.Vcl.TFieldType.ftLargeint)) {

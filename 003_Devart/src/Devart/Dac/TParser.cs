@@ -93,7 +93,7 @@ namespace Devart.Dac
                 StartBlockPos = FLexemPos;
             if (StartBlockPos > Pos || StartBlockPos == -1)
             {
-                if ((FCurrentBlock ?? "") != ((string)""))
+                if ((FCurrentBlock ?? "") != "")
                     StartBlockPos = Pos;
             }
 
@@ -296,7 +296,7 @@ namespace Devart.Dac
             int Result = InternalGetNext();
             if (Result > 0)
             {
-                if ((FLexem ?? "") == ((string)""))
+                if ((FLexem ?? "") == "")
                     Runtime._Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRParser.pas", 953);
                 Lexem = FLexem;
             }
@@ -356,9 +356,9 @@ namespace Devart.Dac
                     Result = GetNext( out buf);
                     if (Result == -102)
                     {
-                        if ((buf ?? "") == ((string)"("))
+                        if ((buf ?? "") == "(")
                             BracketCount++;
-                        else if ((buf ?? "") == ((string)")"))
+                        else if ((buf ?? "") == ")")
                             BracketCount--;
                     }
                     if (Result == Code && BracketCount == 0)
@@ -385,9 +385,9 @@ namespace Devart.Dac
                 Result = GetNext(out buf);
                 if (Result == -102)
                 {
-                    if ((buf ?? "") == ((string)"("))
+                    if ((buf ?? "") == "(")
                         BracketCount++;
-                    else if ((buf ?? "") == ((string)")"))
+                    else if ((buf ?? "") == ")")
                         BracketCount--;
                 }
                 else if (BracketCount == 0)
@@ -715,7 +715,7 @@ namespace Devart.Dac
         protected internal int InternalGetNext()
         {
             int Result = 0;
-            bool CheckLexems = (FDesiredLexem ?? "") != ((string)"");
+            bool CheckLexems = (FDesiredLexem ?? "") != "";
             OldOldPos = OldPos;
             // OldPos and FPrevBegLine are stored as absolute positions including Offset. Pos and
             // FCurrBegLine stay relative to the rebased window.
@@ -995,8 +995,8 @@ namespace Devart.Dac
                     {
                         // Only ASCII a to z are upper-cased, to match the upper-cased desired
                         // lexem.
-                        if ((int)Ch >= 97 && (int)Ch <= 122)
-                            Ch = (char)((int)Ch - 32);
+                        if (Ch >= 97 && Ch <= 122)
+                            Ch = (char)(Ch - 32);
                         CheckLexems = ((Pos - FSavedPos + 1) <= (FDesiredLexem ?? "").Length) && FDesiredLexem[Pos - FSavedPos + 1 - 1] == Ch;
                     }
                     Pos++;
@@ -1085,7 +1085,7 @@ namespace Devart.Dac
                 }
             }
             else
-                throw new Exception("Parser: The unknown symbol '" + this[Pos].ToString() + "'  $" + SysUtils.IntToHex((int)this[Pos], 4));
+                throw new Exception("Parser: The unknown symbol '" + this[Pos].ToString() + "'  $" + SysUtils.IntToHex(this[Pos], 4));
             if (Result == -2147483647)
                 Runtime._Assert("Assertion failure", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\CRParser.pas", 940);
             return Result;
@@ -1206,9 +1206,9 @@ namespace Devart.Dac
             if ( Result == 0 )
             {
                 // When the shared prefix is equal, the shorter string sorts first.
-                if ((int)S.Length > LexemLength) 
+                if (S.Length > LexemLength) 
                     Result = 1;
-                else if ((int)S.Length < LexemLength)
+                else if (S.Length < LexemLength)
                     Result = -1;
             }
             return Result;

@@ -419,7 +419,7 @@ namespace Devart.MyDac {
     }
 
     protected internal override ushort GetIndicatorSize() {
-      ushort Result = (ushort)this.FieldCount;
+      ushort Result = this.FieldCount;
       return Result;
     }
 
@@ -454,8 +454,8 @@ namespace Devart.MyDac {
           this.FFetchBlock = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(this.FFetchBlockArr, 0);
           for (int i = 0; i < FieldCount; i++) {
             if (Devart.MyDac.Units.MyClassesUni.IsNeedFetchBlock(this.GetCorrectedDataType(this.FFields[i]))) {
-              this.FFetchBnd[i].length = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)(System.IntPtr)this.FFetchBnd[i].buffer);
-              this.FFetchBnd[i].buffer = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)(System.IntPtr)this.FFetchBnd[i].buffer + 4);
+              this.FFetchBnd[i].length = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)this.FFetchBnd[i].buffer);
+              this.FFetchBnd[i].buffer = Devart.Dac.Units.MemUtils.PtrOffset(this.FFetchBlock, (int)this.FFetchBnd[i].buffer + 4);
             }
           }
         }
@@ -1353,7 +1353,7 @@ namespace Devart.MyDac {
             pBnd.buffer_length = (FieldDesc.Length + 1u) * 3u;
             break;
           default:
-            Elrevia.Delphi.Units.System.Assert(false, Elrevia.Vcl.Units.SysUtils.Format("Invalid internal field type $%X (%d) for field %s", new object[] {((object)DT), ((object)DT), ((object)FieldDesc.Name)}), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5084);
+            Elrevia.Delphi.Units.System.Assert(false, Elrevia.Vcl.Units.SysUtils.Format("Invalid internal field type $%X (%d) for field %s", new object[] {DT, DT, FieldDesc.Name}), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5084);
             break;
         }
       }
@@ -1682,7 +1682,7 @@ namespace Devart.MyDac {
               Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)ParseDigits(ref Offsets, 0, 4), (ushort)ParseDigits(ref Offsets, 5, 2), (ushort)ParseDigits(ref Offsets, 8, 2), (ushort)ParseDigits(ref Offsets, 11, 2), (ushort)ParseDigits(ref Offsets, 14, 2), (ushort)ParseDigits(ref Offsets, 17, 2), (ushort)0, out @Res);
               break;
             default:
-              Elrevia.Delphi.Units.System.Assert(false, "Invalid FIELD_TYPE_TIMESTAMP Field.Length (" + Elrevia.Vcl.Units.SysUtils.IntToStr((int)FieldState.Field.Length) + ")", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5714);
+              Elrevia.Delphi.Units.System.Assert(false, "Invalid FIELD_TYPE_TIMESTAMP Field.Length (" + Elrevia.Vcl.Units.SysUtils.IntToStr(FieldState.Field.Length) + ")", "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5714);
               break;
           }
           UpdateMaxTimestamp(FieldState.Field as TMySQLFieldDesc, @Res);
@@ -1697,14 +1697,14 @@ namespace Devart.MyDac {
           for (; Offsets.ValueArr[Pos + Offsets.ValueArrOff] != 58; Pos = Pos + 1) {
             if (Pos >= 4) {
               Elrevia.Delphi.AnsiString ValueStr = RowState.API._mysql_fetch_value_str(FieldState.row, ((uint)(FieldState.FieldIdx)));
-              Elrevia.Vcl.Units.Db.DatabaseErrorFmt("Wrong time format. Field %s, value %s", new object[] {((object)FieldState.Field.Name), ((object)ValueStr)}, null);
+              Elrevia.Vcl.Units.Db.DatabaseErrorFmt("Wrong time format. Field %s, value %s", new object[] {FieldState.Field.Name, ValueStr}, null);
             }
           }
           @Res = (Elrevia.Delphi.TDateTime)((ParseDigits(ref Offsets, Pos + 1, 2) * 60 + ParseDigits(ref Offsets, Pos + 4, 2)) / 86400d);
           if (Offsets.ValueArr[Offsets.ValueArrOff] == 45)
-            @Res = (Elrevia.Delphi.TDateTime)((Elrevia.Delphi.TDateTime)(-ParseDigits(ref Offsets, 1, Pos - 1) / 24d) - @Res);
+            @Res = (Elrevia.Delphi.TDateTime)(-ParseDigits(ref Offsets, 1, Pos - 1) / 24d) - @Res;
           else
-            @Res = (Elrevia.Delphi.TDateTime)((Elrevia.Delphi.TDateTime)(ParseDigits(ref Offsets, 0, Pos) / 24d) + @Res);
+            @Res = (Elrevia.Delphi.TDateTime)(ParseDigits(ref Offsets, 0, Pos) / 24d) + @Res;
           break;
         }
         case TMySqlFieldType.mtDateTime:
@@ -1713,9 +1713,9 @@ namespace Devart.MyDac {
             Elrevia.Delphi.TDateTime TimePart;
             Result = Elrevia.Vcl.Units.SysUtils.TryEncodeTime((ushort)ParseDigits(ref Offsets, 11, 2), (ushort)ParseDigits(ref Offsets, 14, 2), (ushort)ParseDigits(ref Offsets, 17, 2), (ushort)0, out TimePart);
             if (@Res >= (Elrevia.Delphi.TDateTime)0)
-              @Res = (Elrevia.Delphi.TDateTime)(@Res + TimePart);
+              @Res = @Res + TimePart;
             else
-              @Res = (Elrevia.Delphi.TDateTime)(@Res - TimePart);
+              @Res = @Res - TimePart;
           }
           break;
       }
@@ -1765,7 +1765,7 @@ namespace Devart.MyDac {
               MSec = 0;
             Result = Elrevia.Vcl.Units.SysUtils.TryEncodeTime(Hour, Minute, Second, MSec, out @Res);
             if (Result)
-              @Res = (Elrevia.Delphi.TDateTime)(@Res + (double)Days);
+              @Res = @Res + Days;
           }
           break;
         case TMySqlFieldType.mtTimestamp:
@@ -1773,13 +1773,13 @@ namespace Devart.MyDac {
         case TMySqlFieldType.mtDateTime:
           switch (Len) {
             case 4:
-              Result = Elrevia.Vcl.Units.SysUtils.TryEncodeDate((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], out @Res);
+              Result = Elrevia.Vcl.Units.SysUtils.TryEncodeDate((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), ValueArr[ValueArrOff + 2], ValueArr[ValueArrOff + 3], out @Res);
               break;
             case 7:
-              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], (ushort)ValueArr[ValueArrOff + 4], (ushort)ValueArr[ValueArrOff + 5], (ushort)ValueArr[ValueArrOff + 6], (ushort)0, out @Res);
+              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), ValueArr[ValueArrOff + 2], ValueArr[ValueArrOff + 3], ValueArr[ValueArrOff + 4], ValueArr[ValueArrOff + 5], ValueArr[ValueArrOff + 6], (ushort)0, out @Res);
               break;
             case 11:
-              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), (ushort)ValueArr[ValueArrOff + 2], (ushort)ValueArr[ValueArrOff + 3], (ushort)ValueArr[ValueArrOff + 4], (ushort)ValueArr[ValueArrOff + 5], (ushort)ValueArr[ValueArrOff + 6], (ushort)(System.BitConverter.ToInt32(ValueArr, ValueArrOff + 7) / 1000), out @Res);
+              Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)System.BitConverter.ToInt16(ValueArr, ValueArrOff), ValueArr[ValueArrOff + 2], ValueArr[ValueArrOff + 3], ValueArr[ValueArrOff + 4], ValueArr[ValueArrOff + 5], ValueArr[ValueArrOff + 6], (ushort)(System.BitConverter.ToInt32(ValueArr, ValueArrOff + 7) / 1000), out @Res);
               break;
             case 0:
               Result = false;
@@ -1804,7 +1804,7 @@ namespace Devart.MyDac {
       } else {
         long Value = 0;
         for (int i = 0; i < Len; i++)
-          Value = (Value << 8) + (long)ValueArr[ValueArrOff + i];
+          Value = (Value << 8) + ValueArr[ValueArrOff + i];
         WriteInt64(ref FieldState, Value);
       }
     }
@@ -1903,7 +1903,7 @@ namespace Devart.MyDac {
       if (Self.Prepared) {
         switch (Segment.Len) {
           case 1:
-            Result = (long)Segment.ValueArr[Segment.ValueArrOff];
+            Result = Segment.ValueArr[Segment.ValueArrOff];
             break;
           case 2:
             Result = System.BitConverter.ToInt16(Segment.ValueArr, Segment.ValueArrOff);
@@ -1924,7 +1924,7 @@ namespace Devart.MyDac {
       int Pos = MinusFlag ? Segment.ValueArrOff + 1 : Segment.ValueArrOff;
       while (Pos < EndPos) {
         byte Digit = (byte)(Segment.ValueArr[Pos] - 48);
-        Result = Result * 10L + (long)Digit;
+        Result = Result * 10L + Digit;
         Pos++;
       }
       if (MinusFlag)
@@ -2084,13 +2084,13 @@ namespace Devart.MyDac {
             Exponent = ParseExponent(ValueArr, I + 1, ValueArrOff + Len - I - 1);
             if (DotPos != LastPos)
               Exponent = Exponent - (I - DotPos - 1);
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
             if (MinusFlag)
               Value = -Value;
             WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
             return;
           }
-          throw Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
+          throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
         }
         HighPart = HighPart * 10L + Digit - 48L;
       }
@@ -2106,28 +2106,28 @@ namespace Devart.MyDac {
             Exponent = ParseExponent(ValueArr, I + 1, ValueArrOff + Len - I - 1);
             if (DotPos != LastPos)
               Exponent = Exponent - (I - DotPos - 1);
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(1e+18, Exponent) + (double)LowPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(1e+18, Exponent) + LowPart * Elrevia.Vcl.Units.Math.IntPower(10d, Exponent);
             if (MinusFlag)
               Value = -Value;
             WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
             return;
           }
-          throw Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
+          throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidFloat"), new object[] {System.Text.Encoding.Default.GetString(ValueArr, CurPos, DestBytes)});
         }
         LowPart = LowPart * 10L + Digit - 48L;
       }
       if (LastPos != MaxDigits) {
         if (LowPart == 0L) {
           if (DotPos <= MaxDigits)
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - CurPos - (MaxDigits - CurPos));
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - CurPos - (MaxDigits - CurPos));
           else if (DotPos == LastPos)
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DestBytes - (MaxDigits - CurPos));
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DestBytes - (MaxDigits - CurPos));
           else
-            Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits - 1);
+            Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits - 1);
         } else
-          Value = ((double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, LastPos - MaxDigits) + (double)LowPart) * Elrevia.Vcl.Units.Math.IntPower(10d, -(LastPos - DotPos));
+          Value = (HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, LastPos - MaxDigits) + LowPart) * Elrevia.Vcl.Units.Math.IntPower(10d, -(LastPos - DotPos));
       } else
-        Value = (double)HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits);
+        Value = HighPart * Elrevia.Vcl.Units.Math.IntPower(10d, DotPos - MaxDigits);
       if (MinusFlag)
         Value = -Value;
       WriteInt64(ref FieldState, System.BitConverter.DoubleToInt64Bits(Value));
@@ -2148,7 +2148,7 @@ namespace Devart.MyDac {
       Result = 0;
       for (int i = @off; i <= EndPos - 1; i++) {
         if ((@buffer[@off] < 48) || (@buffer[@off] > 57))
-          throw Elrevia.Vcl.ExceptionHelper.CreateFmt((Elrevia.Delphi.ClassReference)Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidInteger"), new object[] {System.Text.Encoding.Default.GetString(@buffer, @off, @count)});
+          throw Elrevia.Vcl.ExceptionHelper.CreateFmt(Elrevia.Delphi.EConvertError.MetaClass.Instance, Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.SysConst), "Elrevia.Vcl.SysConst:SInvalidInteger"), new object[] {System.Text.Encoding.Default.GetString(@buffer, @off, @count)});
         Result = Result * 10 + @buffer[i] - 48;
       }
       if (MinusFlag)

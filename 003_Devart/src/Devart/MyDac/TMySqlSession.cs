@@ -301,12 +301,12 @@ namespace Devart.MyDac
         packetStart = net.Position;
         fieldCount = (int)net.ReadFieldLength();
         if (fieldCount == 0) {
-          affectedRows = (long)net.ReadFieldLength();
-          insertId = (long)net.ReadFieldLength();
+          affectedRows = net.ReadFieldLength();
+          insertId = net.ReadFieldLength();
 
           if (protocol41 || (serverCapabilities & 8192/*CLIENT_TRANSACTIONS*/) > 0)
-            serverStatus = (int)net.ReadInt16();
-          if (protocol41) warningCount = (int)net.ReadInt16();
+            serverStatus = net.ReadInt16();
+          if (protocol41) warningCount = net.ReadInt16();
 
           info = net.ReadString();
           return;
@@ -321,7 +321,7 @@ namespace Devart.MyDac
       if ((serverStatus & 2/*SERVER_STATUS_AUTOCOMMIT*/) == 0)
         serverStatus = serverStatus | 1/*SERVER_STATUS_IN_TRANS*/;
       if (net.Length > net.Position)
-        extraInfo = (long)net.ReadFieldLength();
+        extraInfo = net.ReadFieldLength();
 
       TMySqlResultSet resultSet = null;
 
@@ -400,7 +400,7 @@ namespace Devart.MyDac
       if (net.ReadByte() != 10/*PROTOCOL_VERSION*/)
         throw new EMySqlException(2007);
       serverVersion = net.ReadString();
-      threadId = (int)net.ReadInt32();
+      threadId = net.ReadInt32();
       net.ReadBytes(ref scrambleBuff, 0, 8);
 
       pos = net.Length;
@@ -409,8 +409,8 @@ namespace Devart.MyDac
       if (pos > (i + 2))
         serverCapabilities = (int)(net.ReadByte() + (net.ReadByte() << 8));
       if (pos >= (i + 18)) {
-        serverLanguage = (int)(net.ReadByte());
-        serverStatus = (int)(net.ReadInt16());
+        serverLanguage = net.ReadByte();
+        serverStatus = net.ReadInt16();
         net.Position = (i + 18) + 1;
       }
       bool berScramble = false;
@@ -614,7 +614,7 @@ namespace Devart.MyDac
       % randSt.maxValue;
       randSt.seed2 = (randSt.seed1 + randSt.seed2 + 33L)
       % randSt.maxValue;
-      seedValue = (double)(randSt.seed1);
+      seedValue = randSt.seed1;
       quotient = seedValue / randSt.maxValueDbl;
       result = quotient;
       return result;
@@ -629,7 +629,7 @@ namespace Devart.MyDac
     {
       double d = 0;
       randSt.maxValue = 1073741823/*3FFFFFFF*/;
-      d = (double)(randSt.maxValue);
+      d = randSt.maxValue;
       randSt.maxValueDbl = d;
       randSt.seed1 = seed1 % randSt.maxValue;
       randSt.seed2 = seed2 % randSt.maxValue;

@@ -139,7 +139,7 @@ namespace Devart.Odac {
 			if (FNeedReadLob && FCharLength > 1 && !FIsUnicode) 
 				ReadLob();
 			if (FNeedReadLob) 
-				__result = (uint)(LengthLob() * CharSize());
+				__result = LengthLob() * CharSize();
 			else
 				__result = base.GetSize();
 			return __result;
@@ -302,7 +302,7 @@ namespace Devart.Odac {
 			phLobLocator = Marshal.AllocHGlobal(sizeof(IntPtr));
 			// Zeroed so hLobLocator reads as Zero until AllocLob.
 			Marshal.WriteIntPtr(phLobLocator, IntPtr.Zero);
-			OCISvcCtx = (IntPtr)ASvcCtx;
+			OCISvcCtx = ASvcCtx;
 			FCached = true;
 			FCharsetForm = 0;
 		}
@@ -474,26 +474,26 @@ namespace Devart.Odac {
 				if (Devart.Odac.Units.OraCallUni.PossibleOCICallStyles == Devart.Odac.TOCICallStyleSet.OCI80 && FLobType != Devart.Odac.TLobType.ltBlob && !FIsUnicode) {
 					LastByte = Marshal.ReadByte((IntPtr)Piece, sizeof(Devart.Dac.TPieceHeader) + (int)Amount - 1);
 					if (LastByte == 0) 
-						Amount = (uint)(Amount - 1);
+						Amount = Amount - 1;
 				}
 	uint CharAmtp;
 				if (FIsUnicode) {
 					Csid = 1000;
 					if (FLobType != Devart.Odac.TLobType.ltBlob)
-						CharAmtp = (uint)(Amount / CharSize());
+						CharAmtp = Amount / CharSize();
 					else
-						CharAmtp = (uint)(Amount);
+						CharAmtp = Amount;
 				}
 				else {
 					// A Unicode environment accepts character data only in Unicode.
 					if (FLobType != Devart.Odac.TLobType.ltBlob && FUnicodeEnv) 
 						throw new System.Exception(Elrevia.Delphi.Units.System.LoadResourceString(typeof(Devart.Odac.Units.OraConstsUni), "Devart.Odac.OraConstsUni:SClobMustBeUnicode"));
 					Csid = 0;
-					 CharAmtp = (uint)(Amount);
+					 CharAmtp = Amount;
 				}
 				Check(global::Devart.Odac.Units.OraCallUni.OCILobWrite.Invoke(FSvcCtx, Devart.Odac.Units.OraCallUni.hOCIError, 
 					hLobLocator, ref CharAmtp, LocAmt, Devart.Dac.Units.MemUtils.PtrOffset((IntPtr)Piece, sizeof(Devart.Dac.TPieceHeader)), 
-					(uint)Amount, /* OCI_ONE_PIECE */ 0, IntPtr.Zero, IntPtr.Zero, Csid, 
+					Amount, /* OCI_ONE_PIECE */ 0, IntPtr.Zero, IntPtr.Zero, Csid, 
 					(byte)FCharsetForm));
 				Piece = Piece.Next;
 				LocAmt += CharAmtp;
@@ -516,7 +516,7 @@ namespace Devart.Odac {
 					if (EffCount == 0) 
 						EffCount = LengthLob();
 					if (Count == 0) 
-						Count = (uint)Size;
+						Count = Size;
 					if (FIsUnicode) 
 						Csid = 1000;
 					else
@@ -535,11 +535,11 @@ namespace Devart.Odac {
 					}
 					else {
 						Status = global::Devart.Odac.Units.OraCallUni.OCILobRead.Invoke(FSvcCtx, Devart.Odac.Units.OraCallUni.hOCIError, hLobLocator, 
-							ref EffCount, Position + 1, Dest, (uint)Count, IntPtr.Zero, IntPtr.Zero, 
+							ref EffCount, Position + 1, Dest, Count, IntPtr.Zero, IntPtr.Zero, 
 							Csid, 
 							(byte)FCharsetForm);
 						// The older call returns characters; CharSize turns them into bytes.
-						__result = (uint)(EffCount * CharSize());
+						__result = EffCount * CharSize();
 					}
 					if (Status != 99) 
 						Check(Status);
@@ -574,7 +574,7 @@ namespace Devart.Odac {
 		private static void CreateTemporaryNClob([System.Runtime.InteropServices.InAttribute] TOraLob Self) {
 		Devart.Odac.TOCICommand Command = new Devart.Odac.TOCICommand();
 			try {
-				Command.SetConnection((Devart.Dac.TCRConnection)Self.FConnection);
+				Command.SetConnection(Self.FConnection);
 				Command.SetProp(5, false);
 				Command.SetSQL("begin dbms_lob.createtemporary(:TempClob, False); end;");
 			TOraLob TempLob;
@@ -584,7 +584,7 @@ namespace Devart.Odac {
 				Param.SetNational(true);
 				// Created without a service context. After Release, the parameter keeps it alive.
 				TempLob = new TOraLob(IntPtr.Zero);
-				Param.SetObject((Devart.Dac.TSharedObject)TempLob);
+				Param.SetObject(TempLob);
 				TempLob.Release();
 				Command.Execute(1);
 				// Takes over the created locator. TempLob gives up ownership so it does not free

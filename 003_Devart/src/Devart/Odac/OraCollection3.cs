@@ -153,9 +153,9 @@ namespace Devart.Odac
 			// so the time is subtracted. For example, day -1.0 with a time of 0.25 gives -1.25,
 			// not -0.75.
 			if (date < (TDateTime)0)
-				date = (TDateTime)(date - time);
+				date = date - time;
 			else
-				date = (TDateTime)(date + time);
+				date = date + time;
 			return date;
 		}
 
@@ -351,7 +351,7 @@ namespace Devart.Odac
 						break;
 					}
 					case 119:
-						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits((double)Value));
+						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits(Value));
 						break;
 					default:
 					{
@@ -434,7 +434,7 @@ namespace Devart.Odac
 						break;
 					}
 					case 119:
-						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits((double)Value));
+						Marshal.WriteInt64(buffer, BitConverter.DoubleToInt64Bits(Value));
 						break;
 					default:
 						Check(OraCall.OCINumberFromInt.Invoke(FOCIError, ref Value, 8u, 2u, buffer));

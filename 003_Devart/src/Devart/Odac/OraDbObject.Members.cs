@@ -113,7 +113,7 @@ public partial class OraDbObject
                 case dtString: case dtWideString:
                   ElemPtr=OraObjects.NullOCIString; break;
                 case dtObject:
-                  ElemPtr=Marshal.AllocHGlobal((int)((OraObjectType)Attr.ObjectType).DataSize); break;
+                  ElemPtr=Marshal.AllocHGlobal(((OraObjectType)Attr.ObjectType).DataSize); break;
                 default:
                   ElemPtr=IntPtr.Zero;
                   DelphiSystem.Assert(DelphiSystem.LoadResString(typeof(DAConsts),"Devart.Dac.DAConsts:SUnknownDataType"),SourceFile,1751);
@@ -511,7 +511,7 @@ public partial class OraDbObject
             AttrValue=BitConverter.GetBytes(AttrSingleValue);
             Marshal.Copy(AttrValue,0,AttrVal,4); break;
           case dtBDouble:
-            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits((double)Value)); break;
+            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits(Value)); break;
           default:
             Check(OraCall.OCINumberFromInt(FOCIError,ref Value,8,OCI_NUMBER_SIGNED,AttrVal)); break;
         }

@@ -263,10 +263,10 @@ public class TOraObject :TDBObject {
     TDateTime result;
     if (!this[Name]) {
       OCIDate AttrVal=get_AttrAsOCIDate(Name);
-      result=SysUtils.EncodeDate((ushort)AttrVal.OCIDateYYYY,(ushort)AttrVal.OCIDateMM,(ushort)AttrVal.OCIDateDD);
-      var APart = SysUtils.EncodeTime((ushort)AttrVal.OCIDateTime.OCITimeHH,(ushort)AttrVal.OCIDateTime.OCITimeMI,(ushort)AttrVal.OCIDateTime.OCITimeSS,0);
-      if (result< (TDateTime)0) result=(TDateTime)(result-APart); else
-        result=(TDateTime)(result+APart);
+      result=SysUtils.EncodeDate((ushort)AttrVal.OCIDateYYYY,AttrVal.OCIDateMM,AttrVal.OCIDateDD);
+      var APart = SysUtils.EncodeTime(AttrVal.OCIDateTime.OCITimeHH,AttrVal.OCIDateTime.OCITimeMI,AttrVal.OCIDateTime.OCITimeSS,0);
+      if (result< (TDateTime)0) result=result-APart; else
+        result=result+APart;
     } else result=(TDateTime)0;
     return result;
   }
@@ -461,7 +461,7 @@ public class TOraObject :TDBObject {
             AttrValue=BitConverter.GetBytes(AttrSingleValue);
             Marshal.Copy(AttrValue,0,AttrVal,4); break;
           case dtBDouble:
-            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits((double)Value)); break;
+            Marshal.WriteInt64(AttrVal,BitConverter.DoubleToInt64Bits(Value)); break;
           default:
             Check(OraCallUni.OCINumberFromInt(FOCIError,ref Value,8,OCI_NUMBER_SIGNED,AttrVal)); break;
         }
@@ -602,7 +602,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraObject result;
-    if ((object)AttrVal is TOraObject) result=(object)AttrVal as TOraObject;
+    if (AttrVal is TOraObject) result=(object)AttrVal as TOraObject;
     else
       throw new EConvertError("Cannot convert type to Object");
     return result;
@@ -612,7 +612,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraArray result;
-    if ((object)AttrVal is TOraArray) result=(object)AttrVal as TOraArray;
+    if (AttrVal is TOraArray) result=(object)AttrVal as TOraArray;
     else
       throw new EConvertError("Cannot convert type to Array");
     return result;
@@ -622,7 +622,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraLob result;
-    if ((object)AttrVal is TOraLob) result=(object)AttrVal as TOraLob;
+    if (AttrVal is TOraLob) result=(object)AttrVal as TOraLob;
     else
       throw new EConvertError("Cannot convert type to Lob");
     return result;
@@ -632,7 +632,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraTimeStamp result;
-    if ((object)AttrVal is TOraTimeStamp) result=(object)AttrVal as TOraTimeStamp;
+    if (AttrVal is TOraTimeStamp) result=(object)AttrVal as TOraTimeStamp;
     else
       throw new EConvertError("Cannot convert type to TimeStamp");
     return result;
@@ -642,7 +642,7 @@ public class TOraObject :TDBObject {
     TSharedObject AttrVal=null;
     AttrVal=GetComplexAttribute(Name);
     TOraInterval result;
-    if ((object)AttrVal is TOraInterval) result=(object)AttrVal as TOraInterval;
+    if (AttrVal is TOraInterval) result=(object)AttrVal as TOraInterval;
     else
       throw new EConvertError("Cannot convert type to Interval");
     return result;
@@ -928,7 +928,7 @@ public class TOraObject :TDBObject {
                 case dtString: case dtWideString:
                   ElemPtr=OraObjectsUni.NullOCIString; break;
                 case dtObject:
-                  ElemPtr=Marshal.AllocHGlobal((int)((TOraType)Attr.ObjectType).DataSize); break;
+                  ElemPtr=Marshal.AllocHGlobal(((TOraType)Attr.ObjectType).DataSize); break;
                 default:
                   ElemPtr=IntPtr.Zero;
                   DelphiSystem.Assert(DelphiSystem.LoadResString(typeof(DAConsts),"Devart.Dac.DAConsts:SUnknownDataType"),SourceFile,1751);
@@ -1089,7 +1089,7 @@ public class TOraObject :TDBObject {
                   ValuePtr=OraObjectsUni.NullOCIString;
                   break;
                 case dtObject:
-                  ValuePtr=Marshal.AllocHGlobal((int)((TOraType)Attr.ObjectType).DataSize);
+                  ValuePtr=Marshal.AllocHGlobal(((TOraType)Attr.ObjectType).DataSize);
                   break;
                 default:
                   ValuePtr=IntPtr.Zero;

@@ -166,7 +166,7 @@ public partial class TOraSession : TCustomDAConnection
   internal void SetLastError(int Value)
   {
     if (FIConnection != null)
-      FIConnection.SetLastError((int)(Value));
+      FIConnection.SetLastError(Value);
   }
   
   internal void SetHomeName(string Value)
@@ -363,7 +363,7 @@ public partial class TOraSession : TCustomDAConnection
     protected internal override void CreateIConnection()
   {
     if (FIConnection == null)
-      SetIConnection((TCRConnection)GetOCIConnection());
+      SetIConnection(GetOCIConnection());
   }
   
   protected internal override TCRConnection.ClassSelf GetIConnectionClass()

@@ -195,7 +195,7 @@ namespace Devart.Odac
 	  protected internal override TDADataSetOptions CreateOptions()
 	  {
 	    TDADataSetOptions __result;
-	    __result = (TDADataSetOptions)(new Devart.Odac.TOraTableOptions(this));
+	    __result = new Devart.Odac.TOraTableOptions(this);
 	    return __result;
 	  }
 
@@ -344,7 +344,7 @@ namespace Devart.Odac
 	    BeginConnection(true);
 	    try
 	    {
-	      ((TCustomDAConnection)UsedConnection()).ExecSQL("TRUNCATE TABLE " + TableName, Elrevia.Vcl.Units.Variants.Null());
+	      UsedConnection().ExecSQL("TRUNCATE TABLE " + TableName, Elrevia.Vcl.Units.Variants.Null());
 	      // Refresh runs only on an open dataset, so the cached rows do not outlive the truncate.
 	      // A closed dataset is left closed.
 	      if (Active == true)

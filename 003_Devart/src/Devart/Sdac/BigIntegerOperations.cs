@@ -84,9 +84,9 @@ namespace Devart.Sdac
       byte[] bcd;
       try
       {
-        OneBase = new NativeBigInteger((IntPtr)IntPtr.Zero, true);
-        Base = new NativeBigInteger((IntPtr)IntPtr.Zero, true);
-        Tmp = new NativeBigInteger((IntPtr)IntPtr.Zero, true);
+        OneBase = new NativeBigInteger(IntPtr.Zero, true);
+        Base = new NativeBigInteger(IntPtr.Zero, true);
+        Tmp = new NativeBigInteger(IntPtr.Zero, true);
         Result = new NativeBigInteger(PBigInt, false);
         CreatePBigInteger64(BigIntegerOperationsClass.Instance, OneBase.BigIntegerPtr, 1);
         CreatePBigIntegerPtr(BigIntegerOperationsClass.Instance, Base.BigIntegerPtr);
@@ -188,8 +188,8 @@ namespace Devart.Sdac
         SignWord = 129;
         // Overflow occurs only when both operands share a sign and the result's sign differs from
         // it.
-        if (((uint)Big1[SignWord] & 0x80000000) == ((uint)Big2[SignWord] & 0x80000000)
-          && ((uint)Result.Data[SignWord] & 0x80000000) != ((uint)Big1[SignWord] & 0x80000000))
+        if ((Big1[SignWord] & 0x80000000) == (Big2[SignWord] & 0x80000000)
+          && (Result.Data[SignWord] & 0x80000000) != (Big1[SignWord] & 0x80000000))
           throw new Exception("overflow!");
       }
       finally
@@ -232,7 +232,7 @@ namespace Devart.Sdac
           Carry = Tmp >>> 32;
         }
         // Only the most negative value, with just the sign bit set, keeps its sign when negated.
-        if (((uint)Big[129] & 0x80000000) == ((uint)Result.Data[129] & 0x80000000))
+        if ((Big[129] & 0x80000000) == (Result.Data[129] & 0x80000000))
           throw new Exception("Overflow in negation.");
         Result.DataLength = 130;
         while ((Result.DataLength > 1 && Result.Data[Result.DataLength - 1] == 0))
@@ -289,7 +289,7 @@ namespace Devart.Sdac
         try
         {
           // Both operands are reduced to magnitudes, and the sign is applied at the end.
-          if (((uint)BigInt1[SignWord] & 0x80000000) != 0)
+          if ((BigInt1[SignWord] & 0x80000000) != 0)
           {
             Sign1 = true;
             Big1 = NEGATEPtr(Self, PBigInt1);
@@ -300,7 +300,7 @@ namespace Devart.Sdac
             Big1 = BigInt1.BigInteger;
             Big1.CloneData();
           }
-          if (((uint)BigInt2[SignWord] & 0x80000000) != 0)
+          if ((BigInt2[SignWord] & 0x80000000) != 0)
           {
             Sign2 = true;
             Big2 = NEGATEPtr(Self, PBigInt2);
@@ -330,7 +330,7 @@ namespace Devart.Sdac
               // bits only as unsigned, and the logical shift >>> keeps the carry right even when
               // the long reads as negative.
               Product = (long)((ulong)Digit1 * (ulong)Digit2);
-              Product = (long)(Product + Result.Data[Idx] + Carry);
+              Product = Product + Result.Data[Idx] + Carry;
               Result.Data[Idx] = (uint)(Product & 0xFFFFFFFF);
               Carry = Product >>> 32;
               Idx++;
@@ -346,7 +346,7 @@ namespace Devart.Sdac
         while ((Result.DataLength > 1 && Result.Data[Result.DataLength - 1] == 0))
           Result.DataLength = Result.DataLength - 1;
         // A set sign bit in the magnitude product means it exceeds the positive range.
-        if (((uint)Result.Data[SignWord] & 0x80000000) != 0)
+        if ((Result.Data[SignWord] & 0x80000000) != 0)
         {
           // The one exception is a magnitude of exactly 2^4159 (sign bit only) with differing
           // signs. Its two's complement is itself, so it is returned as the most negative value

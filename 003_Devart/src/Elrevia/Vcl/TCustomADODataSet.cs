@@ -95,7 +95,7 @@ namespace Elrevia.Vcl
 
         internal TField GetIndexField(int Index)
         {
-            TField result = ((TList)FIndexFields).get_Items(Index) as TField;
+            TField result = FIndexFields.get_Items(Index) as TField;
             return result;
         }
 
@@ -103,7 +103,7 @@ namespace Elrevia.Vcl
         {
             // The list is rebuilt on every read, so the count follows the current index or Sort.
             RefreshIndexFields();
-            int result = ((TList)FIndexFields).Count;
+            int result = FIndexFields.Count;
             return result;
         }
 
@@ -244,7 +244,7 @@ namespace Elrevia.Vcl
                 // Walks statuses 0 through 17. Bit n of the result is set when
                 // RecordStatusValues[n] shares a bit with the stored status; for example, a match
                 // at n = 3 adds 8. The (byte)status < 32 test keeps the shift inside an int.
-                if ((Elrevia.Vcl.Units.ADODB.RecordStatusValues[(int)(byte)status] & statusBits) != 0 && (byte)status < 32)
+                if ((Elrevia.Vcl.Units.ADODB.RecordStatusValues[(byte)status] & statusBits) != 0 && (byte)status < 32)
                 {
                     result = (TRecordStatusSet)(uint)((int)(uint)result | 1 << (byte)status);
                 }
@@ -310,7 +310,7 @@ namespace Elrevia.Vcl
                 fieldNames = Elrevia.Vcl.Units.SysUtils.StringReplace(fieldNames, "[", "", (TReplaceFlags)1);
                 fieldNames = Elrevia.Vcl.Units.SysUtils.StringReplace(fieldNames, "]", "", (TReplaceFlags)1);
             }
-            ((TList)FIndexFields).Clear();
+            FIndexFields.Clear();
             GetFieldList(FIndexFields, fieldNames);
         }
 
@@ -397,7 +397,7 @@ namespace Elrevia.Vcl
             {
                 // A group is applied only while Filtered. Otherwise it is kept for SetFiltered to
                 // apply.
-                Recordset.Filter = (object)(int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
+                Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(byte)FFilterGroup];
                 First();
             }
         }
@@ -464,7 +464,7 @@ namespace Elrevia.Vcl
         {
             if (Recordset != null)
             {
-                Recordset.MarshalOptions = Elrevia.Vcl.Units.ADODB.MarshalOptionValues[(int)(byte)Value];
+                Recordset.MarshalOptions = Elrevia.Vcl.Units.ADODB.MarshalOptionValues[(byte)Value];
             }
             FMarshalOptions = Value;
         }
@@ -494,7 +494,7 @@ namespace Elrevia.Vcl
 
         internal void SetParameters([In] TParameters Value)
         {
-            ((TCollection)Command.Parameters).Assign(Value);
+            Command.Parameters.Assign(Value);
         }
 
         internal void SetRecordset([In] _Recordset Value)
@@ -598,7 +598,7 @@ namespace Elrevia.Vcl
                         // position, and types are overridden where they differ. Otherwise, or if
                         // anything here throws, the parameters are replaced wholesale from
                         // AParams.
-                        if (statement.Parameters.Refresh() && ((TCollection)statement.Parameters).Count == AParams.Count)
+                        if (statement.Parameters.Refresh() && statement.Parameters.Count == AParams.Count)
                         {
                             for (int i = 0; i < AParams.Count; i++)
                             {
@@ -611,14 +611,14 @@ namespace Elrevia.Vcl
                         }
                         else
                         {
-                            ((TCollection)statement.Parameters).Assign(AParams);
+                            statement.Parameters.Assign(AParams);
                         }
                     }
                     catch (Exception ex)
                     {
                         object exceptObject = ex is RuntimeWrappedException ? ((RuntimeWrappedException)ex).WrappedException : ex;
                         Elrevia.Delphi.Units.System.CurrentException = exceptObject;
-                        ((TCollection)statement.Parameters).Assign(AParams);
+                        statement.Parameters.Assign(AParams);
                         Elrevia.Delphi.Units.System.CurrentException = null;
                     }
                     // A non-null ResultSet on entry asks for rows. It is replaced by a new
@@ -697,7 +697,7 @@ namespace Elrevia.Vcl
             if (defaultIndex != null)
             {
                 // A detached copy is returned, so the caller never holds an entry of IndexDefs.
-                result = new TIndexDef((TCollection)null);
+                result = new TIndexDef(null);
                 result.Assign(defaultIndex);
             }
             else
@@ -714,7 +714,7 @@ namespace Elrevia.Vcl
             {
                 bool found = false;
                 IndexDefs.Update();
-                int indexCount = ((TCollection)IndexDefs).Count;
+                int indexCount = IndexDefs.Count;
                 for (int i = 0; i < indexCount; i++)
                 {
                     if ((IndexDefs[i].Options & TIndexOptions.ixUnique) != 0)
@@ -757,7 +757,7 @@ namespace Elrevia.Vcl
         {
             if (FParams == null)
             {
-                FParams = new TParams((MarshalByRefObject)this);
+                FParams = new TParams(this);
             }
             // FParams is created once and refilled from Parameters on every call.
             FParams.Assign(this.Parameters);
@@ -815,7 +815,7 @@ namespace Elrevia.Vcl
                 EOleException oleError = E as EOleException;
                 // OLE errors are wrapped with their own error code and the previous error's code,
                 // which is 0 when there is no previous error.
-                result = new EUpdateError(E.Message, "", ((EOleSysError)oleError).ErrorCode, previousError, E);
+                result = new EUpdateError(E.Message, "", oleError.ErrorCode, previousError, E);
             }
             else
             {
@@ -876,7 +876,7 @@ namespace Elrevia.Vcl
                 }
                 else
                 {
-                    ((TCollection)this.Parameters).Assign(wrapper.AParams);
+                    this.Parameters.Assign(wrapper.AParams);
                     // Other commands take the values as parameters and are closed, so the next
                     // open uses them.
                     Close();
@@ -1049,12 +1049,12 @@ namespace Elrevia.Vcl
             // list.
             Marshal.WriteInt32(ActiveBuffer(), 17, 1);
             FModifiedFields.Clear();
-            if (MasterDataLink.Active && ((TList)MasterDataLink.Fields).Count > 0)
+            if (MasterDataLink.Active && MasterDataLink.Fields.Count > 0)
             {
-                int masterCount = ((TList)MasterDataLink.Fields).Count;
+                int masterCount = MasterDataLink.Fields.Count;
                 for (int i = 0; i < masterCount; i++)
                 {
-                    TField masterField = ((TList)MasterDataLink.Fields).get_Items(i) as TField;
+                    TField masterField = MasterDataLink.Fields.get_Items(i) as TField;
                     TField field;
                     // The i-th master value goes to the i-th index field when the index has that
                     // many fields. Otherwise it goes to the detail field with the master's name;
@@ -1151,7 +1151,7 @@ namespace Elrevia.Vcl
                 {
                     cursor.MovePrevious();
                 }
-                if ((object)cursor != (object)Recordset)
+                if (cursor != Recordset)
                 {
                     // The main cursor follows the clone to the row found.
                     Recordset.Bookmark = FFindCursor.Bookmark;
@@ -1368,10 +1368,10 @@ namespace Elrevia.Vcl
                 {
                     case TDataSetState.dsOldValue:
                         // FieldNo is one-based and ADO columns are zero-based.
-                        result = Recordset.Fields[(object)(Field.FieldNo - 1)].OriginalValue;
+                        result = Recordset.Fields[Field.FieldNo - 1].OriginalValue;
                         break;
                     case TDataSetState.dsCurValue:
-                        result = Recordset.Fields[(object)(Field.FieldNo - 1)].UnderlyingValue;
+                        result = Recordset.Fields[Field.FieldNo - 1].UnderlyingValue;
                         break;
                     default:
                         result = base.GetStateFieldValue(State, Field);
@@ -1432,7 +1432,7 @@ namespace Elrevia.Vcl
             {
                 DestroyFields();
             }
-            ((TList)FIndexFields).Clear();
+            FIndexFields.Clear();
             DestroyLookupCursor();
             // Unadvising needs the open recordset's connection point, so it is done only in that
             // state and the cookie is reset.
@@ -1624,14 +1624,14 @@ namespace Elrevia.Vcl
 
         protected internal override void InternalInitFieldDefs()
         {
-            ((TCollection)FieldDefs).Clear();
+            FieldDefs.Clear();
             AutoIncState autoIncState = default(AutoIncState);
             int fieldCount = Recordset.Fields.Count;
             if (fieldCount > 0)
             {
                 // The auto-increment property is looked for once, on column 0, and that answer is
                 // used for every column.
-                autoIncState.HasAutoIncProp = Elrevia.Vcl.Units.ADODB.PropertyExists(Recordset.Fields[(object)(sbyte)0].Properties, AdoPropertyNames.SIsAutoInc);
+                autoIncState.HasAutoIncProp = Elrevia.Vcl.Units.ADODB.PropertyExists(Recordset.Fields[(sbyte)0].Properties, AdoPropertyNames.SIsAutoInc);
             }
             for (int i = 0; i < fieldCount; i++)
             {
@@ -1852,10 +1852,10 @@ namespace Elrevia.Vcl
                     // Only client-side cursors get the lookup clone sorted on the key fields.
                     if (CursorLocation == TCursorLocation.clUseClient)
                     {
-                        int keyFieldCount = ((TList)keyFieldList).Count;
+                        int keyFieldCount = keyFieldList.Count;
                         for (int i = 0; i < keyFieldCount; i++)
                         {
-                            TField field = ((TList)keyFieldList).get_Items(i) as TField;
+                            TField field = keyFieldList.get_Items(i) as TField;
                             object[] args = new object[2];
                             args[0] = sortText;
                             args[1] = field.FieldName;
@@ -1889,7 +1889,7 @@ namespace Elrevia.Vcl
                     try
                     {
                         InitRecord(buffer);
-                        int keyCount = ((TList)keyFieldList).Count;
+                        int keyCount = keyFieldList.Count;
                         // One key field uses Find on the clone. Several key fields become a filter
                         // with " AND " between their conditions.
                         if (keyCount == 1)
@@ -1900,7 +1900,7 @@ namespace Elrevia.Vcl
                         {
                             for (int i = 0; i < keyCount; i++)
                             {
-                                TField field = ((TList)keyFieldList).get_Items(i) as TField;
+                                TField field = keyFieldList.get_Items(i) as TField;
                                 int[] indices = new int[1];
                                 indices[0] = i;
                                 object keyValue = OleVariantHelper.get_Items(KeyValues, indices);
@@ -1927,7 +1927,7 @@ namespace Elrevia.Vcl
                 }
                 finally
                 {
-                    ((TList)keyFieldList).Free();
+                    keyFieldList.Free();
                 }
                 // A match means the clone is not at EOF after the Find or filter.
                 found = FLookupCursor.EOF == (Elrevia.Delphi.WordBool)0;
@@ -1953,7 +1953,7 @@ namespace Elrevia.Vcl
                             TField field = this.Fields[i];
                             if (field.FieldKind == TFieldKind.fkData)
                             {
-                                byte[] valueBytes = Elrevia.Vcl.Units.WinUtils.StructureToBytes(FLookupCursor.Fields[(object)(field.FieldNo - 1)].Value);
+                                byte[] valueBytes = Elrevia.Vcl.Units.WinUtils.StructureToBytes(FLookupCursor.Fields[field.FieldNo - 1].Value);
                                 IntPtr target = new IntPtr(buffer.ToInt32() + sizeof(RecordHeader) + field.Index * sizeof(TOleVarData));
                                 Marshal.Copy(valueBytes, 0, target, valueBytes == null ? 0 : valueBytes.Length);
                             }
@@ -1975,7 +1975,7 @@ namespace Elrevia.Vcl
         {
             if (Active)
             {
-                if (((TCollection)this.Parameters).Count == 0)
+                if (this.Parameters.Count == 0)
                 {
                     CheckBrowseMode();
                     if (SetDetailFilter())
@@ -1994,7 +1994,7 @@ namespace Elrevia.Vcl
         protected internal virtual void MasterDisabled(object Sender)
         {
             // Only datasets without parameters lift their filter when the master is disabled.
-            if (((TCollection)this.Parameters).Count == 0)
+            if (this.Parameters.Count == 0)
             {
                 CheckBrowseMode();
                 DeactivateFilters();
@@ -2008,7 +2008,7 @@ namespace Elrevia.Vcl
             {
                 InitializeSource(ref source, this);
                 CreateRecordset(ref source, this);
-                Recordset.Open(source.Source, source.ActiveConnection, Elrevia.Vcl.Units.ADODB.CursorTypeValues[(int)(byte)FCursorType], Elrevia.Vcl.Units.ADODB.LockTypeValues[(int)(byte)FLockType], (int)Elrevia.Vcl.Units.ADODB.CommandTypeValues[(int)(byte)CommandType] + Elrevia.Vcl.Units.ADODB.ExecuteOptionsToOrd(ExecuteOptions));
+                Recordset.Open(source.Source, source.ActiveConnection, Elrevia.Vcl.Units.ADODB.CursorTypeValues[(byte)FCursorType], Elrevia.Vcl.Units.ADODB.LockTypeValues[(byte)FLockType], (int)Elrevia.Vcl.Units.ADODB.CommandTypeValues[(byte)CommandType] + Elrevia.Vcl.Units.ADODB.ExecuteOptionsToOrd(ExecuteOptions));
                 while (Recordset.State == 0)
                 {
                     try
@@ -2062,7 +2062,7 @@ namespace Elrevia.Vcl
             }
             // Detail datasets without parameters follow the master through a filter. Those with
             // parameters are requeried instead (see MasterChanged).
-            if (MasterDataLink.Active && ((TCollection)this.Parameters).Count == 0)
+            if (MasterDataLink.Active && this.Parameters.Count == 0)
             {
                 SetDetailFilter();
             }
@@ -2172,7 +2172,7 @@ namespace Elrevia.Vcl
                 }
                 if (Value != null)
                 {
-                    Value.RegisterClient(this, (TConnectChangeEvent)null);
+                    Value.RegisterClient(this, null);
                     if (Active && Value.ConnectionObject != null)
                     {
                         Recordset.set_ActiveConnection(Value.ConnectionObject);
@@ -2204,10 +2204,10 @@ namespace Elrevia.Vcl
         protected internal bool SetDetailFilter()
         {
             string filterText = null;
-            int masterCount = ((TList)MasterDataLink.Fields).Count;
+            int masterCount = MasterDataLink.Fields.Count;
             for (int i = 0; i < masterCount; i++)
             {
-                TField masterField = ((TList)MasterDataLink.Fields).get_Items(i) as TField;
+                TField masterField = MasterDataLink.Fields.get_Items(i) as TField;
                 TField field;
                 if (IndexFieldCount > i)
                 {
@@ -2317,7 +2317,7 @@ namespace Elrevia.Vcl
                         // On enabling, a filter group takes priority over the filter text.
                         if (FFilterGroup != TFilterGroup.fgUnassigned)
                         {
-                            Recordset.Filter = (object)(int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(int)(byte)FFilterGroup];
+                            Recordset.Filter = (int)Elrevia.Vcl.Units.ADODB.FilterGroupValues[(byte)FFilterGroup];
                         }
                         else
                         {
@@ -2353,7 +2353,7 @@ namespace Elrevia.Vcl
                 // The text filter and the detail filter are both written to Recordset.Filter.
                 // SNoDetailFilter keeps Filter and MasterFields apart here, as SetMasterFields
                 // does, but only for datasets without parameters.
-                if (((TCollection)this.Parameters).Count == 0 && Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(MasterFields, "") != 0)
+                if (this.Parameters.Count == 0 && Elrevia.Delphi.Units.System.CompareStr(Value, "") != 0 && Elrevia.Delphi.Units.System.CompareStr(MasterFields, "") != 0)
                 {
                     Elrevia.Vcl.Units.Db.DatabaseError(Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SNoDetailFilter"), this);
                 }
@@ -2381,10 +2381,10 @@ namespace Elrevia.Vcl
         {
             if (MasterDataLink.DataSource != null)
             {
-                int masterCount = ((TList)MasterDataLink.Fields).Count;
+                int masterCount = MasterDataLink.Fields.Count;
                 for (int i = 0; i < masterCount; i++)
                 {
-                    TField masterField = ((TList)MasterDataLink.Fields).get_Items(i) as TField;
+                    TField masterField = MasterDataLink.Fields.get_Items(i) as TField;
                     this.Parameters.ParamByName(masterField.FieldName).Assign(masterField);
                 }
             }
@@ -2407,7 +2407,7 @@ namespace Elrevia.Vcl
             try
             {
                 FieldDefs.Update();
-                ((TCollection)IndexDefs).Clear();
+                IndexDefs.Clear();
                 TCommandType commandType = CommandType;
                 if (commandType == TCommandType.cmdTable || commandType == TCommandType.cmdTableDirect)
                 {
@@ -2696,7 +2696,7 @@ namespace Elrevia.Vcl
                 // choice is mapped back. The handler can therefore change the outcome.
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillChangeField().Invoke(this, cFields, Fields, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2717,7 +2717,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnFieldChangeComplete().Invoke(this, cFields, Fields, pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2736,7 +2736,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillChangeRecord().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), cRecords, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2755,7 +2755,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnRecordChangeComplete().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), cRecords, pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2774,7 +2774,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillChangeRecordset().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2793,7 +2793,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnRecordsetChangeComplete().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2812,7 +2812,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnWillMove().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2831,7 +2831,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnMoveComplete().Invoke(this, (TEventReason)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventReasonValues, adReason), pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2850,7 +2850,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnEndOfRecordset().Invoke(this, ref fMoreData, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2869,7 +2869,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnFetchProgress().Invoke(this, Progress, MaxProgress, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else if (get_OnFetchComplete() == null)
             {
@@ -2888,7 +2888,7 @@ namespace Elrevia.Vcl
             {
                 TEventStatus status = (TEventStatus)(byte)Elrevia.Vcl.Units.ADODB.OleEnumToOrd(Elrevia.Vcl.Units.ADODB.EventStatusValues, adStatus);
                 get_OnFetchComplete().Invoke(this, pError, ref status);
-                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(int)(byte)status];
+                adStatus = Elrevia.Vcl.Units.ADODB.EventStatusValues[(byte)status];
             }
             else
             {
@@ -2988,7 +2988,7 @@ namespace Elrevia.Vcl
         {
             Cancel();
             UpdateCursorPos();
-            Recordset.CancelBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(int)(byte)AffectRecords]);
+            Recordset.CancelBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(byte)AffectRecords]);
             // After cancelling, a recordset at both BOF and EOF that still has rows is moved to
             // the first row.
             if (Recordset.EOF != (Elrevia.Delphi.WordBool)0 && Recordset.BOF != (Elrevia.Delphi.WordBool)0 && Recordset.RecordCount > 0)
@@ -3010,7 +3010,7 @@ namespace Elrevia.Vcl
         public void Clone(TCustomADODataSet Source, [DefaultParameterValue(TADOLockType.ltUnspecified)] TADOLockType LockType)
         {
             Close();
-            FRecordsetObject = Source.Recordset.Clone(Elrevia.Vcl.Units.ADODB.LockTypeValues[(int)(byte)LockType]);
+            FRecordsetObject = Source.Recordset.Clone(Elrevia.Vcl.Units.ADODB.LockTypeValues[(byte)LockType]);
             try
             {
                 Open();
@@ -3142,13 +3142,13 @@ namespace Elrevia.Vcl
 
         public override void GetDetailLinkFields(TObjectList MasterFields, TObjectList DetailFields)
         {
-            ((TList)MasterFields).Clear();
-            ((TList)DetailFields).Clear();
+            MasterFields.Clear();
+            DetailFields.Clear();
             if (DataSource != null && DataSource.DataSet != null)
             {
-                if (((TCollection)this.Parameters).Count > 0)
+                if (this.Parameters.Count > 0)
                 {
-                    int paramCount = ((TCollection)this.Parameters).Count;
+                    int paramCount = this.Parameters.Count;
                     for (int i = 0; i < paramCount; i++)
                     {
                         // Parameters are paired with master fields by name. A detail field is
@@ -3177,7 +3177,7 @@ namespace Elrevia.Vcl
                         // With neither an index name nor index field names set, the first primary
                         // index supplies the detail fields. With no such index, the detail list
                         // stays empty.
-                        int indexCount = ((TCollection)IndexDefs).Count;
+                        int indexCount = IndexDefs.Count;
                         for (int i = 0; i < indexCount; i++)
                         {
                             if ((IndexDefs[i].Options & TIndexOptions.ixPrimary) != 0)
@@ -3232,7 +3232,7 @@ namespace Elrevia.Vcl
                         // Several record buffers share one recordset cursor, so the recordset is
                         // moved to this buffer's row before the column is read.
                         UpdateRecordSetPosition(recordBuffer);
-                        target.LData = Recordset.Fields[(object)(target.Field.FieldNo - 1)].Value;
+                        target.LData = Recordset.Fields[target.Field.FieldNo - 1].Value;
                     }
                     else
                     {
@@ -3350,7 +3350,7 @@ namespace Elrevia.Vcl
             }
             string extension = System.IO.Path.GetExtension(FileName);
             string lowerExtension;
-            if (Elrevia.Delphi.Units.System.CompareStr(extension, (string)null) != 0)
+            if (Elrevia.Delphi.Units.System.CompareStr(extension, null) != 0)
             {
                 lowerExtension = extension.ToLower();
             }
@@ -3376,7 +3376,7 @@ namespace Elrevia.Vcl
             bool result;
             try
             {
-                Recordset.Seek(KeyValues, Elrevia.Vcl.Units.ADODB.SeekOptionValues[(int)(byte)SeekOption]);
+                Recordset.Seek(KeyValues, Elrevia.Vcl.Units.ADODB.SeekOptionValues[(byte)SeekOption]);
                 // A seek counts as found when the recordset is not at EOF afterwards. Errors count
                 // as not found.
                 result = Recordset.EOF == (Elrevia.Delphi.WordBool)0;
@@ -3412,7 +3412,7 @@ namespace Elrevia.Vcl
             {
                 if (((ushort)CursorOptions & 1 << (byte)option) != 0)
                 {
-                    adoOptions += Elrevia.Vcl.Units.ADODB.CursorOptionValues[(int)(byte)option];
+                    adoOptions += Elrevia.Vcl.Units.ADODB.CursorOptionValues[(byte)option];
                 }
             }
             bool result = (uint)(int)Recordset.Supports(adoOptions) != 0u;
@@ -3422,7 +3422,7 @@ namespace Elrevia.Vcl
         public void UpdateBatch([DefaultParameterValue(TAffectRecords.arAll)] TAffectRecords AffectRecords)
         {
             CheckBrowseMode();
-            Recordset.UpdateBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(int)(byte)AffectRecords]);
+            Recordset.UpdateBatch(Elrevia.Vcl.Units.ADODB.AffectRecordsValues[(byte)AffectRecords]);
             // After the batch is applied, the cursor is synced and the buffers are rebuilt.
             UpdateCursorPos();
             Resync((TResyncMode)0);
@@ -4848,7 +4848,7 @@ namespace Elrevia.Vcl
         {
             Self.FRecordsetObject = (_Recordset)Elrevia.Vcl.Units.ADODB.CreateADOObject(new Guid("{00000535-0000-0010-8000-00AA006D2EA4}"));
             // Settings cached while closed are applied to the new recordset before it is opened.
-            Self.Recordset.CursorLocation = Elrevia.Vcl.Units.ADODB.CursorLocationValues[(int)(byte)Self.FCursorLocation];
+            Self.Recordset.CursorLocation = Elrevia.Vcl.Units.ADODB.CursorLocationValues[(byte)Self.FCursorLocation];
             Self.Recordset.CacheSize = Self.FCacheSize;
             Self.Recordset.MaxRecords = Self.FMaxRecords;
             if (Elrevia.Delphi.Units.System.CompareStr(Self.FIndexName, "") != 0)
@@ -4919,7 +4919,7 @@ namespace Elrevia.Vcl
             try
             {
                 uint offset = 0u;
-                Array.Copy((Array)(Elrevia.Vcl.Units.WinUtils.NativeBufToArray(infoBuffer, (Array)columnInfo) as DBCOLUMNINFO[]), (Array)columnInfo, 4097);
+                Array.Copy(Elrevia.Vcl.Units.WinUtils.NativeBufToArray(infoBuffer, columnInfo) as DBCOLUMNINFO[], columnInfo, 4097);
                 int bindingCount = (int)columnCount;
                 if (bindingCount < 0)
                 {
@@ -4980,7 +4980,7 @@ namespace Elrevia.Vcl
                     // is read as a 16-bit value.
                     if (target.LData.VT == 17)
                     {
-                        Marshal.WriteInt16(target.Buffer, (short)target.LData.cVal);
+                        Marshal.WriteInt16(target.Buffer, target.LData.cVal);
                     }
                     else
                     {
@@ -4990,7 +4990,7 @@ namespace Elrevia.Vcl
                 case TFieldType.ftWord:
                     if (target.LData.VT == 17)
                     {
-                        Marshal.WriteInt16(target.Buffer, (short)target.LData.bVal);
+                        Marshal.WriteInt16(target.Buffer, target.LData.bVal);
                     }
                     else
                     {
@@ -5011,7 +5011,7 @@ namespace Elrevia.Vcl
                     }
                     else
                     {
-                        Marshal.WriteInt64(target.Buffer, BitConverter.DoubleToInt64Bits((double)target.LData.fltVal));
+                        Marshal.WriteInt64(target.Buffer, BitConverter.DoubleToInt64Bits(target.LData.fltVal));
                     }
                     break;
                 case TFieldType.ftBCD:
@@ -5134,7 +5134,7 @@ namespace Elrevia.Vcl
                     {
                         string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
-                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)target.Field.DataType];
+                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(byte)target.Field.DataType];
                         args[1] = target.Field.DisplayName;
                         Elrevia.Vcl.Units.Db.DatabaseErrorFmt(message, args, null);
                         break;
@@ -5155,7 +5155,7 @@ namespace Elrevia.Vcl
         {
             // VT is first taken from vtFieldMap by field type. The BCD and byte paths below that
             // build a variant through Marshal overwrite it.
-            Data.VT = (short)Elrevia.Vcl.Units.ADODB.vtFieldMap[(int)(byte)source.Field.DataType];
+            Data.VT = (short)Elrevia.Vcl.Units.ADODB.vtFieldMap[(byte)source.Field.DataType];
             IntPtr temp;
             byte[] bytes;
             switch (source.Field.DataType)
@@ -5303,7 +5303,7 @@ namespace Elrevia.Vcl
                     {
                         string message = Elrevia.Delphi.Units.System.LoadResString(typeof(Elrevia.Vcl.Units.ADOConst), "Elrevia.Vcl.ADOConst:SUsupportedFieldType");
                         object[] args = new object[2];
-                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(int)(byte)source.Field.DataType];
+                        args[0] = Elrevia.Vcl.Units.Db.FieldTypeNames[(byte)source.Field.DataType];
                         args[1] = source.Field.DisplayName;
                         Elrevia.Vcl.Units.Db.DatabaseErrorFmt(message, args, null);
                         break;
@@ -5325,9 +5325,9 @@ namespace Elrevia.Vcl
                     // A slot is written back only when its VT is non-zero and its column's
                     // Attributes share a bit with 12. Other fields in FModifiedFields leave the
                     // recordset value unchanged.
-                    if (value.VT != 0 && (12 & Self.Recordset.Fields[(object)(field.FieldNo - 1)].Attributes) != 0)
+                    if (value.VT != 0 && (12 & Self.Recordset.Fields[field.FieldNo - 1].Attributes) != 0)
                     {
-                        Self.Recordset.Fields[(object)(field.FieldNo - 1)].Value = value;
+                        Self.Recordset.Fields[field.FieldNo - 1].Value = value;
                     }
                 }
                 // EditMode * 3 is zero only when EditMode is zero. Because 3 is odd, the uint
@@ -5388,7 +5388,7 @@ namespace Elrevia.Vcl
         private static TIndexDef FindIndexOfType(TCustomADODataSet Self, TIndexOption IdxType)
         {
             TIndexDef result = null;
-            int indexCount = ((TCollection)Self.IndexDefs).Count;
+            int indexCount = Self.IndexDefs.Count;
             for (int i = 0; i < indexCount; i++)
             {
                 // The (byte)IdxType < 8 test keeps the shift inside the options byte. An index
@@ -5423,7 +5423,7 @@ namespace Elrevia.Vcl
                 IObjectContext context = Elrevia.Vcl.Units.Mtx.GetObjectContext();
                 if (context != null)
                 {
-                    result = (uint)(int)context.IsInTransaction() != 0u;
+                    result = (uint)context.IsInTransaction() != 0u;
                 }
             }
             catch (Exception ex)

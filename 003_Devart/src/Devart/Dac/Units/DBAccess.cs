@@ -144,7 +144,7 @@ namespace Devart.Dac.Units
 				count++;
 				do
 				{
-					param = ((TCollection)Params).get_Items(index) as TParam;
+					param = Params.get_Items(index) as TParam;
 					string name = param.Name;
 					param.Name = "";
 					Params[index].Name = name;
@@ -512,7 +512,7 @@ namespace Devart.Dac.Units
 				while (code != 0);
 				if (found)
 				{
-					result = Elrevia.Delphi.Units.System.Copy(SQL, startPos, (int)(Parser.CurrPos() - (long)startPos + 1L));
+					result = Elrevia.Delphi.Units.System.Copy(SQL, startPos, (int)(Parser.CurrPos() - startPos + 1L));
 				}
 			}
 			return result;

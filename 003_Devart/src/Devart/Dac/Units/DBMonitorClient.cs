@@ -162,7 +162,7 @@ namespace Devart.Dac.Units
             RuntimeHelpers.RunClassConstructor(typeof(CRFunctions).TypeHandle);
             // Registers Finalization with the RTL before the unit's own initialization runs, so
             // the shared monitor is released when the RTL finalizes.
-            Elrevia.Delphi.Units.System._finalization((Elrevia.Delphi._FinalizeHandler)Finalization);
+            Elrevia.Delphi.Units.System._finalization(Finalization);
             InitializeDBMonitorClient();
         }
 
@@ -259,15 +259,15 @@ namespace Devart.Dac.Units
             {
                 FOR2_LAST = hostname.Length;
                 // Loops over 1-based positions, so the character index is I-1.
-                for (I = 1; I <= (int)FOR2_LAST; I++)
+                for (I = 1; I <= FOR2_LAST; I++)
                 {
                     c = hostname[I-1];
                     // Only the characters are checked: digits and dots are accepted, and anything
                     // else, including letters or colons, returns false at once. The number of
                     // parts and their numeric range are not checked.
-                    if ((int)c < (int)'0' || (int)c > (int)'9')
+                    if (c < '0' || c > '9')
                     {
-                        if ((int)c != (int)'.')
+                        if (c != '.')
                         {
                             result = false;
                             return result;
@@ -357,7 +357,7 @@ namespace Devart.Dac.Units
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.SysUtils).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(Elrevia.Vcl.Units.Windows).TypeHandle);
             RuntimeHelpers.RunClassConstructor(typeof(CRTypes).TypeHandle);
-            Elrevia.Delphi.Units.System._finalization((Elrevia.Delphi._FinalizeHandler)Finalization);
+            Elrevia.Delphi.Units.System._finalization(Finalization);
             InitializeMTSCall();
         }
 
