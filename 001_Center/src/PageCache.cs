@@ -105,8 +105,6 @@ internal static class PageCache
 
     internal static bool isVisible(TmrChampReport item)
     {
-        // IsChecked is tested first, so an unchecked item is never cast; a checked item that is
-        // not a TmrChampBI throws InvalidCastException.
-        return item.IsChecked && ((mrChampBI.TmrChampBI)item).IsVisible;
+        return item.IsChecked && item.IsVisible;
     }
 }
