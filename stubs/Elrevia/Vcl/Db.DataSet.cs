@@ -167,7 +167,7 @@ namespace Elrevia.Vcl
 
 		public static string ClassName(DataSetFactory Self)
 		{
-			return TObjectHelper.ClassName((ClassReference)Self);
+			return TObjectHelper.ClassName(Self);
 		}
 
 		// ==================================================================

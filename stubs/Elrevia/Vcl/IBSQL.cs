@@ -133,7 +133,7 @@ namespace Elrevia.Vcl
 				case (short)IBHeader.SQL_D_FLOAT:
 					return BitConverter.Int64BitsToDouble(Marshal.ReadInt64(data));
 				case (short)IBHeader.SQL_TYPE_DATE:
-					return (TDateTime)(double)(Marshal.ReadInt32(data) - IBDateDelta);
+					return (TDateTime)(Marshal.ReadInt32(data) - IBDateDelta);
 				case (short)IBHeader.SQL_TYPE_TIME:
 					return (TDateTime)((uint)Marshal.ReadInt32(data) / 864000000.0);
 				case (short)IBHeader.SQL_TIMESTAMP:

@@ -1207,7 +1207,7 @@ namespace Elrevia.Vcl.Units
 
         public static double TimeStampToMSecs(TTimeStamp TimeStamp)
         {
-            return (double)TimeStamp.Date * MSecsPerDay + TimeStamp.Time;
+            return TimeStamp.Date * MSecsPerDay + TimeStamp.Time;
         }
 
         public static string DateToStr(TDateTime Date)
