@@ -165,7 +165,7 @@ namespace Elrevia.Vcl
         /// </summary>
         protected internal bool ComponentLoading()
         {
-          return ((((int)(TComponentHelper.get_ComponentState(this)) & (int)(1)) != 0) || (((TComponentHelper.get_Owner(this) != null) && (((int)(TComponentHelper.get_ComponentState(TComponentHelper.get_Owner(this))) & (int)(1)) != 0))));
+          return ((((int)(TComponentHelper.get_ComponentState(this)) & 1) != 0) || (((TComponentHelper.get_Owner(this) != null) && (((int)(TComponentHelper.get_ComponentState(TComponentHelper.get_Owner(this))) & 1) != 0))));
         }
         
         /// <summary>

@@ -110,7 +110,7 @@ namespace Elrevia.Vcl {
             // "RDSServer.DataFactory". "rdsserver.datafactory" or "RDSServer" give Pos 1 and
             // select the Query call, while "MyApp.Server" or "RDSServer.DataFactory2" give 0 and
             // select a call of a member by name.
-            FIsAppServer = (Elrevia.Delphi.Units.System.Pos(LTemp, LTemp2) != ((Int32)(1)));
+            FIsAppServer = (Elrevia.Delphi.Units.System.Pos(LTemp, LTemp2) != 1);
         }
         
         /* internal */
@@ -346,7 +346,7 @@ namespace Elrevia.Vcl {
                 ol_result = INullDispParam_pResult;
                 i = result;
                 // A failing HRESULT is raised as an exception that carries the server's EXCEPINFO.
-                if ((i != ((System.Int32)(0)))) {
+                if ((i != 0)) {
                     Elrevia.Vcl.Units.ComObj.DispatchInvokeError(i, ei);
                 }
                 recordset = (Elrevia.Vcl._Recordset)(ol_result);
@@ -377,7 +377,7 @@ namespace Elrevia.Vcl {
             result = rds.Invoke(dispId, new Guid("00000000-0000-0000-0000-000000000000"), 1024, (System.UInt16)(2), ref InvokeParams, out INullDispParam_pResult, out ei, IntPtr.Zero);
             ol_result = INullDispParam_pResult;
             i = result;
-            if ((i != ((System.Int32)(0)))) {
+            if ((i != 0)) {
                 Elrevia.Vcl.Units.ComObj.DispatchInvokeError(i, ei);
             }
             return (Elrevia.Vcl._Recordset)(ol_result);

@@ -72,7 +72,7 @@ namespace Elrevia.Vcl
         {
             // The mask is applied on the int widening of SqlType and the result narrowed back to
             // short. Clearing bit 0 never changes the sign or overflows, so the cast is lossless.
-            var Result = (short)((int)(SqlType) & ~1);
+            var Result = (short)(SqlType & ~1);
             return Result;
         }
 
