@@ -842,7 +842,7 @@ namespace OraNet
 					throw new Exception("ORA-01848 day of year must be between 1 and 365 (366 for leap year)");
 				// Day of year counts from 1 January of the shifted year, so day 60 of 2024 is 29
 				// February. Any month or day also given must agree with it.
-				TDateTime date = SysUtils.EncodeDate((ushort)normalizedYear, (ushort)1, (ushort)1) + (double)(dayOfYear - 1);
+				TDateTime date = SysUtils.EncodeDate((ushort)normalizedYear, (ushort)1, (ushort)1) + (dayOfYear - 1);
 				ushort julianYear = 0;
 				ushort julianMonth = 0;
 				ushort julianDay = 0;

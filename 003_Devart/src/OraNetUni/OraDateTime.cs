@@ -265,7 +265,7 @@ namespace OraNetUni
 			}
 			else
 			{
-				tdateTime2 = tdateTime + (double)(-TZHourMinute) / 1440.0;
+				tdateTime2 = tdateTime + (-TZHourMinute) / 1440.0;
 			}
 			ushort newYear = 0;
 			ushort newMonth = 0;
@@ -1170,7 +1170,7 @@ namespace OraNetUni
 				}
 				// The day of year counts from January 1 of the shifted year. A month or day given
 				// as well must agree with it.
-				date = SysUtils.EncodeDate((ushort)shiftedYear, 1, 1) + (double)(dayOfYear - 1);
+				date = SysUtils.EncodeDate((ushort)shiftedYear, 1, 1) + (dayOfYear - 1);
 				ushort julianYear = 0;
 				ushort julianMonth = 0;
 				ushort julianDay = 0;

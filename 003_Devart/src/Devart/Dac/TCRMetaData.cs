@@ -43,7 +43,7 @@ namespace Devart.Dac {
                     AFieldDescription.Size = sizeof(Elrevia.Delphi.TDateTime);
                     break;
                 case 1:
-                    AFieldDescription.Size = ((int)((ALength + 1)));
+                    AFieldDescription.Size = (ALength + 1);
                     break;
                 case 25:
                     AFieldDescription.Size = ((int)(((ALength + 1) 

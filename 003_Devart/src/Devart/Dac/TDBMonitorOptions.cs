@@ -150,7 +150,7 @@ namespace Devart.Dac
 		{
 			// Only another TDBMonitorOptions receives the four values; any other destination, or
 			// null, is left untouched and no error is raised here.
-			if ((MarshalByRefObject)(Dest as TDBMonitorOptions) != null)
+			if ((Dest as TDBMonitorOptions) != null)
 			{
 				(Dest as TDBMonitorOptions).Host = Host;
 				(Dest as TDBMonitorOptions).Port = Port;

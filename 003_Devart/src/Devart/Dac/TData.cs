@@ -1964,7 +1964,7 @@ namespace Devart.Dac
 
                         case 21:
                             B = new byte[Field.Length];
-                            Marshal.Copy(f, B, 0, ((int)(Field.Length)));
+                            Marshal.Copy(f, B, 0, Field.Length);
                             Value = VariantHelper.op_Implicit(B);
                             break;
 
@@ -2291,7 +2291,7 @@ namespace Devart.Dac
                             // The byte array is sized from the high bound alone, which assumes a
                             // lower bound of zero. A high bound of 3 gives four bytes.
                             B = new byte[global::System.Math.Max(Variants.VarArrayHighBound(Value, 1) + 1, 0)];
-                            int __to1 = ((int)(((B?.Length ?? 0) - 1)));
+                            int __to1 = ((B?.Length ?? 0) - 1);
                             for (I = 0; I <= __to1; I++)
                             {
                                 B[I] = ((byte)(VariantHelper.op_Implicit(Variants.VarArrayGet(Value, new int[] { I }))));
@@ -2307,7 +2307,7 @@ namespace Devart.Dac
                             if (I != 8209)
                                 Elrevia.Delphi.Units.System.Assert("Invalid VType", "D:\\Projects\\Delphi\\Dac\\Common\\Source\\MemData.pas", 3441);
                             B = new byte[global::System.Math.Max(Variants.VarArrayHighBound(Value, 1) + 1, 0)];
-                            int __to2 = ((int)(((B?.Length ?? 0) - 1)));
+                            int __to2 = ((B?.Length ?? 0) - 1);
                             for (I = 0; I <= __to2; I++)
                             {
                                 B[I] = ((byte)(VariantHelper.op_Implicit(Variants.VarArrayGet(Value, new int[] { I }))));

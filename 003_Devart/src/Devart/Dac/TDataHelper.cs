@@ -128,14 +128,14 @@ namespace Devart.Dac
         [TMethod(4u)]
         public static string ClassName(TDataHelper.DataHelperClassRef Self)
         {
-            string result = TObjectHelper.ClassName(((ClassReference)(Self)));
+            string result = TObjectHelper.ClassName(Self);
             return result;
         }
 
         [TMethod(4u)]
         public static bool ClassNameIs(TDataHelper.DataHelperClassRef Self, [In] string Name)
         {
-            bool result = TObjectHelper.ClassNameIs(((ClassReference)(Self)), Name);
+            bool result = TObjectHelper.ClassNameIs(Self, Name);
             return result;
         }
 
@@ -143,35 +143,35 @@ namespace Devart.Dac
         [return: TAliasType(typeof(ClassReference))]
         public static ClassReference ClassParent(TDataHelper.DataHelperClassRef Self)
         {
-            ClassReference result = TObjectHelper.ClassParent(((ClassReference)(Self)));
+            ClassReference result = TObjectHelper.ClassParent(Self);
             return result;
         }
 
         [TMethod(4u)]
         public static Type ClassInfo(TDataHelper.DataHelperClassRef Self)
         {
-            Type result = TObjectHelper.ClassInfo(((ClassReference)(Self)));
+            Type result = TObjectHelper.ClassInfo(Self);
             return result;
         }
 
         [TMethod(4u)]
         public static bool InheritsFrom(TDataHelper.DataHelperClassRef Self, ClassReference AClass)
         {
-            bool result = TObjectHelper.InheritsFrom(((ClassReference)(Self)), AClass);
+            bool result = TObjectHelper.InheritsFrom(Self, AClass);
             return result;
         }
 
         [TMethod(4u)]
         public static System.Reflection.MemberInfo MethodAddress(TDataHelper.DataHelperClassRef Self, [In] string AName)
         {
-            System.Reflection.MemberInfo result = TObjectHelper.MethodAddress(((ClassReference)(Self)), AName);
+            System.Reflection.MemberInfo result = TObjectHelper.MethodAddress(Self, AName);
             return result;
         }
 
         [TMethod(4u)]
         public static string MethodName(TDataHelper.DataHelperClassRef Self, System.Reflection.MemberInfo ACode)
         {
-            string result = TObjectHelper.MethodName(((ClassReference)(Self)), ACode);
+            string result = TObjectHelper.MethodName(Self, ACode);
             return result;
         }
 

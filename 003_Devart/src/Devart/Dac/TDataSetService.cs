@@ -81,7 +81,7 @@ public partial class TDataSetService : System.IDisposable
 			  XMLWriter.WriteAttributeString("dt:type", "bin.hex");
         // Only code 13 gets 2147483647 (int.MaxValue) as its length; the others use the declared
         // Length.
-        if ((ushort)(FieldDesc.DataType) == 13)
+        if (FieldDesc.DataType == 13)
 			    XMLWriter.WriteAttributeString("dt:maxLength", "2147483647");
         else
 			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Length));
@@ -100,12 +100,12 @@ public partial class TDataSetService : System.IDisposable
       case 26 :
       case 30 :
 			  XMLWriter.WriteAttributeString("dt:type", "string");
-        if (((ushort)(FieldDesc.DataType) == 14) || ((ushort)(FieldDesc.DataType) == 30))
+        if ((FieldDesc.DataType == 14) || (FieldDesc.DataType == 30))
 			    XMLWriter.WriteAttributeString("dt:maxLength", "2147483647");
         else
 			    XMLWriter.WriteAttributeString("dt:maxLength", SysUtils.IntToStr(FieldDesc.Length));
         // Codes 25, 26 and 30 get no rs:dbtype.
-        if (!(((((int)(FieldDesc.DataType) >= 25) && ((int)(FieldDesc.DataType) < 27)) || ((int)(FieldDesc.DataType) == 30))))
+        if (!((((FieldDesc.DataType >= 25) && (FieldDesc.DataType < 27)) || (FieldDesc.DataType == 30))))
 			    XMLWriter.WriteAttributeString("rs:dbtype", "str");
         if (((object)Elrevia.Delphi.TObjectHelper.ClassType(Field) as TField.FieldClass).IsBlob() && !FieldDesc.Fixed)
   			  XMLWriter.WriteAttributeString("rs:long", "true");

@@ -61,8 +61,8 @@ namespace Devart.IbDac
 				// The reply carries the file name as a counted string: its length is at byte 4 and
 				// its text starts at byte 5. Writing a zero just past the text lets
 				// PtrToStringAnsi stop there. For a 10-byte name, the zero goes to byte 15.
-				Marshal.WriteByte(((IntPtr)(MemUtils.PtrOffset(LocalBuffer, 5 + Marshal.ReadByte(LocalBuffer, 4)))), 0);
-				Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 5))));
+				Marshal.WriteByte(MemUtils.PtrOffset(LocalBuffer, 5 + Marshal.ReadByte(LocalBuffer, 4)), 0);
+				Result = Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 5));
 			}
 			finally {
 				Marshal.FreeHGlobal(LocalBuffer);
@@ -84,7 +84,7 @@ namespace Devart.IbDac
 				// For a 10-byte file name, its length byte is at 15 and its text starts at 16. The
 				// length is passed explicitly, so no terminator is needed.
 				ByteSize = Marshal.ReadByte(MemUtils.PtrOffset(LocalBuffer, 5 + Marshal.ReadByte(LocalBuffer, 4)));
-				Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 6 + Marshal.ReadByte(LocalBuffer, 4)), ByteSize)));
+				Result = Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 6 + Marshal.ReadByte(LocalBuffer, 4)), ByteSize);
 			}
 			finally {
 				Marshal.FreeHGlobal(LocalBuffer);
@@ -140,7 +140,7 @@ namespace Devart.IbDac
 				// When the reply does not echo the requested code, an empty string is returned.
 				// Otherwise the text length is at byte 4 and the text starts at byte 5.
 				if (Marshal.ReadByte(LocalBuffer, 0) == DatabaseInfoCommand) {
-					Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 5), Marshal.ReadByte(LocalBuffer, 4))));
+					Result = Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 5), Marshal.ReadByte(LocalBuffer, 4));
 				}
 				else {
 					Result = "";
@@ -287,8 +287,8 @@ namespace Devart.IbDac
 				GetDatabaseInfo(LocalBuffer, DbInfoCommand);
 				// The text length is at byte 3 and the text starts at byte 4. For a length of 7
 				// the text spans bytes 4 to 10 and the zero goes to byte 11.
-				Marshal.WriteByte(((IntPtr)(MemUtils.PtrOffset(LocalBuffer, 4 + Marshal.ReadByte(LocalBuffer, 3)))), 0);
-				Result = ((string)(Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 4), Marshal.ReadByte(LocalBuffer, 3))));
+				Marshal.WriteByte(MemUtils.PtrOffset(LocalBuffer, 4 + Marshal.ReadByte(LocalBuffer, 3)), 0);
+				Result = Marshal.PtrToStringAnsi(MemUtils.PtrOffset(LocalBuffer, 4), Marshal.ReadByte(LocalBuffer, 3));
 			}
 			finally {
 				Marshal.FreeHGlobal(LocalBuffer);

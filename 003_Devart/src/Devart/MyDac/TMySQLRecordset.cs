@@ -9,7 +9,7 @@ namespace Devart.MyDac {
     internal bool FIsClient41;
     internal bool GetIsClient41() {
       if ((this.FCommand != null) && (this.FCommand.FConnection != null))
-        this.FIsClient41 = ((bool)(this.FCommand.FConnection.IsClient41));
+        this.FIsClient41 = this.FCommand.FConnection.IsClient41;
       bool Result = this.FIsClient41;
       return Result;
     }
@@ -1366,16 +1366,16 @@ namespace Devart.MyDac {
         Elrevia.Delphi.Units.System.Assert(false, "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5400);
       if (((int)(DestIdx + MaxDestBytes) > ((Dest == null) ? 0 : Dest.Length)))
         Elrevia.Delphi.Units.System.Assert(false, ("DestIdx = "
-          + (Elrevia.Vcl.Units.SysUtils.IntToStr(((long)(DestIdx)))
+          + (Elrevia.Vcl.Units.SysUtils.IntToStr(DestIdx)
           + (", MaxDestBytes = "
-            + (Elrevia.Vcl.Units.SysUtils.IntToStr(((long)(MaxDestBytes)))
+            + (Elrevia.Vcl.Units.SysUtils.IntToStr(MaxDestBytes)
             + (", Length(Dest) = "
               + Elrevia.Vcl.Units.SysUtils.IntToStr(((Dest == null) ? 0 : Dest.Length))))))), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 5402);
       uint c;
       uint Result = 0;
       uint SourcePos = SourceIdx;
       while (SourcePos < SourceIdx + SourceBytes) {
-        c = ((uint)(Source[((int)(SourcePos))]));
+        c = Source[((int)(SourcePos))];
         SourcePos = SourcePos + 1;
         if ((c & 128) != 0) {
           if (SourcePos >= SourceIdx + SourceBytes)
@@ -1407,7 +1407,7 @@ namespace Devart.MyDac {
         if (Result < MaxDestBytes)
           System.BitConverter.GetBytes(((short)(0))).CopyTo(Dest, ((int)(DestIdx + Result)));
         else {
-          Result = ((uint)(MaxDestBytes - 2));
+          Result = (MaxDestBytes - 2);
           System.BitConverter.GetBytes(((short)(0))).CopyTo(Dest, ((int)(DestIdx + Result)));
         }
         Result += 2;
@@ -2258,7 +2258,7 @@ namespace Devart.MyDac {
         ushort DataType = FieldState.Field.DataType;
         if ((DataType != 1) && (DataType != 20) && (DataType != 25) && (DataType != 26))
           Elrevia.Delphi.Units.System.Assert(false, (("Field.DataType = "
-            + (Elrevia.Vcl.Units.SysUtils.IntToStr(((int)(FieldState.Field.DataType))) + "\r\n"
+            + (Elrevia.Vcl.Units.SysUtils.IntToStr(FieldState.Field.DataType) + "\r\n"
               + ("Field.Name = " + FieldState.Field.Name)))), "D:\\Projects\\Delphi\\Dac\\MySql\\Source\\MyClasses.pas", 6508);
       }
       if (Self.FNulls[FieldState.Field.FieldNo - 1] != 0)

@@ -61,7 +61,7 @@ namespace Devart.Odac
 		/// </summary>
 		internal void SetCharLength(TCharLength Value)
 		{
-			FCharLength = ((TCharLength) (Value));
+			FCharLength = Value;
 			if (((TOraSession) FOwner).FIConnection != null)
 			{
 				ushort __temp73 = 0;

@@ -35,7 +35,7 @@ public partial class NestedTableData : TMemData
 {
 	// The 4 extra bytes added here match the 4 that InitFields subtracts from RecordSize to get
 	// FIndexOfs.
-	ushort Result = (ushort)((ushort)(base.GetIndicatorSize()) + 4U);
+	ushort Result = (ushort)(base.GetIndicatorSize() + 4U);
 	return Result;
 }
 

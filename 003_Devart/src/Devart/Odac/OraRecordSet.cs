@@ -694,7 +694,7 @@ namespace Devart.Odac
 						// This is the item's index inside its block. With a 16-byte block header,
 						// an item 248 bytes into the block and 116-byte items, the index is
 						// (248-16)/116 = 2.
-						Bookmark.Order = (int)(MemUtils.PtrSubstract(CurrentItem, CurrentItem.Block) - sizeof(TBlockHeader)) / ItemSize;
+						Bookmark.Order = (MemUtils.PtrSubstract(CurrentItem, CurrentItem.Block) - sizeof(TBlockHeader)) / ItemSize;
 					}
 			}
 			else

@@ -38,7 +38,7 @@ namespace Devart.Odac {
             // pattern with their own property codes.
             FIChangeNotification.SetProp(
                         1035, 
-                        ((object)(Value)));
+                        Value);
         }
         
         /// <summary>
@@ -58,7 +58,7 @@ namespace Devart.Odac {
             FTimeOut = Value;
             FIChangeNotification.SetProp(
                         1036, 
-                        ((object)(Value)));
+                        Value);
         }
         
         internal void SetOperations(ChangeNotifyDmlFlags Value) {
@@ -67,7 +67,7 @@ namespace Devart.Odac {
             // the subscription.
             FIChangeNotification.SetProp(
                         1038, 
-                        ((object)((byte)(Value))));
+                        ((byte)(Value)));
         }
         
         internal bool GetActive() {
@@ -285,7 +285,7 @@ namespace Devart.Odac {
             FIChangeNotification = new ChangeSubscription();
             FIChangeNotification.set_OnChange(new TableChangeNotifyHandler(this.DoOnChange));
             FEnabled = true;
-            FOperations = ((Devart.Odac.ChangeNotifyDmlFlags)((ChangeNotifyDmlFlags.cnoInsert | ChangeNotifyDmlFlags.cnoUpdate | ChangeNotifyDmlFlags.cnoDelete)));
+            FOperations = (ChangeNotifyDmlFlags.cnoInsert | ChangeNotifyDmlFlags.cnoUpdate | ChangeNotifyDmlFlags.cnoDelete);
             FOptions = new TOraChangeNotificationOptions(this);
         }
         

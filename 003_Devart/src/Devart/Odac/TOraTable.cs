@@ -308,7 +308,7 @@ namespace Devart.Odac
 	        Elrevia.Vcl.Units.Db.DatabaseError(Devart.Dac.Units.DAConsts.STableNameNotDefined, null);
 	      // Makes sure the dataset service exists before its SQL generator is dereferenced.
 	      CheckDataSetService();
-	      SQL.Text = ((BaseSqlGenerator)(this.FDataSetService.FSQLGenerator)).GenerateTableSQL(this.TableName, this.OrderFields);
+	      SQL.Text = this.FDataSetService.FSQLGenerator.GenerateTableSQL(this.TableName, this.OrderFields);
 	    }
 	  }
 

@@ -578,7 +578,7 @@ namespace Devart.PgDac
 				C = (Source.ReadChar());
 				if (C == (Elrevia.Delphi.AnsiChar)(45))
 					MinusWasRead = true;
-				else if (((byte)(unchecked((byte)(((byte)(C)) - 48))) < 10))
+				else if ((unchecked((byte)(((byte)(C)) - 48)) < 10))
 					Val = Val * 10 + ((byte)(C) - 48);
 			}
 			// The digits are taken as hundredths. "-$1,234.56" gives Val 123456 and writes

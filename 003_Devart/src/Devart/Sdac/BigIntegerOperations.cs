@@ -171,7 +171,7 @@ namespace Devart.Sdac
         for (i = 0; i < Result.DataLength; i++)
         {
           // Each sum is at most 2 * (2^32 - 1) + 1, which fits in a long.
-          Tmp = (long)((long)(ulong)Big1[i] + (long)(ulong)Big2[i]) + Carry;
+          Tmp = ((long)(ulong)Big1[i] + (long)(ulong)Big2[i]) + Carry;
           Carry = Tmp >>> 32;
           Result.Data[i] = (uint)(Tmp & 0xFFFFFFFF);
         }

@@ -27,7 +27,7 @@ public partial class TMSScriptProcessor : Devart.Dac.TDAScriptProcessor {
       // Type 32768 is only assigned when ";" is the delimiter.
       if (FCurrDelimiter == ";") {
         if ((FCodes[2] == 103) || (FCodes[2] == 1004) || (((FCodes[2] == 1010) || (FCodes[2] == 1007) || (FCodes[2] == 1015)) && (((FCodes[1] == 1002) && (FCodes[0] == 0)) || ((FCodes[1] == 1000) && (FCodes[0] == 0)))))
-          StatementType = ((int)(32768));
+          StatementType = 32768;
       }
     }
   }

@@ -1325,7 +1325,7 @@ namespace Devart.Sdac {
                             IntPtr Buff = IntPtr.Zero;
                             RecordSet.AllocRecBuf(ref Buff);
                             try {
-                                ((TCRRecordSet)(RecordSet)).GetNextRecord(Buff);
+                                RecordSet.GetNextRecord(Buff);
                                 if (!RecordSet.Eof && !RecordSet.GetNull(((ushort)(1u)), Buff)) {
                                     // The query casts to VARCHAR, so the first field's buffer at
                                     // offset 0 is read as an ANSI string.
@@ -1340,7 +1340,7 @@ namespace Devart.Sdac {
                         }
                     }
                     finally {
-                        ((TCRRecordSet)(RecordSet)).Close();
+                        RecordSet.Close();
                         RecordSet.Free();
                     }
                 }

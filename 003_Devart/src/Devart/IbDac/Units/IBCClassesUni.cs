@@ -108,13 +108,13 @@ namespace Devart.IbDac.Units {
         /// <summary>
         /// Size of local buffer.
         /// </summary>
-        public const System.UInt16 LocalBufferLen = ((System.UInt16)(((System.UInt16)(1024))));
+        public const System.UInt16 LocalBufferLen = ((System.UInt16)(1024));
 
-        public const System.UInt16 HugeLocalBufferLen = ((System.UInt16)(((System.UInt16)(20480))));
+        public const System.UInt16 HugeLocalBufferLen = ((System.UInt16)(20480));
 
-        public const System.Byte IBC_MAX_EVENTS = ((System.Byte)(((System.Byte)(15))));
+        public const System.Byte IBC_MAX_EVENTS = ((System.Byte)(15));
 
-        public const System.Byte IBC_MAX_EVENT_LENGTH = ((System.Byte)(((System.Byte)(64))));
+        public const System.Byte IBC_MAX_EVENT_LENGTH = ((System.Byte)(64));
 
         private const System.Int32 DateDelta = 15018;
 
@@ -344,9 +344,9 @@ namespace Devart.IbDac.Units {
             // For dates before TDateTime 0 the time is subtracted, which undoes the Abs used when
             // writing: date -1 with time 0.25 gives -1.25.
             if (Date < ((Elrevia.Delphi.TDateTime )(0))) {
-                DateTime = ((Elrevia.Delphi.TDateTime )(Date - Time));
+                DateTime = (Date - Time);
             } else { 
-                DateTime = ((Elrevia.Delphi.TDateTime )(Date + Time));
+                DateTime = (Date + Time);
             }
             // The result is written as the 8 bytes of the double value.
             System.Runtime.InteropServices.Marshal.WriteInt64(Buf, System.BitConverter.DoubleToInt64Bits(((System.Double)(DateTime))));
@@ -547,7 +547,7 @@ namespace Devart.IbDac.Units {
                 Holder.Ptr = new Devart.IbDac.TISC_CALLBACK(EventCallback);
                 // A Normal GCHandle keeps the delegate alive, so the native pointer written into
                 // the block stays valid until Finalization.
-                HISCCallback = System.Runtime.InteropServices.GCHandle.Alloc(((System.Object)(Holder.Ptr)), System.Runtime.InteropServices.GCHandleType.Normal);
+                HISCCallback = System.Runtime.InteropServices.GCHandle.Alloc(Holder.Ptr, System.Runtime.InteropServices.GCHandleType.Normal);
                 System.Runtime.InteropServices.Marshal.StructureToPtr(((System.Object)(Holder)), temp, false);
                 // Marshalling Holder stores the delegate's native entry point at the start of
                 // temp. That pointer goes to offset 17 of the copied table.

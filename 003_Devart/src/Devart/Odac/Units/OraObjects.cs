@@ -144,10 +144,10 @@ namespace Devart.Odac.Units
 			} while (!(i1 == 50));
 			
 			OraObjects.NullOCINumber = Marshal.AllocHGlobal(22);
-			OraObjects.NullOCIDate = Marshal.AllocHGlobal(((int) (sizeof(OCIDate))));
+			OraObjects.NullOCIDate = Marshal.AllocHGlobal(sizeof(OCIDate));
 			// Pointer-sized slot holding a zero pointer: 4 bytes in a 32-bit process, 8 in a
 			// 64-bit one.
-			OraObjects.NullOCIString = Marshal.AllocHGlobal(((int) (sizeof(IntPtr)) ));
+			OraObjects.NullOCIString = Marshal.AllocHGlobal(sizeof(IntPtr));
 			Marshal.WriteIntPtr(NullOCIString, IntPtr.Zero);
 }}
 	}

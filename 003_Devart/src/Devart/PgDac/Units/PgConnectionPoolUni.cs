@@ -50,7 +50,7 @@ namespace Devart.PgDac.Units {
             try {
                 ConnectionPoolManager?.Free();
                 ConnectionPoolManager = null;
-                ((Elrevia.Vcl.TSynchroObject)(LockPoolManagerCreate)).Free();
+                LockPoolManagerCreate.Free();
             }
             finally {
             }

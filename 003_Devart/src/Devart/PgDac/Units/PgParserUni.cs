@@ -30,7 +30,7 @@ namespace Devart.PgDac.Units {
         
         public static void Finalization() {
             try {
-                ((Elrevia.Vcl.TStrings)(PgKeywordLexems)).Free();
+                PgKeywordLexems.Free();
             }
             finally {
             }

@@ -65,8 +65,8 @@ namespace Devart.UniDac.Access.Units
 			try
 			{
 				Devart.UniDac.Units.UniProvider.UniProviders.UnRegisterProvider(TAccessUniProvider.AccessUniProviderFactory.Instance);
-				((TStrings)(AccessFunctions)).Free();
-				((TStrings)(AccessMacros)).Free();
+				AccessFunctions.Free();
+				AccessMacros.Free();
 			}
 			finally {}
 		}

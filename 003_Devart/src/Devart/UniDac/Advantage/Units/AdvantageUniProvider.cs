@@ -67,8 +67,8 @@ namespace Devart.UniDac.Advantage.Units
 			try
 			{
 				Devart.UniDac.Units.UniProvider.UniProviders.UnRegisterProvider(TAdvantageUniProvider.AdvantageUniProviderFactory.Instance);
-				((TStrings)(ADSFunctions)).Free();
-				((TStrings)(ADSMacros)).Free();
+				ADSFunctions.Free();
+				ADSMacros.Free();
 			}
 			finally {}
 		}

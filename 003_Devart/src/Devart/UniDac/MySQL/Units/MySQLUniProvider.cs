@@ -91,8 +91,8 @@ namespace Devart.UniDac.MySQL.Units {
         public static void Finalization() {
             try {
                 UniProvider.UniProviders.UnRegisterProvider(TMySQLUniProvider.MySQLUniProviderFactory.Instance);
-                ((Elrevia.Vcl.TStrings)(MyFunctions)).Free();
-                ((Elrevia.Vcl.TStrings)(MyMacros)).Free();
+                MyFunctions.Free();
+                MyMacros.Free();
             }
             finally {
             }
