@@ -29,7 +29,7 @@ namespace mrChampReport
             // The label key takes precedence over the name key. The name set here is also what the
             // error message at the model check shows, and it is the FNom used for the default
             // slicer name.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLibelle), "") != 0))
+            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLibelle), "") != 0)
             {
                 FNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLibelle);
             }
@@ -43,16 +43,16 @@ namespace mrChampReport
             // This branch runs only for a field with no formula that is not a symbol, so its type,
             // qualification and translations come from a source field. Formula fields and symbol
             // fields take theirs from the comment.
-            if (((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule), "") == 0) && ((bool)(!(bool)(FIsSymbole)))))
+            if (((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule), "") == 0) && (!FIsSymbole)))
             {
                 // In a multi-report the source is looked up by name in the named sub-report's
                 // listing fields. Otherwise it is looked up by this field's SQL name in the
                 // owner's field list. If no sub-report matches, mrChampSource keeps whatever value
                 // it held before this call.
-                if ((bool)(((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsMultiReport))
+                if (((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).IsMultiReport)
                 {
                     TempSousReport = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrSousReportList.GetByNom((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleReport), null);
-                    if ((object)(TempSousReport) != null)
+                    if (TempSousReport != null)
                     {
                         mrChampSource = TempSousReport.mrChampListingList.GetByNomSQL((TempStrList).get_Values(mrConstante.Units.mrConstante.cClemrChampSource), true, false);
                     }
@@ -61,7 +61,7 @@ namespace mrChampReport
                 {
                     mrChampSource = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrChampBIList.GetByNomSQL((FNomSQL), true, false);
                 }
-                if ((object)(mrChampSource) != null)
+                if (mrChampSource != null)
                 {
                     FQualification = ((mrChampBI.TmrChampBI)mrChampSource).Qualification;
                     FTypeChamp = mrChampSource.TypeChamp;
@@ -78,7 +78,7 @@ namespace mrChampReport
                     // With no source, the field defaults to a dimension of text type, unless the
                     // comment names a type.
                     FQualification = mrConstante.TQualificationType.qDimension;
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0))
+                    if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0)
                     {
                         FTypeChamp = mrConstante.TChampType.ftmrTexte;
                     }
@@ -93,19 +93,19 @@ namespace mrChampReport
                     // A missing source raises only when the report is attached to a model. The
                     // message carries this field's name and the model's name. Without a model the
                     // field still loads, with the defaults above.
-                    if ((object)(((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele) != null)
+                    if (((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele != null)
                     {
-                        throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampExistePlusDansModele, new object[] { ((object)(FNom)), (
+                        throw new System.Exception(Elrevia.Vcl.Units.SysUtils.Format(mrResourceString.Units.mrResourceString.rs_ChampExistePlusDansModele, new object[] { FNom, (
                                 ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModele.Nom) }));
                     }
                 }
                 // The formula and aggregation are copied only from a database-calculated source
                 // that is owned by a model not currently loading. In every other case
                 // FTexteFormule keeps its previous value.
-                if ((object)(mrChampSource) != null && ((mrChampBI.TmrChampBI)mrChampSource).CalculType == mrConstante.TCalculType.cBDD && ((bool)(
+                if (mrChampSource != null && ((mrChampBI.TmrChampBI)mrChampSource).CalculType == mrConstante.TCalculType.cBDD && ((bool)(
                     Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource) is mrModele.TmrModele)))
                 {
-                    if ((bool)(!(bool)(((mrModele.TmrModele)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource))).IsChargement)))
+                    if (!((mrModele.TmrModele)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource))).IsChargement)
                     {
                         FTexteFormule = ((mrChampBI.TmrChampBI)mrChampSource).TexteFormule;
                         FAgregationFormule = ((mrChampBI.TmrChampBI)mrChampSource).AgregationFormule;
@@ -114,7 +114,7 @@ namespace mrChampReport
             }
             else if (FIsSymbole)
             {
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0))
+                if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0)
                 {
                     FTypeChamp = mrConstante.TChampType.ftmrNumerique;
                 }
@@ -128,7 +128,7 @@ namespace mrChampReport
             else
             {
                 FTexteFormule = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule);
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0))
+                if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTypeChamp), "") == 0)
                 {
                     FTypeChamp = mrConstante.TChampType.ftmrNumerique;
                 }
@@ -140,7 +140,7 @@ namespace mrChampReport
             }
             // This comes after all three branches, so an aggregation key in the comment overrides
             // the value taken from the source or set for a symbol.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregationFormule), "") != 0))
+            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregationFormule), "") != 0)
             {
                 FAgregationFormule = (mrConstante.TAgregationFormuleType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationFormuleType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregationFormule))));
             }
@@ -154,17 +154,17 @@ namespace mrChampReport
             // The calculation type is decided in priority order. A true spreadsheet flag wins,
             // then an explicit type, then a database calculation when a formula text is present,
             // and otherwise none. A spreadsheet flag set to false falls through to the next test.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur), "") != 0) && ((bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef(
+            if ((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur), "") != 0) && ((bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef(
                 (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur),
                 mrConstante.Units.mrConstante.cDefautIsCalculTableur, false))))
             {
                 FCalculType = mrConstante.TCalculType.cTableur;
             }
-            else if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCalculType), "") != 0))
+            else if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCalculType), "") != 0)
             {
                 FCalculType = (mrConstante.TCalculType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TCalculType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCalculType))));
             }
-            else if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule), "") != 0))
+            else if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTexteFormule), "") != 0)
             {
                 FCalculType = mrConstante.TCalculType.cBDD;
             }
@@ -173,7 +173,7 @@ namespace mrChampReport
                 FCalculType = mrConstante.TCalculType.cAucun;
             }
             // With no mask key, the field gets its own copy of the default native mask.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleMasque), "") == 0))
+            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleMasque), "") == 0)
             {
                 SetMasque(MasqueNatifParDefaut().Clone());
             }
@@ -184,16 +184,16 @@ namespace mrChampReport
                 // translated for the open spreadsheet. A clone of it is then added to the shared
                 // list, so later fields with the same mask find it there. Without a spreadsheet,
                 // the default mask is used instead.
-                if ((object)(((FmrFormatCellule)).mrMasque) == null)
+                if (((FmrFormatCellule)).mrMasque == null)
                 {
-                    if ((object)(aTableur) == null)
+                    if (aTableur == null)
                     {
                         SetMasque(MasqueNatifParDefaut().Clone());
                     }
                     else
                     {
-                        ((mrFormatCellule.TmrFormatCellule)(FmrFormatCellule)).mrMasque = global::mrMasque.TmrMasque.ClassCreerMasque(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleMasque), global::mrMasque.TmrMasque.ClassTraduireNatifLocal(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleMasque)));
-                        global::mrMasque.Units.mrMasque.mrMasqueList.Add((((mrFormatCellule.TmrFormatCellule)(FmrFormatCellule)).mrMasque.Clone()));
+                        FmrFormatCellule.mrMasque = global::mrMasque.TmrMasque.ClassCreerMasque(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleMasque), global::mrMasque.TmrMasque.ClassTraduireNatifLocal(global::mrMasque.TmrMasque.TmrMasqueFactory.Instance, aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleMasque)));
+                        global::mrMasque.Units.mrMasque.mrMasqueList.Add((FmrFormatCellule.mrMasque.Clone()));
                     }
                 }
             }
@@ -204,14 +204,14 @@ namespace mrChampReport
                 case mrConstante.TFonctionType.fLigne:
                 case mrConstante.TFonctionType.fColonne:
                     FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTri))));
-                    switch ((mrConstante.TTriType)(FTri))
+                    switch (FTri)
                     {
                         // For a row or column field sorted by an indicator, the sort indicator is
                         // looked up by name among the owner's indicators, and only when the key is
                         // non-empty. Otherwise FIndicateurTri keeps its previous value.
                         case mrConstante.TTriType.tCroissant:
                         case mrConstante.TTriType.tDecroissant:
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIndicTri), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIndicTri), "") != 0)
                             {
                                 FIndicateurTri = ((mrReport.TmrReport)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrChampIndicateurList.GetByNom((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIndicTri));
                             }
@@ -223,19 +223,19 @@ namespace mrChampReport
                     // report-level flag applies, the row flag to row fields and the column flag to
                     // column fields. Failing both, the constant default stays.
                     FIsDrillUpDown = mrConstante.Units.mrConstante.cDefautIsDrillUpDown;
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasDrillUpDown), "") != 0))
+                    if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasDrillUpDown), "") != 0)
                     {
                         FIsDrillUpDown = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasDrillUpDown), false, false);
                     }
-                    else if (((bool)(aHasDrillLigne) && ((bool)((mrConstante.TFonctionType)(FFonction) == mrConstante.TFonctionType.fLigne))))
+                    else if ((aHasDrillLigne && (FFonction == mrConstante.TFonctionType.fLigne)))
                     {
                         FIsDrillUpDown = true;
                     }
-                    else if (((bool)(aHasDrillColonne) && ((bool)((mrConstante.TFonctionType)(FFonction) == mrConstante.TFonctionType.fColonne))))
+                    else if ((aHasDrillColonne && (FFonction == mrConstante.TFonctionType.fColonne)))
                     {
                         FIsDrillUpDown = true;
                     }
-                    switch ((mrConstante.TTriType)(FTri))
+                    switch (FTri)
                     {
                         // Only the three fixed sorts read fixed values. Either a zone name
                         // is stored, or the name is cleared and the fixed value list is loaded.
@@ -244,7 +244,7 @@ namespace mrChampReport
                         case mrConstante.TTriType.tFixeAjoutDebut:
                         case mrConstante.TTriType.tFixeAjoutFin:
                             FIsFixerSurZone = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFixerSurZone), mrConstante.Units.mrConstante.cDefautIsFixerSurZone, false);
-                            if ((bool)(FIsFixerSurZone))
+                            if (FIsFixerSurZone)
                             {
                                 FFixerSurZoneNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFixerSurZoneNom);
                             }
@@ -255,7 +255,7 @@ namespace mrChampReport
                             }
                             // The newer key is preferred whenever it is non-empty. The older key
                             // is read only as a fallback, so both spellings load.
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0)
                             {
                                 FIsAfficherElementSansValeur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew),
                                     false, false);
@@ -268,7 +268,7 @@ namespace mrChampReport
                             break;
                     }
                     FIsPodium = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsPodium), mrConstante.Units.mrConstante.cDefautIsPodium, false);
-                    if ((bool)((bool)(FIsPodium)))
+                    if (FIsPodium)
                     {
                         FPodium.PodiumType = (mrConstante.TPodiumType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TPodiumType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumType))));
                         FPodium.Sens = (mrConstante.TSensType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TSensType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumSens))));
@@ -284,7 +284,7 @@ namespace mrChampReport
                             mrConstante.Units.mrConstante.cDefautPodiumIsAutre, false);
                         FPodium.LibelleAutre = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePodiumLibelleAutre);
                     }
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePositionSousTotal), "") == 0))
+                    if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePositionSousTotal), "") == 0)
                     {
                         FPositionSousTotal = mrConstante.Units.mrConstante.cDefautPositionTotalLigne;
                     }
@@ -295,7 +295,7 @@ namespace mrChampReport
                     // Each subtotal flag is true exactly when its enum name appears in the list.
                     // For example, "aSomme,aMaximum" sets those two flags and clears the other
                     // five. When the key is absent, all seven flags keep their previous values.
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal), "") != 0))
+                    if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal), "") != 0)
                     {
                         (TempSousTotaLStringList).CommaText = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal);
                         FSousTotalArray[(byte)(mrConstante.TAgregationType.aSomme)] = TempSousTotaLStringList.IndexOf("aSomme") != -1;
@@ -310,7 +310,7 @@ namespace mrChampReport
                     FIsInsererSautPage = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsInsererSautPage), false, false);
                     // Height and width are read only for the page product. Otherwise FHauteur and
                     // FLargeur keep their previous values.
-                    if ((bool)((bool)(global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
+                    if (global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)
                     {
                         FHauteur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHauteurChamp), mrConstante.Units.mrConstante.cDefautHauteurChamp);
                         FLargeur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLargeurChamp), mrConstante.Units.mrConstante.cDefautLargeurChamp);
@@ -318,7 +318,7 @@ namespace mrChampReport
                     break;
                 case mrConstante.TFonctionType.fIndicateur:
                     SetAgregation((mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation)))));
-                    if ((bool)((bool)(!(bool)(IsSymbole))))
+                    if (!IsSymbole)
                     {
                         // Dots are first swapped for the mask decimal separator, so that saved
                         // values parse locally, and the result is formatted back to text. An empty
@@ -328,7 +328,7 @@ namespace mrChampReport
                             Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
                              ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))), (double)(1d)));
                         FPourcentage.Mode = (mrConstante.TOperationIndicateurType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperationIndicateurType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAffichage))));
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsLigneNew), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsLigneNew), "") != 0)
                         {
                             FPourcentage.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsLigneNew), false, false);
                         }
@@ -340,21 +340,21 @@ namespace mrChampReport
                         // here rather than looked up.
                         FPourcentage.ReferenceLigne = null;
                         FPourcentage.NomChampLigne = "";
-                        if ((bool)((bool)(FPourcentage.IsReferenceLigne)))
+                        if (FPourcentage.IsReferenceLigne)
                         {
                             // Presence of the key is enough, so a key that is present but empty
                             // yields an empty name. If both keys are present, the older key wins
                             // because it is read second.
-                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampLigneNew)) != -1))
+                            if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampLigneNew)) != -1)
                             {
                                 FPourcentage.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampLigneNew);
                             }
-                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampLigneOld)) != -1))
+                            if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampLigneOld)) != -1)
                             {
                                 FPourcentage.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampLigneOld);
                             }
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsColonneNew), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsColonneNew), "") != 0)
                         {
                             FPourcentage.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsColonneNew), false, false);
                         }
@@ -364,18 +364,18 @@ namespace mrChampReport
                         }
                         FPourcentage.ReferenceColonne = null;
                         FPourcentage.NomChampColonne = "";
-                        if ((bool)((bool)(FPourcentage.IsReferenceColonne)))
+                        if (FPourcentage.IsReferenceColonne)
                         {
-                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampColonneNew)) != -1))
+                            if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampColonneNew)) != -1)
                             {
                                 FPourcentage.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampColonneNew);
                             }
-                            if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampColonneOld)) != -1))
+                            if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cClePourcentChampColonneOld)) != -1)
                             {
                                 FPourcentage.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampColonneOld);
                             }
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsIndicateurNew), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsIndicateurNew), "") != 0)
                         {
                             FPourcentage.IsReferenceIndicateur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentIsIndicateurNew), false, false);
                         }
@@ -385,13 +385,13 @@ namespace mrChampReport
                         }
                         FPourcentage.ReferenceIndicateur = null;
                         FPourcentage.NomChampIndicateur = "";
-                        if ((bool)((bool)(FPourcentage.IsReferenceIndicateur)))
+                        if (FPourcentage.IsReferenceIndicateur)
                         {
                             // For the indicator reference, the older key overrides only when it is
                             // non-empty, unlike the row and column references above, where
                             // presence alone decides.
                             FPourcentage.NomChampIndicateur = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampIndicateurNew);
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampIndicateurOld), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampIndicateurOld), "") != 0)
                             {
                                 FPourcentage.NomChampIndicateur = (TempStrList).get_Values(mrConstante.Units.mrConstante.cClePourcentChampIndicateurOld);
                             }
@@ -420,7 +420,7 @@ namespace mrChampReport
                             Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(mrConstante.TOperationIndicateurType), (int)(mrConstante.TOperationIndicateurType.aCumul))) == 0))
                         {
                             FCumul.Mode = mrConstante.TOperationIndicateurType.aCumul;
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), "") != 0)
                             {
                                 FCumul.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), false, false);
                             }
@@ -428,18 +428,18 @@ namespace mrChampReport
                             {
                                 FCumul.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneOldOld), false, false);
                             }
-                            if ((bool)((bool)(FCumul.IsReferenceLigne)))
+                            if (FCumul.IsReferenceLigne)
                             {
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)) != -1)
                                 {
                                     FCumul.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)) != -1)
                                 {
                                     FCumul.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld);
                                 }
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), "") != 0)
                             {
                                 FCumul.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), false, false);
                             }
@@ -447,13 +447,13 @@ namespace mrChampReport
                             {
                                 FCumul.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneOldOld), false, false);
                             }
-                            if ((bool)((bool)(FCumul.IsReferenceColonne)))
+                            if (FCumul.IsReferenceColonne)
                             {
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)) != -1)
                                 {
                                     FCumul.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)) != -1)
                                 {
                                     FCumul.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld);
                                 }
@@ -484,7 +484,7 @@ namespace mrChampReport
                             {
                                 FDifferenceVariation.Mode = mrConstante.TOperationIndicateurType.aVariation;
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), "") != 0)
                             {
                                 FDifferenceVariation.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneNewOld), false, false);
                             }
@@ -492,18 +492,18 @@ namespace mrChampReport
                             {
                                 FDifferenceVariation.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsLigneOldOld), false, false);
                             }
-                            if ((bool)((bool)(FDifferenceVariation.IsReferenceLigne)))
+                            if (FDifferenceVariation.IsReferenceLigne)
                             {
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld)) != -1)
                                 {
                                     FDifferenceVariation.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld)) != -1)
                                 {
                                     FDifferenceVariation.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampLigneOldOld);
                                 }
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), "") != 0)
                             {
                                 FDifferenceVariation.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneNewOld), false, false);
                             }
@@ -511,13 +511,13 @@ namespace mrChampReport
                             {
                                 FDifferenceVariation.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationIsColonneOldOld), false, false);
                             }
-                            if ((bool)((bool)(FDifferenceVariation.IsReferenceColonne)))
+                            if (FDifferenceVariation.IsReferenceColonne)
                             {
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld)) != -1)
                                 {
                                     FDifferenceVariation.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneNewOld);
                                 }
-                                if ((bool)((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)) != -1))
+                                if ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld)) != -1)
                                 {
                                     FDifferenceVariation.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleOperationChampColonneOldOld);
                                 }
@@ -526,44 +526,44 @@ namespace mrChampReport
                         // These dedicated keys are read after the generic operation keys, so they
                         // override the mode that was set there. A reference flag whose key is
                         // empty keeps the value set earlier.
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumul), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumul), "") != 0)
                         {
                             FCumul.Mode = mrConstante.TOperationIndicateurType.aCumul;
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsLigne), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsLigne), "") != 0)
                             {
                                 FCumul.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsLigne), false, false);
                             }
-                            if ((bool)((bool)(FCumul.IsReferenceLigne)))
+                            if (FCumul.IsReferenceLigne)
                             {
                                 FCumul.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulChampLigne);
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsColonne), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsColonne), "") != 0)
                             {
                                 FCumul.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulIsColonne), false, false);
                             }
-                            if ((bool)((bool)(FCumul.IsReferenceColonne)))
+                            if (FCumul.IsReferenceColonne)
                             {
                                 FCumul.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCumulChampColonne);
                             }
                         }
                         // Here the mode is taken directly from the key, so any operation name is
                         // accepted. An unknown name becomes ordinal 255.
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariation), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariation), "") != 0)
                         {
                             FDifferenceVariation.Mode = (mrConstante.TOperationIndicateurType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperationIndicateurType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariation))));
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsLigne), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsLigne), "") != 0)
                             {
                                 FDifferenceVariation.IsReferenceLigne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsLigne), false, false);
                             }
-                            if ((bool)((bool)(FDifferenceVariation.IsReferenceLigne)))
+                            if (FDifferenceVariation.IsReferenceLigne)
                             {
                                 FDifferenceVariation.NomChampLigne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationChampLigne);
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsColonne), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsColonne), "") != 0)
                             {
                                 FDifferenceVariation.IsReferenceColonne = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationIsColonne), false, false);
                             }
-                            if ((bool)((bool)(FDifferenceVariation.IsReferenceColonne)))
+                            if (FDifferenceVariation.IsReferenceColonne)
                             {
                                 FDifferenceVariation.NomChampColonne = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleDifferenceVariationChampColonne);
                             }
@@ -572,7 +572,7 @@ namespace mrChampReport
                         // An alert becomes active only when its operator key is non-empty.
                         // Otherwise FAlerte1 keeps its previous state. The same rule applies to
                         // alerts 2 and 3.
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0)
                         {
                             FAlerte1.IsActif = true;
                             FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
@@ -586,7 +586,7 @@ namespace mrChampReport
                             FAlerte1.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1OOoStyleName);
                             FAlerte1.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0)
                         {
                             FAlerte2.IsActif = true;
                             FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
@@ -598,7 +598,7 @@ namespace mrChampReport
                             FAlerte2.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2OOoStyleName);
                             FAlerte2.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0)
                         {
                             FAlerte3.IsActif = true;
                             FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur))));
@@ -614,7 +614,7 @@ namespace mrChampReport
                         FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
                             mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
-                        if ((bool)((bool)(FIsAlerte2007)))
+                        if (FIsAlerte2007)
                         {
                             FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007))));
                             // Types with ordinal 13 or above read neither details nor a format.
@@ -653,7 +653,7 @@ namespace mrChampReport
                         FSymbole1.ValeurNum2 = (FSymbole1).Valeur2;
                         FAlerte1.IsActif = true;
                         FAlerte1.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 // These characters pair with the font name set for the same symbol
@@ -676,7 +676,7 @@ namespace mrChampReport
                         FSymbole2.ValeurNum2 = (FSymbole2).Valeur2;
                         FAlerte2.IsActif = true;
                         FAlerte2.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte2.Valeur1 = TempGuillemet + "L" + TempGuillemet;
@@ -693,7 +693,7 @@ namespace mrChampReport
                         FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
                         FAlerte3.IsActif = true;
                         FAlerte3.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte3.Valeur1 = TempGuillemet + "K" + TempGuillemet;
@@ -709,7 +709,7 @@ namespace mrChampReport
                         FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
                             mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                     }
-                    if ((bool)((bool)(global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
+                    if (global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)
                     {
                         FHauteur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHauteurChamp), mrConstante.Units.mrConstante.cDefautHauteurChamp);
                         FLargeur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLargeurChamp), mrConstante.Units.mrConstante.cDefautLargeurChamp);
@@ -725,7 +725,7 @@ namespace mrChampReport
                     mrChampReport.TmrChampReport TempChampReport = this;
                     // The zone listing is off when the report has none, or when the key is present
                     // and false. It is on otherwise, including when the key is absent.
-                    if (((bool)(!(bool)(aHasZoneListing)) || (((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleHasZoneListing)) != -1) && ((bool)(!(bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasZoneListing), mrConstante.Units.mrConstante.cDefautHasZoneListing, false)))))))
+                    if (((!aHasZoneListing) || (((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleHasZoneListing)) != -1) && (!Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHasZoneListing), mrConstante.Units.mrConstante.cDefautHasZoneListing, false)))))
                     {
                         TempChampReport.FHasZoneListing = false;
                     }
@@ -736,13 +736,13 @@ namespace mrChampReport
                     // The zone name is read only when the key is present. For example, with a
                     // report-level zone listing and no key, FHasZoneListing is true and
                     // FNomZoneListing stays empty.
-                    if ((bool)((TempChampReport.FHasZoneListing) && ((bool)(((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleHasZoneListing)) != -1)))))
+                    if ((TempChampReport.FHasZoneListing) && ((TempStrList.IndexOfName(mrConstante.Units.mrConstante.cCleHasZoneListing)) != -1))
                     {
                         FNomZoneListing = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleNomZoneListing);
                     }
-                    if ((bool)((bool)(!(bool)(IsSymbole))))
+                    if (!IsSymbole)
                     {
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal), "") != 0)
                         {
                             (TempSousTotaLStringList).CommaText = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleSousTotal);
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aSomme)] = TempSousTotaLStringList.IndexOf("aSomme") != -1;
@@ -753,7 +753,7 @@ namespace mrChampReport
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aMinimum)] = TempSousTotaLStringList.IndexOf("aMinimum") != -1;
                             FSousTotalArray[(byte)(mrConstante.TAgregationType.aDefaut)] = TempSousTotaLStringList.IndexOf("aDefaut") != -1;
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0)
                         {
                             FAlerte1.IsActif = true;
                             FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
@@ -765,7 +765,7 @@ namespace mrChampReport
                             FAlerte1.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1OOoStyleName);
                             FAlerte1.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0)
                         {
                             FAlerte2.IsActif = true;
                             FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
@@ -777,7 +777,7 @@ namespace mrChampReport
                             FAlerte2.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2OOoStyleName);
                             FAlerte2.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0)
                         {
                             FAlerte3.IsActif = true;
                             FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur))));
@@ -791,13 +791,13 @@ namespace mrChampReport
                         }
                         // The include-total flag is read only when alert 1 is active. Otherwise it
                         // keeps its previous value.
-                        if ((bool)(FAlerte1.IsActif))
+                        if (FAlerte1.IsActif)
                         {
                             FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
                                 mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         }
                         FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
-                        if ((bool)((bool)(FIsAlerte2007)))
+                        if (FIsAlerte2007)
                         {
                             FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007))));
                             if ((byte)(FAlerte2007) < 13)
@@ -827,7 +827,7 @@ namespace mrChampReport
                         FSymbole1.ValeurNum2 = (FSymbole1).Valeur2;
                         FAlerte1.IsActif = true;
                         FAlerte1.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte1.Valeur1 = TempGuillemet + "J" + TempGuillemet;
@@ -847,7 +847,7 @@ namespace mrChampReport
                         FSymbole2.ValeurNum2 = (FSymbole2).Valeur2;
                         FAlerte2.IsActif = true;
                         FAlerte2.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte2.Valeur1 = TempGuillemet + "L" + TempGuillemet;
@@ -862,7 +862,7 @@ namespace mrChampReport
                         FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
                         FAlerte3.IsActif = true;
                         FAlerte3.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte3.Valeur1 = TempGuillemet + "K" + TempGuillemet;
@@ -884,11 +884,11 @@ namespace mrChampReport
                     // settled further down. When the slicer is enabled, the key replaces it, even
                     // with an empty value.
                     FNomSlicer = (mrConstante.Units.mrConstante.cDefautNomSlicer + FNom);
-                    if ((bool)((bool)(FIsAjouterSlicer)))
+                    if (FIsAjouterSlicer)
                     {
                         FNomSlicer = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleNomSlicer);
                     }
-                    if ((bool)((bool)(global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)))
+                    if (global::mrProjet.Units.mrProjet.QuelProduit == mrConstante.TProduitType.pPage)
                     {
                         FHauteur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleHauteurChamp), mrConstante.Units.mrConstante.cDefautHauteurChamp);
                         FLargeur = Elrevia.Vcl.Units.SysUtils.StrToIntDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLargeurChamp), mrConstante.Units.mrConstante.cDefautLargeurChamp);
@@ -898,13 +898,13 @@ namespace mrChampReport
                     Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation))));
                     // A cell field reads its coefficient, alerts and conditional format exactly as
                     // an indicator does, but it has no percentage or running-total settings.
-                    if ((bool)((bool)(!(bool)(IsSymbole))))
+                    if (!IsSymbole)
                     {
                         FCoefficient = Elrevia.Vcl.Units.SysUtils.FloatToStr(Elrevia.Vcl.Units.SysUtils.StrToFloatDef(
                             Elrevia.Vcl.Units.SysUtils.StringReplace((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleCoeff),
                          ".", global::mrMasque.Units.mrMasque.mrMasque_DecimalSeparator, (Elrevia.Vcl.TReplaceFlags)(1 << (int)(Elrevia.Vcl.TReplaceFlag.rfReplaceAll))),
                      (double)(1d)));
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur), "") != 0)
                         {
                             FAlerte1.IsActif = true;
                             FAlerte1.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1Operateur))));
@@ -916,7 +916,7 @@ namespace mrChampReport
                             FAlerte1.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA1OOoStyleName);
                             FAlerte1.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte1), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur), "") != 0)
                         {
                             FAlerte2.IsActif = true;
                             FAlerte2.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2Operateur))));
@@ -928,7 +928,7 @@ namespace mrChampReport
                             FAlerte2.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA2OOoStyleName);
                             FAlerte2.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte2), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0))
+                        if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur), "") != 0)
                         {
                             FAlerte3.IsActif = true;
                             FAlerte3.Operateur = (mrConstante.TOperateurAlerte)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TOperateurAlerte), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3Operateur))));
@@ -940,13 +940,13 @@ namespace mrChampReport
                             FAlerte3.OOoStyleName = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleA3OOoStyleName);
                             FAlerte3.IsAfficher = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherAlerte3), mrConstante.Units.mrConstante.cDefautIsAfficherAlerte, false);
                         }
-                        if ((bool)(FAlerte1.IsActif))
+                        if (FAlerte1.IsActif)
                         {
                             FIsAlerteInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerteInclureTotal),
                                 mrConstante.Units.mrConstante.cDefautIsInclureTotalCompatibilite, false);
                         }
                         FIsAlerte2007 = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAlerte2007), mrConstante.Units.mrConstante.cDefautIsAlerte2007, false);
-                        if ((bool)((bool)(FIsAlerte2007)))
+                        if (FIsAlerte2007)
                         {
                             FAlerte2007 = (mrConstante.TAlerte2007Type)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAlerte2007Type), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAlerte2007))));
                             if ((byte)(FAlerte2007) < 13)
@@ -975,7 +975,7 @@ namespace mrChampReport
                         FSymbole1.ValeurNum2 = (FSymbole1).Valeur2;
                         FAlerte1.IsActif = true;
                         FAlerte1.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte1.Valeur1 = TempGuillemet + "J" + TempGuillemet;
@@ -995,7 +995,7 @@ namespace mrChampReport
                         FSymbole2.ValeurNum2 = (FSymbole2).Valeur2;
                         FAlerte2.IsActif = true;
                         FAlerte2.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte2.Valeur1 = TempGuillemet + "L" + TempGuillemet;
@@ -1010,7 +1010,7 @@ namespace mrChampReport
                         FAlerte2.Format.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleA2Format));
                         FAlerte3.IsActif = true;
                         FAlerte3.Operateur = mrConstante.TOperateurAlerte.opaEgalA;
-                        switch ((mrConstante.TSymbole)(FSymbole))
+                        switch (FSymbole)
                         {
                             case mrConstante.TSymbole.sSmiley:
                                 FAlerte3.Valeur1 = TempGuillemet + "K" + TempGuillemet;
@@ -1029,14 +1029,14 @@ namespace mrChampReport
                     break;
                 case mrConstante.TFonctionType.fCondition:
                     // A condition keeps its previous aggregation unless the comment names one.
-                    if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation), "") != 0))
+                    if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation), "") != 0)
                     {
                         Agregation = (mrConstante.TAgregationType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TAgregationType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAgregation))));
                     }
                     break;
                 case mrConstante.TFonctionType.fRupture:
                     FTri = (mrConstante.TTriType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TTriType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTri))));
-                    switch ((mrConstante.TTriType)(FTri))
+                    switch (FTri)
                     {
                         case mrConstante.TTriType.tCroissant:
                         case mrConstante.TTriType.tDecroissant:
@@ -1046,13 +1046,13 @@ namespace mrChampReport
                             break;
                     }
                     FTypeRupture = (mrConstante.TRuptureType)((byte)(Elrevia.Vcl.Units.TypInfo.GetEnumValue(typeof(mrConstante.TRuptureType), (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleType))));
-                    switch ((mrConstante.TTriType)(FTri))
+                    switch (FTri)
                     {
                         case mrConstante.TTriType.tFixeSansAjout:
                         case mrConstante.TTriType.tFixeAjoutDebut:
                         case mrConstante.TTriType.tFixeAjoutFin:
                             FIsFixerSurZone = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFixerSurZone), mrConstante.Units.mrConstante.cDefautIsFixerSurZone, false);
-                            if ((bool)(FIsFixerSurZone))
+                            if (FIsFixerSurZone)
                             {
                                 FFixerSurZoneNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFixerSurZoneNom);
                             }
@@ -1061,7 +1061,7 @@ namespace mrChampReport
                                 FFixerSurZoneNom = "";
                                 (FValeurFixer).CommaText = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFixer);
                             }
-                            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0))
+                            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew), "") != 0)
                             {
                                 FIsAfficherElementSansValeur = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficheElementSansValeurNew),
                                     false, false);
@@ -1084,10 +1084,10 @@ namespace mrChampReport
             // With no key, the label is dynamic exactly when a source exists and its name equals
             // FNom. For example, a source named "Ville" and FNom "Ville" gives true; FNom "City"
             // gives false.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsLibelleDynamique), "") == 0))
+            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsLibelleDynamique), "") == 0)
             {
                 mrChampReport.TmrChampReport TempChampReport = this;
-                if (((bool)((object)(mrChampSource) == null) || ((bool)(Elrevia.Delphi.Units.System.CompareString(mrChampSource.Nom, FNom) != 0))))
+                if (((mrChampSource == null) || (Elrevia.Delphi.Units.System.CompareString(mrChampSource.Nom, FNom) != 0)))
                 {
                     TempChampReport.FIsLibelleDynamique = false;
                 }
@@ -1103,20 +1103,20 @@ namespace mrChampReport
             // A dynamic label takes both the name and the translations from the source. Otherwise
             // the name is read again, from the label key only, with no fallback to the name key.
             // The translations then stay as they are unless the comment carries some.
-            if ((object)(mrChampSource) != null && ((bool)(FIsLibelleDynamique)))
+            if (mrChampSource != null && FIsLibelleDynamique)
             {
                 SetNomEtTraduction(mrChampSource.NomEtTraduction);
             }
             else
             {
                 FNom = (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleLibelle);
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTraduction), "") != 0))
+                if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTraduction), "") != 0)
                 {
                     SetmrTraductionListCommaText((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleTraduction)
                         );
                 }
             }
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherZero), "") == 0))
+            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsAfficherZero), "") == 0)
             {
                 // With no key, the field-specific default is used. The parse below falls back to
                 // the same default when the value is not a boolean.
@@ -1129,16 +1129,16 @@ namespace mrChampReport
             // This must come after the calculation type is set, because the generated SQL depends
             // on it. It replaces any formula loaded earlier. When the key is absent, an existing
             // assistant is released and cleared.
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAssistantTransfo), "") != 0))
+            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleAssistantTransfo), "") != 0)
             {
-                if ((object)(FmrAssistantTransfo) == null)
+                if (FmrAssistantTransfo == null)
                 {
                     FmrAssistantTransfo = new mrAssistantTransfo.TmrAssistantTransfo();
                 }
                 FmrAssistantTransfo.ChargerViaCommentaire(TempStrList.get_Values(mrConstante.Units.mrConstante.cCleAssistantTransfo));
                 FTexteFormule = FmrAssistantTransfo.SQL(FCalculType, global::mrFormatCellule.Units.mrFormatCellule.QuelTableur());
             }
-            else if ((object)(FmrAssistantTransfo) != null)
+            else if (FmrAssistantTransfo != null)
             {
                 FmrAssistantTransfo.Liberer();
                 FmrAssistantTransfo = null;
@@ -1146,13 +1146,13 @@ namespace mrChampReport
             // The flag is reset before reading, so it reverts to the default when no cell format
             // is saved.
             FIsFormatInclureTotal = mrConstante.Units.mrConstante.cDefautIsFormatInclureTotal;
-            if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFormatCellule), "") != 0))
+            if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleFormatCellule), "") != 0)
             {
                 // The cell format is marked active only when a format key is present. Otherwise
                 // IsActif is left unchanged.
                 FmrFormatCellule.IsActif = true;
                 FmrFormatCellule.ChargerViaCommentaire(aTableur, TempStrList.get_Values(mrConstante.Units.mrConstante.cCleFormatCellule));
-                if ((bool)(Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal), "") != 0))
+                if (Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal), "") != 0)
                 {
                     FIsFormatInclureTotal = Elrevia.Vcl.Units.SysUtils.StrToBoolDef((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsFormatInclureTotal),
                         mrConstante.Units.mrConstante.cDefautIsFormatInclureTotal, false);
@@ -1160,7 +1160,7 @@ namespace mrChampReport
             }
             // The symbol fonts are set after the cell format has been loaded, so they override any
             // font name that came from the saved format.
-            if ((bool)(FIsSymbole))
+            if (FIsSymbole)
             {
                 switch (FSymbole)
                 {

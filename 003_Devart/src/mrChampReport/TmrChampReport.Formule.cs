@@ -39,17 +39,17 @@ namespace mrChampReport
                     vDocumentation.DelimBoolG = "\"";
                     vDocumentation.DelimBoolD = "\"";
                 }
-                else if (((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion() != null)
+                else if (((this.Owner) as mrReport.TmrReport).GetConnexion() != null)
                 {
                     // Symbol builder nchap-1654
-                    vDocumentation.DelimTexteG = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimTexteG;
-                    vDocumentation.DelimTexteD = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimTexteD;
-                    vDocumentation.DelimDateG = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimDateG;
-                    vDocumentation.DelimDateD = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimDateD;
-                    vDocumentation.DelimNumG = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimNumG;
-                    vDocumentation.DelimNumD = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimNumD;
-                    vDocumentation.DelimBoolG = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimBoolG;
-                    vDocumentation.DelimBoolD = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimBoolD;
+                    vDocumentation.DelimTexteG = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimTexteG;
+                    vDocumentation.DelimTexteD = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimTexteD;
+                    vDocumentation.DelimDateG = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimDateG;
+                    vDocumentation.DelimDateD = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimDateD;
+                    vDocumentation.DelimNumG = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimNumG;
+                    vDocumentation.DelimNumD = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimNumD;
+                    vDocumentation.DelimBoolG = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimBoolG;
+                    vDocumentation.DelimBoolD = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimBoolD;
                 }
                 // An internal symbol calculation stores only a delimited "_" and builds no
                 // condition. If neither branch above set the delimiters, they are null and
@@ -236,7 +236,7 @@ namespace mrChampReport
             int vPos = 0;
             int vLastCroch;
             string vEnteteCode = "";
-            vDocumentation.Report = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport)));
+            vDocumentation.Report = ((this.Owner) as mrReport.TmrReport);
 
             // A field that is not calculated delegates to a source, in this order: the direct
             // source while loading, then the source's own source, then a database source. Any
@@ -352,16 +352,16 @@ namespace mrChampReport
                         // The cell receives the bare "=formula" before it is wrapped as a literal
                         // for the connection.
                         SetValeurTexte("=" + vEnteteCode);
-                        if(((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion() != null)
+                        if(((this.Owner) as mrReport.TmrReport).GetConnexion() != null)
                         {
-                            if( ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimTexteG == "\"")
+                            if( ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimTexteG == "\"")
                             {
                                 // Inside a text literal delimited by a double quote, each double
                                 // quote in the formula is doubled so the literal stays closed only
                                 // at the end.
                                 vEnteteCode = SysUtils.StringReplace(vEnteteCode, "\"", "\"\"", TReplaceFlags.rfReplaceAll);
                             }
-                            vEnteteCode = ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimTexteG + "=" + vEnteteCode + ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion().SyntaxeSQL.DelimTexteD;
+                            vEnteteCode = ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimTexteG + "=" + vEnteteCode + ((this.Owner) as mrReport.TmrReport).GetConnexion().SyntaxeSQL.DelimTexteD;
                         }
                         else
                         {
@@ -396,7 +396,7 @@ namespace mrChampReport
             // throws for an internal or spreadsheet source and otherwise asks the source.
             if (IsCalcule(false) == false)
             {
-                if (((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).mrModele.IsChargement)
+                if (((this.Owner) as mrReport.TmrReport).mrModele.IsChargement)
                 {
                     return mrChampSource.IsFormuleSQLCalculed();
                 }
@@ -585,9 +585,9 @@ namespace mrChampReport
             if (IsCalculeAvecZone() == true)
             {
                 if (FIsSymbole == true)
-                    vFormuleInfo = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, true, GetTypeChampRetour());
+                    vFormuleInfo = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, ((this.Owner) as mrReport.TmrReport).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, true, GetTypeChampRetour());
                 else
-                    vFormuleInfo = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, ((mrReport.TmrReport)(((this.Owner) as mrReport.TmrReport))).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, false, mrConstante.TChampType.ftmrTexte);
+                    vFormuleInfo = ClassRemplacerZoneParValeur(TObjectHelper.ClassType(this) as TmrChampReport.ChampReportClass, ((this.Owner) as mrReport.TmrReport).GetConnexion(), GetTexteFormule(), FValeurZoneList, FCalculType, false, false, mrConstante.TChampType.ftmrTexte);
             }
             else
             {

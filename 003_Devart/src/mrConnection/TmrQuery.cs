@@ -50,13 +50,13 @@ namespace mrConnection {
                     // seconds is 30 / 86400 ≈ 0.000347.
                     while (((TmrStatutQuery.sEnCours == v_Thread.Statut) 
                                 && ((!(aIsGererTimeOut)) 
-                                || (((TDateTime)((v_Tempo2 - v_Tempo1))) <= aTimeOut))));
+                                || ((v_Tempo2 - v_Tempo1) <= aTimeOut))));
                     v_Resultat = true;
                     // The same elapsed value that ended the loop is tested here. The thread is
                     // marked sAnnule before the timeout message is raised, and the finally block
                     // still frees it.
                     if ((aIsGererTimeOut 
-                                && (((TDateTime)((v_Tempo2 - v_Tempo1))) > aTimeOut))) {
+                                && ((v_Tempo2 - v_Tempo1) > aTimeOut))) {
                         v_Thread.Statut = TmrStatutQuery.sAnnule;
                         throw new Exception(mrResourceString.rs_DelaiDepasse);
                     }

@@ -633,7 +633,7 @@ namespace mrFiltreReport
 						// Valeur1 = LeftStr(s, 2) = "10" and Valeur2 = RightStr(s, 6 - 3 - 1) =
 						// "20". Line breaks are removed from Valeur2 only.
 						aFiltreCrochetReport.Valeur1.Text = StrUtils.LeftStr(aStringList[j], Elrevia.Delphi.Units.System.Pos("..", aStringList[j]) - 1);
-						aFiltreCrochetReport.Valeur2 = SysUtils.StringReplace(StrUtils.RightStr(aStringList[j], ((string)(aStringList[j])).Length - Elrevia.Delphi.Units.System.Pos("..", aStringList[j]) - 1), "\r\n", "", (TReplaceFlags)(1 << (int)TReplaceFlag.rfReplaceAll));
+						aFiltreCrochetReport.Valeur2 = SysUtils.StringReplace(StrUtils.RightStr(aStringList[j], aStringList[j].Length - Elrevia.Delphi.Units.System.Pos("..", aStringList[j]) - 1), "\r\n", "", (TReplaceFlags)(1 << (int)TReplaceFlag.rfReplaceAll));
 					}
 					j++;
 				}

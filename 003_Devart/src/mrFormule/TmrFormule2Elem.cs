@@ -566,7 +566,7 @@ namespace mrFormule
                         // 4) scales to 9999.5, then 10000.5, then 10000, giving 4 and not 3.9999.
                         // The cast to long truncates toward zero, so TruncTo(-2.567; 2) gives -2 +
                         // (-56 / 100) = -2.56.
-                        __Result = Elrevia.Delphi.Units.System.Int(FElement1.ResultatNumerique(aNoLigne)) + ((double)((long)(Elrevia.Delphi.Units.System.Frac(FElement1.ResultatNumerique(aNoLigne)) * 1.0001 * Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatNumerique(aNoLigne))))) / Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatNumerique(aNoLigne));
+                        __Result = Elrevia.Delphi.Units.System.Int(FElement1.ResultatNumerique(aNoLigne)) + ((long)(Elrevia.Delphi.Units.System.Frac(FElement1.ResultatNumerique(aNoLigne)) * 1.0001 * Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatNumerique(aNoLigne)))) / Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatNumerique(aNoLigne));
                         break;
 
                     case mrFormule.TmrTypeFormule.mrWeekSpan: 
@@ -710,7 +710,7 @@ namespace mrFormule
                     case mrFormule.TmrTypeFormule.mrTruncTo: 
                         // Same computation as the current-record TruncTo, including the 1.0001
                         // factor, but fed from the previous record. Both must change together.
-                        __Result = Elrevia.Delphi.Units.System.Int(FElement1.ResultatPrecedentNumerique(aNoLigne)) + ((double)((long)(Elrevia.Delphi.Units.System.Frac(FElement1.ResultatPrecedentNumerique(aNoLigne)) * 1.0001 * Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatPrecedentNumerique(aNoLigne))))) / Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatPrecedentNumerique(aNoLigne));
+                        __Result = Elrevia.Delphi.Units.System.Int(FElement1.ResultatPrecedentNumerique(aNoLigne)) + ((long)(Elrevia.Delphi.Units.System.Frac(FElement1.ResultatPrecedentNumerique(aNoLigne)) * 1.0001 * Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatPrecedentNumerique(aNoLigne)))) / Elrevia.Vcl.Units.Math.Power(10, FElement2.ResultatPrecedentNumerique(aNoLigne));
                         break;
 
                     case mrFormule.TmrTypeFormule.mrWeekSpan: 

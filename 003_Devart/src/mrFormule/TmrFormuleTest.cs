@@ -320,22 +320,22 @@ namespace mrFormule
 					switch (FOperateur)
 					{
 						case TOperateurType.oEgal:
-							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) == (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) == 0);
 							break;
 						case TOperateurType.oSuperieur:
-							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) > (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) > 0);
 							break;
 						case TOperateurType.oInferieur:
-							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) < (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) < 0);
 							break;
 						case TOperateurType.oSuperieurEgal:
-							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) >= (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) >= 0);
 							break;
 						case TOperateurType.oInferieurEgal:
-							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) <= (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) <= 0);
 							break;
 						case TOperateurType.oDifferent:
-							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) != (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatTexte(aNoLigne), FElement2.ResultatTexte(aNoLigne)) != 0);
 							break;
 						default:
 							throw new System.Exception(mrResourceString.Units.mrResourceString.rs_CasNonPrevu);
@@ -464,22 +464,22 @@ namespace mrFormule
 					switch (FOperateur)
 					{
 						case TOperateurType.oEgal:
-							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) == (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) == 0);
 							break;
 						case TOperateurType.oSuperieur:
-							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) > (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) > 0);
 							break;
 						case TOperateurType.oInferieur:
-							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) < (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) < 0);
 							break;
 						case TOperateurType.oSuperieurEgal:
-							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) >= (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) >= 0);
 							break;
 						case TOperateurType.oInferieurEgal:
-							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) <= (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) <= 0);
 							break;
 						case TOperateurType.oDifferent:
-							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) != (int)(0));
+							Result = (ComparerTexte(FElement1.ResultatPrecedentTexte(aNoLigne), FElement2.ResultatPrecedentTexte(aNoLigne)) != 0);
 							break;
 						default:
 							throw new System.Exception(mrResourceString.Units.mrResourceString.rs_CasNonPrevu);

@@ -158,7 +158,7 @@ namespace mrLogin
 			if ((byte)(mrProjet.Units.mrProjet.QuelProduit) >= 4 && (byte)(mrProjet.Units.mrProjet.QuelProduit) < 6)
 			{
 				vRegistry = mrProjet.TmrProjet.ClassOuvrirRegistreConnexion(mrProjet.TmrProjet.ProjetFactoryBase.SharedPrototype, true, (uint)0);
-				if ((object)(vRegistry) != null)
+				if (vRegistry != null)
 				{
 					try
 					{

@@ -53,7 +53,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   public TmrModeleAutorise(System.ComponentModel.Component aOwner)
     : base()
   {
-    Elrevia.Vcl.TComponentHelper.Create(((System.ComponentModel.Component)(this)), aOwner);
+    Elrevia.Vcl.TComponentHelper.Create(this, aOwner);
     FmrChampInterditList = new TmrChampBIList();
   }
   
@@ -121,7 +121,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   /// </summary>
   public void Liberer()
   {
-    ((TmrUtilisateur)(Elrevia.Vcl.TComponentHelper.get_Owner(((System.ComponentModel.Component)(this))))).mrModeleAutoriseList.Remove(this);
+    ((TmrUtilisateur)(Elrevia.Vcl.TComponentHelper.get_Owner(this))).mrModeleAutoriseList.Remove(this);
     this.Free();
   }
   
@@ -142,7 +142,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
     this.FNomArbreModele = Elrevia.Vcl.OleVariantHelper.op_Implicit(aXMLNode[mrConstante.Units.mrConstante.cCleModele]);
     int _loc4;
     int _loc5;
-    TmrProjet _loc1 = ((TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(((System.ComponentModel.Component)(this))))));
+    TmrProjet _loc1 = ((TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(Elrevia.Vcl.TComponentHelper.get_Owner(this))));
     if (!aIsJusteLesNoms)
     {
       // Cleared before the search so that a folder name with no match leaves null rather than the
@@ -308,14 +308,14 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   [return: Elrevia.Vcl.TComponentName]
   protected internal string GetName()
   {
-    string _result = Elrevia.Vcl.TComponentHelper.GetName(((System.ComponentModel.Component)(this)));
+    string _result = Elrevia.Vcl.TComponentHelper.GetName(this);
     return _result;
   }
   
   protected internal virtual void SetName([System.Runtime.InteropServices.In][Elrevia.Vcl.TComponentName]
   string NewName)
   {
-    Elrevia.Vcl.TComponentHelper.SetName(((System.ComponentModel.Component)(this)), NewName);
+    Elrevia.Vcl.TComponentHelper.SetName(this, NewName);
   }
   
   void IComponentHost.SetName(string NewName)
@@ -325,14 +325,14 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   public bool stored_Name()
   {
-    bool _result = Elrevia.Vcl.TComponentHelper.stored_Name(((System.ComponentModel.Component)(this)));
+    bool _result = Elrevia.Vcl.TComponentHelper.stored_Name(this);
     return _result;
   }
   
   [return: Elrevia.Vcl.VariantAttribute]
   protected internal object GetTag()
   {
-    object _result = Elrevia.Vcl.TComponentHelper.GetTag(((System.ComponentModel.Component)(this)));
+    object _result = Elrevia.Vcl.TComponentHelper.GetTag(this);
     return _result;
   }
   
@@ -358,18 +358,18 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   protected internal void SetTag([Elrevia.Vcl.VariantAttribute]
   object Value)
   {
-    Elrevia.Vcl.TComponentHelper.SetTag(((System.ComponentModel.Component)(this)), Value);
+    Elrevia.Vcl.TComponentHelper.SetTag(this, Value);
   }
   
   protected internal void ChangeName([System.Runtime.InteropServices.In][Elrevia.Vcl.TComponentName]
   string NewName)
   {
-    Elrevia.Vcl.TComponentHelper.ChangeName(((System.ComponentModel.Component)(this)), NewName);
+    Elrevia.Vcl.TComponentHelper.ChangeName(this, NewName);
   }
   
   protected internal virtual void DefineProperties(TFiler Filer)
   {
-    Elrevia.Vcl.TComponentHelper.DefineProperties(((System.ComponentModel.Component)(this)), Filer);
+    Elrevia.Vcl.TComponentHelper.DefineProperties(this, Filer);
   }
   
   void IPersistentObject.DefineProperties(TFiler Filer)
@@ -379,7 +379,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root)
   {
-    Elrevia.Vcl.TComponentHelper.GetChildren(((System.ComponentModel.Component)(this)), Proc, Root);
+    Elrevia.Vcl.TComponentHelper.GetChildren(this, Proc, Root);
   }
   
   void IComponentHost.GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root)
@@ -389,7 +389,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual System.ComponentModel.Component GetChildOwner()
   {
-    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.GetChildOwner(((System.ComponentModel.Component)(this)));
+    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.GetChildOwner(this);
     return _result;
   }
   
@@ -401,7 +401,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual System.ComponentModel.Component GetChildParent()
   {
-    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.GetChildParent(((System.ComponentModel.Component)(this)));
+    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.GetChildParent(this);
     return _result;
   }
   
@@ -413,7 +413,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual System.MarshalByRefObject GetOwner()
   {
-    System.MarshalByRefObject _result = Elrevia.Vcl.TComponentHelper.GetOwner(((System.ComponentModel.Component)(this)));
+    System.MarshalByRefObject _result = Elrevia.Vcl.TComponentHelper.GetOwner(this);
     return _result;
   }
   
@@ -425,18 +425,18 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal TComponentSite GetSiteObject()
   {
-    TComponentSite _result = Elrevia.Vcl.TComponentHelper.GetSiteObject(((System.ComponentModel.Component)(this)));
+    TComponentSite _result = Elrevia.Vcl.TComponentHelper.GetSiteObject(this);
     return _result;
   }
   
   protected internal void HandleDisposed(object Sender, System.EventArgs Args)
   {
-    Elrevia.Vcl.TComponentHelper.HandleDisposed(((System.ComponentModel.Component)(this)), Sender, Args);
+    Elrevia.Vcl.TComponentHelper.HandleDisposed(this, Sender, Args);
   }
   
   protected internal virtual void Loaded()
   {
-    Elrevia.Vcl.TComponentHelper.Loaded(((System.ComponentModel.Component)(this)));
+    Elrevia.Vcl.TComponentHelper.Loaded(this);
   }
   
   void IComponentHost.Loaded()
@@ -446,7 +446,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void Notification(System.ComponentModel.Component AComponent, TOperation Operation)
   {
-    Elrevia.Vcl.TComponentHelper.Notification(((System.ComponentModel.Component)(this)), AComponent, Operation);
+    Elrevia.Vcl.TComponentHelper.Notification(this, AComponent, Operation);
   }
   
   void IComponentHost.Notification(System.ComponentModel.Component AComponent, TOperation Operation)
@@ -456,7 +456,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void PaletteCreated()
   {
-    Elrevia.Vcl.TComponentHelper.PaletteCreated(((System.ComponentModel.Component)(this)));
+    Elrevia.Vcl.TComponentHelper.PaletteCreated(this);
   }
   
   void IComponentHost.PaletteCreated()
@@ -466,7 +466,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void ReadState(TReader Reader)
   {
-    Elrevia.Vcl.TComponentHelper.ReadState(((System.ComponentModel.Component)(this)), Reader);
+    Elrevia.Vcl.TComponentHelper.ReadState(this, Reader);
   }
   
   void IComponentHost.ReadState(TReader Reader)
@@ -476,28 +476,28 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal void SetAncestor(bool Value)
   {
-    Elrevia.Vcl.TComponentHelper.SetAncestor(((System.ComponentModel.Component)(this)), Value);
+    Elrevia.Vcl.TComponentHelper.SetAncestor(this, Value);
   }
   
   protected internal void SetDesigning(bool Value, [System.Runtime.InteropServices.DefaultParameterValue(true)]
   bool SetChildren)
   {
-    Elrevia.Vcl.TComponentHelper.SetDesigning(((System.ComponentModel.Component)(this)), Value, SetChildren);
+    Elrevia.Vcl.TComponentHelper.SetDesigning(this, Value, SetChildren);
   }
   
   protected internal void SetInline(bool Value)
   {
-    Elrevia.Vcl.TComponentHelper.SetInline(((System.ComponentModel.Component)(this)), Value);
+    Elrevia.Vcl.TComponentHelper.SetInline(this, Value);
   }
   
   protected internal void SetDesignInstance(bool Value)
   {
-    Elrevia.Vcl.TComponentHelper.SetDesignInstance(((System.ComponentModel.Component)(this)), Value);
+    Elrevia.Vcl.TComponentHelper.SetDesignInstance(this, Value);
   }
   
   protected internal virtual void SetChildOrder(System.ComponentModel.Component Child, int Order)
   {
-    Elrevia.Vcl.TComponentHelper.SetChildOrder(((System.ComponentModel.Component)(this)), Child, Order);
+    Elrevia.Vcl.TComponentHelper.SetChildOrder(this, Child, Order);
   }
   
   void IComponentHost.SetChildOrder(System.ComponentModel.Component Child, int Order)
@@ -507,7 +507,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void Updating()
   {
-    Elrevia.Vcl.TComponentHelper.Updating(((System.ComponentModel.Component)(this)));
+    Elrevia.Vcl.TComponentHelper.Updating(this);
   }
   
   void IComponentHost.Updating()
@@ -517,7 +517,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void Updated()
   {
-    Elrevia.Vcl.TComponentHelper.Updated(((System.ComponentModel.Component)(this)));
+    Elrevia.Vcl.TComponentHelper.Updated(this);
   }
   
   void IComponentHost.Updated()
@@ -529,7 +529,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   string CurName, [System.Runtime.InteropServices.In]
   string NewName)
   {
-    Elrevia.Vcl.TComponentHelper.ValidateRename(((System.ComponentModel.Component)(this)), AComponent, CurName, NewName);
+    Elrevia.Vcl.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
   }
   
   void IComponentHost.ValidateRename(System.ComponentModel.Component AComponent, string CurName, string NewName)
@@ -539,7 +539,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void ValidateContainer(System.ComponentModel.Component AComponent)
   {
-    Elrevia.Vcl.TComponentHelper.ValidateContainer(((System.ComponentModel.Component)(this)), AComponent);
+    Elrevia.Vcl.TComponentHelper.ValidateContainer(this, AComponent);
   }
   
   void IComponentHost.ValidateContainer(System.ComponentModel.Component AComponent)
@@ -549,7 +549,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void ValidateInsert(System.ComponentModel.Component AComponent)
   {
-    Elrevia.Vcl.TComponentHelper.ValidateInsert(((System.ComponentModel.Component)(this)), AComponent);
+    Elrevia.Vcl.TComponentHelper.ValidateInsert(this, AComponent);
   }
   
   void IComponentHost.ValidateInsert(System.ComponentModel.Component AComponent)
@@ -559,7 +559,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void WriteState(TWriter Writer)
   {
-    Elrevia.Vcl.TComponentHelper.WriteState(((System.ComponentModel.Component)(this)), Writer);
+    Elrevia.Vcl.TComponentHelper.WriteState(this, Writer);
   }
   
   void IComponentHost.WriteState(TWriter Writer)
@@ -569,98 +569,98 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   public void DestroyComponents()
   {
-    Elrevia.Vcl.TComponentHelper.DestroyComponents(((System.ComponentModel.Component)(this)));
+    Elrevia.Vcl.TComponentHelper.DestroyComponents(this);
   }
   
   public void Destroying()
   {
-    Elrevia.Vcl.TComponentHelper.Destroying(((System.ComponentModel.Component)(this)));
+    Elrevia.Vcl.TComponentHelper.Destroying(this);
   }
   
   public virtual bool ExecuteAction(TBasicAction Action)
   {
-    bool _result = Elrevia.Vcl.TComponentHelper.ExecuteAction(((System.ComponentModel.Component)(this)), Action);
+    bool _result = Elrevia.Vcl.TComponentHelper.ExecuteAction(this, Action);
     return _result;
   }
   
   public System.ComponentModel.Component FindComponent([System.Runtime.InteropServices.In]
   string AName)
   {
-    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.FindComponent(((System.ComponentModel.Component)(this)), AName);
+    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.FindComponent(this, AName);
     return _result;
   }
   
   public void FreeNotification(System.ComponentModel.Component AComponent)
   {
-    Elrevia.Vcl.TComponentHelper.FreeNotification(((System.ComponentModel.Component)(this)), AComponent);
+    Elrevia.Vcl.TComponentHelper.FreeNotification(this, AComponent);
   }
   
   public void RemoveFreeNotification(System.ComponentModel.Component AComponent)
   {
-    Elrevia.Vcl.TComponentHelper.RemoveFreeNotification(((System.ComponentModel.Component)(this)), AComponent);
+    Elrevia.Vcl.TComponentHelper.RemoveFreeNotification(this, AComponent);
   }
   
   public TComponentEnumerator GetEnumerator()
   {
-    TComponentEnumerator _result = Elrevia.Vcl.TComponentHelper.GetEnumerator(((System.ComponentModel.Component)(this)));
+    TComponentEnumerator _result = Elrevia.Vcl.TComponentHelper.GetEnumerator(this);
     return _result;
   }
   
   public virtual System.ComponentModel.Component GetParentComponent()
   {
-    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.GetParentComponent(((System.ComponentModel.Component)(this)));
+    System.ComponentModel.Component _result = Elrevia.Vcl.TComponentHelper.GetParentComponent(this);
     return _result;
   }
   
   public virtual string GetNamePath()
   {
-    string _result = Elrevia.Vcl.TComponentHelper.GetNamePath(((System.ComponentModel.Component)(this)));
+    string _result = Elrevia.Vcl.TComponentHelper.GetNamePath(this);
     return _result;
   }
   
   public virtual bool HasParent()
   {
-    bool _result = Elrevia.Vcl.TComponentHelper.HasParent(((System.ComponentModel.Component)(this)));
+    bool _result = Elrevia.Vcl.TComponentHelper.HasParent(this);
     return _result;
   }
   
   public void InsertComponent(System.ComponentModel.Component AComponent)
   {
-    Elrevia.Vcl.TComponentHelper.InsertComponent(((System.ComponentModel.Component)(this)), AComponent);
+    Elrevia.Vcl.TComponentHelper.InsertComponent(this, AComponent);
   }
   
   public void RemoveComponent(System.ComponentModel.Component AComponent)
   {
-    Elrevia.Vcl.TComponentHelper.RemoveComponent(((System.ComponentModel.Component)(this)), AComponent);
+    Elrevia.Vcl.TComponentHelper.RemoveComponent(this, AComponent);
   }
   
   public virtual void SetParentComponent(System.ComponentModel.Component Value)
   {
-    Elrevia.Vcl.TComponentHelper.SetParentComponent(((System.ComponentModel.Component)(this)), Value);
+    Elrevia.Vcl.TComponentHelper.SetParentComponent(this, Value);
   }
   
   public void SetSubComponent(bool IsSubComponent)
   {
-    Elrevia.Vcl.TComponentHelper.SetSubComponent(((System.ComponentModel.Component)(this)), IsSubComponent);
+    Elrevia.Vcl.TComponentHelper.SetSubComponent(this, IsSubComponent);
   }
   
   public virtual bool UpdateAction(TBasicAction Action)
   {
-    bool _result = Elrevia.Vcl.TComponentHelper.UpdateAction(((System.ComponentModel.Component)(this)), Action);
+    bool _result = Elrevia.Vcl.TComponentHelper.UpdateAction(this, Action);
     return _result;
   }
   
   public bool IsImplementorOf([System.Runtime.InteropServices.In]
   object I)
   {
-    bool _result = Elrevia.Vcl.TComponentHelper.IsImplementorOf(((System.ComponentModel.Component)(this)), I);
+    bool _result = Elrevia.Vcl.TComponentHelper.IsImplementorOf(this, I);
     return _result;
   }
   
   public bool ReferenceInterface([System.Runtime.InteropServices.In]
   object I, TOperation Operation)
   {
-    bool _result = Elrevia.Vcl.TComponentHelper.ReferenceInterface(((System.ComponentModel.Component)(this)), I, Operation);
+    bool _result = Elrevia.Vcl.TComponentHelper.ReferenceInterface(this, I, Operation);
     return _result;
   }
   
@@ -677,7 +677,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   protected internal virtual void AssignTo(System.MarshalByRefObject Dest)
   {
-    Elrevia.Vcl.TPersistentHelper.AssignTo(((System.MarshalByRefObject)(this)), Dest);
+    Elrevia.Vcl.TPersistentHelper.AssignTo(this, Dest);
   }
   
   void IPersistentObject.AssignTo(System.MarshalByRefObject Dest)
@@ -687,12 +687,12 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
   
   public virtual void Assign(System.MarshalByRefObject Source)
   {
-    Elrevia.Vcl.TPersistentHelper.Assign(((System.MarshalByRefObject)(this)), Source);
+    Elrevia.Vcl.TPersistentHelper.Assign(this, Source);
   }
   
   public virtual IDesignerNotify GetRootDesigner()
   {
-    IDesignerNotify _result = Elrevia.Vcl.TPersistentHelper.GetRootDesigner(((System.MarshalByRefObject)(this)));
+    IDesignerNotify _result = Elrevia.Vcl.TPersistentHelper.GetRootDesigner(this);
     return _result;
   }
   
@@ -828,7 +828,7 @@ public partial class TmrModeleAutorise : System.ComponentModel.Component, System
     string ClassID, [System.Runtime.InteropServices.In]
     string ProgID)
     {
-      Elrevia.Vcl.TComponentHelper.UpdateRegistry(((Elrevia.Delphi.ClassReference)(this)), Register, ClassID, ProgID);
+      Elrevia.Vcl.TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
     }
     
     /// <summary>

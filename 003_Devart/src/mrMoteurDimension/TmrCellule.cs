@@ -61,7 +61,7 @@ namespace mrMoteurDimension
                     // The owner of the owner of aChamp must be a TmrProjetWeb. Any other owner
                     // makes the cast throw. When aChamp is given it takes priority over
                     // aEnregistrement for choosing the converting project.
-                    FValeur = ((TmrProjetWeb)((object)(TComponentHelper.get_Owner(TComponentHelper.get_Owner(((System.ComponentModel.Component)(aChamp))))))).ConvertirToCultureNavigateur(aValeur, aChampType);
+                    FValeur = ((TmrProjetWeb)((object)(TComponentHelper.get_Owner(TComponentHelper.get_Owner(aChamp))))).ConvertirToCultureNavigateur(aValeur, aChampType);
                 }
                 else
                 {
@@ -70,7 +70,7 @@ namespace mrMoteurDimension
                         // aEnregistrement.FReport must be non-null, and its owner must be a
                         // TmrProjetWeb, or this line throws. This path is used only when no field
                         // was passed.
-                        FValeur = ((TmrProjetWeb)((object)(TComponentHelper.get_Owner(((System.ComponentModel.Component)(aEnregistrement.FReport)))))).ConvertirToCultureNavigateur(aValeur, aChampType);
+                        FValeur = ((TmrProjetWeb)((object)(TComponentHelper.get_Owner(aEnregistrement.FReport)))).ConvertirToCultureNavigateur(aValeur, aChampType);
                     }
                     else
                     {
@@ -295,14 +295,14 @@ namespace mrMoteurDimension
         [TMethodAttribute(4)]
         public static string ClassName(CellClassRef Self)
         {
-            string Result = TObjectHelper.ClassName(((ClassReference)(Self)));
+            string Result = TObjectHelper.ClassName(Self);
             return Result;
         }
         
         [TMethodAttribute(4)]
         public static bool ClassNameIs(CellClassRef Self, [In] string Name)
         {
-            bool Result = TObjectHelper.ClassNameIs(((ClassReference)(Self)), Name);
+            bool Result = TObjectHelper.ClassNameIs(Self, Name);
             return Result;
         }
         
@@ -310,35 +310,35 @@ namespace mrMoteurDimension
         [return: TAliasTypeAttribute(typeof(ClassReference))]
         public static ClassReference ClassParent(CellClassRef Self)
         {
-            ClassReference Result = TObjectHelper.ClassParent(((ClassReference)(Self)));
+            ClassReference Result = TObjectHelper.ClassParent(Self);
             return Result;
         }
         
         [TMethodAttribute(4)]
         public static System.Type ClassInfo(CellClassRef Self)
         {
-            System.Type Result = TObjectHelper.ClassInfo(((ClassReference)(Self)));
+            System.Type Result = TObjectHelper.ClassInfo(Self);
             return Result;
         }
         
         [TMethodAttribute(4)]
         public static bool InheritsFrom(CellClassRef Self, ClassReference AClass)
         {
-            bool Result = TObjectHelper.InheritsFrom(((ClassReference)(Self)), AClass);
+            bool Result = TObjectHelper.InheritsFrom(Self, AClass);
             return Result;
         }
         
         [TMethodAttribute(4)]
         public static MemberInfo MethodAddress(CellClassRef Self, [In] string AName)
         {
-            MemberInfo Result = TObjectHelper.MethodAddress(((ClassReference)(Self)), AName);
+            MemberInfo Result = TObjectHelper.MethodAddress(Self, AName);
             return Result;
         }
         
         [TMethodAttribute(4)]
         public static string MethodName(CellClassRef Self, MemberInfo ACode)
         {
-            string Result = TObjectHelper.MethodName(((ClassReference)(Self)), ACode);
+            string Result = TObjectHelper.MethodName(Self, ACode);
             return Result;
         }
         

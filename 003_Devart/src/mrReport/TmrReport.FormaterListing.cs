@@ -32,7 +32,7 @@ namespace mrReport {
             vChampReportList = new mrChampReport.TmrChampReportList();
             
             for (vLoop = 0; (vLoop <= (FmrChampListingList.Count - 1)); vLoop++) {
-                if (((TmrChampReport)(FmrChampListingList[vLoop])).IsChecked) {
+                if (FmrChampListingList[vLoop].IsChecked) {
                     vChampReportList.Add(FmrChampListingList[vLoop]);
                 }
             }
@@ -145,38 +145,38 @@ namespace mrReport {
                     // native mask with the body mask (slot 18) gives a non-zero result. Unlike
                     // general formatting, this does not depend on FFormatage.
                     vIsFormaterMasque = (FIsAffecterMasque 
-                                && (Elrevia.Delphi.Units.System.CompareStr(((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque.MasqueNatif, FmrFormatReportArray[18].mrMasque.MasqueNatif) != 0));
+                                && (Elrevia.Delphi.Units.System.CompareStr(vChampReportList[vLoop].mrFormatCellule.mrMasque.MasqueNatif, FmrFormatReportArray[18].mrMasque.MasqueNatif) != 0));
                     vIsFormater = (((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) 
-                                && ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.IsActif);
+                                && vChampReportList[vLoop].mrFormatCellule.IsActif);
                     // Each column index is the field's position among checked fields, so unchecked
                     // fields take no column. The column range is selected only when at least one
                     // of the four steps below will use it.
                     if (((vIsFormaterMasque || vIsFormater) 
-                                || (((TmrChampReport)(vChampReportList[vLoop])).IsAlerteActive 
-                                || ((TmrChampReport)(vChampReportList[vLoop])).HasZoneListing))) {
-                        ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), (aTableau.GetHauteur(false) - vNaturalHaut), 1, true);
+                                || (vChampReportList[vLoop].IsAlerteActive 
+                                || vChampReportList[vLoop].HasZoneListing))) {
+                        vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), (aTableau.GetHauteur(false) - vNaturalHaut), 1, true);
                         if (vIsFormaterMasque) {
-                            ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterMasque(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque);
+                            vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterMasque(aTableur, vChampReportList[vLoop].mrFormatCellule.mrMasque);
                         }
                         if (vIsFormater) {
-                            ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule, false, false, true);
+                            vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].mrFormatCellule, false, false, true);
                         }
                         // Classic alerts are applied in every formatting mode. The 2007-style
                         // alerts below are applied only when FFormatage is fAffecter or
                         // fAffecterUneFois.
-                        if (((TmrChampReport)(vChampReportList[vLoop])).IsAlerteActive) {
+                        if (vChampReportList[vLoop].IsAlerteActive) {
                             try {
                                 // When the total is included, the alert reuses the selection made
                                 // above, which runs from below the header through the total rows.
                                 // Otherwise the range restarts below the header and ends before
                                 // the totals. With height 12, a header and 2 totals, that is 9 rows.
-                                if (((TmrChampReport)(vChampReportList[vLoop])).IsAlerteInclureTotal) {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3);
+                                if (vChampReportList[vLoop].IsAlerteInclureTotal) {
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterAlerte(aTableur, vChampReportList[vLoop].Alerte1, vChampReportList[vLoop].Alerte2, vChampReportList[vLoop].Alerte3);
                                 }
                                 else {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
                                                     - GetCountTotalListing()), 1, true);
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3);
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterAlerte(aTableur, vChampReportList[vLoop].Alerte1, vChampReportList[vLoop].Alerte2, vChampReportList[vLoop].Alerte3);
                                 }
                             }
                             catch (mrCommun.ExceptionDetail E) {
@@ -189,33 +189,33 @@ namespace mrReport {
                             }
                         }
                         if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                            if (((TmrChampReport)(vChampReportList[vLoop])).IsAlerte2007) {
-                                if (((TmrChampReport)(vChampReportList[vLoop])).IsAlerte2007InclureTotal) {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Format);
+                            if (vChampReportList[vLoop].IsAlerte2007) {
+                                if (vChampReportList[vLoop].IsAlerte2007InclureTotal) {
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, vChampReportList[vLoop].Alerte2007, vChampReportList[vLoop].Alerte2007_Detail1, vChampReportList[vLoop].Alerte2007_Detail2, vChampReportList[vLoop].Alerte2007_Format);
                                 }
                                 else {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
                                                     - GetCountTotalListing()), 1, true);
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Format);
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, vChampReportList[vLoop].Alerte2007, vChampReportList[vLoop].Alerte2007_Detail1, vChampReportList[vLoop].Alerte2007_Detail2, vChampReportList[vLoop].Alerte2007_Format);
                                 }
                             }
                         }
-                        if (((TmrChampReport)(vChampReportList[vLoop])).HasZoneListing) {
-                            ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + Elrevia.Vcl.Units.Math.IfThen(IsAfficheLibelleListing, 1, 0)), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - Elrevia.Vcl.Units.Math.IfThen(IsAfficheLibelleListing, 1, 0)) 
+                        if (vChampReportList[vLoop].HasZoneListing) {
+                            vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + Elrevia.Vcl.Units.Math.IfThen(IsAfficheLibelleListing, 1, 0)), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - Elrevia.Vcl.Units.Math.IfThen(IsAfficheLibelleListing, 1, 0)) 
                                             - GetCountTotalListing()), 1, true);
                             // vNbre counts only the fields that have a zone, so
                             // FNomZoneListingList must hold one name per checked field with
                             // HasZoneListing, in column order. Each name goes through Syntaxer
                             // with cTailleNomZoneMax before the zone is created.
-                            aTableur.CreerZone(((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange, mrCommun.Units.mrCommun.Syntaxer(((Elrevia.Vcl.TStrings)(FNomZoneListingList)).get_Strings(vNbre), mrConstante.Units.mrConstante.cTailleNomZoneMax));
+                            aTableur.CreerZone(vChampReportList[vLoop].mrFormatCellule.mrRange, mrCommun.Units.mrCommun.Syntaxer(FNomZoneListingList.get_Strings(vNbre), mrConstante.Units.mrConstante.cTailleNomZoneMax));
                             vNbre = (vNbre + 1);
                         }
                     }
                     // Fields computed by the spreadsheet (cTableur) first select their body cells
                     // without the header or totals. Then they add one total cell per aggregation
                     // they use, passing false so that each cell is added to the selection.
-                    if ((((TmrChampReport)(vChampReportList[vLoop])).CalculType == mrConstante.TCalculType.cTableur)) {
-                        ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
+                    if ((vChampReportList[vLoop].CalculType == mrConstante.TCalculType.cTableur)) {
+                        vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut + vNaturalHaut), (aColonneGauche + vLoop), ((aTableau.GetHauteur(false) - vNaturalHaut) 
                                         - GetCountTotalListing()), 1, true);
                         vNbreTotal = 0;
                         // vNbreTotal counts every aggregation the listing shows as a total row
@@ -225,8 +225,8 @@ namespace mrReport {
                         // averages, its average cell is the second total row: aLigneHaut + height
                         // + 1 - 2.
                         for (vAgregationType = mrConstante.TAgregationType.aSomme; (vAgregationType <= mrConstante.TAgregationType.aDefaut); vAgregationType++) {
-                            if (((TmrChampReport)(vChampReportList[vLoop]))[vAgregationType]) {
-                                ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, ((aLigneHaut + aTableau.GetHauteur(false)) 
+                            if (vChampReportList[vLoop][vAgregationType]) {
+                                vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, ((aLigneHaut + aTableau.GetHauteur(false)) 
                                                 + (vNbreTotal - GetCountTotalListing())), (aColonneGauche + vLoop), 1, 1, false);
                             }
                             if (GetIsAfficherTotalListing(vAgregationType)) {
@@ -258,7 +258,7 @@ namespace mrReport {
             vChampReportList = new mrChampReport.TmrChampReportList();
             try {
                 for (vLoop = 0; (vLoop <= (FmrChampCelluleList.Count - 1)); vLoop++) {
-                    if (((TmrChampReport)(FmrChampCelluleList[vLoop])).IsChecked) {
+                    if (FmrChampCelluleList[vLoop].IsChecked) {
                         vChampReportList.Add(FmrChampCelluleList[vLoop]);
                     }
                 }
@@ -272,10 +272,10 @@ namespace mrReport {
                             // checked, the outer loop never runs, so this division is never
                             // reached.
                             for (vNumeration = 0; (vNumeration <= ((aTableau.GetLargeur(false) / vChampReportList.Count) - 1)); vNumeration++) {
-                                ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, aLigneHaut, (aColonneGauche 
+                                vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, aLigneHaut, (aColonneGauche 
                                                 + (vLoop + (vNumeration * vChampReportList.Count))), aTableau.GetHauteur(false), 1, (vNumeration == 0));
                                 if (FIsAffecterMasque) {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterMasque(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque);
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterMasque(aTableur, vChampReportList[vLoop].mrFormatCellule.mrMasque);
                                 }
                             }
                         }
@@ -284,25 +284,25 @@ namespace mrReport {
                             // vLoop owns rows vLoop, vLoop + n and so on, each spanning the full
                             // table width.
                             for (vNumeration = 0; (vNumeration <= ((aTableau.GetHauteur(false) / vChampReportList.Count) - 1)); vNumeration++) {
-                                ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut 
+                                vChampReportList[vLoop].mrFormatCellule.mrRange.SelectionnerRange(aTableur, (aLigneHaut 
                                                 + (vLoop + (vNumeration * vChampReportList.Count))), aColonneGauche, 1, aTableau.GetLargeur(false), (vNumeration == 0));
                                 if (FIsAffecterMasque) {
-                                    ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterMasque(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrMasque);
+                                    vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterMasque(aTableur, vChampReportList[vLoop].mrFormatCellule.mrMasque);
                                 }
                             }
                         }
                         try {
-                            if (((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.IsActif) {
-                                ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule, FIsAffecterMasque, false, true);
+                            if (vChampReportList[vLoop].mrFormatCellule.IsActif) {
+                                vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].mrFormatCellule, FIsAffecterMasque, false, true);
                             }
                         }
                         catch (System.Exception E) {
                             System.Exception error = E;
                             throw new mrCommun.ExceptionDetail(mrResourceString.Units.mrResourceString.rs_ErrFormatAlerte, error.Message);
                         }
-                        if (((TmrChampReport)(vChampReportList[vLoop])).IsAlerteActive) {
+                        if (vChampReportList[vLoop].IsAlerteActive) {
                             try {
-                                ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3);
+                                vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterAlerte(aTableur, vChampReportList[vLoop].Alerte1, vChampReportList[vLoop].Alerte2, vChampReportList[vLoop].Alerte3);
                             }
                             catch (System.Exception E) {
                                 System.Exception error = E;
@@ -312,8 +312,8 @@ namespace mrReport {
                         // 2007-style alerts are written only in the formatting modes, while
                         // classic alerts above are written in every mode.
                         if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                            if (((TmrChampReport)(vChampReportList[vLoop])).IsAlerte2007) {
-                                ((TmrChampReport)(vChampReportList[vLoop])).mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail1, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Detail2, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2007_Format);
+                            if (vChampReportList[vLoop].IsAlerte2007) {
+                                vChampReportList[vLoop].mrFormatCellule.mrRange.AffecterAlerte2007(aTableur, vChampReportList[vLoop].Alerte2007, vChampReportList[vLoop].Alerte2007_Detail1, vChampReportList[vLoop].Alerte2007_Detail2, vChampReportList[vLoop].Alerte2007_Format);
                             }
                         }
                     }
@@ -372,33 +372,33 @@ namespace mrReport {
                 case mrConstante.TDispositionFiltreRupture.dfrLibelleSurValeur:
                     
                     for (vLoop = 0; (vLoop <= (vChampReportList.Count - 1)); vLoop++) {
-                        if (((TmrChampReport)(vChampReportList[vLoop])).IsChecked) {
+                        if (vChampReportList[vLoop].IsChecked) {
                             // An alert takes a cell only when it is both active and marked for
                             // display. The counter advances only then, so captions leave no gaps.
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte1.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.IsAfficher)) {
+                            if ((vChampReportList[vLoop].Alerte1.IsActif && vChampReportList[vLoop].Alerte1.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, vLigne, (vCol + vNaturalBas), 1, 1, true);
                                 // The alert's own format is applied only in the formatting modes,
                                 // but the caption formula is always written.
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte1.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte1, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsAfficher)) {
+                            if ((vChampReportList[vLoop].Alerte2.IsActif && vChampReportList[vLoop].Alerte2.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, vLigne, (vCol + vNaturalBas), 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte2.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte2, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsAfficher)) {
+                            if ((vChampReportList[vLoop].Alerte3.IsActif && vChampReportList[vLoop].Alerte3.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, vLigne, (vCol + vNaturalBas), 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte3.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte3, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                         }
@@ -410,29 +410,29 @@ namespace mrReport {
                 case mrConstante.TDispositionFiltreRupture.dfrLibelleGaucheValeur2Cellules:
                     
                     for (vLoop = 0; (vLoop <= (vChampReportList.Count - 1)); vLoop++) {
-                        if (((TmrChampReport)(vChampReportList[vLoop])).IsChecked) {
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte1.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.IsAfficher)) {
+                        if (vChampReportList[vLoop].IsChecked) {
+                            if ((vChampReportList[vLoop].Alerte1.IsActif && vChampReportList[vLoop].Alerte1.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, (vLigne + vNaturalBas), vCol, 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte1.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte1, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsAfficher)) {
+                            if ((vChampReportList[vLoop].Alerte2.IsActif && vChampReportList[vLoop].Alerte2.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, (vLigne + vNaturalBas), vCol, 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte2.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte2, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsAfficher)) {
+                            if ((vChampReportList[vLoop].Alerte3.IsActif && vChampReportList[vLoop].Alerte3.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, (vLigne + vNaturalBas), vCol, 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte3.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte3, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                         }
@@ -443,29 +443,29 @@ namespace mrReport {
                 case mrConstante.TDispositionFiltreRupture.dfrLibelleGaucheValeur1Cellule:
                     
                     for (vLoop = 0; (vLoop <= (vChampReportList.Count - 1)); vLoop++) {
-                        if (((TmrChampReport)(vChampReportList[vLoop])).IsChecked) {
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte1.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.IsAfficher)) {
+                        if (vChampReportList[vLoop].IsChecked) {
+                            if ((vChampReportList[vLoop].Alerte1.IsActif && vChampReportList[vLoop].Alerte1.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, (vLigne + vNaturalBas), vCol, 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte1.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte1.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte1, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte1, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.IsAfficher)) {
+                            if ((vChampReportList[vLoop].Alerte2.IsActif && vChampReportList[vLoop].Alerte2.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, (vLigne + vNaturalBas), vCol, 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte2.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte2.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte2, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte2, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
-                            if ((((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsActif && ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.IsAfficher)) {
+                            if ((vChampReportList[vLoop].Alerte3.IsActif && vChampReportList[vLoop].Alerte3.IsAfficher)) {
                                 FmrFormatReportArray[22].mrRange.SelectionnerRange(aTableur, (vLigne + vNaturalBas), vCol, 1, 1, true);
                                 if ((FFormatage == TFormatageType.fAffecter) || (FFormatage == TFormatageType.fAffecterUneFois)) {
-                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, ((TmrChampReport)(vChampReportList[vLoop])).Alerte3.Format, true, true, true);
+                                    FmrFormatReportArray[22].mrRange.AffecterFormatALaRange(aTableur, vChampReportList[vLoop].Alerte3.Format, true, true, true);
                                 }
-                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), ((TmrChampReport)(vChampReportList[vLoop])).Alerte3, aDisposition, ((TmrChampReport)(vChampReportList[vLoop])).Libelle), true);
+                                FmrFormatReportArray[22].mrRange.AffecterFormule((Elrevia.Delphi.Units.System.GetMetaFromObject(aTableur) as mrFormatCellule.TmrTableur.TmrTableurMetaclass).ClassSyntaxerAlerte(((mrProjet.TmrProjet)(Elrevia.Vcl.TComponentHelper.get_Owner(this))), GetmrLangue(), vChampReportList[vLoop].Alerte3, aDisposition, vChampReportList[vLoop].Libelle), true);
                                 vNaturalBas = (vNaturalBas + 1);
                             }
                         }

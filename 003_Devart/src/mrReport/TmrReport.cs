@@ -832,7 +832,7 @@ namespace mrReport
 				{
 					// A non-zero mode ordinal counts as a cumul. Unchecked indicators and
 					// sub-reports are not considered.
-					if ( (byte) ( FmrChampIndicateurList[iIndex].Cumul.Mode ) != 0 )
+					if ( FmrChampIndicateurList[iIndex].Cumul.Mode != 0 )
 					{
 						result = true;
 						break;
@@ -851,7 +851,7 @@ namespace mrReport
 				{
 					// A non-zero mode ordinal counts as a variation. Unchecked indicators and
 					// sub-reports are not considered.
-					if ( (byte) ( FmrChampIndicateurList[iIndex].DifferenceVariation.Mode ) != 0 )
+					if ( FmrChampIndicateurList[iIndex].DifferenceVariation.Mode != 0 )
 					{
 						result = true;
 						break;

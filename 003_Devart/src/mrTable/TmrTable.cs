@@ -399,7 +399,7 @@ namespace mrTable
 		{
 			IXMLNode aUnousNode;
 			
-			FNom=((string)(Object)(aXMLNode[mrConstante.Units.mrConstante.cCleNom]));
+			FNom=((string)aXMLNode[mrConstante.Units.mrConstante.cCleNom]);
 			// The alias node is removed as it is read, and so is the TmrChampList node below.
 			// FmrVisuelTable.Charger then receives the node with only the remaining children.
 			FAlias=mrCommun.Units.mrCommun.GetNodeTextEtSuppression(aXMLNode.ChildNodes, mrConstante.Units.mrConstante.cCleAlias);

@@ -32,8 +32,8 @@ namespace mrTableDW {
         /// </summary>
         internal bool GetIsSourceDW() {
             bool v_Resultat;
-            if (((object)(this.mrModeleSource)) != null) {
-                v_Resultat = ((object)(this.mrModeleSource)) is TmrModeleDW;
+            if (this.mrModeleSource != null) {
+                v_Resultat = this.mrModeleSource is TmrModeleDW;
             }
             else {
                 v_Resultat = (StrUtils.LeftStr(GetNom(), 3) == "DW/");
@@ -51,13 +51,13 @@ namespace mrTableDW {
             int i1;
             int i2;
             string v_Resultat;
-            if (((object)(this.mrModeleSource)) != null) {
+            if (this.mrModeleSource != null) {
                 if (this.GetIsSourceDW()) {
                     v_Resultat = ((TmrModeleDW)(this.mrModeleSource)).NomDossierDW;
                 }
                 else {
                     // This cast requires a non-DW source model to be owned by a TmrConnexion.
-                    v_Resultat = ((TmrConnexion)(TComponentHelper.get_Owner(((Component)(this.mrModeleSource))))).Nom;
+                    v_Resultat = ((TmrConnexion)(TComponentHelper.get_Owner(this.mrModeleSource))).Nom;
                 }
             }
             else {
@@ -80,7 +80,7 @@ namespace mrTableDW {
         /// then two more levels up to a TmrProjet.
         /// </summary>
         internal TmrModele GetmrModeleSource() {
-            if (((object)(FmrModeleSource)) == null) {
+            if (FmrModeleSource == null) {
                 mrCommun.Journal(((((("Projet : " 
                                 + (((TmrProjet)(TComponentHelper.get_Owner(TComponentHelper.get_Owner(TComponentHelper.get_Owner(this)))))).Nom) 
                                 + ", Modèle : ") 
@@ -173,7 +173,7 @@ namespace mrTableDW {
             for (
             ; (v_i <= (FmrChampList.Count - 1)); 
             v_i = (v_i + 1)) {
-                if (((object)(((TmrChampBI)(mrChampList[v_i])).mrChampBIPere)) != null) {
+                if (((TmrChampBI)(mrChampList[v_i])).mrChampBIPere != null) {
                     (((TmrChampBI)(mrChampList[v_i])).mrChampBIPere).mrChampBIFilsList.Remove(mrChampList[v_i]);
                     ((TmrChampBI)(mrChampList[v_i])).mrChampBIPere = null;
                 }
@@ -181,7 +181,7 @@ namespace mrTableDW {
             ((TmrModeleDW)(TComponentHelper.get_Owner(this))).LinkerChampBIPere(false, this);
             for (
             v_i = 0; (v_i <= (FmrChampList.Count - 1)); v_i = (v_i + 1)) {
-                if (((object)(((TmrChampBI)(mrChampList[v_i])).mrChampBIPere)) != null) {
+                if (((TmrChampBI)(mrChampList[v_i])).mrChampBIPere != null) {
                     ((TmrChampBI)(mrChampList[v_i])).Nom = (((TmrChampBI)(mrChampList[v_i])).mrChampBIPere).Nom;
                 }
             }

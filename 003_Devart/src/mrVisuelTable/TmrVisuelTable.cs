@@ -173,7 +173,7 @@ namespace mrVisuelTable
             // sizing cursor.
             if (!FIsReduit)
             {
-                if (X >= ((int)(FPanTable.Width - 5)))
+                if (X >= (FPanTable.Width - 5))
                 {
                     FPanTable.Cursor = TCursor.crSizeWE;
                 }
@@ -183,7 +183,7 @@ namespace mrVisuelTable
                     FPanTable.Cursor = TCursor.crSizeWE;
                 }
 
-                if (Y >= ((int)(FPanTable.Height - 5)))
+                if (Y >= (FPanTable.Height - 5))
                 {
                     FPanTable.Cursor = TCursor.crSizeNS;
                 }
@@ -196,12 +196,12 @@ namespace mrVisuelTable
                 // The corner checks come after the single-edge checks, so at a corner the diagonal
                 // cursor replaces the one set above. Example with Width 100 and Height 60: X 97
                 // and Y 58 give crSizeWE, then crSizeNS, and finally crSizeNWSE.
-                if (((X >= ((int)(FPanTable.Width - 5))) && (Y >= ((int)(FPanTable.Height - 5)))) || ((X <= 5) && (Y <= 5)))
+                if (((X >= (FPanTable.Width - 5)) && (Y >= (FPanTable.Height - 5))) || ((X <= 5) && (Y <= 5)))
                 {
                     FPanTable.Cursor = TCursor.crSizeNWSE;
                 }
 
-                if (((X >= ((int)(FPanTable.Width - 5))) && (Y <= 5)) || ((X <= 5) && (Y >= ((int)(FPanTable.Height - 5)))))
+                if (((X >= (FPanTable.Width - 5)) && (Y <= 5)) || ((X <= 5) && (Y >= (FPanTable.Height - 5))))
                 {
                     FPanTable.Cursor = TCursor.crSizeNESW;
                 }
@@ -329,7 +329,7 @@ namespace mrVisuelTable
 
             // These flags record which edges the press was within 5 pixels of. They drive resizing
             // in panTable_MouseMove until panTable_MouseUp clears them.
-            if (X >= ((int)(FPanTable.Width - 5)))
+            if (X >= (FPanTable.Width - 5))
             {
                 FIsBordDroit = true;
             }
@@ -339,7 +339,7 @@ namespace mrVisuelTable
                 FIsBordGauche = true;
             }
 
-            if (Y >= ((int)(FPanTable.Height - 5)))
+            if (Y >= (FPanTable.Height - 5))
             {
                 FIsBordbas = true;
             }

@@ -762,7 +762,7 @@ namespace mrMoteurDimension.Units
 			}
 			
 			chpList = new mrChamp.TmrChampList();
-			((mrFiltre.TmrFiltreGroupe) (aContexte.Report.mrFiltreWhere)).GetChampSourceUtiliseList(null, chpList);
+			aContexte.Report.mrFiltreWhere.GetChampSourceUtiliseList(null, chpList);
 			
 			for (i = 0; i < chpList.Count; i++)
 			{
