@@ -46,8 +46,8 @@ namespace Devart.Dac {
                     AFieldDescription.Size = (ALength + 1);
                     break;
                 case 25:
-                    AFieldDescription.Size = ((int)(((ALength + 1) 
-                                    * 2)));
+                    AFieldDescription.Size = (((ALength + 1) 
+                                    * 2));
                     break;
                 default:
                     AFieldDescription.Size = System.IntPtr.Size;

@@ -1222,7 +1222,7 @@ namespace Devart.Dac
 		
 		private static bool IsExtDataTypeStored([In] TDAParam Self)
 		{
-			bool result = (bool) !Self.IsDataTypeStored();
+			bool result = !Self.IsDataTypeStored();
 			return result;
 		}
 	}

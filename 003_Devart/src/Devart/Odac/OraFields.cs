@@ -293,7 +293,7 @@ public class TOraNumberField : TNumericField
 		/// Creates the single factory instance and makes sure the field class is initialised first.
 		/// </summary>
 		static NumberFieldFactory() { Instance = new NumberFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraNumberField)).TypeHandle); }
-		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraNumberField(Owner) as object; }
+		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraNumberField(Owner); }
 	}
 	/// <summary>
 	/// Runs the Ora unit's static constructor before this class is first used.
@@ -467,7 +467,7 @@ public class TOraXMLField : TField
 		public static XmlFieldFactory Instance;
 		public XmlFieldFactory() { FInstanceTypeHandle = (typeof(TOraXMLField)).TypeHandle; FClassParent = TField.FieldClass.Instance; }
 		static XmlFieldFactory() { Instance = new XmlFieldFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor((typeof(TOraXMLField)).TypeHandle); }
-		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraXMLField(Owner) as object; }
+		public override object NewInstance(System.ComponentModel.Component Owner) { return new TOraXMLField(Owner); }
 		/// <summary>
 		/// Reports the XML field class as a blob field.
 		/// </summary>
