@@ -102,8 +102,8 @@ namespace mrChampReport
                 // The formula and aggregation are copied only from a database-calculated source
                 // that is owned by a model not currently loading. In every other case
                 // FTexteFormule keeps its previous value.
-                if (mrChampSource != null && ((mrChampBI.TmrChampBI)mrChampSource).CalculType == mrConstante.TCalculType.cBDD && ((bool)(
-                    Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource) is mrModele.TmrModele)))
+                if (mrChampSource != null && ((mrChampBI.TmrChampBI)mrChampSource).CalculType == mrConstante.TCalculType.cBDD && (
+                    Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource) is mrModele.TmrModele))
                 {
                     if (!((mrModele.TmrModele)(object)(Elrevia.Vcl.TComponentHelper.get_Owner(mrChampSource))).IsChargement)
                     {
@@ -154,9 +154,9 @@ namespace mrChampReport
             // The calculation type is decided in priority order. A true spreadsheet flag wins,
             // then an explicit type, then a database calculation when a formula text is present,
             // and otherwise none. A spreadsheet flag set to false falls through to the next test.
-            if ((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur), "") != 0) && ((bool)(Elrevia.Vcl.Units.SysUtils.StrToBoolDef(
+            if ((Elrevia.Delphi.Units.System.CompareString((TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur), "") != 0) && Elrevia.Vcl.Units.SysUtils.StrToBoolDef(
                 (TempStrList).get_Values(mrConstante.Units.mrConstante.cCleIsCalculTableur),
-                mrConstante.Units.mrConstante.cDefautIsCalculTableur, false))))
+                mrConstante.Units.mrConstante.cDefautIsCalculTableur, false))
             {
                 FCalculType = mrConstante.TCalculType.cTableur;
             }

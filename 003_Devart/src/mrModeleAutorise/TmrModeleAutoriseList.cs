@@ -92,12 +92,12 @@ namespace mrModeleAutorise
     {
       int I;
       global::Elrevia.Vcl.IXMLNode LNoeud;
-      if (aXMLNode.ChildNodes.IndexOf(global::Elrevia.Vcl.TList.ClassName((global::Elrevia.Vcl.TList.ListFactory)((object)global::Elrevia.Delphi.Units.System.ClassTypeOf((object)
-      (this)) as ModeleAutoriseListFactory))) != -1)
-        aXMLNode.ChildNodes.Delete(global::Elrevia.Vcl.TList.ClassName((global::Elrevia.Vcl.TList.ListFactory)((object)global::Elrevia.Delphi.Units.System.ClassTypeOf((object)
-        (this)) as ModeleAutoriseListFactory)));
-      LNoeud = aXMLNode.AddChild(global::Elrevia.Vcl.TList.ClassName((global::Elrevia.Vcl.TList.ListFactory)((object)global::Elrevia.Delphi.Units.System.ClassTypeOf((object)
-      (this)) as ModeleAutoriseListFactory)), -1);
+      if (aXMLNode.ChildNodes.IndexOf(global::Elrevia.Vcl.TList.ClassName((object)global::Elrevia.Delphi.Units.System.ClassTypeOf(
+      this) as ModeleAutoriseListFactory)) != -1)
+        aXMLNode.ChildNodes.Delete(global::Elrevia.Vcl.TList.ClassName((object)global::Elrevia.Delphi.Units.System.ClassTypeOf(
+        this) as ModeleAutoriseListFactory));
+      LNoeud = aXMLNode.AddChild(global::Elrevia.Vcl.TList.ClassName((object)global::Elrevia.Delphi.Units.System.ClassTypeOf(
+      this) as ModeleAutoriseListFactory), -1);
       int StopVar0;
       StopVar0 = base.Count - 1;
       if (StopVar0 >= (int)0)

@@ -125,7 +125,7 @@ namespace raltaLia
                 // "~!@#" is used when the file has no Options/Delimiter entry.
                 Delimiter = IniFile.ReadString("Options", "Delimiter", "~!@#");
                 IniFile.ReadSection("Extended", Keys);
-                OwnerName = Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object));
+                OwnerName = Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this));
                 if (OwnerName == null)
                     OwnerNameLen = 0;
                 else
@@ -219,8 +219,8 @@ namespace raltaLia
                 for (I = 0; I <= FExtendedTranslations.Count - 1; I++)
                 {
                     LangName = raltaLia.Units.raltaLia.ReplaceStr(FExtendedTranslations[I].Values, ((char)FLangDelim).ToString(), Delimiter, true);
-                    IniFile.WriteString("Extended", Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)) + "." + FExtendedTranslations[I].Identifier, LangName);
-                    IniFile.WriteString("Extended", Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)) + "." + FExtendedTranslations[I].Identifier + "_TypeKind", Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(Elrevia.Vcl.TTypeKind), (System.SByte)FExtendedTranslations[I].PropertyType));
+                    IniFile.WriteString("Extended", Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)) + "." + FExtendedTranslations[I].Identifier, LangName);
+                    IniFile.WriteString("Extended", Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)) + "." + FExtendedTranslations[I].Identifier + "_TypeKind", Elrevia.Vcl.Units.TypInfo.GetEnumName(typeof(Elrevia.Vcl.TTypeKind), (System.SByte)FExtendedTranslations[I].PropertyType));
                 }
 
                 IniFile.GetStrings(Lines);
@@ -611,7 +611,7 @@ namespace raltaLia
             Manager = new TSIBFileManager();
             try
             {
-                Manager.LoadPropFromFile(PropType, FileName, this, Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)));
+                Manager.LoadPropFromFile(PropType, FileName, this, Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)));
                 if (PropType == TStringsType.stStrings)
                 {
                     UpdateStrCollections();
@@ -639,7 +639,7 @@ namespace raltaLia
                     // and freed.
                     if (Elrevia.Vcl.Units.SysUtils.AnsiCompareText(FLangDispatcher.FileName, FileName) == 0)
                     {
-                        FLangDispatcher.FSIBManager.LoadFromFile(this, Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)), FileName);
+                        FLangDispatcher.FSIBManager.LoadFromFile(this, Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)), FileName);
                         Loaded = true;
                     }
                 }
@@ -649,7 +649,7 @@ namespace raltaLia
                     Manager = new TSIBFileManager();
                     try
                     {
-                        Manager.LoadFromFile(this, Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)), FileName);
+                        Manager.LoadFromFile(this, Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)), FileName);
                     }
                     finally
                     {
@@ -670,7 +670,7 @@ namespace raltaLia
                 Manager = new TSIBFileManager();
                 try
                 {
-                    Manager.LoadFromStream(this, Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)), AStream);
+                    Manager.LoadFromStream(this, Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)), AStream);
                 }
                 finally
                 {
@@ -762,7 +762,7 @@ namespace raltaLia
                             Key = Temp[I];
                             // Only keys prefixed with the owner's class name and a dot belong to
                             // this form, and the prefix is stripped further down.
-                            if (Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)) + ".", Key) == 1)
+                            if (Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)) + ".", Key) == 1)
                             {
                                 // For collections and list/tree items, the key is passed through
                                 // ReplaceStr to turn "-" into "[" and "+" into "]".
@@ -800,7 +800,7 @@ namespace raltaLia
                                     DeleteChars(ref Value, DelimPos, 65535);
                                 }
 
-                                DeleteChars(ref Key, 1, (Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)) + ".").Length);
+                                DeleteChars(ref Key, 1, (Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)) + ".").Length);
                                 Found = false;
                                 for (K = 0; K <= PropList.Count - 1; K++)
                                 {
@@ -928,7 +928,7 @@ namespace raltaLia
                         Key = Temp[I];
                         // Only keys of this form count, and companion "_TypeKind" keys are left
                         // out.
-                        if (Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)) + ".", Key) == 1 && (Elrevia.Vcl.Units.SysUtils.AnsiPos("_TypeKind", Key) != Key.Length - 9 + 1))
+                        if (Elrevia.Vcl.Units.SysUtils.AnsiPos(Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)) + ".", Key) == 1 && (Elrevia.Vcl.Units.SysUtils.AnsiPos("_TypeKind", Key) != Key.Length - 9 + 1))
                         {
                             Value = IniFile.ReadString(SectionName, Temp[I], "");
                             for (J = 0; J <= LangIndex - 2; J++)
@@ -946,7 +946,7 @@ namespace raltaLia
                                 DeleteChars(ref Value, DelimPos, 65535);
                             }
 
-                            DeleteChars(ref Key, 1, (Elrevia.Delphi.TObjectHelper.ClassName(((Elrevia.Vcl.TComponentHelper.get_Owner(this)) as System.Object)) + ".").Length);
+                            DeleteChars(ref Key, 1, (Elrevia.Delphi.TObjectHelper.ClassName(Elrevia.Vcl.TComponentHelper.get_Owner(this)) + ".").Length);
                             T = FExtendedTranslations.Find(Key);
                             if (T == null)
                             {
