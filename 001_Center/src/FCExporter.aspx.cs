@@ -18,6 +18,8 @@ public class FCExporter : System.Web.UI.Page
     bool closeConn = true;
     // Valeur du paramètre hOverwrite
     string overwriteValue;
+    // Valeurs des paramètres de des qu'une requête ne donne pas
+    string DesDefaultList = "gzip=0;type=pdf;filename=export;saveAs=1;bgcolor=ffffff";
 
     public FCExporter()
     {
@@ -70,7 +72,7 @@ public class FCExporter : System.Web.UI.Page
 
     private Hashtable getDesParams(string desString)
     {
-        Hashtable dft = getDefaultList("DesDefaultList");
+        Hashtable dft = getDefaultList(DesDefaultList);
 
         string desString1 = desString;
 

@@ -53,6 +53,14 @@ namespace Center.Tests
         }
 
         [Fact]
+        public void DesWithoutTypeFileNameGzipOrSaveAsTakesTheDefaults()
+        {
+            HttpResponseMessage reponse = Exporter("width=3|height=2", "hDirectory", "Exports", "hFileName", "graphe");
+            Assert.Equal("application/pdf", reponse.Content.Headers.ContentType.MediaType);
+            Assert.Contains("attachment; filename=export.pdf;", string.Join(",", reponse.Content.Headers.GetValues("content-disposition")));
+        }
+
+        [Fact]
         public void PdfDownloadListsItsPageInThePageTree()
         {
             HttpResponseMessage reponse = Exporter("type=pdf|filename=graphe|saveAs=1|gzip=0|width=3|height=2|bgcolor=ffff00",
