@@ -186,6 +186,7 @@ namespace MyGlobal
         internal static string DelimiteurTexte() { return Lire(); }
         internal static string Previsualisation() { return Lire(); }
         internal static string PropIsFiltreAuto() { return Lire(); }
+        internal static string PropIsMajValeurAuto() { return Lire(); }
         internal static string AfficherValeurFiltreAutomatique() { return Lire(); }
         internal static string PropIsAfficherAll() { return Lire(); }
         internal static string AfficherOccurencesSansValeur() { return Lire(); }

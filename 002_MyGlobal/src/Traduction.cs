@@ -258,7 +258,7 @@ namespace MyGlobal
         /// and "PropType" marks a chart type.
         /// </summary>
         public static string rs_PropIsFiltreAuto { get { return RessourcesLangage.PropIsFiltreAuto(); } }
-        public static string rs_PropIsMajValeurAuto { get { return RessourcesLangage.AfficherValeurFiltreAutomatique(); } }
+        public static string rs_PropIsMajValeurAuto { get { return RessourcesLangage.PropIsMajValeurAuto(); } }
         public static string rs_PropIsAfficherAll { get { return RessourcesLangage.PropIsAfficherAll(); } }
         public static string rs_AfficherOccurencesSansValeur { get { return RessourcesLangage.AfficherOccurencesSansValeur(); } }
         public static string rs_PropIsAutoFit { get { return RessourcesLangage.PropIsAutoFit(); } }

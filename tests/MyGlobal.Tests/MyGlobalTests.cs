@@ -36,6 +36,8 @@ namespace MyGlobal.Tests
             Assert.Equal("Anglais", Traduction.rs_English);
             // a text the resources lack gives its own name
             Assert.Equal("Connexion", Traduction.rs_Connexion);
+            // each option reads its own caption
+            Assert.Equal("PropIsMajValeurAuto", Traduction.rs_PropIsMajValeurAuto);
         }
     }
 
