@@ -229,7 +229,7 @@ namespace Devart.ODBCDac
 		IntPtr Handle, 
 		Int16 RecNumber, 
 		[MarshalAs(UnmanagedType.LPStr)] 
-		string SQLstate, 
+		System.Text.StringBuilder SQLstate, 
 		ref Int32 NativeError, 
 		IntPtr MessageText, 
 		Int16 BufferLength, 

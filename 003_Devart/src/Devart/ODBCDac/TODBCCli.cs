@@ -254,17 +254,16 @@ public partial class TODBCCli : IDisposable {
   /// </summary>
   public EODBCError GetODBCError(short HandleType, IntPtr Handle, short ErrorCode) {
     short Res;
-    char[] SQLState = new char[6];
-    SQLState[0] = '\0';
+    System.Text.StringBuilder SQLState = new System.Text.StringBuilder(6);
     int Error = 0;
     IntPtr MessageText = Marshal.AllocHGlobal(16384);
     short TextLen = default(short);
     string Message = default(string);
     try {
-      Res = SQLGetDiagRec.Invoke(HandleType, Handle, 1, new string(SQLState, 0, 6), ref Error, MessageText, 8192, ref TextLen);
+      Res = SQLGetDiagRec.Invoke(HandleType, Handle, 1, SQLState, ref Error, MessageText, 8192, ref TextLen);
       if (! ODBCCallUni.IsODBCError(Res)) Message = ODBCCallUni.PtrToXString(MessageText);
       else {
-        Res = SQLGetDiagRec.Invoke(ODBCConsts.SQL_HANDLE_ENV, SQLHEnv, 1, new string(SQLState, 0, 6), ref Error, MessageText, 8192, ref TextLen);
+        Res = SQLGetDiagRec.Invoke(ODBCConsts.SQL_HANDLE_ENV, SQLHEnv, 1, SQLState, ref Error, MessageText, 8192, ref TextLen);
         if (! ODBCCallUni.IsODBCError(Res)) Message = ODBCCallUni.PtrToXString(MessageText);
       }
     }
@@ -272,7 +271,7 @@ public partial class TODBCCli : IDisposable {
       // The unmanaged buffer is released even when the diagnostic call throws.
       Marshal.FreeHGlobal(MessageText);
     }
-    EODBCError Result = new EODBCError(ErrorCode, Message, new string(SQLState, 0, 6), Error);
+    EODBCError Result = new EODBCError(ErrorCode, Message, SQLState.ToString(), Error);
     return Result;
   }
 

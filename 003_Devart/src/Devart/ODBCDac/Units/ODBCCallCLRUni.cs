@@ -131,7 +131,7 @@ namespace Devart.ODBCDac.Units
         /// TextLength count characters.
         /// </summary>
         [DllImport("odbc32.dll", EntryPoint="SQLGetDiagRecW", CharSet=CharSet.Unicode, SetLastError=true, CallingConvention=CallingConvention.StdCall)]
-        public static extern short SQLGetDiagRec(short HandleType, IntPtr Handle, short RecNumber, string SQLstate, ref int NativeError, IntPtr MessageText, short BufferLength, ref short TextLength);
+        public static extern short SQLGetDiagRec(short HandleType, IntPtr Handle, short RecNumber, System.Text.StringBuilder SQLstate, ref int NativeError, IntPtr MessageText, short BufferLength, ref short TextLength);
         /// <summary>
         /// Two declarations of one entry point; for SQLGetInfoStr BufferLength is in bytes, so 256
         /// characters need 512.
