@@ -896,11 +896,10 @@ using System.Runtime.InteropServices;
 				// Handle type 3 is an ODBC statement handle. The timeout is applied only here, so
 				// changing FCommandTimeout after Prepare has no effect until the next Prepare.
 				Check(Cli().SQLAllocHandle(3, FConnection.FSQLHDbc, ref FStmt));
-				if (FCommandTimeout != 0)
-					Check(Cli().SQLSetStmtAttrInt(FStmt, SQL_ATTR_QUERY_TIMEOUT, FCommandTimeout, 0));
-				
 				try
 				{
+					if (FCommandTimeout != 0)
+						Check(Cli().SQLSetStmtAttrInt(FStmt, SQL_ATTR_QUERY_TIMEOUT, FCommandTimeout, 0));
 					InternalPrepare();
 				}
 				catch (Exception)
