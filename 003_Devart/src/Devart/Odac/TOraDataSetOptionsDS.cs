@@ -24,7 +24,7 @@ namespace Devart.Odac
     
     internal new void SetKeepPrepared(bool Value)
     {
-      AutoPrepare = true;
+      AutoPrepare = Value;
     }
     
     /// <summary>
