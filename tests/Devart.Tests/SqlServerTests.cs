@@ -71,5 +71,30 @@ namespace Devart.Tests
             Assert.Equal(Devart.Dac.Units.MemData.dtFMTBCD, InternalType);
             Assert.False(Devart.Sdac.Units.OLEDBAccessUni.ConvertOLEDBTypeToInternalFormat(Devart.Sdac.Units.OleDbConstants.DBTYPE_HCHAPTER, false, false, false, false, 0, 0, true, false, false, ref InternalType, 10));
         }
+
+        [Fact]
+        public void LockSelectNamesTheTableAsTheOtherStatementsDo()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.SQLServer.Units.SQLServerUniProvider).TypeHandle);
+            TUniConnection Connection = new TUniConnection(null);
+            TUniQuery Query = new TUniQuery(null);
+            try
+            {
+                Connection.ProviderName = "SQL Server";
+                Query.Connection = Connection;
+                Query.CheckIRecordSet();
+                TCustomMSDataSetService Service = (TCustomMSDataSetService)Query.FDataSetService;
+                Service.FLockObject = _TMSLockObject._loTable;
+                TOLEDBTableInfo Table = new TOLEDBTableInfo(null);
+                Table.TableName = "sales.order lines";
+                string SQL = Service.FSQLGenerator.GenerateSQLforUpdTable(Table, default(Devart.Dac.TKeyAndDataFields), Devart.Dac.TStatementType.stLock, false, null, -1);
+                Assert.StartsWith("SELECT * FROM sales.[order lines]", SQL);
+            }
+            finally
+            {
+                Query.Free();
+                Connection.Free();
+            }
+        }
     }
 }

@@ -317,7 +317,8 @@ KeyAndDataFields, [In] [System.Runtime.InteropServices.DefaultParameterValue(-1)
         {
             // Append table name
             FHeaderSB.Append("SELECT * FROM ");
-            FHeaderSB.Append(FTableInfo.TableName);
+            FHeaderSB.Append(SQLInfo().NormalizeName(FTableInfo.TableNameFull,
+FDataSet.Options.QuoteNames, false));
             FHeaderSB.Append('\n');
             // Append lock object and type
             switch (FDataSetService.FLockType)
