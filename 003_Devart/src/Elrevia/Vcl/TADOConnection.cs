@@ -600,9 +600,9 @@ namespace Elrevia.Vcl
       vDataSet = new TADODataSet(null);
       try
       {
-        // List is appended to here and not cleared first.
         OpenSchema(TSchemaInfo.siProcedures, ADODB.EmptyParam, ADODB.EmptyParam, vDataSet);
         TField vFields = vDataSet.FieldByName("PROCEDURE_NAME");
+        List.Clear();
         while (!vDataSet.Eof)
         {
           List.Add(vFields.AsString);
