@@ -1040,17 +1040,17 @@ namespace mrReport
 						break;
 					}
 				}
-				// For the equal and not-equal operators a second entry with the same SQL name is
-				// consumed as well, and its name replaces the Liste1 set just above.
+				// For the range operators a second entry with the same SQL name is consumed as
+				// well, and its name goes into Liste2, the list of the second bound.
 				switch ( vFiltreRuptureList[iIndex].Operateur )
 				{
-					case mrConstante.TFiltreOperateurType.opDifferentDe:
-					case mrConstante.TFiltreOperateurType.opEgal:
+					case mrConstante.TFiltreOperateurType.opComprisEntre:
+					case mrConstante.TFiltreOperateurType.opNonComprisEntre:
 						for ( int iCombo = 0; iCombo < aListeCombo.Count; iCombo++ )
 						{
 							if ( vFiltreRuptureList[iIndex].mrChamp.NomSQL.CompareTo(aListeCombo.get_ValueFromIndex(iCombo)) == 0 )
 							{
-								vFiltreRuptureList[iIndex].Liste1 = aListeCombo.get_Names(iCombo);
+								vFiltreRuptureList[iIndex].Liste2 = aListeCombo.get_Names(iCombo);
 								aListeCombo.Delete(iCombo);
 								break;
 							}
