@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using Elrevia.Delphi;
 using Elrevia.Vcl;
 using Devart.Dac;
@@ -73,6 +74,10 @@ namespace Devart.MyDac
     /// </summary>
     public AnsiString hostInfo;
     public AnsiString info;
+    /// <summary>
+    /// Text of the last query sent; a server's local-file request is checked against it
+    /// </summary>
+    public AnsiString query;
     /// <summary>
     /// Database character set
     /// </summary>
@@ -271,6 +276,7 @@ namespace Devart.MyDac
     {
       if (status != TMySqlStatus.msReady) throw new EMySqlException(2014);
       info.Data = null;
+      query.Data = null;
       affectedRows = 0;
       net.NewCommand();
 
@@ -282,6 +288,10 @@ namespace Devart.MyDac
       if (net.Vio != null) {
         net.Vio.Timeout = commandTimeout;
         WriteCommand(command);
+        if (command == TServerCommand.scQuery) {
+          query.Data = new byte[length];
+          Buffer.BlockCopy(args, 0, query.Data, 0, length);
+        }
         if (args != null)
           net.WriteOrSendBytes(args, 0, length);
         net.Send();
@@ -808,11 +818,21 @@ namespace Devart.MyDac
                         AnsiString FileName)
     {
       long count = 0; long BytesRead = 0;
+      bool requested = false;
       TFileStream stream = null;
       byte[] Buffer = null;
 
       try {
         Self.net.Clear();
+        // Only a file that the sent query names in a LOCAL INFILE string is uploaded (the string
+        // read without its escapes); otherwise the finally block answers with an empty packet.
+        foreach (Match m in Regex.Matches(DelphiSystem.AnsiToString(Self.query.Data),
+          @"\bLOCAL\s+INFILE\s+'((?:[^'\\]|\\.|'')*)'", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+          requested |= Regex.Replace(m.Groups[1].Value, @"\\(.)|'(')", "$1$2", RegexOptions.Singleline)
+            == DelphiSystem.AnsiToString(FileName.Data);
+        if (!requested)
+          throw new EMySqlException(2068/*CR_LOAD_DATA_LOCAL_INFILE_REJECTED*/,
+            "LOAD DATA LOCAL INFILE file request rejected: the query does not name this file");
         stream = new TFileStream(DelphiSystem.AnsiToString(FileName.Data), 32 /*fmOpenRead or fmShareDenyWrite*/);
         Buffer = new byte[Math.Max(AlignUp(MySqlNetUni.BufferLength - 16, 4096), 0)];
 
