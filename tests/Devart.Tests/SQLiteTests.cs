@@ -127,6 +127,22 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void UnicodeMemoEndingInALineFeedGetsItsCarriageReturn()
+        {
+            Devart.Dac.TBlob Blob = new Devart.Dac.TBlob(true);
+            try
+            {
+                Blob.AsWideString = "un\ndeux\n";
+                Blob.AddCR();
+                Assert.Equal("un\r\ndeux\r\n", Blob.AsWideString);
+            }
+            finally
+            {
+                Blob.Free();
+            }
+        }
+
+        [Fact]
         public void UnknownDatabaseFileGivesTheEngineError()
         {
             UniTestSteps.OpenFails(NewConnection(Path.Combine(Path.GetTempPath(), "devart_no_such_folder", "missing.db")), "unable to open database file");

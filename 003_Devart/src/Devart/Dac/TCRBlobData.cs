@@ -543,9 +543,10 @@ namespace Devart.Dac
 							}
 							// A CR at the end of this piece followed by an LF at the start of the
 							// next is written as a pair. The next piece's first 2 bytes are then
-							// skipped. Any other last character is copied unchanged.
+							// skipped. A lone LF is also written as a pair; any other last
+							// character is copied unchanged.
 							skip = (nextStartsWithLf ? 1 : 0) << 1;
-							if (skip == 2)
+							if (skip == 2 || lastChar == 10)
 							{
 								Marshal.WriteInt32(context.Dest, 655373);
 								context.Dest = (IntPtr.Size == 4) ? (IntPtr)(context.Dest.ToInt32() + 4) : (IntPtr)(context.Dest.ToInt64() + 4);
