@@ -353,8 +353,8 @@ namespace Devart.Dac {
                 bool DataReceived;
                 WorkerThread Worker;
                 int NumberOfAttempts = 0;
-                Timeout = 200;
                 do {
+                    Timeout = 200;
                     DataReceived = false;
                     Finished = false;
                     this.FConnectEvent.ResetEvent();
