@@ -349,16 +349,16 @@ namespace Devart.Dac.Units
 	// *** Begin of Units export  ***
 
 	[DllImport(@"kernel32.dll", EntryPoint = @"HeapAlloc", CharSet = CharSet.Ansi, SetLastError = true)]
-	internal static extern IntPtr HeapAlloc(int hHeap, uint dwFlags, uint dwBytes);
+	internal static extern IntPtr HeapAlloc(IntPtr hHeap, uint dwFlags, uint dwBytes);
 
 	[DllImport(@"kernel32.dll", EntryPoint = @"HeapFree", CharSet = CharSet.Ansi, SetLastError = true)]
-	internal static extern LongBool HeapFree(int hHeap, uint dwFlags, IntPtr lpMem);
+	internal static extern LongBool HeapFree(IntPtr hHeap, uint dwFlags, IntPtr lpMem);
 
 	[DllImport(@"kernel32.dll", EntryPoint = @"HeapCreate", CharSet = CharSet.Ansi, SetLastError = true)]
-	internal static extern int HeapCreate(uint flOptions, uint dwInitialSize, uint dwMaximumSize);
+	internal static extern IntPtr HeapCreate(uint flOptions, uint dwInitialSize, uint dwMaximumSize);
 
 	[DllImport(@"kernel32.dll", EntryPoint = @"HeapDestroy", CharSet = CharSet.Ansi, SetLastError = true)]
-	internal static extern LongBool HeapDestroy(int hHeap);
+	internal static extern LongBool HeapDestroy(IntPtr hHeap);
 
 	internal static int CompareStrW([In]string S1, [In]string S2)
 	{
