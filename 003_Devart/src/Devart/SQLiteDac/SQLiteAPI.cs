@@ -68,7 +68,7 @@ namespace Devart.SQLiteDac
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
   public delegate Int32 _sqlite3_errcode(IntPtr pDb);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_errmsg(IntPtr pDb);
+  public delegate IntPtr _sqlite3_errmsg(IntPtr pDb);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
   public delegate Int32 _sqlite3_key(IntPtr pSQLite, String key, Int32 size);
   /// <summary>
@@ -130,9 +130,9 @@ namespace Devart.SQLiteDac
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
   public delegate Int32 _sqlite3_column_count(IntPtr pStmt);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_column_database_name(IntPtr pStmt, Int32 iCol);
+  public delegate IntPtr _sqlite3_column_database_name(IntPtr pStmt, Int32 iCol);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_column_decltype(IntPtr pStmt, Int32 iCol);
+  public delegate IntPtr _sqlite3_column_decltype(IntPtr pStmt, Int32 iCol);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
   public delegate Double _sqlite3_column_double(IntPtr pStmt, Int32 iCol);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
@@ -140,14 +140,14 @@ namespace Devart.SQLiteDac
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
   public delegate Int64 _sqlite3_column_int64(IntPtr pStmt, Int32 iCol);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_column_name(IntPtr pStmt, Int32 iCol);
+  public delegate IntPtr _sqlite3_column_name(IntPtr pStmt, Int32 iCol);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_column_origin_name(IntPtr pStmt, Int32 iCol);
+  public delegate IntPtr _sqlite3_column_origin_name(IntPtr pStmt, Int32 iCol);
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_column_table_name(IntPtr pStmt, Int32 iCol);
+  public delegate IntPtr _sqlite3_column_table_name(IntPtr pStmt, Int32 iCol);
 
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_column_text(IntPtr pStmt, Int32 iCol);
+  public delegate IntPtr _sqlite3_column_text(IntPtr pStmt, Int32 iCol);
   /// <summary>
   /// The type reflects the stored value only before any column accessor converts it.
   /// </summary>
@@ -157,7 +157,7 @@ namespace Devart.SQLiteDac
   public delegate Int32 _sqlite3_finalize(IntPtr pStmt);
 
   [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate")]
-  public delegate String _sqlite3_libversion();
+  public delegate IntPtr _sqlite3_libversion();
 
   /// <summary>
   /// An nByte of -1 reads up to the terminator. pzTail receives where the first statement ended,
