@@ -2499,7 +2499,7 @@ namespace Devart.MyDac {
                       System.Runtime.InteropServices.Marshal.WriteInt64(Block.pValue, System.BitConverter.DoubleToInt64Bits((double)Res));
                     break;
                   case 1:
-                    if (Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)Time.year, (ushort)Time.month, (ushort)Time.day, (ushort)Time.hour, (ushort)Time.minute, (ushort)Time.second, (ushort)Time.second_part, out Res)) {
+                    if (Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)Time.year, (ushort)Time.month, (ushort)Time.day, (ushort)Time.hour, (ushort)Time.minute, (ushort)Time.second, (ushort)(Time.second_part / 1000), out Res)) {
                       if (Self.NullForZeroDelphiDate && ((double)Res == 0))
                         Self.SetNull((ushort)(i + 1), pData, true);
                       else
@@ -2508,7 +2508,7 @@ namespace Devart.MyDac {
                       SetZeroDate(ref pData, Self, i);
                     break;
                   case 2:
-                    Res = Elrevia.Vcl.Units.SysUtils.EncodeTime((ushort)Time.hour, (ushort)Time.minute, (ushort)Time.second, (ushort)Time.second_part);
+                    Res = Elrevia.Vcl.Units.SysUtils.EncodeTime((ushort)Time.hour, (ushort)Time.minute, (ushort)Time.second, (ushort)(Time.second_part / 1000));
                     System.Runtime.InteropServices.Marshal.WriteInt64(Block.pValue, System.BitConverter.DoubleToInt64Bits((double)Res));
                     break;
                 }
