@@ -70,6 +70,22 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void TimestampWithFractionalSecondsReadsBack()
+        {
+            UniTestSteps.RowsWrittenWithParametersReadBack(NewConnection(), Amount, Query =>
+            {
+                Query.SQL.Text = "ALTER TABLE devart_rows ADD stamp TIMESTAMP(3) NULL";
+                Query.ExecSQL();
+                Query.SQL.Text = "UPDATE devart_rows SET stamp = '2021-03-04 05:06:07' WHERE id = 1";
+                Query.ExecSQL();
+                Query.SQL.Text = "SELECT stamp FROM devart_rows WHERE id = 1";
+                Query.Open();
+                Assert.Equal(new System.DateTime(2021, 3, 4, 5, 6, 7), Query.Fields[0].AsDateTime);
+                Query.Close();
+            });
+        }
+
+        [Fact]
         public void IndexColumnsOfATable()
         {
             Assert.Equal(2, UniTestSteps.IndexColumnsOfATable(NewConnection(), Amount));

@@ -1679,6 +1679,8 @@ namespace Devart.MyDac {
               Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)ParseDigits(ref Offsets, 0, 4), (ushort)ParseDigits(ref Offsets, 4, 2), (ushort)ParseDigits(ref Offsets, 6, 2), (ushort)ParseDigits(ref Offsets, 8, 2), (ushort)ParseDigits(ref Offsets, 10, 2), (ushort)ParseDigits(ref Offsets, 12, 2), (ushort)0, out @Res);
               break;
             case 19:
+            // 21 to 26: TIMESTAMP(1) to TIMESTAMP(6); the fraction is not read, as for DATETIME below.
+            case 21: case 22: case 23: case 24: case 25: case 26:
               Result = Elrevia.Vcl.Units.DateUtils.TryEncodeDateTime((ushort)ParseDigits(ref Offsets, 0, 4), (ushort)ParseDigits(ref Offsets, 5, 2), (ushort)ParseDigits(ref Offsets, 8, 2), (ushort)ParseDigits(ref Offsets, 11, 2), (ushort)ParseDigits(ref Offsets, 14, 2), (ushort)ParseDigits(ref Offsets, 17, 2), (ushort)0, out @Res);
               break;
             default:
