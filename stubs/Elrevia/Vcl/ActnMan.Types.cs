@@ -8,7 +8,7 @@ namespace Elrevia.Vcl
 {
     public delegate void TGetControlClassEvent(TCustomActionBar Sender, TActionClient AnItem, ref TCustomActionControl.TCustomActionControlFactory ControlClass);
     public delegate void TGetBarItemClassEvent(TCustomActionManager Sender, ref TActionBarItem.TActionBarItemFactory BarItemClass);
-    public delegate void TGetBarsClassEvent(TCustomActionManager Sender, TActionBars.ActionBarsFactory BarsClass);
+    public delegate void TGetBarsClassEvent(TCustomActionManager Sender, ref TActionBars.ActionBarsFactory BarsClass);
     public delegate void TGetClientItemClassEvent(TCustomActionManager Sender, ref TActionClientItem.TActionClientItemFactory ClientItemClass);
     public delegate void TGetClientsClassEvent(TCustomActionManager Sender, ref TActionClients.ClientsFactory ClientsClass);
     public delegate void TColorMapUpdateProc(TCustomActionBar ActionBar, TCustomActionBarColorMap Colors);

@@ -379,7 +379,7 @@ namespace Elrevia.Vcl
 		{
 			TActionBars.ActionBarsFactory Result = TActionBars.ActionBarsFactory.Instance;
 			if (FOnGetBarsClass != null)
-				FOnGetBarsClass.Invoke(this,Result);
+				FOnGetBarsClass.Invoke(this,ref Result);
 			// A handler that leaves a null factory falls back to the default.
 			if (Result == null)
 				Result = TActionBars.ActionBarsFactory.Instance;
