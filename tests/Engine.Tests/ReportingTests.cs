@@ -56,6 +56,14 @@ namespace Engine.Tests
         }
 
         [Fact]
+        public void ConditionNameCheckRefusesAnEmptyName()
+        {
+            Assert.False(TmrReport.ClassIsNomConditionValide(TmrReport.TmrReportFactory.reportFactoryInstance, ""));
+            Assert.True(TmrReport.ClassIsNomConditionValide(TmrReport.TmrReportFactory.reportFactoryInstance, "Total"));
+            Assert.False(TmrReport.ClassIsNomConditionValide(TmrReport.TmrReportFactory.reportFactoryInstance, "_x"));
+        }
+
+        [Fact]
         public void ReportingListShowsTheReportingToItsRecipientOnly()
         {
             TmrProjetWeb projet = OuvrirReportings("Julie");

@@ -104,9 +104,8 @@ namespace mrReport
 			bool Result = false;
 			string aNomUpper;
 			int i, iDebut, iTo;
-			// aNom must be non-empty, because aNom[0] is read first. A leading underscore makes
-			// the name invalid.
-			if (Elrevia.Delphi.Units.System.Pos(aNom[0].ToString(), "_") == 0)
+			// An empty or null name is invalid, and so is one with a leading underscore.
+			if (!string.IsNullOrEmpty(aNom) && Elrevia.Delphi.Units.System.Pos(aNom[0].ToString(), "_") == 0)
 			{
 				aNomUpper = SysUtils.UpperCase(aNom);
 				iDebut = 1;
