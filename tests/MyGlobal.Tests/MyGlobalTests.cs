@@ -59,11 +59,11 @@ namespace MyGlobal.Tests
                 Assert.Equal("s1", store.LireValeur("Serveur"));
                 Assert.Equal("5432", store.LireValeur("Port"));
 
-                store.ListeEnregistrement = Valeurs("Serveur", "s2", "Base", "$1x");
+                store.ListeEnregistrement = Valeurs("Serveur", "s2", "Base", "$1x", "Serv", "v");
                 store.Enregistrer();
-                var lu = Valeurs("Serveur", "", "Port", "", "Base", "");
+                var lu = Valeurs("Serveur", "", "Port", "", "Base", "", "Serv", "");
                 store.Charger(lu);
-                Assert.Equal(Valeurs("Serveur", "s2", "Port", "5432", "Base", "$1x"), lu);
+                Assert.Equal(Valeurs("Serveur", "s2", "Port", "5432", "Base", "$1x", "Serv", "v"), lu);
             }
             finally { store.DeleteConfig(); }
             Assert.False(store.ExistConfig());

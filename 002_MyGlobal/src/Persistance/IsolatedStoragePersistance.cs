@@ -141,7 +141,7 @@ namespace MyGlobal.Persistance
                     {
                         var recuperationtexte = SR.ReadLine();
 
-                        if (recuperationtexte.Contains(element.Key))
+                        if (Regex.IsMatch(recuperationtexte, string.Format(@"\b{0}=", element.Key)))
                         {
                             b_clesuppr = true;
                             recuperationtexte = Regex.Replace(recuperationtexte,
