@@ -96,5 +96,44 @@ namespace Devart.Tests
                 Connection.Free();
             }
         }
+
+        [Fact]
+        public void UpdateOfOnlyABlobColumnAddsNoEmptyRefreshSelect()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(Devart.UniDac.SQLServer.Units.SQLServerUniProvider).TypeHandle);
+            TUniConnection Connection = new TUniConnection(null);
+            TUniQuery Query = new TUniQuery(null);
+            try
+            {
+                Connection.ProviderName = "SQL Server";
+                Query.Connection = Connection;
+                Query.CheckIRecordSet();
+                Query.DMLRefresh = true;
+                TOLEDBFieldDesc Id = new TOLEDBFieldDesc();
+                Id.Name = Id.ActualName = "ID";
+                Id.DataType = Devart.Dac.Units.MemData.dtInteger;
+                TOLEDBFieldDesc Photo = new TOLEDBFieldDesc();
+                Photo.Name = Photo.ActualName = "Photo";
+                Photo.DataType = Devart.Dac.Units.MemData.dtBlob;
+                Query.FIRecordSet.Fields.Add(Photo);
+                Elrevia.Vcl.TBlobField Field = new Elrevia.Vcl.TBlobField(null);
+                Field.FieldName = "Photo";
+                Field.FieldNo = 1;
+                Field.DataSet = Query;
+                Devart.Dac.TKeyAndDataFields KeyAndDataFields;
+                KeyAndDataFields.KeyFieldDescs = new Devart.Dac.TCRFieldDesc[] { Id };
+                KeyAndDataFields.DataFieldDescs = new Devart.Dac.TCRFieldDesc[] { Photo };
+                TOLEDBTableInfo Table = new TOLEDBTableInfo(null);
+                Table.TableName = "photos";
+                string SQL = ((TCustomMSDataSetService)Query.FDataSetService).FSQLGenerator.GenerateSQLforUpdTable(Table, KeyAndDataFields, Devart.Dac.TStatementType.stUpdate, false, null, -1);
+                Assert.StartsWith("UPDATE photos", SQL);
+                Assert.DoesNotContain("SELECT", SQL);
+            }
+            finally
+            {
+                Query.Free();
+                Connection.Free();
+            }
+        }
     }
 }

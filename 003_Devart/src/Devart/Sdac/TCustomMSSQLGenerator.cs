@@ -162,10 +162,9 @@ int Index)
                 case TMSCursorType.ctBaseTable:
                 {
                     // The refresh select after an UPDATE is built only when at least one column is
-                    // set.
+                    // set and at least one data field is neither blob nor read-only; SELECT is
+                    // written before the first such field.
                     if ((FFldSB.Length > 0) && FDataSetService.IsDMLRefresh()) {
-                        FFooterSB.Append("\r\n");
-                        FFooterSB.Append("SELECT ");
                         EmptyInsertSQL = true;
                         int FirstIndex = 0;
                         TCRFieldDesc[] DataFields = KeyAndDataFields.DataFieldDescs;
@@ -177,6 +176,8 @@ int Index)
                             if (!Field.ReadOnly && !IsBlobDataType(FieldDesc.DataType)) {
                                 if (!EmptyInsertSQL)
                                     FFooterSB.Append(", ");
+                                else
+                                    FFooterSB.Append("\r\nSELECT ");
                                 EmptyInsertSQL = false;
                                 FDataSetUpdater.FUseParamType = true;
                                 AddParam(FFooterSB, FieldDesc, TStatementType.stUpdate,
@@ -185,6 +186,8 @@ Elrevia.Vcl.TParamType.ptInputOutput, -1, false);
 FDataSet.Options.QuoteNames));
                             }
                         }
+                        if (EmptyInsertSQL)
+                            break;
                         FFooterSB.Append(" FROM ");
                         FFooterSB.Append(
                             SQLInfo().NormalizeName(FTableInfo.TableNameFull,
