@@ -32,5 +32,15 @@ namespace Devart.Tests
             Assert.False(Devart.Odac.Units.OraCallUni.OCIInited);
             Assert.Equal("TOracleUniProvider", Devart.UniDac.Units.UniProvider.UniProviders.GetProvider("Oracle").GetType().Name);
         }
+
+        [Fact]
+        public void PaddedAesRoundTripsWholeBlocks()
+        {
+            // CBC, 128-bit key, padded mode: 32 bytes of data take a whole block of padding.
+            OraNet.AesCipher Cipher = new OraNet.AesCipher(1, 1, 2, 0);
+            Cipher.Init(Enumerable.Range(1, 16).Select(i => (byte)i).ToArray());
+            byte[] Data = Enumerable.Range(0, 32).Select(i => (byte)i).ToArray();
+            Assert.Equal(Data, Cipher.Decrypt(Cipher.Encrypt(Data)));
+        }
     }
 }

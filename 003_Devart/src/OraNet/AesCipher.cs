@@ -404,7 +404,7 @@ namespace OraNet
             {
                 int length = Data.Length;
                 byte padding;
-                if (FParam2 == 2 || FParam4 == 1 && length >= 32)
+                if (FParam3 == 2 || FParam4 == 1 && length >= 32)
                 {
                     if (length % 16 == 0)
                     {
