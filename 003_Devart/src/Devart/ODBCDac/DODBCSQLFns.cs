@@ -151,7 +151,7 @@ namespace Devart.ODBCDac
 		IntPtr ConnectionHandle, 
 		Int32 Attribute, 
 		[MarshalAs(UnmanagedType.LPStr)] 
-		string ValuePtr, 
+		System.Text.StringBuilder ValuePtr, 
 		Int32 BufferLength, 
 		ref Int32 StringLength);
 		

@@ -114,7 +114,7 @@ namespace Devart.ODBCDac.Units
         [DllImport("odbc32.dll", EntryPoint="SQLGetConnectAttrW", CharSet=CharSet.Unicode, SetLastError=true, CallingConvention=CallingConvention.StdCall)]
         public static extern short SQLGetConnectAttrInt(IntPtr ConnectionHandle, int Attribute, ref int ValuePtr, int BufferLength, IntPtr StringLength);
         [DllImport("odbc32.dll", EntryPoint="SQLGetConnectAttrW", CharSet=CharSet.Unicode, SetLastError=true, CallingConvention=CallingConvention.StdCall)]
-        public static extern short SQLGetConnectAttrStr(IntPtr ConnectionHandle, int Attribute, string ValuePtr, int BufferLength, ref int StringLength);
+        public static extern short SQLGetConnectAttrStr(IntPtr ConnectionHandle, int Attribute, System.Text.StringBuilder ValuePtr, int BufferLength, ref int StringLength);
         /// <summary>
         /// Can be called repeatedly on one column to read long data in pieces; it returns 1 while
         /// data remains, 0 for the last piece, then 100. Wide text keeps room for the terminator: a
