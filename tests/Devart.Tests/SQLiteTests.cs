@@ -143,6 +143,35 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void CancelledMemoEditDefragsBackToItsOldValue()
+        {
+            Devart.Dac.TBlob Blob = new Devart.Dac.TBlob(true);
+            try
+            {
+                Blob.AsWideString = "un";
+                IntPtr Text = System.Runtime.InteropServices.Marshal.StringToHGlobalUni("deux");
+                try
+                {
+                    // Appended after the first piece, so the value is held in two pieces.
+                    Blob.Write(4, 8, Text);
+                }
+                finally
+                {
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal(Text);
+                }
+                Blob.EnableRollback();
+                Blob.AsWideString = "trois";
+                Blob.Cancel();
+                Blob.Defrag();
+                Assert.Equal("undeux", Blob.AsWideString);
+            }
+            finally
+            {
+                Blob.Free();
+            }
+        }
+
+        [Fact]
         public void UnknownDatabaseFileGivesTheEngineError()
         {
             UniTestSteps.OpenFails(NewConnection(Path.Combine(Path.GetTempPath(), "devart_no_such_folder", "missing.db")), "unable to open database file");

@@ -451,6 +451,11 @@ namespace Devart.Dac
 				int headerSize = sizeof(TPieceHeader);
 				Read(0u, (uint)size, (IntPtr.Size == 4) ? (IntPtr)(pieceAddress.ToInt32() + headerSize) : (IntPtr)(pieceAddress.ToInt64() + headerSize));
 				Dest.FFirstPiece = FFirstPiece;
+				// The moved pieces take Dest's owner mark, so Dest can unlink and free them.
+				for (PPieceHeader moved = FFirstPiece; (IntPtr)moved != IntPtr.Zero; moved = moved.Next)
+				{
+					moved.Blob = Dest.GetHashCode();
+				}
 				FFirstPiece = (PPieceHeader)IntPtr.Zero;
 				AppendPiece(piece);
 			}
