@@ -186,6 +186,10 @@ namespace Devart.PgDac
 		{
 			if (!Disposed_)
 			{
+				if (FThread != null)
+				{
+					Stop();
+				}
 				FConnection.Free();
 				FLockConnection.Free();
 				FAllowLockEvent.Free();
