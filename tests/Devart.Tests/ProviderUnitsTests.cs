@@ -35,6 +35,25 @@ namespace Devart.Tests
         }
 
         [Fact]
+        public void AssignedDbfConnectionKeepsItsCollatingSequence()
+        {
+            Devart.DBFDac.TDBFConnection Source = new Devart.DBFDac.TDBFConnection();
+            Devart.DBFDac.TDBFConnection Copy = new Devart.DBFDac.TDBFConnection();
+            try
+            {
+                Source.SetProp(Devart.Dac.Units.CRAccess.prDatabase, "/tmp/data/cust.dbf");
+                Source.SetProp(Devart.DBFDac.Units.DBFClassesUni.prCollatingSequence, "Machine");
+                Copy.Assign(Source);
+                Assert.EndsWith(";CollatingSequence=Machine", Copy.GetConnectionString());
+            }
+            finally
+            {
+                Copy.Free();
+                Source.Free();
+            }
+        }
+
+        [Fact]
         public void InterBaseProviderUnitsStartWithoutError()
         {
             UniTestSteps.StartUnits(typeof(Devart.UniDac.InterBase.Units.InterBaseUniProvider));

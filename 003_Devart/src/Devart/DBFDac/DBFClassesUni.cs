@@ -83,6 +83,7 @@ public partial class TDBFConnection : Devart.ODBCDac.TODBCConnection
 	{
 		base.Assign(Source);
 		FDatabase = ((TDBFConnection)Source).FDatabase;
+		FCollatingSequence = ((TDBFConnection)Source).FCollatingSequence;
 	}
 	static TDBFConnection()
 	{
